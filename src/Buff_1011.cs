@@ -1,0 +1,61 @@
+/// <summary>
+/// Stun: plays the stun action and blocks running, potions, spells and turning until Delete.
+/// </summary>
+public class Buff_1011 : HKBuffL
+{
+    public Buff_1011(HKBuffData _buffData) : base (_buffData)
+    {
+
+    }
+    public override void Execute(HKSpriteL _spriteL, HKSpriteL _caster) {
+        base.Execute(_spriteL, _caster);
+        // The stun end flag is cleared before the action plays, so the animator stays in stun.
+        if(null != _spriteL.ActionPlayAction)
+        {
+            if(null != _spriteL.HKAnimator)
+            {
+                _spriteL.HKAnimator.SetBool("P_STUN_END",false);
+            }
+            _spriteL.ActionPlayAction.PlayActionByName("STATE_DEBUFF.stun",0);
+        }
+    }
+
+    /// <summary>
+    /// Only the four listed actions are blocked; every other action stays allowed.
+    /// </summary>
+    public override bool isDisableAction(HKSpriteDefine.HKDisableAction action) {
+        switch(action)
+        {
+            case HKSpriteDefine.HKDisableAction.Run:            ///<奔跑
+            {
+                return true;
+            }
+            case HKSpriteDefine.HKDisableAction.MEDICINE:       ///<吃药
+            {
+                return true;
+            }
+            case HKSpriteDefine.HKDisableAction.SPELL:          ///<施法
+            {
+                return true;
+            }
+            case HKSpriteDefine.HKDisableAction.ROTATE:         ///<转向
+            {
+                return true;
+            }
+            default:
+            {
+                return false;
+            }
+        }
+    }
+    /// <summary>
+    /// Setting the end flag lets the animator leave the stun state.
+    /// </summary>
+    public override void Delete(HKSpriteL _spriteL) {
+        base.Delete(_spriteL);
+        if( null != _spriteL)
+        {
+            _spriteL.HKAnimator.SetBool("P_STUN_END",true);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+public class C101211_MercenStoneExchange_Back
+{
+    // Methods
+    public static void parseData()
+    {
+        int id = HKNetCore.HKNetWorkMessageBack.ReadInt();
+        int spellPoint = HKNetCore.HKNetWorkMessageBack.ReadShort();
+        HKDebug.Log("tempMercenId = " + id + " tempSpellPoint = " + spellPoint, new object[] { "g", "HKDEBUG" });
+        HKMercenBaseData byId = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(id);
+        // Listeners get the event even when the mercenary is unknown, with a null payload.
+        if (byId != null)
+        {
+            byId.spellPoint = spellPoint;
+        }
+        HKEventSystem.getInstance().broadcastEvent(0x413, byId);
+        HKSingletonMonoBehaviour<HKCityMainManager>.GetInstance().MercenShowTips();
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using HKScreenDefine;
+using HKShaderDefine;
+using HKSpriteDefine;
+using HKTriggerDefine;
+using HKNetCore;
+public class C299999_NoMessage
+{
+    /// <summary>
+    /// Reads nothing; the reply has no body.
+    /// </summary>
+    public static void parseData()
+    {
+    }
+}

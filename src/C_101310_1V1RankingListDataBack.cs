@@ -1,0 +1,43 @@
+using UnityEngine;
+using System.Collections.Generic;
+using HKNetCore;
+
+public class C_101310_1V1RankingListDataBack : MonoBehaviour {
+
+    public static void parseData()
+    {
+        HKSingletonMonoBehaviour<HKJingJiChang1V1Manager>.GetInstance().MyCompetitivePoints =HKNetCore.HKNetWorkMessageBack.ReadInt();
+        Dictionary<int, HKJingJiChang1V1Define.RankingData> oneDict = HKSingletonMonoBehaviour<HKJingJiChang1V1Manager>.GetInstance().RankingDataDict;
+        HKJingJiChang1V1Define.RankingData rankData = null;
+
+        int rankingListCount =HKNetCore.HKNetWorkMessageBack.ReadByte();
+        for (int j = 0; j < rankingListCount; j++)
+        {
+            // Each entry is keyed by its rank byte, so at most 256 distinct entries.
+            byte channeleagueId = HKNetCore.HKNetWorkMessageBack.ReadByte();
+
+            // Existing entries are reused and overwritten; ranks not in this reply keep their old
+            // data.
+            if (oneDict.ContainsKey(channeleagueId))
+            {
+                rankData = oneDict[channeleagueId];
+            }
+            else
+            {
+                rankData = new HKJingJiChang1V1Define.RankingData();
+                oneDict.Add(channeleagueId, rankData);
+            }
+            rankData.RankingIndex = channeleagueId;
+            // The last rank is one byte as well.
+            rankData.LastRankingIndex = HKNetCore.HKNetWorkMessageBack.ReadByte();
+            rankData.RoleName = HKNetCore.HKNetWorkMessageBack.ReadString();
+            rankData.occ = (HKSpriteDefine.HKPlayerState)HKNetCore.HKNetWorkMessageBack.ReadByte();
+            rankData.Level = HKNetCore.HKNetWorkMessageBack.ReadShort(); 
+            rankData.CompetitivePoints = HKNetCore.HKNetWorkMessageBack.ReadInt();
+            rankData.VictoryTimes = HKNetCore.HKNetWorkMessageBack.ReadInt();
+            rankData.DrawTimes = HKNetCore.HKNetWorkMessageBack.ReadInt();
+            rankData.LostTimes = HKNetCore.HKNetWorkMessageBack.ReadInt();
+        }
+        HKSingletonMonoBehaviour<HKJingJiChang1V1Manager>.GetInstance().RankingList_Back();
+	}
+}

@@ -1,0 +1,712 @@
+using System.Collections.Generic;
+using UnityEngine;
+using LibCSharp;
+using UnityEngine.UI;
+using DG.Tweening;
+using HKNetwork;
+using System.Text.RegularExpressions;
+
+
+public partial class HKEventSystem
+{
+    public void clickNpcJobsButton(object obj)
+    {
+        if (obj == null)
+            return;
+
+        string str = obj.ToString();
+
+        if (str == "1") //宝石镶嵌
+        {
+            HKDebug.Log("宝石镶嵌");
+        }
+        else if (str == "2")//宝石合成
+        {
+            HKDebug.Log("宝石合成");
+        }
+        else if (str == "3")//装备强化
+        {
+            HKDebug.Log("装备强化");
+        }
+        else if (str == "4")//暗影地牢入口
+        {
+            HKDebug.Log("暗影地牢入口");
+        }
+        else if (str == "101")//任务对话1
+        {
+            // The dialogue window is closed first, and then the task for the current NPC is
+            // selected before NpcDialogue(1) runs. That call uses m_currentTaskId.
+            HKNpcDialogueWindow npcDialogWin =   HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKNpcDialogueWindow>(HKUIDefine.WindowType.NpcDialogueWindow, true);
+			npcDialogWin.close();
+			HKNpcL npc =  HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().npcL;
+			if(npc != null)
+			{
+				// Option 101 picks the task-begin objective and option 102 picks the in-progress
+				// one. With no current NPC, m_currentTaskId keeps its previous value.
+				HKTaskObjective taskid = HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().GetTaskObjectiveByNpcId(npc.Data.id,HKTaskTypeDefine.NpcTaskType.TaskBegin);
+				HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().m_currentTaskId = taskid.m_taskJsonData.id;
+			}
+            HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().NpcDialogue(1);
+
+
+        }
+        else if (str == "102")//任务对话2
+        {
+			HKNpcDialogueWindow npcDialogWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKNpcDialogueWindow>(HKUIDefine.WindowType.NpcDialogueWindow, true);
+			npcDialogWin.close();
+			HKNpcL npc =  HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().npcL;
+			if(npc != null)
+			{
+				HKTaskObjective taskid = HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().GetTaskObjectiveByNpcId(npc.Data.id,HKTaskTypeDefine.NpcTaskType.TaskIng);
+				HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().m_currentTaskId = taskid.m_taskJsonData.id;
+			}
+            HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().NpcDialogue(-1);
+        }
+        else if (str == "5")//创建公会
+        {
+            HKGuildManage.OpenGuildWindow(HKUIDefine.WindowType.GuildGetWindow, 0);
+        }
+        else if (str == "6")//加入公会
+        {
+            // Joining is refused silently when the player is already in a guild. Option 5 has no
+            // such check.
+            if (HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().guildId > 0)
+            {
+                return;
+            }
+            HKGuildManage.OpenGuildWindow(HKUIDefine.WindowType.GuildGetWindow, 1);
+        }
+        else if (str == "7")//公会管理
+        {
+            // The NPC dialogue is recorded as the return target for first-level guild windows.
+            // Options 10, 12 and 13 use the two-level field instead.
+            HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().openFirstLevelGuildWinForWin = HKUIDefine.WindowType.NpcDialogueWindow;
+            if (HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().guildId > 0)
+            {
+                HKGuildManage.OpenGuildWindow(HKUIDefine.WindowType.GuildManageWindow);
+            }
+            else
+            {
+                HKGuildManage.OpenGuildWindow(HKUIDefine.WindowType.GuildGetWindow);
+            }
+        }
+        else if (str == "8")//公会祭坛
+        {
+            HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().openFirstLevelGuildWinForWin = HKUIDefine.WindowType.NpcDialogueWindow;
+            HKGuildManage.OpenGuildWindow(HKUIDefine.WindowType.GuildAltarWindow);
+        }
+        else if (str == "9")//公会商店
+        {
+            HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().openFirstLevelGuildWinForWin = HKUIDefine.WindowType.NpcDialogueWindow;
+            HKGuildManage.OpenGuildWindow(HKUIDefine.WindowType.GuildShopWindow);
+        }
+        else if (str == "12")//公会福利站
+        {
+            HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().openTwoLevelGuildWinForWin = HKUIDefine.WindowType.NpcDialogueWindow;
+            HKGuildManage.OpenGuildWindow(HKUIDefine.WindowType.GuildOfflineRewardsWindow);
+        }
+        else if (str == "10")//公会福利
+        {
+            HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().openTwoLevelGuildWinForWin = HKUIDefine.WindowType.NpcDialogueWindow;
+            HKGuildManage.OpenGuildWindow(HKUIDefine.WindowType.GuildWelfareWindow);
+        }
+        else if (str == "11")//公会战队
+        {
+            HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().openFirstLevelGuildWinForWin = HKUIDefine.WindowType.NpcDialogueWindow;
+            HKGuildManage.OpenGuildWindow(HKUIDefine.WindowType.GuildTeamWindow);
+        }
+        else if (str == "13")//公会大厅
+        {
+            HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().openTwoLevelGuildWinForWin = HKUIDefine.WindowType.NpcDialogueWindow;
+            HKGuildManage.OpenGuildWindow(HKUIDefine.WindowType.GuildHallWindow);
+        }
+        else if (str == "14")//个人竞技场
+        {
+            // Pay type 3 selects the solo arena shop and 4 the team arena shop. It is set before
+            // the shop window opens so the window reads the right type.
+            HKSingletonMonoBehaviour<HKShopManager>.GetInstance().PvpShop_PayType = 3;
+            List<HKUIDefine.WindowType> topBarHideList = new List<HKUIDefine.WindowType>();
+            topBarHideList.Add(HKUIDefine.WindowType.NpcDialogueWindow);
+            // The NPC dialogue is registered so it reopens when the shop closes, which hides the
+            // top bar for it. Option 15 closes the dialogue first and opens the shop directly.
+            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().AddReopenWindow(HKUIDefine.WindowType.JingJiChangShopWindow, topBarHideList, false);
+            HKGuildManage.OpenGuildWindow(HKUIDefine.WindowType.JingJiChangShopWindow);
+        }
+        else if (str == "15")//团队竞技场
+        {
+            HKSingletonMonoBehaviour<HKShopManager>.GetInstance().PvpShop_PayType = 4;
+            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.NpcDialogueWindow, true);
+            List<HKUIDefine.WindowType> topBarHideList = new List<HKUIDefine.WindowType>();
+            topBarHideList.Add(HKUIDefine.WindowType.NpcDialogueWindow);
+
+            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().AddReopenWindow(HKUIDefine.WindowType.JingJiChangShopWindow, topBarHideList, false);
+            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.JingJiChangShopWindow);
+
+        }
+
+    }
+
+    public void OpenNpcDialogueWindow(object obj)
+    {
+        HKDebug.Log("视图打开对话窗口");
+
+        HKNpcL tempNpcL = obj as HKNpcL;
+        HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().npcL = tempNpcL;
+        HKHeroL hero = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero;
+        // Every other NPC's enter state is reset against the new current NPC. Only that NPC is
+        // then treated as entered.
+        HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().ResetAllNpclEnterState(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().npcL);
+
+        // This switch consumes the pending navigation type set by NavToTargetNPC. Each handled
+        // case resets it to Run, so an automatic dialogue fires at most once per navigation.
+        switch (HKApplicationDefine.m_navToNpcType)
+        {
+            case HKApplicationDefine.NavToNpcType.Task:
+			{
+				int currentTaskId = HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().m_currentTaskId;
+				int tempTaskId = HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().TaskIdWithNpc(tempNpcL.Data.id);
+				// The arrival only counts when this NPC belongs to the task currently being
+				// tracked. Otherwise the method stops here, with the type still Task, so walking
+				// past other NPCs does nothing.
+				if(currentTaskId != tempTaskId)
+				{
+					return;
+				}
+				// Reset happens before the task lookup, so a failed lookup still ends the task
+				// navigation.
+				HKApplicationDefine.m_navToNpcType = HKApplicationDefine.NavToNpcType.Run;
+				int taskId = HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().CurrentTaskWithNpc(tempNpcL.Data.id);
+				if(taskId > 0)
+				{
+					HKDebug.Log("带着任务寻路找到的npc，显示任务对话");
+					HKTaskObjective taskObjective = HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().GetTaskObjectiveByNpcId(tempNpcL.Data.id,HKTaskTypeDefine.NpcTaskType.TaskBegin);
+					HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().m_currentTaskId = taskObjective.m_taskId;
+					HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.StopNavTarget();
+					HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().NpcDialogue(1);
+				}
+			}
+			return;
+            case HKApplicationDefine.NavToNpcType.Task_Daily:
+			{
+				HKApplicationDefine.m_navToNpcType = HKApplicationDefine.NavToNpcType.Run;
+				int taskId = HKSingletonMonoBehaviour<HKTaskDailyDataManager>.GetInstance().TaskDailyWithNpc(tempNpcL.Data.id);
+				if(taskId > 0)
+				{
+					GameObject dialWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.NpcDialogueWindow, true);
+					// The dialogue opens only when its window exists but is inactive. This stops a
+					// second arrival event from re-showing an open dialogue.
+					if (dialWin != null && !dialWin.activeSelf)
+					{
+						HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.StopNavTarget();
+						dialWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.NpcDialogueWindow, false);
+						if (dialWin != null)
+						{
+							HKNpcDialogueWindow dialogWin = dialWin.GetComponent<HKNpcDialogueWindow>();
+							dialogWin.setNpcData(tempNpcL);
+							HKAudioCommon.playSelected();
+							dialogWin.showDialogue();
+						}
+					}
+				}
+			}
+			return;
+            case HKApplicationDefine.NavToNpcType.ItemFrom:
+			{
+				// Only the NPC chosen from the item-source window triggers the dialogue. Other
+				// NPCs reached on the way return early and leave the type unchanged.
+				if (tempNpcL.Data.id != HKUIItemFromWindow.m_navToNpcId)
+				{
+					return;
+				}
+
+				HKApplicationDefine.m_navToNpcType = HKApplicationDefine.NavToNpcType.Run;
+
+				GameObject dialWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.NpcDialogueWindow, true);
+				if (dialWin != null && !dialWin.activeSelf)
+				{
+					HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.StopNavTarget();
+					dialWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.NpcDialogueWindow, false);
+					if (dialWin != null)
+					{
+						HKNpcDialogueWindow dialogWin = dialWin.GetComponent<HKNpcDialogueWindow>();
+						dialogWin.setNpcData(tempNpcL);
+						HKAudioCommon.playSelected();
+						dialogWin.showDialogue();
+					}
+				}
+			}
+			return;
+            case HKApplicationDefine.NavToNpcType.LiveNess:
+			{
+				HKApplicationDefine.m_navToNpcType = HKApplicationDefine.NavToNpcType.Run;
+				LiveNessModel data = HKSingletonMonoBehaviour<HKLiveNessNetData>.GetInstance().m_currentJoinLiveNessModel;
+				// The type has already been reset to Run, so with no joined LiveNess model this
+				// arrival is dropped for good.
+				if(data == null){
+					return;
+				}
+				GameObject dialWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.NpcDialogueWindow, true);
+				if (dialWin != null && !dialWin.activeSelf)
+				{
+					HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.StopNavTarget();
+					dialWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.NpcDialogueWindow, false);
+					if (dialWin != null)
+					{
+						HKNpcDialogueWindow dialogWin = dialWin.GetComponent<HKNpcDialogueWindow>();
+						dialogWin.setNpcData(tempNpcL);
+						HKAudioCommon.playSelected();
+						dialogWin.showDialogue();
+					}
+				}
+			}
+			return;
+		    case HKApplicationDefine.NavToNpcType.MoreStrong:
+			{
+				HKApplicationDefine.m_navToNpcType = HKApplicationDefine.NavToNpcType.Run;
+
+				GameObject dialWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.NpcDialogueWindow, true);
+				if (dialWin != null && !dialWin.activeSelf)
+				{
+					HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.StopNavTarget();
+					dialWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.NpcDialogueWindow, false);
+					if (dialWin != null)
+					{
+						HKNpcDialogueWindow dialogWin = dialWin.GetComponent<HKNpcDialogueWindow>();
+						dialogWin.setNpcData(tempNpcL);
+						HKAudioCommon.playSelected();
+						dialogWin.showDialogue();
+					}
+				}
+			}
+			return;
+            case HKApplicationDefine.NavToNpcType.Nav:
+			{
+				HKApplicationDefine.m_navToNpcType = HKApplicationDefine.NavToNpcType.Run;
+
+				GameObject dialWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.NpcDialogueWindow, true);
+				if (dialWin != null && !dialWin.activeSelf)
+				{
+					HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.StopNavTarget();
+					dialWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.NpcDialogueWindow, false);
+					if (dialWin != null)
+					{
+						HKNpcDialogueWindow dialogWin = dialWin.GetComponent<HKNpcDialogueWindow>();
+						dialogWin.setNpcData(tempNpcL);
+						HKAudioCommon.playSelected();
+						dialogWin.showDialogue();
+					}
+				}
+			}
+			// Nav and matching FindNpc break instead of returning, so they fall through to the
+			// hub-icon setup below. All other cases return.
+			break;
+            case HKApplicationDefine.NavToNpcType.FindNpc:
+			{
+				// Only the Rift NPC is handled here. It opens the Rift window instead of the
+				// dialogue. Any other NPC returns and keeps the FindNpc type pending.
+				if(tempNpcL != null && tempNpcL.Data.id == HKApplicationDefine.OpenRiftWinForNPCId)
+				{ //Open Rift Win For Npc.
+					HKApplicationDefine.m_navToNpcType = HKApplicationDefine.NavToNpcType.Run;
+					HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.StopNavTarget();
+					HKAudioCommon.playSelected();
+					HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.RiftWindow, false);
+				}
+				else
+				{
+					return;	
+				}
+			}
+			break;
+        }
+
+        // This is the plain-arrival path. The dialogue window is created if missing, and NPC data
+        // is bound only while it is not showing, so an open dialogue keeps its NPC.
+        GameObject win = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.NpcDialogueWindow, true);
+        if (win == null)
+        {
+            HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.StopNavTarget();
+            win = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.NpcDialogueWindow, false);
+        }
+
+        if (!win.activeInHierarchy)
+        {
+            HKNpcDialogueWindow dialogWin = win.GetComponent<HKNpcDialogueWindow>();
+            dialogWin.setNpcData(tempNpcL);
+        }
+
+        HKCityMainWindowLayer mainCityWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKCityMainWindowLayer>(HKUIDefine.WindowType.MainCity, false);
+        // Outside the main city there is no hub icon to enlarge, so the method stops after binding
+        // data.
+        if (mainCityWin == null)
+        {
+            return;
+        }
+        HKDebug.Log("打开NPC对话框:" + tempNpcL.Data.m_name_i18n);
+        // The icon is scaled by 1.5 and given a click handler. closeNpcDialogueWindow undoes both
+        // with ToNormal and RemoveEvent.
+        tempNpcL.ui.HubIcon.ToLarge(1.5f);
+        tempNpcL.ui.HubIcon.AddEvent(() =>
+        {
+
+            if(tempNpcL.Data.id == HKApplicationDefine.OpenRiftWinForNPCId)
+            { //Open Rift Win For Npc.
+                // The Rift window opens from the icon only when the Rift module is open. Otherwise
+                // the click does nothing.
+                if(HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.Rift, true))
+                {
+                    HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.StopNavTarget();
+                    HKAudioCommon.playSelected();
+                    HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.RiftWindow, false);
+                }
+            }
+            else
+            {
+                GameObject dialWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.NpcDialogueWindow, true);
+                if (!dialWin.activeSelf)
+                {
+                    HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.StopNavTarget();
+                    dialWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.NpcDialogueWindow, false);
+                    HKNpcDialogueWindow dialogWin = dialWin.GetComponent<HKNpcDialogueWindow>();
+                    dialogWin.setNpcData(tempNpcL);
+                    HKAudioCommon.playSelected();
+                    dialogWin.showDialogue();
+                }
+            }
+
+        });
+    }
+
+    public void closeNpcDialogueWindow(object obj)
+    {
+        HKNpcL tempNpcL = obj as HKNpcL;
+        // obj must be the same HKNpcL that OpenNpcDialogueWindow enlarged, so its icon is restored
+        // and its handler detached.
+        tempNpcL.ui.HubIcon.ToNormal();
+        tempNpcL.ui.HubIcon.RemoveEvent();
+
+        //关闭对话框的时候去清除本地任务的数据
+        HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().ClearTaskDataWithNpc();
+
+        GameObject win = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.MainCity, false);
+        if (win == null)
+        {
+            return;
+        }
+        HKCityMainWindowLayer mainCityWin = win.GetComponent<HKCityMainWindowLayer>();
+
+        HKAudioCommon.playSelected();
+    }
+
+    /// <summary>
+    /// 菜单按钮点击
+    /// </summary>
+    /// <param name="obj">模块类型</param>
+    public void OnMenuBtnClick(object obj)
+    {
+        //在过渡场景不让打开窗口.
+        if (HKCityMainManager.safeLocl)
+            return;
+        if (obj == null)
+            return;
+
+        HKAudioCommon.playSelected();
+
+        // obj must be a boxed int. Casting a boxed enum or other type to int throws here.
+        HKModuleDefine.moduleType mid = (HKModuleDefine.moduleType)(int)obj;
+        HKDebug.Log(mid);
+        bool canOpenWin = true;
+        // Cases that fill this list open their windows in order after the switch. Cases that open
+        // a window themselves return or leave the list empty.
+        List<HKUIDefine.WindowType> canOpenWins = new List<HKUIDefine.WindowType>() { };
+        List<HKUIDefine.WindowType> needGCWin = new List<HKUIDefine.WindowType>();
+
+        switch (mid)
+        {
+            //公共部分
+            case HKModuleDefine.moduleType.None:
+                {
+                    
+                }
+                break;
+            case HKModuleDefine.moduleType.Bag:
+                HKDebug.Log("FunctionClick:背包");
+                if(CommonTools.IsInMainCity())
+                {
+                    canOpenWins.Add(HKUIDefine.WindowType.HeroDetailedInfoWindow);
+                    HKMenuWindow menu = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKMenuWindow>(HKUIDefine.WindowType.MenuWindow, false);
+                    if(menu != null)
+                        HKSingletonMonoBehaviour<HKCityMainManager>.GetInstance().ChangeShowTip(HKModuleDefine.moduleType.Bag, false);   
+                }
+                break;
+            case HKModuleDefine.moduleType.Skill:
+                HKDebug.Log("FunctionClick:技能");
+                canOpenWins.Add(HKUIDefine.WindowType.SkillWindow);
+                break;
+            case HKModuleDefine.moduleType.Group:
+                HKDebug.Log("FunctionClick:公会");
+                Table_ModuleOpenModel moduleTableGroup = HKSingletonMonoBehaviour<HKModuleOpenManager>.GetInstance().GetModuleOpenDataByModuleId(HKModuleDefine.moduleType.Group);
+                // The shared JingJiChang window serves guild, PvP and PvE groups. The module's
+                // localized name becomes its title, and SetShop chooses which shop its button
+                // opens.
+                JingJiChangWindow winGroup = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow<JingJiChangWindow>(HKUIDefine.WindowType.JingJiChangWindow);
+                winGroup.ShowGroup(JingJiChangWindow.GroupStyle.Guild,moduleTableGroup.model_name_i18n);
+                winGroup.SetShop(HKUIDefine.WindowType.GuildShopWindow);
+                return;
+            case HKModuleDefine.moduleType.Achieve:
+                HKDebug.Log("FunctionClick:成就");
+                break;
+            case HKModuleDefine.moduleType.Mercen:
+                HKDebug.Log("FunctionClick:佣兵");
+                if (HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().m_mercenNetData.Count == 0)
+                {
+                    HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg("您没有拥有佣兵，请先招募佣兵", false);
+                }
+                else
+                {
+                    canOpenWins.Add(HKUIDefine.WindowType.MercenWindow);
+                }
+                break;
+            case HKModuleDefine.moduleType.ShuangSheng:
+                HKDebug.Log("FunctionClick:双生");
+                if (HKSingletonMonoBehaviour<HKTurnManager>.GetInstance().data.UnLockColumn == 0)
+                {
+                    HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg("灵魂双生暂未开启", false);
+                }
+                else
+                {
+                    canOpenWins.Add(HKUIDefine.WindowType.TrunedWindow);
+                }
+                    
+                break;
+            case HKModuleDefine.moduleType.Mall:
+                HKDebug.Log("FunctionClick:商城");
+                canOpenWins.Add(HKUIDefine.WindowType.ShopWindow);
+                break;
+            case HKModuleDefine.moduleType.JiTan:
+                HKDebug.Log("FunctionClick:佣兵祭坛");
+				//不在主城时不允许打开招募窗口
+				if( !CommonTools.IsInMainCity() ) {
+					HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg("当前场景不允许操作", false);
+					return;
+				}
+                canOpenWins.Add(HKUIDefine.WindowType.MercenRecruitWindow);
+                break;
+            case HKModuleDefine.moduleType.PaiMai:
+                HKDebug.Log("FunctionClick:拍卖行");
+                break;
+            case HKModuleDefine.moduleType.JingJiChang:
+                HKDebug.Log("FunctionClick:竞技场");
+                // Solo arena pay type is set so the shop reached from this window is the solo one.
+                HKSingletonMonoBehaviour<HKShopManager>.GetInstance().PvpShop_PayType = 3;//个人竞技场商店类型
+				Table_ModuleOpenModel moduleTable = HKSingletonMonoBehaviour<HKModuleOpenManager>.GetInstance().GetModuleOpenDataByModuleId(HKModuleDefine.moduleType.JingJiChang);
+				JingJiChangWindow win;
+				win = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow<JingJiChangWindow>(HKUIDefine.WindowType.JingJiChangWindow);
+				win.ShowGroup(JingJiChangWindow.GroupStyle.Pvp,moduleTable.model_name_i18n);
+                win.SetShop(HKUIDefine.WindowType.JingJiChangShopWindow);
+                return;
+            case HKModuleDefine.moduleType.LeiTai:
+                HKDebug.Log("FunctionClick:擂台赛");
+                break;
+            case HKModuleDefine.moduleType.HuntKill:
+                HKDebug.Log("FunctionClick:猎杀战场");
+                break;
+            case HKModuleDefine.moduleType.RankingList:
+                HKDebug.Log("FunctionClick:排行榜");
+                canOpenWins.Add(HKUIDefine.WindowType.RankingListWindow);
+                break;
+            case HKModuleDefine.moduleType.Signin:
+                HKDebug.Log("FunctionClick:签到");
+                HKSingletonMonoBehaviour<HKActivityDataManager>.GetInstance().recommendWinInit = true;
+                canOpenWins.Add(HKUIDefine.WindowType.SignInWindow);
+                break;
+            case HKModuleDefine.moduleType.TanXian:
+                HKDebug.Log("FunctionClick:秘境探险");
+                Table_ModuleOpenModel moduleTableTanXian = HKSingletonMonoBehaviour<HKModuleOpenManager>.GetInstance().GetModuleOpenDataByModuleId(HKModuleDefine.moduleType.TanXian);
+                JingJiChangWindow winTanXian = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow<JingJiChangWindow>(HKUIDefine.WindowType.JingJiChangWindow);
+                winTanXian.ShowGroup(JingJiChangWindow.GroupStyle.Pve,moduleTableTanXian.model_name_i18n);
+                winTanXian.SetShop(HKUIDefine.WindowType.ShopWindow);
+                return;
+            case HKModuleDefine.moduleType.MiShi:
+                HKDebug.Log("FunctionClick:梅罗密室");
+                HKSingletonMonoBehaviour<QueRomitManager>.GetInstance().OnOpenCityWindow();
+                break;
+            case HKModuleDefine.moduleType.ShiLian:
+                HKDebug.Log("FunctionClick:试炼之地");
+                canOpenWins.Add(HKUIDefine.WindowType.ShiLianZhiDiWindow);
+                break;
+            case HKModuleDefine.moduleType.Dungeon:
+                HKDebug.Log("FunctionClick:暗影地牢 ");
+                HKDungeonData data = HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().m_dungeonDataMyself;
+                if(data != null && data.m_HKDungeonBaseData.m_dungeonLevel > 0 )
+                {   //已经开启暗影地牢了
+                    // A dungeon level above zero means the dungeon is already open, so entry is
+                    // requested directly. Otherwise the click does nothing.
+                    getInstance().broadcastEvent((int)panelBaseEventType.DungeonEnterResult, null);
+                }
+                break;
+            case HKModuleDefine.moduleType.Rift:
+                HKDebug.Log("FunctionClick:时空裂隙 ");
+                // The same two-element layout NavToTargetNPC expects. FindNpc makes arrival open
+                // the Rift window.
+                int[] riftStaticData = {HKApplicationDefine.OpenRiftWinForNPCId,(int)HKApplicationDefine.NavToNpcType.FindNpc };
+                getInstance().broadcastEvent((int)panelBaseEventType.NavToTargetNPC, riftStaticData);
+                break;
+            case HKModuleDefine.moduleType.WorldBoss:
+                HKDebug.Log("FunctionClick:世界boss ");
+                canOpenWins.Add(HKUIDefine.WindowType.WorldBossWindow);
+                break;
+            case HKModuleDefine.moduleType.Active:
+                HKDebug.Log("FunctionClick:活动 ");
+                HKActivityWindow.winStyle = 2;
+                canOpenWins.Add(HKUIDefine.WindowType.ActivityWindow);
+                break;
+            case HKModuleDefine.moduleType.Carnival:
+                HKDebug.Log("FunctionClick:开服狂欢");
+                HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.CarnivalWindow);
+                break;
+            case HKModuleDefine.moduleType.Rebate:
+                HKDebug.Log("FunctionClick:特惠 ");
+                // State 2 hides the offer window, and the click returns without opening anything.
+                if (HKSingletonMonoBehaviour<HKRechargeManager>.GetInstance().mYhlbData.YhlbState != 2)
+                {
+                    canOpenWins.Add(HKUIDefine.WindowType.YhlbWindow);
+                }
+                else
+                {
+                    return;
+                }
+                break;
+            case HKModuleDefine.moduleType.Recharge:
+                HKDebug.Log("FunctionClick:充值 ");
+                HKRequestManager.getInstance().reqRechargeInfo();
+                return;
+            case HKModuleDefine.moduleType.Welfare:
+                HKDebug.Log("FunctionClick:福利 ");
+                HKActivityWindow.winStyle = 1;
+                canOpenWins.Add(HKUIDefine.WindowType.ActivityWindow);
+                break;
+            case HKModuleDefine.moduleType.LimitTimeShop:
+                HKDebug.Log("FunctionClick:限时商城 ");
+                canOpenWins.Add(HKUIDefine.WindowType.LimitTimeShopWindow);
+                break;
+            case HKModuleDefine.moduleType.DownloadResource:
+                HKDebug.Log("FunctionClick:下载资源 ");
+                canOpenWins.Add(HKUIDefine.WindowType.DownloadResourceWindow);
+                break;
+			case HKModuleDefine.moduleType.worldMap:
+				//点击打开世界地图．
+				GameObject worldMapWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.WorldMap);
+				HKWorldWindowManager winMngr = worldMapWin.GetComponent<HKWorldWindowManager>();
+				winMngr.ShowChapterInfo(HKApplicationDefine.CurrentChapterId, 0);
+			break;
+
+            case HKModuleDefine.moduleType.sceneName:
+                if (CommonTools.IsInMainCity())
+                {
+                    // In the main city every window is closed before settings open. Elsewhere the
+                    // pause window opens on top.
+                    HKSingletonMonoBehaviour<HKUIManager>.GetInstance().closeAllWindow();
+                    canOpenWins.Add(HKUIDefine.WindowType.GameSettingWindow);
+                }
+                else
+                {
+                    canOpenWins.Add(HKUIDefine.WindowType.PauseWindow);
+                }
+                break;
+            case HKModuleDefine.moduleType.FaceBook:
+                HKDebug.Log("Facebook 活动");
+                HKSingletonMonoBehaviour<HKSDKUtils>.GetInstance().ShowFBActivity();
+
+                return;
+            case HKModuleDefine.moduleType.cityHeadIco:
+                //打开官职界面
+			if(CommonTools.IsInMainCity()) {
+				canOpenWins.Add(HKUIDefine.WindowType.PeerageWindow);
+			}
+                break;
+            case HKModuleDefine.moduleType.LiveNess:
+                canOpenWins.Add(HKUIDefine.WindowType.LiveNessWindow);
+                break;
+            case HKModuleDefine.moduleType.TaskTarget:
+                canOpenWins.Add(HKUIDefine.WindowType.Task_TargetWindow);
+                break;
+            default:
+                break;
+        }
+        // canOpenWin is never cleared, so every queued window opens.
+        if (canOpenWin)
+        {
+            for (int i = 0; i < canOpenWins.Count; i++)
+            {
+                HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(canOpenWins[i]);
+                WindowInit(canOpenWins[i]);
+            }
+        }
+    }
+
+    private void WindowInit(HKUIDefine.WindowType type)
+    {
+        switch (type)
+        {
+            case HKUIDefine.WindowType.JingJiChangWindow:
+            {
+                               
+                break;
+            }
+                
+        }
+    }
+
+    /// <summary>
+    ///	导航寻路到目的NPC. 
+    /// </summary>
+    /// <param name="obj">npcId 和寻路类型</param>
+    public void NavToTargetNPC(object obj)
+    {
+        int[] staticData = obj as int[];
+        // The array must hold at least two entries: index 0 is the NPC id and index 1 is the
+        // NavToNpcType value. The Rift menu case builds it in that order.
+        int npcId = staticData[0];
+        int navtype = staticData[1];
+        Table_NpcModel npcModel = HKSingletonMonoBehaviour<HKNpcDataManager>.GetInstance().GetNpcDataById(npcId);
+        if (npcModel == null)
+        {
+            HKDebug.LogOrange("找不到寻路npcid " + npcId);
+            return;
+        }
+        HKNpcL curNPCL = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().npcL;
+        // The navigation type is stored before any early return. OpenNpcDialogueWindow reads it on
+        // arrival to decide which dialogue to show, even when no new path is started here.
+        HKApplicationDefine.m_navToNpcType = (HKApplicationDefine.NavToNpcType)navtype;
+        bool isNavToTarget = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.m_navToTarget;
+
+        // The hero's current target already equals this NPC's approach point. A new path is not
+        // requested; the dialogue-close event is broadcast instead, unless navigation is still
+        // running.
+        if (npcModel.local_around_point == HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.m_targetPosition)
+        {
+            if (isNavToTarget)
+            {   //如果浏览器回收至后台正在寻路中．不会主动进行人物行走．设置导航目标点会无效．
+                return;
+
+            }
+            getInstance().broadcastEvent((int)panelBaseEventType.ClosePlayPanel, curNPCL);
+            return;
+        }
+
+        // The NPC being selected is already the current one, so the hero does not move and only
+        // the dialogue-close event is broadcast.
+        if (curNPCL != null && curNPCL.Data.id == npcModel.id)
+        {
+            getInstance().broadcastEvent((int)panelBaseEventType.ClosePlayPanel, curNPCL);
+        }
+        else
+        {
+            // The hero walks to the NPC's approach point, not to the NPC itself. The second
+            // argument is passed as 8.
+            HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.NavToTargetPosition(npcModel.local_around_point, 8f);
+ 
+        }
+    }
+
+}

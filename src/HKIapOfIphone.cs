@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// This type has no members.
+/// </summary>
+public class HKIapOfIphone {
+	
+	
+	
+}

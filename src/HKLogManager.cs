@@ -1,0 +1,8 @@
+using Ninja.Framework;
+
+/// <summary>
+/// Has no members.
+/// </summary>
+public class HKLogManager
+{
+}

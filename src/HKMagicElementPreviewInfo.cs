@@ -1,0 +1,9 @@
+public class HKMagicElementPreviewInfo
+{
+    public HKProperty elementProperpty;
+    public bool isLock;
+
+    public HKMagicElementPreviewInfo()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// This class has no members; only the singleton base is used.
+/// </summary>
+public class HKMainCityPool : SingletonMonoBehaviour<HKMainCityPool>
+{
+}

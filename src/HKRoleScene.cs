@@ -1,0 +1,18 @@
+using Assets.CymeRix.Model;
+using Assets.CymeRix.Util;
+using Assets.HKScripts.Game.Model.HKSince.Role;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class HKRoleScene : MonoBehaviour
+{
+    /// <summary>
+    /// Model slots and anchors for the role scene, set in the Inspector.
+    /// </summary>
+    public GameObject[] diZuo;
+    public Transform[] skyBoxTransform;
+    public GameObject liehunModel;//猎魂模型
+    public GameObject anyingModel;//暗影模型
+    public GameObject mowuModel;//魔武模型
+    public GameObject modelGameObject;
+}

@@ -1,0 +1,42 @@
+using System;
+using UnityEngine;
+
+public class HKUIAttackNum : MonoBehaviour
+{
+	[HideInInspector]
+	public Transform Father;
+	
+	public int BloodWight;
+	
+	public float BloodHight = 200f;
+	
+	/// <summary>
+	/// Damage numbers attach under the monster UI list when the scene has one, otherwise under the
+	/// hero UI.
+	/// </summary>
+	private void Start()
+	{
+		GameObject monsterUIList = GameObject.Find("MonsterUIList");
+		this.Father = (monsterUIList != null) ? monsterUIList.transform : GameObject.Find("HeroUI").transform;
+	}
+	
+	public void ShowAttackNum(int num, Transform trans)
+	{
+		// Each hit gets its own label; the tween moves it from the target's local position to a
+		// point above it with sideways jitter.
+		GameObject gameObject = HKResLoad.GetInstance().Load(string.Empty, true, AssetBundleType.Prefab, string.Empty, false) as GameObject;
+		gameObject.transform.parent = this.Father;
+		gameObject.GetComponent<UILabel>().text = num.ToString();
+		gameObject.GetComponent<TweenPosition>().from = trans.localPosition;
+		Vector3 localPosition = trans.localPosition;
+		localPosition += this.BloodHight * trans.up;
+		// Integer Random.Range excludes the upper bound, so with BloodWight 30 the offset is -30
+		// to 29 along trans.right.
+		int num2 = UnityEngine.Random.Range(-this.BloodWight, this.BloodWight);
+		localPosition += (float)num2 * trans.right;
+		gameObject.GetComponent<TweenPosition>().to = localPosition;
+		// Copying the main camera's rotation keeps the number facing the camera.
+		gameObject.transform.rotation = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCameraGameObject().transform.rotation;
+		gameObject.SetActive(true);
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour of its own.
+/// </summary>
+public class HKUIGameSetting_AboutUS : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+	    
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	    
+	}
+}

@@ -1,0 +1,185 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using HKDataDefine;
+using HKSpriteDefine;
+using HKBuffDefine;
+
+/// <summary>
+/// Client-side view of a buff whose lifetime is decided by the server; subclasses override Execute,
+/// Delete and isDisableAction for buff-specific behaviour.
+/// </summary>
+public class ServerBackBaseBuff
+{
+    public HKBuffData data;
+    /// <summary>
+    /// At most one object per stage is kept, because Dictionary.Add throws if a second effect for
+    /// the same stage is added.
+    /// </summary>
+    public Dictionary<HKBuffStage, GameObject> effectsGameobjects = new Dictionary<HKBuffStage, GameObject>();
+    public HKSpriteL owner;
+
+    //客战回合制引入
+    /// <summary>
+    /// buff以回合计算  服务器启用
+    /// </summary>
+    public long liveTime;
+    public float recordTime;
+
+    public ServerBackBaseBuff(HKBuffData _buffData)
+    {
+        data = _buffData;
+    }
+
+
+    /// <summary>
+    /// The base buff blocks nothing; subclasses return true for each action the buff forbids while
+    /// active.
+    /// </summary>
+    public virtual bool isDisableAction(HKDisableAction action)
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// 执行buff影响的action
+    /// </summary>
+    public virtual void Execute(HKSpriteL _spriteL)
+    {
+        owner = _spriteL;
+        // Cleared before the birth effects are spawned, so a reused instance starts with no stage
+        // entries and the Add calls below do not collide with old keys.
+        effectsGameobjects.Clear();
+        PlayBuffBirthInfo(_spriteL);
+        if (owner.ui != null)
+        {
+            owner.ui.ShowBuffImg(data);
+        }
+        HKDebug.Log("服务器" + owner.name + "添加了buff" + data.name_i18n,"g","HKDEBUG");
+    }
+    /// <summary>
+    /// 删除buff影响的action
+    /// </summary>
+    public virtual void Delete(HKSpriteL _spriteL)
+    {
+        // Dead-stage effects and sounds play first, then the birth and duration objects recorded
+        // by PlayBuffBirthInfo are destroyed.
+        PlayBuffDeadInfo(_spriteL);
+
+        GameObject results = null;
+        if (effectsGameobjects.TryGetValue(HKBuffStage.Birth, out results))
+        {
+            GameObject.Destroy(results);
+        }
+
+        GameObject results1 = null;
+        if (effectsGameobjects.TryGetValue(HKBuffStage.Duration, out results1))
+        {
+            GameObject.Destroy(results1);
+        }
+    }
+    /// <summary>
+    /// 执行特效和颜色变化
+    /// </summary>
+    public virtual void PlayBuffBirthInfo(HKSpriteL _spriteL)
+    {
+        // Returns null when the buff id has no local entry or no local data was loaded; both cases
+        // skip the visuals.
+        List<BuffEffectStage> listEffectStage = HKSingletonMonoBehaviour<HKBuffDataManager>.GetInstance().GetBuffLocalEffectDataById(data.id);
+        if (listEffectStage != null && listEffectStage.Count > 0)
+        {
+            foreach (BuffEffectStage item in listEffectStage)
+            {
+                if (item == null || item.buffStage != HKBuffStage.Birth) continue;
+                foreach (HKEffectDataBase effect in item.effectList)
+                {
+                    if (effect == null) continue;
+                    GameObject results =  HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(effect, _spriteL.gameObject);
+                    if (null != results)
+                    {
+                        // A second non-null Birth effect for the same buff throws here, since the
+                        // key already exists.
+                        effectsGameobjects.Add(HKBuffStage.Birth, results);
+                    }
+                }
+            }
+        }
+        List<BuffAudioStage> listAudioStage = HKSingletonMonoBehaviour<HKBuffDataManager>.GetInstance().GetBuffLocalAudioDataById(data.id);
+        if (listAudioStage != null && listAudioStage.Count > 0)
+        {
+            foreach (BuffAudioStage item in listAudioStage)
+            {
+                // Unlike the effect loops, sounds are filtered only by the Null stage, so sounds
+                // of every other stage play at birth.
+                if (item == null || item.buffStage == HKBuffStage.Null) continue;
+                foreach (HKAudioDataBase audio in item.buffSounds)
+                {
+                    HKAudio.Play(audio.name, audio.vol);
+                }
+            }
+        }
+
+        if (listEffectStage != null && listEffectStage.Count > 0)
+        {
+            // Duration effects are spawned only for time_type 3; other time types get birth
+            // effects only.
+            if (data.time_type == 3)
+            {
+                foreach (BuffEffectStage item in listEffectStage)
+                {
+                    if (item == null || item.buffStage != HKBuffStage.Duration) continue;
+                    foreach (HKEffectDataBase effect in item.effectList)
+                    {
+                        if (effect == null) continue;
+                        GameObject results = HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(effect, _spriteL.gameObject);
+                        if (null != results)
+                        {
+                            // HKBuffSetWordPostion is attached to each duration effect before it
+                            // is stored under the Duration key.
+                            results.AddComponent<HKBuffSetWordPostion>();
+                            effectsGameobjects.Add(HKBuffStage.Duration, results);
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+
+    /// <summary>
+    /// 销毁特效
+    /// </summary>
+    /// <param name="_spriteL"></param>
+    public virtual void PlayBuffDeadInfo(HKSpriteL _spriteL)
+    {
+        List<BuffEffectStage> listEffectStage = HKSingletonMonoBehaviour<HKBuffDataManager>.GetInstance().GetBuffLocalEffectDataById(data.id);
+        if (listEffectStage != null && listEffectStage.Count > 0)
+        {
+            foreach (BuffEffectStage item in listEffectStage)
+            {
+                if (item == null || item.buffStage != HKBuffStage.Dead) continue;
+                foreach (HKEffectDataBase effect in item.effectList)
+                {
+                    if (effect == null) continue;
+                    HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(effect, _spriteL.gameObject);
+                }
+            }
+        }
+
+
+        List<BuffAudioStage> listAudioStage = HKSingletonMonoBehaviour<HKBuffDataManager>.GetInstance().GetBuffLocalAudioDataById(data.id);
+        if (listAudioStage != null && listAudioStage.Count > 0)
+        {
+            foreach (BuffAudioStage item in listAudioStage)
+            {
+                // This filter skips Dead-stage sounds and plays every other non-null stage, which
+                // is the reverse of the stage filter in the effect loop above.
+                if (item == null || item.buffStage == HKBuffStage.Dead) continue;
+                foreach (HKAudioDataBase audio in item.buffSounds)
+                {
+                    HKAudio.Play(audio.name, audio.vol);
+                }
+            }
+        }
+    }
+}

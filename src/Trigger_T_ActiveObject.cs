@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+using LitJson;
+
+/// <summary>
+/// Shows or hides a scene object found by name.
+/// </summary>
+public class Trigger_T_ActiveObject : NewTriggerBase
+{
+    private string Name = "激活/隐藏物体";
+    public override string GetName()
+    {
+        return Name;
+    }
+
+    public override void Executed(GameObject target, Action<bool> callback)
+    {
+        if (string.IsNullOrEmpty(Params[0]))
+        {
+            HKDebug.LogOrange("空间触发器设置错误。请赋予物体名称。");
+            return;
+        }
+        // GameObject.Find only finds active objects, so this can hide an object but cannot
+        // reactivate one that is already inactive.
+        GameObject go = GameObject.Find(Params[0]);
+        if (null == go)
+        {
+            HKDebug.LogOrange("当前场景没有发现物体：" + Params[0]);
+            return;
+        }
+        go.SetActive(bool.Parse(Params[1]));
+        base.Executed(target, callback);
+    }
+}
