@@ -1,7 +1,8 @@
 public enum AssetServerAgent
 {
     ASSETSERVER_WELTEVEL,
-    ASSETSERVER_GALRINEX
+    ASSETSERVER_GALRINEX,
+    ASSETSERVER_SOLRARIO
 }
 public static class AssetServerConfig
 {

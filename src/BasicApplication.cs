@@ -3,7 +3,6 @@ using System;
 using System.Reflection;
 using System.Collections.Generic;
 
-using jaldatec.core;
 using jaldatec.system;
 using jaldatec.events;
 

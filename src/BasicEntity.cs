@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using jaldatec.core;
 using jaldatec.system;
 using jaldatec.events;
 

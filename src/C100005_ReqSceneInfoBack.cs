@@ -1,7 +1,5 @@
-using Enable_Log;
 using UnityEngine;
 using HKNetCore;
-using SELVILIO.Purchasing.Serialization;
 
 /// <summary>
 /// 请求场景信息

@@ -1,5 +1,3 @@
-using Enable_Log;
-using SELVILIO.Purchasing.Serialization;
 using HKNetCore;
 
 public class C100009_DeleteRoleBack

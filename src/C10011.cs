@@ -1,7 +1,6 @@
 using UnityEngine;
 using HKNetCore;
 using LitJson;
-using LitJson.Extension;
 
 using jaldatec.events;
 

@@ -1,5 +1,3 @@
-using SELVILIO.Purchasing.Serialization;
-using Enable_Log;
 using HKNetCore;
 using UnityEngine;
 

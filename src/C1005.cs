@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using HKNetCore;
 using LitJson;
-using LitJson.Extension;
 
 using jaldatec.events;
 

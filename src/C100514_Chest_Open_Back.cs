@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using HKNetCore;
 using LitJson;
-using LitJson.Extension;
 
 using jaldatec.events;
 

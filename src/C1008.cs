@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using HKNetCore;
 using LitJson;
-using LitJson.Extension;
 
 using jaldatec.events;
 

@@ -40,7 +40,7 @@ public class C100822_TaskDailyUpdate_Back
 							if( itemBase == null )
 								continue;
 
-                            if (itemBase.kind == (int)HKItemDefine.HKItemKind.Stone)
+                            if (itemBase.kind == HKItemDefine.ItemKind.Stone)
 							{
                                 HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(string.Format("获得 {0} x [77e8ef]{1}[-]", HKItemDefine.ColoringWidthGradeFontColor_Stone_str(itemBase.name_i18n, (byte)itemBase.grade), "[77e8ef]" + itemData.Value + "[-]"), false);
 							}

@@ -44,7 +44,7 @@ public class C102402_DoSignIn_Back
             // Items missing from the item table get no notice.
             if (itemData != null)
             {
-                if (itemData.kind == (int)HKItemDefine.HKItemKind.Stone)
+                if (itemData.kind == HKItemDefine.ItemKind.Stone)
                 {
                     HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(string.Format("获得 {0} x [77e8ef]{1}[-]", HKItemDefine.ColoringWidthGradeFontColor_Stone_str(itemData.name_i18n, (byte)itemData.grade), (rewardData.Value * state)), false);
                 }

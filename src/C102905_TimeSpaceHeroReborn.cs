@@ -1,5 +1,4 @@
 using UnityEngine;
-using HKSpriteDefine;
 using HKNetCore;
 
 /// <summary>

@@ -1,7 +1,4 @@
 using UnityEngine;
-using HKSpriteDefine;
-using HKShaderDefine;
-using HKTriggerDefine;
 using HKNetCore;
 
 public class C103801_MercenHunGetAll_Back

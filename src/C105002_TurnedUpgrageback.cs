@@ -1,8 +1,6 @@
-using Enable_Log;
 using HKNetCore;
 using System;
 
-using HKUnityExtension;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using Enable_Log;
 using HKNetCore;
 
 public class C105004_TurnedAddFormBack

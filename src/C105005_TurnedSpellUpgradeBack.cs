@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using Enable_Log;
 using HKNetCore;
 
 public class C105005_TurnedSpellUpgradeBack

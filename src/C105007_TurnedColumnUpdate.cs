@@ -1,4 +1,3 @@
-using Enable_Log;
 using HKNetCore;
 
 /// <summary>

@@ -1,8 +1,4 @@
 using UnityEngine;
-using HKScreenDefine;
-using HKShaderDefine;
-using HKSpriteDefine;
-using HKTriggerDefine;
 using HKNetCore;
 public class C299999_NoMessage
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using jaldatec.core;
-using jaldatec.mvc.command;
 using HKNetCore;
 
 public class C_101303_RedyFightCountDownTime {

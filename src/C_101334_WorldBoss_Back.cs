@@ -1,4 +1,3 @@
-using HKDefine;
 using UnityEngine;
 using System.Collections.Generic;
 

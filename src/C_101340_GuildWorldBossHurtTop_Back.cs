@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using HKDefine;
 
 public class C_101340_GuildWorldBossHurtTop_Back
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HKDefine;
 
 public class C_101342_GuildBossDead_Back
 {

@@ -33,7 +33,7 @@ public class C_101803_GuildShop_Back
             model.limit_type = HKNetWorkMessageBack.ReadByte();
             model.limit_num = HKNetWorkMessageBack.ReadInt();
             // Guild items are always priced in gold, as the pay type is not on the wire.
-            model.pay_type = (int)HKShopManager.ShopPayType.Gold;
+            model.pay_type = (int)HKShopDefine.SHOP_TYPE.GOLD;
             model.price = HKNetWorkMessageBack.ReadInt();
             model.guildPrice = HKNetWorkMessageBack.ReadInt();
             model.guildLevel = HKNetWorkMessageBack.ReadByte();

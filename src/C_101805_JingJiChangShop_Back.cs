@@ -19,7 +19,7 @@ public class C_101805_JingJiChangShop_Back
         for (int i = 0; i < itemCount; i++)
         {
             model = new ShopItemModel();
-            model.type = currency == (int)HKShopManager.ShopPayType.GuildContri ?
+            model.type = currency == (int)HKShopDefine.SHOP_TYPE.GUILD_MONEY ?
                 (int)HKShopManager.ShopType.ArenaRuneShop : (int)HKShopManager.ShopType.ArenaShop;
             model.id = HKNetWorkMessageBack.ReadInt();                                         //商店ID
             model.item_id = HKNetWorkMessageBack.ReadInt();                                    //物品ID

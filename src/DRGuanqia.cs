@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Utilities;
 
 #region 怪物配置类
 [Serializable]
@@ -71,7 +70,7 @@ public class TrapConfig
     public int ID; //TrapID
     public string colliderSize; //障碍碰撞体的大小
     public string colliderCenter; //障碍碰撞体中心点偏移
-    public SpriteType TargetType = SpriteType.Hero; //碰撞类型
+    public HKSpriteDefine.SpriteType TargetType = HKSpriteDefine.SpriteType.Hero; //碰撞类型
     public int ExcuteCondition = -1;
     public bool IsAutoSet; //是否设置自动触发
     public bool IsAutoPlay; //设置是否默认调用

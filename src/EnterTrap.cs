@@ -33,25 +33,25 @@ public class EnterTrap : HKTrapBase
             // Target types not listed here never trigger.
             switch (config.TargetType)
             {
-                case SpriteType.Monster:
+                case HKSpriteDefine.SpriteType.Monster:
                     if (collision.gameObject.GetComponent<HKSpriteMonsterL>() != null)
                     {
                         canExcute = true;
                     }
                     break;
-                case SpriteType.Hero:
+                case HKSpriteDefine.SpriteType.Hero:
                     if (collision.gameObject.GetComponent<HKHeroL>() != null)
                     {
                         canExcute = true;
                     }
                     break;
-                case SpriteType.Player:
+                case HKSpriteDefine.SpriteType.Player:
                     if (collision.gameObject.GetComponent<HKPlayerL>() != null)
                     {
                         canExcute = true;
                     }
                     break;
-                case SpriteType.PlotNpc:
+                case HKSpriteDefine.SpriteType.PlotNpc:
                     // A plot NPC is a monster that is also registered in the level's plot
                     // dictionary; ContainsValue scans every entry.
                     HKSpriteMonsterL npc = collision.gameObject.GetComponent<HKSpriteMonsterL>();
@@ -60,7 +60,7 @@ public class EnterTrap : HKTrapBase
                         canExcute = true;
                     }
                     break;
-                case SpriteType.Mercenl:
+                case HKSpriteDefine.SpriteType.Mercenl:
                     if (collision.gameObject.GetComponent<HKMercenL>() != null)
                     {
                         canExcute = true;

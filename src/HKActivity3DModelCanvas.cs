@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using bbproto;
 
 /// <summary>
 /// Shows a 3D mercenary, monster or copy of the player on a textured background, rendered by its

@@ -1,7 +1,5 @@
-using GameDataEditor;
 using System.Collections.Generic;
 using UnityEngine;
-using Utilities;
 public class HKAi_IdleBehavior : HKAiNode
 {
     private readonly Dictionary<HKAiPerceptionNode.PerceptionType, HKAiPerceptionNode> perceptionNodes = new Dictionary<HKAiPerceptionNode.PerceptionType, HKAiPerceptionNode>();

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using SytelixAFKSLG.asset;
 
 public class HKAndroidSDK : HKSingletonMonoBehaviour<HKAndroidSDK>
 {

@@ -1,7 +1,6 @@
 using System;
 using jaldatec.events;
 using UnityEngine;
-using UnityEngine.Events;
 using Object = UnityEngine.Object;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 
 [Serializable]
 public class HKBaseSeriable : ScriptableObject

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using HKDataDefine;
-using HKBuffDefine;
 
 /// <summary>
 /// HK BUff管理器

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HKSetting;
-using Game.HKCore.HKCoreSystem;
 
 /// <summary>
 /// Base buff class. Execute starts the buff, BuffUpdate runs on each interval, and Delete ends it

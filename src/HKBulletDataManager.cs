@@ -1,5 +1,4 @@
 using UnityEngine;
-using Beatles.Modules.Common.ResourceLogic;
 using System.Collections.Generic;
 using System;
 

@@ -1,5 +1,3 @@
-using Beatles.Modules.Mood;
-using LinqLite;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,3 @@
-using HKGame;
-using LinqLite;
-using PureMVC.Patterns;
 using UnityEngine;
 
 public class HKBulletL_5211 : HKBulletL

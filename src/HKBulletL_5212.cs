@@ -1,7 +1,4 @@
 using UnityEngine;
-using HKGame;
-using LinqLite;
-using UnityEngine.UI;
 
 /// <summary>
 /// 玛娜轮盘的伤害子弹

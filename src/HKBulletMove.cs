@@ -1,4 +1,3 @@
-using HKGame;
 using UnityEngine;
 using System.Collections.Generic;
 

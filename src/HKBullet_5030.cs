@@ -1,7 +1,4 @@
 using UnityEngine;
-using HKGame;
-using LinqLite;
-using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 

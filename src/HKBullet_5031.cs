@@ -1,7 +1,4 @@
 using UnityEngine;
-using HKGame;
-using LinqLite;
-using UnityEngine.UI;
 using System;
 
 public class HKBullet_5031 : HKBulletL

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using ResCommon;
 /// <summary>
 /// 快审CG
 /// </summary>

@@ -281,7 +281,7 @@ public class HKChangeMainCamera : MonoBehaviour
         // Only an object carrying HKHeroL starts the blend.
         if (collision.collider.gameObject.GetComponent<HKHeroL>() != null)
         {
-            HKDebug.Log("英雄进来了", "g", HKDebugConfig.ConfigData.HKDEBUG);
+            HKDebug.Log("英雄进来了", "g", HKDebug.HKDEBUG);
             isEnter = true;
             EnterInit();
         }
@@ -305,7 +305,7 @@ public class HKChangeMainCamera : MonoBehaviour
         }
         if(collision.collider.gameObject.GetComponent<HKHeroL>() != null)
         {
-            HKDebug.Log("英雄出去了!", "g", HKDebugConfig.ConfigData.HKDEBUG);
+            HKDebug.Log("英雄出去了!", "g", HKDebug.HKDEBUG);
             isEnter = false;
         }
     }

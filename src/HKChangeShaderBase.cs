@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using jaldatec.system;
-using UnityEngine.SceneManagement;
 using UnityEngine;
 using System.Linq;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using APIs;
 
 /// <summary>
 /// Merges chosen equipment onto one skinned mesh, fills empty slots with per-class defaults, and

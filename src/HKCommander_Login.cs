@@ -1,6 +1,4 @@
 using System;
-using SELVILIO.Purchasing.Serialization;
-using Enable_Log;
 using HKNetCore;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;

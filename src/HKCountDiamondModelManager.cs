@@ -1,4 +1,3 @@
-using JALVEDOR.Utility;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UnityEngine.Events;
 using System;
 
 public enum AnimatorEvent
@@ -68,12 +67,6 @@ public enum AssetBundleType
 	/// 音频文件
 	/// </summary>
 	Audio,
-}
-
-public enum AssetServerAgent
-{
-	ASSETSERVER_WELTEVEL,
-	ASSETSERVER_GALRINEX,
 }
 
 public enum AudioPickSubItemMode

@@ -1,4 +1,3 @@
-using Ninja.Framework;
 
 /// <summary>
 /// Global feature switches read as static fields.

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Ninja.Framework;
-using HKShaderDefine;
+using static HKShaderDefine;
 
 /// <summary>
 /// 一件装备是一个执行类，不想动，也不想重构，直接就这样了。
@@ -606,7 +605,7 @@ public class HKDroper : MonoBehaviour
         }
 
         // 拾取提示信息
-        if (currentDataL.kind == (int)EquipItemType.FangXiangShi)
+        if (currentDataL.kind == HKItemDefine.ItemKind.Stone)
         {
             HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(String.Format("拾取到:[{0}]{1}[-]", HKItemDefine.getGradeFontColor_Stone_Str((byte)currentDataL.grade), currentDataL.name_i18n), false);
         }
@@ -617,7 +616,7 @@ public class HKDroper : MonoBehaviour
 
         switch (currentDataL.kind)
         {
-            case (int)EquipItemType.MedicPocket: // 药水
+            case HKItemDefine.ItemKind.Medic: // 药水
                 HKAudio.Play("Sound_Fx_Pickup_Bag");
                 break;
             default:

@@ -22,7 +22,7 @@ public class HKDungeonLabelDataManager : HKSingletonMonoBehaviour<HKDungeonLabel
          	temp = Resources.Load<HKTableDungeonLabel>(DungeonLabelItem.PATH);
         if (null == temp)
         {
-            HKDebug.Log("无法加载技能对象", "g", HKDebugConfig.ConfigData.HKDEBUG);
+            HKDebug.Log("无法加载技能对象", "g", HKDebug.HKDEBUG);
             return;
         }
         foreach (DungeonLabelItem itemDB in temp.Datas)

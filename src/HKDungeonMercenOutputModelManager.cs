@@ -22,7 +22,7 @@ public class HKDungeonMercenOutputModelManager : HKSingletonMonoBehaviour<HKDung
         	temp = Resources .Load<HKDungeonMercenOutputModel>(Table_DungeonMercenOutput.PATH);
         if (null == temp)
         {
-            HKDebug.Log("无法加载技能对象", "g", HKDebugConfig.ConfigData.HKDEBUG);
+            HKDebug.Log("无法加载技能对象", "g", HKDebug.HKDEBUG);
             return;
         }
         foreach (Table_DungeonMercenOutput itemDB in temp.Datas)

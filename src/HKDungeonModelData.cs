@@ -6,6 +6,15 @@ using System.Collections.Generic;
 /// </summary>
 public class HKDungeonModelData
 {
+    /// <summary>
+    /// 房间中放置的模型类型(m_modelType)
+    /// </summary>
+    public enum ModelType
+    {
+        Mercen = 0, //佣兵
+        Trap = 1,   //陷阱
+    }
+
     //房间Id --- 第几行--第几列--数据
     public Dictionary<int, Dictionary<KeyValuePair<int, int>, HKDungeonModelBaseData>> m_dungeonModeDic = new Dictionary<int, Dictionary<KeyValuePair<int, int>, HKDungeonModelBaseData>>();
 

@@ -21,7 +21,7 @@ public class HKDungeonModelManager : HKSingletonMonoBehaviour<HKDungeonModelMana
          	temp = Resources.Load<HKTableDungeonModel>(Table_DungeonModel.PATH);
         if (null == temp)
         {
-            HKDebug.Log("无法加载技能对象", "g", HKDebugConfig.ConfigData.HKDEBUG);
+            HKDebug.Log("无法加载技能对象", "g", HKDebug.HKDEBUG);
             return;
         }
         foreach (Table_DungeonModel itemDB in temp.Datas)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HKComponent.Core;
 
 public class HKEasyJoystickShowAnimation : MonoBehaviour {	
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using LinqLite;
 
 /// <summary>
 /// Enchant count table; IdData is keyed by grade. Data and PhaseData are never filled by the code

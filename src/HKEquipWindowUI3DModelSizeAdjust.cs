@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using HKComponent.Core;
 
 public class HKEquipWindowUI3DModelSizeAdjust : MonoBehaviour
 {

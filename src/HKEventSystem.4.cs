@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DG.Tweening;
-using GameFramework;
 using UnityEngine;
 
 public partial class HKEventSystem

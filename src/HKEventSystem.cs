@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using LibCSharp;
-using UnityEngine.UI;
 using DG.Tweening;
-using HKNetwork;
 using System.Text.RegularExpressions;
 
 

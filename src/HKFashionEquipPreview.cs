@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using HKProtocol;
 
 #region preview avatar on the hero
 /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using ht_Att;
 using UnityEngine;
 
 /// <summary>

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using HKHotUpdate;
-using HKMiniJson;
-using HKUtil;
 
 //宝石合成
 public class HKGemMake : MonoBehaviour {

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using HKMMORPG;
-using Spine.Unity;
 using UnityEngine;
 
 /// <summary>

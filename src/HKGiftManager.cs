@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using HKDebug;
 
 /// <summary>
 /// One day of the login gift. giftItemStr is write-only, and assigning it parses and appends items.
@@ -27,7 +26,7 @@ public class HKGiftData
         {
             return;
         }
-        HKDebug.HKDebug.Log("登录礼包:" + _str);
+        HKDebug.Log("登录礼包:" + _str);
         string[] arr = _str.Split(';');
         foreach (string t_str in arr)
         {

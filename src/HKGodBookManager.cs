@@ -1,6 +1,4 @@
 using UnityEngine;
-using HKDebug;
-using Gallevik.Data;
 
 public class HKGodBookManager : HKSingletonMonoBehaviour<HKGodBookManager>
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HKMMORPG;
 
 /// <summary>
 /// Currency bar that keeps the gold, stamina and diamond labels in step with the hero's data.

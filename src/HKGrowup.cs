@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using com.hackathon.global;
-using com.hackathon.global.data;
 
 public class HKGrowup : MonoBehaviour
 {

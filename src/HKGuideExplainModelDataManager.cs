@@ -1,8 +1,6 @@
-using ht_Att;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using LinqLite;
 
 /// <summary>
 /// Rows are appended on each call, so loading twice duplicates every entry.

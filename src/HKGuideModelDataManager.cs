@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using HKDebug;
 using UnityEngine;
 using System;
-using Gallevik.Data;
 using RadicalFramework;
 
 /// <summary>
@@ -69,7 +67,7 @@ public class HKGuideModelDataManager : HKSingletonMonoBehaviour<HKGuideModelData
 
             if (m.id == 41 && m.subseq_index == 4)
             {
-                HKDebug.HKDebug.Log("佣兵技能升级所需的引导数据" + m.highlight_name + "????????????????????");
+                HKDebug.Log("佣兵技能升级所需的引导数据" + m.highlight_name + "????????????????????");
             }
         }
 
@@ -108,7 +106,7 @@ public class HKGuideModelDataManager : HKSingletonMonoBehaviour<HKGuideModelData
             }
             else
             {
-                HKDebug.HKDebug.LogMagenta("新手引导配置错误 id " + _baseModel.id + " index =" + _baseModel.subseq_index);
+                HKDebug.LogMagenta("新手引导配置错误 id " + _baseModel.id + " index =" + _baseModel.subseq_index);
             }
         }
         if (!string.IsNullOrEmpty(_baseModel.offset))
@@ -120,7 +118,7 @@ public class HKGuideModelDataManager : HKSingletonMonoBehaviour<HKGuideModelData
             }
             else
             {
-                HKDebug.HKDebug.LogMagenta("新手引导配置错误 id " + _baseModel.id + " index =" + _baseModel.subseq_index);
+                HKDebug.LogMagenta("新手引导配置错误 id " + _baseModel.id + " index =" + _baseModel.subseq_index);
             }
         }
         // The highlight frame is allowed at once only when there is no start dialog to show first.
@@ -172,7 +170,7 @@ public class HKGuideModelDataManager : HKSingletonMonoBehaviour<HKGuideModelData
     {
         if (m_guideModelDic.ContainsKey(_id))
         {
-            HKDebug.HKDebug.Log("找到引导数据id = " + _id);
+            HKDebug.Log("找到引导数据id = " + _id);
             return m_guideModelDic[_id].Count;
         }
         else
@@ -192,7 +190,7 @@ public class HKGuideModelDataManager : HKSingletonMonoBehaviour<HKGuideModelData
         }
         else
         {
-            HKDebug.HKDebug.LogOrange("获取引导数据失败 " + _id + " " + _subSeq);
+            HKDebug.LogOrange("获取引导数据失败 " + _id + " " + _subSeq);
         }
 
         return null;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using HKDebug;
-using HKNetwork;
 using Mono.Cecil;
 
 public class HKGuildBossConfigManager : HKSingletonMonoBehaviour<HKGuildBossConfigManager>
@@ -21,7 +19,7 @@ public class HKGuildBossConfigManager : HKSingletonMonoBehaviour<HKGuildBossConf
             model = UnityEngine.Resources.Load<HKTableGuildBossConfigModel>("DataBaseTables/guild_boss_config");
         if (model == null)
         {
-            HKDebug.HKDebug.Log("无法加载技能对象");
+            HKDebug.Log("无法加载技能对象");
             return;
         }
         foreach (Table_GuildBossConfigModel t_model in model.Datas)

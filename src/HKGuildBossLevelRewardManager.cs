@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using HKDebug;
-using HKNetwork;
 using Mono.Cecil;
 
 public class HKGuildBossLevelRewardManager : HKSingletonMonoBehaviour<HKGuildBossLevelRewardManager>
@@ -21,7 +19,7 @@ public class HKGuildBossLevelRewardManager : HKSingletonMonoBehaviour<HKGuildBos
             model = UnityEngine.Resources.Load<HKTableGuildBossLevelRewardModel>("DataBaseTables/guild_boss_level_reward");
         if (model == null)
         {
-            HKDebug.HKDebug.Log("无法加载技能对象");
+            HKDebug.Log("无法加载技能对象");
             return;
         }
         foreach (Table_GuildBossLevelRewardModel t_model in model.Datas)

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using HKWorldBossDefine;
-using HKDebug;
 
 /// <summary>
 /// Tracks one teammate revival at a time through deadSpriteId and reviveSpriteId, where 0 means
@@ -103,7 +102,7 @@ public class HKGuildBossManager : HKSingletonMonoBehaviour<HKGuildBossManager>
     {
         if (reviveSpriteId != 0)
         {
-            HKDebug.HKDebug.Log("已经有人进入碰撞复活中，返回");
+            HKDebug.Log("已经有人进入碰撞复活中，返回");
             return;
         }
         if (HKToolsUtil.GetCurrentSceneNameByRuntime() != "HKScene_WorldBoss01")
@@ -204,12 +203,12 @@ public class HKGuildBossManager : HKSingletonMonoBehaviour<HKGuildBossManager>
         {
             if (!HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().IsInGuildTeam(_roleId))
             {
-                HKDebug.HKDebug.Error("不是队伍中的玩家,ID:" + _roleId);
+                HKDebug.Error("不是队伍中的玩家,ID:" + _roleId);
                 return null;
             }
             if (!HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().otherPlayers.ContainsKey(_roleId.ToString()))
             {
-                HKDebug.HKDebug.Error("没有找到需要复活的角色,ID:" + _roleId);
+                HKDebug.Error("没有找到需要复活的角色,ID:" + _roleId);
                 return null;
             }
             sprite = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().otherPlayers[_roleId.ToString()];

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using GameCommon;
 
 /// <summary>
 /// Popup for choosing the guild's join requirement, a type and a grade, each picked by stepping

@@ -1,5 +1,3 @@
-using GameCommon;
-using InGameCode;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
-using Proto;
 
 /// <summary>
 /// Window listing the current guild's details and members. Member rows are pooled in itemList and

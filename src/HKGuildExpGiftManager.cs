@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using HKDebug;
-using HKNetwork;
 using Mono.Cecil;
 
 public class HKGuildExpGiftManager : HKSingletonMonoBehaviour<HKGuildExpGiftManager>
@@ -21,7 +19,7 @@ public class HKGuildExpGiftManager : HKSingletonMonoBehaviour<HKGuildExpGiftMana
             model = UnityEngine.Resources.Load<HKTableGuildExpGiftModel>("DataBaseTables/guild_exp_gift");
         if (model == null)
         {
-            HKDebug.HKDebug.Log("无法加载技能对象");
+            HKDebug.Log("无法加载技能对象");
             return;
         }
         foreach (Table_GuildExpGiftModel t_model in model.Datas)

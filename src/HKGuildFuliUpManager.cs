@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using HKDebug;
-using HKNetwork;
 using Mono.Cecil;
 
 public class HKGuildFuliUpManager : HKSingletonMonoBehaviour<HKGuildFuliUpManager>
@@ -21,7 +19,7 @@ public class HKGuildFuliUpManager : HKSingletonMonoBehaviour<HKGuildFuliUpManage
             model = UnityEngine.Resources.Load<HKTableGuildFuliUpModel>("DataBaseTables/guild_fuli_up");
         if (model == null)
         {
-            HKDebug.HKDebug.Log("无法加载技能对象");
+            HKDebug.Log("无法加载技能对象");
             return;
         }
         foreach (Table_GuildFuliUpModel t_model in model.Datas)

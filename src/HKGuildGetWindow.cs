@@ -1,5 +1,4 @@
 using UnityEngine;
-using Proto;
 
 /// <summary>
 /// Window for creating or joining a guild, with a left toggle per tab. It registers with the guide

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using HKDebug;
-using HKNetwork;
 using Mono.Cecil;
 
 public class HKGuildLogModelManager : HKSingletonMonoBehaviour<HKGuildLogModelManager>
@@ -21,7 +19,7 @@ public class HKGuildLogModelManager : HKSingletonMonoBehaviour<HKGuildLogModelMa
             model = UnityEngine.Resources.Load<HKTableGuildLogModel>("DataBaseTables/guild_log_model");
         if (model == null)
         {
-            HKDebug.HKDebug.Log("无法加载技能对象");
+            HKDebug.Log("无法加载技能对象");
             return;
         }
         foreach (Table_GuildLogModel t_model in model.Datas)

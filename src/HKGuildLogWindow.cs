@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
 using DG.Tweening;
-using HKTable;
 
 public class HKGuildLogWindow : MonoBehaviour {
     public UITable table;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using HKDebug;
-using HKNetwork;
 using Mono.Cecil;
 
 public class HKGuildMCDonateModelManager : HKSingletonMonoBehaviour<HKGuildMCDonateModelManager>
@@ -21,7 +19,7 @@ public class HKGuildMCDonateModelManager : HKSingletonMonoBehaviour<HKGuildMCDon
             model = UnityEngine.Resources.Load<HKTableGuildMCDonateModel>("DataBaseTables/guild_mc_donate");
         if (model == null)
         {
-            HKDebug.HKDebug.Log("无法加载技能对象");
+            HKDebug.Log("无法加载技能对象");
             return;
         }
         foreach (TableGuildMCDonateModel t_model in model.Datas)

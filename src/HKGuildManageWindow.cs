@@ -1,5 +1,4 @@
 using UnityEngine;
-using HKTable;
 
 public class HKGuildManageWindow : HKUIWindowBase
 {

@@ -1,4 +1,3 @@
-using HKTable;
 using UnityEngine;
 
 public class HKGuildMercenDonationItem : BaseListItem {

@@ -1,4 +1,3 @@
-using GameLogic;
 using UnityEngine;
 /// <summary>
 /// 刷新炼狱秘境

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 
 /// <summary>
 /// Internal, so only code in the same assembly can see it. It covers both spells the client sends

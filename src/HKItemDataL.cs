@@ -173,7 +173,7 @@ public class HKItemDataL : IComparable
     {
         // Only equipment with grade 4 or above qualifies, so grade 4, 5 and 6 out of the 1-6
         // range.
-        if (itemModel.kind == (int)ItemType.equip && grade > 3)
+        if (itemModel.kind == HKItemDefine.ItemKind.Equip && grade > 3)
         {
             return true;
         }

@@ -72,7 +72,7 @@ public class HKItemDataManager : HKSingletonMonoBehaviour<HKItemDataManager>
         for (int i = 0; i < tmpList.Count; i++)
         {
             equip = tmpList[i];
-            if (equip.kind == (int)ItemType.equip && equip.item_suit_group == suitGroup)
+            if (equip.kind == HKItemDefine.ItemKind.Equip && equip.item_suit_group == suitGroup)
             {
                 result.Add(equip);
             }
@@ -149,42 +149,42 @@ public class HKItemDataManager : HKSingletonMonoBehaviour<HKItemDataManager>
         if (_data.add_attack != 0)
         {
             tmpProperty = new HKProperty();
-            tmpProperty.propertyKey = (int)KeyOfProperty.PHYSICS_HURT;
+            tmpProperty.propertyKey = HKSpritePropertyDefine.ATTACK;
             tmpProperty.int_value = _data.add_attack;
             tmpList.Add(tmpProperty);
         }
         if (_data.add_defense != 0)
         {
             tmpProperty = new HKProperty();
-            tmpProperty.propertyKey = (int)KeyOfProperty.PHYSICS_DEFENCE;
+            tmpProperty.propertyKey = HKSpritePropertyDefine.DEFENCE;
             tmpProperty.int_value = _data.add_defense;
             tmpList.Add(tmpProperty);
         }
         if (_data.add_attackspeed != 0)
         {
             tmpProperty = new HKProperty();
-            tmpProperty.propertyKey = (int)KeyOfProperty.ATTACK_SPEED;
+            tmpProperty.propertyKey = HKSpritePropertyDefine.ATTACK_SPEED;
             tmpProperty.int_value = _data.add_attackspeed;
             tmpList.Add(tmpProperty);
         }
         if (_data.add_movespeed != 0)
         {
             tmpProperty = new HKProperty();
-            tmpProperty.propertyKey = (int)KeyOfProperty.MOVE_SPEED;
+            tmpProperty.propertyKey = HKSpritePropertyDefine.MOVE_SPEED;
             tmpProperty.int_value = _data.add_movespeed;
             tmpList.Add(tmpProperty);
         }
         if (_data.add_maxhp != 0)
         {
             tmpProperty = new HKProperty();
-            tmpProperty.propertyKey = (int)KeyOfProperty.MAX_HP;
+            tmpProperty.propertyKey = HKSpritePropertyDefine.MAX_HP;
             tmpProperty.int_value = _data.add_maxhp;
             tmpList.Add(tmpProperty);
         }
         if (_data.add_turned_time != 0)
         {
             tmpProperty = new HKProperty();
-            tmpProperty.propertyKey = (int)KeyOfProperty.FAINT_TIME;
+            tmpProperty.propertyKey = HKSpritePropertyDefine.TURNED_LIFE_TIME;
             // The stun time is stored in float_value. Every other stat here uses int_value.
             tmpProperty.float_value = _data.add_turned_time;
             tmpList.Add(tmpProperty);
@@ -192,28 +192,28 @@ public class HKItemDataManager : HKSingletonMonoBehaviour<HKItemDataManager>
         if (_data.add_crit != 0)
         {
             tmpProperty = new HKProperty();
-            tmpProperty.propertyKey = (int)KeyOfProperty.CRIT;
+            tmpProperty.propertyKey = HKSpritePropertyDefine.CRT;
             tmpProperty.int_value = _data.add_crit;
             tmpList.Add(tmpProperty);
         }
         if (_data.add_crit_resistance != 0)
         {
             tmpProperty = new HKProperty();
-            tmpProperty.propertyKey = (int)KeyOfProperty.CRIT_RESISTANCE;
+            tmpProperty.propertyKey = HKSpritePropertyDefine.CRT_RESISTANCE;
             tmpProperty.int_value = _data.add_crit_resistance;
             tmpList.Add(tmpProperty);
         }
         if (_data.add_crit_magnification != 0)
         {
             tmpProperty = new HKProperty();
-            tmpProperty.propertyKey = (int)KeyOfProperty.CRIT_MAGNIFICATION;
+            tmpProperty.propertyKey = HKSpritePropertyDefine.CRT_MAGNIFICATION;
             tmpProperty.int_value = _data.add_crit_magnification;
             tmpList.Add(tmpProperty);
         }
         if (_data.add_crit_magnification_reduction != 0)
         {
             tmpProperty = new HKProperty();
-            tmpProperty.propertyKey = (int)KeyOfProperty.CRIT_MAGNIFICATION_REDUCTION;
+            tmpProperty.propertyKey = HKSpritePropertyDefine.CRT_MAGNIFICATION_REDUCTION;
             tmpProperty.int_value = _data.add_crit_magnification_reduction;
             tmpList.Add(tmpProperty);
         }
@@ -230,46 +230,46 @@ public class HKItemDataManager : HKSingletonMonoBehaviour<HKItemDataManager>
     /// </summary>
     private HKProperty initStoneProperty(HKItemDataBase data)
     {
-        if (data.kind != (int)ItemType.stone) return null;
+        if (data.kind != HKItemDefine.ItemKind.Stone) return null;
         if (data.add_attack != 0)
         {
-            return new HKProperty { propertyKey = (int)KeyOfProperty.PHYSICS_HURT, int_value = data.add_attack };
+            return new HKProperty { propertyKey = HKSpritePropertyDefine.ATTACK, int_value = data.add_attack };
         }
         if (data.add_defense != 0)
         {
-            return new HKProperty { propertyKey = (int)KeyOfProperty.PHYSICS_DEFENCE, int_value = data.add_defense };
+            return new HKProperty { propertyKey = HKSpritePropertyDefine.DEFENCE, int_value = data.add_defense };
         }
         if (data.add_attackspeed != 0)
         {
-            return new HKProperty { propertyKey = (int)KeyOfProperty.ATTACK_SPEED, int_value = data.add_attackspeed };
+            return new HKProperty { propertyKey = HKSpritePropertyDefine.ATTACK_SPEED, int_value = data.add_attackspeed };
         }
         if (data.add_movespeed != 0)
         {
-            return new HKProperty { propertyKey = (int)KeyOfProperty.MOVE_SPEED, int_value = data.add_movespeed };
+            return new HKProperty { propertyKey = HKSpritePropertyDefine.MOVE_SPEED, int_value = data.add_movespeed };
         }
         if (data.add_maxhp != 0)
         {
-            return new HKProperty { propertyKey = (int)KeyOfProperty.MAX_HP, int_value = data.add_maxhp };
+            return new HKProperty { propertyKey = HKSpritePropertyDefine.MAX_HP, int_value = data.add_maxhp };
         }
         if (data.add_turned_time != 0)
         {
-            return new HKProperty { propertyKey = (int)KeyOfProperty.FAINT_TIME, float_value = data.add_turned_time };
+            return new HKProperty { propertyKey = HKSpritePropertyDefine.TURNED_LIFE_TIME, float_value = data.add_turned_time };
         }
         if (data.add_crit != 0)
         {
-            return new HKProperty { propertyKey = (int)KeyOfProperty.CRIT, int_value = data.add_crit };
+            return new HKProperty { propertyKey = HKSpritePropertyDefine.CRT, int_value = data.add_crit };
         }
         if (data.add_crit_resistance != 0)
         {
-            return new HKProperty { propertyKey = (int)KeyOfProperty.CRIT_RESISTANCE, int_value = data.add_crit_resistance };
+            return new HKProperty { propertyKey = HKSpritePropertyDefine.CRT_RESISTANCE, int_value = data.add_crit_resistance };
         }
         if (data.add_crit_magnification != 0)
         {
-            return new HKProperty { propertyKey = (int)KeyOfProperty.CRIT_MAGNIFICATION, int_value = data.add_crit_magnification };
+            return new HKProperty { propertyKey = HKSpritePropertyDefine.CRT_MAGNIFICATION, int_value = data.add_crit_magnification };
         }
         if (data.add_crit_magnification_reduction != 0)
         {
-            return new HKProperty { propertyKey = (int)KeyOfProperty.CRIT_MAGNIFICATION_REDUCTION, int_value = data.add_crit_magnification_reduction };
+            return new HKProperty { propertyKey = HKSpritePropertyDefine.CRT_MAGNIFICATION_REDUCTION, int_value = data.add_crit_magnification_reduction };
         }
         return null;
     }
@@ -405,7 +405,7 @@ public class HKItemDataManager : HKSingletonMonoBehaviour<HKItemDataManager>
 
         foreach (HKItemDataBase model in itemDatas.Values)
         {
-            if (model.kind == (int)ItemType.stone && model.child_kind==_childKind
+            if (model.kind == HKItemDefine.ItemKind.Stone && model.child_kind==_childKind
                 && model.grade == grade)
             {
                 return model;
@@ -511,46 +511,46 @@ public class HKItemDataManager : HKSingletonMonoBehaviour<HKItemDataManager>
         // Only positive percentages are kept, so zero or negative values produce no entry.
         if (_data.add_attack_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = (int)KeyOfProperty.PERCENT_PHYSICS_HURT, int_value = _data.add_attack_percent };
+            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_ATTACK_PERCENT, int_value = _data.add_attack_percent };
             resultList.Add(tmp);
         }
         if (_data.add_maxhp_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = (int)KeyOfProperty.PERCENT_MAX_HP, int_value = _data.add_maxhp_percent };
+            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_MAXHP_PERCENT, int_value = _data.add_maxhp_percent };
             resultList.Add(tmp);
         }
 
         if (_data.add_defense_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = (int)KeyOfProperty.PERCENT_PHYSICS_DEFECNE, int_value = _data.add_defense_percent };
+            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_DEFENSE_PERCENT, int_value = _data.add_defense_percent };
             resultList.Add(tmp);
         }
 
         if (_data.add_crit_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = (int)KeyOfProperty.PERCENT_CRIT, int_value = _data.add_crit_percent };
+            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_CRIT_PERCENT, int_value = _data.add_crit_percent };
             resultList.Add(tmp);
         }
 
         if (_data.add_crit_resistance_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = (int)KeyOfProperty.PERCENT_CRIT_RESISTANCE, int_value = _data.add_crit_resistance_percent };
+            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_CRIT_RESISTANCE_PERCENT, int_value = _data.add_crit_resistance_percent };
             resultList.Add(tmp);
         }
         if (_data.add_crit_mag_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = (int)KeyOfProperty.PERCENT_CRIT_MAGNIFICATION, int_value = _data.add_crit_mag_percent };
+            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_CRIT_MAG_PERCENT, int_value = _data.add_crit_mag_percent };
             resultList.Add(tmp);
         }
         if (_data.add_crit_mag_red_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = (int)KeyOfProperty.PERCENT_CRIT_MAGNIFICATION_REDUCTION, int_value = _data.add_crit_mag_red_percent };
+            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_CRIT_MAG_RED_PERCENT, int_value = _data.add_crit_mag_red_percent };
             resultList.Add(tmp);
         }
 
         if (_data.add_turned_time_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = (int)KeyOfProperty.PERCENT_FAINT_TIME, int_value = _data.add_turned_time_percent };
+            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_TURNED_TIME_PERCENT, int_value = _data.add_turned_time_percent };
             resultList.Add(tmp);
         }
         return resultList;

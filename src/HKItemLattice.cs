@@ -1,5 +1,4 @@
 using UnityEngine;
-using HKMMORPG;
 
 public class HKItemLattice : MonoBehaviour
 {

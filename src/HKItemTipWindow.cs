@@ -1,7 +1,5 @@
 using UnityEngine;
-using HKMMORPG;
 using Debug = UnityEngine.Debug;
-using Spine.Unity;
 
 /// <summary>
 /// 物品详情显示

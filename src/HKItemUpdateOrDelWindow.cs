@@ -1,4 +1,3 @@
-using HKMMORPG;
 
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HKMMORPG;
 
 /// <summary>
 /// 列表中item,不宜过多功能

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using SimpleJson;
 
 /// <summary>
 /// Arena shop with one tab per character class. It reuses the guild shop row prefab and the same

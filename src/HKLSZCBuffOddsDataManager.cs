@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using HKDataDefine;
-using BinaryEgg;
 /// <summary>
 /// 狼神装备抽奖 数据管理
 /// </summary>

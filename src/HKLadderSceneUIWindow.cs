@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using LitJson;
-using Hawk;
 using System.Security.Cryptography;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HKComponent.Core;
 
 /// <summary>
 /// Makes this object follow a target's lifetime: it is removed once the target is gone, after a

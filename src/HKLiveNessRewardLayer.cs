@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using bbproto;
 
 /// <summary>
 /// Reusable row of reward icons; item views are pooled in m_rewardModelItems and only grow, surplus

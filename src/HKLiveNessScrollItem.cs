@@ -1,5 +1,4 @@
 using System;
-using bbproto;
 using UnityEngine;
 
 /// <summary>

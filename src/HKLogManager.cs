@@ -1,4 +1,3 @@
-using Ninja.Framework;
 
 /// <summary>
 /// Has no members.

@@ -3,6 +3,6 @@ using UnityEngine;
 /// <summary>
 /// This class has no members; only the singleton base is used.
 /// </summary>
-public class HKMainCityPool : SingletonMonoBehaviour<HKMainCityPool>
+public class HKMainCityPool : HKSingletonMonoBehaviour<HKMainCityPool>
 {
 }

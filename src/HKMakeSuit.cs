@@ -3,11 +3,6 @@ using System.Runtime.InteropServices;
 using UnityEngine;
 using System.Collections.Generic;
 
-using Renvoro.Framework;
-using Renvoro.Protocol.SendZhanShiMessage;
-using Renvoro.Protocol.ReceiveZhanshiMessage;
-using Renvoro.Protocol;
-using Renvoro.Protocol.Receive.Login;
 
 /// <summary>
 /// Screen that refines the chosen equipment into its set item. Init must run before any click or

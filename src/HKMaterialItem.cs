@@ -2,11 +2,6 @@ using System.Runtime.InteropServices;
 using UnityEngine;
 using System.Collections.Generic;
 
-using Renvoro.Framework;
-using Renvoro.Protocol.SendZhanShiMessage;
-using Renvoro.Protocol.ReceiveZhanshiMessage;
-using Renvoro.Protocol;
-using Renvoro.Protocol.Receive.Login;
 
 /// <summary>
 /// One item slot that shows an icon, a quality frame, a name, a count and optional labels. Any of

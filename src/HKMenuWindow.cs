@@ -1,4 +1,3 @@
-using PY;
 using System;
 using System.Collections.Generic;
 using System.Linq;

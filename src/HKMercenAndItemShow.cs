@@ -1,5 +1,4 @@
 using UnityEngine;
-using PY;
 
 /// <summary>
 /// Card showing a recruited hero or an item with its icon, grade frame, name and count; taps are

@@ -156,7 +156,7 @@ public class HKMercenL : HKSpriteL
         }
 
         HKGuanQiaPlay.Instance.DeadMercenIds.Add(serverID);
-        HKDebug.Log("刷新佣兵，添加入死亡列表：" + serverID, "g", HKDebugConfig.ConfigData.HKDEBUG);
+        HKDebug.Log("刷新佣兵，添加入死亡列表：" + serverID, "g", HKDebug.HKDEBUG);
         HKMercenL _hkMercenTmp = null;
 
         foreach (var mercenTmp in HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().m_indexDic.Values)
@@ -191,7 +191,7 @@ public class HKMercenL : HKSpriteL
 
                 if (_hkMercenTmp == null)
                 {
-                    HKDebug.Error(" 佣兵添加错误", HKDebugConfig.ConfigData.HKDEBUG);
+                    HKDebug.Error(" 佣兵添加错误", HKDebug.HKDEBUG);
                     return;
                 }
 
@@ -251,7 +251,7 @@ public class HKMercenL : HKSpriteL
         {
             GameObject.Destroy(_follow);
         }
-        HKDebug.Log("佣兵回收", "g", HKDebugConfig.ConfigData.HKDEBUG);
+        HKDebug.Log("佣兵回收", "g", HKDebug.HKDEBUG);
     }
 
     /// <summary>
@@ -277,7 +277,7 @@ public class HKMercenL : HKSpriteL
 
     private void OnDestroy()
     {
-        HKDebug.Log("佣兵被删了", "g", HKDebugConfig.ConfigData.HKDEBUG);
+        HKDebug.Log("佣兵被删了", "g", HKDebug.HKDEBUG);
     }
 
     public enum BehaviorType

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using HKUnitySDK;
 
 public class HKMoveControl
 {

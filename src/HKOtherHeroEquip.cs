@@ -43,14 +43,14 @@ public class HKOtherHeroEquip : MonoBehaviour
     void Awake()
     {
         // Each slot is added once. Running Awake again would throw on the duplicate keys.
-        equips.Add((short)ItemPostion.WEAPON, wuqi);
-        equips.Add((short)ItemPostion.CHEST_ARMOR, xiongjia);
-        equips.Add((short)ItemPostion.LEGS_ARMOR, hutui);
-        equips.Add((short)ItemPostion.WAIST, yaodai);
-        equips.Add((short)ItemPostion.BRACER, hushou);
-        equips.Add((short)ItemPostion.HEAD, maozi);
-        equips.Add((short)ItemPostion.AMULET, xianglian);
-        equips.Add((short)ItemPostion.FINGER, jiezhi);
+        equips.Add((short)HKItemDefine.ItemPostion.WEAPON, wuqi);
+        equips.Add((short)HKItemDefine.ItemPostion.CHEST_ARMOR, xiongjia);
+        equips.Add((short)HKItemDefine.ItemPostion.LEGS_ARMOR, hutui);
+        equips.Add((short)HKItemDefine.ItemPostion.WAIST, yaodai);
+        equips.Add((short)HKItemDefine.ItemPostion.BRACER, hushou);
+        equips.Add((short)HKItemDefine.ItemPostion.HEAD, maozi);
+        equips.Add((short)HKItemDefine.ItemPostion.AMULET, xianglian);
+        equips.Add((short)HKItemDefine.ItemPostion.FINGER, jiezhi);
 
         UIEventListener.Get(wuqi).onClick = clickEquip;
         UIEventListener.Get(xiongjia).onClick = clickEquip;
@@ -214,7 +214,7 @@ public class HKOtherHeroEquip : MonoBehaviour
         }
 
         // The wing model id is 0 whenever the fashion wing slot is empty.
-        var wingEquip = data.equips.ContainsKey((short)ItemPostion.FASHION_WING) ? data.equips[(short)ItemPostion.FASHION_WING] : null;
+        var wingEquip = data.equips.ContainsKey((short)HKItemDefine.ItemPostion.FASHION_WING) ? data.equips[(short)HKItemDefine.ItemPostion.FASHION_WING] : null;
         HKPlayerL.WingShowOrHide(model_3d.transform, wingEquip == null ? 0 : wingEquip.itemModelId, wingEquip != null, true);
     }
 

@@ -376,7 +376,7 @@ public class HKOtherHeroItemTip : HKUIWindowBase
 		totalHeight += 56;
 		// Jewelry has no strengthen bonus block, so the section only takes its header height
 		// before the divider.
-		if (data.itemModel.kind == (int)HKItemDefine.ItemSonType.Jewelry) {
+		if (data.itemModel.kind == HKItemDefine.ItemKind.FashionSuit) {
 			growupAppendInfo.SetActive(false);
 		} else
 		{
@@ -639,7 +639,7 @@ public class HKOtherHeroItemTip : HKUIWindowBase
 		totalHeight += 40f;
 		// Jewelry gets no gem bonus area: the 40 added for the title row is taken back, so the
 		// divider sits right under the gem slots.
-		if (data.itemModel.kind == (int)HKItemDefine.ItemSonType.Jewelry) {
+		if (data.itemModel.kind == HKItemDefine.ItemKind.FashionSuit) {
 			totalHeight -= 40f;
 			stoneAppendTitleLabel.text = string.Empty;
 			stoneAppendInfo.SetActive(false);

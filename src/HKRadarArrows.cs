@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using UnityEngine.UI;
 
 /// <summary>
 /// Places edge arrows for zone guide targets that are off screen, or a marker beside those on

@@ -1,10 +1,5 @@
 using UnityEngine;
 
-using Renvoro.Framework;
-using Renvoro.Protocol.SendZhanShiMessage;
-using Renvoro.Protocol.ReceiveZhanshiMessage;
-using Renvoro.Protocol;
-using Renvoro.Protocol.Receive.Login;
 
 /// <summary>
 /// This type only stores its parent window; Refresh does nothing.

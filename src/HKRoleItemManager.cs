@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using HKMsg;
 using UnityEngine;
 using System.Linq;
 

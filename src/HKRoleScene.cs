@@ -1,8 +1,4 @@
-using Assets.CymeRix.Model;
-using Assets.CymeRix.Util;
-using Assets.HKScripts.Game.Model.HKSince.Role;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class HKRoleScene : MonoBehaviour
 {

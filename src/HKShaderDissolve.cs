@@ -1,6 +1,5 @@
 using jaldatec.system;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// 当前只Unity Shader的替换dissolve:消融 PART UnityPro

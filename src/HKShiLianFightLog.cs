@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HKMiniJSONLib;
 
 /// <summary>
 /// 试炼战斗日志

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Nucleus;
 using System;
-using HK_Define;
 
 /// <summary>
 /// Round state, spawn and move positions, rewards, best-round records and battle skills for the

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Nucleus;
-using HK_Define;
 
 /// <summary>
 /// Entry screen for the trial mode: difficulty toggles, mercenary slots, entry count and skip

@@ -402,7 +402,7 @@ public class HKShopBuyItemTips : HKUIWindowBase, HKGuideCommpant
 	/// </summary>
 	private void SetStyle()
 	{
-		if(currModel.itemDataBase.kind == (int)HKItemDefine.TYPE_ITEM.FASHION_ITEM)
+		if(currModel.itemDataBase.kind == HKItemDefine.ItemKind.FashionSuit)
 		{
 			// Fashion items move the price lower to make room for the validity toggles.
 			this.priceContainer.transform.localPosition = new Vector3(priceContainer.transform.localPosition.x, -127,0);

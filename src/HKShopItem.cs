@@ -1,4 +1,3 @@
-using HKTableStruct.shop;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -5,6 +5,20 @@ using UnityEngine;
 public class HKShopManager : HKSingletonMonoBehaviour<HKShopManager>
 {
     /// <summary>
+    /// 商店类型: 1装备 2时装 (商店窗口的页签), 其余为各功能商店
+    /// </summary>
+    public enum ShopType
+    {
+        Equip = 1,
+        Fashion = 2,
+        ArenaShop = 3,
+        ArenaRuneShop = 4,
+        GuildShop = 5,
+        EvaryDayLimitShop = 6,
+        MyWelfareShop = 7,
+    }
+
+    /// <summary>
     /// Value 1 is the only shop type treated as having VIP tiered pricing and personal limits.
     /// </summary>
     public int shopType = 1;

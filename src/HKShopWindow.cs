@@ -1,10 +1,6 @@
 using UnityEngine;
-using HKTableStruct.common;
 using System;
-using HKT;
-using HKTableStruct;
 using System.Collections.Generic;
-using HKTableStruct.shop;
 
 /// <summary>
 /// 商城界面
@@ -217,7 +213,7 @@ public class HKShopWindow : HKItemUpdateOrDelWindow , HKGuideCommpant {
     /// </summary>
     /// <returns>The shop list key by type identifier.</returns>
     private int GetShopListKeyByTypeId() {
-        return currTypeId != (int)ShopType.Fashion ? (int)ShopType.Equip : currTypeId;
+        return currTypeId != (int)HKShopManager.ShopType.Fashion ? (int)HKShopManager.ShopType.Equip : currTypeId;
     }
 
     private void OnIconClick(HKShopItem _item) {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Config;
 using System.Linq;
 using DG.Tweening;
-using HK;
 
 
 /// <summary>

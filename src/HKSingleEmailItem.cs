@@ -1,5 +1,4 @@
 using UnityEngine;
-using Config;
 using System.Collections.Generic;
 using DG.Tweening;
 using System;

@@ -1,5 +1,4 @@
 using System;
-using HKProtocol;
 
 public class HKSpellDefine
 {
@@ -139,6 +138,7 @@ public class HKSpellDefine
     {
         Spell_Start = 0,    //技能开始
         Spell_End = 1,       //技能结束
+        Spell_CD = 2,        //技能进入cd
     }
 
     public enum SpellIntervalTimeType

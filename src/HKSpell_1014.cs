@@ -1,7 +1,4 @@
 using UnityEngine;
-using Assets.HKBaseRes.HKScripts.HKDataScripts;
-using HKDefineUtil;
-using vp_bumporama;
 
 public class HKSpell_1014: HKSpellDataL
 {

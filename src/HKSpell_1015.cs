@@ -1,7 +1,4 @@
 using UnityEngine;
-using Assets.HKBaseRes.HKScripts.HKDataScripts;
-using HKDefineUtil;
-using vp_bumporama;
 
 /// <summary>
 /// 毕卡索 晴日绚阳

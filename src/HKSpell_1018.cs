@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections.Generic;
-using Assets.HKBaseRes.HKScripts.HKDataScripts;
-using HKDefineUtil;
-using vp_bumporama;
 
 /// <summary>
 /// 毕卡索 不变之词 

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections.Generic;
-using Assets.HKBaseRes.HKScripts.HKDataScripts;
 using Assets.HKBaseRes.HKArtScripts;
-using HKDefineUtil;
-using vp_bumporama;
 
 /// <summary>
 /// 毕卡索 柔风祷歌

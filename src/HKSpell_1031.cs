@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections.Generic;
-using Assets.HKBaseRes.HKScripts.HKDataScripts;
 using Assets.HKBaseRes.HKArtScripts;
-using HKDefineUtil;
 using System;
-using vp_bumporama;
 
 /// <summary>
 /// 毕卡索 光丝缠绕

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.HKBaseRes.HKScripts.HKDataScripts;
-using HKDefineUtil;
 using System;
-using vp_bumporama;
 
 /// <summary>
 /// 影魔 魔毒

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.HKBaseRes.HKScripts.HKDataScripts;
-using HKDefineUtil;
-using vp_bumporama;
 
 /// <summary>
 /// 巫妖 寒冰结界 

@@ -1,12 +1,9 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using CodeStage.AntiCheat.Storage;
 using System.Linq;
 
 //pvp数据加载
-using PVPConfig = Table_PlayerArenaModel;
-using PVPDataBase = Table_Data_Player_Arean_Seasons;
 
 /// <summary>
 /// 精灵基础数据管理

@@ -1,6 +1,3 @@
-using HKUI.Module.SkillRunes;
-using HKUtils;
-using LinqLite;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -216,6 +216,8 @@ public class HKSpriteDefine
         Hero = 3,
         OtherPlayer = 4,
         BuildingMonster = 5,
+        Player = 6,
+        Mercenl = 7,
     }
 
     /// <summary>

@@ -1,5 +1,3 @@
-using drpc;
-using Protocol;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using ht_Att;
 using LitJson;
 using UnityEngine;
-using Utilities;
 
 /// <summary>
 /// Guide step table. syncFields lists the columns taken from server data, and rows are told apart

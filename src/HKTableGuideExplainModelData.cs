@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using ht_Att;
 using LitJson;
-using Utilities;
 
 /// <summary>
 /// Guide explanation table keyed by id.

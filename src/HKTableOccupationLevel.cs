@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Networking;
 [Serializable]
 public class HKTableOccupationLevel : HKScriptableObject<Table_OccupationLevel> {
     public List<Table_OccupationLevel> Datas = new List<Table_OccupationLevel>();

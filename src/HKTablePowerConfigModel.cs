@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Networking;
 public class HKTablePowerConfigModel : HKScriptableObject<Table_PowerConfigModel>
 {
     public List<Table_PowerConfigModel> Datas = new List<Table_PowerConfigModel>();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Networking;
 [Serializable]
 public class HKTableRoomMonsterUpModel : HKScriptableObject<HKRoomMonsterUpModel>
 {

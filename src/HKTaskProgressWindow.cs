@@ -1,5 +1,4 @@
 using UnityEngine;
-using HK;
 /// <summary>
 /// 任务进度显示
 /// 任务显示窗口

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using HK;
 
 /// <summary>
 /// 任务目标提示窗口

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HK;
 
 /// <summary>
 /// 开启界面提示窗

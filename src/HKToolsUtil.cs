@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ExitGames.Client.Photon;
 using jaldatec.system;
 
 using System.IO;
@@ -596,7 +595,7 @@ public class HKToolsUtil : HKSingletonMonoBehaviour<HKToolsUtil>
         int _haveNum = 0;
         var _itemData = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(_itemID);
         // Items of kind Mercen are counted from the Mercen data, not from the pack.
-        if (_itemData.kind == (int)ItemKind.Mercen)
+        if (_itemData.kind == HKItemDefine.ItemKind.Mercen)
         {
             _haveNum = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenHunNumForItemId(_itemID);
         }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using HKComponent.Core;
 
 public class HKTouchEffect : MonoBehaviour
 {

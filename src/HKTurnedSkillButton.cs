@@ -79,7 +79,7 @@ public class HKTurnedSkillButton : HKUIWindowBase
             {
                 // In skill-select state a locked skill shows only the lock sprite; otherwise its
                 // real icon is shown without the lock.
-                if (HKSingletonMonoBehaviour<HKTurnManager>.GetInstance().window._windowState == HKUITurnedWindow.WindowState.HKTurnedSelectSkill)
+                if (HKSingletonMonoBehaviour<HKTurnManager>.GetInstance().window._windowState == HKTurnedDefine.WindowState.HKTurnedSelectSkill)
                 {
                     LockIcon.enabled = true;
                     IconUiSprite.enabled = false;

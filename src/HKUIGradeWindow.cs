@@ -1700,7 +1700,7 @@ public class HKUIGradeWindow : HKUIWindowBase
                 tempItemDataBase = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(item.id);
                 if (tempItemDataBase != null)
                 {
-                    if (tempItemDataBase.kind == (int)HKItemDefine.ItemKind.ItemKind_moneny)
+                    if (tempItemDataBase.kind == HKItemDefine.ItemKind.ItemKind_moneny)
                     {
                         // World-map gold is already counted from tempG.Coin in GetGradeInfo, so
                         // money drops are not added again here.

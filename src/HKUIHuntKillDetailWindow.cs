@@ -1,4 +1,3 @@
-using FL.NetModule;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FL.NetModule;
 
 /// <summary>
 /// Hub for the ranked arena screens; one child panel is visible at a time, chosen by ShowWinType.

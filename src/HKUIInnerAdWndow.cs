@@ -1,10 +1,6 @@
 using UnityEngine;
-using HKTableStruct.common;
 using System;
-using HKT;
-using HKTableStruct;
 using System.Collections.Generic;
-using HKConst;
 
 /// <summary>
 /// 游戏内广告界面
@@ -54,7 +50,7 @@ public class HKUIInnerAdWndow : HKUIWindowBase {
         BackTexture.mainTexture = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetNormalTexture(data.backgroundName);
 
         // modelPosion is 1-based; 0 or a value above the root count throws.
-        GameObject root = ModelRoot[data.modelPosion - 1];
+        GameObject root = ModelRoot[(int)data.modelPosion - 1];
         GameObject _gameObject = gameObject;
 
         // The model is built on a deferred call; the captured gameObject check skips it if the

@@ -1,4 +1,3 @@
-using Assets.Scripts.Framework.Utils;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

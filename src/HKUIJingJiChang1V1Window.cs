@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using HKResourcePackage;
 using UnityEngine;
-using HKRes = HKResourcePackage.HKResources;
 using UIEvent = UIEventListener;
-using HKAtlas = HKResourceClass.HKAtlasDefine;
 
 /// <summary>
 /// Lobby window for the one-on-one arena; it shows the menu, ranking list and reward panel, and the

@@ -1,4 +1,3 @@
-using HK_Define;
 using UnityEngine;
 
 public class HKUILevelLimitsTips : UnityEngine.MonoBehaviour

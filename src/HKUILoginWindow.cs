@@ -4,7 +4,6 @@ using System.Text;
 using BestHTTP;
 
 using UnityEngine;
-using HKEngine;
 
 public class HKUILoginWindow : HKUIWindowBase
 {

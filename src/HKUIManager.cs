@@ -3,12 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.CymeRix.HKModel.HKUI.L;
 using System;
-using Assets.SuperScrollView;
-using Assets.CymeRix.HKUI.To;
 using Assets.CymeRix.HKUI.Test;
 using System.Linq;
 using Assets.CymeRix.HKModel;
-using Assets.CymeRix.HKDebug;
 using Assets.HKBaseRes.HKArtScripts;
 
 /// <summary>

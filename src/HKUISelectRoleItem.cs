@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using DG.Tweening;
 
 public class HKUISelectRoleItem : MonoBehaviour

@@ -361,7 +361,7 @@ public class HKUISelectRoleWindow : HKUIWindowBase
                   currentShowSpriteL. FashionWing = items[i];
                 }
                 tempList.Add(items[i].itemModel);
-                if (items[i].itemModel.kind == (int)ITEM_KIND.EQUIPMENT)
+                if (items[i].itemModel.kind == HKItemDefine.ItemKind.Equip)
                 {
                     itemlist.Add(items[i]);
                 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using HK;
 
 /// <summary>
 /// 描述:世界地图界面的显示数据

@@ -1,8 +1,5 @@
 using UnityEngine;
-using Assets.HKBaseRes.HKScripts.HKDataScripts;
-using HKDefineUtil;
 using System;
-using vp_bumporama;
 
 /// <summary>
 /// 影武者 疾步 

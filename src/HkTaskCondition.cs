@@ -1,5 +1,4 @@
 using UnityEngine;
-using HK;
 /// <summary>
 /// 任务条件检查
 /// </summary>

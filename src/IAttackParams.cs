@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using HKSpellDefine;
+using static HKSpellDefine;
 
 /// <summary>
 /// Buff fields are shared by every attack kind below. buffId and buffLevel only take part when

@@ -1,10 +1,7 @@
-using HKResourcePackage;
-using LTrain.FSM;
 using System.Collections;
 using UnityEngine;
-using HKRes = HKResourcePackage.HKResources;
 using UIEvent = UIEventListener;
-using HKAtlas = HKResourceClass.HKAtlasDefine;
+using HKAtlas = HKAtlasDefine;
 
 /// <summary>
 /// 特殊副本界面 1v1

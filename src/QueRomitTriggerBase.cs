@@ -1,6 +1,5 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
-using UnityEngine.Experimental.Director;
 
 /// <summary>
 /// Base for every tile event. Lifecycle: Init parses data, Excuted moves the camera, shows task

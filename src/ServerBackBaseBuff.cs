@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using HKDataDefine;
-using HKSpriteDefine;
-using HKBuffDefine;
+using static HKSpriteDefine;
+using static HKBuffDefine;
 
 /// <summary>
 /// Client-side view of a buff whose lifetime is decided by the server; subclasses override Execute,

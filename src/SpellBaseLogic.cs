@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using HKLog;
-using Games.LogicObj;
 
 /// <summary>
 /// Callbacks for one attack stage; each receives an integer argument.

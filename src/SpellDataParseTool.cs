@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using HKSpellDefine;
 
 /// <summary>
 /// Wrappers that hold a list in a serializable class field.

@@ -4,8 +4,6 @@ using System.Text;
 using System.Reflection;
 using System.Collections;
 using UnityEngine;
-using Ninja.Framework;
-using HK.Audio;
 using RadicalFramework;
 
 public class TTTTTTT : MonoBehaviour

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Networking;
 [Serializable]
 public class HKTableNpcModel: HKScriptableObject<Table_NpcModel>{
 	public List<Table_NpcModel> Datas = new List<Table_NpcModel>();

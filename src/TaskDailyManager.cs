@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using System;
-using HKPMUtility;
-using PathologicalGames;
 
 //任务数据类
 public class HKTaskViewData

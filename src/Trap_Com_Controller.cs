@@ -1,5 +1,5 @@
 using UnityEngine;
-using HKShaderDefine;
+using static HKShaderDefine;
 
 /// <summary>
 /// Configurable trap: highlighted on init, and on play or stop it runs its animation and audio,

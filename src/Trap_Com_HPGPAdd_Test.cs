@@ -1,5 +1,5 @@
 using UnityEngine;
-using HKSpriteDefine;
+using static HKSpriteDefine;
 
 /// <summary>
 /// 血量玉简

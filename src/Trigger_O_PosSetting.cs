@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using HKUIDefine;
-using HKCommond;
 
 /// <summary>
 /// Saves a sprite's world position under a name and later moves sprites back to it. Params[2] is

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using HKCommond;
-using HKUIDefine;
 
 /// <summary>
 /// Switches the main camera between framing two characters for a boss fight and the normal follow

@@ -1,8 +1,7 @@
 using System;
 using UnityEngine;
 using LitJson;
-using HKUIDefine;
-using HKCommond;
+using static HKUIDefine;
 using DG.Tweening;
 
 /// <summary>

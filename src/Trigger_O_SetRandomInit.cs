@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using LitJson;
-using HKCommond;
 
 /// <summary>
 /// Hides each object with the chance of 1 minus Params[2]. For example, 0.3 keeps an object about

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using LitJson;
-using HKUIDefine;
-using HKCommond;
 
 /// <summary>
 /// Applies a named shader type to the listed sprites and objects, or restores their defaults.

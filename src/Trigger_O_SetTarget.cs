@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using LitJson;
-using HKUIDefine;
-using HKCommond;
 
 /// <summary>
 /// Sets the hostile target of each listed sprite to a plot NPC found by id in Params[2].

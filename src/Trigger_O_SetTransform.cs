@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using LitJson;
-using HKUIDefine;
 
 /// <summary>
 /// Sets each sprite's transform from the text values in Params[2..4]. Null entries are skipped and

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using HKCommond;
-using HKUIDefine;
 
 /// <summary>
 /// Plays the plot line with id Params[2] once for each listed sprite that has a UI, with its voice

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using LitJson;
-using HKUIDefine;
 
 public class Trigger_P_AddTaskProc : NewTriggerBase
 {

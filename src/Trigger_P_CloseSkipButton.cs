@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using LitJson;
-using HKUIDefine;
+using static HKUIDefine;
 
 public class Trigger_P_CloseSkipButton : NewTriggerBase
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using HKCommond;
 
 /// <summary>
 /// Puts a head-top button on the single trap with id Params[2]. Pressing it fires trap Params[1]

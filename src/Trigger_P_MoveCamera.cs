@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
-using HKCommond;
-using HKUIDefine;
 
 /// <summary>
 /// Either resumes the follow camera or tweens the main camera to a set position and angle.

@@ -1,6 +1,4 @@
 using System;
-using HKUIDefine;
-using HKCommond;
 
 public class Trigger_P_PlayPlot : NewTriggerBase
 {

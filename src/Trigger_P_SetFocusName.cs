@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using LitJson;
-using HKUIDefine;
-using HKCommond;
-using HKTool;
+using static HKUIDefine;
 
 /// <summary>
 /// Sets or clears the character focus title on the open plot dialogue window.

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using LitJson;
-using HKEnemyDefine;
 
 public class Trigger_P_SetTask : NewTriggerBase
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using LitJson;
-using HKUIDefine;
 
 /// <summary>
 /// Switches between the main camera and a named static camera under CameraList.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using HKCommond;
 
 /// <summary>
 /// Spawns a camera path prefab and plays every CameraPathAnimator in it.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using MiniJSON;
-using LuaInterface;
 
 [Serializable]
 public class WelfareDataTable : HKScriptableObject<welfareData> 

@@ -1,4 +1,3 @@
-using HKMsg;
 namespace HKJingJiChang1V1Define
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using LinqLite;
 using System.Collections.Generic;
 using UnityEngine;
 

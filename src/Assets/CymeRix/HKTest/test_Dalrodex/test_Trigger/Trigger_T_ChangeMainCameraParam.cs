@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using LitJson;
-using HKUIDefine;
 
 namespace Assets.CymeRix.HKTest.test_Dalrodex.test_Trigger
 {

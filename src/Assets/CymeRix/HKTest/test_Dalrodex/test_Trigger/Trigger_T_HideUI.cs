@@ -2,7 +2,6 @@ using LitJson;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace Assets.CymeRix.HKTest.test_Dalrodex.test_Trigger
 {

@@ -1,0 +1,19 @@
+/// <summary>
+/// 安卓发行商 SDK 的调用接口，由 HKAndroidSDK_GALRINEX 实现
+/// </summary>
+public interface IAndroidSDK_GALRINEX
+{
+    void OnLogin();
+
+    void SwitchAccount();
+
+    void OnGooglePay(string gamePayInfo);
+
+    void OpenFBGiftActivity();
+
+    void GoGooglePlay();
+
+    bool IsShowFbEffect();
+
+    void StartGalrinexService(string _serverId);
+}

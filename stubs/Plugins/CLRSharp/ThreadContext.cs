@@ -1,0 +1,13 @@
+// Stand-in for the L# (CLRSharp) hot-fix interpreter: ThreadContext, the interpreter's stack for one thread (written from its callers in src/).
+namespace CLRSharp
+{
+    public class ThreadContext
+    {
+        public CLRSharp_Environment environment;
+
+        public ThreadContext(CLRSharp_Environment env)
+        {
+            environment = env;
+        }
+    }
+}

@@ -1,0 +1,122 @@
+// Stand-in for Unity's engine: Animator (written from its callers in src/). There are no clips or state graph: it keeps its
+// parameters and the state last played; a state's time advances with Time at speed, one second a loop,
+// and a cross-fade hands over to its state once its duration has run.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+        private const float StateLength = 1f;
+        private readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
+        private string _state, _next;
+        private float _stateTime, _since, _speed = 1f, _fadeEnd, _nextTime, _nextSince;
+
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public Avatar avatar { get; set; }
+        public bool applyRootMotion { get; set; }
+
+        public float speed
+        {
+            get { return _speed; }
+            set { _stateTime = Elapsed(); _since = Time.time; _speed = value; }
+        }
+
+        // A stable hash of the name (FNV-1a), the same for every caller.
+        public static int StringToHash(string name)
+        {
+            uint h = 2166136261;
+            foreach (char c in name ?? "")
+            {
+                h = (h ^ c) * 16777619;
+            }
+            return (int)h;
+        }
+
+        private float Elapsed()
+        {
+            return _stateTime + (Time.time - _since) * _speed;
+        }
+
+        // Finishes a cross-fade whose time has come.
+        private void Advance()
+        {
+            if (_next != null && Time.time >= _fadeEnd)
+            {
+                Enter(_next, NextElapsed());
+            }
+        }
+
+        private float NextElapsed()
+        {
+            return _nextTime + (Time.time - _nextSince) * _speed;
+        }
+
+        private void Enter(string state, float time)
+        {
+            _state = state;
+            _next = null;
+            _stateTime = time;
+            _since = Time.time;
+        }
+
+        // Without a time, a state already playing goes on from where it is.
+        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        {
+            Advance();
+            if (float.IsNegativeInfinity(normalizedTime))
+            {
+                Enter(stateName, stateName == _state && _next == null ? Elapsed() : 0f);
+                return;
+            }
+            Enter(stateName, normalizedTime * StateLength);
+        }
+
+        public void CrossFade(string stateName, float transitionDuration, int layer = -1, float normalizedTime = 0f)
+        {
+            Advance();
+            if (_state == null || transitionDuration <= 0f)
+            {
+                Enter(stateName, normalizedTime * StateLength);
+                return;
+            }
+            _next = stateName;
+            _nextTime = normalizedTime * StateLength;
+            _nextSince = Time.time;
+            _fadeEnd = Time.time + transitionDuration * StateLength;
+        }
+
+        public bool IsInTransition(int layerIndex)
+        {
+            Advance();
+            return _next != null;
+        }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            Advance();
+            return new AnimatorStateInfo(_state, _state == null ? 0f : Elapsed() / StateLength);
+        }
+
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
+        {
+            Advance();
+            return _next == null ? new AnimatorStateInfo(null, 0f) : new AnimatorStateInfo(_next, NextElapsed() / StateLength);
+        }
+
+        public void SetBool(string name, bool value)
+        {
+            _parameters[name] = value;
+        }
+
+        public void SetInteger(string name, int value)
+        {
+            _parameters[name] = value;
+        }
+
+        public void SetTrigger(string name)
+        {
+            _parameters[name] = true;
+        }
+    }
+}

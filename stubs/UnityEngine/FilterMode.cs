@@ -1,0 +1,10 @@
+// Stand-in for Unity's engine: FilterMode (written from its callers in src/).
+namespace UnityEngine
+{
+    public enum FilterMode
+    {
+        Point,
+        Bilinear,
+        Trilinear
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Unity's engine: FogMode (written from its callers in src/).
+namespace UnityEngine
+{
+    public enum FogMode
+    {
+        Linear = 1,
+        Exponential = 2,
+        ExponentialSquared = 3
+    }
+}

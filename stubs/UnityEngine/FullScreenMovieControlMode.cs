@@ -1,0 +1,11 @@
+// Stand-in for Unity's engine: FullScreenMovieControlMode (written from its callers in src/).
+namespace UnityEngine
+{
+    public enum FullScreenMovieControlMode
+    {
+        Full,
+        Minimal,
+        CancelOnInput,
+        Hidden
+    }
+}
