@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Collections.Generic;
 
 using jaldatec.system;
+using Activity = jaldatec.system.Activity;
 
 public class ActivityExample03Controller : MonoBehaviour
 {

@@ -266,17 +266,17 @@ public class ProtocolDefine_100101
 
                 // Fashion pieces are also kept in the Show fields so that RefershEquipEffect can
                 // pass them to the player. Fields from an earlier call are not cleared.
-                if (item.kind == (int)HKItemDataManager.HKItemKind.HKKind_Fashion)
+                if (item.kind == (int)HKItemDefine.ItemKind.FashionSuit)
                 {
-                    if (item.equipment_position == (int)HKItemDataManager.HKEquipmentPostion.WEAPON_FASHION)
+                    if (item.equipment_position == (int)HKItemDefine.ItemPostion.FASHION_WEAPON)
                     {
                         ShowFashionWeapon = itemL;
                     }
-                    else if (item.equipment_position == (int)HKItemDataManager.HKEquipmentPostion.COAT_FASHION)
+                    else if (item.equipment_position == (int)HKItemDefine.ItemPostion.FASHION_COAT)
                     {
                         ShowFashionCoat = itemL;
                     }
-                    else if (item.equipment_position == (int)HKItemDataManager.HKEquipmentPostion.WING_FASHION)
+                    else if (item.equipment_position == (int)HKItemDefine.ItemPostion.FASHION_WING)
                     {
                         ShowFashionWing = itemL;
                     }

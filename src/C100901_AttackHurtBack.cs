@@ -70,7 +70,7 @@ public class C100901_AttackHurtBack
                 // A transformed hero that reaches 0 health without the dead flag is killed here,
                 // but only while it is in the None state.
                 HKHeroTurnedL hero = targetSprite as HKHeroTurnedL;
-                if (hero != null && handler.currentHP == 0 && hero.currentState == HKHeroTurnedL.HeroTurnedState.None)
+                if (hero != null && handler.currentHP == 0 && hero.currentState == HKHeroTurnedL.MyState.Lv1)
                 {                 
                     hero.Dead();  
                 }

@@ -36,11 +36,11 @@ public class C100909_MonsterMoveTarget
         if (null != sourceSprite && null != targetSprite)
         {
             // Player sources take no action, and only monsters are moved.
-            if (sourceType == (int)HKSpriteDefine.ServerSpriteType.E_ServerSpriteTypePlayer)
+            if (sourceType == (int)HKSpriteDefine.ServerSpriteType.role)
             {
                 
             }
-            else if (sourceType == (int)HKSpriteDefine.ServerSpriteType.E_ServerSpriteTypeMonster)
+            else if (sourceType == (int)HKSpriteDefine.ServerSpriteType.monster)
             {
                 // This cast throws if a monster-type id maps to a sprite that is not a monster.
                 HKSpriteMonsterL monsterL = (HKSpriteMonsterL)sourceSprite;

@@ -162,7 +162,7 @@ public class C102704_Ladder_Fight_Init
 			//技能
 			string skill = HKNetWorkMessageBack.ReadString();
 			
-			mercenData.spellData = HKMercenModelManager.GetInstance().GetMercenSpellData(skill);
+			mercenData.spellData = CommonTools.GetMercenSpellByStr(mercenData.id, skill);
 			//属性
 			int proCount = HKNetWorkMessageBack.ReadByte();
 			for(int j = 0; j <proCount;j++)

@@ -18,9 +18,9 @@ public class C_100906_BianShen_Back
             return;
         }
         // These three states all mean a return to human form, whoever the player is.
-        if (state == (int)HKSpriteDefine.HKPlayerState.back_to_human_P_State 
-            || state == (int)HKSpriteDefine.HKPlayerState.none_or_s100
-            || state == (int)HKSpriteDefine.HKPlayerState.s101_dead_P_State)
+        if (state == (int)HKSpriteDefine.HKPlayerState.Human 
+            || state == (int)HKSpriteDefine.HKPlayerState.Assassin
+            || state == (int)HKSpriteDefine.HKPlayerState.MoWu)
         {
             player.ResumeHuman();
         }

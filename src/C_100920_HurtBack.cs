@@ -43,7 +43,7 @@ public class C_100920_HurtBack : MonoBehaviour
 				{
 					HKHeroTurnedL heroTurn = sprite_person_1 as HKHeroTurnedL;
 					if (sprite_person_1.Data.hp <= 1
-						&& heroTurn.currentState == HKHeroTurnedDefine.HeroTurnedState.normal)
+						&& heroTurn.currentState == HKHeroTurnedL.MyState.Lv1)
 					{
 						heroTurn.Dead();
 					}

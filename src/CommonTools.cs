@@ -21,7 +21,7 @@ public class CommonTools : MonoBehaviour
         // validity reset and its time mark set to now, so no countdown carries over.
         foreach (int key in Enum.GetValues(typeof(ActivityTimeConstants)))
         {
-            if (key == (int)ActivityTimeConstants.limitTimeShop)
+            if (key == (int)ActivityTimeConstants.LIMIT_TIME_SHOP)
             {
                 HKSingletonMonoBehaviour<HKActivityDataManager>.GetInstance().limitTimeShopValidityTime = 0;
                 HKSingletonMonoBehaviour<HKActivityDataManager>.GetInstance().limitTimeShopTimeMark = Time.time;
@@ -949,7 +949,7 @@ public class CommonTools : MonoBehaviour
         if (IsInRift()
             && _soruceSpriteL is HKSpriteMonsterL
             && _resultSprite is HKSpriteMonsterL
-            && (int)_resultSprite.Data.m_type == (int)(MonsterSpriteType.Crystal))
+            && (int)_resultSprite.Data.m_type == (int)HKSpriteDefine.HKMonsterTypes.Crystal)
         {
             return true;
         }

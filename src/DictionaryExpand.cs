@@ -24,7 +24,7 @@ public static class DictionaryExpand
         return dict.ContainsKey(key) ? dict[key] : defaultValue;
     }
 
-    public static Dictionary<TKey, TValue> AddRange<TKey, TValue>(this Dictionary<TKey, TValue> dict, IEnumerable<KeyValuePair<TKey, TValue>> values, bool replaceExisted)
+    public static Dictionary<TKey, TValue> AddRange<TKey, TValue>(this Dictionary<TKey, TValue> dict, IEnumerable<KeyValuePair<TKey, TValue>> values, bool replaceExisted = false)
     {
         // With replaceExisted false, the first value for a key wins, including duplicates inside
         // values; with true, the last one wins.

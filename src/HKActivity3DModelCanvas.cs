@@ -214,11 +214,11 @@ public class HKActivity3DModelCanvas : MonoBehaviour
 		for (int i = 0; i < wingData.Count; i++)
 		{
 			var item = wingData[i];
-			if (item.equipment_position == (byte)p_item.EQUIPMENT_POSITION.EP_WING)
+			if (item.equipment_position == (byte)HKItemDefine.ItemPostion.FASHION_WING)
 			{
 				winItem = item;
 			}
-			else if (item.equipment_position == (byte)p_item.EQUIPMENT_POSITION.EP_FASHION_ROBE)
+			else if (item.equipment_position == (byte)HKItemDefine.ItemPostion.FASHION_COAT)
 			{
 				//时装优衣
 				list.AddRange(HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().getItemsByFashionCoat(item));

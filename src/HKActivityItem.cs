@@ -122,7 +122,7 @@ public class HKActivityItem : MonoBehaviour
 						ticks.label = timeLabel;
 						ticks.onTimeOut = OnTimeOut;
 						ticks.onTimeUpdate = OnTimeUpdate;
-						ticks.Begin(time);
+						ticks.Begin(time, true, 0d); // ends at 0, so onTimeOut fires once and the timer stops
 					}
 					else getBtn.gameObject.SetActive(true);
 				}

@@ -11,7 +11,10 @@ public class HKAiNode
 		Idle,
 		Active,
 		Completion,
-		Failed
+		Failed,
+		// Names some nodes use for their first tick: the state a new node starts in.
+		Wait = Idle,
+		Invalid = Idle
 	}
 
     public struct HKAINODENAMES

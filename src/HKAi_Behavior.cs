@@ -190,7 +190,7 @@ public class HKAi_Behavior : HKAiGroupNode
             // with no sub-node.
             if (ownerL.power == HKSpriteDefine.HKSpritePower.Friendly)
                 AddSubNode(new HKAi_MercenBehavior(ownerL));
-            else if (ownerL.power == HKSpriteDefine.HKSpritePower.Monster)
+            else if (ownerL.power == HKSpriteDefine.HKSpritePower.Enemy)
                 AddSubNode(new HKAi_BattleBehavior(ownerL));
         }
         if(ownerL is HKMonster_Door)
@@ -419,8 +419,8 @@ public class HKAi_Behavior : HKAiGroupNode
         foreach (HKSpellDataL item in ownerL.InstalledWithActionNameHashSpells.Values)
         {
             var data = item.Data;
-            if (!data.SpellTypeList.Contains((int)HKSpellDataBase.SpellMainType.主动释放技能CD可叠加)
-                && !data.SpellTypeList.Contains((int)HKSpellDataBase.SpellMainType.怪物攻击技能CD可叠加))
+            if (!data.SpellTypeList.Contains((int)CharacterSpellType.CST_SPELL)
+                && !data.SpellTypeList.Contains((int)CharacterSpellType.CST_MELEE))
                 continue;
             if (ownerL is HKPlayerL && item.Data.IsNormalAttack)
             {

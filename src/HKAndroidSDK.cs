@@ -34,7 +34,7 @@ public class HKAndroidSDK : HKSingletonMonoBehaviour<HKAndroidSDK>
     {
         // On non-native agents this object swaps itself for the alternate publisher component. The
         // return keeps javaObject null here, so the methods below must not be called on that path.
-        if (AssetServerConfig.CurAgent != AssetServerConfig.Agent.Native)
+        if (AssetServerConfig.CurAgent != AssetServerAgent.ASSETSERVER_SOLRARIO)
         {
             gameObject.AddComponent<HKAndroidSDK_GALRINEX>();
             // Destroy takes effect only at the end of the frame, so the return above is what stops
@@ -304,7 +304,7 @@ public class HKAndroidSDK : HKSingletonMonoBehaviour<HKAndroidSDK>
                     //保存设备 token
                     HKSDKUtils.GetInstance().DeviceTokenStr = backDeviceToken;
                     HKSDKUtils.GetInstance().ChannelName = backChannelName;
-                    HKSDKUtils.GetInstance().WeltevelAppID = backWeltevelAppId;
+                    HKSDKUtils.GetInstance().GaeaAppID = backWeltevelAppId;
                     HKSDKUtils.GetInstance().PlatformStr = HKAndroidSDK.PlatformName;
                     HKSDKUtils.GetInstance().DeviceID = backDeviceID;
                     HKSDKUtils.GetInstance().DeviceID1 = backDeviceID1;

@@ -16,13 +16,26 @@ public class HKApplicationDefine
         ItemDataChange
     }
 
+    /// <summary>
+    /// 技能与属性刷新事件id (HKEventSystem.broadcastEvent)
+    /// </summary>
+    public enum EventKey
+    {
+        E_SpellUIRefresh = 1261,                        //主动技能数据刷新
+        E_SpellUpgradedIcomeIn = 1262,                  //技能升级返回(参数 HKSpellItemData)
+        E_PassiveSpellUIRefresh = 1263,                 //被动技能数据刷新
+        E_RefreshBattleAttrs = 1264,                    //主角战斗属性变化
+        E_RefreshOpenFunction_CityMainWindow = 1265,    //升级后刷新主界面开放的按钮
+    }
+
     public enum HKServerFlag
     {
         /// <summary>
         /// These values are explicit, so they hold even if the members are reordered.
         /// </summary>
         AcrossServer = 0,
-        GameServer= 1
+        GameServer= 1,
+        STOPED = -1,    //游戏没链接
     }
 
     public enum NetReconnectionType

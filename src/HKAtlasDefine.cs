@@ -16,4 +16,8 @@ public class HKAtlasDefine
     public static string[] MERCEN_ICON = new string[] { "HKAtlas/Atlas_Icon/HKAtlas_MercenIcon" };
     public static string[] LOGIN_ICON = new string[] { "HKAtlas/Login/LoginAtlas" };
     public static string[] Dungeon_ICON = new string[] { "HKAtlas/Atlas_OtherSystem/Dungeon" };
+    /// <summary>
+    /// Folder of the map-select screen's pictures; a picture name is appended to it.
+    /// </summary>
+    public static string MAPSELECT = "HKAtlas/Atlas_MapSelect/";
 }

@@ -29,12 +29,12 @@ public class HKAttackJudge : MonoBehaviour
                 return;
             }
 
-			if ((owner.power == HKSpriteDefine.HKSpritePower.Monster) && (spriteL.power == HKSpriteDefine.HKSpritePower.Friendly))
+			if ((owner.power == HKSpriteDefine.HKSpritePower.Enemy) && (spriteL.power == HKSpriteDefine.HKSpritePower.Friendly))
 			{
 				owner.CurrentSpellDataL.SpriteCollisionEvent(spriteL);
 			}
 
-			if (owner.power == HKSpriteDefine.HKSpritePower.Friendly && (spriteL.power == HKSpriteDefine.HKSpritePower.Monster))
+			if (owner.power == HKSpriteDefine.HKSpritePower.Friendly && (spriteL.power == HKSpriteDefine.HKSpritePower.Enemy))
 			{
 				owner.CurrentSpellDataL.SpriteCollisionEvent(spriteL);
 			}

@@ -109,12 +109,12 @@ public class HKBossNameHpWindow : HKUIWindowBase
 
             isBossLabel.gameObject.SetActive(true);
             isBossLabel.text = string.Empty;
-            if (monster.Data.m_type == (int)HKSpriteDefine.HKMonsterType.BOSS)
+            if (monster.Data.m_type == (int)HKSpriteDefine.HKMonsterTypes.Boss)
             {
                 isBossLabel.text = "【BOSS】";
                 UpdateBossBuff();
             }
-            else if (monster.Data.m_type == (int)HKSpriteDefine.HKMonsterType.ELITE)
+            else if (monster.Data.m_type == (int)HKSpriteDefine.HKMonsterTypes.Elite)
             {
                 isBossLabel.text = "【精英】";
             }

@@ -97,8 +97,8 @@ public class HKBulletL : ICrossBind
         bulletGameObject.transform.position = owner.transform.position + owner.transform.rotation * posOffset;
         switch (attackParamsBullet.bulletFlyType)
         {
-            case HKBulletMove.BulletFlyType.Shoot:
-                // Only Shoot bullets are turned by angle around Y, relative to the owner's facing.
+            case HKBulletMove.BulletFlyType.Line:
+                // Only Line (shot) bullets are turned by angle around Y, relative to the owner's facing.
                 bulletGameObject.transform.rotation = Quaternion.Euler(0.0f, _attackParamsBullet.angle, 0.0f) * bulletGameObject.transform.rotation;
                 break;
             default:

@@ -159,7 +159,7 @@ public class HKBulletMove : MonoBehaviour
             {
                 if ((null != ownerSprite) && (ownerSprite is HKSpriteMonsterL) )
                 {
-                    if ((sprite is HKSpriteMonsterL) && (sprite.Data != null) && (sprite.Data.m_type == HKData_monster.TypeEnum.BOSS))
+                    if ((sprite is HKSpriteMonsterL) && (sprite.Data != null) && (sprite.Data.m_type == (int)HKSpriteDefine.HKMonsterTypes.Boss))
                     {
                         return;
                     }

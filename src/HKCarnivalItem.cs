@@ -89,7 +89,7 @@ public class HKCarnivalItem : MonoBehaviour
         List<KeyValuePair<int, int>> totalItemListDataTemp = new List<KeyValuePair<int, int>>();
 
         List<KeyValuePair<int, int>> tempList;
-        HKHeroDataVo lvData = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data;
+        HKSpriteData lvData = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data;
         int lvOccu = lvData.occupation;// 主角职业
         // The shared -1 list comes before the class list here, the reverse of HKSpecialItemB.
         int[] totalDict = new int[2]{ -1 , lvOccu}; 

@@ -648,6 +648,22 @@ public partial class HKChapterWindowManager : HKUIWindowBase,HKGuideCommpant
 
 	public GameObject m_titleItemInstanceObject;
 
+	//最新解锁特效: 放在已解锁(有进度数据)但未通关的据点上, 没有这样的据点就隐藏
+	public void SetNewestUnlockEffect()
+	{
+		foreach (HKInstanceItem _instanceItem in m_instanceDic.Values)
+		{
+			HKFuBenItemData _fuBenData = HKChapterDataManager.GetInstance().GetFuBenDatById(_instanceItem.m_instanceID);
+			if (_fuBenData != null && !_fuBenData.isPass)
+			{
+				m_particleSystem.transform.position = _instanceItem.transform.position;
+				HKSingletonMonoBehaviour<HKUIManager>.GetInstance().PlayUIEffect(m_particleSystem, true);
+				return;
+			}
+		}
+		HideUnlockEffect();
+	}
+
 	//隐藏解锁特效
 	public void HideUnlockEffect()
 	{

@@ -66,27 +66,28 @@ public class HKClothManager : MonoBehaviour
     private static List<GameObject> willDelList = new List<GameObject>(); 
 
     /// <summary>
-    /// Glow effect paths by player state, keyed by glow level 1 or 2. AddTurnedEffect computes that
+    /// Glow effect paths by turned element (turned_type 1..6 cast to HKPlayerState, Fire..Wind),
+    /// keyed by glow level 1 or 2. AddTurnedEffect computes that
     /// level from the transformation level.
     /// </summary>
     private static Dictionary<HKSpriteDefine.HKPlayerState, Dictionary<int, string>> TurnedFxDict = new Dictionary<HKSpriteDefine.HKPlayerState, Dictionary<int, string>>()
     {
-        {HKSpriteDefine.HKPlayerState.Human, new Dictionary<int, string>{{1, "FX/CH/CH_Holy_Fire/FX_CH_Evil_Fire_Glow_L1"}, 
+        {HKSpriteDefine.HKPlayerState.Fire, new Dictionary<int, string>{{1, "FX/CH/CH_Holy_Fire/FX_CH_Evil_Fire_Glow_L1"}, 
                                                                           {2, "FX/CH/CH_Holy_Fire/FX_CH_Evil_Fire_Glow_L2"}}},
 
-        {HKSpriteDefine.HKPlayerState.MoWu, new Dictionary<int, string>{{1, "FX/CH/CH_Holy_Ice/FX_CH_Holy_Ice_Glow_L1"}, 
+        {HKSpriteDefine.HKPlayerState.Ice, new Dictionary<int, string>{{1, "FX/CH/CH_Holy_Ice/FX_CH_Holy_Ice_Glow_L1"}, 
                                                                          {2, "FX/CH/CH_Holy_Ice/FX_CH_Holy_Ice_Glow_L2"}}},
 
-        {HKSpriteDefine.HKPlayerState.Girl, new Dictionary<int, string>{{1, "FX/CH/CH_Holy_Light/FX_CH_Holy_Light_Glow_L1"}, 
+        {HKSpriteDefine.HKPlayerState.Light, new Dictionary<int, string>{{1, "FX/CH/CH_Holy_Light/FX_CH_Holy_Light_Glow_L1"}, 
                                                                          {2, "FX/CH/CH_Holy_Light/FX_CH_Holy_Light_Glow_L2"}}}, 
 
-        {HKSpriteDefine.HKPlayerState.Stone, new Dictionary<int, string>{{1, "FX/CH/CH_Evil_Du/FX_CH_Evil_Du_Glow_L1"}, 
+        {HKSpriteDefine.HKPlayerState.Poison, new Dictionary<int, string>{{1, "FX/CH/CH_Evil_Du/FX_CH_Evil_Du_Glow_L1"}, 
                                                                          {2, "FX/CH/CH_Evil_Du/FX_CH_Evil_Du_Glow_L2"}}},
 
-        {HKSpriteDefine.HKPlayerState.Assassin, new Dictionary<int, string>{{1, "FX/CH/CH_Evil_Bolt/FX_CH_Evil_Bolt_Glow_L1"}, 
+        {HKSpriteDefine.HKPlayerState.Thunder, new Dictionary<int, string>{{1, "FX/CH/CH_Evil_Bolt/FX_CH_Evil_Bolt_Glow_L1"}, 
                                                                          {2, "FX/CH/CH_Evil_Bolt/FX_CH_Evil_Bolt_Glow_L2"}}},
 
-        {HKSpriteDefine.HKPlayerState.OneChild, new Dictionary<int, string>{{1, "FX/CH/CH_Holy_Wind/FX_CH_Holy_Wind_Glow_L1"}, 
+        {HKSpriteDefine.HKPlayerState.Wind, new Dictionary<int, string>{{1, "FX/CH/CH_Holy_Wind/FX_CH_Holy_Wind_Glow_L1"}, 
                                                                          {2, "FX/CH/CH_Holy_Wind/FX_CH_Holy_Wind_Glow_L2"}}},
     };
 

@@ -93,7 +93,7 @@ public class HKDamDebugWindow : HKUIWindowBase
             // A new behaviour with no sub-nodes is used so the spawned monster stands still as a
             // target.
             target.Behavior = new HKAi_Behavior(target);
-            target.Behavior.Enter(0.0f);
+            target.Behavior.Enter();
             target.Behavior.RemoveAllSubNodes();
             mState = MyState.Locking;
             Target = target;
@@ -106,7 +106,7 @@ public class HKDamDebugWindow : HKUIWindowBase
         }
         catch
         {
-            HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg("请输入正确的怪物ID", enterGame: false);
+            HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg("请输入正确的怪物ID", isNowSend: false);
         }
     }
 

@@ -205,6 +205,7 @@ public enum HKHotfixMethodOrder
 {
 	Befor,
 	After,
+	Before = Befor,
 }
 
 public enum HotFixType

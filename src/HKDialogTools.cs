@@ -73,7 +73,7 @@ public class HKDialogTools : HKSingletonMonoBehaviour<HKDialogTools>
 	/// Reopening while already visible only replaces the text, labels and callback, so the warning
 	/// sound plays once and the earlier callback is dropped.
 	/// </summary>
-	public void openCommonDialogWindow (Action<bool,object> action,string txt,object callBackParam,string cancelBtn = "取   消",string confirmBtn = "确   认",NGUIText.Alignment _alignment = NGUIText.Alignment.Center)
+	public void openCommonDialogWindow (Action<bool,object> action,string txt,object callBackParam = null,string cancelBtn = "取   消",string confirmBtn = "确   认",NGUIText.Alignment _alignment = NGUIText.Alignment.Center)
 	{
 
 		if (!dialogWindow.gameObject.activeSelf) {			
@@ -123,7 +123,7 @@ public class HKDialogTools : HKSingletonMonoBehaviour<HKDialogTools>
 		openCommonDialogWindow (action,txt,callBackParam);
 	}
 	
-	public void openoOneButtonDialogWindow (Action<object> action,string txt,object callBackParam)
+	public void openoOneButtonDialogWindow (Action<object> action,string txt,object callBackParam = null)
 	{
 		if (!oneButtonDialogWindow.gameObject.activeSelf) {			
 			HKAudio.Play("Sound_UI_Fx_Warning",1);

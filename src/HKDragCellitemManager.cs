@@ -545,6 +545,26 @@ public partial class HKDragCellitemManager : HKSingletonMonoBehaviour<HKDragCell
     }
 
     /// <summary>
+    /// 显示拖拽路径提示: 拖拽起点所在房间里, 起点上的模型可以拖到的格子显示标识, 其余格子隐藏
+    /// </summary>
+    public void ShowDragPath()
+    {
+        if (m_startHitObject == null) return;
+        HKDragObjectItem startHit = m_startHitObject.GetComponent<HKDragObjectItem>();
+        GameObject[,] temp_dragPathGrid;
+        if (startHit == null || !m_dragPathItemDic.TryGetValue(startHit.m_RoomId, out temp_dragPathGrid)) return;
+
+        HKDungeonModelData temp_modelData = HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData;
+        for (int x = 0, xLen = temp_dragPathGrid.GetLength(0); x < xLen; x++)
+        {
+            for (int y = 0, yLen = temp_dragPathGrid.GetLength(1); y < yLen; y++)
+            {
+                temp_dragPathGrid[x, y].SetActive(temp_modelData.CanDragModelObjectInCell(startHit.m_RoomId, startHit.m_cellItemIndex_H, startHit.m_cellItemIndex_V, x, y));
+            }
+        }
+    }
+
+    /// <summary>
     /// 显示或者隐藏指定房间的路径提示
     /// </summary>
     /// <param name="_showOrHide"></param>

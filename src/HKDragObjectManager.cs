@@ -1245,9 +1245,9 @@ public class HKDragObjectManager : MonoBehaviour
 	/// </summary>
 	public void RefreshGatherOfRoomButtons()
 	{
-		foreach(ParticleSystem _gatherEffect in m_outputOfRoomEffectDic.Values)
+		foreach(ParticleSystem _roomEffect in m_outputOfRoomEffectDic.Values)
 		{
-			HKSingletonMonoBehaviour<HKUIManager>.GetInstance().PlayUIEffect(_gatherEffect,false,false);
+			HKSingletonMonoBehaviour<HKUIManager>.GetInstance().PlayUIEffect(_roomEffect,false,false);
 		}
 
 		if(m_enterRoom || HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().m_changeingScene)

@@ -44,6 +44,11 @@ public class HKTableDungeonLabel : HKScriptableObject<DungeonLabelItem>
 [Serializable]
 public class DungeonLabelItem : HKDataModelInterface
 {
+    /// <summary>
+    /// Resources路径
+    /// </summary>
+    public const string PATH = "DataBaseTables/dungeon_label";
+
     public int label_id;
     public int label_type;
     public string label_name_i18n;

@@ -43,6 +43,11 @@ public class HKDungeonMercenOutputModel : HKScriptableObject<Table_DungeonMercen
 public class Table_DungeonMercenOutput : HKDataModelInterface
 {
 	/// <summary>
+	/// Resources路径
+	/// </summary>
+	public const string PATH = "DataBaseTables/dungeon_mercen_output";
+
+	/// <summary>
 	/// Each row covers a min_power..max_power range of combat power.
 	/// </summary>
 	public int id;

@@ -56,6 +56,11 @@ public class HKTableDungeonModel : HKScriptableObject<Table_DungeonModel>
 public class Table_DungeonModel : HKDataModelInterface
 {
 	/// <summary>
+	/// Resources路径
+	/// </summary>
+	public const string PATH = "DataBaseTables/dungeon_model";
+
+	/// <summary>
 	/// 房间等级
 	/// </summary>
 	public int level;

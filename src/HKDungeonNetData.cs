@@ -19,6 +19,15 @@ public class HKDungeonNetData : HKSingletonMonoBehaviour<HKDungeonNetData>
         ChangePosition, // 布置轨迹
     }
 
+    /// <summary>
+    /// 部署的模型类型(m_modelType, 同 HKDungeonModelData.ModelType): 0 佣兵 1 陷阱
+    /// </summary>
+    public static class SelectType
+    {
+        public const int Mercen = 0;
+        public const int Trap = 1;
+    }
+
     public enum TrapType
     {
         None = 0,

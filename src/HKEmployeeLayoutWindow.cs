@@ -470,6 +470,25 @@ public partial class HKEmployeeLayoutWindow : HKUIWindowBase, HKGuideCommpant
         }
     }
 
+    /// <summary>
+    /// 收拢阵容: 已上阵的依次前移, 空位留在后面
+    /// </summary>
+    private void RetractLayout()
+    {
+        List<HKEmployeeVo> placed = new List<HKEmployeeVo>();
+        for (int i = 0; i < layoutEmployeeList.Count; i++)
+        {
+            if (layoutEmployeeList[i].data != null)
+            {
+                placed.Add(layoutEmployeeList[i].data);
+            }
+        }
+        for (int i = 0; i < layoutEmployeeList.Count; i++)
+        {
+            layoutEmployeeList[i].SetData(i < placed.Count ? placed[i] : null);
+        }
+    }
+
     private HKEmployeeItem GetEmptyItem(List<HKEmployeeItem> _dataList)
     {
         for (int i = 0; i < _dataList.Count; i++)
@@ -583,7 +602,7 @@ public partial class HKEmployeeLayoutWindow : HKUIWindowBase, HKGuideCommpant
                 avatar = TurnedAvatar[turend_Type];
             HKRoleModelWindow rolemodelManager = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow<HKRoleModelWindow>(HKUIDefine.WindowType.Role3DModelWindow, false);
             GameObject model = rolemodelManager.ShowModel;
-            rolemodelManager.Play(avatar, false, 3);
+            rolemodelManager.Play(avatar, false, 3, HKRoleModelWindow.PlayType.Normal);
             if (rolemodelManager.ShowModel != null)
             {
                 HKTurnedDataBase currentData = _data.turnedData;

@@ -82,7 +82,7 @@ public partial class HKEventSystem
         }
 
         // The arguments go in reverse order of the array, index 1 first, then index 0.
-        HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendPowerChangeMsg(list[1], list[0]);
+        HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendPowerChangeMsg(list[1], list[0], list[0] > 0);
         // A positive change gets an explicit plus sign; a negative number already carries its own
         // minus sign, so the else branch adds none.
         if (list[0] > 0)

@@ -612,7 +612,7 @@ public partial class HKEventSystem
                 vo.player_job = (HKSpriteDefine.HKPlayerState)lastLockTarget.Data.occupation;
                 // Online is always set to true, because the target was just tapped in the scene.
                 vo.onLine = true;
-                operateUI.SetData(cityUI.LockTargetMenuContainer, vo, actions);
+                operateUI.SetData(cityUI.LockTargetMenuContainer, vo, actions, null);
             }
         }
     }

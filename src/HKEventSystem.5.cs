@@ -32,19 +32,19 @@ public partial class HKEventSystem
                 case HKTaskDefine.HKTaskState.CanAccept:
                     {
                         int[] param = { _beginNpcId, 1 };
-                        getInstance().broadcastEvent((int)HKGlobalEventDefine.NPC_CLICKED, param);
+                        getInstance().broadcastEvent((int)HKGlobleEventDefine.NPC_CLICKED, param);
                     }
                     break;
                 case HKTaskDefine.HKTaskState.UNFINISHED:
                     {
                         int[] param = { _beginNpcId, 1 };
-                        getInstance().broadcastEvent((int)HKGlobalEventDefine.NPC_CLICKED, param);
+                        getInstance().broadcastEvent((int)HKGlobleEventDefine.NPC_CLICKED, param);
                     }
                     break;
                 case HKTaskDefine.HKTaskState.NoSubmit:
                     {
                         int[] param = { _beginNpcId, 1 };
-                        getInstance().broadcastEvent((int)HKGlobalEventDefine.NPC_CLICKED, param);
+                        getInstance().broadcastEvent((int)HKGlobleEventDefine.NPC_CLICKED, param);
                     }
                     break;
             }
@@ -132,12 +132,12 @@ public partial class HKEventSystem
                 // task.
                 HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().m_openLayerOfQuick = true;
 
-                getInstance().broadcastEvent((int)HKGlobalEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
+                getInstance().broadcastEvent((int)HKGlobleEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
 
                 //使用协同，先打开方便查看到当前操作
                 vp_Timer.In(0.5f, () =>
                 {
-                    getInstance().broadcastEvent((int)HKGlobalEventDefine.ENTER_SCENE, tempInstanceId);
+                    getInstance().broadcastEvent((int)HKGlobleEventDefine.ENTER_SCENE, tempInstanceId);
                 });
             }
 
@@ -183,7 +183,7 @@ public partial class HKEventSystem
                         HKChapterWindowManager chapterWindowManager = mapwindow.GetComponent<HKWorldWindowManager>().m_chapterWindowManager;
                         chapterWindowManager.SelectDifficulty(_isHard);
 
-                        getInstance().broadcastEvent((int)HKGlobalEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
+                        getInstance().broadcastEvent((int)HKGlobleEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
                     }
                     break;
                 //过关
@@ -212,7 +212,7 @@ public partial class HKEventSystem
                         HKChapterWindowManager chapterWindowManager = mapwindow.GetComponent<HKWorldWindowManager>().m_chapterWindowManager;
                         chapterWindowManager.SelectDifficulty(_isHard);
 
-                        getInstance().broadcastEvent((int)HKGlobalEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
+                        getInstance().broadcastEvent((int)HKGlobleEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
                     }
                     break;
             }
@@ -249,12 +249,12 @@ public partial class HKEventSystem
         bool _nextHard = tempInstanceModel.difficulty == 2 ? true : false;//任务在精英副本则下一章为精英
         chapterWindowManager.SelectDifficulty(_nextHard);
 
-        getInstance().broadcastEvent((int)HKGlobalEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
+        getInstance().broadcastEvent((int)HKGlobleEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
 
         //使用协同，先打开方便查看到当前操作
         vp_Timer.In(0.5f, () =>
         {
-            getInstance().broadcastEvent((int)HKGlobalEventDefine.ENTER_SCENE, tempInstanceId);
+            getInstance().broadcastEvent((int)HKGlobleEventDefine.ENTER_SCENE, tempInstanceId);
         });
     }
 
@@ -356,7 +356,7 @@ public partial class HKEventSystem
 
         if (itemMergeWindow != null)
         {
-            itemMergeWindow.SetData(itemData);
+            itemMergeWindow.SetData(itemData, true);
         }
     }
 
@@ -717,19 +717,19 @@ public partial class HKEventSystem
         GameObject goJoin;
         switch (type)
         {
-            case HKGlobalEventDefine.TEAM_WORLD_BOSS:
+            case HKGlobleEventDefine.TEAM_WORLD_BOSS:
                 goJoin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.WorldBossWindow, false);
                 HKWorldBossWindow wbWindow = goJoin.GetComponent<HKWorldBossWindow>();
                 // The team list window is reparented under the host window's team panel. Scale and
                 // position are then reset so it fits its new parent.
                 go.transform.parent = wbWindow.Windows[1].transform;
                 break;
-            case HKGlobalEventDefine.TEAM_GUILD_BOSS:
+            case HKGlobleEventDefine.TEAM_GUILD_BOSS:
                 goJoin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildTeamWindow, false);
                 HKGuildTeamWindow gtWindow = goJoin.GetComponent<HKGuildTeamWindow>();
                 go.transform.parent = gtWindow.teamListWin.transform;
                 break;
-            case HKGlobalEventDefine.TEAM_RIFT:
+            case HKGlobleEventDefine.TEAM_RIFT:
                 goJoin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.RiftWindow, false);
                 HKUIRiftWindow riftWindow = goJoin.GetComponent<HKUIRiftWindow>();
                 go.transform.parent = riftWindow.teamListWin.transform;
@@ -806,14 +806,14 @@ public partial class HKEventSystem
             if (HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().HaveNewDataOfBattleDefense())
             {
                 //显示战况
-                getInstance().broadcastEvent((int)HKGlobalEventDefine.DUNGEON_OPEN_LAYER, "Button_BattleInfo");//战况
+                getInstance().broadcastEvent((int)HKGlobleEventDefine.DUNGEON_OPEN_LAYER, "Button_BattleInfo");//战况
             }
         }
         else
         {
             // Without the flag, the battle-info layer is always requested. DungeonOpenLayer still
             // refuses it when there is no battle data.
-            getInstance().broadcastEvent((int)HKGlobalEventDefine.DUNGEON_OPEN_LAYER, "Button_BattleInfo");//战况
+            getInstance().broadcastEvent((int)HKGlobleEventDefine.DUNGEON_OPEN_LAYER, "Button_BattleInfo");//战况
         }
     }
 

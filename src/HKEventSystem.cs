@@ -6,6 +6,223 @@ using System.Text.RegularExpressions;
 
 public partial class HKEventSystem
 {
+    #region 事件号与分发
+
+    //公会战3D模型显示(参数 1 显示, 2 隐藏): 弹窗打开时隐藏, 关闭时恢复
+    public const int CMD_CLOSE_UI = 1117;
+    //公会战打开队伍列表
+    public const int CMD_GUILD_TEAM_GO_LIST = 1228;
+    //钻石不足, 弹出充值对话框
+    public const int CMD_CLOSE_CZ_DIALOG = 1229;
+
+    public enum HKEventID
+    {
+        OpenMenu = 1019,                //菜单按钮(参数 HKModuleDefine.moduleType)
+        UPGRADELEVELINBATTLE = 1059,    //战斗中升级, 回城后弹出升级界面
+        GUIDEDIALOGTYPE = 1089,         //强制引导检测(参数 bool)
+        QueDongOrMiLuoShengLi = 1062,   //结算界面显示消息窗口
+        AfterGradeWindowClose = 1123,   //结算界面关闭返回主城(参数 重开的窗口)
+        HudeActiveSelf = 1220,          //结算界面打开
+    }
+
+    public enum HotFixKeyType
+    {
+        HKTaskQuickSpritePath = 1093,           //任务寻路到npc(参数 { npcId, NavToNpcType })
+        HKTaskQuickAutoWayFinding = 1221,       //连续性任务寻路(参数 任务id)
+        PopUpWindowsWithChapterChange = 1222,   //章节切换弹窗(参数 副本id)
+    }
+
+    public enum EventKeyWord
+    {
+        UpdateAlertSH = 1223,   //刷新任务红点(参数 任务类型)
+    }
+
+    public enum EventMaskWord
+    {
+        EventMaskWord_mercencombo = 1224,           //佣兵列表选中(参数 佣兵数据)
+        EventMaskWord_returnMercenList = 1225,      //佣兵列表确定(参数 来源)
+        EventMaskWord_backToMercenWindow = 1226,    //佣兵列表返回(参数 来源)
+    }
+
+    public enum EVENT_ENUM
+    {
+        mercenGuildShowAll = 1227,  //公会佣兵捐献显示全部
+    }
+
+    //本类内部广播用的事件号
+    private enum panelBaseEventType
+    {
+        ClosePlayPanel = 1017,      //关闭npc对话(参数 HKNpcL)
+        DungeonEnterResult = 1048,  //开启地牢并传送
+        NavToTargetNPC = 1093,      //寻路到npc(参数 { npcId, NavToNpcType })
+    }
+
+    //物品增删改时需要刷新的窗口(组件为 HKItemUpdateOrDelWindow)
+    private HKUIDefine.WindowType[] needUpdateWindow =
+    {
+        HKUIDefine.WindowType.BagWindow,
+        HKUIDefine.WindowType.EquipWindow,
+        HKUIDefine.WindowType.FashionEquipWindow,
+        HKUIDefine.WindowType.ForgeWindow,
+        HKUIDefine.WindowType.ShopWindow,
+        HKUIDefine.WindowType.DungeonWindow,
+        HKUIDefine.WindowType.EquIpItemTipsWindow,
+        HKUIDefine.WindowType.CommonItemTipsWindow,
+    };
+
+    //当前提示窗口显示的物品
+    private HKItemDataL currTipData;
+
+    //当前锁定的其他玩家
+    private HKSpriteL lastLockTarget;
+
+    private static HKEventSystem instance;
+
+    private readonly Dictionary<int, System.Action<object>> handlers = new Dictionary<int, System.Action<object>>();
+
+    public static HKEventSystem getInstance()
+    {
+        if (instance == null)
+        {
+            instance = new HKEventSystem();
+        }
+        return instance;
+    }
+
+    private HKEventSystem()
+    {
+        init();
+    }
+
+    /// <summary>
+    /// 注册事件号对应的处理方法
+    /// </summary>
+    public void init()
+    {
+        handlers.Clear();
+        handlers[0x3ff] = LiveNesGetReward;
+        handlers[0x406] = RefreshMercenIndexs;
+        handlers[0x407] = RefreshMercenUpdateLayer;
+        handlers[0x408] = RefreshMercenInfo;
+        handlers[0x40a] = EnlistMercenDataBack;
+        handlers[0x40b] = MercenSpellAndHaloDataBack;
+        handlers[0x410] = MercenUpdatePreview;
+        handlers[0x411] = RefreshMercenQualityPit;
+        handlers[0x413] = RefreshMercenSpellPoint;
+        handlers[1016] = OpenNpcDialogueWindow;
+        handlers[1017] = closeNpcDialogueWindow;
+        handlers[1019] = OnMenuBtnClick;
+        handlers[1020] = RefreshPlayerTreaSure;
+        handlers[1021] = autoEquipOver;
+        handlers[1027] = CheckDungeonModelInfo;
+        handlers[1028] = ShowInstanceDes;
+        handlers[1036] = LoginState;
+        handlers[1038] = OpenTaskList;
+        handlers[1039] = QuickAttackOfMoRi;
+        handlers[1044] = deleteItem;
+        handlers[1045] = updateItemInfo;
+        handlers[1046] = updateItemNum;
+        handlers[1047] = exchangeItem;
+        handlers[1048] = DungeonWindowLayer;
+        handlers[1050] = OpenMercenListByRoomId;
+        handlers[1059] = PlayerLevelUpgrade;
+        handlers[1060] = properytyChange;
+        handlers[1062] = ShowDungeonMessage;
+        handlers[1063] = heroShapeshift;
+        handlers[1064] = OnPackItemClick;
+        handlers[1065] = OnFunBtnClick;
+        handlers[1082] = PlayerLevelUpgradeUIClose;
+        handlers[1085] = StarBoxGetReward;
+        handlers[1086] = StopNavigate;
+        handlers[HKGameEvent.OpenTaskRunButton] = OpenTaskAwardWindow;
+        handlers[1087] = CloseTaskAwardWindow;
+        handlers[1089] = GuideOfConstraint;
+        handlers[1090] = OnMoneyChange;
+        handlers[1091] = TodoTaskList;
+        handlers[1092] = ClosePathFindWinClearData;
+        handlers[1093] = NavToTargetNPC;
+        handlers[1094] = openChatWin;
+        handlers[1096] = IphoneLoginVerify;
+        handlers[1097] = TreaSureItenClick;
+        handlers[1098] = TreaSureBGClick;
+        handlers[1099] = CloseSomeWindow;
+        handlers[1102] = OpenWorldMapByInstanceId;
+        handlers[1106] = EnterDungeon;
+        handlers[1107] = InstanceQunickAttackResultBack;
+        handlers[1108] = OpenEquipMagicWindow;
+        handlers[1109] = SetTaskListDefaultButton;
+        handlers[1111] = TodoTaskGuide;
+        handlers[1112] = CancleGuide;
+        handlers[1115] = showTeamListWindow;
+        handlers[CMD_CLOSE_UI] = ChangeGuildTeam3dModel;
+        handlers[1118] = DungeonOpenLayer;
+        handlers[1123] = reqinstanceGoCity;
+        handlers[1125] = CloseTeamListWindow;
+        handlers[1126] = AddZoneGuide;
+        handlers[1127] = RemoveZoneGuide;
+        handlers[1128] = CloseModelOpen;
+        handlers[1132] = OpenPathFindWin;
+        handlers[1133] = MiJingTanXianElementClick;
+        handlers[1135] = ChangeShiLianFightMercen;
+        handlers[(int)EventDefine.BEGIN_ACTIVE] = JoinActive;
+        handlers[(int)HKMessageIndex.GAME_HUD_CLICK] = OnOtherPlayerClick;
+        handlers[1144] = ShowTitleByChapterId;
+        handlers[1145] = RefreshInstanceBestPass;
+        handlers[CMD_GUILD_TEAM_GO_LIST] = ShowGuildTeamListWin;
+        handlers[CMD_CLOSE_CZ_DIALOG] = DiamondMissing;
+        handlers[(int)HotFixKeyType.HKTaskQuickAutoWayFinding] = QuickTask;
+        handlers[(int)EventKeyWord.UpdateAlertSH] = RefreshQuickTaskDes;
+        handlers[HKGlobleEventDefine.sprite_bloodchange] = InjuredDam;
+        handlers[HKEvent.SHOW_VIP_CHONGZHI] = DiamondMissing;
+        handlers[HKEvent.EVENT_ID.TASK_TARGET_UPDATE] = RefreshTaskTargetWindow;
+        handlers[HKEvent.EVENT_ID.TASK_TARGET_GET_REWARD] = ShowTaskTargetRewards;
+        handlers[(int)HkEvents.ReceiveRoleList] = roleListBack;
+        handlers[(int)HkEvents.CreatRoleSucess] = createroleDataBack;
+        handlers[(int)HkEvents.DelRoleSucess] = deleteRoleDataBack;
+        handlers[HKEventDefine.NoviceTarget] = TodoTaskGuide;
+        handlers[(int)HKEventDefine.InstanceEvent.eEvntNetRequestAttackforJuqing] = EnterInstance;
+        handlers[(int)HKEventDefine.InstanceEvent.eEventCloseRightDescWindow] = HideInstanceDiscribe;
+    }
+
+    /// <summary>
+    /// 广播事件: 交给该事件号注册的处理方法, 没有注册的事件号不处理
+    /// </summary>
+    public void broadcastEvent(int id, object param = null)
+    {
+        System.Action<object> handler;
+        if (handlers.TryGetValue(id, out handler))
+        {
+            handler(param);
+        }
+    }
+
+    /// <summary>
+    /// 多个参数时按顺序打包成 object[] 传给处理方法
+    /// </summary>
+    public void broadcastEvent(int id, object param1, object param2, params object[] others)
+    {
+        object[] param = new object[2 + others.Length];
+        param[0] = param1;
+        param[1] = param2;
+        others.CopyTo(param, 2);
+        broadcastEvent(id, (object)param);
+    }
+
+    public void broadcastEvent(System.Enum id, object param = null)
+    {
+        broadcastEvent(System.Convert.ToInt32(id), param);
+    }
+
+    //物品提示窗口关闭动画结束
+    private void CloseTipTweenFinished()
+    {
+        currTipData = null;
+        HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.EquIpItemTipsWindow, true);
+        HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.CommonItemTipsWindow, true);
+    }
+
+    #endregion
+
     public void clickNpcJobsButton(object obj)
     {
         if (obj == null)

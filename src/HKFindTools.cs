@@ -154,7 +154,7 @@ public class HKFindTools
         _click.Init(_soucePos, _range, _span, _num, _charactorHeight, _action);
     }
 
-    public static List<Vector3> GetPosInRangeBySpriteMove(Vector3 _soucePos, float _range, float _span, int _num)
+    public static List<Vector3> GetPosInRangeBySpriteMove(Vector3 _soucePos, float _range, float _span, int _num = 1)
     {
 
         GameObject _go = new GameObject("找点机器人 create by HKFindTools");

@@ -164,9 +164,9 @@ public class HKGemMake : MonoBehaviour {
             return;
         }
 
-        autoTipLabel.text =string.Format("[7eadb8]背包剩余: {0} *[2fdcd6]{1}[-][-]", gemData.itemModel.name_i18n.ColoringWidthGradeFontColor_Stone_str( gemData.grade), gemNum);
+        autoTipLabel.text =string.Format("[7eadb8]背包剩余: {0} *[2fdcd6]{1}[-][-]", HKItemDefine.ColoringWidthGradeFontColor_Stone_str(gemData.itemModel.name_i18n, gemData.grade), gemNum);
 
-        string name2=previewGemItem.data.itemModel.name_i18n.ColoringWidthGradeFontColor_Stone_str((byte)previewGemItem.data.itemModel.grade);
+        string name2=HKItemDefine.ColoringWidthGradeFontColor_Stone_str(previewGemItem.data.itemModel.name_i18n, (byte)previewGemItem.data.itemModel.grade);
         if (autoExpend == 0)
         {
             autoTipLabel.text += "         "+string.Format("[7eadb8]当前可批量合成 [2fdcd6]{0} [-]个 {1}[-]",autoMakeCount,name2);
@@ -418,7 +418,7 @@ public class HKGemMake : MonoBehaviour {
         }
         lastTipId=_itemData.itemModelId;
 
-      string name1=  _itemData.itemModel.name_i18n.ColoringWidthGradeFontColor_Stone_str( _itemData.grade);
+      string name1=  HKItemDefine.ColoringWidthGradeFontColor_Stone_str(_itemData.itemModel.name_i18n, _itemData.grade);
 
         startBtn.gameObject.SetActive(false);
         autoBtn.gameObject.SetActive(false);
@@ -452,7 +452,7 @@ public class HKGemMake : MonoBehaviour {
         }
         else
         {
-            HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(string.Format("批量合成成功,获得了 [2fdcd6]{0} [-]个【{1}】宝石", autoMakeCount, previewGemItem.data.itemModel.name_i18n.ColoringWidthGradeFontColor_Stone_str((byte)previewGemItem.data.grade)));
+            HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(string.Format("批量合成成功,获得了 [2fdcd6]{0} [-]个【{1}】宝石", autoMakeCount, HKItemDefine.ColoringWidthGradeFontColor_Stone_str(previewGemItem.data.itemModel.name_i18n, (byte)previewGemItem.data.grade)));
         }
       
         showPar = false;

@@ -14,6 +14,21 @@ public class HKGlobleEventDefine
 
     #endregion
 
+    #region  公共事件id (HKEventSystem.broadcastEvent)
+
+    public const int OPEN_WINDOW = 1019;            //打开功能窗口(参数 HKModuleDefine.moduleType)
+    public const int ENTER_SCENE = 1028;            //选中副本(参数 副本id)
+    public const int NPC_CLICKED = 1093;            //寻路到npc(参数 { npcId, NavToNpcType })
+    public const int DUNGEON_OPEN_LAYER = 1118;     //地牢打开层(参数 层名)
+    public const int sprite_bloodchange = 1201;     //精灵掉血(参数 { HKSpriteData, 伤害 })
+
+    // 队伍类型 (HKTeamListNetData.teamType)
+    public const int TEAM_WORLD_BOSS = 1;           //泰坦远征
+    public const int TEAM_GUILD_BOSS = 2;           //炼狱秘境
+    public const int TEAM_RIFT = 3;                 //时空裂隙
+
+    #endregion
+
     #region  公共属性变化
 
     /// <summary>

@@ -374,7 +374,7 @@ public class HKGrowup : MonoBehaviour
 		if (mainItem.data == null)
 		{
 			//跳转
-			List<HKItemDataL> itemDataList = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getItemByType(HKBagDefine.HKBagItemType.HKBagItemType_Equip);
+			List<HKItemDataL> itemDataList = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getItemByType((byte)HKItemDefine.ItemKind.Equip);
 			if (itemDataList == null || itemDataList.Count == 0)
 			{
 				HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg("尚未获得任何装备", false);

@@ -10,6 +10,16 @@ using UnityEngine;
 /// </summary>
 public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
 {
+    /// <summary>
+    /// 结算结果 (GradeInfo.CombatResults)
+    /// </summary>
+    public static class GraduationResults
+    {
+        public const int Draw = 1;      //平局
+        public const int Victory = 2;   //胜利
+        public const int Fail = 3;      //失败
+    }
+
     private static HKToolsUtil.DelayExecuteHandle awk;
 
     public int DebugPlayIndex = -1;
@@ -681,7 +691,7 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
             hKMercenBaseData.m_netMercen = false;
             hKMercenBaseData.PowerValue = 0;
         }
-        List<Vector3> posInRange = HKFindTools.GetPosInRange(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.HKTransform.position, 3f, 2f);
+        List<Vector3> posInRange = HKFindTools.GetPosInRange(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.HKTransform.position, 3f, 2f, 1);
         Vector3 position = posInRange[0];
         position.y += 0.1f;
         HKMercenL hKMercenL = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().AddMercenEnterMap(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero, hKMercenBaseData, position, Vector3.zero, hKMercenBaseData);
@@ -1086,7 +1096,7 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
     }
 
     /// <summary>
-    /// Allowed transitions: Ready to Procing; Procing to Paurse or Finish; Paurse to Procing or
+    /// Allowed transitions: None (not started yet) to Procing; Procing to Paurse or Finish; Paurse to Procing or
     /// Finish; Finish to Clearing. Asking for the current state returns true without a change. Any
     /// other request logs an error and returns false.
     /// </summary>
@@ -1101,7 +1111,7 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
         {
             return true;
         }
-        if (data.currentState == GuanQiaState.Ready && _state == GuanQiaState.Procing)
+        if (data.currentState == GuanQiaState.None && _state == GuanQiaState.Procing)
         {
             data.currentState = GuanQiaState.Procing;
             return true;

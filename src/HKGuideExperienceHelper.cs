@@ -216,12 +216,12 @@ public class HKGuideExperienceHelper : HKSingletonMonoBehaviour<HKGuideExperienc
                     HKSingletonMonoBehaviour<HKUIManager>.GetInstance().AddBanWindow(HKUIDefine.WindowType.BianShenControlWindow);
 
                     HKSingletonMonoBehaviour<HKUIManager>.GetInstance().RemoveBanWindow(HKUIDefine.WindowType.BossNameHPWinow);
-                    GameObject _arrowsWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.BianShenControlWindow);
-                    HKUIBianShenControlWindow _guideWindow = _arrowsWindow.GetComponent<HKUIBianShenControlWindow>();
+                    GameObject _controlWindowObj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.BianShenControlWindow);
+                    HKUIBianShenControlWindow _controlWindow = _controlWindowObj.GetComponent<HKUIBianShenControlWindow>();
                     // Soul is set before UpdateInfo so the window shows the full value.
                     HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.currentSoul = 100;
-                    _guideWindow.UpdateInfo();
-                    _guideWindow.CloseEffect();
+                    _controlWindow.UpdateInfo();
+                    _controlWindow.CloseEffect();
                     GetMonsterBossHp();
                     //伤血
                     PauseMonsterAI();

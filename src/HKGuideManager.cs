@@ -931,7 +931,7 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 		}
 		else if (m_currentSeq == 15 && m_currentSubSeq == 10)
 		{
-			HKMercenData firstFightMercen = HKMercenNetData.GetInstance().GetFirstFightMercen();
+			HKMercenBaseData firstFightMercen = HKMercenNetData.GetInstance().GetFirstFightMercen();
 			if (firstFightMercen != null)
 			{
 				return true;

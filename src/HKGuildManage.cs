@@ -47,7 +47,7 @@ public class HKGuildManage
         if (windowType == HKUIDefine.WindowType.GuildTeamWindow)
         {
             // The guild team window is opened through the team data, not the UI manager directly.
-            HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().OpenGuildTeamWin();
+            HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().OpenGuildTeamWin(false);
         }
         else
         {

@@ -116,7 +116,7 @@ public class HKGuildTeamWindow : HKUIWindowBase
     public void OpenTeamListWin()
     {
         ShowWin(2);
-        HKEventSystem.getInstance().broadcastEvent(1115, (int)HKGuild_Refresh_List_Type.TEAM_LIST_WINDOW);
+        HKEventSystem.getInstance().broadcastEvent(1115, HKGlobleEventDefine.TEAM_GUILD_BOSS);
     }
 
     /// <summary>

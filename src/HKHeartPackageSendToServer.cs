@@ -39,9 +39,9 @@ public class HKHeartPackageSendToServer : HKSingletonMonoBehaviour<HKHeartPackag
         {
             return;
         }
-        // Ping is only judged while the reconnection state is Connected, so a real disconnect is
+        // Ping is only judged while the reconnection state is NONE (connected, not reconnecting), so a real disconnect is
         // left to the reconnection logic.
-        if (HKSingletonMonoBehaviour<HKNetReconnection>.GetInstance().state != com_tencent_wfl_protocol.NetState.Connected)
+        if (HKSingletonMonoBehaviour<HKNetReconnection>.GetInstance().state != HKApplicationDefine.NetReconnectionType.NONE)
         {
             return;
         }

@@ -245,7 +245,7 @@ _shortKeys.Add(_spellDataL);
 // Non-attack keys form a cooldown group: the first entry carries the group's averaged cooldown and
 // every later entry has IsCdZero set. Example: cool times 6 and 10 with no reduction average to 8
 // on the first entry.
-if ((_spellDataL.SpellShortKey == HKSpellDefine.SpellShortKey.Attack))
+if ((_spellDataL.SpellShortKey == HKSpellDefine.SpellShortKey.NormalAttack))
 {
 // Attack combos are sorted by combo_index in descending order, so the highest combo_index sits at
 // position 0 and is the first hit sent when the key starts from idle.
@@ -376,7 +376,7 @@ if ((_index >= _shortKeys.Count - 1))
 {
 HKDebug.Log("当前技能是队列最后的位置 = " + CurrentSpellDataL.Data.id, "g", "HKDEBUG");
 _index = -1;
-if ((_shortKey != HKSpellDefine.SpellShortKey.Attack))
+if ((_shortKey != HKSpellDefine.SpellShortKey.NormalAttack))
 {
 return;
 }
@@ -481,7 +481,7 @@ if ((_index >= _shortKeys.Count - 1))
 {
 HKDebug.Log("当前技能是队列最后的位置 = " + CurrentSpellDataL.Data.id, "g", "HKDEBUG");
 _index = -1;
-if ((_shortKey != HKSpellDefine.SpellShortKey.Attack))
+if ((_shortKey != HKSpellDefine.SpellShortKey.NormalAttack))
 {
 return;
 }
@@ -489,7 +489,7 @@ return;
 HKSpellDataL _spelLDataL = _shortKeys[_index + 1];
 if ((_spelLDataL != null))
 {
-if ((_shortKey == HKSpellDefine.SpellShortKey.Attack))
+if ((_shortKey == HKSpellDefine.SpellShortKey.NormalAttack))
 {
 HKDebug.Log("连续普通攻击", "g", "HKDEBUG");
 string _animationName = _spelLDataL.LocalData.actionName;
@@ -571,7 +571,7 @@ IsHitAfter = false;
 }
 public virtual void PlayNextSpellByShortKey(HKSpellDataL _spelLDataL)
 {
-if ((_spelLDataL.SpellShortKey == HKSpellDefine.SpellShortKey.Attack))
+if ((_spelLDataL.SpellShortKey == HKSpellDefine.SpellShortKey.NormalAttack))
 {
 return;
 }
@@ -601,7 +601,7 @@ if ((_index >= _shortKeys.Count - 1))
 {
 HKDebug.Log("当前技能是队列最后的位置 = " + CurrentSpellDataL.Data.id, "g", "HKDEBUG");
 _index = -1;
-if ((_spelLDataL.SpellShortKey != HKSpellDefine.SpellShortKey.Attack))
+if ((_spelLDataL.SpellShortKey != HKSpellDefine.SpellShortKey.NormalAttack))
 {
 return;
 }
@@ -828,7 +828,7 @@ HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.PlaySpell(_spellId,
 }
 }
 }
-public override HKSpellDataL PlaySpell(int _spellId, float _transitionTime)
+public override HKSpellDataL PlaySpell(int _spellId, float _transitionTime = 0f)
 {
 return base.PlaySpell(_spellId, _transitionTime);
 }

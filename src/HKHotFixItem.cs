@@ -127,7 +127,7 @@ public class HKHotFixItem
         }
     }
 
-    public object ExecuteMethodWithParams(string _methodName, Type[] _types, object[] _objects)
+    public object ExecuteMethodWithParams(string _methodName, Type[] _types, params object[] _objects)
     {
         if (string.IsNullOrEmpty(_methodName))
         {

@@ -281,7 +281,7 @@ public class HKInlay : MonoBehaviour
         // whole view.
         if (_equip.data == null)
         {
-            List<HKItemDataL> listL = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getItemByType((byte)HKPackDefine.enBagType.Equip);
+            List<HKItemDataL> listL = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getItemByType((byte)HKItemDefine.ItemKind.Equip);
             if (listL == null || listL.Count == 0)
             {
                 HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg("尚未获得任何装备");

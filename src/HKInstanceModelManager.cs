@@ -7,6 +7,15 @@ using UnityEngine;
 /// </summary>
 public class HKInstanceModelManager : HKSingletonMonoBehaviour<HKInstanceModelManager>
 {
+    /// <summary>
+    /// HKInstanceModel.instance_type values.
+    /// </summary>
+    public enum InstanceType
+    {
+        BranchInstance = 2, //支线副本
+        SmallMap = 3,       //小地图副本(与主线 1 一样计星、可扫荡)
+    }
+
     public Dictionary<int, HKInstanceModel> instanceModels = new Dictionary<int, HKInstanceModel>();
 
     public void ReLoadAllData()

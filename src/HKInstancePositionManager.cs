@@ -34,7 +34,7 @@ public class HKInstancePositionManager : HKSingletonMonoBehaviour<HKInstancePosi
             return;
         }
 
-        TextAsset ta = HKResLoad.GetInstance().Load("Position_Instances.json") as TextAsset;
+        TextAsset ta = HKResLoad.GetInstance().Load("Position_Instances.json", false, AssetBundleType.json) as TextAsset;
         if (null == ta)
         {
             HKDebug.Error("Resources下读取文本数据失败");

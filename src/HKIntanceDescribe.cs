@@ -268,7 +268,7 @@ public class HKIntanceDescribe : HKUIWindowBase,HKGuideCommpant {
 
 
 
-        if (instanceModel.instance_type == 1||instanceModel.instance_type==(byte)HKInstanceModel.InstanceType.SmallMap)
+        if (instanceModel.instance_type == 1||instanceModel.instance_type==(byte)HKInstanceModelManager.InstanceType.SmallMap)
         {
             if (level < 10)
             {

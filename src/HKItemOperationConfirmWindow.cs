@@ -79,12 +79,12 @@ public class HKItemOperationConfirmWindow : HKUIWindowBase
                 else
                 {
                     // The quantity is cut to short for the request.
-                    HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().reqUseItem((long)itemData.postion, (short)itemNum);
+                    HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().reqUseItem(itemData.postion, (short)itemNum);
                 }
             }
             else
             {
-                HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().reqSaleItem((long)itemData.postion, (short)itemNum);
+                HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().reqSaleItem(itemData.postion, (short)itemNum);
             }
             onClose();
         }

@@ -275,7 +275,7 @@ public class HKLadderManager : HKSingletonMonoBehaviour<HKLadderManager>
         tempEmployee.Data.m_element = mercenData.model.element;
 
         tempEmployee.ui.Init(tempEmployee);
-			HKSpriteProgressUI ui = tempEmployee.ui;
+			HKSpriteUI ui = tempEmployee.ui;
 			ui.Fomat = 2;
 
       tempEmployee.Behavior = new HKAi_Behavior(tempEmployee);

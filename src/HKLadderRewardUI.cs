@@ -75,7 +75,7 @@ public class HKLadderRewardUI : MonoBehaviour {
 	/// </summary>
 	public void RefreshData (){
 		int myRank = HKSingletonMonoBehaviour<HKLadderDataManager>.GetInstance().myRank;
-		List<ShopItemModel> aa = HKSingletonMonoBehaviour<HKShopManager>.GetInstance().GetShopItemListByState((HKSpriteDefine.HKPlayerState)HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.occupation);
+		HKSingletonMonoBehaviour<HKShopManager>.GetInstance().GetShopItemListByState((HKSpriteDefine.HKPlayerState)HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.occupation);
 		rankLabel.text =  myRank + string.Empty;
 		myRewardItem.RefreshData_Self(HKSingletonMonoBehaviour<HKLoadderDataManager>.GetInstance().GetModelDataByRank(myRank));
 		List<HKTiantiRewardItem> dataList = HKSingletonMonoBehaviour<HKLoadderDataManager>.GetInstance().GetAllData();

@@ -496,6 +496,20 @@ public partial class HKLadderSceneUIWindow : HKUIWindowBase
 			}
 		}
 	}
+	/// <summary>
+	/// 士气技能(每场只一次): 记下已用过, 之后不再触发, 技能按钮盖上遮罩并不可点
+	/// </summary>
+	private void RivalSkill()
+	{
+		HKLadderManager manager = HKSingletonMonoBehaviour<HKLadderManager>.GetInstance();
+		if (!manager.rivalSkillReady)
+		{
+			return;
+		}
+		manager.rivalSkillReady = false;
+		skillMaskSp.fillAmount = 1;
+		skillBtn.collider2D.enabled = false;
+	}
 	private void OnItemClick(BaseListItem _baseItem)
 	{
 		var _item = _baseItem as HKEmployeeItem;

@@ -201,7 +201,7 @@ public class HKLimitTimeShopWindow : HKUIWindowBase
 				//更新价格
 				if(HKSingletonMonoBehaviour<HKShopManager>.GetInstance().VerifyShopPersonalLimit(item.currModel))
 				{
-					item.currModel.price = HKSingletonMonoBehaviour<HKShopManager>.GetInstance().GetShopModelPrice(item.currModel);
+					item.currModel.price = HKSingletonMonoBehaviour<HKShopManager>.GetInstance().GetShopModelPrice(item.currModel, 1);
 					item.SetPrice();
 				}
 				HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(string.Format("购买【{0}】成功!", item.currModel.itemDataBase.name_i18n));

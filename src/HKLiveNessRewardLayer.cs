@@ -64,7 +64,7 @@ public class HKLiveNessRewardLayer : MonoBehaviour
             {
                 string _gradeImg;
                 // Stones use a separate grade frame set from other items.
-                if (_itemData.kind == (byte)p_item.PROP_KIND.PK_STONE)
+                if (_itemData.kind == (byte)HKItemDefine.ItemKind.Stone)
                 {
                     _gradeImg = HKItemDefine.getStoneGradeImg((byte)_itemData.grade);
                 }

@@ -313,7 +313,7 @@ public class HKMenuWindow : HKUIWindowBase, HKGuideCommpant
 
         if (_menuBtn.isOpen)
         {
-            HKEventSystem.getInstance().broadcastEvent((int)HKEventID.OpenMenu, _menuBtn.moduleType);
+            HKEventSystem.getInstance().broadcastEvent((int)HKEventSystem.HKEventID.OpenMenu, _menuBtn.moduleType);
         }
         else
         {

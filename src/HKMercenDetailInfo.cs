@@ -311,7 +311,7 @@ public class HKMercenDetailInfo : MonoBehaviour {
         else if (btn == this.btnHun)
         {
             HKSingletonMonoBehaviour<HKMenuButtonTipsManager>.GetInstance().CloseShowTips();
-            HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().ShowMercenHunList();
+            HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().ShowMercenHunList(true);
         }else if(btn == this.btnHeCheng)
         {
             // Crafting acts on currHunModel, which only means anything in soul mode.

@@ -56,7 +56,7 @@ public class HKMercenGetWindow : HKUIWindowBase
     /// </summary>
     private void OnTenItemClick(HKMercenRecruitTenItem _item)
     {
-        if (_item.currData.type == HKMercenAndItemModel.recruityType.MercenHun)
+        if (_item.currData.type == HKMercenAndItemModel.recruityType.mercen)
         {
             detail.gameObject.SetActive(true);
             HideItemParticle(false);

@@ -118,7 +118,7 @@ public class HKMercenL : HKSpriteL
     public override void SpriteInjured(HKAttackParams _attackParams)
     {
         base.SpriteInjured(_attackParams);
-        if (power == HKSpriteDataModel.Power.Boss)
+        if (power == HKSpriteDefine.HKSpritePower.Boss)
         {
             HKBossNameHpWindow.BossHpChange(this);
         }
@@ -137,7 +137,7 @@ public class HKMercenL : HKSpriteL
     /// </summary>
     public override void DeadActionEnd()
     {
-        if (power == HKSpriteDataModel.Power.Boss)
+        if (power == HKSpriteDefine.HKSpritePower.Boss)
         {
             HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().RemoveSpriteById(localId,true);
             return;

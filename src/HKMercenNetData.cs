@@ -746,14 +746,14 @@ public class HKMercenNetData : HKSingletonMonoBehaviour<HKMercenNetData>
 	{
 		// What counts as selected depends on which window opened the mercenary list.
 		int comeFrome = HKSingletonMonoBehaviour<HKMercenListManager>.GetInstance().comeFrome;
-		if(comeFrome == (int)HKMercenWindowManager.MercenWindowType.MercenMaterialSelect)
+		if(comeFrome == (int)HKMercenEnum.ComeFrom.UPSTAR)
 		{
 			if (materialList.Contains(_itemDataL))
 			{
 				return true;
 			}
 		}
-		else if(comeFrome == (int)HKMercenWindowManager.MercenWindowType.Tunshi)
+		else if(comeFrome == (int)HKMercenEnum.ComeFrom.UPGRADE)
 		{
 			if(upGradeMaterialList.Count == 0)
 			{
@@ -783,14 +783,14 @@ public class HKMercenNetData : HKSingletonMonoBehaviour<HKMercenNetData>
 			return true;
 		}
 		int comeFrome = HKSingletonMonoBehaviour<HKMercenListManager>.GetInstance().comeFrome;
-		if(comeFrome == (int)HKMercenWindowManager.MercenWindowType.MercenMaterialSelect)
+		if(comeFrome == (int)HKMercenEnum.HKMercenListFrom.MercenQualityUpgradeRight)
 		{
 			if (materialList.Contains(_itemDataL))
 			{
 				return true;
 			}
 		}
-		else if(comeFrome == (int)HKMercenWindowManager.MercenWindowType.Tunshi)
+		else if(comeFrome == (int)HKMercenEnum.HKMercenListFrom.MercenQualityUpgradeLeft)
 		{
 			if(upGradeMaterialList.Count == 0)
 			{

@@ -31,7 +31,7 @@ public class HKMercenRecruitManager : HKSingletonMonoBehaviour<HKMercenRecruitMa
     public int GetAgainCoin(out HKTreaSureDefine.TreaSureType _type)
     {
         // Only type 0 is paid in gold; every other type, including unknown ones, reports diamonds.
-        _type = ((this.recruitType == 0) ? HKTreaSureDefine.TreaSureType.GOLD : HKTreaSureDefine.TreaSureType.DIAMOND);
+        _type = ((this.recruitType == 0) ? HKTreaSureDefine.TreaSureType.Gold : HKTreaSureDefine.TreaSureType.Diamond);
         if (this.recruitType == 2)
         {
             return HKGameParam.mercen_shensheng10_recruit_diamond;

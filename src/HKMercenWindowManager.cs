@@ -114,7 +114,7 @@ public class HKMercenWindowManager : HKUIWindowBase, HKGuideCommpant
             detailInfo.DestroyM_3dModelObject();
             upStarWin.ClearParticle();
             HKSingletonMonoBehaviour<HKCityMainManager>.GetInstance().MercenShowTips();
-            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.MercenListWindow, isPlayCloseMusic: true);
+            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.MercenListWindow);
             HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.MercenWindow);
         }
     }

@@ -16,7 +16,7 @@ public class HKMonster_ShilianBoss : HKSpriteMonsterL
         {
             // Listeners get the hp data and damage before it is applied, so they see the pre-hit
             // value.
-            HKEventSystem.getInstance().broadcastEvent(HKGlobalEventType.sprite_bloodchange, new object[] { data, _dam.damNum });
+            HKEventSystem.getInstance().broadcastEvent(HKGlobleEventDefine.sprite_bloodchange, new object[] { data, _dam.damNum });
             data.HarmHP(_dam.damNum);
             ShowDamInfo(_dam);
             // Returns false only on the killing hit; blocked or non-lethal hits return true.

@@ -90,6 +90,7 @@ public class HKMsgPressDefine {
 		cmmdMap.AddOrReplace(-100004, new HKHixFixPressHandler(C100004_JoinGameBack.parseData));  //创建卡牌 
 		cmmdMap.AddOrReplace(-100005, new HKHixFixPressHandler(C100005_ReqSceneInfoBack.parseData));  //场景请求 
 		cmmdMap.AddOrReplace(-100006, new HKHixFixPressHandler(C100006_EnterMainCity.parseData));  //进入收服场景 
+		cmmdMap.AddOrReplace(-100007, new HKHixFixPressHandler(() => new C100007_CheckCreateRoleBack().parseData(null)));  //检查能否创建角色 
 		cmmdMap.AddOrReplace(-100008, new HKHixFixPressHandler(C100008_CreateRoleBack.parseData));  //角色创建 
 		cmmdMap.AddOrReplace(-100009, new HKHixFixPressHandler(C100009_DeleteRoleBack.parseData));  //角色删除 
 		cmmdMap.AddOrReplace(-100101, new HKHixFixPressHandler(C100101_EnterEyeShot.parseData));  //进入视野 
@@ -98,6 +99,7 @@ public class HKMsgPressDefine {
 		cmmdMap.AddOrReplace(-100106, new HKHixFixPressHandler(C100106_ElementOtherPlayerRefresh.parseData));  //其他玩家刷新 
 		cmmdMap.AddOrReplace(-100201, new HKHixFixPressHandler(C100201_RoleMoveBack.parseData));  //角色移动 
 		cmmdMap.AddOrReplace(-100202, new HKHixFixPressHandler(C100202_MainCityRoleMoveBack.parseData));  //角色移动 
+		cmmdMap.AddOrReplace(-100203, new HKHixFixPressHandler(C100203_PostionCorrectBack.parseData));  //位置纠正 
 		cmmdMap.AddOrReplace(-100205, new HKHixFixPressHandler(C100205_RoleMoveForSkillBack.parseData));  //技能触发移动 
 		cmmdMap.AddOrReplace(-100206, new HKHixFixPressHandler(C100206_RobotMoveBack.parseData));  //怪物移动 
 		cmmdMap.AddOrReplace(-100401, new HKHixFixPressHandler(C100401_SpriteProperty.parseData));  //精灵属性 
@@ -287,9 +289,7 @@ public class HKMsgPressDefine {
 		cmmdMap.AddOrReplace(-101610, new HKHixFixPressHandler(C101610_QueRomitQuit.parseData));  //提前退出缺失的房间-101610 
 		
 		cmmdMap.AddOrReplace(-200002, new HKHixFixPressHandler(C_200002ConnectionServer.parseData));  //连接服务器用户名密码 
-		// Both connection codes route to the same handler, so that handler receives replies for
-		// either code.
-		cmmdMap.AddOrReplace(-200001, new HKHixFixPressHandler(C_200002ConnectionServer.parseData));  //连接服务器用户名密码 
+		cmmdMap.AddOrReplace(-200001, new HKHixFixPressHandler(C200001LoginAcrossServerBack.parseData));  //跨服登录返回 
 		
 		cmmdMap.AddOrReplace(-102201, new HKHixFixPressHandler(C_102201_GuildCreate.parseData));  //创建公会 
 		cmmdMap.AddOrReplace(-102202, new HKHixFixPressHandler(C_102202_GuildJoin.parseData));  //申请加入 

@@ -73,7 +73,7 @@ public class HKMsgTipsTools : HKSingletonMonoBehaviour<HKMsgTipsTools>
 	
 	public void sendRoleMsg(string msg, bool isNowSend = false) {
 		// Player notices are dropped, not queued, during a reconnection.
-		if (HKSingletonMonoBehaviour<HKNetReconnection>.GetInstance ().state != ReconectionState.None)
+		if (HKSingletonMonoBehaviour<HKNetReconnection>.GetInstance ().state != HKApplicationDefine.NetReconnectionType.NONE)
 			return;
 		if (!msgTips.hasRoleMsgView()) {
 			msgTips.setRoleMsg("[f5e4c8]【" + msg + "】[-]");

@@ -369,7 +369,7 @@ public class HKPackWindow : HKItemUpdateOrDelWindow , HKGuideCommpant {
             // Only the first selected stone is used. Inlay_Stone runs in single-select mode, so at
             // most one is held.
             HKSingletonMonoBehaviour<HKForgeDataManager>.GetInstance().inlayStone = selectItemList[0];
-            HKEventSystem.getInstance().broadcastEvent((HKEventCodeDefine)FORGE_REFRESH_EVENT, HKPackDefine.FunBtn.InlayBtn);
+            HKEventSystem.getInstance().broadcastEvent(FORGE_REFRESH_EVENT, HKPackDefine.FunBtn.InlayBtn);
             Hide(null);
         }
         else if (btn == cancelBtn)
@@ -382,10 +382,10 @@ public class HKPackWindow : HKItemUpdateOrDelWindow , HKGuideCommpant {
             HKSingletonMonoBehaviour<HKForgeDataManager>.GetInstance().materialList = new List<HKItemDataL>(selectItemList);     // 通知选择的材料
             if (mode == HKPackDefine.Style.Smelting)
             {
-                HKEventSystem.getInstance().broadcastEvent((HKEventCodeDefine)FORGE_REFRESH_EVENT, HKPackDefine.FunBtn.SmeltingEquipReadyBtn);
+                HKEventSystem.getInstance().broadcastEvent(FORGE_REFRESH_EVENT, HKPackDefine.FunBtn.SmeltingEquipReadyBtn);
             } else if (mode == HKPackDefine.Style.Growup_Materials)
             {
-                HKEventSystem.getInstance().broadcastEvent((HKEventCodeDefine)FORGE_REFRESH_EVENT, HKPackDefine.FunBtn.MaterialReadyBtn);
+                HKEventSystem.getInstance().broadcastEvent(FORGE_REFRESH_EVENT, HKPackDefine.FunBtn.MaterialReadyBtn);
             }
             HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.BagWindow, true);
             selectItemList.Clear();
@@ -1023,7 +1023,7 @@ public class HKPackWindow : HKItemUpdateOrDelWindow , HKGuideCommpant {
                 }
                 HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.BagWindow, true);
                 HKSingletonMonoBehaviour<HKForgeDataManager>.GetInstance().growupEquip = itemview.data;
-                HKEventSystem.getInstance().broadcastEvent((HKEventCodeDefine)FORGE_SELECT_EVENT, itemview.data);
+                HKEventSystem.getInstance().broadcastEvent(FORGE_SELECT_EVENT, itemview.data);
                 Hide(null);
                 break;
             case HKPackDefine.Style.Growup_Materials:
@@ -1050,11 +1050,11 @@ public class HKPackWindow : HKItemUpdateOrDelWindow , HKGuideCommpant {
             case HKPackDefine.Style.Inlay_Equip:
                 HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.BagWindow, true);
                 HKSingletonMonoBehaviour<HKForgeDataManager>.GetInstance().inlayEquip = itemview.data;
-                HKEventSystem.getInstance().broadcastEvent((HKEventCodeDefine)FORGE_SELECT_EVENT, itemview.data);
+                HKEventSystem.getInstance().broadcastEvent(FORGE_SELECT_EVENT, itemview.data);
                 break;
             case HKPackDefine.Style.StoneMake:
                 HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.BagWindow, true);
-                HKEventSystem.getInstance().broadcastEvent((HKEventCodeDefine)FORGE_SELECT_EVENT, itemview.data);
+                HKEventSystem.getInstance().broadcastEvent(FORGE_SELECT_EVENT, itemview.data);
                 break;
             case HKPackDefine.Style.SkillStone:
                 // A stack opens a quantity dialog. A single stone is sent straight to the server
@@ -1098,7 +1098,7 @@ public class HKPackWindow : HKItemUpdateOrDelWindow , HKGuideCommpant {
             case HKPackDefine.Style.MakeSuit:
                 HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.BagWindow, true);
                 HKSingletonMonoBehaviour<HKForgeDataManager>.GetInstance().suitEquip = itemview.data;
-                HKEventSystem.getInstance().broadcastEvent((HKEventCodeDefine)FORGE_SELECT_EVENT, itemview.data);
+                HKEventSystem.getInstance().broadcastEvent(FORGE_SELECT_EVENT, itemview.data);
                 Hide(null);
                 break;
             default:

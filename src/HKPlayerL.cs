@@ -346,7 +346,7 @@ public class HKPlayerL : HKSpriteL, HKISpellByNet {
 	public override void DeadAudio() {
 		if (this.data.occupation == (int)HKSpriteDefine.HKPlayerState.Assassin) {
 			HKAudio.Play("Sound_SpriteDeath_Assassin", 1f);
-		}else if (this.data.occupation == (int)HKSpriteDefine.HKPlayerState.Normal) {
+		}else if (this.data.occupation == (int)HKSpriteDefine.HKPlayerState.Human) {
 			HKAudio.Play("Sound_HeroShout_02", 1f);
 		}else if (this.data.occupation == (int)HKSpriteDefine.HKPlayerState.MoWu) {
 			HKAudio.Play("Sound_SpriteDeath_at_Hero_3", 1f);
@@ -522,7 +522,7 @@ public class HKPlayerL : HKSpriteL, HKISpellByNet {
 			targetSprite.Data.ModifyHP(_hurtCmdHandler.currentHP);
 
 			//显示UI
-			targetSprite.ui.ShowAttackNum(new HKDamage.DamHandle(){ damNum = hurtNum, damType = _hurtCmdHandler.isCrit ? HKSpellDefine.SpellDamType.Cirt : HKSpellDefine.SpellDamType.Normal, power = this.power});
+			targetSprite.ui.ShowAttackNum(new HKDamage.DamHandle(){ damNum = hurtNum, damType = _hurtCmdHandler.isCrit ? HKSpellDefine.SpellDamType.Critical : HKSpellDefine.SpellDamType.Normal, power = this.power});
 		}
 	}
 
@@ -557,7 +557,7 @@ public class HKPlayerL : HKSpriteL, HKISpellByNet {
 	/// </summary>
 	/// <returns>The spell.</returns>
 	/// <param name="_spellId">技能ID.</param>
-	public override HKSpellDataL PlaySpell(int _spellId, float _transitionTime) {
+	public override HKSpellDataL PlaySpell(int _spellId, float _transitionTime = 0f) {
 		//标识非影分身，那么要显示素材变身显示		
 			if(!this.isShadow)
 			{
@@ -941,7 +941,7 @@ public class HKPlayerL : HKSpriteL, HKISpellByNet {
 	}
 	#endregion
 
-	public static void WingShowOrHide(Transform transform, int _modelId, bool _isWing, bool _isUI) {
+	public static void WingShowOrHide(Transform transform, int _modelId, bool _isWing, bool _isUI = false) {
 		if (null == transform) {
 			return;
 		}
@@ -1192,7 +1192,7 @@ public class HKPlayerL : HKSpriteL, HKISpellByNet {
 			string equipEffectPath = null;
 			// A player state other than these three leaves the folder null, so the path is only
 			// the effect name.
-			if (this.playerState == HKSpriteDefine.HKPlayerState.Normal) {
+			if (this.playerState == HKSpriteDefine.HKPlayerState.Human) {
 				equipEffectPath = "FX/CH/CH_H001_Man_FX/";
 			} else if (this.playerState == HKSpriteDefine.HKPlayerState.Assassin) {
 				equipEffectPath = "FX/CH/CH_H002_Woman/";

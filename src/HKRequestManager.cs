@@ -52,7 +52,7 @@ public class HKRequestManager : IHKRequestManager
     public static void sendMsgFail()
     {
         //游戏没链接
-        if (HKApplicationEvent.gameConnectionFlag == HKApplicationEvent.GameConnectionFlag.STOPED)
+        if (HKApplicationEvent.gameConnectionFlag == HKApplicationDefine.HKServerFlag.STOPED)
         {
             return;
         }
@@ -199,7 +199,7 @@ public class HKRequestManager : IHKRequestManager
         HKDebug.Log("channel name = "+ channelName);
         message.add(channelName);
         
-        string appId = HKSingletonMonoBehaviour<HKSDKUtils>.GetInstance().WeltevelAppID;
+        string appId = HKSingletonMonoBehaviour<HKSDKUtils>.GetInstance().GaeaAppID;
         message.add(appId);
 
         string platform = HKSingletonMonoBehaviour<HKSDKUtils>.GetInstance().PlatformStr;
@@ -225,7 +225,7 @@ public class HKRequestManager : IHKRequestManager
 
         send(message);
         // The stage event fires right after send, whatever its result.
-        HKToolsUtil.WeltevelStageEvent("Login-Begin");
+        HKToolsUtil.GaeaStageEvent("Login-Begin");
     }
 
     /// <summary>
@@ -247,7 +247,7 @@ public class HKRequestManager : IHKRequestManager
         send(message);
 
         // Login-End is reported as soon as the join request is sent, not when the server answers.
-        HKToolsUtil.WeltevelStageEvent("Login-End");
+        HKToolsUtil.GaeaStageEvent("Login-End");
     }
 
     //请求位置信息
@@ -320,7 +320,7 @@ public class HKRequestManager : IHKRequestManager
         message.add(sex);
         send(message);
 
-        HKToolsUtil.WeltevelStageEvent("Create-Role-Begin");
+        HKToolsUtil.GaeaStageEvent("Create-Role-Begin");
     }
 
     //请求删除角色
@@ -1397,7 +1397,7 @@ public class HKRequestManager : IHKRequestManager
             {
                 var vo = _list[i];
                 message.add((byte) vo.type);
-                if (vo.type == HKMercenAndItemModel.recruityType.merceny)
+                if (vo.type == HKMercenAndItemModel.recruityType.mercen)
                 {
                     message.add(vo.mercenBaseData.id);
                 }
@@ -1500,7 +1500,7 @@ public class HKRequestManager : IHKRequestManager
             {
                 var vo = _list[i];
                 message.add((byte) vo.type);
-                if (vo.type == HKMercenAndItemModel.recruityType.merceny)
+                if (vo.type == HKMercenAndItemModel.recruityType.mercen)
                 {
                     message.add(vo.mercenBaseData.id);
                 }

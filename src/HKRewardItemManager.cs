@@ -49,7 +49,7 @@ public class HKRewardItemManager : MonoBehaviour
     /// Each pair is (item key, count). Cells are reused by index and new ones are only created when
     /// the list is longer than the pool, so the pool never shrinks.
     /// </summary>
-    private void CreateRewardList(List<KeyValuePair<int, int>> _itemListData, bool _showEffect = false, int _showMaxNum = -1)
+    private void CreateRewardList(List<KeyValuePair<int, int>> _itemListData, bool _showEffect = false, int _showMaxNum = -1, bool needRepositionNow = true)
     {
         if (_itemListData == null)
         {
@@ -110,7 +110,9 @@ public class HKRewardItemManager : MonoBehaviour
         // from cellWidth.
         m_itemGrid.cellWidth = m_cellWidth;
         SetPanelRect(m_limitNum, m_cellWidth);
-        m_itemGrid.Reposition();
+        // needRepositionNow false (e.g. the list's window is not shown yet) leaves the grid to lay
+        // itself out on its next Update.
+        if (needRepositionNow) m_itemGrid.Reposition(); else m_itemGrid.repositionNow = true;
         UIScrollView sc = GetComponent<UIScrollView>();
         if (sc != null)
         {
@@ -205,7 +207,7 @@ public class HKRewardItemManager : MonoBehaviour
     /// addList must hold exactly three values in the order gold, exp, diamonds. Any other count
     /// logs an error and leaves the display unchanged.
     /// </summary>
-    public void CreateRewardList(List<KeyValuePair<int, int>> _tasKeyValuePair, List<int> addList, int _showMaxNum = -1, bool _showEffect = false)
+    public void CreateRewardList(List<KeyValuePair<int, int>> _tasKeyValuePair, List<int> addList, int _showMaxNum = -1, bool _showEffect = false, bool needRepositionNow = true)
     {
         if (addList.Count != 3)
         {
@@ -217,7 +219,7 @@ public class HKRewardItemManager : MonoBehaviour
         int _diamondNum = addList[2];
         SetTreasureShow(_coinNum, _expNum, _diamondNum);
         TreasureShowEffect(_showEffect);
-        CreateRewardList(_tasKeyValuePair, _showEffect);
+        CreateRewardList(_tasKeyValuePair, _showEffect, -1, needRepositionNow);
     }
 
     /// <summary>
@@ -249,7 +251,7 @@ public class HKRewardItemManager : MonoBehaviour
             vp_Timer.In(0.45f + 0.15f * (float)(i + 1), delegate
             {
                 TweenAlpha.Begin(tempItem.gameObject, 0.15f, 1f);
-                tempItem.ShowIntoPar();
+                tempItem.ShowIntoPar(0f);
             });
         }
     }

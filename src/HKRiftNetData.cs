@@ -553,8 +553,8 @@ public class HKRiftNetData : HKSingletonMonoBehaviour<HKRiftNetData> {
     /// </summary>
     public void UpdateCrystalPower() {
 
-        // Defenders see crystals as Friend; challengers see them as Neutral.
-        HKSpriteDefine.HKSpritePower power = isDefense ? HKSpriteDefine.HKSpritePower.Friend : HKSpriteDefine.HKSpritePower.Neutral;
+        // Defenders see crystals as Friendly; challengers see them as Neutrality.
+        HKSpriteDefine.HKSpritePower power = isDefense ? HKSpriteDefine.HKSpritePower.Friendly : HKSpriteDefine.HKSpritePower.Neutrality;
         foreach (KeyValuePair<int, HKSpriteMonsterL> item in HKScene_Rift.crystalDic) {
             if (null != item.Value && !item.Value.IsDead()) {
                 item.Value.power = power;

@@ -321,7 +321,7 @@ public class HKSDKUtils : HKSingletonMonoBehaviour<HKSDKUtils>
 			HKDebug.Log("HKSDKUtils : GaeaDataSDKLogin, platform is android.", "g", "HKDEBUG");
 			if (AssetServerConfig.CurAgent == AssetServerAgent.ASSETSERVER_SOLRARIO)
 			{
-				HKSingletonMonoBehaviour<HKAndroidSDK>.GetInstance().GaeaLogin(gaeaID, loginType);
+				HKSingletonMonoBehaviour<HKAndroidSDK>.GetInstance().WeltevelLogin(gaeaID, loginType);
 			}
 			else
 			{

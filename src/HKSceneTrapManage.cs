@@ -81,7 +81,7 @@ public class HKSceneTrapManage {
         // Target type All falls through the switch, so any side is hit.
         switch (trapBase.mTargetType) {
             case SceneTrapDefine.TargetType.Enamy:
-                if (sprite.power != HKSpriteDefine.HKSpritePower.Enmey) {
+                if (sprite.power != HKSpriteDefine.HKSpritePower.Enemy) {
                     return;
                 }
                 break;

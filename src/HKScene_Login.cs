@@ -38,7 +38,7 @@ public class HKScene_Login : HKSceneStateBaseModel
             }
         }
 
-        GameObject _HKAC_Hero_Spell = Instantiate(Resources.Load("HKAudioManagePrefab/HKAC_Hero_Spell")) as GameObject;
+        GameObject _HKAC_Hero_Spell = UnityEngine.Object.Instantiate(Resources.Load("HKAudioManagePrefab/HKAC_Hero_Spell")) as GameObject;
         if (null != _HKAC_Hero_Spell)
         {
             _HKAC_Hero_Spell.name = "HKAC_Hero_Spell";
@@ -48,7 +48,7 @@ public class HKScene_Login : HKSceneStateBaseModel
         UnityEngine.QualitySettings.SetQualityLevel(2);
 
         
-        Instantiate(Resources.Load("HKOther/HKAudioListener"));
+        UnityEngine.Object.Instantiate(Resources.Load("HKOther/HKAudioListener"));
 
         //播放BGM
         HKAudio.PlayMusic("Audio_Login_BG",0.8f);

@@ -102,7 +102,7 @@ public class HKScene_ShiLianZhiDi : HKSceneStateBaseModel
 
 		if (shiLianProgressWindow != null && shiLianProgressWindow.IsOpen)
 		{
-			HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().ChangeRankingWinBtn();
+			HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().ChangeRankingWinBtn(true);
 			shiLianProgressWindow.ChangeEXP();
 			shiLianProgressWindow.SetMercenListData();
 

@@ -7,7 +7,7 @@ public class HKScreenEffectManager : HKSingletonMonoBehaviour<HKScreenEffectMana
     /// A _duration of -1 means the effect stays until RemoveScreenEffect is called. Any other value
     /// unloads it after that many seconds. Returns null for unknown effect types.
     /// </summary>
-    public HKScreenEffectBase AddFullScreenEffect(Camera _targetCamera, HKShaderDefine.HKScreenEffectType _shaderEffectType, float _duration = -1, object[] _screenEffectParams = null)
+    public HKScreenEffectBase AddFullScreenEffect(Camera _targetCamera, HKShaderDefine.HKScreenEffectType _shaderEffectType, float _duration = -1, params object[] _screenEffectParams)
     {
         HKScreenEffectBase _screenEffect = screenEffectBaseFactory(_shaderEffectType);
 
@@ -59,7 +59,7 @@ public class HKScreenEffectManager : HKSingletonMonoBehaviour<HKScreenEffectMana
     /// </summary>
     private HKScreenEffectBase screenEffectBaseFactory(HKShaderDefine.HKScreenEffectType _shaderEffectType)
     {
-        if (_shaderEffectType == HKShaderDefine.HKScreenEffectType.HKSE_GaussianBlur)
+        if (_shaderEffectType == HKShaderDefine.HKScreenEffectType.GaussianBlur)
         {
             return new HKSE_GaussianBlur();
         }

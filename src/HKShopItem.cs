@@ -237,11 +237,11 @@ public class HKShopItem : MonoBehaviour {
         int money = 0;
         // Only diamond and gold are checked against the hero's balance; any other pay type leaves
         // money at 0, so a positive price always shows red.
-        switch ((BaseGoodsType)currModel.pay_type) {
-            case BaseGoodsType.dimond:
+        switch ((HKShopDefine.SHOP_TYPE)currModel.pay_type) {
+            case HKShopDefine.SHOP_TYPE.DIAMOND:
                 money = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.GetAllDiamond();
                 break;
-            case BaseGoodsType.gold:
+            case HKShopDefine.SHOP_TYPE.GOLD:
                 money = (int)HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.gold;
                 break;
         }

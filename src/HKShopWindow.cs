@@ -257,7 +257,7 @@ public class HKShopWindow : HKItemUpdateOrDelWindow , HKGuideCommpant {
             GameObject go = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.ShopBuyItemTips);
             if(null != go) {
                 shopBuyItemTips = go.GetComponent<HKShopBuyItemTips>();
-                shopBuyItemTips.SetData(model);
+                shopBuyItemTips.SetData(model, 1);
             }
         }
     }
@@ -268,7 +268,7 @@ public class HKShopWindow : HKItemUpdateOrDelWindow , HKGuideCommpant {
             shopBuyItemTips = go.GetComponent<HKShopBuyItemTips>();
             // The fashion dialog gets the whole outfit group built by ParseFashionEquipList, so
             // the item's fashion_type must be in the current grouping.
-            shopBuyItemTips.SetFashionData(fashionEquipList[model.fashion_type]);
+            shopBuyItemTips.SetFashionData(fashionEquipList[model.fashion_type], 1);
         }
     }
 

@@ -104,7 +104,7 @@ public class HKSpecialItemB : MonoBehaviour
         List<KeyValuePair<int, int>> totalItemListDataTemp = new List<KeyValuePair<int, int>>();
 
         List<KeyValuePair<int, int>> tempList;
-        HKHeroDataVo lvData = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data;
+        HKSpriteData lvData = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data;
         int lvOccu = lvData.occupation;// 主角职业
         // Class-specific rewards come first, then the shared -1 list. HKCarnivalItem uses the
         // opposite order, so the two show the same rewards in different slot order.

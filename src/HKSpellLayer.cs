@@ -178,14 +178,14 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 		if (m_currentSpellId > 0)
 		{
 			m_fightButtonLayer.m_currentSpellId = m_currentSpellId;
-			m_fightButtonLayer.ShowOrHideLayer(show: true);
+			m_fightButtonLayer.ShowOrHideLayer(_showOrHide: true);
 			m_layerRight.gameObject.SetActive(value: false);
 		}
 	}
 
 	private void CloseFightButtonLayer()
 	{
-		m_fightButtonLayer.ShowOrHideLayer(show: false);
+		m_fightButtonLayer.ShowOrHideLayer(_showOrHide: false);
 		// The right panel comes back 0.15 s after the fight-button panel starts hiding, so the two
 		// are not shown together.
 		vp_Timer.In(0.15f, delegate
@@ -348,7 +348,7 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 			// A locked skill clears the panel's target to 0 and closes the panel, matching
 			// ShowFightButtonLayer's rejection of ids at or below zero.
 			m_fightButtonLayer.m_currentSpellId = 0;
-			m_fightButtonLayer.ShowOrHideLayer(show: false);
+			m_fightButtonLayer.ShowOrHideLayer(_showOrHide: false);
 			vp_Timer.In(0.15f, delegate
 			{
 				m_layerRight.gameObject.SetActive(value: true);
@@ -383,7 +383,7 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 		if (kHkSkillUpgradeInfoById != null)
 		{
 			int countByItemModelId = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(kHkSkillUpgradeInfoById.study_item_id);
-			GameObject gameObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.ItemFromWindow, isFromTownOrBookCity: false);
+			GameObject gameObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.ItemFromWindow, false);
 			HKUIItemFromWindow component2 = gameObject.GetComponent<HKUIItemFromWindow>();
 			HKItemDataBase itemDataById = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(kHkSkillUpgradeInfoById.study_item_id);
 			HKUIItemFromWindow.FromType type = HKUIItemFromWindow.FromType.Lack;

@@ -31,7 +31,7 @@ public class HKSpellNetData : HKSingletonMonoBehaviour<HKSpellNetData>
     /// Stores one active skill from the server and returns true only when an already known skill
     /// came back with a higher level. New skills never count as an upgrade.
     /// </summary>
-    public bool UpdateSpellData(HKSpellItemData _data, bool _spellItemDataUpgrade)
+    public bool UpdateSpellData(HKSpellItemData _data, bool _spellItemDataUpgrade = false)
     {
         HKDebug.LogMagenta("服务器返回技能数据 " + _data.id + " " + _data.level, "HKDEBUG");
         // Cleared first so a value left from an earlier update never survives an update that does
@@ -216,7 +216,7 @@ public class HKSpellNetData : HKSingletonMonoBehaviour<HKSpellNetData>
     /// <param name="_id"></param>
     /// <param name="_level"></param>
     /// <returns>是否升级</returns>
-    public bool UpdatePassiveData(int _id, int _level, bool _passiveItemUpgrade)
+    public bool UpdatePassiveData(int _id, int _level, bool _passiveItemUpgrade = false)
     {
         bool bUpgrade = false;
         int localLevel;

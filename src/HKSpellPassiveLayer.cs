@@ -201,7 +201,7 @@ public class HKSpellPassiveLayer:MonoBehaviour
 
             if (passiveModel != null)
             {
-                string cost = HKNumberUtil.ItemValueFormat_Gold(passiveModel.study_mondy);
+                string cost = HKNumberUtil.ItemValueFormat_Gold(passiveModel.study_mondy, true);
                 // The gold text turns red when the hero cannot afford the cost. Example: 900 gold
                 // against a cost of 1000 is shown in red.
                 if (HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.gold >= passiveModel.study_mondy)

@@ -78,7 +78,7 @@ public class HKSpell_1027 : HKSpellDataL
                 _attackParams.IsShakeScreen = false;
                 CallInjuredFunction(_attackParams);
                 }
-                else if (!spriteL.Data.IsStatic && spriteL.Data.m_type < SpriteType.Elite)
+                else if (!spriteL.Data.IsStatic && spriteL.Data.m_type < (int)HKSpriteDefine.HKMonsterTypes.Elite)
                 {
                     spriteL.HKTransform.LookAt(this.Owner.HKTransform);
 

@@ -232,9 +232,9 @@ public class HKSpell_1042 : HKSpellDataL
         {
             return;
         }
-        // Relies on the enum order of HKSpritetype, where lower values count as catchable.
+        // Only monsters graded below Elite (normal ones) are catchable.
         if (spriteL.power == HKSpriteDefine.HKSpritePower.Enemy 
-            && spriteL.Data.m_type<HKSpriteDefine.HKSpritetype.Npc 
+            && spriteL.Data.m_type<(int)HKSpriteDefine.HKMonsterTypes.Elite 
             && !sprites.ContainsKey(spriteL))
         {
                 CharacterController rigidbody = spriteL.GetComponent<CharacterController>();

@@ -49,9 +49,9 @@ public class HKSpell_1050 : HKSpellDataL
                     tmpAttackParams.IsShakeScreen = false;
                     CallInjuredFunction(tmpAttackParams);
                 }
-                // Only non-static sprites whose type ranks below Monter are turned to face the
+                // Only non-static sprites graded below Elite are turned to face the
                 // owner and dragged 10 units along their new forward over 0.3 seconds.
-                if (!curSpirte.Data.IsStatic && curSpirte.Data.m_type < HKEntityType.Monter)
+                if (!curSpirte.Data.IsStatic && curSpirte.Data.m_type < (int)HKSpriteDefine.HKMonsterTypes.Elite)
                 {
                     curSpirte.HKTransform.LookAt(this.owner.HKTransform);
                     HKToolsUtil.MoveByTime(curSpirte.gameObject, 0.3f, 10.0f, curSpirte.HKTransform.forward, true);

@@ -68,7 +68,7 @@ public class HKSpell_1601 : HKSpellDataL
                     foreach (HKSpriteL target in targets)
                     {
                         // Doors are skipped because the loop turns and moves the target.
-                        if (null == target || target.Data.m_type == HKSpriteDefine.HKSpriteType.Door)
+                        if (null == target || target is HKMonster_Door)
                         {
                             continue;
                         }

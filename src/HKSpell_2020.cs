@@ -31,8 +31,8 @@ public class HKSpell_2020 : HKSpellDataL
                     continue;
                 }
 
-                // Types at or above Monster are skipped.
-                if (targetSprite.Data.m_type >= HKMeleeTargetObjGolbalConfigLED.HKProfessionType.Monster)
+                // Elite and higher grades are skipped.
+                if (targetSprite.Data.m_type >= (int)HKSpriteDefine.HKMonsterTypes.Elite)
                 {
                     continue;
                 }

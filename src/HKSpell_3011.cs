@@ -52,7 +52,7 @@ public class HKSpell_3011 : HKSpellDataL
             foreach (HKSpriteL hitSprite in hitSprites)
             {
                 // Dead sprites and NPCs are skipped, so only allied combatants are healed.
-                if(null == hitSprite || null == hitSprite.HKTransform || hitSprite.IsDead() || hitSprite.Data.m_type == HKSpriteDefine.HKSpriteType.Npc)
+                if(null == hitSprite || null == hitSprite.HKTransform || hitSprite.IsDead() || hitSprite.Data.m_type == (int)HKSpriteDefine.HKSpriteType.Npc)
                 {
                     continue;
                 }

@@ -58,7 +58,7 @@ public class HKSpell_3013 : HKSpellDataL  {
                         CallInjuredFunction(p);
 
                     // Boss-tier and higher monsters take the damage but are never turned or moved.
-                    if (item.Data.m_type >= HKDefine.HKMosterType.Boss)
+                    if (item.Data.m_type >= (int)HKSpriteDefine.HKMonsterTypes.Boss)
                     {
                         continue;
                     }

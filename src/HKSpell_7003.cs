@@ -88,7 +88,7 @@ public class HKSpell_7003 : HKSpellDataL
 
     /// <summary>
     /// Always deals damage; only heroes whose occupation is outside 1 to 6 can go on to the
-    /// knockdown, and players among them only in the Assassin or BOWMAN state.
+    /// knockdown, and players among them only in the Assassin or MoWu state.
     /// </summary>
     public void AttackSprite(HKSpriteL _target)
     {
@@ -114,7 +114,7 @@ public class HKSpell_7003 : HKSpellDataL
         if (_params != null)
         {
             if (null != (_params.target as HKPlayerL) && ((HKPlayerL)_params.target).playerState != HKSpriteDefine.HKPlayerState.Assassin &&
-                    ((HKPlayerL)_params.target).playerState != HKSpriteDefine.HKPlayerState.BOWMAN)
+                    ((HKPlayerL)_params.target).playerState != HKSpriteDefine.HKPlayerState.MoWu)
             {
                 return;
             }

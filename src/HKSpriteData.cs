@@ -322,10 +322,10 @@ public class HKSpriteData :ISerializable, HKDataModelInterface
 		List<HKSpriteDefine.ElmentUnit> elements = GetAllElments ();
 		HKSpriteDefine.ElmentUnit ele = new HKSpriteDefine.ElmentUnit ();
 		int _turnedElmentValue = (int)this.TurnedElement;
-		// This relies on the Turned_Elment_* states lying in one contiguous range of the enum,
+		// This relies on the element states lying in one contiguous range of the enum,
 		// from Fire up to Wind.
-		if (( _turnedElmentValue >=(int)(HKSpriteDefine.HKPlayerState.Turned_Elment_Fire)) 
-			&& (_turnedElmentValue <= (int)(HKSpriteDefine.HKPlayerState.Turned_Elment_Wind))) {
+		if (( _turnedElmentValue >=(int)(HKSpriteDefine.HKPlayerState.Fire)) 
+			&& (_turnedElmentValue <= (int)(HKSpriteDefine.HKPlayerState.Wind))) {
 			HKSpriteDefine.HKElementDefine element = HKSpriteDefine.GetElmentByPlayerState (TurnedElement);
 			foreach(HKSpriteDefine.ElmentUnit _ele in elements){
 				if(_ele.type == element){

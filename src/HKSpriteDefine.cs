@@ -161,11 +161,16 @@ public class HKSpriteDefine
         public int num;
     }
 
+    /// <summary>
+    /// 怪物等级 (HKSpriteData.m_type): 1 普通 2 精英 3 Boss 4 世界Boss 5 裂隙水晶, 与 HKGuanQiaPlay.DropItem 的掉落分类一致
+    /// </summary>
     public enum HKMonsterTypes
     {
-        Normal = 0,
-        Elite = 1,
-        Boss = 2
+        Normal = 1,
+        Elite = 2,
+        Boss = 3,
+        WorldBoss = 4,
+        Crystal = 5
     }
 
     public enum DeadActionStage
@@ -183,7 +188,8 @@ public class HKSpriteDefine
         Friendly = 2,
         Enemy = 0,
         Neutrality = 1,
-        Scuffle = 3
+        Scuffle = 3,
+        Boss = 4    //作为Boss出场(佣兵Boss: 显示Boss血条)
     }
 
     /// <summary>
@@ -260,6 +266,25 @@ public class HKSpriteDefine
         MoWu = 101, //亡灵状态
     }
 
+
+    /// <summary>
+    /// 精灵属性键（100401 下发的属性编号），取值同 HKSpritePropertyDefine
+    /// </summary>
+    public enum PropertyKeys
+    {
+        Lv = HKSpritePropertyDefine.LEVEL,
+        Coin = HKSpritePropertyDefine.CURR_GOLD,                //硬币
+        PropGold = 106,                                         //绑定硬币（属性表中没有）
+        VipLevel = HKSpritePropertyDefine.VIP_LEVEL,
+        Criticalchance = HKSpritePropertyDefine.CRT,            //暴击
+        MoveSpeed = HKSpritePropertyDefine.MOVE_SPEED,          //移速
+        Attack_Fire = HKSpritePropertyDefine.ELMENT_FIRE,
+        Attack_Electricity = HKSpritePropertyDefine.ELMENT_THUNDER,
+        Attack_Grass = HKSpritePropertyDefine.ELMENT_POISON,
+        Attack_Iron = HKSpritePropertyDefine.ELMENT_LIGHT,
+        Attack_Water = HKSpritePropertyDefine.ELMENT_ICE,
+        Attack_Earth = HKSpritePropertyDefine.ELMENT_WIND,
+    }
 
     //属性定义
     public enum HKElementDefine

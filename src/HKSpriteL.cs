@@ -778,7 +778,7 @@ public class HKSpriteL : MonoBehaviour
     /// </summary>
     /// <param name="_spellId"></param>
     /// <returns></returns>
-    public virtual HKSpellDataL PlaySpell(int _spellId, float _transitionTime)
+    public virtual HKSpellDataL PlaySpell(int _spellId, float _transitionTime = 0f)
     {
         if (IsDisableAction(HKSpriteDefine.HKDisableAction.SPELL))
         {
@@ -813,7 +813,7 @@ public class HKSpriteL : MonoBehaviour
             {
                 if (null != Behavior.targetSpriteL)
                 {
-                    HKRequestManager.getInstance().attackPlaySkill(_spellId, 2, Behavior.targetSpriteL.Data.id);
+                    HKRequestManager.getInstance().attackPlaySkill(_spellId, 2, Behavior.targetSpriteL.Data.id, HKTransform.eulerAngles.y);
                 }
             }
             if (ActionPlayAction != null)
@@ -959,7 +959,7 @@ public class HKSpriteL : MonoBehaviour
             targetSprite.ui.ShowAttackNum(new HKDamage.DamHandle()
             {
                 damNum = _harmHP,
-                damType = _netDamPackagre.isCrit ? HKSpellDefine.SpellDamType.Diaoxue_Yeah : HKSpellDefine.SpellDamType.Normal,
+                damType = _netDamPackagre.isCrit ? HKSpellDefine.SpellDamType.Critical : HKSpellDefine.SpellDamType.Normal,
                 power = targetSprite.power
             });
             StaticLog("current hp = " + _netDamPackagre.currentHP);
@@ -1539,7 +1539,7 @@ public class HKSpriteL : MonoBehaviour
     /// </summary>
     /// <param name="_buffId"></param>
     /// <param name="_buffLevel"></param>
-    public virtual HKBuffL AddBuff(int _buffId, int _buffLevel, int hurtNum = 0, HKSpriteL _caster = null, HKSpriteBuff.AddBuffEvent _buffEvent = null)
+    public virtual HKBuffL AddBuff(int _buffId, int _buffLevel = 1, int hurtNum = 0, HKSpriteL _caster = null, HKSpriteBuff.AddBuffEvent _buffEvent = null)
     {
         // Sprites with m_type 5 never receive buffs; the method returns null as it does with no
         // buff manager.

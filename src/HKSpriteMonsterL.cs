@@ -234,7 +234,7 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
         {
             return;
         }
-        if (this.data.m_type == E_MonsterType.WorldBoss)
+        if (this.data.m_type == (int)HKSpriteDefine.HKMonsterTypes.WorldBoss)
         {
             this.childFixItem = new HKHotFixItem("L_HKMonster_WorldBoss", typeof(HKSpriteMonsterL), this);
             // A freshly constructed object is never null, so the error log in the else branch is
@@ -366,7 +366,7 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
             base.BirthEnd();
             HKMonsterData hkmonsterData = this.data as HKMonsterData;
             // Only Boss and WorldBoss types refresh the boss health display when birth ends.
-            if (hkmonsterData.m_type == E_MonsterType.Boss || this.data.m_type == E_MonsterType.WorldBoss)
+            if (hkmonsterData.m_type == (int)HKSpriteDefine.HKMonsterTypes.Boss || this.data.m_type == (int)HKSpriteDefine.HKMonsterTypes.WorldBoss)
             {
                 HKBossNameHpWindow.BossHpChange(this);
             }
@@ -506,7 +506,7 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
     /// replaces the base result completely. PlaySpell uses a hard cast, so a script that returns
     /// another type throws.
     /// </summary>
-    public override HKSpellDataL PlaySpell(int _spellId, float _transitionTime)
+    public override HKSpellDataL PlaySpell(int _spellId, float _transitionTime = 0f)
     {
         HKHotFixMethodItem hkhotFixMethodItem = null;
         if (this.childFixItem != null && this.childFixItem.methodList.TryGetValue("PlaySpell", out hkhotFixMethodItem))
@@ -948,9 +948,9 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
     /// Monsters of type Boss or higher ignore buffs 1011 and 1012 and return null. Callers must
     /// handle that null.
     /// </summary>
-    public override HKBuffL AddBuff(int _buffId, int _buffLevel, int hurtNum = 0, HKSpriteL _caster = null, HKSpriteBuff.AddBuffEvent _buffEvent = null)
+    public override HKBuffL AddBuff(int _buffId, int _buffLevel = 1, int hurtNum = 0, HKSpriteL _caster = null, HKSpriteBuff.AddBuffEvent _buffEvent = null)
     {
-        if (this.Data.m_type >= E_MonsterType.Boss && (_buffId == 1011 || _buffId == 1012))
+        if (this.Data.m_type >= (int)HKSpriteDefine.HKMonsterTypes.Boss && (_buffId == 1011 || _buffId == 1012))
         {
             return null;
         }
@@ -1040,7 +1040,7 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
     public bool isBoss()
     {
         HKMonsterData hkmonsterData = this.data as HKMonsterData;
-        return hkmonsterData.m_type == E_MonsterType.Boss;
+        return hkmonsterData.m_type == (int)HKSpriteDefine.HKMonsterTypes.Boss;
     }
 
     /// <summary>

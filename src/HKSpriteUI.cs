@@ -935,7 +935,7 @@ public class HKSpriteUI : MonoBehaviour
 		if (null != _sprite as HKPlayerL)
 		{
 			if( (_sprite as HKPlayerL).playerState != HKSpriteDefine.HKPlayerState.Assassin &&
-				(_sprite as HKPlayerL).playerState != HKSpriteDefine.HKPlayerState.Warrior &&
+				(_sprite as HKPlayerL).playerState != HKSpriteDefine.HKPlayerState.Human &&
 				(_sprite as HKPlayerL).playerState != HKSpriteDefine.HKPlayerState.MoWu 
 			)
 			{
@@ -1005,7 +1005,7 @@ public class HKSpriteUI : MonoBehaviour
         {
             return false;
         }
-		if(_spriteL is HKPlayerL && _spriteL.power == HKSpriteDefine.HKSpritePower.Hostility)
+		if(_spriteL is HKPlayerL && _spriteL.power == HKSpriteDefine.HKSpritePower.Enemy)
 		{
 			if(HKApplicationEvent.IsInPvpScene())
 			{

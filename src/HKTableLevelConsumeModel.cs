@@ -30,6 +30,7 @@ public class HKTableLevelConsumeModel : HKScriptableObject<Table_LevelConsumeMod
 [Serializable]
 public  class Table_LevelConsumeModel :HKDataModelInterface
 {
+    public const string PATH = "DataBaseTables/level_consume";
     public int level;
     public int yanmoji;
     //自定义 Field结束

@@ -8,11 +8,6 @@ using UnityEngine;
 [Serializable]
 public class HKTableModuleOpenModel : HKScriptableObject<Table_ModuleOpenModel>
 {
-    public static string[] syncFields = new string[] {
-        "model_id", "model_name_i18n", "model_des_i18n", "model_icon", "model_pic", "model_window_id",
-        "unlock_level", "done_task", "showTip", "tip_desc_i18n",
-    };
-
     public List<Table_ModuleOpenModel> Datas = new List<Table_ModuleOpenModel>();
 
     protected override List<Table_ModuleOpenModel> GetDatas()

@@ -63,7 +63,7 @@ public class HKTaskDailyDesLayer : MonoBehaviour
 
     public void UpdateTaskInfo()
     {
-        var tempTaskView = HKSingletonMonoBehaviour<HKTaskDailyDataManager>.GetInstance().GetFirstTaskDailyData();
+        var tempTaskView = HKSingletonMonoBehaviour<HKTaskDailyDataManager>.GetInstance().GetFirstTaskDailyData(false);
         if (tempTaskView != null && tempTaskView.taskDailyData != null)
         {
             m_taskViewData = tempTaskView;

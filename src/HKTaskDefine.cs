@@ -260,6 +260,16 @@ public class HKTaskDefine
     };
 
     /// <summary>
+    /// 任务奖励里金币、钻石、经验对应的物品id
+    /// </summary>
+    public enum HKAwardItemType
+    {
+        Gold = 102,
+        Exp = 103,
+        Diamond = 104,
+    }
+
+    /// <summary>
     /// The key values start at 100 and 201 rather than 0, so they do not overlap the target type
     /// values, which stay below 40.
     /// </summary>

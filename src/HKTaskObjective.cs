@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Base record for one task: id, state, overall progress and per-event progress keyed by the int
-/// value of an HKTASK_EVENT. Subclasses decide which keys they fill.
+/// value of an HKTaskDefine.KeyEnum. Subclasses decide which keys they fill.
 /// </summary>
 public class HKTaskObjective
 {

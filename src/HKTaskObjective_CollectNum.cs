@@ -9,28 +9,28 @@ public class HKTaskObjective_CollectNum : HKTaskObjective
     }
 
     /// <summary>
-    /// Writes the same progress to both the COLLECTNUM entry and the COLLECTNUM_CACHE entry; the
+    /// Writes the same progress to both the CollectKey entry and the PickUpCollectKey (cache) entry; the
     /// two always hold equal values after each call.
     /// </summary>
     public override void UpdateData(HKTaskDefine.HKTaskState _state, int _taskProgress)
     {
-        if (m_taskProNumDic.ContainsKey((int)HKTaskDefine.HKTASK_EVENT.COLLECTNUM))
+        if (m_taskProNumDic.ContainsKey((int)HKTaskDefine.KeyEnum.CollectKey))
         {
-            m_taskProNumDic[(int)HKTaskDefine.HKTASK_EVENT.COLLECTNUM] = _taskProgress;
+            m_taskProNumDic[(int)HKTaskDefine.KeyEnum.CollectKey] = _taskProgress;
         }
         else
         {
-            m_taskProNumDic.Add((int)HKTaskDefine.HKTASK_EVENT.COLLECTNUM, _taskProgress);
+            m_taskProNumDic.Add((int)HKTaskDefine.KeyEnum.CollectKey, _taskProgress);
         }
         // The cache uses its own event key in a separate dictionary, so TaskProNum stays at one
         // for this type.
-        if (m_cacheNumDic.ContainsKey((int)HKTaskDefine.HKTASK_EVENT.COLLECTNUM_CACHE))
+        if (m_cacheNumDic.ContainsKey((int)HKTaskDefine.KeyEnum.PickUpCollectKey))
         {
-            m_cacheNumDic[(int)HKTaskDefine.HKTASK_EVENT.COLLECTNUM_CACHE] = _taskProgress;
+            m_cacheNumDic[(int)HKTaskDefine.KeyEnum.PickUpCollectKey] = _taskProgress;
         }
         else
         {
-            m_cacheNumDic.Add((int)HKTaskDefine.HKTASK_EVENT.COLLECTNUM_CACHE, _taskProgress);
+            m_cacheNumDic.Add((int)HKTaskDefine.KeyEnum.PickUpCollectKey, _taskProgress);
         }
         m_taskState = _state;
         m_progress = _taskProgress;

@@ -10,18 +10,18 @@ public class HKTaskObjective_KillNum : HKTaskObjective
     }
 
     /// <summary>
-    /// Stores progress under the KILLNUM key, adding it on first call and overwriting afterwards,
+    /// Stores progress under the KillKey key, adding it on first call and overwriting afterwards,
     /// so the dictionary holds one entry at most.
     /// </summary>
     public override void UpdateData(HKTaskDefine.HKTaskState _state, int _taskProgress)
     {
-        if (m_taskProNumDic.ContainsKey((int)HKTaskDefine.HKTASK_EVENT.KILLNUM))
+        if (m_taskProNumDic.ContainsKey((int)HKTaskDefine.KeyEnum.KillKey))
         {
-            m_taskProNumDic[(int)HKTaskDefine.HKTASK_EVENT.KILLNUM] = _taskProgress;
+            m_taskProNumDic[(int)HKTaskDefine.KeyEnum.KillKey] = _taskProgress;
         }
         else
         {
-            m_taskProNumDic.Add((int)HKTaskDefine.HKTASK_EVENT.KILLNUM, _taskProgress);
+            m_taskProNumDic.Add((int)HKTaskDefine.KeyEnum.KillKey, _taskProgress);
         }
         m_taskState = _state;
         m_progress = _taskProgress;

@@ -121,7 +121,7 @@ public class HKTaskProgressWindow : HKUIWindowBase ,HKGuideCommpant
     {
         HKTaskObjective tempObjective = _taskObjective;
         HKDebug.Log("主城刷新任务进度显示 id " + tempObjective.m_taskId + " 状态 "  + tempObjective.m_taskState, "g", "HKDEBUG");
-        if (tempObjective.m_taskState == HKTaskDefine.HKTaskState.INVALID 
+        if (tempObjective.m_taskState == HKTaskDefine.HKTaskState.CanAccept 
             || tempObjective.m_taskState == HKTaskDefine.HKTaskState.UNFINISHED)
         {
             m_taskState2.enabled = true;

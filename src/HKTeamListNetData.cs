@@ -553,9 +553,9 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
         if ((spriteL is HKHeroL) == true)
         {
             HKPlayerL playerl = (spriteL as HKPlayerL);
-            // While the player is transforming (INTI through APPEAR), the buff goes to the human
+            // While the player is transformed (Fire through Wind), the buff goes to the human
             // form and the transformed sprite is left alone; with no human form it is dropped.
-            if (playerl.playerState >= HKPlayerDefine.PlayerState.INTI && playerl.playerState <= HKPlayerDefine.PlayerState.APPEAR)
+            if (playerl.playerState >= HKSpriteDefine.HKPlayerState.Fire && playerl.playerState <= HKSpriteDefine.HKPlayerState.Wind)
             {
                 HKDebug.Log("主角在变身中，从本身身上移除BUff", "g", "HKDEBUG");
                 if (playerl.humanPlayerL != null)
@@ -586,7 +586,7 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
         if ((spritel is HKHeroL) == true)
         {
             HKPlayerL playerl = (spritel as HKPlayerL);
-            if (playerl.playerState >= HKPlayerDefine.PlayerState.INTI && playerl.playerState <= HKPlayerDefine.PlayerState.APPEAR)
+            if (playerl.playerState >= HKSpriteDefine.HKPlayerState.Fire && playerl.playerState <= HKSpriteDefine.HKPlayerState.Wind)
             {
                 HKDebug.Log("主角在变身中，从本身身上移除BUff", "g", "HKDEBUG");
                 if (playerl.humanPlayerL != null)

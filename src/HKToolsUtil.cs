@@ -376,14 +376,15 @@ public class HKToolsUtil : HKSingletonMonoBehaviour<HKToolsUtil>
     /// <param name="_rawGameObject">残影对象。</param>
     /// <param name="_animName">动作名称。</param>
     /// <returns>残影对象。</returns>
-    public static GameObject CreateBlurWithGameobject(GameObject _rawGameObject, string _animName)
+    public static GameObject CreateBlurWithGameobject(GameObject _rawGameObject, string _animName = null)
     {
         if (null == _rawGameObject)
         {
             return null;
         }
 
-        if (string.IsNullOrEmpty(_animName))
+        // Without a name (null) the copy is frozen in the pose it has now.
+        if (_animName == string.Empty)
         {
             HKDebug.Warring("无法获取动作名称", "HKDEBUG");
             return null;
@@ -418,7 +419,10 @@ public class HKToolsUtil : HKSingletonMonoBehaviour<HKToolsUtil>
             }
             // The copy is frozen at a random point early in the named clip. Setting speed 0 holds
             // that pose.
-            spriteAnimator.HKAnimator.Play(_animName, 0, UnityEngine.Random.Range(0.1f, 0.25f));
+            if (_animName != null)
+            {
+                spriteAnimator.HKAnimator.Play(_animName, 0, UnityEngine.Random.Range(0.1f, 0.25f));
+            }
             spriteAnimator.HKAnimator.speed = 0;
         }
         return _newGameObject;

@@ -85,8 +85,8 @@ public class HKUIBuffGrid : MonoBehaviour {
             else
             {
                 //添加item
-                GameObject buff = NGUITools.AddChild(gameObject, buffIcon);
-                icon = buff.GetComponent<UISprite>();
+                GameObject buffObj = NGUITools.AddChild(gameObject, buffIcon);
+                icon = buffObj.GetComponent<UISprite>();
                 icon.transform.parent = uiGrid.transform;
                 icon.transform.localPosition = Vector3.zero;
                 icon.transform.localScale = Vector3.one;

@@ -40,7 +40,7 @@ public class HKUIButton : MonoBehaviour {
     {
         isWork = _iswork;
         // With SetWorkState(false), OnPress, OnClick and the repeat in Update all ignore input.
-        UISprite[] SpArray = this.transform.GetAllComponentsInChildren<UISprite>();
+        UISprite[] SpArray = this.transform.GetComponentsInChildren<UISprite>(true);
         for (int i = 0; i < SpArray.Length; i++)
         {
             if (isWork)

@@ -53,7 +53,7 @@ public class HKUICommond3DModelShow : MonoBehaviour
         HKClothManager.ChangeCloth(obj.gameObject, _items.ToArray(), (HKSpriteDefine.HKPlayerState)obj.Data.occupation);
         if (_wing != null)
         {
-            HKPlayerL.WingShowOrHide(obj.transform, _wing.id, true, isChangeCloth: true);
+            HKPlayerL.WingShowOrHide(obj.transform, _wing.id, true, _isUI: true);
         }
 
         showObj = obj;

@@ -186,6 +186,18 @@ public class HKUIDefine {
         RiftSceneWin,
         RiftProfitTipsWindow,
         Task_TargetWindow,
+        JoinActiveRecommend,    //优品推荐(参加活动的来源界面1)
+        JoinActiveCenter,       //活动中心(参加活动的来源界面2)
+    }
+
+    /// <summary>
+    /// 活动类型，数值即活动数据的type  1：福利    2：返利   3：资源下载
+    /// </summary>
+    public enum activityType
+    {
+        WELFARE = 1,
+        FANLI = 2,
+        DOWNLOADRESOURCE = 3,
     }
 
     /// <summary>

@@ -9,7 +9,9 @@ public class HKUIFocusWindow : HKUIWindowBase {
     {
         None = 0,
         Boss = 1,
-        Monster = 2
+        Monster = 2,
+        // The plot triggers name this value in their params (Enum.Parse).
+        不显示特写 = None
     }
     
     public UISprite[] backUiSprites;

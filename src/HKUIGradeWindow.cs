@@ -1644,7 +1644,7 @@ public class HKUIGradeWindow : HKUIWindowBase
             HKInstanceModel model = HKSingletonMonoBehaviour<HKInstanceModelManager>.GetInstance().GetInstanceModelById(gqpData.dituId);
             // Branch stages hide time, record and bonus rows. IsBranchInstance directs the close
             // path back to the branch list.
-            if (model != null && model.instance_type == HKInstanceType.Branch)
+            if (model != null && model.instance_type == (int)HKInstanceModelManager.InstanceType.BranchInstance)
             {
                 info.showTimeObj = false;
                 info.isHaveBestRecord = false;

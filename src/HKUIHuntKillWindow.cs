@@ -82,7 +82,7 @@ public class HKUIHuntKillWindow : HKUIWindowBase, HKGuideCommpant
     public void ShowRankingWin()
     {
         this.ShowWinType(2);
-        HKRequestManager.getInstance().reqRankingListData((byte)HKRankingListManager.RankingListType.HuntKillLevel);
+        HKRequestManager.getInstance().reqRankingListData((byte)HKRankingListDefine.Type.HuntKill);
     }
 
     public void ShowRecordWin()

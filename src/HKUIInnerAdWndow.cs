@@ -217,9 +217,9 @@ public class HKUIInnerAdWndow : HKUIWindowBase {
                     HKDebug.Error("广告界面装备参数错误：" + data.modelParams, HKDebug.HKDEBUG);
                     return null;
                 }
-                if (itemData.equipment_position == (int)HKSpriteDefine.HKEquipType.EquipType_Wings) {
+                if (itemData.equipment_position == (int)HKItemDefine.ItemPostion.FASHION_WING) {
                     wingsItem = itemData;
-                } else if (itemData.equipment_position == (int)HKSpriteDefine.HKEquipType.EquipType_Clothing) {
+                } else if (itemData.equipment_position == (int)HKItemDefine.ItemPostion.FASHION_COAT) {
                     list.AddRange(HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().getItemsByFashionCoat(itemData));
                 } else {
                     list.Add(itemData);

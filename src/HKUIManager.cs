@@ -1280,7 +1280,7 @@ public class HKUIManager : HKSingletonMonoBehaviour<HKUIManager>
     /// </summary>
     /// <param name="_particleSystem"></param>
     /// <param name="_isPlay"></param>
-    public void PlayUIEffect(ParticleSystem _particleSystem, bool _isPlay, bool _isForword = false)
+    public void PlayUIEffect(ParticleSystem _particleSystem, bool _isPlay = true, bool _isForword = false)
     {
         if (mEffectRoot == null)
         {

@@ -752,7 +752,7 @@ public class HKMercenSetGoFightWindow : HKUIWindowBase, HKGuideCommpant
         }
         currItem = item;
 
-        HKEventSystem.getInstance().broadcastEvent(HKEventId.OpenWindow, new object[] { (int)HKUIDefine.WindowType.MercenBookWindow, 1 });
+        HKEventSystem.getInstance().broadcastEvent(HKEventId.OpenWindow, new object[] { (int)HKUIDefine.WindowType.MercenListWindow, 1 });
         // The models are hidden while the book window covers this one.
         Set3DActive(false);
     }

@@ -347,16 +347,16 @@ public class HKUISelectRoleWindow : HKUIWindowBase
             List<HKItemDataL> items = new List<HKItemDataL>(roledatas[_index].items);
             for (int i = 0; i < items.Count; i++)
             {
-                if (items[i].itemModel.equipment_position == (int)HKCharacterEquip.ePositionEquipmentType.Weapon)
+                if (items[i].itemModel.equipment_position == (int)HKItemDefine.ItemPostion.FASHION_WEAPON)
                 {
                    currentShowSpriteL.FashionWeapon = items[i];
                 }
                                //   衣服      翅膀
-                else if (items[i].itemModel.equipment_position == (int)HKCharacterEquip.ePositionEquipmentType.Coat )
+                else if (items[i].itemModel.equipment_position == (int)HKItemDefine.ItemPostion.FASHION_COAT )
                 {
                    currentShowSpriteL. FashionCoat = items[i];
                 }
-                else if (items[i].itemModel.equipment_position == (int)HKCharacterEquip.ePositionEquipmentType.Wing)
+                else if (items[i].itemModel.equipment_position == (int)HKItemDefine.ItemPostion.FASHION_WING)
                 {
                   currentShowSpriteL. FashionWing = items[i];
                 }

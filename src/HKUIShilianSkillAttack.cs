@@ -18,6 +18,10 @@ public class HKUIShilianSkillAttack : HKUISkillAttack
     /// 是否是跳过波数的按钮
     /// </summary>
     public bool isSkip;
+    /// <summary>
+    /// 冷却遮罩开始时的填充值(1 为整圈), 冷却中按剩余时间比例从它减到 0
+    /// </summary>
+    public float iTweenFormValue = 1;
 
     private float cdTime;
     private float cdEndTime;
@@ -35,7 +39,7 @@ public class HKUIShilianSkillAttack : HKUISkillAttack
         cdEndTime = Time.time + cdTime;
         if (cdGameobj != null && cdGameobj.Length > 0 && cdTime > 0)
         {
-            cdGameobj[0].fillAmount = 1;
+            cdGameobj[0].fillAmount = iTweenFormValue;
         }
     }
 
@@ -72,7 +76,7 @@ public class HKUIShilianSkillAttack : HKUISkillAttack
             cdGameobj[0].fillAmount = 0;
             return;
         }
-        cdGameobj[0].fillAmount = remain / cdTime;
+        cdGameobj[0].fillAmount = iTweenFormValue * remain / cdTime;
         if (CdNumUiLabel != null)
         {
             CdNumUiLabel.text = Mathf.CeilToInt(remain).ToString();

@@ -514,7 +514,7 @@ public class JingJiChang1V1FuBenWindow : HKUIWindowBase
         fightResultWindow.SetActive(false);//竞技场退出时，关闭结果界面，开启退出界面
         // If the connection was lost during the fight, a reconnection is started; otherwise the
         // event tells the scene that the player has appeared.
-        if (HKApplicationEvent.gameConnectionFlag == HKReconnectFlag.NO_CONNECT)
+        if (HKApplicationEvent.gameConnectionFlag == HKApplicationDefine.HKServerFlag.STOPED)
         {
             HKDebug.IsDebug = true;
             HKNetManager.GetInstance().closeServer();

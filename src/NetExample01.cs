@@ -26,7 +26,7 @@ public class NetExample01 : MonoBehaviour
     void Start()
     {
         Web.Load<Texture2D>("http://unity3d.com/profiles/unity3d/themes/unity/images/assets/backgrounds/thankyou.jpg", this.OnTextureLoad);
-        Web.Set(this, "LoadedText", "http://unity3d.com");
+        Web.Set<string>(this, "LoadedText", "http://unity3d.com");
     }
 
     void OnTextureLoad(Texture2D p_texture, float p_progress, string p_error)

@@ -109,26 +109,26 @@ public class NewTriggerManage
     }
 
     /// <summary>
-    /// Only MonsterHealth has a condition class; any other value gives null.
+    /// Only Health (Trigger_C_MonsterHealth) has a condition class; any other value gives null.
     /// </summary>
     public static NewTriggerBase GetConditionInstance(HKTriggerEventDefine.MonsterAiCondition _type)
     {
         switch (_type)
         {
-            case HKTriggerEventDefine.MonsterAiCondition.MonsterHealth:
+            case HKTriggerEventDefine.MonsterAiCondition.Health:
                 return new Trigger_C_MonsterHealth();
         }
         return null;
     }
 
     /// <summary>
-    /// Only MonsterNum has a condition class; any other value gives null.
+    /// Only CheckMonsterNum (Trigger_C_MonsterNum) has a condition class; any other value gives null.
     /// </summary>
     public static NewTriggerBase GetConditionInstance(HKTriggerEventDefine.MonsterQunCondition _type)
     {
         switch (_type)
         {
-            case HKTriggerEventDefine.MonsterQunCondition.MonsterNum:
+            case HKTriggerEventDefine.MonsterQunCondition.CheckMonsterNum:
                 return new Trigger_C_MonsterNum();
         }
         return null;

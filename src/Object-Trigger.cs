@@ -657,3 +657,37 @@ public class Trigger_O_PlayAnimation : ObjectTriggerBase
         }
     }
 }
+
+[Serializable]
+public class Trigger_O_PlayEffectWithTarget : ObjectTriggerBase
+{
+    public Trigger_O_PlayEffectWithTarget()
+    {
+    }
+
+    public override string GetName()
+    {
+        return "在对象身上播放特效";
+    }
+
+    /// <summary>
+    /// Params[2] is the effect path; Params[3], when given, names the node the effect binds to.
+    /// </summary>
+    public override void Executed(GameObject target, Action<bool> callback)
+    {
+        foreach (GameObject go in All)
+        {
+            if (go == null)
+            {
+                continue;
+            }
+            HKEffectDataBase data = new HKEffectDataBase { path = Params[2], effectBindPosType = EffectBindPosType.None };
+            if (Params.Count > 3 && !string.IsNullOrEmpty(Params[3]))
+            {
+                data.effectBindPosType = EffectBindPosType.BindName;
+                data.bindName = Params[3];
+            }
+            HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(data, go);
+        }
+    }
+}

@@ -76,7 +76,7 @@ public class QRTrigger_PieceBack : QueRomitTriggerBase
                     }
                     else
                     {
-                        Quit();
+                        Quit(true);
                     }
 
                 });

@@ -51,7 +51,7 @@ public class QRTrigger_SaveInWizard : QueRomitTriggerBase
         if (injutedTimes == 3)
         {
             HKMsgTipsTools.GetInstance().sendRoleMsg("你被击中了三次,任务失败！", false);
-            Quit();
+            Quit(false);
             // The hero's HP is refilled two seconds after failing, and the reborn window ban is
             // lifted one second later, so no revive prompt shows during the fail sequence.
             HKToolsUtil.GetInstance().DelayExecute(2, () =>
@@ -72,7 +72,7 @@ public class QRTrigger_SaveInWizard : QueRomitTriggerBase
         hero = HKSpriteManager.GetInstance().Hero;
         if (hero == null)
         {
-            Quit();
+            Quit(false);
             return;
         }
 

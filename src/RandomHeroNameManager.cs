@@ -17,21 +17,21 @@ public class RandomHeroNameManager : HKSingletonMonoBehaviour<RandomHeroNameMana
     /// </summary>
     public void loadAllRandomHeroName(System.Action _loadFinishEvent = null)
     {
-        TextAsset textAsset1 = HKResLoad.GetInstance().Load("name_gril.json", false, AssetBundleType.json, (System.Type)null, false) as TextAsset;
+        TextAsset textAsset1 = HKResLoad.GetInstance().Load("name_gril.json", false, AssetBundleType.json, (string)null, false) as TextAsset;
         if ((Object)null == (Object)textAsset1)
         {
             HKDebug.Error((object)"不存在女孩名随机文件", "HKDEBUG");
         }
         else
         {
-            TextAsset textAsset2 = HKResLoad.GetInstance().Load("name_boy.json", false, AssetBundleType.json, (System.Type)null, false) as TextAsset;
+            TextAsset textAsset2 = HKResLoad.GetInstance().Load("name_boy.json", false, AssetBundleType.json, (string)null, false) as TextAsset;
             if ((Object)null == (Object)textAsset2)
             {
                 HKDebug.Error((object)"不存在男孩名随机文件", "HKDEBUG");
             }
             else
             {
-                TextAsset textAsset3 = HKResLoad.GetInstance().Load("name_prefix.json", false, AssetBundleType.json, (System.Type)null, false) as TextAsset;
+                TextAsset textAsset3 = HKResLoad.GetInstance().Load("name_prefix.json", false, AssetBundleType.json, (string)null, false) as TextAsset;
                 if ((Object)null == (Object)textAsset3)
                 {
                     HKDebug.Error((object)"不存在前缀名随机文件", "HKDEBUG");

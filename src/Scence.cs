@@ -158,7 +158,7 @@ public class HKScene_MainCity : HKSceneStateBaseModel
             hero.SpriteBuff.RemoveAllBuff();
             hero.isGravity = true;
         }
-        HKSingletonMonoBehaviour<HKGameQualitySetting>.GetInstance().SetGameQualityLevel((GameQuality)HKCommondSetting.GameQuality);
+        HKSingletonMonoBehaviour<HKGameQualitySetting>.GetInstance().SetGameQualityLevel((GameQualityLevel)HKCommondSetting.GameQuality);
         //延迟检测推荐是为了显示气泡提示能置顶所以推迟时间
         vp_Timer.In(1.5f, () =>
         {
@@ -188,7 +188,7 @@ public class HKScene_MainCity : HKSceneStateBaseModel
             }
             else if (HKSingletonMonoBehaviour<HKTaskNoviceDataManager>.GetInstance().HaveConstraintGuide())
             {
-                HKEventSystem.getInstance().broadcastEvent(EventType.GUIDEDIALOGTYPE, true);
+                HKEventSystem.getInstance().broadcastEvent(HKEventSystem.HKEventID.GUIDEDIALOGTYPE, true);
                 HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenCityMainUI(1.5f);
                 HKSingletonMonoBehaviour<HKActivityDataManager>.GetInstance().recommendWinInit = true;
             }
@@ -222,14 +222,14 @@ public class HKScene_MainCity : HKSceneStateBaseModel
             else
             {
                 HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenCityMainUI(1.5f);
-                HKSingletonMonoBehaviour<HKActivityDataManager>.GetInstance().ShowRecommendWin();
+                HKSingletonMonoBehaviour<HKActivityDataManager>.GetInstance().ShowRecommendWin(HKUIDefine.WindowType.None);
             }
         }
         else
         {
             if (HKApplicationDefine.UpgradeLevelInBattle)
             {
-                HKEventSystem.getInstance().broadcastEvent(EventType.UPGRADELEVELINBATTLE, null);
+                HKEventSystem.getInstance().broadcastEvent(HKEventSystem.HKEventID.UPGRADELEVELINBATTLE, null);
             }
             else if (HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().HaveNoCommitTask_Story()) // 有未完成的强制任务则打开主城界面,等后端指引完成再弹窗,否则弹出主城界面会覆盖窗口
             {
@@ -237,7 +237,7 @@ public class HKScene_MainCity : HKSceneStateBaseModel
             }
             else if (HKSingletonMonoBehaviour<HKTaskNoviceDataManager>.GetInstance().HaveConstraintGuide() && !HKSingletonMonoBehaviour<HKUIManager>.GetInstance().HasOpenModelWindow())
             {
-                HKEventSystem.getInstance().broadcastEvent(EventType.GUIDEDIALOGTYPE, true);
+                HKEventSystem.getInstance().broadcastEvent(HKEventSystem.HKEventID.GUIDEDIALOGTYPE, true);
                 HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenCityMainUI(1.5f);
             }
             else

@@ -107,9 +107,7 @@ public class ServerBackBaseBuff
         {
             foreach (BuffAudioStage item in listAudioStage)
             {
-                // Unlike the effect loops, sounds are filtered only by the Null stage, so sounds
-                // of every other stage play at birth.
-                if (item == null || item.buffStage == HKBuffStage.Null) continue;
+                if (item == null || item.buffStage != HKBuffStage.Birth) continue;
                 foreach (HKAudioDataBase audio in item.buffSounds)
                 {
                     HKAudio.Play(audio.name, audio.vol);
@@ -170,9 +168,7 @@ public class ServerBackBaseBuff
         {
             foreach (BuffAudioStage item in listAudioStage)
             {
-                // This filter skips Dead-stage sounds and plays every other non-null stage, which
-                // is the reverse of the stage filter in the effect loop above.
-                if (item == null || item.buffStage == HKBuffStage.Dead) continue;
+                if (item == null || item.buffStage != HKBuffStage.Dead) continue;
                 foreach (HKAudioDataBase audio in item.buffSounds)
                 {
                     HKAudio.Play(audio.name, audio.vol);

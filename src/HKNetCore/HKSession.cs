@@ -428,12 +428,12 @@ namespace HKNetCore
             // Only DateTime.Millisecond is kept, so the step timings are debug values that wrap
             // every second and can come out negative.
             millsecond = DateTime.Now.Millisecond;
-            HKMyDebug.getInstance().log("host:" + host + " port:" + port);
+            HKDebug.Log("host:" + host + " port:" + port);
             if (currentState != State.Closed)
             {
                 return (int)Error.SessionNotClosed;
             }
-            HKMyDebug.getInstance().log("step1耗时" + (DateTime.Now.Millisecond - millsecond));
+            HKDebug.Log("step1耗时" + (DateTime.Now.Millisecond - millsecond));
             millsecond = DateTime.Now.Millisecond;
             this.heartbeatInterval = heartbeatInterval;
 
@@ -442,7 +442,7 @@ namespace HKNetCore
             if (connectionError != 0)
             {
                 Close();
-                HKMyDebug.getInstance().log("step10耗时 error");
+                HKDebug.Log("step10耗时 error");
 				return connectionError;
             }
             HKRequestManager.isNet = true;
@@ -450,7 +450,7 @@ namespace HKNetCore
             currentState = State.Established;
             StartIOThreads();
 
-			HKMyDebug.getInstance().log("step11耗时 success");
+			HKDebug.Log("step11耗时 success");
             return 0;
         }
 
@@ -500,21 +500,21 @@ namespace HKNetCore
                 HKLogger.Warn(e.StackTrace.ToString());
                 return (int)Error.ErrorAddressFormat;
             }
-            HKMyDebug.getInstance().log("step2耗时" + (DateTime.Now.Millisecond - millsecond));
+            HKDebug.Log("step2耗时" + (DateTime.Now.Millisecond - millsecond));
             millsecond = DateTime.Now.Millisecond;
             socket = new Socket(hostEP.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
-            HKMyDebug.getInstance().log("step3耗时" + (DateTime.Now.Millisecond - millsecond));
+            HKDebug.Log("step3耗时" + (DateTime.Now.Millisecond - millsecond));
             millsecond = DateTime.Now.Millisecond;
             ConfigureTcpSocket(socket);
-            HKMyDebug.getInstance().log("step4耗时" + (DateTime.Now.Millisecond - millsecond));
+            HKDebug.Log("step4耗时" + (DateTime.Now.Millisecond - millsecond));
             millsecond = DateTime.Now.Millisecond;
             IAsyncResult result = socket.BeginConnect(hostEP, null, null);
-            HKMyDebug.getInstance().log("step5耗时" + (DateTime.Now.Millisecond - millsecond));
+            HKDebug.Log("step5耗时" + (DateTime.Now.Millisecond - millsecond));
             millsecond = DateTime.Now.Millisecond;
             // The wait is in milliseconds, so 10 s becomes 10000. A timeout is not an error by
             // itself: success is judged only by socket.Connected.
             result.AsyncWaitHandle.WaitOne(timeout * 1000, true);
-            HKMyDebug.getInstance().log("step6耗时" + (DateTime.Now.Millisecond - millsecond));
+            HKDebug.Log("step6耗时" + (DateTime.Now.Millisecond - millsecond));
             //设置连接超时时间，超时则返回错误码
             if (!socket.Connected)
             {
@@ -528,10 +528,10 @@ namespace HKNetCore
                 {
                 }
                 
-                HKMyDebug.getInstance().log("step7耗时 error");
+                HKDebug.Log("step7耗时 error");
                 return (int)Error.ConnectRefused;
             }
-            HKMyDebug.getInstance().log("step8耗时 success");
+            HKDebug.Log("step8耗时 success");
             return 0;
         }
         
@@ -584,18 +584,18 @@ namespace HKNetCore
         {
             if (currentState != State.Established)
             {
-                HKMyDebug.getInstance().log("........... send message is error!!!!!!! : State.Established " + currentState);
+                HKDebug.Log("........... send message is error!!!!!!! : State.Established " + currentState);
                 throw new SessionLostException();
             }
             if (senderThread == null)
             {
-                HKMyDebug.getInstance().log("........... send message is error!!!!!!! : senderThread " + senderThread);
+                HKDebug.Log("........... send message is error!!!!!!! : senderThread " + senderThread);
                 throw new SessionLostException();
             }
 
             if (!senderThread.IsAlive)
             {
-                HKMyDebug.getInstance().log("........... send message is error!!!!!!! : senderThread.IsAlive " + senderThread.IsAlive);
+                HKDebug.Log("........... send message is error!!!!!!! : senderThread.IsAlive " + senderThread.IsAlive);
                 throw new SessionLostException();
             }
             sender.Send(new CommandMessage(mbean, factory));
@@ -610,18 +610,18 @@ namespace HKNetCore
         {
             if (currentState != State.Established)
             {
-                HKMyDebug.getInstance().log("........... receive message is error!!!!!!! : State.Established " + currentState);
+                HKDebug.Log("........... receive message is error!!!!!!! : State.Established " + currentState);
                 throw new SessionLostException();
             }
             if (receiverThread == null)
             {
-                HKMyDebug.getInstance().log("........... receive message is error!!!!!!! : receiverThread " + receiverThread);
+                HKDebug.Log("........... receive message is error!!!!!!! : receiverThread " + receiverThread);
                 throw new SessionLostException();
             }
 
             if (!receiverThread.IsAlive)
             {
-                HKMyDebug.getInstance().log("........... receive message is error!!!!!!! : receiverThread.IsAlive " + receiverThread.IsAlive);
+                HKDebug.Log("........... receive message is error!!!!!!! : receiverThread.IsAlive " + receiverThread.IsAlive);
                 throw new SessionLostException();
             }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System;
 using System.Xml;
 using jaldatec.system;

@@ -47,5 +47,10 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         {
             return value.ToString();
         }
+
+        public string ToString(string format)
+        {
+            return value.ToString(format);
+        }
     }
 }

@@ -14,5 +14,18 @@ namespace Ixion.LinqLite
         {
             return new List<T>(source).ToArray();
         }
+
+        public static bool Contains<T>(this IEnumerable<T> source, T value)
+        {
+            EqualityComparer<T> comparer = EqualityComparer<T>.Default;
+            foreach (T item in source)
+            {
+                if (comparer.Equals(item, value))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
     }
 }

@@ -1,91 +1,34 @@
-// Stand-in for the LZMA SDK: SevenZip.Compression.LZMA.Encoder, writes valid LZMA that any LZMA decoder reads (written from its callers in src/; it codes every byte as a literal, so it packs little).
-using System;
+// Stand-in for the LZMA SDK: SevenZip.Compression.LZMA.Encoder, handed on to SharpCompress's LZMA encoder (written from its callers in src/).
 using System.IO;
+using SharpCompress.Compressors.LZMA;
 
 namespace SevenZip.Compression.LZMA
 {
     public class Encoder
     {
-        const uint DictionarySize = 1 << 20;
-        Stream output;
-        ulong low;
-        uint range;
-        byte cache;
-        long cacheSize;
+        readonly LzmaEncoderProperties properties = new LzmaEncoderProperties(false);
 
-        /// <summary>lc 3, lp 0, pb 2 and the dictionary size: 5 bytes.</summary>
+        /// <summary>The 5 property bytes (lc, lp, pb and the dictionary size) that the decoder needs.</summary>
         public void WriteCoderProperties(Stream outStream)
         {
-            outStream.WriteByte((2 * 5 + 0) * 9 + 3);
-            outStream.Write(BitConverter.GetBytes(DictionarySize), 0, 4);
+            byte[] header = new LzmaStream(properties, false, Stream.Null).Properties;
+            outStream.Write(header, 0, header.Length);
         }
 
         /// <summary>Codes inSize bytes of input (all of it when -1), with no end marker.</summary>
         public void Code(Stream inStream, Stream outStream, long inSize, long outSize, object progress)
         {
-            output = outStream;
-            low = 0;
-            range = 0xFFFFFFFF;
-            cache = 0;
-            cacheSize = 1;
-            ushort[] isMatch = new ushort[4], literals = new ushort[0x300 << 3];
-            Array.Fill(isMatch, (ushort)1024);
-            Array.Fill(literals, (ushort)1024);
-            int prev = 0, b;
-            for (long pos = 0; (inSize < 0 || pos < inSize) && (b = inStream.ReadByte()) >= 0; pos++)
+            LzmaStream lzma = new LzmaStream(properties, false, outStream);
+            byte[] buffer = new byte[81920];
+            for (long left = inSize < 0 ? long.MaxValue : inSize; left > 0;)
             {
-                Bit(isMatch, (int)pos & 3, 0);
-                int offset = 0x300 * (prev >> 5), symbol = 1;
-                for (int i = 7; i >= 0; i--)
-                {
-                    int bit = (b >> i) & 1;
-                    Bit(literals, offset + symbol, bit);
-                    symbol = (symbol << 1) | bit;
-                }
-                prev = b;
+                int n = inStream.Read(buffer, 0, (int)System.Math.Min(buffer.Length, left));
+                if (n <= 0)
+                    break;
+                lzma.Write(buffer, 0, n);
+                left -= n;
             }
-            for (int i = 0; i < 5; i++)
-            {
-                ShiftLow();
-            }
-        }
-
-        void Bit(ushort[] probs, int index, int bit)
-        {
-            uint bound = (range >> 11) * probs[index];
-            if (bit == 0)
-            {
-                range = bound;
-                probs[index] += (ushort)((2048 - probs[index]) >> 5);
-            }
-            else
-            {
-                low += bound;
-                range -= bound;
-                probs[index] -= (ushort)(probs[index] >> 5);
-            }
-            while (range < (1u << 24))
-            {
-                range <<= 8;
-                ShiftLow();
-            }
-        }
-
-        void ShiftLow()
-        {
-            if ((uint)low < 0xFF000000u || (low >> 32) != 0)
-            {
-                byte carry = (byte)(low >> 32), temp = cache;
-                do
-                {
-                    output.WriteByte((byte)(temp + carry));
-                    temp = 0xFF;
-                }
-                while (--cacheSize != 0);
-                cache = (byte)((uint)low >> 24);
-            }
-            cacheSize++;
-            low = (low & 0x00FFFFFF) << 8;
+            lzma.Dispose();
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the LZMA SDK helper: SevenZip.Compression.LZMA.LZMA, packs a byte array as 5 property bytes, the 8-byte length, then the LZMA data (written from its callers in src/).
+// Stand-in for the LZMA SDK helper: SevenZip.Compression.LZMA.LZMA, packs a byte array as 5 property bytes, the 8-byte length, then the LZMA data, through the Encoder and Decoder (written from its callers in src/).
 using System;
 using System.IO;
 

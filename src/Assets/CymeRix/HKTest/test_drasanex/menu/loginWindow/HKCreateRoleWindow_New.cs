@@ -737,7 +737,7 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
             {
                 // On a class switch the tween runs from the current width to the new target, so
                 // the bars slide instead of jumping.
-                component.from = (float)uISprite.width;
+                component.from = uISprite.width;
                 component.to = (int)(this.attrSilderValueList[_index][i] * (float)this.arrowSpriteMaxWidth);
                 component.enabled = true;
                 component.ResetToBeginning();

@@ -1,0 +1,10 @@
+/// <summary>
+/// 101247 佣兵地牢-布阵战报通知: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// </summary>
+public class C101247_DungeonBattleNotice_Back
+{
+    public static void parseData()
+    {
+        HKDebug.Warring("101247 佣兵地牢-布阵战报通知: 没有处理");
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// 103711 好友列表_好友列表初始化: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// </summary>
+public class C103711_FriendsList_Data_Init
+{
+    public static void parseData()
+    {
+        HKDebug.Warring("103711 好友列表_好友列表初始化: 没有处理");
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// 102210 请求成员列表: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// </summary>
+public class C_102210_GuildGetMemberList
+{
+    public static void parseData()
+    {
+        HKDebug.Warring("102210 请求成员列表: 没有处理");
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+using jaldatec.system;
+
+/// <summary>
+/// ActivityExample02's node on a GameObject, updated through the IFrameUpdateable list: the
+/// controller runs as many nodes per frame as fit in its time budget. Each update turns Target a little.
+/// </summary>
+public class Example02SafeActivityNode : MonoBehaviour, IFrameUpdateable
+{
+    public Transform Target;
+
+    void OnEnable()
+    {
+        Activity.Add(this);
+    }
+
+    void OnDisable()
+    {
+        Activity.Remove(this);
+    }
+
+    public void OnFrameUpdate()
+    {
+        if (this.Target == null) return;
+        this.Target.localRotation *= Quaternion.AngleAxis(Time.deltaTime, Vector3.up);
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// 子弹 5132: 技能为它建的子类, 没有自己的逻辑, 按 HKBulletL 的默认流程飞行 (子弹工厂对这个 id 也给 HKBulletL)
+/// </summary>
+public class HKBulletL_5132 : HKBulletL
+{
+
+    public HKBulletL_5132(HKBulletData _data, HKSpellBaseDataL _bulletOwnerSpellDataL, HKSpriteL _owner = null) : base(_data, _bulletOwnerSpellDataL, _owner)
+    {
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using HKNetCore;
+
+/// <summary>
+/// 物品消息的公共解析
+/// 一个物品: int 物品id, int 配置id, short 位置, short 数量, byte 强化等级, string 宝石id(以 ';' 分隔)
+/// </summary>
+public class HKItemBaseCommand
+{
+    /// <summary>
+    /// 物品列表: short 数量, 然后逐个物品
+    /// </summary>
+    public static List<HKItemDataL> parseItemData()
+    {
+        int count = HKNetWorkMessageBack.ReadShort();
+        List<HKItemDataL> items = new List<HKItemDataL>(count);
+        for (int i = 0; i < count; i++)
+        {
+            items.Add(parseOneItemData());
+        }
+        return items;
+    }
+
+    public static HKItemDataL parseOneItemData()
+    {
+        HKItemDataL item = new HKItemDataL();
+        item.itemid = HKNetWorkMessageBack.ReadInt();
+        item.itemModelId = HKNetWorkMessageBack.ReadInt();
+        item.postion = HKNetWorkMessageBack.ReadShort();
+        item.num = HKNetWorkMessageBack.ReadShort();
+        item.strengthenGrade = HKNetWorkMessageBack.ReadByte();
+        string stones = HKNetWorkMessageBack.ReadString();
+        item.itemModel = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(item.itemModelId);
+        if (item.itemModel != null)
+        {
+            item.grade = (byte)item.itemModel.grade;
+        }
+        //解析宝石, 不是数字的跳过
+        if (!string.IsNullOrEmpty(stones))
+        {
+            List<int> stoneIds = new List<int>();
+            foreach (string stone in stones.Split(';'))
+            {
+                int stoneId;
+                if (int.TryParse(stone, out stoneId))
+                {
+                    stoneIds.Add(stoneId);
+                }
+            }
+            item.StoneIds = stoneIds.ToArray();
+        }
+        return item;
+    }
+}

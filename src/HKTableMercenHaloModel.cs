@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// 佣兵光环表
+/// </summary>
+[Serializable]
+public class HKTableMercenHaloModel : HKScriptableObject<HKMercenHalo>
+{
+    public List<HKMercenHalo> Datas = new List<HKMercenHalo>();
+
+    protected override List<HKMercenHalo> GetDatas()
+    {
+        return Datas;
+    }
+
+    public override string GetPrimaryNameByServer()
+    {
+        return "id";
+    }
+
+    public override string GetAssistNameByServer()
+    {
+        return "level";
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// 佣兵表
+/// </summary>
+[Serializable]
+public class HKTableMercenModel : HKScriptableObject<HKMercenModel>
+{
+    public List<HKMercenModel> Datas = new List<HKMercenModel>();
+
+    protected override List<HKMercenModel> GetDatas()
+    {
+        return Datas;
+    }
+
+    public override string GetPrimaryNameByServer()
+    {
+        return "id";
+    }
+
+    public override string GetAssistNameByServer()
+    {
+        return "star";
+    }
+}

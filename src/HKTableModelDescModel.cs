@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// 说明文字表
+/// </summary>
+[Serializable]
+public class HKTableModelDescModel : HKScriptableObject<TableModelDescModel>
+{
+    public List<TableModelDescModel> Datas = new List<TableModelDescModel>();
+
+    protected override List<TableModelDescModel> GetDatas()
+    {
+        return Datas;
+    }
+
+    public override string GetPrimaryNameByServer()
+    {
+        return "id";
+    }
+
+    public override string GetAssistNameByServer()
+    {
+        return null;
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// 属性值类型(HKPropertyType.ValueType): 1 读 int_value, 2 读 long_value, 3 读 float_value
+/// </summary>
+public enum PTYPE
+{
+    INT = 1,
+    LONG = 2,
+    FLOAT = 3,
+}
