@@ -567,3 +567,32 @@ public class Trigger_E_SetAi : NewTriggerBase
     }
 }
 #endregion
+
+#region 首次提交中没有的事件
+// 下面两个事件的处理类不在首次提交中, 做什么无从得知: 执行时只记一条日志
+public class Trigger_E_LogicValue : NewTriggerBase
+{
+    public override string GetName()
+    {
+        return "关卡变量运算";
+    }
+
+    public override void Executed(GameObject target, Action<bool> callback)
+    {
+        HKDebug.Warring("LogicGuanQiaValue: 没有处理");
+    }
+}
+
+public class Trigger_E_BanTask : NewTriggerBase
+{
+    public override string GetName()
+    {
+        return "禁用Task";
+    }
+
+    public override void Executed(GameObject target, Action<bool> callback)
+    {
+        HKDebug.Warring("BanTask: 没有处理");
+    }
+}
+#endregion
