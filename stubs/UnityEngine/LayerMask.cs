@@ -20,7 +20,5 @@ namespace UnityEngine
 
         // -1 for a name that no layer has.
         public static int NameToLayer(string layerName) => string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(names, layerName);
-
-        public static string LayerToName(int layer) => layer >= 0 && layer < names.Length ? names[layer] : "";
     }
 }
