@@ -11,10 +11,27 @@ public class HKSpriteManager : HKSingletonMonoBehaviour<HKSpriteManager>
     /// </summary>
     public static int heroId;
 
+    private static HKSpriteDefine.HKPlayerState m_selectedHeroOcc = HKSpriteDefine.HKPlayerState.None;
+
     /// <summary>
-    /// 当前选择的角色职业
+    /// 当前选择的角色职业。选定职业(选角色进游戏、创建角色)时还没有主角就按它创建：
+    /// 进主城(C100006)和创建角色回包要给已有的主角设数据
     /// </summary>
-    public static HKSpriteDefine.HKPlayerState selectedHeroOcc = HKSpriteDefine.HKPlayerState.None;
+    public static HKSpriteDefine.HKPlayerState selectedHeroOcc
+    {
+        get
+        {
+            return m_selectedHeroOcc;
+        }
+        set
+        {
+            m_selectedHeroOcc = value;
+            if (value != HKSpriteDefine.HKPlayerState.None && GetInstance().hero == null)
+            {
+                GetInstance().hero = GetInstance().CreateHero(value);
+            }
+        }
+    }
 
     /// <summary>
     /// 其他玩家 key:角色id
@@ -64,16 +81,12 @@ public class HKSpriteManager : HKSingletonMonoBehaviour<HKSpriteManager>
     private int localIdSeed = 1000000;
 
     /// <summary>
-    /// 主角，没有时按当前职业创建
+    /// 主角，还没有时为 null
     /// </summary>
     public HKHeroL Hero
     {
         get
         {
-            if (hero == null)
-            {
-                hero = CreateHero(selectedHeroOcc);
-            }
             return hero;
         }
         set
@@ -119,6 +132,10 @@ public class HKSpriteManager : HKSingletonMonoBehaviour<HKSpriteManager>
         {
             hero.ShowOrHideByMeshRender(false, true, false);
             hero = null;
+        }
+        if (hero == null)
+        {
+            hero = CreateHero(_occ);
         }
         Hero.ShowOrHideByMeshRender(true);
         Hero.HKTransform.position = _pos;

@@ -71,9 +71,16 @@ namespace HKNetCore
             catch (Exception e)
             {
                 //连接已关闭时的异常不再报告
-                if (session.Established)
+                //报告时 Close 又中断了线程，也就此结束
+                try
                 {
-                    session.onReceiverException(e);
+                    if (session.Established)
+                    {
+                        session.onReceiverException(e);
+                    }
+                }
+                catch (ThreadInterruptedException)
+                {
                 }
             }
         }

@@ -88,9 +88,16 @@ namespace HKNetCore
             catch (Exception e)
             {
                 //连接已关闭时的异常不再报告，免得把已关闭的会话改回 Closing
-                if (session.Established)
+                //报告时 Close 又中断了线程，也就此结束
+                try
                 {
-                    session.onSenderException(e);
+                    if (session.Established)
+                    {
+                        session.onSenderException(e);
+                    }
+                }
+                catch (ThreadInterruptedException)
+                {
                 }
             }
         }

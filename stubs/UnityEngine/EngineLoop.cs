@@ -60,7 +60,6 @@ namespace UnityEngine
             if (s_fixedLeft > Time.fixedDeltaTime) s_fixedLeft = 0f;
             Every(all, "Update");
             NavMeshAgent.StepAll();
-            NavMeshAgent.StepAll();
             foreach (Invocation inv in s_invokes.ToArray())
             {
                 if (inv.dead || Time.time < inv.at) continue;

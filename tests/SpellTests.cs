@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The data and battle parts: the spell table loaded from Resources (tests/data/Assets/Resources/DataBaseTables/skill.json)
+/// by HKSpellDataManager, and HKSpellFactory building each spell of a sprite from it.
+/// </summary>
+public class SpellTests
+{
+    private static string DataRoot([CallerFilePath] string here = "")
+    {
+        return Path.Combine(Path.GetDirectoryName(here), "data");
+    }
+
+    // The game's data folder points at tests/data only while the table loads (nothing else gets written there).
+    private static HKSpellDataManager LoadTable()
+    {
+        var spells = HKSingletonMonoBehaviour<HKSpellDataManager>.GetInstance();
+        bool finished = false;
+        string before = System.Environment.GetEnvironmentVariable("HKDataRoot");
+        System.Environment.SetEnvironmentVariable("HKDataRoot", DataRoot());
+        try
+        {
+            spells.LoadAllSpellData(() => finished = true);
+        }
+        finally
+        {
+            System.Environment.SetEnvironmentVariable("HKDataRoot", before);
+        }
+        Assert.True(finished);
+        return spells;
+    }
+
+    [Fact]
+    public void SpellTableLoadsAndParsesItsRows()
+    {
+        HKSpellDataManager spells = LoadTable();
+
+        Assert.Equal(2, spells.spellDatas.Count);
+        HKSpellDataBase normal = spells.GetSpellDataById(1001);
+        Assert.True(normal.IsNormalAttack);
+        Assert.Equal(new Dictionary<int, float> { { 1002, 0.4f }, { 1003, 1f } }, normal.NextSpellDic);
+        Assert.Equal(new List<int> { 11, 12 }, normal.RunesList);
+        Assert.Equal(new List<int> { 1, 3 }, normal.SpellTypeList);
+        Assert.False(spells.GetSpellDataById(1004).IsNormalAttack);
+    }
+
+    [Fact]
+    public void FactoryBuildsTheSpellClassItsIdNames()
+    {
+        LoadTable();
+        HKSpriteL owner = new GameObject("hero").AddComponent<HKSpriteL>();
+        var factory = HKSingletonMonoBehaviour<HKSpellFactory>.GetInstance();
+
+        HKSpellDataL sprint = factory.CreateSepllDataL(1004, owner);
+        Assert.IsType<HKSpell_1004>(sprint);
+        Assert.Same(owner, sprint.Owner);
+        Assert.Equal(8000, sprint.RunTimeCD);
+
+        Assert.IsType<HKSpellDataL>(factory.CreateSepllDataL(1001, owner));
+    }
+
+    [Fact]
+    public void FactoryGivesNoSpellForAnEmptySlotAnUnknownIdOrNoOwner()
+    {
+        LoadTable();
+        HKSpriteL owner = new GameObject("hero").AddComponent<HKSpriteL>();
+        var factory = HKSingletonMonoBehaviour<HKSpellFactory>.GetInstance();
+
+        Assert.Null(factory.CreateSepllDataL(-1, owner));
+        Assert.Null(factory.CreateSepllDataL(5009, owner));
+        Assert.Null(factory.CreateSepllDataL(1004, null));
+    }
+}
