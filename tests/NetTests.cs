@@ -32,17 +32,21 @@ public class NetTests : IDisposable
     }
 
     // The server hangs up and the session closes itself from its receiver thread, as when a server drops a client.
-    // (HKNetManager.closeServer on a live connection is not used: see the report on Receiver.ThreadRun.)
     public void Dispose()
     {
         server.Shutdown(SocketShutdown.Both);
         server.Close();
         listener.Stop();
-        var session = (HKSession)typeof(HKNetManager).GetField("session", BindingFlags.NonPublic | BindingFlags.Instance)
-            .GetValue(HKNetManager.GetInstance());
+        var session = Session();
         Assert.True(session.receiverThread.Join(5000));
         Assert.True(session.senderThread.Join(5000));
         Assert.True(session.Closed);
+    }
+
+    private static HKSession Session()
+    {
+        return (HKSession)typeof(HKNetManager).GetField("session", BindingFlags.NonPublic | BindingFlags.Instance)
+            .GetValue(HKNetManager.GetInstance());
     }
 
     private void Reply(int cmd, Action<BinaryWriter> fields)
@@ -168,5 +172,24 @@ public class NetTests : IDisposable
         Assert.Equal(-2f, BitConverter.Int32BitsToSingle(readInt()));
         Assert.Equal(3.25f, BitConverter.Int32BitsToSingle(readInt()));
         Assert.Equal(size, body.BaseStream.Position);
+    }
+
+    // Reconnect and relogin close a live connection from the game thread: its threads end quietly and a new connection works.
+    [Fact]
+    public void CloseServerOnALiveConnectionLetsTheNextOneOpen()
+    {
+        Thread receiver = Session().receiverThread, sender = Session().senderThread;
+        HKNetManager.GetInstance().closeServer();
+        Assert.True(receiver.Join(5000));
+        Assert.True(sender.Join(5000));
+        Assert.False(HKNetManager.GetInstance().getConnectState());
+        Assert.True(Session().Closed);
+
+        Assert.Equal(0, HKNetManager.GetInstance().ConnectServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+        using (Socket again = listener.AcceptSocket())
+        {
+            Assert.True(HKNetManager.GetInstance().getConnectState());
+            again.Shutdown(SocketShutdown.Both);
+        }
     }
 }
