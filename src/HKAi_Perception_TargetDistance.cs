@@ -58,14 +58,4 @@ public class HKAi_Perception_TargetDistance : HKAiPerceptionNode
         }
         return base.Process();
     }
-
-    public override bool AddEvent(object _t, Action _action)
-    {
-        if (_t is float)
-        {
-            return base.AddEvent(_t, _action);
-        }
-        HKDebug.Error(GetName() + "接收到了错误的参数，请确定为浮点型.", "HKDEBUG");
-        return false;
-    }
 }

@@ -48,8 +48,6 @@ public class HKItemDefine
     {
         White = 1,
         Green = 2,
-        Blue = 3,
-        Purple = 4,
         Orange = 5,
         Gold = 6,
     }

@@ -5,11 +5,6 @@ using UnityEngine;
 /// </summary>
 public class HKMonster_Door : HKSpriteMonsterL
 {
-    public HKMonster_Door()
-    {
-
-    }
-
     /// <summary>
     /// Sets up only data, animator and play action, then marks the object as an enemy so it can
     /// be attacked.

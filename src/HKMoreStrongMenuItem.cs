@@ -5,8 +5,6 @@ using UnityEngine;
 /// </summary>
 public class HKMoreStrongMenuItem : MonoBehaviour
 {
-    public UILabel m_menuLabel;
-
     public UIGrid m_grid;
 
     public GuideFunctionModel m_guideFunctionModel;

@@ -13,14 +13,4 @@ public class HKTableMercenHaloModel : HKScriptableObject<HKMercenHalo>
     {
         return Datas;
     }
-
-    public override string GetPrimaryNameByServer()
-    {
-        return "id";
-    }
-
-    public override string GetAssistNameByServer()
-    {
-        return "level";
-    }
 }

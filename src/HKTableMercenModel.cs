@@ -13,14 +13,4 @@ public class HKTableMercenModel : HKScriptableObject<HKMercenModel>
     {
         return Datas;
     }
-
-    public override string GetPrimaryNameByServer()
-    {
-        return "id";
-    }
-
-    public override string GetAssistNameByServer()
-    {
-        return "star";
-    }
 }

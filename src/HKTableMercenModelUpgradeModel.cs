@@ -13,14 +13,4 @@ public class HKTableMercenModelUpgradeModel : HKScriptableObject<Table_MercenMod
     {
         return Datas;
     }
-
-    public override string GetPrimaryNameByServer()
-    {
-        return "level";
-    }
-
-    public override string GetAssistNameByServer()
-    {
-        return null;
-    }
 }

@@ -13,14 +13,4 @@ public class HKTableMercenResonanceModel : HKScriptableObject<TableMercenResonan
     {
         return Datas;
     }
-
-    public override string GetPrimaryNameByServer()
-    {
-        return "level";
-    }
-
-    public override string GetAssistNameByServer()
-    {
-        return null;
-    }
 }

@@ -13,14 +13,4 @@ public class HKTableMercenSpellModel : HKScriptableObject<HKMercenSpellModel>
     {
         return Datas;
     }
-
-    public override string GetPrimaryNameByServer()
-    {
-        return "id";
-    }
-
-    public override string GetAssistNameByServer()
-    {
-        return "skill_level";
-    }
 }

@@ -13,14 +13,4 @@ public class HKTableMercenStarUpgradeModel : HKScriptableObject<Table_MercenStar
     {
         return Datas;
     }
-
-    public override string GetPrimaryNameByServer()
-    {
-        return "grade";
-    }
-
-    public override string GetAssistNameByServer()
-    {
-        return "star";
-    }
 }

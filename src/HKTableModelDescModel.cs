@@ -13,14 +13,4 @@ public class HKTableModelDescModel : HKScriptableObject<TableModelDescModel>
     {
         return Datas;
     }
-
-    public override string GetPrimaryNameByServer()
-    {
-        return "id";
-    }
-
-    public override string GetAssistNameByServer()
-    {
-        return null;
-    }
 }

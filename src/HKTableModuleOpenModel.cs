@@ -14,14 +14,4 @@ public class HKTableModuleOpenModel : HKScriptableObject<Table_ModuleOpenModel>
     {
         return Datas;
     }
-
-    public override string GetPrimaryNameByServer()
-    {
-        return "model_id";
-    }
-
-    public override string GetAssistNameByServer()
-    {
-        return null;
-    }
 }

@@ -3,17 +3,4 @@
 /// </summary>
 public interface IAndroidSDK_GALRINEX
 {
-    void OnLogin();
-
-    void SwitchAccount();
-
-    void OnGooglePay(string gamePayInfo);
-
-    void OpenFBGiftActivity();
-
-    void GoGooglePlay();
-
-    bool IsShowFbEffect();
-
-    void StartGalrinexService(string _serverId);
 }

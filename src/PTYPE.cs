@@ -4,6 +4,4 @@
 public enum PTYPE
 {
     INT = 1,
-    LONG = 2,
-    FLOAT = 3,
 }

@@ -10,13 +10,6 @@ public class HKTableLszcBuffOddsModel : HKScriptableObject<Table_LszcBuffOddsMod
 {
     public List<Table_LszcBuffOddsModel> Datas = new List<Table_LszcBuffOddsModel>();
 
-    /// <summary>
-    /// Rows are keyed by group and buff id together with the buff level.
-    /// </summary>
-    public override string GetPrimaryNameByServer() { return "id_group"; }
-
-    public override string GetAssistNameByServer() { return "buff_level"; }
-
     protected override List<Table_LszcBuffOddsModel> GetDatas() { return Datas; }
 }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public abstract class UIBasicSprite : UIWidget
 {
-    public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
+    public enum Type { Simple, Sliced, Tiled, Filled }
 
     public Type type = Type.Simple;
     float mFillAmount = 1f;

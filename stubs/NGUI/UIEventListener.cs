@@ -36,12 +36,4 @@ public class UIEventListener : MonoBehaviour
             onPress(gameObject, isPressed);
         }
     }
-
-    protected virtual void OnDrag(Vector2 delta)
-    {
-        if (onDrag != null)
-        {
-            onDrag(gameObject, delta);
-        }
-    }
 }

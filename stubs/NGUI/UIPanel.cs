@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIPanel : UIRect
 {
-    public enum RenderQueue { Automatic, StartAt, Explicit }
+    public enum RenderQueue { Automatic, StartAt }
 
     public int depth;
     public RenderQueue renderQueue;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIWidget : UIRect
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right }
     public enum AspectRatioSource { Free, BasedOnWidth, BasedOnHeight }
 
     public Color color = Color.white;

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         Skybox = 1,
         SolidColor = 2,
-        Depth = 3,
-        Nothing = 4
+        Depth = 3
     }
 }

@@ -4,7 +4,6 @@ namespace UnityEngine
     public enum FilterMode
     {
         Point,
-        Bilinear,
-        Trilinear
+        Bilinear
     }
 }

@@ -4,8 +4,6 @@ namespace UnityEngine
     public enum FontStyle
     {
         Normal,
-        Bold,
-        Italic,
-        BoldAndItalic
+        Bold
     }
 }

@@ -41,11 +41,6 @@ namespace UnityEngine
             EngineLoop.AddInvoke(this, methodName, time, repeatRate);
         }
 
-        public void CancelInvoke()
-        {
-            EngineLoop.CancelInvoke(this, null);
-        }
-
         public void CancelInvoke(string methodName)
         {
             EngineLoop.CancelInvoke(this, methodName);

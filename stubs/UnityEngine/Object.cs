@@ -116,11 +116,6 @@ namespace UnityEngine
             return all.Length > 0 ? all[0] : null;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
         // Components (or GameObjects) of the type on active objects of the scene.
         public static Object[] FindObjectsOfType(Type type)
         {

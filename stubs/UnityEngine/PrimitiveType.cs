@@ -6,8 +6,6 @@ namespace UnityEngine
         Sphere,
         Capsule,
         Cylinder,
-        Cube,
-        Plane,
-        Quad
+        Cube
     }
 }

@@ -56,11 +56,6 @@ namespace UnityEngine
             return m_children[index];
         }
 
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
-        }
-
         // Moves it under the parent (null: the scene's root); with worldPositionStays it keeps its place in the world.
         public void SetParent(Transform parent, bool worldPositionStays)
         {

@@ -23,16 +23,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return obscured.value;
         }
 
-        public static ObscuredFloat operator ++(ObscuredFloat x)
-        {
-            return new ObscuredFloat(x.value + 1);
-        }
-
-        public static ObscuredFloat operator --(ObscuredFloat x)
-        {
-            return new ObscuredFloat(x.value - 1);
-        }
-
         public override bool Equals(object obj)
         {
             return obj is ObscuredFloat && value.Equals(((ObscuredFloat)obj).value);

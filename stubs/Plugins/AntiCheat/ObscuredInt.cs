@@ -23,16 +23,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return obscured.value;
         }
 
-        public static ObscuredInt operator ++(ObscuredInt x)
-        {
-            return new ObscuredInt(x.value + 1);
-        }
-
-        public static ObscuredInt operator --(ObscuredInt x)
-        {
-            return new ObscuredInt(x.value - 1);
-        }
-
         public override bool Equals(object obj)
         {
             return obj is ObscuredInt && value.Equals(((ObscuredInt)obj).value);

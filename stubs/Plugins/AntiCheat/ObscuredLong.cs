@@ -23,16 +23,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return obscured.value;
         }
 
-        public static ObscuredLong operator ++(ObscuredLong x)
-        {
-            return new ObscuredLong(x.value + 1);
-        }
-
-        public static ObscuredLong operator --(ObscuredLong x)
-        {
-            return new ObscuredLong(x.value - 1);
-        }
-
         public override bool Equals(object obj)
         {
             return obj is ObscuredLong && value.Equals(((ObscuredLong)obj).value);

@@ -7,11 +7,6 @@ namespace CLRSharp
     {
         public object value;
 
-        public VBox(object value)
-        {
-            this.value = value;
-        }
-
         public bool ToBool()
         {
             return Convert.ToBoolean(value);

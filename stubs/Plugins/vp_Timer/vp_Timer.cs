@@ -48,11 +48,6 @@ public class vp_Timer : MonoBehaviour
         Schedule(delay, callback, null, null, 1, -1, timerHandle);
     }
 
-    public static void In(float delay, Callback callback, int iterations, Handle timerHandle = null)
-    {
-        Schedule(delay, callback, null, null, iterations, -1, timerHandle);
-    }
-
     public static void In(float delay, Callback callback, int iterations, float interval, Handle timerHandle = null)
     {
         Schedule(delay, callback, null, null, iterations, interval, timerHandle);

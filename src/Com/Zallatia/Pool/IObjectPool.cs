@@ -1,20 +1,9 @@
 namespace Com.Zallatia.Pool
 {
     /// <summary>
-    /// 对象池：Take 取出一个可用对象，Restore 放回，AddObject 预先创建一个空闲对象
+    /// 对象池的接口，由 BaseObjectPool 与 HKGameObjectPool 实现
     /// </summary>
     public interface IObjectPool<T>
     {
-        T Take();
-
-        void Restore(T t);
-
-        T AddObject();
-
-        int IdleNum();
-
-        int ActiveNum();
-
-        void Clear();
     }
 }
