@@ -1,10 +1,13 @@
+using HKNetCore;
+
 /// <summary>
-/// 101222 佣兵地牢-升级房间: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// 101222 佣兵地牢-升级: 回包 b 新的地牢等级, 刷新升级界面和红点
 /// </summary>
 public class C101222_DungeonUpgrade_Back
 {
     public static void parseData()
     {
-        HKDebug.Warring("101222 佣兵地牢-升级房间: 没有处理");
+        HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().m_dungeonDataMyself.m_HKDungeonBaseData.m_dungeonLevel = HKNetWorkMessageBack.ReadByte();
+        HKEventSystem.getInstance().DungeonUpgradeSuccess(null);
     }
 }

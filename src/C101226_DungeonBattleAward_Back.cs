@@ -1,10 +1,14 @@
+using HKNetCore;
+
 /// <summary>
-/// 101226 佣兵地牢-战斗奖励逻辑: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// 101226 佣兵地牢-战斗结算: 回包 b 战斗结果(1 胜), i 战报id; 离开对手地牢, 随后显示地牢结算和留言
 /// </summary>
 public class C101226_DungeonBattleAward_Back
 {
     public static void parseData()
     {
-        HKDebug.Warring("101226 佣兵地牢-战斗奖励逻辑: 没有处理");
+        HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().m_battleResult = HKNetWorkMessageBack.ReadByte() == 1;
+        HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().m_battleId = HKNetWorkMessageBack.ReadInt();
+        HKGuanQiaPlay.Instance.LeaveGuanQia(true);
     }
 }

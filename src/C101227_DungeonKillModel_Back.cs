@@ -1,10 +1,16 @@
+using HKNetCore;
+
 /// <summary>
-/// 101227 佣兵-击杀魔物战报: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// 101227 佣兵地牢-击杀战报: 回包 b 模型类型, i 模型id (同请求), i 掉落金币; 记入攻打数据并刷新攻打进度
 /// </summary>
 public class C101227_DungeonKillModel_Back
 {
     public static void parseData()
     {
-        HKDebug.Warring("101227 佣兵-击杀魔物战报: 没有处理");
+        int modelType = HKNetWorkMessageBack.ReadByte();
+        int modelId = HKNetWorkMessageBack.ReadInt();
+        int gold = HKNetWorkMessageBack.ReadInt();
+        HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().ModelKilled(modelType, modelId, gold);
+        HKEventSystem.getInstance().DungeonAttackProgress(null);
     }
 }

@@ -1,10 +1,24 @@
+using HKNetCore;
+
 /// <summary>
-/// 101233 佣兵地牢-陷阱产量: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// 101233 佣兵地牢-陷阱产量: 回包 b n × {i 陷阱id, i 产量}; 更新自己地牢中陷阱的产量并刷新产出显示
 /// </summary>
 public class C101233_DungeonTrapOutput_Back
 {
     public static void parseData()
     {
-        HKDebug.Warring("101233 佣兵地牢-陷阱产量: 没有处理");
+        HKDungeonModelData modelData = HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData;
+        int count = HKNetWorkMessageBack.ReadByte();
+        for (int i = 0; i < count; i++)
+        {
+            int modelId = HKNetWorkMessageBack.ReadInt();
+            int gold = HKNetWorkMessageBack.ReadInt();
+            HKDungeonModelBaseData baseData = modelData.GetModelBaseData((int)HKDungeonModelData.ModelType.Trap, modelId);
+            if (baseData != null)
+            {
+                baseData.m_gold = gold;
+            }
+        }
+        HKEventSystem.getInstance().RefreshDungeonMapOutput(null);
     }
 }

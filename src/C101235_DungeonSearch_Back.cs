@@ -1,10 +1,11 @@
 /// <summary>
-/// 101235 佣兵地牢-搜索返回: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// 101235 佣兵地牢-按名字搜索: 回包同101228的对手数据(不含匹配次数), 攻打类型为非匹配; 打开匹配界面
 /// </summary>
 public class C101235_DungeonSearch_Back
 {
     public static void parseData()
     {
-        HKDebug.Warring("101235 佣兵地牢-搜索返回: 没有处理");
+        C101228_DungeonMatchData_Back.ReadMatchData(1);
+        HKEventSystem.getInstance().DungeonMatchEnemyBack(null);
     }
 }

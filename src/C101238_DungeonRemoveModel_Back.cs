@@ -1,10 +1,20 @@
+using HKNetCore;
+
 /// <summary>
-/// 101238 佣兵地牢-撤阵返回: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// 101238 佣兵地牢-撤阵: 回包 b 模型类型, i 模型id (同请求); 布阵界面移除该模型及其数据
 /// </summary>
 public class C101238_DungeonRemoveModel_Back
 {
     public static void parseData()
     {
-        HKDebug.Warring("101238 佣兵地牢-撤阵返回: 没有处理");
+        int modelType = HKNetWorkMessageBack.ReadByte();
+        int modelId = HKNetWorkMessageBack.ReadInt();
+        HKDungeonModelBaseData modelData = HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.GetModelBaseData(modelType, modelId);
+        if (modelData == null)
+        {
+            HKDebug.LogOrange("撤阵的模型不在地牢数据中 " + modelType + " " + modelId);
+            return;
+        }
+        HKEventSystem.getInstance().DungeonRemoveModel(modelData);
     }
 }

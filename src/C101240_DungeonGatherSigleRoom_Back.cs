@@ -1,10 +1,15 @@
+using System.Collections.Generic;
+using HKNetCore;
+
 /// <summary>
-/// 101240 佣兵地牢1-支持佣兵集结: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// 101240 佣兵地牢-收获单个房间: 回包 b 房间id (同请求); 该房间产量清零并播放收取特效
 /// </summary>
 public class C101240_DungeonGatherSigleRoom_Back
 {
     public static void parseData()
     {
-        HKDebug.Warring("101240 佣兵地牢1-支持佣兵集结: 没有处理");
+        int roomId = HKNetWorkMessageBack.ReadByte();
+        // 首位0表示房间产出, 后跟房间id
+        HKEventSystem.getInstance().RefreshDungeonMapOutput(new List<int> { 0, roomId });
     }
 }

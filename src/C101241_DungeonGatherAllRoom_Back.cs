@@ -1,10 +1,19 @@
+using System.Collections.Generic;
+using HKNetCore;
+
 /// <summary>
-/// 101241 佣兵地牢2-全体佣兵集结: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// 101241 佣兵地牢-收获全部房间: 回包 b n × b 房间id; 这些房间产量清零并播放收取特效
 /// </summary>
 public class C101241_DungeonGatherAllRoom_Back
 {
     public static void parseData()
     {
-        HKDebug.Warring("101241 佣兵地牢2-全体佣兵集结: 没有处理");
+        List<int> info = new List<int> { 0 };
+        int count = HKNetWorkMessageBack.ReadByte();
+        for (int i = 0; i < count; i++)
+        {
+            info.Add(HKNetWorkMessageBack.ReadByte());
+        }
+        HKEventSystem.getInstance().RefreshDungeonMapOutput(info);
     }
 }

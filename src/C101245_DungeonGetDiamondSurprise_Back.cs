@@ -1,10 +1,12 @@
 /// <summary>
-/// 101245 佣兵地牢-领取随机钻石: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// 101245 佣兵地牢-领取随机钻石: 回包没有字段 (点开的宝箱索引请求前已记下); 该宝箱记为已领取并播放领取特效
 /// </summary>
 public class C101245_DungeonGetDiamondSurprise_Back
 {
     public static void parseData()
     {
-        HKDebug.Warring("101245 佣兵地牢-领取随机钻石: 没有处理");
+        HKDungeonNetData netData = HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance();
+        netData.m_getDiamondSurpriseIndexList.Add(netData.m_getDiamondSurpriseIndex);
+        HKEventSystem.getInstance().DunongeDiamondSurprise(null);
     }
 }

@@ -1,10 +1,17 @@
+using HKNetCore;
+
 /// <summary>
-/// 101246 佣兵地牢-产出随机钻石: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// 101246 佣兵地牢-产出随机钻石: 回包 b 地牢中钻石宝箱的数量; 刷新宝箱和主城地牢红点
 /// </summary>
 public class C101246_DungeonDiamondSurprise_Back
 {
     public static void parseData()
     {
-        HKDebug.Warring("101246 佣兵地牢-产出随机钻石: 没有处理");
+        HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().m_dungeonDiamondSurpriseCount = HKNetWorkMessageBack.ReadByte();
+        HKEventSystem.getInstance().DunongeDiamondSurprise(null);
+        if (HKSingletonMonoBehaviour<HKCityMainManager>.GetInstance() != null)
+        {
+            HKSingletonMonoBehaviour<HKCityMainManager>.GetInstance().UpdateDungeonRedPoint();
+        }
     }
 }

@@ -1,10 +1,12 @@
+using HKNetCore;
+
 /// <summary>
-/// 102504 沐浴圣光进入退出_102504: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// 102504 沐浴圣光进入退出_102504: b 1 when the hero is in the bath of holy light, 0 when out.
 /// </summary>
 public class C102504_BathHolyLightEnterExit
 {
     public static void parseData()
     {
-        HKDebug.Warring("102504 沐浴圣光进入退出_102504: 没有处理");
+        HKBathHolyLightEnterEvent.BathHolyActivity = HKNetWorkMessageBack.ReadByte() == 1;
     }
 }

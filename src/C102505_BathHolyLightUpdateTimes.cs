@@ -1,10 +1,19 @@
+using HKNetCore;
+
 /// <summary>
-/// 102505 沐浴圣光更新玩家扣次数_102505: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
+/// 102505 沐浴圣光更新玩家扣次数_102505: b rewards got today, b daily limit; the bath window shows
+/// them when open.
 /// </summary>
 public class C102505_BathHolyLightUpdateTimes
 {
     public static void parseData()
     {
-        HKDebug.Warring("102505 沐浴圣光更新玩家扣次数_102505: 没有处理");
+        HKBathHolyLightEnterEvent.bathHolyLightNuberInt = HKNetWorkMessageBack.ReadByte();
+        HKBathHolyLightEnterEvent.bathHolyLightMaxInt = HKNetWorkMessageBack.ReadByte();
+        HKUIBathHolyLightWindow window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKUIBathHolyLightWindow>(HKUIDefine.WindowType.BathHolyLightWindow, false);
+        if (window != null && window.gameObject.activeInHierarchy)
+        {
+            window.OnUpdate(HKBathHolyLightEnterEvent.bathHolyLightNuberInt, HKBathHolyLightEnterEvent.bathHolyLightMaxInt);
+        }
     }
 }

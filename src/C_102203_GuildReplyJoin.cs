@@ -1,10 +1,22 @@
-/// <summary>
-/// 102203 回复申请: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
-/// </summary>
+using UnityEngine;
+
 public class C_102203_GuildReplyJoin
 {
+    /** 接收 回复申请: 申请者id, 1同意 0拒绝 */
     public static void parseData()
     {
-        HKDebug.Warring("102203 回复申请: 没有处理");
+        int heroId = HKNetCore.HKNetWorkMessageBack.ReadInt();
+        int typeId = HKNetCore.HKNetWorkMessageBack.ReadByte();
+
+        // The answered applicant leaves the check panel's list either way.
+        GameObject guildManageWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildManageWindow, false);
+        if (guildManageWindow != null && guildManageWindow.activeInHierarchy)
+        {
+            HKGuildManageWindow guildManageUI = guildManageWindow.GetComponent<HKGuildManageWindow>();
+            if (guildManageUI.m_GuildCheckWin.gameObject.activeInHierarchy)
+            {
+                guildManageUI.m_GuildCheckWin.SetListForManage(heroId);
+            }
+        }
     }
 }

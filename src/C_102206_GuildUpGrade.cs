@@ -1,10 +1,16 @@
-/// <summary>
-/// 102206 升级: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
-/// </summary>
+using UnityEngine;
+
 public class C_102206_GuildUpGrade
 {
+    /** 接收 公会升级(广播) */
     public static void parseData()
     {
-        HKDebug.Warring("102206 升级: 没有处理");
+        int grade = HKNetCore.HKNetWorkMessageBack.ReadByte();
+        int guildExp = HKNetCore.HKNetWorkMessageBack.ReadInt();
+        // Grade and experience are stored before the experience-change notification, as for the
+        // welfare upgrade.
+        HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().grade = grade;
+        HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().ChangeGuildCurrExp(guildExp);
+        HKGuildManage.OnChangeGuildExp ();
     }
 }

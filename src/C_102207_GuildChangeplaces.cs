@@ -1,10 +1,28 @@
-/// <summary>
-/// 102207 职位发生变更: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
-/// </summary>
+using UnityEngine;
+
 public class C_102207_GuildChangeplaces
 {
+    /** 接收 职位发生变更: 成员id, 新职位 */
     public static void parseData()
     {
-        HKDebug.Warring("102207 职位发生变更: 没有处理");
+        int heroId = HKNetCore.HKNetWorkMessageBack.ReadInt();
+        int place = HKNetCore.HKNetWorkMessageBack.ReadByte();
+
+        if (heroId == HKSpriteManager.heroId)
+        {
+            HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().ChangePlace(place);
+        }
+
+        // Every row's buttons follow the places, so all active rows are refreshed.
+        GameObject guildManageWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildManageWindow, false);
+        if (guildManageWindow != null && guildManageWindow.activeInHierarchy)
+        {
+            HKGuildDetailsWindow guildDetailsUI = guildManageWindow.GetComponent<HKGuildManageWindow>().m_GuildDetailsWin;
+            if (guildDetailsUI.gameObject.activeInHierarchy)
+            {
+                guildDetailsUI.guildChangeTipsObj.gameObject.SetActive(false);
+                guildDetailsUI.OnChangeListPlaceBack(heroId, place);
+            }
+        }
     }
 }

@@ -1,10 +1,21 @@
-/// <summary>
-/// 102208 公会解散: 首次提交中没有这个处理类, 回包的内容未知, 收到时只记一条日志
-/// </summary>
 public class C_102208_GuildDissolution
 {
+    /** 接收 公会解散 */
     public static void parseData()
     {
-        HKDebug.Warring("102208 公会解散: 没有处理");
+        LeaveGuild();
+    }
+
+    /// <summary>
+    /// The player has no guild any more: the guild data is reset and the open guild windows are
+    /// closed, unless the altar window is open (HKGuildManage.IsGuildAltarWindow).
+    /// </summary>
+    public static void LeaveGuild()
+    {
+        HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().ResetGuildInfo();
+        if (HKGuildManage.IsGuildWindow() && !HKGuildManage.IsGuildAltarWindow())
+        {
+            HKGuildManage.CloseGuildAllWinForRemove();
+        }
     }
 }

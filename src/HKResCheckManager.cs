@@ -1598,7 +1598,7 @@ public class HKResCheckManager : HKSingletonMonoBehaviour<HKResCheckManager>
             string decompressionPath = HKFileHelper.GetLocalPath() + "/" + kinds[i].ToString();
             if (Directory.Exists(decompressionPath))
             {
-                string[] assetPathArray = Directory.GetFiles(decompressionPath, "*.compress", SearchOption.AllDirectories);
+                string[] assetPathArray = Directory.GetFiles(decompressionPath, "*.szw", SearchOption.AllDirectories);
                 for (int j = 0; j < assetPathArray.Length; j++)
                 {
                     string path = assetPathArray[j];
@@ -1612,12 +1612,11 @@ public class HKResCheckManager : HKSingletonMonoBehaviour<HKResCheckManager>
                     long size = fi.Length;
                     string disDecompressionPath = String.Empty;
 
-                    disDecompressionPath = path.Substring(0, path.Length - 9);
+                    disDecompressionPath = path.Substring(0, path.Length - 4);
 
                     DeCompressContent tempelDeCompressContent = new DeCompressContent();
                     tempelDeCompressContent.mAsset = new HKAssetContentItem();
-                    string key = disDecompressionPath + ".szw";
-                    if (abDownloadSuccessDic.TryGetValue(key, out tempelDeCompressContent.mAsset.downloadSize))
+                    if (assetBundleCompressDataDic.TryGetValue(disDecompressionPath, out tempelDeCompressContent.mAsset))
                     {
                         HKDebug.Log("没有解压里面的assetbundle" + path + "外面的大小为" + tempelDeCompressContent.mAsset.downloadSize + "基本属性" + size);
 

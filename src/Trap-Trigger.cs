@@ -568,8 +568,7 @@ public class Trigger_E_SetAi : NewTriggerBase
 }
 #endregion
 
-#region 首次提交中没有的事件
-// 下面两个事件的处理类不在首次提交中, 做什么无从得知: 执行时只记一条日志
+#region 关卡变量运算 / 禁用Task
 public class Trigger_E_LogicValue : NewTriggerBase
 {
     public override string GetName()
@@ -577,9 +576,24 @@ public class Trigger_E_LogicValue : NewTriggerBase
         return "关卡变量运算";
     }
 
+    /// <summary>
+    /// Params[0] is the level variable (as in Trigger_E_SetGuanQiaValue; a missing one counts as 0),
+    /// Params[1] the operator (+, -, * or /), Params[2] the operand.
+    /// </summary>
     public override void Executed(GameObject target, Action<bool> callback)
     {
-        HKDebug.Warring("LogicGuanQiaValue: 没有处理");
+        int value;
+        HKGuanQiaPlay.Instance.GuanqiaValue.TryGetValue(Params[0], out value);
+        int operand = int.Parse(Params[2]);
+        switch (Params[1])
+        {
+            case "+": value += operand; break;
+            case "-": value -= operand; break;
+            case "*": value *= operand; break;
+            case "/": value /= operand; break;
+        }
+        HKGuanQiaPlay.Instance.GuanqiaValue[Params[0]] = value;
+        base.Executed(target, callback);
     }
 }
 
@@ -590,9 +604,18 @@ public class Trigger_E_BanTask : NewTriggerBase
         return "禁用Task";
     }
 
+    /// <summary>
+    /// Params[0] is a task id: when it is the level's current task, the level stops reporting
+    /// progress for it (HKTaskManager ignores reports while m_currentTaskId is 0).
+    /// </summary>
     public override void Executed(GameObject target, Action<bool> callback)
     {
-        HKDebug.Warring("BanTask: 没有处理");
+        HKTaskManager tasks = HKSingletonMonoBehaviour<HKTaskManager>.GetInstance();
+        if (tasks.m_currentTaskId == int.Parse(Params[0]))
+        {
+            tasks.m_currentTaskId = 0;
+        }
+        base.Executed(target, callback);
     }
 }
 #endregion

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UICamera: the camera that sends UI events, and the state of the last event (written from its callers in src/).
+// Stand-in for NGUI's UICamera: the camera that sends UI events, and the state of the last event (written from its callers in src/), and a host's tap.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,6 +14,23 @@ public class UICamera : MonoBehaviour
     public static Camera mainCamera
     {
         get { return list.Count > 0 ? list[0].GetComponent<Camera>() : null; }
+    }
+
+    // A tap on the object that the touch hit: press, release, then the click.
+    public static void Tap(GameObject go)
+    {
+        Notify(go, "OnPress", true);
+        Notify(go, "OnPress", false);
+        Notify(go, "OnClick", null);
+    }
+
+    // The event to the scripts of an active object.
+    static void Notify(GameObject go, string funcName, object obj)
+    {
+        if (go != null && go.activeInHierarchy)
+        {
+            go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+        }
     }
 
     protected virtual void OnEnable()

@@ -1,6 +1,6 @@
 // Stand-in for Unity's engine: Resources (written from its callers in src/). Reads the files under Application.dataPath +
-// "/Resources": text as a TextAsset, an image as a Texture2D, a ScriptableObject from JSON; a prefab (or missing art: a
-// GameObject, component, texture or clip) is a blank placeholder.
+// "/Resources": text as a TextAsset, an image as a Texture2D, a ScriptableObject from JSON, a prefab from its JSON tree
+// (PrefabFile); missing art (a GameObject, component, texture or clip) is a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -112,6 +112,11 @@ namespace UnityEngine
                 {
                     return null;
                 }
+            }
+            if (ext == ".prefab" && (type == typeof(GameObject) || type == typeof(Object) || typeof(Component).IsAssignableFrom(type)))
+            {
+                GameObject go = PrefabFile.Read(file, name);
+                return typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : go;
             }
             if (type.IsAssignableFrom(typeof(TextAsset)) && type != typeof(Object))
             {

@@ -11,5 +11,7 @@ namespace UnityEngine
 
         public byte[] bytes { get; private set; }
         public string text => System.Text.Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF');
+
+        public override string ToString() => text;
     }
 }

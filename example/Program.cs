@@ -1,0 +1,115 @@
+// The host that plays Unity's part: loads the first level, runs the frames at 30 a second of real time, and between
+// frames runs the commands typed on standard input (the touch screen and the display): show, click, type, wait, quit.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+    const float FrameTime = 1f / 30f;
+
+    public static void Main()
+    {
+        var lines = new BlockingCollection<string>();
+        new Thread(() =>
+        {
+            for (string line; (line = Console.ReadLine()) != null;)
+            {
+                lines.Add(line);
+            }
+            lines.CompleteAdding();
+        }) { IsBackground = true }.Start();
+
+        Levels.Start();
+        var clock = Stopwatch.StartNew();
+        int waiting = 0;
+        // Each frame is a thirtieth of a second (Application.targetFrameRate is 30), and starts no sooner in real time,
+        // so that a line of wait N lets the same game time pass on any machine.
+        for (long frame = 0; !EngineLoop.quitRequested; frame++)
+        {
+            EngineLoop.RunFrame(FrameTime);
+            if (waiting > 0)
+            {
+                waiting--;
+            }
+            else if (lines.TryTake(out string line))
+            {
+                try
+                {
+                    waiting = Run(line.Trim());
+                }
+                catch (Exception e)
+                {
+                    UnityEngine.Debug.LogException(e);
+                }
+            }
+            else if (lines.IsCompleted)
+            {
+                break;
+            }
+            int left = (int)((frame + 1) * FrameTime * 1000 - clock.ElapsedMilliseconds);
+            if (left > 0)
+            {
+                Thread.Sleep(left);
+            }
+        }
+        // Scripts get OnApplicationQuit; the socket's threads end with the process.
+        Application.Quit();
+        Environment.Exit(0);
+    }
+
+    // Runs one command; gives the frames to wait before the next.
+    static int Run(string line)
+    {
+        Console.WriteLine("> " + line);
+        int space = line.IndexOf(' ');
+        string command = space < 0 ? line : line.Substring(0, space);
+        string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+        switch (command)
+        {
+            case "":
+                return 0;
+            case "show":
+                foreach (string root in rest == "" ? Levels.UIRoots : new[] { rest })
+                {
+                    Console.Write(UIDisplay.Show(root));
+                }
+                return 0;
+            case "click":
+                GameObject target = UIDisplay.Find(rest);
+                if (target == null)
+                {
+                    Console.WriteLine("no active object " + rest);
+                }
+                UICamera.Tap(target);
+                return 0;
+            case "type":
+                // The path may hold spaces: the shortest start of the line that names an input is the path.
+                for (int i = rest.IndexOf(' '); ; i = rest.IndexOf(' ', i + 1))
+                {
+                    string path = i < 0 ? rest : rest.Substring(0, i);
+                    GameObject go = UIDisplay.Find(path);
+                    if (go != null && go.GetComponent<UIInput>() != null)
+                    {
+                        go.GetComponent<UIInput>().value = i < 0 ? "" : rest.Substring(i + 1);
+                        return 0;
+                    }
+                    if (i < 0)
+                    {
+                        Console.WriteLine("no active input at the start of " + rest);
+                        return 0;
+                    }
+                }
+            case "wait":
+                return int.TryParse(rest, out int frames) ? Math.Max(frames - 1, 0) : 0;
+            case "quit":
+                Application.Quit();
+                return 0;
+            default:
+                Console.WriteLine("commands: show [PATH], click PATH, type PATH TEXT, wait N, quit");
+                return 0;
+        }
+    }
+}

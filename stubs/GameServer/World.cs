@@ -1,0 +1,123 @@
+// Stand-in for the game server's memory: the accounts, their roles and the connected sessions, kept for the run;
+// a new role takes its starting state from data.json.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+
+namespace GameServer
+{
+    public class World
+    {
+        public readonly Data Data;
+        public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>();
+        public readonly List<Session> Sessions = new List<Session>();
+        private int nextAccount = 1, nextRole = 10001, nextItem = 1, nextMail = 1;
+
+        public World()
+        {
+            Data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")),
+                new JsonSerializerOptions { IncludeFields = true, PropertyNamingPolicy = JsonNamingPolicy.SnakeCaseLower });
+        }
+
+        public static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+
+        public IEnumerable<Role> Roles => Accounts.Values.SelectMany(a => a.Roles);
+
+        // Any name signs in: an account is made the first time its name is seen.
+        public Account SignIn(string name)
+        {
+            Account account;
+            if (!Accounts.TryGetValue(name, out account))
+            {
+                Accounts[name] = account = new Account { Id = (nextAccount++).ToString(), Name = name };
+            }
+            return account;
+        }
+
+        public Role NewRole(string name, int occupation, int icon)
+        {
+            Occupation start = Data.Occupations[occupation.ToString()];
+            var role = new Role
+            {
+                Id = nextRole++, Name = name, Occupation = occupation, Icon = icon, Level = start.Level, Stats = start,
+                CreateTime = Now, Position = (float[])Data.StartPosition.Clone(),
+                Skills = start.Skills.Select(s => (int[])s.Clone()).ToList(), Tasks = Data.Tasks.Select(t => (int[])t.Clone()).ToList()
+            };
+            foreach (int[] body in start.Body)
+            {
+                role.Items.Add(new Item { Id = nextItem++, Model = body[0], Position = body[1], Count = 1 });
+            }
+            foreach (int[] bag in start.Bag)
+            {
+                role.Items.Add(new Item { Id = nextItem++, Model = bag[0], Position = 12 + role.Items.Count(i => i.Position >= 12), Count = bag[1] });
+            }
+            foreach (Mail mail in Data.Mail)
+            {
+                role.Mail.Add(new Mail { Id = nextMail++, Time = Now, Title = mail.Title, Content = mail.Content, Gold = mail.Gold, Diamond = mail.Diamond, Items = mail.Items });
+            }
+            return role;
+        }
+    }
+
+    public class Account
+    {
+        public string Id, Name;
+        public int LastRoleId;
+        public List<Role> Roles = new List<Role>();
+    }
+
+    public class Role
+    {
+        public int Id, Occupation, Icon, Level, Exp;
+        public string Name;
+        public long CreateTime;
+        public float[] Position;
+        public Occupation Stats;
+        public List<Item> Items = new List<Item>();
+        public List<int[]> Skills, Tasks;
+        public List<Mail> Mail = new List<Mail>();
+
+        // Positions 1-11 are worn, 12 on are the bag.
+        public IEnumerable<Item> Body => Items.Where(i => i.Position <= 11);
+        public IEnumerable<Item> Bag => Items.Where(i => i.Position >= 12);
+        public string Avatar => string.Join(",", Body.Select(i => i.Model));
+        public string Strengthen => string.Join(",", Body.Select(i => i.Strengthen));
+        public string Stones => string.Join(",", Body.Select(i => ""));
+    }
+
+    public class Item
+    {
+        public int Id, Model, Position, Count, Strengthen;
+    }
+
+    public class Mail
+    {
+        public int Id, Gold, Diamond;
+        public bool Read;
+        public long Time;
+        public string Title, Content;
+        public int[][] Items = new int[0][];
+    }
+
+    /// <summary>data.json: the server list, where and how a new role starts, the error codes the stand-in answers.</summary>
+    public class Data
+    {
+        public string[] Servers;
+        public float[] StartPosition;
+        public int BagSize, NameTaken, NameEmpty, NoSuchRole;
+        public Dictionary<string, Occupation> Occupations;
+        public List<int[]> Tasks;
+        public List<Mail> Mail;
+    }
+
+    /// <summary>An occupation's level and stats (named as the client's occupation_level table), skills {id, level, key},
+    /// worn items {model, position} and bag items {model, count}.</summary>
+    public class Occupation
+    {
+        public int Level, Hp, Atk, Def, Crt, CrtResistance, CrtMagnification, CrtMagnificationReduction, Power;
+        public float MoveSpeed;
+        public int[][] Skills, Body, Bag;
+    }
+}
