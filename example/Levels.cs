@@ -7,8 +7,11 @@ public static class Levels
 {
     public const string First = "HKScene_ResCheck";
 
-    // The first level's objects stay for the whole run (HKDontDestroy, as the scripts keep them); a later level has
-    // its HKSceneEvent, its camera and what its scripts look up by name.
+    // The first level's objects stay for the whole run (HKDontDestroy, as the scripts keep them); a later level has its
+    // camera, its HKSceneEvent (the loading level its HKLoading instead) and what its scripts look up by name.
+    static readonly (string name, string tag, Type[] components) MainCamera = ("Main Camera", "MainCamera", new[] { typeof(Camera) });
+    static readonly (string name, string tag, Type[] components) SceneEvent = ("HKSceneEvent", "Untagged", new[] { typeof(HKSceneEvent) });
+
     static readonly Dictionary<string, (string name, string tag, Type[] components)[]> Table = new Dictionary<string, (string, string, Type[])[]>
     {
         [First] = new[]
@@ -20,14 +23,25 @@ public static class Levels
             ("HKUI Root_Front(2D)", "Untagged", new[] { typeof(HKDontDestroy) }),
             ("HKApplicationEvent", "Untagged", new[] { typeof(HKDontDestroy), typeof(HKApplicationEvent) }),
         },
-        ["HKScene_Login"] = new[] { ("Login_Scene", "Untagged", Type.EmptyTypes), ("Login_FX", "Untagged", Type.EmptyTypes) },
-        ["HKScene_MainCity"] = new[] { ("FX_Evn_Shenguang", "Untagged", Type.EmptyTypes) },
+        ["HKScene_Loading"] = new[] { MainCamera, ("HKLoading", "Untagged", new[] { typeof(HKLoading) }) },
+        ["HKScene_Login"] = new[] { MainCamera, SceneEvent, ("Login_Scene", "Untagged", Type.EmptyTypes), ("Login_FX", "Untagged", Type.EmptyTypes) },
+        ["HKScene_Experience"] = new[] { MainCamera, SceneEvent },
+        ["HKScene_MainCity"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("FX_Evn_Shenguang", "Untagged", Type.EmptyTypes) },
+        ["HKInstance_C1S1"] = new[] { MainCamera, SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
     };
 
-    static readonly (string name, string tag, Type[] components)[] Later =
+    // The values the levels' objects were saved with, where they differ from the script's own: this game's first level
+    // downloads every listed file at the start (not the scene files at level nine).
+    static readonly Dictionary<Type, Action<Component>> SavedValues = new Dictionary<Type, Action<Component>>
     {
-        ("HKSceneEvent", "Untagged", new[] { typeof(HKSceneEvent) }),
-        ("Main Camera", "MainCamera", new[] { typeof(Camera) }),
+        [typeof(HKDefaultSceneResCheck)] = c => ((HKDefaultSceneResCheck)c).isOpenNineDownload = false,
+        // An instance's ground, which its monsters are set down on: 200 x 200, its top at height 0.
+        [typeof(BoxCollider)] = c =>
+        {
+            c.gameObject.layer = LayerMask.NameToLayer("HKMeshGround");
+            ((BoxCollider)c).size = new Vector3(200, 1, 200);
+            ((BoxCollider)c).center = new Vector3(0, -0.5f, 0);
+        },
     };
 
     // The roots that show prints when no path is given.
@@ -42,21 +56,20 @@ public static class Levels
 
     static void Fill(string level)
     {
-        var objects = new List<(string name, string tag, Type[] components)>();
-        if (level != First)
+        if (!Table.TryGetValue(level, out var objects))
         {
-            objects.AddRange(Later);
-        }
-        if (Table.TryGetValue(level, out var own))
-        {
-            objects.AddRange(own);
+            objects = new[] { MainCamera, SceneEvent };
         }
         foreach (var (name, tag, components) in objects)
         {
             var go = new GameObject(name) { tag = tag };
             foreach (Type type in components)
             {
-                go.AddComponent(type);
+                Component c = go.AddComponent(type);
+                if (SavedValues.TryGetValue(type, out var set))
+                {
+                    set(c);
+                }
             }
         }
     }

@@ -1,5 +1,5 @@
 // The host that plays Unity's part: loads the first level, runs the frames at 30 a second of real time, and between
-// frames runs the commands typed on standard input (the touch screen and the display): show, click, type, wait, quit.
+// frames runs the commands typed on standard input (the touch screen and the display): show, click, type, drag, wait, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -76,6 +76,11 @@ public static class Program
                 {
                     Console.Write(UIDisplay.Show(root));
                 }
+                // A given object's place in the world (a name over a hero follows the hero).
+                if (UIDisplay.Find(rest) != null)
+                {
+                    Console.WriteLine(rest + "  at " + UIDisplay.Find(rest).transform.position);
+                }
                 return 0;
             case "click":
                 GameObject target = UIDisplay.Find(rest);
@@ -102,13 +107,24 @@ public static class Program
                         return 0;
                     }
                 }
+            case "drag":
+                // drag X Y N: the on-screen joystick held at axis (X right, Y up, -1..1) for N frames.
+                string[] axis = rest.Split(' ');
+                var stick = (EasyJoystick)UnityEngine.Object.FindObjectOfType(typeof(EasyJoystick));
+                if (stick == null || axis.Length != 3)
+                {
+                    Console.WriteLine(stick == null ? "no joystick shown" : "drag X Y FRAMES");
+                    return 0;
+                }
+                stick.Drag(new Vector2(float.Parse(axis[0]), float.Parse(axis[1])), int.Parse(axis[2]));
+                return 0;
             case "wait":
                 return int.TryParse(rest, out int frames) ? Math.Max(frames - 1, 0) : 0;
             case "quit":
                 Application.Quit();
                 return 0;
             default:
-                Console.WriteLine("commands: show [PATH], click PATH, type PATH TEXT, wait N, quit");
+                Console.WriteLine("commands: show [PATH], click PATH, type PATH TEXT, drag X Y N, wait N, quit");
                 return 0;
         }
     }

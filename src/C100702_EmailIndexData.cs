@@ -23,7 +23,7 @@ public class C100702_EmailIndexData
         if (vo != null)
         {
             //改变状态
-            vo.isGetReward = true;
+            vo.isRead = vo.isGetReward = true;
             //生成道具
             if (vo.gold != 0)
             {

@@ -37,11 +37,15 @@ public class HKChatDataManager : HKSingletonMonoBehaviour<HKChatDataManager>
         {
             case HKSocialDefine.ChatChannel.SysEmail:
                 HKMailVo mail = _vo as HKMailVo;
-                if (mail == null || mailData.mailIdList.Contains(mail.mail_id))
+                //C100701 先把ID加入了 mailIdList, 重复按邮件列表判断
+                if (mail == null || mailData.GetMailVoById(mail.mail_id) != null)
                 {
                     return true;
                 }
-                mailData.mailIdList.Add(mail.mail_id);
+                if (!mailData.mailIdList.Contains(mail.mail_id))
+                {
+                    mailData.mailIdList.Add(mail.mail_id);
+                }
                 mailData.MailList.Add(mail);
                 return false;
             case HKSocialDefine.ChatChannel.TeamInvite:

@@ -7,6 +7,9 @@ using UnityEngine;
 public class HKContactsUI : MonoBehaviour
 {
     public HKChatAreaUI chatAreaUI;
+    public HKMailAreaUI mailAreaUI;
+    //固定显示的频道(世界、公会、组队、邮件...)
+    public List<HKSocialDefine.ChatChannel> channels = new List<HKSocialDefine.ChatChannel>();
     public UIGrid grid;
     public GameObject contactItemPrefab;
     public HKContactItem currItem;
@@ -61,7 +64,7 @@ public class HKContactsUI : MonoBehaviour
         HKContactItem item = GetOrCreateItem(data);
         if (item == currItem)
         {
-            chatAreaUI.Refresh(data);
+            ShowArea(data);
         }
         else
         {
@@ -120,6 +123,10 @@ public class HKContactsUI : MonoBehaviour
                 items.RemoveAt(i);
             }
         }
+        foreach (HKSocialDefine.ChatChannel channel in channels)
+        {
+            GetOrCreateItem(GetChannelData(channel));
+        }
         foreach (HKContactsData data in privateDatas.Values)
         {
             GetOrCreateItem(data);
@@ -134,7 +141,7 @@ public class HKContactsUI : MonoBehaviour
         }
         if (currItem != null)
         {
-            chatAreaUI.Refresh(currItem.data);
+            ShowArea(currItem.data);
         }
     }
 
@@ -146,7 +153,28 @@ public class HKContactsUI : MonoBehaviour
         }
         currItem = _item;
         _item.ShowTip(false);
-        chatAreaUI.Refresh(_item.data);
+        ShowArea(_item.data);
+    }
+
+    /// <summary>
+    /// 邮件频道显示邮件列表，其他显示聊天区
+    /// </summary>
+    private void ShowArea(HKContactsData _data)
+    {
+        bool isMail = _data.channel == HKSocialDefine.ChatChannel.SysEmail && mailAreaUI != null;
+        chatAreaUI.gameObject.SetActive(!isMail);
+        if (mailAreaUI != null)
+        {
+            mailAreaUI.gameObject.SetActive(isMail);
+        }
+        if (isMail)
+        {
+            mailAreaUI.Refresh(_data);
+        }
+        else
+        {
+            chatAreaUI.Refresh(_data);
+        }
     }
 
     private bool IsManagerData(HKSocialDefine.ChatChannel _channel)
@@ -189,6 +217,7 @@ public class HKContactsUI : MonoBehaviour
             return item;
         }
         GameObject go = (GameObject)Instantiate(contactItemPrefab);
+        go.name = _data.channel == HKSocialDefine.ChatChannel.Private ? _data.player_id.ToString() : _data.channel.ToString();
         go.transform.parent = grid != null ? grid.transform : transform;
         go.transform.localScale = Vector3.one;
         item = go.GetComponent<HKContactItem>();

@@ -109,6 +109,8 @@ public partial class HKEventSystem
         handlers[0x410] = MercenUpdatePreview;
         handlers[0x411] = RefreshMercenQualityPit;
         handlers[0x413] = RefreshMercenSpellPoint;
+        handlers[HKEventCodeDefine.CODE_1001] = ShowItemTips;
+        handlers[HKEventCodeDefine.CODE_1006] = CloseItemTips;
         handlers[1016] = OpenNpcDialogueWindow;
         handlers[1017] = closeNpcDialogueWindow;
         handlers[1019] = OnMenuBtnClick;
@@ -131,6 +133,7 @@ public partial class HKEventSystem
         handlers[1063] = heroShapeshift;
         handlers[1064] = OnPackItemClick;
         handlers[1065] = OnFunBtnClick;
+        handlers[1066] = OpenPackWindow;
         handlers[1082] = PlayerLevelUpgradeUIClose;
         handlers[1085] = StarBoxGetReward;
         handlers[1086] = StopNavigate;
@@ -164,6 +167,7 @@ public partial class HKEventSystem
         handlers[1132] = OpenPathFindWin;
         handlers[1133] = MiJingTanXianElementClick;
         handlers[1135] = ChangeShiLianFightMercen;
+        handlers[HKEventCodeDefine.CODE_1140] = OpenItemMergeWindow;
         handlers[(int)EventDefine.BEGIN_ACTIVE] = JoinActive;
         handlers[(int)HKMessageIndex.GAME_HUD_CLICK] = OnOtherPlayerClick;
         handlers[1144] = ShowTitleByChapterId;
@@ -219,6 +223,40 @@ public partial class HKEventSystem
         currTipData = null;
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.EquIpItemTipsWindow, true);
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.CommonItemTipsWindow, true);
+    }
+
+    //物品点击(参数 HKItemDataL): 装备打开装备提示, 其他打开道具提示
+    private void ShowItemTips(object obj)
+    {
+        HKItemDataL item = obj as HKItemDataL;
+        if (item == null)
+        {
+            return;
+        }
+        currTipData = item;
+        if (item.itemModel.IsEquip())
+        {
+            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.CommonItemTipsWindow, true);
+            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).setItemData(item);
+        }
+        else
+        {
+            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.EquIpItemTipsWindow, true);
+            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow<CommonItemTipsWindow>(HKUIDefine.WindowType.CommonItemTipsWindow).setItemData(item);
+        }
+    }
+
+    //关闭物品提示
+    private void CloseItemTips(object obj)
+    {
+        CloseTipTweenFinished();
+    }
+
+    //打开背包(参数 HKPackDefine.Style 界面模式)
+    private void OpenPackWindow(object obj)
+    {
+        HKPackWindow.mode = (HKPackDefine.Style)obj;
+        HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.BagWindow);
     }
 
     #endregion

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 开场体验场景(创建角色之后、起名之前). 关卡由场景里的 HKGuanQiaPlay 自带的关卡号在首帧加载.
+/// 开场体验场景(创建角色之后、起名之前). 体验关卡 1000 在引导注册之前加载(加载会清掉注册), 之后的机关37 打开起名窗口.
 /// 主角进场时只有普攻, 新手引导(HKGuideExperienceHelper)按步骤授予技能格子(InstallSpellByKey)和翻滚
 /// (InstallRollAttack); 体验中引导会改主角的血量、怒气和变身时间, 结束时 ResumeSpriteData 还原成进场时的数据
 /// 和服务器下发的技能键位.
@@ -47,8 +47,10 @@ public class HKScene_Experience : HKSceneStateBaseModel
         hero.AddDisableAction(HKSpriteStateDisableActionDefine.EnterInstance);
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.FightButton, true);
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().AddBanWindow(HKUIDefine.WindowType.FightButton);
+        hero.ui = HKSpriteUI.AddSpriteUI(hero);
         hero.ui.Init(hero);
 
+        HKSingletonMonoBehaviour<HKGuanQiaPlay>.GetInstance().LordGuanQia(1000);
         HKSingletonMonoBehaviour<HKGuideExperienceHelper>.GetInstance().GuideExperience();
         HKSingletonMonoBehaviour<HKGuideManager>.GetInstance().StartGuide(1);
 

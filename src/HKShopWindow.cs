@@ -53,7 +53,7 @@ public class HKShopWindow : HKItemUpdateOrDelWindow , HKGuideCommpant {
             return;
         }
 
-        GameObject go = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.ShopBuyItemTips);
+        GameObject go = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.ShopBuyItemTips, true);
         shopBuyItemTips = go.GetComponent<HKShopBuyItemTips>();
     }
 

@@ -138,6 +138,7 @@ public class HKSpriteManager : HKSingletonMonoBehaviour<HKSpriteManager>
             hero = CreateHero(_occ);
         }
         Hero.ShowOrHideByMeshRender(true);
+        Hero.ui = HKSpriteUI.AddSpriteUI(Hero);
         Hero.HKTransform.position = _pos;
     }
 

@@ -405,6 +405,9 @@ public class HKSpritePropertyDefine
 			case NEXT_LEVEL_EXP:
 				_spriteData.next_level_exp = _value;
 				break;
+			case CURR_GOLD:
+				SetValue(_key, (int)_value, _spriteData);
+				break;
 		}
         // The exp notice does not check ShowTip, only that the player has entered the main city
         // and the gain is positive.

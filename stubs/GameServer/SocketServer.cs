@@ -22,6 +22,14 @@ namespace GameServer
             World = world;
             LoginHandlers.Register(Handlers);
             CityHandlers.Register(Handlers);
+            BagHandlers.Register(Handlers);
+            ChatHandlers.Register(Handlers);
+            ShopHandlers.Register(Handlers);
+            FriendHandlers.Register(Handlers);
+            TaskHandlers.Register(Handlers);
+            InstanceHandlers.Register(Handlers);
+            SettingHandlers.Register(Handlers);
+            SignHandlers.Register(Handlers);
         }
 
         public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -122,6 +130,7 @@ namespace GameServer
             {
                 server.World.Sessions.Remove(this);
                 CityHandlers.Leave(this);
+                FriendHandlers.Leave(this);
             }
             Close();
             Console.WriteLine("[" + Id + "] disconnected");

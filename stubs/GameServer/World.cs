@@ -42,7 +42,7 @@ namespace GameServer
             var role = new Role
             {
                 Id = nextRole++, Name = name, Occupation = occupation, Icon = icon, Level = start.Level, Stats = start,
-                CreateTime = Now, Position = (float[])Data.StartPosition.Clone(),
+                CreateTime = Now, Position = (float[])Data.StartPosition.Clone(), Gold = Data.Gold, Diamond = Data.Diamond,
                 Skills = start.Skills.Select(s => (int[])s.Clone()).ToList(), Tasks = Data.Tasks.Select(t => (int[])t.Clone()).ToList()
             };
             foreach (int[] body in start.Body)
@@ -58,6 +58,23 @@ namespace GameServer
                 role.Mail.Add(new Mail { Id = nextMail++, Time = Now, Title = mail.Title, Content = mail.Content, Gold = mail.Gold, Diamond = mail.Diamond, Items = mail.Items });
             }
             return role;
+        }
+
+        // Into the bag: onto a stack of the same model that has room (99 a stack), else at the first free place.
+        public Item AddToBag(Role role, int model, int count)
+        {
+            Item item = role.Bag.FirstOrDefault(i => i.Model == model && i.Count + count <= 99);
+            if (item == null)
+            {
+                int position = 12;
+                while (role.Items.Any(i => i.Position == position))
+                {
+                    position++;
+                }
+                role.Items.Add(item = new Item { Id = nextItem++, Model = model, Position = position });
+            }
+            item.Count += count;
+            return item;
         }
     }
 
@@ -78,6 +95,19 @@ namespace GameServer
         public List<Item> Items = new List<Item>();
         public List<int[]> Skills, Tasks;
         public List<Mail> Mail = new List<Mail>();
+        // Money, and how many of each limited shop id it has bought.
+        public long Gold;
+        public int Diamond;
+        public Dictionary<int, int> ShopBought = new Dictionary<int, int>();
+        // The gift codes it has used.
+        public HashSet<string> UsedCodes = new HashSet<string>();
+        // The sign ids it has claimed.
+        public List<int> Signed = new List<int>();
+        // Friends: the friends' ids, who asked to be its friend, whom it blocks; when it last went off line.
+        public List<int> Friends = new List<int>(), FriendRequests = new List<int>(), Forbidden = new List<int>();
+        public long LastSeen;
+        // The instance (map id) it is in, 0 in the city.
+        public short Instance;
 
         // Positions 1-11 are worn, 12 on are the bag.
         public IEnumerable<Item> Body => Items.Where(i => i.Position <= 11);
@@ -106,10 +136,11 @@ namespace GameServer
     {
         public string[] Servers;
         public float[] StartPosition;
-        public int BagSize, NameTaken, NameEmpty, NoSuchRole;
+        public int BagSize, NameTaken, NameEmpty, NoSuchRole, Gold, Diamond;
         public Dictionary<string, Occupation> Occupations;
         public List<int[]> Tasks;
         public List<Mail> Mail;
+        public Dictionary<string, string> GameParams;
     }
 
     /// <summary>An occupation's level and stats (named as the client's occupation_level table), skills {id, level, key},

@@ -1,6 +1,6 @@
 // Stand-in for Unity's engine: Animator (written from its callers in src/). There are no clips or state graph: it keeps its
 // parameters and the state last played; a state's time advances with Time at speed, one second a loop,
-// and a cross-fade hands over to its state once its duration has run.
+// and a cross-fade hands over to its state once its duration has run. An attack, hit or birth plays once, then idles.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,6 +8,8 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         private const float StateLength = 1f;
+        private const string Idle = "STATE_IDLE.idle";
+        private static readonly string[] s_once = { "STATE_ATTACK.", "STATE_INJURED.", "STATE_BIRTH." };
         private readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
         private string _state, _next;
         private float _stateTime, _since, _speed = 1f, _fadeEnd, _nextTime, _nextSince;
@@ -38,12 +40,17 @@ namespace UnityEngine
             return _stateTime + (Time.time - _since) * _speed;
         }
 
-        // Finishes a cross-fade whose time has come.
+        // Finishes a cross-fade whose time has come, and a played-once state at its end.
         private void Advance()
         {
             if (_next != null && Time.time >= _fadeEnd)
             {
                 Enter(_next, NextElapsed());
+            }
+            if (_next == null && _state != null && Elapsed() >= StateLength
+                && System.Array.Exists(s_once, g => _state.Replace("Base Layer.", "").StartsWith(g)))
+            {
+                Enter(Idle, 0f);
             }
         }
 

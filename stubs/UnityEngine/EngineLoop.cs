@@ -34,7 +34,7 @@ namespace UnityEngine
         // Set by Application.Quit.
         public static bool quitRequested { get; internal set; }
 
-        // One frame of deltaTime seconds (unscaled): Start, FixedUpdate steps, Update, agents' steps, invokes, coroutines,
+        // One frame of deltaTime seconds (unscaled): Start, FixedUpdate steps, Update, agents' steps, contacts, invokes, coroutines,
         // LateUpdate, end-of-frame coroutines, then the frame's destroys and a pending level load.
         public static void RunFrame(float deltaTime)
         {
@@ -60,6 +60,7 @@ namespace UnityEngine
             if (s_fixedLeft > Time.fixedDeltaTime) s_fixedLeft = 0f;
             Every(all, "Update");
             NavMeshAgent.StepAll();
+            PhysicsEvents.Step();
             foreach (Invocation inv in s_invokes.ToArray())
             {
                 if (inv.dead || Time.time < inv.at) continue;

@@ -3,7 +3,7 @@ using System;
 
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
-    [Serializable]
+    [Serializable, System.Text.Json.Serialization.JsonConverter(typeof(ObscuredIntJson))]
     public struct ObscuredInt
     {
         private int value;

@@ -1,7 +1,7 @@
 // Stand-in for the Mecanim state-event plugin: MecanimBehaviour, the base of components that hook animator states (written from its callers in src/).
 // Each frame it reads the Animator's current state and calls the hooks for leaving the old state, entering the new one
-// and the normalised times passed, and sets the bound flags as animator parameters; named clip events (On) come from baked
-// clip data, which is not here, so they are not raised.
+// and the normalised times passed, and sets the bound flags as animator parameters. Named clip events (On) would come
+// from baked clip data, which is not here: the attack events are raised at plain default times of the state, others not.
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
@@ -9,6 +9,11 @@ using UnityEngine;
 
 public class MecanimBehaviour : MonoBehaviour
 {
+    static readonly Dictionary<string, float> s_eventTimes = new Dictionary<string, float>
+    {
+        ["attack_start"] = 0f, ["attack_key_frame"] = 0.5f, ["attack_end"] = 0.9f,
+    };
+
     protected readonly StateSet states = new StateSet();
     protected Machine machine;
 
@@ -43,7 +48,7 @@ public class MecanimBehaviour : MonoBehaviour
                 string old = current, entered = states.NameOf(info);
                 current = entered;
                 currentHash = info.nameHash;
-                lastTime = 0;
+                lastTime = -1e-6f;
                 if (old != null)
                 {
                     states[old].Leave(entered);
@@ -120,6 +125,7 @@ public class MecanimBehaviour : MonoBehaviour
         readonly List<Action> leave = new List<Action>(), start = new List<Action>(), final = new List<Action>();
         readonly List<KeyValuePair<string, Action>> enterFrom = new List<KeyValuePair<string, Action>>(), leaveTo = new List<KeyValuePair<string, Action>>();
         readonly List<KeyValuePair<float, Action>> at = new List<KeyValuePair<float, Action>>();
+        readonly List<KeyValuePair<string, Action<int>>> named = new List<KeyValuePair<string, Action<int>>>();
 
         internal State(List<State> group = null)
         {
@@ -149,6 +155,7 @@ public class MecanimBehaviour : MonoBehaviour
         internal void Pass(float from, float to)
         {
             at.FindAll(p => p.Key > from && p.Key <= to).ForEach(p => p.Value());
+            named.FindAll(p => s_eventTimes.TryGetValue(p.Key, out float t) && t > from && t <= to).ForEach(p => p.Value(0));
         }
 
         public State TransitionIn(Action<int> hook)
@@ -186,10 +193,10 @@ public class MecanimBehaviour : MonoBehaviour
             return Each(s => s.at.Add(new KeyValuePair<float, Action>(normalizedTime, hook)));
         }
 
-        /// <summary>A named clip event: raised from baked clip data, which is not here.</summary>
+        /// <summary>A named clip event, raised at its default time (s_eventTimes).</summary>
         public State On(string eventName, Action<int> hook)
         {
-            return this;
+            return Each(s => s.named.Add(new KeyValuePair<string, Action<int>>(eventName, hook)));
         }
     }
 }

@@ -1,0 +1,101 @@
+// Stand-in for the game server's bag handlers: using, selling and merging the role's stored items.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    public static class BagHandlers
+    {
+        // The items the bag acts on, by model (as the client's item_model): sale price, usable, merged into {model, count}.
+        private static readonly Dictionary<int, (int Price, bool Use, int Into, int Need)> Models = new Dictionary<int, (int, bool, int, int)>
+        {
+            [30001] = (100, true, 0, 0), [31001] = (10, false, 31002, 5), [31002] = (60, false, 0, 0),
+        };
+
+        public static void Register(Dictionary<int, Action<Session, In>> handlers)
+        {
+            handlers[100503] = Use;
+            handlers[100505] = Sell;
+            handlers[100517] = Merge;
+        }
+
+        // 100503: s position, s count. A usable item in the bag is used up by that many.
+        private static void Use(Session s, In r)
+        {
+            Item item = Find(s, r.Short());
+            int count = r.Short();
+            if (item != null && Models.TryGetValue(item.Model, out var model) && model.Use)
+            {
+                Take(s, item, count);
+            }
+        }
+
+        // 100505: s position, s count. The count is sold for the model's price in gold.
+        private static void Sell(Session s, In r)
+        {
+            Item item = Find(s, r.Short());
+            int count = r.Short();
+            if (item != null && Models.TryGetValue(item.Model, out var model) && Take(s, item, count))
+            {
+                s.Role.Gold += (long)model.Price * count;
+                s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(102).Long(s.Role.Gold));
+            }
+        }
+
+        // 100517: i material model, i result model, i results. Each result takes the model's count of the material,
+        // from its stacks in the bag; -100517 (i result model, i results).
+        private static void Merge(Session s, In r)
+        {
+            int from = r.Int(), into = r.Int(), times = r.Int();
+            List<Item> stacks = s.Role.Bag.Where(i => i.Model == from).ToList();
+            if (times < 1 || !Models.TryGetValue(from, out var model) || model.Into != into || stacks.Sum(i => i.Count) < model.Need * times)
+            {
+                return;
+            }
+            int need = model.Need * times;
+            foreach (Item stack in stacks.TakeWhile(_ => need > 0))
+            {
+                int taken = Math.Min(need, stack.Count);
+                Take(s, stack, taken);
+                need -= taken;
+            }
+            bool stacked = s.Role.Bag.Any(i => i.Model == into && i.Count + times <= 99);
+            Item made = s.World.AddToBag(s.Role, into, times);
+            s.Send(stacked ? new Out(-100505).Short(made.Position).Short(made.Count)
+                : new Out(-100508).Int(made.Id).Int(made.Model).Short(made.Position).Short(made.Count).Byte(0).Str(""));
+            Size(s);
+            s.Send(new Out(-100517).Int(into).Int(times));
+        }
+
+        private static Item Find(Session s, int position)
+        {
+            return s.Role.Bag.FirstOrDefault(i => i.Position == position);
+        }
+
+        // Takes count from the stack: -100505 with what is left, or -100502 when none is.
+        private static bool Take(Session s, Item item, int count)
+        {
+            if (count < 1 || count > item.Count)
+            {
+                return false;
+            }
+            item.Count -= count;
+            if (item.Count > 0)
+            {
+                s.Send(new Out(-100505).Short(item.Position).Short(item.Count));
+                return true;
+            }
+            s.Role.Items.Remove(item);
+            s.Send(new Out(-100502).Short(item.Position));
+            Size(s);
+            return true;
+        }
+
+        // -100513: b 2 (the bag), s places used, s places in all.
+        private static void Size(Session s)
+        {
+            s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count()).Short(s.World.Data.BagSize));
+        }
+    }
+}

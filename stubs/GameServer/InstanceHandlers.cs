@@ -1,0 +1,91 @@
+// Stand-in for the game server's instance handlers: entering an instance, the hero's skills echoed, leaving with a grade
+// and rewards, and going back to the city.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public static class InstanceHandlers
+    {
+        // The instances the stand-in knows: map id -> the level (stage) it opens, its scene, and the coin and exp of a win.
+        private static readonly Dictionary<int, (short stage, string scene, int coin, int exp)> Instances = new Dictionary<int, (short, string, int, int)>
+        {
+            [4001] = (1001, "HKInstance_C1S1", 100, 50),
+        };
+
+        // The pass time (s) and damage taken within which a win earns its second and third star.
+        private const int StarTime = 120, StarHurt = 1000;
+
+        public static void Register(Dictionary<int, Action<Session, In>> handlers)
+        {
+            handlers[101101] = Enter;
+            handlers[100902] = PlaySkill;
+            handlers[101102] = Leave;
+            handlers[101105] = BackToCity;
+        }
+
+        // 101101: s instanceId, s configId -> s mapId, s stageId, str scene, 5 empty drop groups; an unknown instance gets
+        // an empty scene name, which the client refuses.
+        private static void Enter(Session s, In r)
+        {
+            short map = r.Short();
+            r.Short();
+            (short stage, string scene, int coin, int exp) known;
+            Instances.TryGetValue(map, out known);
+            s.Role.Instance = known.scene == null ? (short)0 : map;
+            CityHandlers.Leave(s);
+            s.Send(new Out(-101101).Short(map).Short(known.stage).Str(known.scene ?? "").Byte(0).Byte(0).Byte(0).Byte(0).Byte(0));
+        }
+
+        // 100902: i spellId, sb targetType, i targetId, f yAngle -> -100902 from the hero, at the skill's level.
+        private static void PlaySkill(Session s, In r)
+        {
+            int spell = r.Int();
+            byte targetType = r.Byte();
+            int target = r.Int();
+            float angle = r.Float();
+            int[] learnt = s.Role.Skills.Find(k => k[0] == spell);
+            s.Send(new Out(-100902).Byte(1).Int(s.Role.Id).Int(spell).Byte(targetType).Int(target).Float(angle).Int(learnt == null ? 1 : learnt[1]));
+        }
+
+        // 101102: s seed, b passed, [s time, i injured, b deaths, s combo, b n x (i id, i num)], i spellId, i interval ->
+        // the grade (a star for the win, one for the time, one for little damage taken; 0 when lost), the rewards added.
+        private static void Leave(Session s, In r)
+        {
+            r.Short();
+            bool passed = r.Byte() == 1;
+            int grade = 0, coin = 0, exp = 0;
+            (short stage, string scene, int coin, int exp) known;
+            if (passed && Instances.TryGetValue(s.Role.Instance, out known))
+            {
+                short time = r.Short();
+                int injured = r.Int();
+                r.Byte();
+                r.Short();
+                int picked = r.Byte();
+                for (int i = 0; i < picked; i++)
+                {
+                    s.World.AddToBag(s.Role, r.Int(), r.Int());
+                }
+                grade = 1 + (time <= StarTime ? 1 : 0) + (injured <= StarHurt ? 1 : 0);
+                coin = known.coin;
+                exp = known.exp;
+                s.Role.Gold += coin;
+                s.Role.Exp += exp;
+            }
+            s.Send(new Out(-101102).Short(s.Role.Instance).Byte(grade).Byte(1).Int(coin).Int(exp).Int(StarTime)
+                .Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0));
+        }
+
+        // 101105: f x, y, z, i window -> -100005 into the city where the role was (error code 0: the heartbeat runs already).
+        private static void BackToCity(Session s, In r)
+        {
+            s.Role.Instance = 0;
+            r.Float();
+            r.Float();
+            r.Float();
+            float[] p = s.Role.Position;
+            s.Send(new Out(-100005).Byte(0).Int(1).Float(p[0]).Float(p[1]).Float(p[2]).Int(r.Int()));
+        }
+    }
+}

@@ -1,0 +1,49 @@
+// Stand-in for the game server's gift-code handler (sent from the settings window): a code gives its items once a role,
+// and the answer comes back as a tip.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    public static class SettingHandlers
+    {
+        // The gift codes: {item model, count}.
+        private static readonly Dictionary<string, int[]> Codes = new Dictionary<string, int[]>
+        {
+            ["WELCOME"] = new[] { 30001, 5 },
+            ["LUCKY"] = new[] { 30001, 10 },
+        };
+
+        public static void Register(Dictionary<int, Action<Session, In>> handlers)
+        {
+            handlers[102101] = GiftCode;
+        }
+
+        // 102101: str code. Into the bag as a shop buy pushes it; the result as -40000 with the invalid code (-9999), whose one
+        // parameter is the text of the tip.
+        private static void GiftCode(Session s, In r)
+        {
+            string code = r.Str().ToUpperInvariant();
+            Role role = s.Role;
+            string text;
+            if (!Codes.TryGetValue(code, out int[] gift))
+            {
+                text = "兑换码无效";
+            }
+            else if (!role.UsedCodes.Add(code))
+            {
+                text = "兑换码已使用";
+            }
+            else
+            {
+                bool stacked = role.Bag.Any(i => i.Model == gift[0] && i.Count + gift[1] <= 99);
+                Item item = s.World.AddToBag(role, gift[0], gift[1]);
+                s.Send(stacked ? new Out(-100505).Short(item.Position).Short(item.Count)
+                    : new Out(-100508).Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(0).Str(""));
+                text = "兑换成功：小生命药水 ×" + gift[1];
+            }
+            s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str(text));
+        }
+    }
+}

@@ -1,0 +1,150 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Chat and mail against the server stand-in, in the chat window: a world message goes out and comes back with another
+/// client's; the mail channel's attachments are taken, one and then all, and the read mail cleared.
+/// </summary>
+public class ChatTests : IDisposable
+{
+    private readonly SocketServer server = new SocketServer(0, new World());
+
+    private readonly string oldRoot = Environment.GetEnvironmentVariable("HKDataRoot");
+
+    public ChatTests()
+    {
+        Environment.SetEnvironmentVariable("HKDataRoot", DataRoot());
+        EngineLoop.Reset();
+        HKMsgPressDefine.getInstance().init();
+        HKChatDataManager.GetInstance().ClearData();
+        server.Start();
+    }
+
+    private static string DataRoot([CallerFilePath] string here = "")
+    {
+        return Path.Combine(Path.GetDirectoryName(here), "..", "UnityData");
+    }
+
+    public void Dispose()
+    {
+        HKNetManager.GetInstance().closeServer();
+        server.Stop();
+        HKChatDataManager.GetInstance().ClearData();
+        HKEventSystem.getInstance().init();
+        EngineLoop.Reset();
+        Environment.SetEnvironmentVariable("HKDataRoot", oldRoot);
+    }
+
+    private static void RunUntil(Func<bool> done)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!done() && clock.ElapsedMilliseconds < 5000)
+        {
+            HKNetManager.GetInstance().Update();
+            EngineLoop.RunFrame(0.02f);
+            Thread.Sleep(10);
+        }
+    }
+
+    // Logs the role in as the login path does and opens the chat window, as the city's chat button does.
+    private HKChatWindow EnterAndOpenChat(Role me)
+    {
+        new GameObject("HKUI Root(2D)").AddComponent<UIRoot>();
+        new GameObject("HKUIPool");
+        new GameObject("HKDialogUI Root(2D)");
+        new GameObject("HKUI Root_Front(2D)");
+        Assert.Equal(0, HKNetManager.GetInstance().ConnectServer("127.0.0.1", server.Port));
+        HKRequestManager.getInstance().reqLoginAccount("a", "secret");
+        RunUntil(() => HKAccountData.GetInstance().AccountName == "a");
+        HKSpriteManager.GetInstance().HeroEnterMap(Vector3.zero);
+        HKRequestManager.getInstance().reqJoinGame(me.Id);
+        RunUntil(() => HKChatDataManager.GetInstance().mailData.MailList.Count == me.Mail.Count);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        return HKUIManager.GetInstance().OpenWindow<HKChatWindow>(HKUIDefine.WindowType.ChatWindow);
+    }
+
+    private static void Send(NetworkStream stream, Out message)
+    {
+        byte[] body = message.ToArray();
+        stream.Write(new byte[] { (byte)(body.Length >> 24), (byte)(body.Length >> 16), (byte)(body.Length >> 8), (byte)body.Length, 0 });
+        stream.Write(body);
+    }
+
+    [Fact]
+    public void AWorldMessageComesBackWithAnotherClientsAndAnEmptyOneIsNotSent()
+    {
+        Role me, other;
+        lock (server.World)
+        {
+            server.World.SignIn("a").Roles.Add(me = server.World.NewRole("甲", 100, 0));
+            server.World.SignIn("b").Roles.Add(other = server.World.NewRole("乙", 0, 0));
+            me.Level = HKGameParam.world_chat_level_limit;
+        }
+        HKChatAreaUI area = EnterAndOpenChat(me).contactsUI.chatAreaUI;
+
+        UICamera.Tap(area.sendBtn.gameObject);
+        area.msgInput.value = "大家好";
+        UICamera.Tap(area.sendBtn.gameObject);
+        using (var client = new TcpClient("127.0.0.1", server.Port))
+        {
+            NetworkStream stream = client.GetStream();
+            Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+            Send(stream, new Out(100004).Int(other.Id));
+            RunUntil(() => area.cacheItemList.Count == 1);
+            Send(stream, new Out(101011).Byte((int)HKSocialDefine.ChatChannel.WorldChat).Byte(0).Str("你好"));
+            RunUntil(() => area.cacheItemList.Count == 2);
+        }
+
+        Assert.Equal(2, area.cacheItemList.Count);
+        Assert.Equal(me.Id, area.cacheItemList[0].voData.sender_id);
+        Assert.Contains("大家好", area.cacheItemList[0].contentLabel.text);
+        Assert.Contains("乙", area.cacheItemList[1].playerNameLabel.text);
+        Assert.Contains("你好", area.cacheItemList[1].contentLabel.text);
+    }
+
+    [Fact]
+    public void MailAttachmentsAreTakenOneThenAllAndTheReadMailCleared()
+    {
+        Role me;
+        lock (server.World)
+        {
+            server.World.SignIn("a").Roles.Add(me = server.World.NewRole("甲", 100, 0));
+            me.Mail.Add(new Mail { Id = 99, Time = World.Now, Title = "补偿", Content = "维护补偿", Gold = 500 });
+        }
+        // The item table the data loading reads at the start: the taken attachments are shown as its items.
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        HKChatWindow window = EnterAndOpenChat(me);
+        HKContactItem mailChannel = window.GetComponentsInChildren<HKContactItem>().First(i => i.data.channel == HKSocialDefine.ChatChannel.SysEmail);
+        UICamera.Tap(mailChannel.gameObject);
+        HKMailAreaUI area = window.contactsUI.mailAreaUI;
+        HKSingleEmailItem[] mails = area.GetComponentsInChildren<HKSingleEmailItem>();
+        Assert.Equal(2, mails.Length);
+
+        HKMailVo first = mails[0].voData, second = mails[1].voData;
+        UICamera.Tap(mails[0].m_getRewardCol.gameObject);
+        RunUntil(() => first.isGetReward);
+        // A taken mail goes to the end of the list.
+        Assert.Same(first, mails[1].voData);
+        Assert.Equal("已领取", mails[1].m_rewardLabel.text);
+        Assert.False(second.isGetReward);
+        UICamera.Tap(area.readAllBtn.gameObject);
+        RunUntil(() => second.isGetReward);
+        UICamera.Tap(area.clearBtn.gameObject);
+        RunUntil(() => HKChatDataManager.GetInstance().mailData.MailList.Count == 0);
+
+        Assert.Empty(area.GetComponentsInChildren<HKSingleEmailItem>());
+        lock (server.World)
+        {
+            Assert.Empty(me.Mail);
+            Assert.Equal(server.World.Data.Gold + 1500, me.Gold);
+        }
+    }
+}

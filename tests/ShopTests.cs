@@ -1,0 +1,149 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The shop against the server stand-in: the shop window lists the first page, an item is bought twice over in the
+/// buy tips, the gold is taken and the items come into the bag; a buy past the gold left is refused by the tips.
+/// </summary>
+public class ShopTests : IDisposable
+{
+    private readonly SocketServer server = new SocketServer(0, new World());
+
+    private readonly string oldRoot = Environment.GetEnvironmentVariable("HKDataRoot");
+
+    public ShopTests()
+    {
+        Environment.SetEnvironmentVariable("HKDataRoot", DataRoot());
+        EngineLoop.Reset();
+        HKMsgPressDefine.getInstance().init();
+        server.Start();
+    }
+
+    private static string DataRoot([CallerFilePath] string here = "")
+    {
+        return Path.Combine(Path.GetDirectoryName(here), "..", "UnityData");
+    }
+
+    public void Dispose()
+    {
+        HKNetManager.GetInstance().closeServer();
+        server.Stop();
+        HKEventSystem.getInstance().init();
+        EngineLoop.Reset();
+        Environment.SetEnvironmentVariable("HKDataRoot", oldRoot);
+    }
+
+    // The game's frames, with the server's replies dispatched, until the condition holds or 5 s pass.
+    private static void RunUntil(Func<bool> done)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!done() && clock.ElapsedMilliseconds < 5000)
+        {
+            HKNetManager.GetInstance().Update();
+            EngineLoop.RunFrame(0.02f);
+            Thread.Sleep(10);
+        }
+    }
+
+    // A role on the server, signed in and in the game, with what the game's data load does first.
+    private Role EnterGame()
+    {
+        Role me;
+        lock (server.World)
+        {
+            server.World.SignIn("a").Roles.Add(me = server.World.NewRole("甲", 100, 0));
+        }
+        new GameObject("HKUI Root(2D)").AddComponent<UIRoot>();
+        new GameObject("HKUIPool");
+        new GameObject("HKDialogUI Root(2D)");
+        new GameObject("HKUI Root_Front(2D)");
+        Assert.Equal(0, HKNetManager.GetInstance().ConnectServer("127.0.0.1", server.Port));
+        HKRequestManager.getInstance().reqLoginAccount("a", "secret");
+        RunUntil(() => HKAccountData.GetInstance().AccountName == "a");
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        HKSpriteManager.heroId = me.Id;
+        HKSpriteManager.GetInstance().HeroEnterMap(Vector3.zero);
+        HKRequestManager.getInstance().reqJoinGame(me.Id);
+        RunUntil(() => HKRoleItemManager.GetInstance().getItems().Count > 0);
+
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        return me;
+    }
+
+    [Fact]
+    public void TwoPotionsBoughtForGoldComeIntoTheBagAndTooLittleGoldIsRefused()
+    {
+        Role me = EnterGame();
+        HKShopWindow shop = HKUIManager.GetInstance().OpenWindow<HKShopWindow>(HKUIDefine.WindowType.ShopWindow);
+        RunUntil(() => shop.sourceList != null);
+        HKShopItem[] items = shop.grids[0].GetComponentsInChildren<HKShopItem>();
+        Assert.Equal(new[] { "小生命药水", "中生命药水" }, items.Select(i => i.m_LabelName.text));
+        HKSpriteData hero = HKSpriteManager.GetInstance().Hero.Data;
+        Assert.Equal(1000, (int)hero.gold);
+
+        UICamera.Tap(items[1].m_BtnBuy.gameObject);
+        HKShopBuyItemTips tips = HKUIManager.GetInstance().GetWindow<HKShopBuyItemTips>(HKUIDefine.WindowType.ShopBuyItemTips);
+        EngineLoop.RunFrame(0.02f);
+        UICamera.Tap(tips.m_BtnAdd.gameObject);
+        Assert.EndsWith("600", tips.m_LabelGoldPrice.text);
+        UICamera.Tap(tips.m_BtnBuy.gameObject);
+        RunUntil(() => (int)hero.gold == 400);
+        Assert.Equal(400, (int)hero.gold);
+        Assert.Equal(2, HKRoleItemManager.GetInstance().getCountByItemModelId(30002));
+
+        UICamera.Tap(items[1].m_BtnBuy.gameObject);
+        UICamera.Tap(tips.m_BtnAdd.gameObject);
+        UICamera.Tap(tips.m_BtnBuy.gameObject);
+        Assert.True(tips.IsOpen);
+        Assert.StartsWith("[ff0000]", tips.m_LabelGoldPrice.text);
+        lock (server.World)
+        {
+            Assert.Equal(400, me.Gold);
+            Assert.Equal(2, me.Bag.Where(i => i.Model == 30002).Sum(i => i.Count));
+        }
+    }
+
+    [Fact]
+    public void ARechargeCreditsNothingUntilThePaymentIsPaid()
+    {
+        Role me = EnterGame();
+        HKEventSystem.getInstance().broadcastEvent((int)HKEventSystem.HKEventID.OpenMenu, HKModuleDefine.moduleType.Recharge);
+        HKUIRechargeMenuWindow window = null;
+        RunUntil(() => (window = HKUIManager.GetInstance().GetWindow<HKUIRechargeMenuWindow>(HKUIDefine.WindowType.RechargeMenuWindow)) != null);
+        HKUIRechargeCard[] cards = window.CardRoot.GetComponentsInChildren<HKUIRechargeCard>();
+        Assert.Equal(new[] { "60钻石", "300钻石" }, cards.Select(c => c.NameUiLabel.text));
+        HKSpriteData hero = HKSpriteManager.GetInstance().Hero.Data;
+        int diamonds = hero.GetAllDiamond();
+        Assert.Equal(50, diamonds);
+
+        // The card goes to the payment service, and the recharge command is answered unpaid: nothing is credited.
+        UICamera.Tap(cards[0].gameObject);
+        HKRechargeManager.GetInstance().OnBuy("1");
+        var clock = Stopwatch.StartNew();
+        RunUntil(() => clock.ElapsedMilliseconds > 500);
+        Assert.Equal(diamonds, hero.GetAllDiamond());
+
+        ShopHandlers.Paid = true;
+        try
+        {
+            HKRechargeManager.GetInstance().OnBuy("1");
+            RunUntil(() => hero.GetAllDiamond() != diamonds);
+        }
+        finally
+        {
+            ShopHandlers.Paid = false;
+        }
+        Assert.Equal(diamonds + 60, hero.GetAllDiamond());
+    }
+}
