@@ -35,13 +35,12 @@ public class DataTests
             typeof(HKDefaultSceneResCheck).GetField("checkWindow", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(resCheck, window);
 
             HKSingletonMonoBehaviour<HKGameDataInit>.GetInstance().Init(null);
-            var loader = HKSingletonMonoBehaviour<HKLoadSceneManager>.GetInstance();
-            for (int i = 0; i < 300 && loader.nextSceneName != "HKScene_Login"; i++)
+            for (int i = 0; i < 300 && HKSingletonMonoBehaviour<HKLoadSceneManager>.GetInstance().nextSceneName != "HKScene_Login"; i++)
             {
                 EngineLoop.RunFrame(1f / 60f);
             }
 
-            Assert.Equal("HKScene_Login", loader.nextSceneName);
+            Assert.Equal("HKScene_Login", HKSingletonMonoBehaviour<HKLoadSceneManager>.GetInstance().nextSceneName);
             Assert.Equal(1f, window.progressbar.value);
             Assert.NotNull(HKSingletonMonoBehaviour<HKSceneInfoManager>.GetInstance().GetSceneInfoByName("HKScene_Login"));
         }
