@@ -68,7 +68,7 @@ public class C100901_AttackHurtBack
             else
             {
                 // A transformed hero that reaches 0 health without the dead flag is killed here,
-                // but only while it is in the None state.
+                // but only while it is in the Lv1 state.
                 HKHeroTurnedL hero = targetSprite as HKHeroTurnedL;
                 if (hero != null && handler.currentHP == 0 && hero.currentState == HKHeroTurnedL.MyState.Lv1)
                 {                 

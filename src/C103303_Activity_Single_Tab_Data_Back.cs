@@ -39,7 +39,6 @@ public class C103303_Activity_Single_Tab_Data_Back
             _data.dueDate = HKNetWorkMessageBack.ReadLong();
             _data.lastTime = Time.time;
             _data.Progress = HKNetWorkMessageBack.ReadLong();
-            // Only the byte value 1 means true.
             _data.isComplete = (HKNetWorkMessageBack.ReadByte() == 1);
             _data.SetLocalData();
             _dict[_data.id] = _data;

@@ -11,7 +11,6 @@ public class C103712_FriendsList_OnLine_State_Change_Back
         int player_id = HKNetWorkMessageBack.ReadInt();
         bool online = HKNetWorkMessageBack.ReadByte() == 1;
         HKFriendVo vo;
-        // Only friends already in the list are updated.
         if (HKSingletonMonoBehaviour<HKFriendsListDataManager>.GetInstance().friendsDict.TryGetValue(player_id, out vo))
         {
             vo.onLine = online;

@@ -161,12 +161,9 @@ public class HKContactsUI : MonoBehaviour
     /// </summary>
     private void ShowArea(HKContactsData _data)
     {
-        bool isMail = _data.channel == HKSocialDefine.ChatChannel.SysEmail && mailAreaUI != null;
+        bool isMail = _data.channel == HKSocialDefine.ChatChannel.SysEmail;
         chatAreaUI.gameObject.SetActive(!isMail);
-        if (mailAreaUI != null)
-        {
-            mailAreaUI.gameObject.SetActive(isMail);
-        }
+        mailAreaUI.gameObject.SetActive(isMail);
         if (isMail)
         {
             mailAreaUI.Refresh(_data);

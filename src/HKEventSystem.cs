@@ -111,6 +111,8 @@ public partial class HKEventSystem
         handlers[0x413] = RefreshMercenSpellPoint;
         handlers[HKEventCodeDefine.CODE_1001] = ShowItemTips;
         handlers[HKEventCodeDefine.CODE_1006] = CloseItemTips;
+        handlers[HKEventCodeDefine.CODE_1002] = ShowPropertyInfo;
+        handlers[HKEventCodeDefine.CODE_1003] = ClosePropertyInfo;
         handlers[1016] = OpenNpcDialogueWindow;
         handlers[1017] = closeNpcDialogueWindow;
         handlers[1019] = OnMenuBtnClick;
@@ -250,6 +252,18 @@ public partial class HKEventSystem
     private void CloseItemTips(object obj)
     {
         CloseTipTweenFinished();
+    }
+
+    //打开角色属性窗口
+    private void ShowPropertyInfo(object obj)
+    {
+        HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.PropertyInfoWindow);
+    }
+
+    //关闭角色属性窗口
+    private void ClosePropertyInfo(object obj)
+    {
+        HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.PropertyInfoWindow, true);
     }
 
     //打开背包(参数 HKPackDefine.Style 界面模式)

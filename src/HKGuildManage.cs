@@ -161,7 +161,7 @@ public class HKGuildManage
             {
                 HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().CloseTwoLevelWin(window);
             }
-            else
+            else if (HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().IsInGuildWin(window))
             {
                 HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().CloseFirstLevelWin(window);
             }

@@ -13,14 +13,14 @@ public class HKItemDataManager : HKSingletonMonoBehaviour<HKItemDataManager>
     public readonly Dictionary<int, HKItemDataBase> itemDatas = new Dictionary<int, HKItemDataBase>();
 
     /// <summary>
-    /// 货币类道具id, 与属性键相同
+    /// 货币类道具id: 金币、经验、钻石为道具表中的 102/103/104, 其余与属性键相同
     /// </summary>
     public enum ItemID
     {
         ITEM_Energe = HKSpritePropertyDefine.CURR_SP,                //体力
-        ITEM_Exp = HKSpritePropertyDefine.CURR_EXP,                  //经验
-        ITEM_Gold = HKSpritePropertyDefine.CURR_GOLD,                //金币
-        ITEM_Gem = HKSpritePropertyDefine.CURR_DIAMOND,              //钻石
+        ITEM_Exp = (int)HKTaskDefine.HKAwardItemType.Exp,            //经验
+        ITEM_Gold = (int)HKTaskDefine.HKAwardItemType.Gold,          //金币
+        ITEM_Gem = (int)HKTaskDefine.HKAwardItemType.Diamond,        //钻石
         ITEM_guanxun = HKSpritePropertyDefine.CURR_HONOR,            //功勋(荣誉)
         ITEM_jueweipoint = HKSpritePropertyDefine.CURR_TITLEINTEGRAL,//爵位积分
         ITEM_guildPoint = HKSpritePropertyDefine.GUILD_DONATION,     //公会币

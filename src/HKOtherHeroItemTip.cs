@@ -374,7 +374,7 @@ public class HKOtherHeroItemTip : HKUIWindowBase
 		currStreng_Level.text = string.Format("[7eadb8]Lv.[-][c7e8ef]{0}[-]", data.strengthenGrade);
 		
 		totalHeight += 56;
-		// Jewelry has no strengthen bonus block, so the section only takes its header height
+		// Fashion suits have no strengthen bonus block, so the section only takes its header height
 		// before the divider.
 		if (data.itemModel.kind == HKItemDefine.ItemKind.FashionSuit) {
 			growupAppendInfo.SetActive(false);
@@ -637,7 +637,7 @@ public class HKOtherHeroItemTip : HKUIWindowBase
 		
 		stoneAppendTitleLabel.transform.localPosition = new Vector3(stoneAppendTitleLabel.transform.localPosition.x, totalHeight * -1f, 0f);
 		totalHeight += 40f;
-		// Jewelry gets no gem bonus area: the 40 added for the title row is taken back, so the
+		// Fashion suits get no gem bonus area: the 40 added for the title row is taken back, so the
 		// divider sits right under the gem slots.
 		if (data.itemModel.kind == HKItemDefine.ItemKind.FashionSuit) {
 			totalHeight -= 40f;

@@ -1615,7 +1615,6 @@ public class HKResCheckManager : HKSingletonMonoBehaviour<HKResCheckManager>
                     disDecompressionPath = path.Substring(0, path.Length - 4);
 
                     DeCompressContent tempelDeCompressContent = new DeCompressContent();
-                    tempelDeCompressContent.mAsset = new HKAssetContentItem();
                     if (assetBundleCompressDataDic.TryGetValue(disDecompressionPath, out tempelDeCompressContent.mAsset))
                     {
                         HKDebug.Log("没有解压里面的assetbundle" + path + "外面的大小为" + tempelDeCompressContent.mAsset.downloadSize + "基本属性" + size);

@@ -30,8 +30,8 @@ public class HKRiftNetData : HKSingletonMonoBehaviour<HKRiftNetData> {
     public Vector3 lastAutoFightMovePostion;
     
     /// <summary>
-    /// True while the hero is on the defending side; it decides whether crystals show as Friend or
-    /// Neutral.
+    /// True while the hero is on the defending side; it decides whether crystals show as Friendly or
+    /// Neutrality.
     /// </summary>
     public bool isDefense = true;
 

@@ -341,7 +341,7 @@ public class HKUISelectRoleWindow : HKUIWindowBase
         List<HKItemDataBase> tempList = new List<HKItemDataBase>();
         List<HKItemDataL> itemlist = new List<HKItemDataL>();
         // Weapon, coat and wing items become fashion slots. Every item feeds the cloth change, and
-        // only EQUIPMENT-kind items feed the equipment effects.
+        // only Equip-kind items feed the equipment effects.
         if (roledatas[_index].items != null  )
         {
             List<HKItemDataL> items = new List<HKItemDataL>(roledatas[_index].items);

@@ -1,9 +1,4 @@
-using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
-using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -12,46 +7,8 @@ using Xunit;
 /// The bag against the server stand-in: the pushed items listed on the bag's other tab; part of a stack sold from its
 /// tips and the quantity window; a stack merged in the merge window; the stored items change with them.
 /// </summary>
-public class BagTests : IDisposable
+public class BagTests : TestGame
 {
-    private readonly SocketServer server = new SocketServer(0, new World());
-
-    private readonly string oldRoot = Environment.GetEnvironmentVariable("HKDataRoot");
-
-    public BagTests()
-    {
-        Environment.SetEnvironmentVariable("HKDataRoot", DataRoot());
-        EngineLoop.Reset();
-        HKMsgPressDefine.getInstance().init();
-        server.Start();
-    }
-
-    private static string DataRoot([CallerFilePath] string here = "")
-    {
-        return Path.Combine(Path.GetDirectoryName(here), "..", "UnityData");
-    }
-
-    public void Dispose()
-    {
-        HKNetManager.GetInstance().closeServer();
-        server.Stop();
-        HKEventSystem.getInstance().init();
-        EngineLoop.Reset();
-        Environment.SetEnvironmentVariable("HKDataRoot", oldRoot);
-    }
-
-    // The game's frames, with the server's replies dispatched, until the condition holds or 5 s pass.
-    private static void RunUntil(Func<bool> done)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < 5000)
-        {
-            HKNetManager.GetInstance().Update();
-            EngineLoop.RunFrame(0.02f);
-            Thread.Sleep(10);
-        }
-    }
-
     private static HKItemViewL Row(HKPackWindow bag, int model)
     {
         return bag.scrollContent.getItemList().Cast<HKItemViewL>().FirstOrDefault(v => v.data != null && v.data.itemModelId == model);
@@ -60,31 +17,17 @@ public class BagTests : IDisposable
     [Fact]
     public void ItemsAreSoldAndMergedFromTheBag()
     {
-        Role me;
-        lock (server.World)
-        {
-            server.World.SignIn("a").Roles.Add(me = server.World.NewRole("甲", 100, 0));
-        }
-        new GameObject("HKUI Root(2D)").AddComponent<UIRoot>();
-        new GameObject("HKUIPool");
-        new GameObject("HKDialogUI Root(2D)");
-        new GameObject("HKUI Root_Front(2D)");
+        Role me = NewRole();
         HKItemDataManager.GetInstance().LoadAllItemData(null);
         HKRoleItemManager items = HKRoleItemManager.GetInstance();
-
-        Assert.Equal(0, HKNetManager.GetInstance().ConnectServer("127.0.0.1", server.Port));
-        HKRequestManager.getInstance().reqLoginAccount("a", "secret");
-        RunUntil(() => HKAccountData.GetInstance().AccountName == "a");
-        HKSpriteManager.GetInstance().HeroEnterMap(Vector3.zero);
-        HKRequestManager.getInstance().reqJoinGame(me.Id);
-        RunUntil(() => items.getCountByItemModelId(31001) > 0);
+        JoinGame(me, () => items.getCountByItemModelId(31001) > 0);
 
         // What the equipment window sends when the hero's details open, over the city's roots.
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
         HKEventSystem.getInstance().broadcastEvent(1066, HKPackDefine.Style.Equip);
         HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
         UICamera.Tap(bag.otherTab);
-        Assert.Equal("[7eadb8]2[2fdcd6] / [-]100[-]", bag.soltLabel.text);
+        Assert.Equal("[7eadb8]4[2fdcd6] / [-]100[-]", bag.soltLabel.text);
 
         // Three of the five potions sold: tips, sell, the quantity window down to 3, confirm.
         UICamera.Tap(Row(bag, 30001).gameObject);
@@ -108,7 +51,7 @@ public class BagTests : IDisposable
         Assert.Equal("2", Row(bag, 31001).num.text);
         lock (server.World)
         {
-            Assert.Equal(new[] { (30001, 2), (31001, 2), (31002, 2) }, me.Bag.Select(i => (i.Model, i.Count)).OrderBy(i => i.Model));
+            Assert.Equal(new[] { (30001, 2), (31001, 2), (31002, 2) }, me.Bag.Where(i => i.Model >= 30000).Select(i => (i.Model, i.Count)).OrderBy(i => i.Model));
             Assert.Equal(server.World.Data.Gold + 300, me.Gold);
         }
     }

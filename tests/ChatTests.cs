@@ -1,10 +1,5 @@
-using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Net.Sockets;
-using System.Runtime.CompilerServices;
-using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -13,60 +8,23 @@ using Xunit;
 /// Chat and mail against the server stand-in, in the chat window: a world message goes out and comes back with another
 /// client's; the mail channel's attachments are taken, one and then all, and the read mail cleared.
 /// </summary>
-public class ChatTests : IDisposable
+public class ChatTests : TestGame
 {
-    private readonly SocketServer server = new SocketServer(0, new World());
-
-    private readonly string oldRoot = Environment.GetEnvironmentVariable("HKDataRoot");
-
     public ChatTests()
     {
-        Environment.SetEnvironmentVariable("HKDataRoot", DataRoot());
-        EngineLoop.Reset();
-        HKMsgPressDefine.getInstance().init();
         HKChatDataManager.GetInstance().ClearData();
-        server.Start();
     }
 
-    private static string DataRoot([CallerFilePath] string here = "")
+    public override void Dispose()
     {
-        return Path.Combine(Path.GetDirectoryName(here), "..", "UnityData");
-    }
-
-    public void Dispose()
-    {
-        HKNetManager.GetInstance().closeServer();
-        server.Stop();
         HKChatDataManager.GetInstance().ClearData();
-        HKEventSystem.getInstance().init();
-        EngineLoop.Reset();
-        Environment.SetEnvironmentVariable("HKDataRoot", oldRoot);
-    }
-
-    private static void RunUntil(Func<bool> done)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < 5000)
-        {
-            HKNetManager.GetInstance().Update();
-            EngineLoop.RunFrame(0.02f);
-            Thread.Sleep(10);
-        }
+        base.Dispose();
     }
 
     // Logs the role in as the login path does and opens the chat window, as the city's chat button does.
     private HKChatWindow EnterAndOpenChat(Role me)
     {
-        new GameObject("HKUI Root(2D)").AddComponent<UIRoot>();
-        new GameObject("HKUIPool");
-        new GameObject("HKDialogUI Root(2D)");
-        new GameObject("HKUI Root_Front(2D)");
-        Assert.Equal(0, HKNetManager.GetInstance().ConnectServer("127.0.0.1", server.Port));
-        HKRequestManager.getInstance().reqLoginAccount("a", "secret");
-        RunUntil(() => HKAccountData.GetInstance().AccountName == "a");
-        HKSpriteManager.GetInstance().HeroEnterMap(Vector3.zero);
-        HKRequestManager.getInstance().reqJoinGame(me.Id);
-        RunUntil(() => HKChatDataManager.GetInstance().mailData.MailList.Count == me.Mail.Count);
+        JoinGame(me, () => HKChatDataManager.GetInstance().mailData.MailList.Count == me.Mail.Count);
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
         return HKUIManager.GetInstance().OpenWindow<HKChatWindow>(HKUIDefine.WindowType.ChatWindow);
     }
@@ -81,11 +39,9 @@ public class ChatTests : IDisposable
     [Fact]
     public void AWorldMessageComesBackWithAnotherClientsAndAnEmptyOneIsNotSent()
     {
-        Role me, other;
+        Role me = NewRole(), other = NewRole("b", "乙", 0);
         lock (server.World)
         {
-            server.World.SignIn("a").Roles.Add(me = server.World.NewRole("甲", 100, 0));
-            server.World.SignIn("b").Roles.Add(other = server.World.NewRole("乙", 0, 0));
             me.Level = HKGameParam.world_chat_level_limit;
         }
         HKChatAreaUI area = EnterAndOpenChat(me).contactsUI.chatAreaUI;
@@ -113,10 +69,9 @@ public class ChatTests : IDisposable
     [Fact]
     public void MailAttachmentsAreTakenOneThenAllAndTheReadMailCleared()
     {
-        Role me;
+        Role me = NewRole();
         lock (server.World)
         {
-            server.World.SignIn("a").Roles.Add(me = server.World.NewRole("甲", 100, 0));
             me.Mail.Add(new Mail { Id = 99, Time = World.Now, Title = "补偿", Content = "维护补偿", Gold = 500 });
         }
         // The item table the data loading reads at the start: the taken attachments are shown as its items.

@@ -21,6 +21,9 @@ public class DataTests
         string before = System.Environment.GetEnvironmentVariable("HKDataRoot");
         System.Environment.SetEnvironmentVariable("HKDataRoot", DataRoot());
         Resources.UnloadUnusedAssets();
+        EngineLoop.Reset();
+        // Filled once a run by the loaders, which other tests may have run already.
+        HKSpritePropertyDefine.PropertyType.Clear();
         try
         {
             // The first level, with its resource check (kept still: only the callback is used) and the

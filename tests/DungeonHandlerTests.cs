@@ -1,12 +1,10 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
-using System.Threading;
-using HKNetCore;
 using Xunit;
+using static NetTests;
+using static TestGame;
 
 /// <summary>
 /// The mercenary dungeon's replies: a server on 127.0.0.1 sends them in the wire format and their handlers fill HKDungeonNetData.
@@ -18,10 +16,7 @@ public class DungeonHandlerTests : IDisposable
 
     public DungeonHandlerTests()
     {
-        HKMsgPressDefine.getInstance().init();
-        listener.Start();
-        Assert.Equal(0, HKNetManager.GetInstance().ConnectServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
-        server = listener.AcceptSocket();
+        server = Connect(listener);
     }
 
     public void Dispose()
@@ -32,55 +27,13 @@ public class DungeonHandlerTests : IDisposable
         HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().ClearData();
     }
 
-    // The small helpers of NetTests: one packet (u32 body length, type 0, i32 id, fields), big-endian.
-    private void Reply(int cmd, Action<BinaryWriter> fields)
-    {
-        var body = new MemoryStream();
-        var w = new BinaryWriter(body);
-        Int(w, cmd);
-        fields(w);
-        var packet = new MemoryStream();
-        var p = new BinaryWriter(packet);
-        Int(p, (int)body.Length);
-        p.Write((byte)0);
-        p.Write(body.ToArray());
-        server.Send(packet.ToArray());
-    }
-
-    private static void Int(BinaryWriter w, int v)
-    {
-        w.Write(new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v });
-    }
-
-    private static void Short(BinaryWriter w, int v)
-    {
-        w.Write(new[] { (byte)(v >> 8), (byte)v });
-    }
-
-    private static void Str(BinaryWriter w, string s)
-    {
-        byte[] b = Encoding.UTF8.GetBytes(s);
-        Short(w, b.Length);
-        w.Write(b);
-    }
-
-    private static void PumpUntil(Func<bool> done)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < 5000)
-        {
-            HKNetManager.GetInstance().Update();
-            Thread.Sleep(10);
-        }
-    }
-
     [Fact]
     public void TrapDataAndScoreListFillTheDungeonData()
     {
         HKDungeonNetData netData = HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance();
         netData.ClearData();
 
-        Reply(-101224, w =>
+        Reply(server, -101224, w =>
         {
             w.Write((byte)1);
             Int(w, 501);            // trap id
@@ -90,7 +43,7 @@ public class DungeonHandlerTests : IDisposable
             Short(w, 6);
             Int(w, 1200);           // gold
         });
-        Reply(-101244, w =>
+        Reply(server, -101244, w =>
         {
             Int(w, 35);             // own score
             Short(w, 2);

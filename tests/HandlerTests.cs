@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
-using System.Threading;
-using HKNetCore;
 using Xunit;
 
 /// <summary>
@@ -21,22 +17,13 @@ public class HandlerTests : IDisposable
 
     public HandlerTests()
     {
-        HKMsgPressDefine.getInstance().init();
-        listener.Start();
-        Assert.Equal(0, HKNetManager.GetInstance().ConnectServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
-        server = listener.AcceptSocket();
+        server = NetTests.Connect(listener);
     }
 
     // The server hangs up and the session's threads end before the next test connects, as in NetTests.
     public void Dispose()
     {
-        server.Shutdown(SocketShutdown.Both);
-        server.Close();
-        listener.Stop();
-        var session = (HKSession)typeof(HKNetManager).GetField("session", BindingFlags.NonPublic | BindingFlags.Instance)
-            .GetValue(HKNetManager.GetInstance());
-        Assert.True(session.receiverThread.Join(5000));
-        Assert.True(session.senderThread.Join(5000));
+        NetTests.HangUp(server, listener);
     }
 
     // Big-endian fields, as the client reads them.
@@ -53,18 +40,8 @@ public class HandlerTests : IDisposable
 
     private void Reply(int cmd, Body fields, Func<bool> done)
     {
-        byte[] body = new Body().I(cmd).Bytes.ToArray();
-        byte[] rest = fields.Bytes.ToArray();
-        var packet = new Body().I(body.Length + rest.Length).B(0);
-        packet.Bytes.Write(body, 0, body.Length);
-        packet.Bytes.Write(rest, 0, rest.Length);
-        server.Send(packet.Bytes.ToArray());
-        var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < 5000)
-        {
-            HKNetManager.GetInstance().Update();
-            Thread.Sleep(10);
-        }
+        NetTests.Reply(server, cmd, w => w.Write(fields.Bytes.ToArray()));
+        TestGame.PumpUntil(done);
     }
 
     [Fact]

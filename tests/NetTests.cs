@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -8,6 +7,7 @@ using System.Text;
 using System.Threading;
 using HKNetCore;
 using Xunit;
+using static TestGame;
 
 // The tests share the game's singletons and static tables, so none of them runs beside another.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,16 +23,28 @@ public class NetTests : IDisposable
 
     public NetTests()
     {
-        HKMsgPressDefine.getInstance().init();
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        Assert.Equal(0, HKNetManager.GetInstance().ConnectServer("127.0.0.1", port));
-        server = listener.AcceptSocket();
+        server = Connect(listener);
         server.ReceiveTimeout = 5000;
     }
 
     // The server hangs up and the session closes itself from its receiver thread, as when a server drops a client.
     public void Dispose()
+    {
+        HangUp(server, listener);
+        Assert.True(Session().Closed);
+    }
+
+    // A server on 127.0.0.1 that HKNetManager connects to.
+    internal static Socket Connect(TcpListener listener)
+    {
+        HKMsgPressDefine.getInstance().init();
+        listener.Start();
+        Assert.Equal(0, HKNetManager.GetInstance().ConnectServer("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+        return listener.AcceptSocket();
+    }
+
+    // The server hangs up, and the session's threads end before the next test connects.
+    internal static void HangUp(Socket server, TcpListener listener)
     {
         server.Shutdown(SocketShutdown.Both);
         server.Close();
@@ -40,16 +52,16 @@ public class NetTests : IDisposable
         var session = Session();
         Assert.True(session.receiverThread.Join(5000));
         Assert.True(session.senderThread.Join(5000));
-        Assert.True(session.Closed);
     }
 
-    private static HKSession Session()
+    internal static HKSession Session()
     {
         return (HKSession)typeof(HKNetManager).GetField("session", BindingFlags.NonPublic | BindingFlags.Instance)
             .GetValue(HKNetManager.GetInstance());
     }
 
-    private void Reply(int cmd, Action<BinaryWriter> fields)
+    // One packet from the server: u32 body length, type 0, i32 id, fields; big-endian.
+    internal static void Reply(Socket server, int cmd, Action<BinaryWriter> fields)
     {
         var body = new MemoryStream();
         var w = new BinaryWriter(body);
@@ -63,27 +75,21 @@ public class NetTests : IDisposable
         server.Send(packet.ToArray());
     }
 
-    private static void Int(BinaryWriter w, int v)
+    internal static void Int(BinaryWriter w, int v)
     {
         w.Write(new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v });
     }
 
-    private static void Str(BinaryWriter w, string s)
+    internal static void Short(BinaryWriter w, int v)
     {
-        byte[] b = Encoding.UTF8.GetBytes(s);
-        w.Write(new[] { (byte)(b.Length >> 8), (byte)b.Length });
-        w.Write(b);
+        w.Write(new[] { (byte)(v >> 8), (byte)v });
     }
 
-    // What the game does each frame (HKApplicationEvent.Update), until the condition holds or 5 s pass.
-    private static void PumpUntil(Func<bool> done)
+    internal static void Str(BinaryWriter w, string s)
     {
-        var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < 5000)
-        {
-            HKNetManager.GetInstance().Update();
-            Thread.Sleep(10);
-        }
+        byte[] b = Encoding.UTF8.GetBytes(s);
+        Short(w, b.Length);
+        w.Write(b);
     }
 
     private byte[] ReadFully(int count)
@@ -104,7 +110,7 @@ public class NetTests : IDisposable
         HKUIInnerAdWndow.data = null;
         HKSingletonMonoBehaviour<HKActivityDataManager>.GetInstance().innerAD_isOpen = false;
 
-        Reply(-103901, w =>
+        Reply(server, -103901, w =>
         {
             Str(w, "限时活动");
             Str(w, "bg_01");
@@ -133,9 +139,9 @@ public class NetTests : IDisposable
     {
         HKUIInnerAdWndow.data = null;
 
-        Reply(-777777, w => Int(w, 5));        // no handler registered
-        Reply(-103901, w => Str(w, "cut"));    // handler reads past the end of its message
-        Reply(-103901, w =>
+        Reply(server, -777777, w => Int(w, 5));        // no handler registered
+        Reply(server, -103901, w => Str(w, "cut"));    // handler reads past the end of its message
+        Reply(server, -103901, w =>
         {
             Str(w, "ok");
             Str(w, "");

@@ -1,64 +1,16 @@
-using System;
-using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Threading;
-using GameServer;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The login against the server stand-in (stubs/GameServer), started here on a free port: the client's requests go out
 /// through HKRequestManager and HKNetManager, and its handlers read the replies.
 /// </summary>
-public class ServerTests : IDisposable
+public class ServerTests : TestGame
 {
-    private readonly SocketServer server = new SocketServer(0, new World());
-
-    private readonly string oldRoot = Environment.GetEnvironmentVariable("HKDataRoot");
-
-    // The client reads its version table and the waiting window's view from the game's data folder.
-    public ServerTests()
-    {
-        Environment.SetEnvironmentVariable("HKDataRoot", DataRoot());
-        EngineLoop.Reset();
-        HKMsgPressDefine.getInstance().init();
-        server.Start();
-    }
-
-    private static string DataRoot([CallerFilePath] string here = "")
-    {
-        return Path.Combine(Path.GetDirectoryName(here), "..", "UnityData");
-    }
-
-    public void Dispose()
-    {
-        HKNetManager.GetInstance().closeServer();
-        server.Stop();
-        HKEventSystem.getInstance().init();
-        EngineLoop.Reset();
-        Environment.SetEnvironmentVariable("HKDataRoot", oldRoot);
-    }
-
-    // What the game does each frame (HKApplicationEvent.Update), until the condition holds or 5 s pass.
-    private static void PumpUntil(Func<bool> done)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < 5000)
-        {
-            HKNetManager.GetInstance().Update();
-            Thread.Sleep(10);
-        }
-    }
-
     [Fact]
     public void ARoleCreatedAfterLoginComesBackInTheRoleList()
     {
         // The role list and the created role, as the client's handlers broadcast them (in place of the login windows).
-        var handlers = (Dictionary<int, Action<object>>)typeof(HKEventSystem).GetField("handlers", BindingFlags.NonPublic | BindingFlags.Instance)
-            .GetValue(HKEventSystem.getInstance());
+        var handlers = EventHandlers();
         HKHeroData[] list = null;
         HKHeroData created = null;
         handlers[(int)HkEvents.ReceiveRoleList] = roles => list = (HKHeroData[])roles;

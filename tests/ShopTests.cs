@@ -1,9 +1,5 @@
-using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
-using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -12,70 +8,19 @@ using Xunit;
 /// The shop against the server stand-in: the shop window lists the first page, an item is bought twice over in the
 /// buy tips, the gold is taken and the items come into the bag; a buy past the gold left is refused by the tips.
 /// </summary>
-public class ShopTests : IDisposable
+public class ShopTests : TestGame
 {
-    private readonly SocketServer server = new SocketServer(0, new World());
-
-    private readonly string oldRoot = Environment.GetEnvironmentVariable("HKDataRoot");
-
-    public ShopTests()
-    {
-        Environment.SetEnvironmentVariable("HKDataRoot", DataRoot());
-        EngineLoop.Reset();
-        HKMsgPressDefine.getInstance().init();
-        server.Start();
-    }
-
-    private static string DataRoot([CallerFilePath] string here = "")
-    {
-        return Path.Combine(Path.GetDirectoryName(here), "..", "UnityData");
-    }
-
-    public void Dispose()
-    {
-        HKNetManager.GetInstance().closeServer();
-        server.Stop();
-        HKEventSystem.getInstance().init();
-        EngineLoop.Reset();
-        Environment.SetEnvironmentVariable("HKDataRoot", oldRoot);
-    }
-
-    // The game's frames, with the server's replies dispatched, until the condition holds or 5 s pass.
-    private static void RunUntil(Func<bool> done)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < 5000)
-        {
-            HKNetManager.GetInstance().Update();
-            EngineLoop.RunFrame(0.02f);
-            Thread.Sleep(10);
-        }
-    }
-
     // A role on the server, signed in and in the game, with what the game's data load does first.
     private Role EnterGame()
     {
-        Role me;
-        lock (server.World)
-        {
-            server.World.SignIn("a").Roles.Add(me = server.World.NewRole("甲", 100, 0));
-        }
-        new GameObject("HKUI Root(2D)").AddComponent<UIRoot>();
-        new GameObject("HKUIPool");
-        new GameObject("HKDialogUI Root(2D)");
-        new GameObject("HKUI Root_Front(2D)");
-        Assert.Equal(0, HKNetManager.GetInstance().ConnectServer("127.0.0.1", server.Port));
-        HKRequestManager.getInstance().reqLoginAccount("a", "secret");
-        RunUntil(() => HKAccountData.GetInstance().AccountName == "a");
+        Role me = NewRole();
         HKItemDataManager.GetInstance().LoadAllItemData(null);
         if (HKSpritePropertyDefine.PropertyType.Count == 0)
         {
             HKSpritePropertyDefine.InitProperty(null);
         }
         HKSpriteManager.heroId = me.Id;
-        HKSpriteManager.GetInstance().HeroEnterMap(Vector3.zero);
-        HKRequestManager.getInstance().reqJoinGame(me.Id);
-        RunUntil(() => HKRoleItemManager.GetInstance().getItems().Count > 0);
+        JoinGame(me, () => HKRoleItemManager.GetInstance().getItems().Count > 0);
 
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
         return me;

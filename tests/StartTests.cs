@@ -1,9 +1,6 @@
-using System;
-using System.IO;
-using System.Net;
-using System.Net.Http;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
 /// The start as the example drives it: its level table fills the first level, whose HKDefaultSceneResCheck opens
@@ -14,17 +11,8 @@ public class StartTests
     [Fact]
     public void TheFirstLevelOpensTheResourceCheckWindow()
     {
-        string repo = Path.GetDirectoryName(typeof(StartTests).Assembly.Location);
-        while (!File.Exists(Path.Combine(repo, "HKGame.sln")))
-        {
-            repo = Path.GetDirectoryName(repo);
-        }
-        string oldRoot = Environment.GetEnvironmentVariable("HKDataRoot");
-        IWebProxy oldProxy = HttpClient.DefaultProxy;
-        Environment.SetEnvironmentVariable("HKDataRoot", Path.Combine(repo, "UnityData"));
         // The check's requests go to a closed local port: they fail at once, and the check asks to retry.
-        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:9");
-        try
+        Offline(() =>
         {
             Levels.Start();
             for (int i = 0; i < 300 && UnityEngine.Object.FindObjectOfType(typeof(HKCommonDialogWindow)) == null; i++)
@@ -38,13 +26,6 @@ public class StartTests
             Assert.True(window.IsOpen);
             Assert.True(window.lable.gameObject.activeInHierarchy);
             Assert.NotEqual("", window.lable.text);
-        }
-        finally
-        {
-            EngineLoop.Reset();
-            EngineLoop.levelLoaded = null;
-            HttpClient.DefaultProxy = oldProxy;
-            Environment.SetEnvironmentVariable("HKDataRoot", oldRoot);
-        }
+        });
     }
 }

@@ -1,10 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -14,43 +8,12 @@ using Xunit;
 /// HKRequestManager, HKTaskManager follows the server's answers, and the next task, a level task, is refused
 /// below its level.
 /// </summary>
-public class TaskTests : IDisposable
+public class TaskTests : TestGame
 {
-    private readonly SocketServer server = new SocketServer(0, new World());
-
-    private readonly string oldRoot = Environment.GetEnvironmentVariable("HKDataRoot");
-
-    public TaskTests()
+    public override void Dispose()
     {
-        Environment.SetEnvironmentVariable("HKDataRoot", DataRoot());
-        EngineLoop.Reset();
-        HKMsgPressDefine.getInstance().init();
-        server.Start();
-    }
-
-    private static string DataRoot([CallerFilePath] string here = "")
-    {
-        return Path.Combine(Path.GetDirectoryName(here), "..", "UnityData");
-    }
-
-    public void Dispose()
-    {
-        HKNetManager.GetInstance().closeServer();
-        server.Stop();
         HKTaskManager.GetInstance().ClearData();
-        HKEventSystem.getInstance().init();
-        EngineLoop.Reset();
-        Environment.SetEnvironmentVariable("HKDataRoot", oldRoot);
-    }
-
-    private static void PumpUntil(Func<bool> done, int ms = 5000)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < ms)
-        {
-            HKNetManager.GetInstance().Update();
-            Thread.Sleep(10);
-        }
+        base.Dispose();
     }
 
     private static HKTaskDefine.HKTaskState? State(int id)
@@ -62,8 +25,7 @@ public class TaskTests : IDisposable
     [Fact]
     public void APushedTaskIsAcceptedDoneAndHandedInForTheNext()
     {
-        var handlers = (Dictionary<int, Action<object>>)typeof(HKEventSystem).GetField("handlers", BindingFlags.NonPublic | BindingFlags.Instance)
-            .GetValue(HKEventSystem.getInstance());
+        var handlers = EventHandlers();
         HKHeroData created = null;
         handlers[(int)HkEvents.ReceiveRoleList] = roles => { };
         handlers[(int)HkEvents.CreatRoleSucess] = role => created = (HKHeroData)role;

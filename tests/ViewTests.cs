@@ -1,9 +1,7 @@
 using System;
-using System.IO;
-using System.Net;
-using System.Net.Http;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
 /// The views: HKUIManager opens the login root and its default window from their prefab files and the window
@@ -14,23 +12,11 @@ public class ViewTests
     [Fact]
     public void TheLoginWindowOpensFromItsViewAndChoosesAServer()
     {
-        string repo = Path.GetDirectoryName(typeof(ViewTests).Assembly.Location);
-        while (!File.Exists(Path.Combine(repo, "HKGame.sln")))
-        {
-            repo = Path.GetDirectoryName(repo);
-        }
-        string oldRoot = Environment.GetEnvironmentVariable("HKDataRoot");
-        IWebProxy oldProxy = HttpClient.DefaultProxy;
-        Environment.SetEnvironmentVariable("HKDataRoot", Path.Combine(repo, "UnityData"));
         // The server-list and notice requests go to a closed local port and fail at once: the window falls back
         // to the lists it ships with, as with no network.
-        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:9");
-        try
+        Offline(() =>
         {
-            new GameObject("HKUI Root(2D)").AddComponent<UIRoot>();
-            new GameObject("HKUIPool");
-            new GameObject("HKDialogUI Root(2D)");
-            new GameObject("HKUI Root_Front(2D)");
+            MakeRoots();
 
             HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.NoGameUI);
             HKUILoginWindow login = HKUIManager.GetInstance().GetWindow<HKUILoginWindow>(HKUIDefine.WindowType.Login);
@@ -52,12 +38,6 @@ public class ViewTests
             UIEventListener.Get(item.gameObject).onClick(item.gameObject);
             Assert.False(login.selectServerWindow.activeSelf);
             Assert.Equal(item.currServerInfo.name, login.LastSelectServerName.text);
-        }
-        finally
-        {
-            EngineLoop.Reset();
-            HttpClient.DefaultProxy = oldProxy;
-            Environment.SetEnvironmentVariable("HKDataRoot", oldRoot);
-        }
+        });
     }
 }

@@ -60,12 +60,19 @@ namespace GameServer
                 Take(s, stack, taken);
                 need -= taken;
             }
-            bool stacked = s.Role.Bag.Any(i => i.Model == into && i.Count + times <= 99);
-            Item made = s.World.AddToBag(s.Role, into, times);
-            s.Send(stacked ? new Out(-100505).Short(made.Position).Short(made.Count)
-                : new Out(-100508).Int(made.Id).Int(made.Model).Short(made.Position).Short(made.Count).Byte(0).Str(""));
+            Give(s, into, times);
             Size(s);
             s.Send(new Out(-100517).Int(into).Int(times));
+        }
+
+        // Into the bag (World.AddToBag), the client told by -100505 (s position, s count) onto a stack, else by -100508
+        // (i id, i model, s position, s count, b strengthen, str stones).
+        public static void Give(Session s, int model, int count)
+        {
+            int items = s.Role.Items.Count;
+            Item item = s.World.AddToBag(s.Role, model, count);
+            s.Send(s.Role.Items.Count == items ? new Out(-100505).Short(item.Position).Short(item.Count)
+                : new Out(-100508).Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(0).Str(""));
         }
 
         private static Item Find(Session s, int position)

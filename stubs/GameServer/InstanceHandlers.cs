@@ -24,6 +24,19 @@ namespace GameServer
             handlers[101105] = BackToCity;
         }
 
+        // -101103 at login and after a win: s n x (s id, b passed, b show state, b grade, b entries, b quick clears); every
+        // instance the stand-in knows is open, with the best grade the role won in it.
+        public static void Start(Session s)
+        {
+            var o = new Out(-101103).Short(Instances.Count);
+            foreach (int id in Instances.Keys)
+            {
+                s.Role.Grades.TryGetValue(id, out int grade);
+                o.Short(id).Byte(grade > 0 ? 1 : 0).Byte(0).Byte(grade).Byte(0).Byte(0);
+            }
+            s.Send(o);
+        }
+
         // 101101: s instanceId, s configId -> s mapId, s stageId, str scene, 5 empty drop groups; an unknown instance gets
         // an empty scene name, which the client refuses.
         private static void Enter(Session s, In r)
@@ -72,9 +85,15 @@ namespace GameServer
                 exp = known.exp;
                 s.Role.Gold += coin;
                 s.Role.Exp += exp;
+                s.Role.Grades.TryGetValue(s.Role.Instance, out int best);
+                s.Role.Grades[s.Role.Instance] = Math.Max(best, grade);
             }
             s.Send(new Out(-101102).Short(s.Role.Instance).Byte(grade).Byte(1).Int(coin).Int(exp).Int(StarTime)
                 .Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0));
+            if (grade > 0)
+            {
+                Start(s);
+            }
         }
 
         // 101105: f x, y, z, i window -> -100005 into the city where the role was (error code 0: the heartbeat runs already).

@@ -114,10 +114,10 @@ namespace GameServer
             }
             s.Send(mail);
             s.Send(ShopHandlers.Money(role));
-            // b month, b days in it, b today, b n × s signed id, b n × s reward id: nothing signed yet
-            DateTime now = DateTime.Now;
-            s.Send(new Out(-102401).Byte(now.Month).Byte(DateTime.DaysInMonth(now.Year, now.Month)).Byte(now.Day).Byte(0).Byte(0));
+            s.Send(SignHandlers.Data(role));
+            RankHandlers.Titles(s);
             FriendHandlers.Start(s);
+            InstanceHandlers.Start(s);
             if (!reconnect)
             {
                 s.Send(new Out(-100005).Byte(1).Int(1).Float(role.Position[0]).Float(role.Position[1]).Float(role.Position[2]).Int(0));

@@ -2,7 +2,6 @@
 // and the answer comes back as a tip.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace GameServer
 {
@@ -25,22 +24,18 @@ namespace GameServer
         private static void GiftCode(Session s, In r)
         {
             string code = r.Str().ToUpperInvariant();
-            Role role = s.Role;
             string text;
             if (!Codes.TryGetValue(code, out int[] gift))
             {
                 text = "兑换码无效";
             }
-            else if (!role.UsedCodes.Add(code))
+            else if (!s.Role.UsedCodes.Add(code))
             {
                 text = "兑换码已使用";
             }
             else
             {
-                bool stacked = role.Bag.Any(i => i.Model == gift[0] && i.Count + gift[1] <= 99);
-                Item item = s.World.AddToBag(role, gift[0], gift[1]);
-                s.Send(stacked ? new Out(-100505).Short(item.Position).Short(item.Count)
-                    : new Out(-100508).Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(0).Str(""));
+                BagHandlers.Give(s, gift[0], gift[1]);
                 text = "兑换成功：小生命药水 ×" + gift[1];
             }
             s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str(text));

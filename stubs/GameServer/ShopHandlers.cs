@@ -74,10 +74,7 @@ namespace GameServer
                 role.Gold -= price;
             }
             role.ShopBought[id] = role.ShopBought.GetValueOrDefault(id) + count;
-            bool stacked = role.Bag.Any(i => i.Model == goods[1] && i.Count + count <= 99);
-            Item item = s.World.AddToBag(role, goods[1], count);
-            s.Send(stacked ? new Out(-100505).Short(item.Position).Short(item.Count)
-                : new Out(-100508).Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(0).Str(""));
+            BagHandlers.Give(s, goods[1], count);
             s.Send(Money(role));
             s.Send(new Out(-101802).Byte(1).Int(id).Byte(page).Int(goods[4] == 0 ? 0 : Left(role, goods)));
         }

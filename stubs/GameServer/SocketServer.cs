@@ -30,6 +30,9 @@ namespace GameServer
             InstanceHandlers.Register(Handlers);
             SettingHandlers.Register(Handlers);
             SignHandlers.Register(Handlers);
+            RankHandlers.Register(Handlers);
+            GuildHandlers.Register(Handlers);
+            EquipHandlers.Register(Handlers);
         }
 
         public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;

@@ -13,6 +13,7 @@ namespace GameServer
         public readonly Data Data;
         public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>();
         public readonly List<Session> Sessions = new List<Session>();
+        public readonly List<Guild> Guilds = new List<Guild>();
         private int nextAccount = 1, nextRole = 10001, nextItem = 1, nextMail = 1;
 
         public World()
@@ -31,7 +32,7 @@ namespace GameServer
             Account account;
             if (!Accounts.TryGetValue(name, out account))
             {
-                Accounts[name] = account = new Account { Id = (nextAccount++).ToString(), Name = name };
+                Accounts[name] = account = new Account { Id = (nextAccount++).ToString() };
             }
             return account;
         }
@@ -43,7 +44,8 @@ namespace GameServer
             {
                 Id = nextRole++, Name = name, Occupation = occupation, Icon = icon, Level = start.Level, Stats = start,
                 CreateTime = Now, Position = (float[])Data.StartPosition.Clone(), Gold = Data.Gold, Diamond = Data.Diamond,
-                Skills = start.Skills.Select(s => (int[])s.Clone()).ToList(), Tasks = Data.Tasks.Select(t => (int[])t.Clone()).ToList()
+                Skills = start.Skills.Select(s => (int[])s.Clone()).ToList(), Tasks = Data.Tasks.Select(t => (int[])t.Clone()).ToList(),
+                Titles = new List<int>(Data.Titles)
             };
             foreach (int[] body in start.Body)
             {
@@ -80,7 +82,7 @@ namespace GameServer
 
     public class Account
     {
-        public string Id, Name;
+        public string Id;
         public int LastRoleId;
         public List<Role> Roles = new List<Role>();
     }
@@ -103,11 +105,16 @@ namespace GameServer
         public HashSet<string> UsedCodes = new HashSet<string>();
         // The sign ids it has claimed.
         public List<int> Signed = new List<int>();
+        // The title ids it holds, the one whose stats it takes and the one shown over its head (0 none).
+        public List<int> Titles;
+        public int Title, ShownTitle;
         // Friends: the friends' ids, who asked to be its friend, whom it blocks; when it last went off line.
         public List<int> Friends = new List<int>(), FriendRequests = new List<int>(), Forbidden = new List<int>();
         public long LastSeen;
         // The instance (map id) it is in, 0 in the city.
         public short Instance;
+        // The best grade (stars) won in each instance it has passed.
+        public Dictionary<int, int> Grades = new Dictionary<int, int>();
 
         // Positions 1-11 are worn, 12 on are the bag.
         public IEnumerable<Item> Body => Items.Where(i => i.Position <= 11);
@@ -115,6 +122,15 @@ namespace GameServer
         public string Avatar => string.Join(",", Body.Select(i => i.Model));
         public string Strengthen => string.Join(",", Body.Select(i => i.Strengthen));
         public string Stones => string.Join(",", Body.Select(i => ""));
+    }
+
+    /// <summary>A guild: its members' places (0 leader .. 5 member) and who applied when (ms since 1970).</summary>
+    public class Guild
+    {
+        public int Id, Icon, Grade = 1, Exp, MaxMembers = 30;
+        public string Name, Notice = "";
+        public Dictionary<int, int> Places = new Dictionary<int, int>();
+        public Dictionary<int, long> Applicants = new Dictionary<int, long>();
     }
 
     public class Item
@@ -139,6 +155,7 @@ namespace GameServer
         public int BagSize, NameTaken, NameEmpty, NoSuchRole, Gold, Diamond;
         public Dictionary<string, Occupation> Occupations;
         public List<int[]> Tasks;
+        public int[] Titles;
         public List<Mail> Mail;
         public Dictionary<string, string> GameParams;
     }

@@ -5,7 +5,7 @@ using UnityEngine;
 public class UILabel : UIWidget
 {
     public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
-    public enum Effect { None, Shadow, Outline }
+    public enum Effect { Outline }
 
     static readonly Regex Markup = new Regex(@"\[(?:[0-9a-fA-F]{6}(?:[0-9a-fA-F]{2})?|-|/?[bisuc]|/?sub|/?sup|url=[^\]]*|/url)\]");
     static readonly Regex Link = new Regex(@"\[url=([^\]]*)\]");

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIPanel : UIRect
 {
-    public enum RenderQueue { Automatic, StartAt }
+    public enum RenderQueue { StartAt }
 
     public int depth;
     public RenderQueue renderQueue;

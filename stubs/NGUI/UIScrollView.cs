@@ -38,10 +38,6 @@ public class UIScrollView : MonoBehaviour
         float tx = Mathf.Lerp(b.min.x + half.x, b.max.x - half.x, x);
         float ty = Mathf.Lerp(b.max.y - half.y, b.min.y + half.y, y);
         p.Shift(new Vector3(c.x - tx, c.y - ty, 0f));
-        if (updateScrollbars)
-        {
-            UpdateScrollbars(true);
-        }
     }
 
     public void UpdateScrollbars(bool recalculateBounds)

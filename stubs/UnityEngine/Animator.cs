@@ -1,8 +1,6 @@
-// Stand-in for Unity's engine: Animator (written from its callers in src/). There are no clips or state graph: it keeps its
-// parameters and the state last played; a state's time advances with Time at speed, one second a loop,
+// Stand-in for Unity's engine: Animator (written from its callers in src/). There are no clips or state graph: it keeps the
+// state last played (its parameters drive nothing); a state's time advances with Time at speed, one second a loop,
 // and a cross-fade hands over to its state once its duration has run. An attack, hit or birth plays once, then idles.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Animator : Behaviour
@@ -10,9 +8,8 @@ namespace UnityEngine
         private const float StateLength = 1f;
         private const string Idle = "STATE_IDLE.idle";
         private static readonly string[] s_once = { "STATE_ATTACK.", "STATE_INJURED.", "STATE_BIRTH." };
-        private readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
         private string _state, _next;
-        private float _stateTime, _since, _speed = 1f, _fadeEnd, _nextTime, _nextSince;
+        private float _stateTime, _since, _speed = 1f, _fadeEnd, _nextSince;
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public Avatar avatar { get; set; }
@@ -56,7 +53,7 @@ namespace UnityEngine
 
         private float NextElapsed()
         {
-            return _nextTime + (Time.time - _nextSince) * _speed;
+            return (Time.time - _nextSince) * _speed;
         }
 
         private void Enter(string state, float time)
@@ -79,16 +76,15 @@ namespace UnityEngine
             Enter(stateName, normalizedTime * StateLength);
         }
 
-        public void CrossFade(string stateName, float transitionDuration, int layer = -1, float normalizedTime = 0f)
+        public void CrossFade(string stateName, float transitionDuration, int layer = -1)
         {
             Advance();
             if (_state == null || transitionDuration <= 0f)
             {
-                Enter(stateName, normalizedTime * StateLength);
+                Enter(stateName, 0f);
                 return;
             }
             _next = stateName;
-            _nextTime = normalizedTime * StateLength;
             _nextSince = Time.time;
             _fadeEnd = Time.time + transitionDuration * StateLength;
         }
@@ -113,17 +109,14 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value)
         {
-            _parameters[name] = value;
         }
 
         public void SetInteger(string name, int value)
         {
-            _parameters[name] = value;
         }
 
         public void SetTrigger(string name)
         {
-            _parameters[name] = true;
         }
     }
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
         {
             assetBundle = bundle;
             isDone = true;
-            progress = 1f;
         }
 
         public AssetBundle assetBundle { get; private set; }

@@ -46,7 +46,7 @@ namespace UnityEngine
                 if (!b.m_started && Running(b))
                 {
                     b.m_started = true;
-                    if (Call(b, "Start", null, false) is IEnumerator e) StartCoroutine(b, e, null);
+                    if (Call(b, "Start", null) is IEnumerator e) StartCoroutine(b, e, null);
                 }
             }
             s_fixedLeft += Time.deltaTime;
@@ -69,7 +69,7 @@ namespace UnityEngine
                 {
                     if (inv.rate > 0f) inv.at += inv.rate;
                     else inv.dead = true;
-                    Call(inv.owner, inv.method, null, false);
+                    Call(inv.owner, inv.method, null);
                 }
             }
             s_invokes.RemoveAll(i => i.dead);
@@ -107,11 +107,11 @@ namespace UnityEngine
         }
 
         // Calls the method of that name (OnApplicationPause, ...) on every live script.
-        public static void Broadcast(string method, object value = null)
+        public static void Broadcast(string method)
         {
             foreach (MonoBehaviour b in s_behaviours.ToArray())
             {
-                if (Object.IsAlive(b)) Call(b, method, value, true);
+                if (Object.IsAlive(b)) Call(b, method, null);
             }
         }
 
@@ -124,7 +124,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour b in all)
             {
-                if (b.m_started && Running(b)) Call(b, method, null, false);
+                if (b.m_started && Running(b)) Call(b, method, null);
             }
         }
 
@@ -153,13 +153,13 @@ namespace UnityEngine
         }
 
         // Calls it by name; an exception is logged, as the engine does, and the loop goes on.
-        internal static object Call(MonoBehaviour b, string name, object value, bool withValue)
+        internal static object Call(MonoBehaviour b, string name, object value)
         {
             MethodInfo m = Method(b.GetType(), name);
             if (m == null) return null;
             try
             {
-                return m.Invoke(b, m.GetParameters().Length == 1 ? new[] { withValue ? value : null } : null);
+                return m.Invoke(b, m.GetParameters().Length == 1 ? new[] { value } : null);
             }
             catch (Exception e)
             {
@@ -174,12 +174,12 @@ namespace UnityEngine
             if (!b.m_awoken)
             {
                 b.m_awoken = true;
-                Call(b, "Awake", null, false);
+                Call(b, "Awake", null);
             }
             if (!b.m_onEnabled && Running(b))
             {
                 b.m_onEnabled = true;
-                Call(b, "OnEnable", null, false);
+                Call(b, "OnEnable", null);
             }
         }
 
@@ -187,7 +187,7 @@ namespace UnityEngine
         {
             if (!b.m_onEnabled) return;
             b.m_onEnabled = false;
-            Call(b, "OnDisable", null, false);
+            Call(b, "OnDisable", null);
         }
 
         // Its GameObject went inactive: OnDisable, and its coroutines end.
@@ -201,7 +201,7 @@ namespace UnityEngine
         {
             Deactivate(b);
             CancelInvoke(b, null);
-            if (b.m_awoken) Call(b, "OnDestroy", null, false);
+            if (b.m_awoken) Call(b, "OnDestroy", null);
             b.m_awoken = false;
         }
 
@@ -303,7 +303,6 @@ namespace UnityEngine
             }
             Application.s_loadedLevelName = name;
             levelLoaded?.Invoke(name);
-            op.progress = 1f;
             op.isDone = true;
         }
     }

@@ -6,12 +6,12 @@ namespace UnityEngine
     {
         public static GUILayoutOption Width(float width)
         {
-            return new GUILayoutOption("Width", width);
+            return new GUILayoutOption();
         }
 
         public static GUILayoutOption Height(float height)
         {
-            return new GUILayoutOption("Height", height);
+            return new GUILayoutOption();
         }
 
         public static bool Button(string text, params GUILayoutOption[] options)

@@ -177,7 +177,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour b && EngineLoop.Method(b.GetType(), methodName) != null)
                 {
                     found = true;
-                    EngineLoop.Call(b, methodName, value, true);
+                    EngineLoop.Call(b, methodName, value);
                 }
             }
             if (!found && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");

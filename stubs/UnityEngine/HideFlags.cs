@@ -4,7 +4,6 @@ namespace UnityEngine
     [System.Flags]
     public enum HideFlags
     {
-        None = 0,
         HideInHierarchy = 1,
         HideAndDontSave = 61
     }

@@ -10,13 +10,11 @@ namespace UnityEngine
 
         public Vector3[] vertices { get; set; } = new Vector3[0];
         public Vector2[] uv2 { get; set; } = new Vector2[0];
-        public Bounds bounds { get; set; }
         public int subMeshCount { get { return _subMeshes.Count; } }
 
-        // All submeshes' triangles together; setting them makes one submesh.
+        // Setting them makes one submesh.
         public int[] triangles
         {
-            get { return _subMeshes.SelectMany(t => t).ToArray(); }
             set { _subMeshes.Clear(); _subMeshes.Add(value == null ? new int[0] : (int[])value.Clone()); }
         }
 
@@ -25,26 +23,14 @@ namespace UnityEngine
             vertices = new Vector3[0];
             uv2 = new Vector2[0];
             _subMeshes.Clear();
-            bounds = new Bounds();
         }
 
+        // Nothing reads the bounds.
         public void RecalculateBounds()
         {
-            if (vertices.Length == 0)
-            {
-                bounds = new Bounds();
-                return;
-            }
-            Vector3 min = vertices[0], max = vertices[0];
-            foreach (Vector3 v in vertices)
-            {
-                min = Vector3.Min(min, v);
-                max = Vector3.Max(max, v);
-            }
-            bounds = new Bounds((min + max) * 0.5f, max - min);
         }
 
-        // Appends each instance's submesh, as its own submesh or merged into one. Matrices are not applied.
+        // Appends each instance's submesh as its own submesh. Matrices are not applied.
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices)
         {
             List<Vector3> verts = new List<Vector3>();
@@ -61,8 +47,7 @@ namespace UnityEngine
             }
             vertices = verts.ToArray();
             uv2 = uvs2.ToArray();
-            _subMeshes = mergeSubMeshes ? new List<int[]> { subs.SelectMany(t => t).ToArray() } : subs;
-            RecalculateBounds();
+            _subMeshes = subs;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
-            return EngineLoop.StartCoroutine(this, EngineLoop.Call(this, methodName, value, true) as IEnumerator, methodName);
+            return EngineLoop.StartCoroutine(this, EngineLoop.Call(this, methodName, value) as IEnumerator, methodName);
         }
 
         // Stops the coroutines this script started by that method's name.

@@ -62,7 +62,7 @@ namespace UnityEngine
                 object arg = trigger ? (object)other : new Collision { gameObject = other.gameObject };
                 foreach (MonoBehaviour m in self.gameObject.GetComponents<MonoBehaviour>())
                 {
-                    if (Object.IsAlive(m)) EngineLoop.Call(m, (trigger ? "OnTrigger" : "OnCollision") + phase, arg, true);
+                    if (Object.IsAlive(m)) EngineLoop.Call(m, (trigger ? "OnTrigger" : "OnCollision") + phase, arg);
                 }
             }
         }

@@ -96,19 +96,19 @@ namespace UnityEngine
             Set(key, value);
         }
 
-        public static string GetString(string key, string defaultValue = "")
+        public static string GetString(string key)
         {
-            return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
+            return Values.TryGetValue(key, out object v) && v is string s ? s : "";
         }
 
-        public static int GetInt(string key, int defaultValue = 0)
+        public static int GetInt(string key)
         {
-            return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
+            return Values.TryGetValue(key, out object v) && v is int i ? i : 0;
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
+        public static float GetFloat(string key)
         {
-            return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
+            return Values.TryGetValue(key, out object v) && v is float f ? f : 0f;
         }
     }
 }

@@ -3,9 +3,7 @@ namespace UnityEngine
 {
     public enum PrimitiveType
     {
-        Sphere,
         Capsule,
-        Cylinder,
         Cube
     }
 }

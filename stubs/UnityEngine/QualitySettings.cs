@@ -3,11 +3,8 @@ namespace UnityEngine
 {
     public static class QualitySettings
     {
-        private static int _level = 2;
-
         public static void SetQualityLevel(int index)
         {
-            _level = index;
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's engine: Resources (written from its callers in src/). Reads the files under Application.dataPath +
 // "/Resources": text as a TextAsset, an image as a Texture2D, a ScriptableObject from JSON, a prefab from its JSON tree
-// (PrefabFile); missing art (a GameObject, component, texture or clip) is a blank placeholder.
+// (PrefabFile), an animator controller (.controller, its art left out) as a blank one; missing art (a GameObject,
+// component, texture or clip) is a blank placeholder. Loads are kept by data folder, path and type.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,7 +31,7 @@ namespace UnityEngine
         // An untyped load takes its kind from the file's extension.
         public static Object Load(string path, Type type)
         {
-            string key = path + "|" + type;
+            string key = Root + "|" + path + "|" + type;
             Object found;
             if (s_loaded.TryGetValue(key, out found) && found != null)
             {
@@ -107,7 +108,8 @@ namespace UnityEngine
             if (type == null)
             {
                 type = Array.IndexOf(s_text, ext) >= 0 ? typeof(TextAsset) : Array.IndexOf(s_image, ext) >= 0 ? typeof(Texture2D)
-                    : Array.IndexOf(s_audio, ext) >= 0 ? typeof(AudioClip) : ext == ".prefab" ? typeof(GameObject) : null;
+                    : Array.IndexOf(s_audio, ext) >= 0 ? typeof(AudioClip) : ext == ".prefab" ? typeof(GameObject)
+                    : ext == ".controller" ? typeof(RuntimeAnimatorController) : null;
                 if (type == null)
                 {
                     return null;

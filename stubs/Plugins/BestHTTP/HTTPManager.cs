@@ -15,7 +15,6 @@ namespace BestHTTP
             if (instance == null)
             {
                 GameObject go = new GameObject("HTTP Update Delegator");
-                go.hideFlags = HideFlags.HideInHierarchy;
                 DontDestroyOnLoad(go);
                 instance = go.AddComponent<HTTPManager>();
             }

@@ -9,7 +9,6 @@ namespace CLRSharp
     {
         public ICLRSharp_Logger logger;
         readonly Dictionary<string, ICLRType> types = new Dictionary<string, ICLRType>();
-        readonly Dictionary<Type, ICrossBind> crossBinds = new Dictionary<Type, ICrossBind>();
 
         public CLRSharp_Environment(ICLRSharp_Logger logger)
         {
@@ -46,7 +45,6 @@ namespace CLRSharp
 
         public void RegCrossBind(ICrossBind bind)
         {
-            crossBinds[bind.Type] = bind;
         }
 
         /// <summary>A native type as the interpreter sees it.</summary>

@@ -3,12 +3,10 @@ namespace CLRSharp
 {
     public class CLRSharp_Instance
     {
-        public ICLRType_Sharp type;
         public object system_base;
 
         public CLRSharp_Instance(ICLRType_Sharp type)
         {
-            this.type = type;
         }
     }
 }

@@ -5,6 +5,5 @@ namespace CLRSharp
     {
         void Log(string str);
         void Log_Warning(string str);
-        void Log_Error(string str);
     }
 }

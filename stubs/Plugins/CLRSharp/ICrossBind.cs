@@ -1,11 +1,7 @@
 // Stand-in for the L# (CLRSharp) hot-fix interpreter: ICrossBind, binds a hot-fix subclass to its native base type (written from its callers in src/).
-using System;
-
 namespace CLRSharp
 {
     public interface ICrossBind
     {
-        Type Type { get; }
-        object CreateBind(CLRSharp_Instance inst);
     }
 }

@@ -3,11 +3,8 @@ namespace CLRSharp
 {
     public class ThreadContext
     {
-        public CLRSharp_Environment environment;
-
         public ThreadContext(CLRSharp_Environment env)
         {
-            environment = env;
         }
     }
 }

@@ -17,7 +17,6 @@ namespace DG.Tweening
                 return;
             }
             GameObject go = new GameObject("[DOTween]");
-            go.hideFlags = HideFlags.HideInHierarchy;
             UnityEngine.Object.DontDestroyOnLoad(go);
             runner = go.AddComponent<Runner>();
         }

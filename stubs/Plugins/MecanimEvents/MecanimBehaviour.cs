@@ -125,7 +125,6 @@ public class MecanimBehaviour : MonoBehaviour
         readonly List<Action> leave = new List<Action>(), start = new List<Action>(), final = new List<Action>();
         readonly List<KeyValuePair<string, Action>> enterFrom = new List<KeyValuePair<string, Action>>(), leaveTo = new List<KeyValuePair<string, Action>>();
         readonly List<KeyValuePair<float, Action>> at = new List<KeyValuePair<float, Action>>();
-        readonly List<KeyValuePair<string, Action<int>>> named = new List<KeyValuePair<string, Action<int>>>();
 
         internal State(List<State> group = null)
         {
@@ -155,7 +154,6 @@ public class MecanimBehaviour : MonoBehaviour
         internal void Pass(float from, float to)
         {
             at.FindAll(p => p.Key > from && p.Key <= to).ForEach(p => p.Value());
-            named.FindAll(p => s_eventTimes.TryGetValue(p.Key, out float t) && t > from && t <= to).ForEach(p => p.Value(0));
         }
 
         public State TransitionIn(Action<int> hook)
@@ -196,7 +194,8 @@ public class MecanimBehaviour : MonoBehaviour
         /// <summary>A named clip event, raised at its default time (s_eventTimes).</summary>
         public State On(string eventName, Action<int> hook)
         {
-            return Each(s => s.named.Add(new KeyValuePair<string, Action<int>>(eventName, hook)));
+            float time;
+            return s_eventTimes.TryGetValue(eventName, out time) ? At(time, () => hook(0)) : this;
         }
     }
 }

@@ -81,7 +81,6 @@ public class vp_Timer : MonoBehaviour
         if (runner == null)
         {
             GameObject go = new GameObject("Timers");
-            go.hideFlags = HideFlags.HideInHierarchy;
             DontDestroyOnLoad(go);
             runner = go.AddComponent<vp_Timer>();
         }

@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// What the tests share: the server stand-in (stubs/GameServer) started on a free port over the game's data folder,
+/// a role signed in and joined as the login path does, and the game's frames run until a condition holds.
+/// </summary>
+public abstract class TestGame : IDisposable
+{
+    protected readonly SocketServer server = new SocketServer(0, new World());
+
+    private readonly string oldRoot = Environment.GetEnvironmentVariable("HKDataRoot");
+
+    // The client reads its version table and the waiting window's view from the game's data folder.
+    protected TestGame()
+    {
+        Environment.SetEnvironmentVariable("HKDataRoot", DataRoot());
+        EngineLoop.Reset();
+        HKMsgPressDefine.getInstance().init();
+        server.Start();
+    }
+
+    public virtual void Dispose()
+    {
+        HKNetManager.GetInstance().closeServer();
+        server.Stop();
+        HKEventSystem.getInstance().init();
+        EngineLoop.Reset();
+        Environment.SetEnvironmentVariable("HKDataRoot", oldRoot);
+    }
+
+    internal static string DataRoot([CallerFilePath] string here = "")
+    {
+        return Path.Combine(Path.GetDirectoryName(here), "..", "UnityData");
+    }
+
+    // Runs the test over the game's data folder with web requests sent to a closed local port, where they fail at once;
+    // puts both back and resets the loop after it.
+    internal static void Offline(Action test)
+    {
+        string oldRoot = Environment.GetEnvironmentVariable("HKDataRoot");
+        IWebProxy oldProxy = HttpClient.DefaultProxy;
+        Environment.SetEnvironmentVariable("HKDataRoot", DataRoot());
+        HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:9");
+        try
+        {
+            test();
+        }
+        finally
+        {
+            EngineLoop.Reset();
+            EngineLoop.levelLoaded = null;
+            HttpClient.DefaultProxy = oldProxy;
+            Environment.SetEnvironmentVariable("HKDataRoot", oldRoot);
+        }
+    }
+
+    // The UI roots of the first level; kept across level loads where the first level keeps them.
+    internal static void MakeRoots(bool kept = false)
+    {
+        GameObject root = new GameObject("HKUI Root(2D)");
+        root.AddComponent<UIRoot>();
+        GameObject[] roots = { root, new GameObject("HKUIPool"), new GameObject("HKDialogUI Root(2D)"), new GameObject("HKUI Root_Front(2D)") };
+        if (kept)
+        {
+            Array.ForEach(roots, made => made.AddComponent<HKDontDestroy>());
+        }
+    }
+
+    // A role on the server under the account.
+    protected Role NewRole(string account = "a", string name = "甲", int occupation = 100)
+    {
+        Role role;
+        lock (server.World)
+        {
+            server.World.SignIn(account).Roles.Add(role = server.World.NewRole(name, occupation, 0));
+        }
+        return role;
+    }
+
+    // Over the UI roots, account "a" logs in and joins the game with the role (the hero the city would have made
+    // entered first), until joined holds.
+    protected void JoinGame(Role me, Func<bool> joined, bool keptRoots = false)
+    {
+        MakeRoots(keptRoots);
+        Assert.Equal(0, HKNetManager.GetInstance().ConnectServer("127.0.0.1", server.Port));
+        HKRequestManager.getInstance().reqLoginAccount("a", "secret");
+        RunUntil(() => HKAccountData.GetInstance().AccountName == "a");
+        HKSpriteManager.GetInstance().HeroEnterMap(Vector3.zero);
+        HKRequestManager.getInstance().reqJoinGame(me.Id);
+        RunUntil(joined);
+    }
+
+    // What the game does each frame (HKApplicationEvent.Update), with the engine's frame when asked, until the
+    // condition holds or the time passes.
+    internal static void PumpUntil(Func<bool> done, int ms = 5000, bool frames = false)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!done() && clock.ElapsedMilliseconds < ms)
+        {
+            HKNetManager.GetInstance().Update();
+            if (frames)
+            {
+                EngineLoop.RunFrame(0.02f);
+            }
+            Thread.Sleep(10);
+        }
+    }
+
+    // The game's frames, with the server's replies dispatched, until the condition holds or 5 s pass.
+    internal static void RunUntil(Func<bool> done)
+    {
+        PumpUntil(done, 5000, true);
+    }
+
+    // The event handlers, to stand in for the login windows' own.
+    internal static Dictionary<int, Action<object>> EventHandlers()
+    {
+        return (Dictionary<int, Action<object>>)typeof(HKEventSystem).GetField("handlers", BindingFlags.NonPublic | BindingFlags.Instance)
+            .GetValue(HKEventSystem.getInstance());
+    }
+}
