@@ -17,7 +17,7 @@ public static class Levels
         [First] = new[]
         {
             ("HKDefaultSceneResCheck", "Untagged", new[] { typeof(HKDontDestroy), typeof(HKDefaultSceneResCheck) }),
-            ("HKUI Root(2D)", "Untagged", new[] { typeof(HKDontDestroy), typeof(UIRoot) }),
+            ("HKUI Root(2D)", "Untagged", new[] { typeof(HKDontDestroy), typeof(UIRoot), typeof(Camera), typeof(HKCamera) }),
             ("HKUIPool", "Untagged", new[] { typeof(HKDontDestroy) }),
             ("HKDialogUI Root(2D)", "Untagged", new[] { typeof(HKDontDestroy) }),
             ("HKUI Root_Front(2D)", "Untagged", new[] { typeof(HKDontDestroy) }),
@@ -35,6 +35,8 @@ public static class Levels
     static readonly Dictionary<Type, Action<Component>> SavedValues = new Dictionary<Type, Action<Component>>
     {
         [typeof(HKDefaultSceneResCheck)] = c => ((HKDefaultSceneResCheck)c).isOpenNineDownload = false,
+        // The UI root's camera, on layer UI, which HKCamera registers for the windows that place themselves by it.
+        [typeof(HKCamera)] = c => c.gameObject.layer = LayerMask.NameToLayer("UI"),
         // An instance's ground, which its monsters are set down on: 200 x 200, its top at height 0.
         [typeof(BoxCollider)] = c =>
         {

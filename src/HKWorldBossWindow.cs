@@ -28,6 +28,8 @@ public class HKWorldBossWindow : HKUIWindowBase
     public void TryEnterTeamWindow()
     {
         ShowWin(1);
+        // 队伍列表窗口先实例化, 再挂到组队页下
+        HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.TeamListWindow, true);
         HKEventSystem.getInstance().broadcastEvent(1115, HKGlobleEventDefine.TEAM_WORLD_BOSS);
     }
 

@@ -7,12 +7,13 @@ using Xunit;
 
 /// <summary>
 /// The battle in an instance against the server stand-in: 101101 opens instance 4001, its level loads with the example's
-/// scene objects, the start trap brings two wolves, and a skill cast from the fight buttons (100902 → -100902) hurts one.
+/// scene objects, the start trap brings two wolves, a skill cast from the fight buttons (100902 → -100902) hurts them, and
+/// their death wins the level: graded on leaving (101102), shown in the grade window, and back to the city (101105).
 /// </summary>
 public class BattleTests : TestGame
 {
     [Fact]
-    public void TheStartTrapBringsTwoWolvesAndASkillHurtsOne()
+    public void TheStartTrapBringsTwoWolvesWhoseDeathGradesTheWinAndLeadsBack()
     {
         Role me = NewRole(occupation: 0);
         // The game's tables, all loaded at once as its battle scene does, from fresh copies (its property names afresh).
@@ -27,6 +28,8 @@ public class BattleTests : TestGame
         try
         {
             JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+            // The dispatcher the game's start makes (HKApplicationEvent's init), which a monster's death reads.
+            HKApplicationEvent.eventDispatcher = HKApplicationEvent.eventDispatcher ?? new jaldatec.events.EventDispatcher();
             HKRequestManager.getInstance().reqInstanceEnter(4001, 1001);
             PumpUntil(() => HKSpriteManager.GetInstance().monsters.Count == 2, 20000, true);
             var wolves = HKSpriteManager.GetInstance().monsters.Values.ToList();
@@ -39,6 +42,26 @@ public class BattleTests : TestGame
             UICamera.Tap(buttons.skillsObject.First(b => b.getSkillGroup() == HKSpellDefine.SpellShortKey.NormalAttack).gameObject);
             PumpUntil(() => wolves.Sum(w => (int)w.Data.hp) < hp, 10000, true);
             Assert.True(wolves.Sum(w => (int)w.Data.hp) < hp);
+            // Attacks on until both are down (turned to a live one, as the joystick would): the level's clear trigger leaves
+            // (101102 -> -101102 with the grade), the grade window shows it, and its click goes back to the city (101105 -> -100005).
+            int frame = 0;
+            PumpUntil(() =>
+            {
+                if (frame++ % 50 == 0 && wolves.Any(w => w.Data.hp > 0))
+                {
+                    HKSpriteManager.GetInstance().Hero.HKTransform.LookAt(wolves.First(w => w.Data.hp > 0).HKTransform);
+                    UICamera.Tap(buttons.skillsObject.First(b => b.getSkillGroup() == HKSpellDefine.SpellShortKey.NormalAttack).gameObject);
+                }
+                return HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow);
+            }, 60000, true);
+            var grade = HKUIManager.GetInstance().GetWindow<HKUIGradeWindow>(HKUIDefine.WindowType.GradeWindow);
+            UILabel coin = grade.attrList[0].transform.FindChild("Label-count").GetComponent<UILabel>();
+            PumpUntil(() => coin.text != "", 10000, true);
+            Assert.Equal(3, me.Grades[4001]);
+            Assert.Equal("100", coin.text);
+            UICamera.Tap(grade.m_backMainCityButton);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);
+            Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity));
         }
         finally
         {

@@ -33,6 +33,9 @@ namespace GameServer
             RankHandlers.Register(Handlers);
             GuildHandlers.Register(Handlers);
             EquipHandlers.Register(Handlers);
+            ActivityHandlers.Register(Handlers);
+            TeamHandlers.Register(Handlers);
+            MercenHandlers.Register(Handlers);
         }
 
         public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;

@@ -14,6 +14,7 @@ namespace GameServer
         public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>();
         public readonly List<Session> Sessions = new List<Session>();
         public readonly List<Guild> Guilds = new List<Guild>();
+        public readonly List<Team> Teams = new List<Team>();
         private int nextAccount = 1, nextRole = 10001, nextItem = 1, nextMail = 1;
 
         public World()
@@ -115,6 +116,14 @@ namespace GameServer
         public short Instance;
         // The best grade (stars) won in each instance it has passed.
         public Dictionary<int, int> Grades = new Dictionary<int, int>();
+        // The activity rows whose reward it has claimed; whether it bought the growth fund.
+        public HashSet<int> ActivityClaimed = new HashSet<int>();
+        public bool FundBought;
+        // The mercenaries it has recruited (id, table id), how many free common recruits it used and when the next
+        // common / holy one is free (ms since 1970).
+        public List<int[]> Mercens = new List<int[]>();
+        public int FreeRecruits;
+        public long FreeCommonAt, FreeHolyAt;
 
         // Positions 1-11 are worn, 12 on are the bag.
         public IEnumerable<Item> Body => Items.Where(i => i.Position <= 11);
@@ -122,6 +131,14 @@ namespace GameServer
         public string Avatar => string.Join(",", Body.Select(i => i.Model));
         public string Strengthen => string.Join(",", Body.Select(i => i.Strengthen));
         public string Stones => string.Join(",", Body.Select(i => ""));
+    }
+
+    /// <summary>A team: its id (the leader's id when made), its type (1 world boss, 2 guild boss, 3 rift), the members' ids, leader first.</summary>
+    public class Team
+    {
+        public string Id;
+        public int Type;
+        public List<int> Members = new List<int>();
     }
 
     /// <summary>A guild: its members' places (0 leader .. 5 member) and who applied when (ms since 1970).</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the screen that shows NGUI's widgets, for a host: the active objects under a path from their root,
-// with each label's text, each input's value and which objects take clicks.
+// with each label's text, each input's value, each toggle's state and which objects take clicks.
 using System;
 using System.Reflection;
 using System.Text;
@@ -13,7 +13,7 @@ public static class UIDisplay
         return string.IsNullOrEmpty(path) ? null : GameObject.Find("/" + path);
     }
 
-    // One line an active object, depth first: its path, a label's text, an input's value, [click] where a tap reaches a handler.
+    // One line an active object, depth first: its path, a label's text, an input's value, a toggle's [on]/[off], [click] where a tap reaches a handler.
     public static string Show(string path)
     {
         GameObject go = Find(path);
@@ -38,6 +38,11 @@ public static class UIDisplay
         if (input != null)
         {
             sb.Append("  input \"").Append(input.value).Append('"');
+        }
+        UIToggle toggle = t.GetComponent<UIToggle>();
+        if (toggle != null)
+        {
+            sb.Append(toggle.value ? "  [on]" : "  [off]");
         }
         if (TakesClicks(t.gameObject))
         {

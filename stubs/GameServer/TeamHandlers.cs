@@ -1,0 +1,151 @@
+// Stand-in for the game server's team handlers: the team list of a type, making, joining (chosen or quick), leaving
+// and removing a member, each change pushed to every client on line.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    public static class TeamHandlers
+    {
+        const int Full = 3;
+
+        public static void Register(Dictionary<int, Action<Session, In>> handlers)
+        {
+            handlers[102801] = Create;
+            handlers[102802] = Join;
+            handlers[102803] = QuickJoin;
+            handlers[102804] = Exit;
+            handlers[102805] = Remove;
+            handlers[102806] = Show;
+        }
+
+        // 102806: b shown (1) / closed (0), b type. Shown: -102801 str own team id, i n × a team block of that type.
+        private static void Show(Session s, In r)
+        {
+            int shown = r.Byte(), type = r.Byte();
+            if (shown == 1)
+            {
+                List<Team> teams = s.World.Teams.Where(t => t.Type == type).ToList();
+                var reply = new Out(-102801).Str(Mine(s)?.Id ?? "").Int(teams.Count);
+                teams.ForEach(t => Block(reply, s.World, t));
+                s.Send(reply);
+            }
+        }
+
+        // 102801: b type. A role already in a team is refused.
+        private static void Create(Session s, In r)
+        {
+            if (Refused(s, Mine(s) != null, "你已在队伍中"))
+            {
+                return;
+            }
+            var team = new Team { Id = s.Role.Id.ToString(), Type = r.Byte() };
+            team.Members.Add(s.Role.Id);
+            s.World.Teams.Add(team);
+            s.Send(new Out(-102804).Str(team.Id));
+            PushAll(s.World, Block(new Out(-102802).Byte(1), s.World, team));
+        }
+
+        // 102802: str team id, b type, b join mode.
+        private static void Join(Session s, In r)
+        {
+            string id = r.Str();
+            Enter(s, s.World.Teams.FirstOrDefault(t => t.Id == id), "队伍不存在");
+        }
+
+        // 102803: b type. The first team of the type with room.
+        private static void QuickJoin(Session s, In r)
+        {
+            int type = r.Byte();
+            Enter(s, s.World.Teams.FirstOrDefault(t => t.Type == type && t.Members.Count < Full), "没有可加入的队伍");
+        }
+
+        private static void Enter(Session s, Team team, string missing)
+        {
+            if (Refused(s, Mine(s) != null, "你已在队伍中") || Refused(s, team == null, missing) || Refused(s, team.Members.Count >= Full, "队伍已满"))
+            {
+                return;
+            }
+            team.Members.Add(s.Role.Id);
+            s.Send(new Out(-102804).Str(team.Id));
+            PushAll(s.World, Block(new Out(-102802).Byte(2), s.World, team));
+        }
+
+        // 102804: the role leaves its team.
+        private static void Exit(Session s, In r)
+        {
+            Team team = Mine(s);
+            if (team != null)
+            {
+                Leave(s.World, team, s.Role.Id);
+            }
+        }
+
+        // 102805: i hero id. Only the leader removes a member.
+        private static void Remove(Session s, In r)
+        {
+            int id = r.Int();
+            Team team = Mine(s);
+            if (team != null && team.Members[0] == s.Role.Id && id != s.Role.Id && team.Members.Contains(id))
+            {
+                Leave(s.World, team, id);
+            }
+        }
+
+        // The member goes (-102804 empty to it); the rest see the team changed (-102802 b 2), or gone when empty (-102803).
+        private static void Leave(World w, Team team, int id)
+        {
+            team.Members.Remove(id);
+            foreach (Session x in w.Sessions.Where(x => x.Role != null && x.Role.Id == id))
+            {
+                x.Send(new Out(-102804).Str(""));
+            }
+            if (team.Members.Count == 0)
+            {
+                w.Teams.Remove(team);
+                PushAll(w, new Out(-102803).Str(team.Id));
+            }
+            else
+            {
+                PushAll(w, Block(new Out(-102802).Byte(2), w, team));
+            }
+        }
+
+        // str id, b state (0 waiting), i n × {bo leader, i id, str name, i power, s level, b occupation, bo on line}.
+        private static Out Block(Out o, World w, Team team)
+        {
+            o.Str(team.Id).Byte(0).Int(team.Members.Count);
+            foreach (int id in team.Members)
+            {
+                Role role = w.Roles.First(x => x.Id == id);
+                o.Byte(id == team.Members[0] ? 1 : 0).Int(id).Str(role.Name).Int(role.Stats.Power).Short(role.Level).Byte(role.Occupation)
+                    .Byte(w.Sessions.Any(x => x.Role == role) ? 1 : 0);
+            }
+            return o;
+        }
+
+        private static Team Mine(Session s)
+        {
+            return s.World.Teams.FirstOrDefault(t => t.Members.Contains(s.Role.Id));
+        }
+
+        // -40000: b 1 a tip, b direction, i -9999 the text given, i 1, str text.
+        private static bool Refused(Session s, bool refused, string text)
+        {
+            if (refused)
+            {
+                s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str(text));
+            }
+            return refused;
+        }
+
+        private static void PushAll(World w, Out message)
+        {
+            foreach (Session x in w.Sessions.Where(x => x.Role != null))
+            {
+                x.Send(message);
+            }
+        }
+    }
+}

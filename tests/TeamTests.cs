@@ -1,0 +1,35 @@
+using GameServer;
+using Xunit;
+
+/// <summary>
+/// The team against the server stand-in: another role's team of the world boss type is joined from the list and left.
+/// </summary>
+public class TeamTests : TestGame
+{
+    [Fact]
+    public void ATeamJoinedFromTheListHoldsBothMembersUntilLeft()
+    {
+        Role me = NewRole();
+        Role leader = NewRole("b", "乙");
+        lock (server.World)
+        {
+            server.World.Teams.Add(new Team { Id = leader.Id.ToString(), Type = 1, Members = { leader.Id } });
+        }
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.id == me.Id);
+        HKTeamListNetData team = HKTeamListNetData.GetInstance();
+
+        HKRequestManager.getInstance().TeamJoin(1, leader.Id.ToString(), 1);
+        RunUntil(() => team.guildTeamHeroList.Count == 2);
+        Assert.Equal(leader.Id.ToString(), team.myTeamID);
+        Assert.True(team.IsTeamManager(leader.Id));
+        Assert.Equal(me.Id, team.guildTeamHeroList[1].heroId);
+
+        HKRequestManager.getInstance().TeamExit();
+        RunUntil(() => !team.IsHaveTeam());
+        lock (server.World)
+        {
+            Assert.Equal(new[] { leader.Id }, server.World.Teams[0].Members);
+        }
+    }
+}
