@@ -1,6 +1,7 @@
 // The scene objects of each level, which the editor would have stored in the level: created by name when it loads.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class Levels
@@ -26,17 +27,37 @@ public static class Levels
         ["HKScene_Loading"] = new[] { MainCamera, ("HKLoading", "Untagged", new[] { typeof(HKLoading) }) },
         ["HKScene_Login"] = new[] { MainCamera, SceneEvent, ("Login_Scene", "Untagged", Type.EmptyTypes), ("Login_FX", "Untagged", Type.EmptyTypes) },
         ["HKScene_Experience"] = new[] { MainCamera, SceneEvent },
-        ["HKScene_MainCity"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("FX_Evn_Shenguang", "Untagged", Type.EmptyTypes) },
+        ["HKScene_MainCity"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("FX_Evn_Shenguang", "Untagged", new[] { typeof(ParticleSystem) }) },
         ["HKInstance_C1S1"] = new[] { MainCamera, SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
+        ["HKScene_WorldBoss02"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
+        ["HKScene_1V1Test"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
+        ["HKScene_LeiTaiSai"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
+        ["HKScene_PveTianTi"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }), ("PVE_Tianti_Gear", "Untagged", Type.EmptyTypes) },
+        // The dice dungeon: its rooms and lift (gear ids 1-7), the first room's cells 0-20 (100-120) and the dice's places ("touzi").
+        ["HKScene_QueRomit"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) }
+            .Concat(new[] { 1, 7 }.Concat(Enumerable.Range(100, 21)).Select(id => (id.ToString(), "Untagged", new[] { typeof(HKGearConfig) })))
+            .Concat(Enumerable.Range(0, 6).Select(room => ("touzi_" + room, "Untagged", new[] { typeof(HKTrapItem) }))).ToArray(),
+        // The hunt-kill's room: where the hero looks and where room A's guard comes in.
+        ["HKScene_LieShaMiShi"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }),
+            ("HeroLookPoint", "Untagged", new[] { typeof(HKTrapItem) }), ("BossBornPoint", "Untagged", new[] { typeof(HKTrapItem) }) },
+        ["HKScene_ShiKongLieXi"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
     };
 
-    // The values the levels' objects were saved with, where they differ from the script's own: this game's first level
-    // downloads every listed file at the start (not the scene files at level nine).
+    // The values the levels' objects were saved with, where they differ from the script's own.
     static readonly Dictionary<Type, Action<Component>> SavedValues = new Dictionary<Type, Action<Component>>
     {
-        [typeof(HKDefaultSceneResCheck)] = c => ((HKDefaultSceneResCheck)c).isOpenNineDownload = false,
         // The UI root's camera, on layer UI, which HKCamera registers for the windows that place themselves by it.
         [typeof(HKCamera)] = c => c.gameObject.layer = LayerMask.NameToLayer("UI"),
+        // The bath of holy light's effect in the city, 16 m ahead of where a new role starts.
+        [typeof(ParticleSystem)] = c => c.transform.position = new Vector3(283.5f, 103.1218f, 215f),
+        // The dice dungeon's gears, named by their id; the cells lie in a row 2 m apart. Its dice's places, named "touzi_<room - 1>"; other traps
+        // are grouped by their name.
+        [typeof(HKGearConfig)] = c =>
+        {
+            ((HKGearConfig)c).gearId = int.Parse(c.name);
+            c.transform.position = new Vector3(2 * (int.Parse(c.name) % 100), 0, 10);
+        },
+        [typeof(HKTrapItem)] = c => { if (!c.name.StartsWith("touzi_")) { ((HKTrapItem)c).GroupName = c.name; return; } ((HKTrapItem)c).GroupName = "touzi"; ((HKTrapItem)c).id = c.name[6] - '0'; },
         // An instance's ground, which its monsters are set down on: 200 x 200, its top at height 0.
         [typeof(BoxCollider)] = c =>
         {

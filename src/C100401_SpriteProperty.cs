@@ -87,6 +87,7 @@ public class C100401_SpriteProperty
             HKEventSystem.getInstance().broadcastEvent(HKApplicationDefine.EventKey.E_RefreshOpenFunction_CityMainWindow, null);
             //刷新日常任务列表
             HKSingletonMonoBehaviour<HKTaskDailyDataManager>.GetInstance().Init();
+            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.HKEventID.UPGRADELEVELINBATTLE, null);
             
         }
 

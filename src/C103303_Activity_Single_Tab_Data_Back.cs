@@ -9,7 +9,7 @@ public class C103303_Activity_Single_Tab_Data_Back
 {
     /// <summary>
     /// Reply to ReqActivitySingleTabData: the rows of one tab, which replace the single-tab data the
-    /// activity window shows. Fields follow HKWelfareData's order; dueDate is the seconds left, counted
+    /// activity window shows; the download window shows its tab's row. Fields follow HKWelfareData's order; dueDate is the seconds left, counted
     /// from lastTime.
     /// </summary>
     public static void parseData()
@@ -50,6 +50,11 @@ public class C103303_Activity_Single_Tab_Data_Back
         if (_actWind != null && _actWind.gameObject.activeInHierarchy)
         {
             _actWind.RefreshData();
+        }
+        HKDownloadResourceWindow _downWind = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKDownloadResourceWindow>(HKUIDefine.WindowType.DownloadResourceWindow, false);
+        if (_downWind != null && _downWind.gameObject.activeInHierarchy && _dict.Count > 0)
+        {
+            _downWind.SetData(new List<HKWelfareData>(_dict.Values)[0]);
         }
     }
 }

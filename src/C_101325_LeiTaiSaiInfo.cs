@@ -4,8 +4,7 @@ using System.Collections.Generic;
 public class C_101325_LeiTaiSaiInfo
 {
 	/// <summary>
-	/// The payload is read in full into a LeiTaiSaiInfo, so the stream is consumed even though no
-	/// window receives it.
+	/// The payload is read in full into a LeiTaiSaiInfo and kept in HKLeiTaiSaiData.
 	/// </summary>
 	public static void parseData()
 	{
@@ -30,7 +29,11 @@ public class C_101325_LeiTaiSaiInfo
 
 		GameObject window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.LeiTaiSaiTiaoZhanWindow, false);
 		HKLeiTaiSaiTiaoZhanWindow temp = window.GetComponent<HKLeiTaiSaiTiaoZhanWindow>();
-		HKDebug.Log("擂台赛消息返回，但没有处理窗口，注释掉了");
+		HKLeiTaiSaiData.isOpen = leiTaiSaiInfo.isOpen == 1;
+		HKLeiTaiSaiData.openTime = leiTaiSaiInfo.surplusTime;
+		HKLeiTaiSaiData.isBaoMing = leiTaiSaiInfo.isJoin == 1;
+		HKLeiTaiSaiData.titleIntegral = leiTaiSaiInfo.integral;
+		HKLeiTaiSaiData.currPaiMing = leiTaiSaiInfo.rankIng;
 	}
 }
 

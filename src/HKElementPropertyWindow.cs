@@ -13,7 +13,7 @@ public class HKElementPropertyWindow : HKUIWindowBase
     //右边的元素图标，按 1~6 的顺序
     public UISprite[] elementIcons;
 
-    public override void Init()
+    void Awake()
     {
         for (int i = 0; i < elementIcons.Length; i++)
         {

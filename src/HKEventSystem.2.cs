@@ -363,6 +363,17 @@ public partial class HKEventSystem
    
 
     /// <summary>
+    /// 佣兵列表选中: 佣兵详细界面显示该佣兵
+    /// </summary>
+    public void MercenListSelect(object _obj)
+    {
+        if (HKSingletonMonoBehaviour<HKUIManager>.GetInstance().IsOpen(HKUIDefine.WindowType.MercenWindow))
+        {
+            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.MercenWindow, false).GetComponent<HKMercenWindowManager>().detailInfo.SetData(_obj as HKMercenBaseData);
+        }
+    }
+
+    /// <summary>
     /// 佣兵登记返回设置UI刷新
     /// </summary>
     /// <param name="_obj"></param>

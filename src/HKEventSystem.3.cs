@@ -16,7 +16,7 @@ public partial class HKEventSystem
         // broadcasts 1123 so the story continues.
         if (HKApplicationEvent.InCity())
         {
-            HKSkillOpenUI skillopen = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKSkillOpenUI>(HKUIDefine.WindowType.SkillOpenWin);
+            HKSkillOpenUI skillopen = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKSkillOpenUI>(HKUIDefine.WindowType.SkillOpenWin, true);
             if (skillopen.skillList.Count > 0)
             {
                 HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.SkillOpenWin);

@@ -822,4 +822,24 @@ public partial class HKEventSystem
         }
     }
 
+    /// <summary>
+    /// 技能升级返回 (事件 E_SpellUpgradedIcomeIn, 参数 HKSpellItemData): 存入技能数据, 打开着的技能界面随之刷新
+    /// </summary>
+    public void SpellUpgradedIncomeIn(object _obj)
+    {
+        bool upgrade = HKSingletonMonoBehaviour<HKSpellNetData>.GetInstance().UpdateSpellData((HKSpellItemData)_obj, true);
+        GameObject window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.SkillWindow, false);
+        if (window != null && window.activeSelf)
+        {
+            HKSkillLayerWindowManager skillWindow = window.GetComponent<HKSkillLayerWindowManager>();
+            HKSpellLayer spellLayer = skillWindow.m_SpellLayer.GetComponent<HKSpellLayer>();
+            spellLayer.CreateSkillItems();
+            spellLayer.RefreshSpellDes();
+            if (upgrade)
+            {
+                skillWindow.UpgradeSuccess(false);
+            }
+        }
+    }
+
 }

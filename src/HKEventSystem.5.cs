@@ -294,7 +294,7 @@ public partial class HKEventSystem
     }
 
     /// <summary>
-    /// Fills the skill-open window with the item. A wrong argument type or a missing window returns
+    /// Fills the skill-open window (made if missing) with the item. A wrong argument type returns
     /// quietly.
     /// </summary>
     public void ShowSkillOpen(object obj)
@@ -306,11 +306,51 @@ public partial class HKEventSystem
             return;
         }
 
-        HKSkillOpenUI win = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKSkillOpenUI>(HKUIDefine.WindowType.SkillOpenWin);
+        HKSkillOpenUI win = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKSkillOpenUI>(HKUIDefine.WindowType.SkillOpenWin, true);
 
         if (win != null)
         {
             win.SetOpenSkillData(item);
+        }
+    }
+
+    /// <summary>
+    /// 打开锻造界面 (事件 1067): { 来源窗口, 子界面 1 强化 2 镶嵌 4 宝石合成 5 熔炼 6 转换, 物品, 子界面样式 }
+    /// </summary>
+    public void OpenForgeWindow(object obj)
+    {
+        object[] args = (object[])obj;
+        HKItemDataL data = (HKItemDataL)args[2];
+        HKForgeDataManager forgeData = HKSingletonMonoBehaviour<HKForgeDataManager>.GetInstance();
+        HKForgeWindow.ComeFrome = (HKUIDefine.WindowType)args[0];
+        HKForgeWindow.SubUI = (int)args[3];
+        HKForgeWindow forge = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow);
+        switch ((int)args[1])
+        {
+            case 1:
+                forge.ShowGrowupUI();
+                forgeData.growupEquip = data;
+                forge.SetGrowupMainEquip(data);
+                break;
+            case 2:
+                forge.ShowInlayUI();
+                forgeData.inlayEquip = data;
+                forge.SetInlayMainEquip(data);
+                break;
+            case 4:
+                forge.ShowGemMakeUI();
+                forge.SetGemMakeMaterialGem(data, HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(data.itemModelId));
+                break;
+            case 5:
+                forge.ShowSmeltingUI();
+                forgeData.materialList = new List<HKItemDataL> { data };
+                forge.SetSmeltingEquip();
+                break;
+            case 6:
+                forge.ShowMakeSuitUI();
+                forgeData.suitEquip = data;
+                forge.SetMakeSuitEquip(data);
+                break;
         }
     }
 

@@ -105,6 +105,7 @@ public partial class HKEventSystem
         handlers[0x407] = RefreshMercenUpdateLayer;
         handlers[0x408] = RefreshMercenInfo;
         handlers[0x40a] = EnlistMercenDataBack;
+        handlers[(int)EventMaskWord.EventMaskWord_mercencombo] = MercenListSelect;
         handlers[0x40b] = MercenSpellAndHaloDataBack;
         handlers[0x410] = MercenUpdatePreview;
         handlers[0x411] = RefreshMercenQualityPit;
@@ -136,6 +137,8 @@ public partial class HKEventSystem
         handlers[1064] = OnPackItemClick;
         handlers[1065] = OnFunBtnClick;
         handlers[1066] = OpenPackWindow;
+        handlers[1067] = OpenForgeWindow;
+        handlers[(int)HKApplicationDefine.EventKey.E_SpellUpgradedIcomeIn] = SpellUpgradedIncomeIn;
         handlers[1082] = PlayerLevelUpgradeUIClose;
         handlers[1085] = StarBoxGetReward;
         handlers[1086] = StopNavigate;

@@ -34,6 +34,10 @@ public class HKItemBaseCommand
         if (item.itemModel != null)
         {
             item.grade = (byte)item.itemModel.grade;
+            item.baseProperty = item.itemModel.baseProperty;
+            //强化上限与下一级所需经验, 按物品等级和品质查表
+            item.maxStrengthenLevel = HKSingletonMonoBehaviour<HKItemStrengthenGradeLimitDataManager>.GetInstance().GetGradeExpByIdAndItemGrade(item.itemModel.grade_limit, item.grade);
+            item.nextLevelStrenthenExp = HKSingletonMonoBehaviour<HKItemStrengthenUpGradeDataManager>.GetInstance().GetGradeExpByLevelAndStrengthLevel(item.itemModel.grade_limit, item.strengthenGrade, item.grade);
         }
         //解析宝石, 不是数字的跳过
         if (!string.IsNullOrEmpty(stones))

@@ -75,7 +75,7 @@ public class HKLimitTimeShopWindow : HKUIWindowBase
         {
             return;
         }
-        GameObject shopBuyItemTipsObj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.ShopBuyItemTips);
+        GameObject shopBuyItemTipsObj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.ShopBuyItemTips, true);
         shopBuyItemTips = shopBuyItemTipsObj.GetComponent<HKShopBuyItemTips>();
     }
 	

@@ -317,8 +317,8 @@ public class HKMenuWindow : HKUIWindowBase, HKGuideCommpant
         }
         else
         {
-            // A locked button calls IsOpen and ignores the result.
-            HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(_menuBtn.moduleType);
+            // A locked button shows the module's unlock tip.
+            HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(_menuBtn.moduleType, true);
         }
     }
 

@@ -27,6 +27,11 @@ public class HKMercenResonanceManager : HKSingletonMonoBehaviour<HKMercenResonan
                     resonances.Add(_model.level, _model);
                 }
             }
+            // 表中无品级列: 各品级(1-6)的共鸣上限都取表中最高等级
+            for (int grade = 1; grade <= 6; grade++)
+            {
+                HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().mercenResonanceMaxLevel[grade] = resonances.Count == 0 ? 0 : System.Linq.Enumerable.Max(resonances.Keys);
+            }
         }
         if (_onLoad != null)
         {

@@ -12,6 +12,11 @@ public class HKMoreStrongMenuItem : MonoBehaviour
     //是否选中
     public bool m_selectFalg;
 
+    void Start()
+    {
+        UIEventListener.Get(gameObject).onClick += delegate { m_selectFalg = !m_selectFalg; HKEventSystem.getInstance().ShowFunctionDetailsItem(this); };
+    }
+
     /// <summary>
     /// 选中的子菜单, 没有则返回null
     /// </summary>

@@ -65,6 +65,7 @@ public class HKSpellNetData : HKSingletonMonoBehaviour<HKSpellNetData>
                 if (_data.level == 1 && spellxml.isactive_skills == 0)
                 {
                     m_newUnlockSpellIdList.Add(_data.id);
+                    HKEventSystem.getInstance().ShowSkillOpen(new OpenSkillItem { skillName = spellxml.skill_name_i18n, skillDesc = spellxml.des_i18n, skillIcon = spellxml.skill_icon });
                 }
             }
         }

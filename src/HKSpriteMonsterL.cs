@@ -1031,6 +1031,10 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
             {
                 HKBossNameHpWindow.BossHpChange(this);
             }
+            if (_attackParams.source is HKHeroL)
+            {
+                HKComboWindow.AddCombo();
+            }
         }
     }
 

@@ -14,4 +14,8 @@ public class HKTrapItem : MonoBehaviour
     /// </summary>
     public int id;
    
+    private void Start()
+    {
+        HKGuanQiaPlay.Instance.Regist(this);
+    }
 }

@@ -532,6 +532,9 @@ public class QueRomitManager : HKSingletonMonoBehaviour<QueRomitManager>
                     pos.z -= 2;
                 }
                 currentDice = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().AddSceneItemEnterMap(1140, pos, born.transform.rotation, SpriteLoadType.ScnenItem);
+                // The throw ends when the die is struck down; DiceStop then moves the piece.
+                currentDice.Behavior = new HKAi_Behavior(currentDice);
+                currentDice.Behavior.DeadActions.Add(DiceStop);
                 HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(2, () =>
                 {
                     HKToolsUtil.CameraFllowToTarget(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.HKTransform, 0.5f);

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -40,6 +41,69 @@ public class ActivityTests : TestGame
         finally
         {
             HKActivityWindow.winStyle = 1;
+        }
+    }
+
+    // The promotion the server pushes on joining is the window that open_recommend_win lists: closing the activity
+    // window brings it up with its monster, and closing it empties the list.
+    [Fact]
+    public void ThePushedPromotionShowsItsModelWhenTheActivityWindowClosesAndCloses()
+    {
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        HKActivityDataManager data = HKActivityDataManager.GetInstance();
+        data.ClearData();
+        server.World.Promotion = true;
+        if (HKSpriteBaseModelManager.GetInstance().monsterDatas.Count == 0)
+        {
+            HKSpriteBaseModelManager.GetInstance().LoadAllMonsterData(null);
+        }
+        JoinGame(me, () => data.innerAD_isOpen && HKGameParam.open_recommend_win != null);
+        HKUIManager ui = HKUIManager.GetInstance();
+        ui.OpenRoot(HKUIDefine.RootType.CommonUI);
+        new GameObject("SpriteUIList");
+        ui.OpenWindow(HKUIDefine.WindowType.ActivityWindow);
+        ui.CloseWindow(HKUIDefine.WindowType.ActivityWindow);
+        HKUIInnerAdWndow ad = null;
+        RunUntil(() => (ad = ui.GetWindow<HKUIInnerAdWndow>(HKUIDefine.WindowType.InnerAdWindow, false)) != null && ad.showObj != null);
+        Assert.Equal("新的对手已出现", ad.TitleUilabel.text);
+        Assert.Same(ad.ModelRoot[0].transform, ad.showObj.transform.parent);
+
+        UICamera.Tap(ad.transform.Find("Close").gameObject);
+        RunUntil(() => data.recommendWinList.Count == 0);
+        Assert.False(ad.gameObject.activeInHierarchy);
+        HKGameParam.open_recommend_win = null;
+    }
+
+    // The download window shows its tab's reward; once the scenes were downloaded (the flag the city's download leaves),
+    // its OK claims the reward, and a second OK is not paid again.
+    [Fact]
+    public void TheDownloadRewardIsShownAndPaidOnceAfterTheDownload()
+    {
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKActivityDataManager.GetInstance().IsOpen_DownloadResource());
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        string flag = HKFileHelper.GetLocalPath() + "/IsOpenDownloadScene.szw";
+        File.WriteAllText(flag, "opendownloadscene");
+        try
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                HKDownloadResourceWindow window = HKUIManager.GetInstance().OpenWindow<HKDownloadResourceWindow>(HKUIDefine.WindowType.DownloadResourceWindow);
+                RunUntil(() => window.grid.transform.childCount == 2);
+                Assert.Equal("[c7e8ef]500", window.grid.transform.GetChild(0).GetComponent<HKRewardItem>().numLabel.text);
+                UICamera.Tap(window.OkBtn.gameObject);
+                PumpUntil(() => false, 300, true);
+            }
+            lock (server.World)
+            {
+                Assert.Equal((1500L, 70), (me.Gold, me.Diamond));
+            }
+        }
+        finally
+        {
+            File.Delete(flag);
         }
     }
 }

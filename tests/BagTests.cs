@@ -27,7 +27,7 @@ public class BagTests : TestGame
         HKEventSystem.getInstance().broadcastEvent(1066, HKPackDefine.Style.Equip);
         HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
         UICamera.Tap(bag.otherTab);
-        Assert.Equal("[7eadb8]4[2fdcd6] / [-]100[-]", bag.soltLabel.text);
+        Assert.Equal("[7eadb8]7[2fdcd6] / [-]100[-]", bag.soltLabel.text);
 
         // Three of the five potions sold: tips, sell, the quantity window down to 3, confirm.
         UICamera.Tap(Row(bag, 30001).gameObject);
@@ -51,8 +51,101 @@ public class BagTests : TestGame
         Assert.Equal("2", Row(bag, 31001).num.text);
         lock (server.World)
         {
-            Assert.Equal(new[] { (30001, 2), (31001, 2), (31002, 2) }, me.Bag.Where(i => i.Model >= 30000).Select(i => (i.Model, i.Count)).OrderBy(i => i.Model));
+            Assert.Equal(new[] { (30001, 2), (31001, 2), (31002, 2) }, me.Bag.Where(i => i.Model == 30001 || i.Model == 31001 || i.Model == 31002).Select(i => (i.Model, i.Count)).OrderBy(i => i.Model));
             Assert.Equal(server.World.Data.Gold + 300, me.Gold);
         }
+    }
+
+    // The bag's other tab, over the city's roots, with the role's items pushed.
+    private HKPackWindow OpenBag(Role me)
+    {
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        JoinGame(me, () => HKRoleItemManager.GetInstance().getCountByItemModelId(30201) > 0);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKEventSystem.getInstance().broadcastEvent(1066, HKPackDefine.Style.Equip);
+        HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
+        UICamera.Tap(bag.otherTab);
+        return bag;
+    }
+
+    private static void Use(HKPackWindow bag, int model)
+    {
+        UICamera.Tap(Row(bag, model).gameObject);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<CommonItemTipsWindow>(HKUIDefine.WindowType.CommonItemTipsWindow).useBtn.gameObject);
+    }
+
+    /// <summary>A gift bag used from its tips: its contents go into the stored bag and GetItemWindow shows them.</summary>
+    [Fact]
+    public void AGiftBagIsOpenedFromTheBag()
+    {
+        Role me = NewRole();
+        HKPackWindow bag = OpenBag(me);
+        Use(bag, 30101);
+        RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GetItemWindow));
+        HKGetItemWindow got = HKUIManager.GetInstance().GetWindow<HKGetItemWindow>(HKUIDefine.WindowType.GetItemWindow);
+        Assert.Equal(new[] { 30002, 31002 }, got.showcase.itemGrid.GetComponentsInChildren<HKMaterialItem>().Select(i => i.data.itemModelId));
+        lock (server.World)
+        {
+            Assert.DoesNotContain(me.Bag, i => i.Model == 30101);
+            Assert.Equal(2, me.Bag.Where(i => i.Model == 30002).Sum(i => i.Count));
+        }
+    }
+
+    /// <summary>Experience used from the bag raises the level: the server pushes it and the level-up window shows it.</summary>
+    [Fact]
+    public void TheHeroLevelsUpFromExperienceInTheBag()
+    {
+        Role me = NewRole();
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        HKSpriteManager.heroId = me.Id;
+        HKPackWindow bag = OpenBag(me);
+        Use(bag, 30201);
+        RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.PlayerLevelUpgrade));
+        Assert.Equal(2, (int)HKSpriteManager.GetInstance().Hero.Data.level);
+        lock (server.World)
+        {
+            Assert.Equal((2, 50), (me.Level, me.Exp));
+        }
+    }
+
+    /// <summary>A level that opens two skills: when the level-up window is closed, SkillOpenWin shows each in turn.</summary>
+    [Fact]
+    public void TheSkillsALevelOpensAreShownAfterTheLevelUp()
+    {
+        HKSpellNetData.GetInstance().ClearData();
+        HKSpellDataManager.GetInstance().LoadAllSpellData(null);
+        HKSpellLocalDataManager.GetInstance().LoadAllSpellAllLocalData(null);
+        Role me = NewRole();
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        HKSpriteManager.heroId = me.Id;
+        HKUIManager ui = HKUIManager.GetInstance();
+        // In the city (its level loaded, the roots kept), the bag's other tab.
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        JoinGame(me, () => HKSpellNetData.GetInstance().m_spellData.ContainsKey(2010), true);
+        Application.LoadLevel("HKScene_MainCity");
+        EngineLoop.RunFrame(0.05f);
+        ui.OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKEventSystem.getInstance().broadcastEvent(1066, HKPackDefine.Style.Equip);
+        HKPackWindow bag = ui.GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
+        UICamera.Tap(bag.otherTab);
+        Use(bag, 30201);
+        RunUntil(() => ui.IsOpen(HKUIDefine.WindowType.PlayerLevelUpgrade));
+        GameObject mask = ui.GetWindow<HkPlayerLevelUpgradeWindow>(HKUIDefine.WindowType.PlayerLevelUpgrade).m_bgSp.gameObject;
+        RunUntil(() => { UICamera.Tap(mask); return ui.IsOpen(HKUIDefine.WindowType.SkillOpenWin); });
+        HKSkillOpenUI open = ui.GetWindow<HKSkillOpenUI>(HKUIDefine.WindowType.SkillOpenWin);
+        Assert.Equal("[f5e8d4]暗刃风暴[-]", open.skillLaebl.text);
+        RunUntil(() => open.skillLaebl.text == "[f5e8d4]幽影突刺[-]");
+        RunUntil(() => !ui.IsOpen(HKUIDefine.WindowType.SkillOpenWin));
+        lock (server.World)
+        {
+            Assert.Equal(new[] { 2011, 2012 }, me.Skills.Select(k => k[0]).Where(id => id > 2010));
+        }
+        HKSpellNetData.GetInstance().ClearData();
     }
 }

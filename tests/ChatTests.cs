@@ -102,4 +102,45 @@ public class ChatTests : TestGame
             Assert.Equal(server.World.Data.Gold + 1500, me.Gold);
         }
     }
+
+    [Fact]
+    public void AGuildMessageReachesTheOtherMemberAndIsRefusedOutsideAGuild()
+    {
+        Role me = NewRole(), other = NewRole("b", "乙", 0);
+        HKChatAreaUI area = EnterAndOpenChat(me).contactsUI.chatAreaUI;
+        HKChatWindow window = HKUIManager.GetInstance().GetWindow<HKChatWindow>(HKUIDefine.WindowType.ChatWindow);
+        window.contactsUI.AnchorChannel(HKSocialDefine.ChatChannel.GuildChat);
+        area.msgInput.value = "早";
+        UICamera.Tap(area.sendBtn.gameObject);
+
+        var guild = new Guild { Id = 1, Name = "星辰" };
+        guild.Places[me.Id] = 0;
+        guild.Places[other.Id] = 5;
+        lock (server.World)
+        {
+            server.World.Guilds.Add(guild);
+        }
+        HKGuildNetData.GetInstance().guildId = guild.Id;
+        try
+        {
+            using (var client = new TcpClient("127.0.0.1", server.Port))
+            {
+                NetworkStream stream = client.GetStream();
+                Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+                Send(stream, new Out(100004).Int(other.Id));
+                area.msgInput.value = "集合";
+                UICamera.Tap(area.sendBtn.gameObject);
+                RunUntil(() => area.cacheItemList.Count == 1);
+                Send(stream, new Out(101011).Byte((int)HKSocialDefine.ChatChannel.GuildChat).Byte(0).Str("来了"));
+                RunUntil(() => area.cacheItemList.Count == 2);
+            }
+        }
+        finally
+        {
+            HKGuildNetData.GetInstance().ResetGuildInfo();
+        }
+        Assert.Contains("集合", area.cacheItemList[0].contentLabel.text);
+        Assert.Contains("乙", area.cacheItemList[1].playerNameLabel.text);
+        Assert.Contains("来了", area.cacheItemList[1].contentLabel.text);
+    }
 }

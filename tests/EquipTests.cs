@@ -46,4 +46,132 @@ public class EquipTests : TestGame
             Assert.True(belt.Position >= 12);
         }
     }
+
+    [Fact]
+    public void AFashionIsPutOnAndHidden()
+    {
+        Role me = NewRole(occupation: 0);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        JoinGame(me, () => HKRoleItemManager.GetInstance().getCountByItemModelId(19001) > 0);
+
+        // The equipment window's fashion button lists the fashion weapons; one is worn from its tips.
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
+        HKEquipWindow equip = HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow);
+        UICamera.Tap(equip.fashionBtn.gameObject);
+        HKFashionEquipWindow fashion = HKUIManager.GetInstance().GetWindow<HKFashionEquipWindow>(HKUIDefine.WindowType.FashionEquipWindow);
+        HKItemViewL row = fashion.scrollContent.getItemList().Cast<HKItemViewL>().First(v => v.data != null && v.data.itemModelId == 19001);
+        UICamera.Tap(row.gameObject);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).dressBtn.gameObject);
+        RunUntil(() => equip.fashionWeapon.data != null);
+        Assert.Equal(19001, equip.fashionWeapon.itemModelId);
+
+        // Back to the equipment and to the fashion again, where the worn weapon is hidden; leaving saves the state.
+        UICamera.Tap(equip.normalBtn.gameObject);
+        RunUntil(() => !fashion.gameObject.activeSelf);
+        UICamera.Tap(equip.fashionBtn.gameObject);
+        RunUntil(() => fashion.gameObject.activeSelf);
+        UICamera.Tap(equip.fashionHideBtn.gameObject);
+        UICamera.Tap(equip.normalBtn.gameObject);
+        RunUntil(() => me.FashionHidden[0] == 1 && HKSpriteManager.GetInstance().Hero.FashionWeapon == null);
+        Assert.Equal(new byte[] { 1, 1, 1 }, me.FashionHidden); // the weapon hidden; no coat or wing worn
+        Assert.Null(HKSpriteManager.GetInstance().Hero.FashionWeapon);
+    }
+
+    [Fact]
+    public void AWeaponIsStrengthenedWithTwoBelts()
+    {
+        Role me = NewRole(occupation: 0);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        HKItemStrengthenGradeLimitDataManager.GetInstance().LoadAllData(null);
+        HKItemStrengthenUpGradeDataManager.GetInstance().LoadAllData(null);
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.gold > 0);
+
+        // The worn weapon's tips open the forge on it; the belts are filled in as materials, then used up.
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow).wuqi.gameObject);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).growupBtn.gameObject);
+        HKGrowup growup = HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow).growup;
+        Assert.Equal(10101, growup.mainItem.data.itemModelId);
+        UICamera.Tap(growup.autoFillBtn.gameObject);
+        RunUntil(() => growup.startBtn.gameObject.activeSelf);
+        UICamera.Tap(growup.startBtn.gameObject);
+        RunUntil(() => HKRoleItemManager.GetInstance().getItemByPostion(1).strengthenGrade == 2);
+        lock (server.World)
+        {
+            Assert.Equal(2, me.Items.Single(i => i.Position == 1).Strengthen);
+            Assert.DoesNotContain(me.Items, i => i.Model == 10301 || i.Model == 11301);
+            Assert.Equal(800, me.Gold);
+        }
+    }
+
+    [Fact]
+    public void AStoneSlotIsOpenedAndARubyInlaid()
+    {
+        Role me = NewRole(occupation: 0);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() > 0);
+
+        // The worn weapon's tips open the forge's inlay; the first slot is opened for 3 diamonds, a ruby chosen from the bag.
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow).wuqi.gameObject);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).inlayBtn.gameObject);
+        HKInlay inlay = HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow).inlay;
+        UICamera.Tap(inlay.stoneItemList[0].gameObject);
+        UICamera.Tap(((HKCommonDialogWindow)UnityEngine.Object.FindObjectOfType(typeof(HKCommonDialogWindow))).confirmBtn.transform.parent.gameObject);
+        RunUntil(() => HKRoleItemManager.GetInstance().getItemByPostion(1).StoneIds.Length == 1);
+        UICamera.Tap(inlay.stoneItemList[0].gameObject);
+        HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
+        HKItemViewL ruby = null;
+        RunUntil(() => (ruby = bag.scrollContent.getItemList().Cast<HKItemViewL>().FirstOrDefault(v => v.data != null && v.data.itemModelId == 40101)) != null);
+        UICamera.Tap(ruby.gameObject);
+        UICamera.Tap(bag.inlayBtn.gameObject);
+        RunUntil(() => inlay.stoneItemList[0].data != null);
+        Assert.Equal(40101, inlay.stoneItemList[0].data.itemModelId);
+        lock (server.World)
+        {
+            Assert.Equal(new[] { 40101 }, me.Items.Single(i => i.Position == 1).Stones);
+            Assert.Equal(3, me.Items.Single(i => i.Model == 40101).Count);
+            Assert.Equal(47, me.Diamond);
+        }
+    }
+
+    [Fact]
+    public void ThreeRubiesMakeABetterOne()
+    {
+        Role me = NewRole(occupation: 0);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        LevelConsumeManager.GetInstance().LoadAllData(null);
+        JoinGame(me, () => HKRoleItemManager.GetInstance().getCountByItemModelId(40101) == 4);
+
+        // A ruby's tips in the bag open the forge's gem making on the rubies; three make one better ruby.
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
+        HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
+        UICamera.Tap(bag.otherTab);
+        UICamera.Tap(bag.scrollContent.getItemList().Cast<HKItemViewL>().First(v => v.data != null && v.data.itemModelId == 40101).gameObject);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<CommonItemTipsWindow>(HKUIDefine.WindowType.CommonItemTipsWindow).gemMakeBtn.gameObject);
+        HKGemMake gemMake = HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow).gemMake;
+        RunUntil(() => gemMake.startBtn.gameObject.activeSelf);
+        Assert.Equal(40102, gemMake.previewGemItem.data.itemModelId);
+        UICamera.Tap(gemMake.startBtn.gameObject);
+        RunUntil(() => HKRoleItemManager.GetInstance().getCountByItemModelId(40102) == 1);
+        Assert.Equal(1, HKRoleItemManager.GetInstance().getCountByItemModelId(40101));
+        lock (server.World)
+        {
+            Assert.Equal(new[] { (40101, 1), (40102, 1) }, me.Bag.Where(i => i.Model > 40000).Select(i => (i.Model, i.Count)).OrderBy(i => i.Item1));
+        }
+    }
 }

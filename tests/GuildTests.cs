@@ -45,4 +45,113 @@ public class GuildTests : TestGame
         Assert.Equal("星辰", ((HKGuildApplicationItem)manage.guildRankWin.m_wrap.getItemList()[0]).labelName.text);
         guild.ResetGuildInfo();
     }
+
+    [Fact]
+    public void TheLeadersNoticeIsShownAndLoggedAndAnEmptyOneIsRefused()
+    {
+        Role me = NewRole();
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        HKGuildUpManager.GetInstance().LoadAllData();
+        HKGuildFuliUpManager.GetInstance().LoadAllData();
+        HKGuildLogModelManager.GetInstance().LoadAllData();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() > 0);
+        HKGuildNetData guild = HKGuildNetData.GetInstance();
+        HKRequestManager.getInstance().GuildCreate("星辰", 0);
+        RunUntil(() => guild.guildId > 0);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKGuildManageWindow manage = HKUIManager.GetInstance().OpenWindow<HKGuildManageWindow>(HKUIDefine.WindowType.GuildManageWindow);
+        EngineLoop.RunFrame(0.033f);
+        HKGuildDetailsWindow details = manage.m_GuildDetailsWin;
+        UICamera.Tap(details.btnChangeNotice.gameObject);
+        HKGuildChangeNoticeTips tips = details.guildChangeNoticeTips;
+        EngineLoop.RunFrame(0.033f);
+        tips.inputNOtice.value = " ";
+        UICamera.Tap(tips.btnChange.gameObject);
+        Assert.True(tips.gameObject.activeSelf);
+        tips.inputNOtice.value = "每晚八点集合";
+        UICamera.Tap(tips.btnChange.gameObject);
+        RunUntil(() => details.labelNotice.text == "每晚八点集合");
+        Assert.Equal("每晚八点集合", details.labelNotice.text);
+
+        manage.OpenGuildLogWin();
+        RunUntil(() => manage.m_GuildLogWin.table.transform.childCount == 1);
+        string log = manage.m_GuildLogWin.table.GetComponentInChildren<HKGuildLogItem>().label_Log.text;
+        Assert.Contains("甲创建了公会【星辰】", log);
+        Assert.Contains("甲修改了公会公告", log);
+        guild.ResetGuildInfo();
+    }
+
+    [Fact]
+    public void TheHallRaisesTheGuildThenItsWelfareWithTheDonationsExperience()
+    {
+        Role me = NewRole();
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        HKGuildUpManager.GetInstance().LoadAllData();
+        HKGuildFuliUpManager.GetInstance().LoadAllData();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() > 0);
+        HKGuildNetData guild = HKGuildNetData.GetInstance();
+        HKRequestManager.getInstance().GuildCreate("星辰", 0);
+        RunUntil(() => guild.guildId > 0);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKGuildHallWindow hall = HKUIManager.GetInstance().OpenWindow<HKGuildHallWindow>(HKUIDefine.WindowType.GuildHallWindow);
+        EngineLoop.RunFrame(0.033f);
+        HKRequestManager.getInstance().GuildDonation(1);
+        HKRequestManager.getInstance().GuildDonation(2);
+        RunUntil(() => guild.currExp == 1000);
+        UICamera.Tap(hall.guildHallItems[0].btnUpGrade.gameObject);
+        RunUntil(() => hall.guildHallItems[0].labelLevel.text.EndsWith("2"));
+        UICamera.Tap(hall.guildHallItems[1].btnUpGrade.gameObject);
+        RunUntil(() => hall.guildHallItems[1].labelLevel.text.EndsWith("2"));
+        Assert.Equal(2, guild.grade);
+        Assert.Equal(2, guild.guildWelfareGrade);
+        Assert.True(hall.guildHallItems[1].labelMaxLevel.gameObject.activeSelf);
+        guild.ResetGuildInfo();
+    }
+
+    [Fact]
+    public void TheOfflineGoldIsTakenOnceAndTheWelfareListShowsIt()
+    {
+        Role me = NewRole();
+        long gold;
+        lock (server.World)
+        {
+            me.LastSeen = World.Now - 5 * 60000;
+            gold = me.Gold;
+        }
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        HKGuildUpManager.GetInstance().LoadAllData();
+        HKGuildFuliUpManager.GetInstance().LoadAllData();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKGameParam.guild_offline_minute_res > 0 && HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() > 0);
+        HKGuildNetData guild = HKGuildNetData.GetInstance();
+        HKRequestManager.getInstance().GuildCreate("星辰", 0);
+        RunUntil(() => guild.guildId > 0);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKGuildOfflineRewardsWindow offline = HKUIManager.GetInstance().OpenWindow<HKGuildOfflineRewardsWindow>(HKUIDefine.WindowType.GuildOfflineRewardsWindow);
+        RunUntil(() => offline.labelCurrNum.text == "50");
+        UICamera.Tap(offline.btnReceive.gameObject);
+        RunUntil(() => offline.labelCurrNum.text == "0");
+        UICamera.Tap(offline.btnReceive.gameObject);
+        Assert.Equal("50/600", offline.labelProgress.text);
+
+        HKGuildWelfareWindow welfare = HKUIManager.GetInstance().OpenWindow<HKGuildWelfareWindow>(HKUIDefine.WindowType.GuildWelfareWindow);
+        RunUntil(() => welfare.m_wrap.getItemList().Count == 1);
+        Assert.Equal("50", ((HKGuildWelfareItem)welfare.m_wrap.getItemList()[0]).labelRewardAllNum.text);
+        lock (server.World)
+        {
+            Assert.Equal(gold + 50, me.Gold);
+        }
+        guild.ResetGuildInfo();
+    }
 }

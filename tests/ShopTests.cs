@@ -91,4 +91,32 @@ public class ShopTests : TestGame
         }
         Assert.Equal(diamonds + 60, hero.GetAllDiamond());
     }
+
+    [Fact]
+    public void TheLimitedTimeShopSellsAtItsDiscountAndRefusesPastTheDiamonds()
+    {
+        Role me = EnterGame();
+        HKLimitTimeShopWindow shop = HKUIManager.GetInstance().OpenWindow<HKLimitTimeShopWindow>(HKUIDefine.WindowType.LimitTimeShopWindow);
+        HKShopItem[] items = null;
+        RunUntil(() => (items = shop.item_grid.GetComponentsInChildren<HKShopItem>()).Length == 2);
+        Assert.Equal(new[] { "中生命药水", "大生命药水" }, items.Select(i => i.m_LabelName.text));
+        HKSpriteData hero = HKSpriteManager.GetInstance().Hero.Data;
+
+        UICamera.Tap(items[0].m_BtnBuy.gameObject);
+        HKShopBuyItemTips tips = HKUIManager.GetInstance().GetWindow<HKShopBuyItemTips>(HKUIDefine.WindowType.ShopBuyItemTips);
+        EngineLoop.RunFrame(0.02f);
+        UICamera.Tap(tips.m_BtnBuy.gameObject);
+        RunUntil(() => (int)hero.gold == 760);
+        Assert.Equal(1, HKRoleItemManager.GetInstance().getCountByItemModelId(30002));
+
+        UICamera.Tap(items[1].m_BtnBuy.gameObject);
+        UICamera.Tap(tips.m_BtnMax.gameObject);
+        UICamera.Tap(tips.m_BtnBuy.gameObject);
+        Assert.True(tips.IsOpen);
+        lock (server.World)
+        {
+            Assert.Equal(760, me.Gold);
+            Assert.Equal(50, me.Diamond);
+        }
+    }
 }

@@ -13,6 +13,13 @@ public class TaskTests : TestGame
     public override void Dispose()
     {
         HKTaskManager.GetInstance().ClearData();
+        HKModuleOpenDataManager.GetInstance().lockModuleList.Clear();
+        HKModuleOpenDataManager.GetInstance().waitShowEffectList.Clear();
+        HKLiveNessNetData.GetInstance().m_currentLiveNessValue = 0;
+        HKLiveNessNetData.GetInstance().UpdateBoxRewardData("");
+        HKTaskDailyDataManager.GetInstance().taskDailyData = null;
+        HKActivityDataManager.GetInstance().Carnival_ToDay = 0;
+        HKTaskTargetDataManager.GetInstance().m_showTaskTarget = HKTaskTargetDataManager.GetInstance().m_canGetReward = false;
         base.Dispose();
     }
 
@@ -56,5 +63,119 @@ public class TaskTests : TestGame
         HKRequestManager.getInstance().TaskFinishSubmit(1002);
         PumpUntil(() => false, 500);
         Assert.Equal(HKTaskDefine.HKTaskState.UNFINISHED, State(1002));
+    }
+
+    // At the task's NPC the dialogue loads the task's plot level: its lines play, the second one's trap accepts the task;
+    // the next dialogue's line reports its progress.
+    [Fact]
+    public void TheNpcDialogueAcceptsATaskAndReportsItsProgress()
+    {
+        HKTaskDataManager.GetInstance().LoadAllTaskData(null);
+        HKNpcDataManager.GetInstance().LoadAllData(null);
+        HKPlotDialogManager.GetInstance().LoadPlotDialogAllModel(null);
+        JoinGame(NewRole(), () => State(1001) == HKTaskDefine.HKTaskState.CanAccept);
+        HKNpcL npc = new GameObject("军需商").AddComponent<HKNpcL>();
+        npc.Data = HKNpcDataManager.GetInstance().GetNpcDataById(1001);
+        HKSpriteManager.GetInstance().npcL = npc;
+        HKTaskManager.GetInstance().m_currentTaskId = 1001;
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+
+        HKTaskManager.GetInstance().NpcDialogue(1);
+        Func<HKPlotDialogWindow> plot = () => HKUIManager.GetInstance().GetWindow<HKPlotDialogWindow>(HKUIDefine.WindowType.PlotDialogWindow);
+        RunUntil(() => plot() != null && plot().TextUiLabel.text == "勇士，欢迎来到新迦德城。");
+        plot().NextLine();
+        RunUntil(() => State(1001) == HKTaskDefine.HKTaskState.UNFINISHED);
+        Assert.Equal(HKTaskDefine.HKTaskState.UNFINISHED, State(1001));
+        plot().NextLine();
+        HKTaskManager.GetInstance().NpcDialogue(1);
+        RunUntil(() => State(1001) == HKTaskDefine.HKTaskState.NoSubmit);
+        Assert.Equal(HKTaskDefine.HKTaskState.NoSubmit, State(1001));
+        HKSpriteManager.GetInstance().npcL = null;
+    }
+
+    // The module held back below level 2 is locked at the start; the task's exp raises the level and the server opens it.
+    [Fact]
+    public void AModuleLockedBelowItsLevelOpensWhenTheLevelRises()
+    {
+        HKTaskDataManager.GetInstance().LoadAllTaskData(null);
+        HKModuleOpenManager.GetInstance().LoadAllData(null);
+        HKModuleOpenDataManager modules = HKModuleOpenDataManager.GetInstance();
+        JoinGame(NewRole(), () => modules.lockModuleList.Count > 0 && State(1001) != null);
+        Assert.False(modules.IsOpen(HKModuleDefine.moduleType.LiveNess));
+
+        HKRequestManager.getInstance().TaskAccept(1001);
+        HKRequestManager.getInstance().TaskProgressSubmit(1001);
+        HKRequestManager.getInstance().TaskFinishSubmit(1001);
+        RunUntil(() => modules.IsOpen(HKModuleDefine.moduleType.LiveNess));
+        Assert.True(modules.IsOpen(HKModuleDefine.moduleType.LiveNess));
+        Assert.Contains(HKModuleDefine.moduleType.LiveNess, modules.waitShowEffectList);
+    }
+
+    // A finished task adds its liveness; the box those points reach is taken once.
+    [Fact]
+    public void AFinishedTasksLivenessOpensABoxTakenOnce()
+    {
+        HKTaskDataManager.GetInstance().LoadAllTaskData(null);
+        HKLiveNessBoxDataManager.GetInstance().LoadAllData(null);
+        HKLiveNessNetData liveness = HKLiveNessNetData.GetInstance();
+        JoinGame(NewRole(), () => State(1001) != null);
+        Assert.Equal(-1, liveness.WhetherGetRewardById(1));
+
+        HKRequestManager.getInstance().TaskAccept(1001);
+        HKRequestManager.getInstance().TaskProgressSubmit(1001);
+        HKRequestManager.getInstance().TaskFinishSubmit(1001);
+        RunUntil(() => liveness.m_currentLiveNessValue == 20);
+        Assert.Equal(1, liveness.WhetherGetRewardById(1));
+        HKRequestManager.getInstance().LiveNessGetReward(1);
+        RunUntil(() => liveness.WhetherGetRewardById(1) == 0);
+        Assert.Equal(0, liveness.WhetherGetRewardById(1));
+        Assert.Equal(-1, liveness.WhetherGetRewardById(2));
+    }
+
+    // The carnival's first day: both of its login tasks' rewards are taken; the second day's is refused on day 1.
+    [Fact]
+    public void CarnivalRewardsOfTheDayAreTakenALaterDaysRefused()
+    {
+        HKTaskDailyManager.GetInstance().LoadAllData(null);
+        Role me = NewRole();
+        JoinGame(me, () => HKTaskManager.GetInstance().m_taskDic.Count > 0);
+        HKRequestManager.getInstance().reqOpenOrCloseView(true);
+        RunUntil(() => HKActivityDataManager.GetInstance().Carnival_ToDay == 1);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKCarnivalWindow window = HKUIManager.GetInstance().OpenWindow<HKCarnivalWindow>(HKUIDefine.WindowType.CarnivalWindow);
+        Assert.Equal(9001, window.item1.Data.taskId);
+        UICamera.Tap(window.item1.getBtn.gameObject);
+        UICamera.Tap(window.item2.getBtn.gameObject);
+        RunUntil(() => me.CarnivalTaken.Count == 2 && window.item2.yetGO.activeSelf);
+        Assert.True(window.item1.yetGO.activeSelf && window.item2.yetGO.activeSelf);
+
+        UICamera.Tap(window.cacheMainTabList[1].gameObject);
+        Assert.Equal(9003, window.item1.Data.taskId);
+        UICamera.Tap(window.item1.getBtn.gameObject);
+        PumpUntil(() => false, 300, true);
+        Assert.False(window.item1.Data.taskDailyData.isComplete);
+        Assert.Equal(2, me.CarnivalTaken.Count);
+        HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.CarnivalWindow, true);
+    }
+
+    // The task target reached is taken from its window, the next one is shown; its button, before its level, closes the window.
+    [Fact]
+    public void ATaskTargetIsTakenAndTheNextOneWaitsForItsLevel()
+    {
+        HKTaskTargetDataManager target = HKTaskTargetDataManager.GetInstance();
+        Role me = NewRole();
+        JoinGame(me, () => target.m_showTaskTarget);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKTaskTargetWindow window = HKUIManager.GetInstance().OpenWindow<HKTaskTargetWindow>(HKUIDefine.WindowType.Task_TargetWindow);
+        RunUntil(() => window.OkBtn.onClick.Count > 0);
+        Assert.Equal("进入新迦德城(1/1)", window.m_taskDes.text);
+        UICamera.Tap(window.OkBtn.gameObject);
+        RunUntil(() => me.Target == 1 && window.m_taskDes.text == "等级达到3级(1/3)");
+        Assert.Equal("等级达到3级(1/3)", window.m_taskDes.text);
+        Assert.False(target.m_canGetReward);
+
+        UICamera.Tap(window.OkBtn.gameObject);
+        Assert.False(window.gameObject.activeSelf);
+        Assert.Equal(1, me.Target);
     }
 }

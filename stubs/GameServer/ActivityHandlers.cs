@@ -7,14 +7,19 @@ namespace GameServer
 {
     public static class ActivityHandlers
     {
-        // The tabs: type (1 welfare, 2 activity), welfare_type, name, style of its rows (4 the growth fund).
-        private static readonly (int Type, int WelfareType, string Name, int Style)[] Tabs = { (1, 2, "成长基金", 4), (2, 5, "等级礼包", 2) };
+        // The tabs: type (1 welfare, 2 activity, 3 the resource download), welfare_type, name, style of its rows (4 the growth fund).
+        private static readonly (int Type, int WelfareType, string Name, int Style)[] Tabs = { (1, 2, "成长基金", 4), (2, 5, "等级礼包", 2), (3, 50, "下载资源", 1) };
         // The rows: id, welfare_type, text, level reached (the value), gold, diamonds.
         private static readonly (int Id, int WelfareType, string Text, int Level, int Gold, int Diamond)[] Rows =
         {
             (501, 5, "等级达到1级", 1, 1000, 0), (502, 5, "首次登录", 1, 0, 20), (503, 5, "等级达到10级", 10, 5000, 0),
-            (201, 2, "等级达到10级", 10, 0, 300), (202, 2, "等级达到20级", 20, 0, 500)
+            (201, 2, "等级达到10级", 10, 0, 300), (202, 2, "等级达到20级", 20, 0, 500),
+            (500000, 50, "下载完整资源", 1, 500, 20)
         };
+        // The in-game promotion, when the world has one (the game parameter open_recommend_win then lists its window, 148):
+        // title, background, model type (2 a monster), the model's place (from 1), scale, the monster's id, its offset "x#y#z".
+        private static readonly (string Title, string Back, int Type, int Place, float Scale, string Model, string Offset) Ad =
+            ("新的对手已出现", "Ad_Back_1", 2, 1, 1f, "50001", "0#0#0");
         // The growth fund: id, VIP level, price in diamonds.
         private const int FundId = 1, FundVip = 1, FundPrice = 500;
 
@@ -28,7 +33,9 @@ namespace GameServer
             handlers[103601] = BuyFund;
         }
 
-        // -103301: b 0 (all tabs), b n × {b type, b welfare_type, str name, b time_type, str pic1, b tip}; -103601 the fund.
+        // -103301: b 0 (all tabs), b n × {b type, b welfare_type, str name, b time_type, str pic1, b tip}; -103601 the fund; with a
+        // promotion, -100011 its window listed and -103901 the promotion: str title, str background, b model type, b place,
+        // f scale, str model, str offset.
         private static void Start(Session s)
         {
             Out o = new Out(-103301).Byte(0).Byte(Tabs.Length);
@@ -38,6 +45,11 @@ namespace GameServer
             }
             s.Send(o);
             s.Send(Fund());
+            if (s.World.Promotion)
+            {
+                s.Send(new Out(-100011).Short(1).Str("open_recommend_win").Str("148#0#1-200#0-20"));
+                s.Send(new Out(-103901).Str(Ad.Title).Str(Ad.Back).Byte(Ad.Type).Byte(Ad.Place).Float(Ad.Scale).Str(Ad.Model).Str(Ad.Offset));
+            }
         }
 
         // -103601: b id, b VIP level, i price, str desc, str buy_desc, b percentage.

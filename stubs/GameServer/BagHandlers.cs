@@ -11,7 +11,15 @@ namespace GameServer
         private static readonly Dictionary<int, (int Price, bool Use, int Into, int Need)> Models = new Dictionary<int, (int, bool, int, int)>
         {
             [30001] = (100, true, 0, 0), [31001] = (10, false, 31002, 5), [31002] = (60, false, 0, 0),
+            [30101] = (0, true, 0, 0), [30102] = (0, true, 0, 0), [30201] = (0, true, 0, 0),
         };
+
+        // What a gift bag holds ({model, count}), and the experience an item gives (as item_model's num for kind 3).
+        private static readonly Dictionary<int, (int Model, int Count)[]> Gifts = new Dictionary<int, (int, int)[]>
+        {
+            [30101] = new[] { (30002, 2), (31002, 1) }, [30102] = new[] { (30003, 5) },
+        };
+        private static readonly Dictionary<int, int> Exp = new Dictionary<int, int> { [30201] = 150 };
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -20,14 +28,44 @@ namespace GameServer
             handlers[100517] = Merge;
         }
 
-        // 100503: s position, s count. A usable item in the bag is used up by that many.
+        // 100503: s position, s count. A usable item in the bag is used up by that many: a gift bag's contents go into the
+        // bag and are shown by -100514 (b n × {i model, s count}); experience raises the level (100 × level² a level, up to 20):
+        // -100601 (i id, i level, l time, l gold), then -100401 (b 1, i id, s 2, i 100 level, i 101 experience), then the
+        // skills the level opens (SkillHandlers.Open).
         private static void Use(Session s, In r)
         {
             Item item = Find(s, r.Short());
-            int count = r.Short();
-            if (item != null && Models.TryGetValue(item.Model, out var model) && model.Use)
+            int count = r.Short(), used = item?.Model ?? 0;
+            if (item == null || !Models.TryGetValue(used, out var model) || !model.Use || !Take(s, item, count))
             {
-                Take(s, item, count);
+                return;
+            }
+            if (Gifts.TryGetValue(used, out var gift))
+            {
+                Out got = new Out(-100514).Byte(gift.Length);
+                foreach (var (into, n) in gift)
+                {
+                    Give(s, into, n * count);
+                    got.Int(into).Short(n * count);
+                }
+                s.Send(got);
+            }
+            if (Exp.TryGetValue(used, out int exp))
+            {
+                Role role = s.Role;
+                role.Exp += exp * count;
+                int level = role.Level;
+                while (role.Level < 20 && role.Exp >= 100 * role.Level * role.Level)
+                {
+                    role.Exp -= 100 * role.Level * role.Level;
+                    role.Level++;
+                }
+                if (role.Level > level)
+                {
+                    s.Send(new Out(-100601).Int(role.Id).Int(role.Level).Long(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()).Long(0));
+                }
+                s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(2).Int(100).Int(role.Level).Int(101).Int(role.Exp));
+                SkillHandlers.Open(s);
             }
         }
 

@@ -19,8 +19,8 @@ namespace GameServer
 
         // 101011: b channel, [private (5): i receiver], b type, then str text (type 0) or s item position (type 1).
         // -101011 (b channel, i sender, str name, s level, b occupation, b vip, i receiver, b type, then the text or the item)
-        // goes back to the sender and to the channel's others: world (3) everyone playing, private the receiver. The stand-in
-        // keeps no guilds or teams, so a guild or team message comes back to its sender alone.
+        // goes back to the sender and to the channel's others: world (3) everyone playing, guild (4) its guild's members,
+        // private the receiver, team (6) its team's members.
         private static void Chat(Session s, In r)
         {
             int channel = r.Byte();
@@ -39,7 +39,10 @@ namespace GameServer
                 Item item = role.Items.First(i => i.Position == position);
                 message.Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(item.Strengthen).Str("");
             }
-            foreach (Session other in s.World.Sessions.Where(o => o.Role != null && (o == s || channel == 3 || o.Role.Id == receiver)).ToList())
+            Guild guild = channel == 4 ? s.World.Guilds.FirstOrDefault(g => g.Places.ContainsKey(role.Id)) : null;
+            Team team = channel == 6 ? s.World.Teams.FirstOrDefault(t => t.Members.Contains(role.Id)) : null;
+            foreach (Session other in s.World.Sessions.Where(o => o.Role != null && (o == s || channel == 3 || o.Role.Id == receiver
+                || (guild != null && guild.Places.ContainsKey(o.Role.Id)) || (team != null && team.Members.Contains(o.Role.Id)))).ToList())
             {
                 other.Send(message);
             }

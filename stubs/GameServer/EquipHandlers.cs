@@ -1,4 +1,6 @@
-// Stand-in for the game server's equipment handlers: putting an item from the bag on and taking a worn one off.
+// Stand-in for the game server's equipment handlers: putting an item from the bag on and taking a worn one off, showing
+// or hiding the worn fashion, strengthening an equipment with others, opening its stone slots, inlaying stones and
+// making a better stone of three.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,9 +9,23 @@ namespace GameServer
 {
     public static class EquipHandlers
     {
+        // Strengthening: each material equipment gives a level (100 exp) for 100 gold, up to level 10.
+        private const int LevelExp = 100, LevelGold = 100, MaxLevel = 10;
+        // The diamonds that open an equipment's first to fourth stone slot.
+        private static readonly int[] SlotDiamonds = { 3, 5, 8, 12 };
+        // The stone that three of a stone make (as the client's item_model: the same child kind, a grade higher).
+        private static readonly Dictionary<int, int> BetterStone = new Dictionary<int, int> { [40101] = 40102 };
+
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
             handlers[100506] = Move;
+            handlers[103101] = Fashion;
+            handlers[101700] = Preview;
+            handlers[101701] = Strengthen;
+            handlers[101711] = Inlay;
+            handlers[101712] = TakeOut;
+            handlers[101713] = OpenSlot;
+            handlers[101714] = GemMake;
         }
 
         // 100506: s from, s to. From the bag to worn place `to` (1-11), swapping what is worn there; or, with to 0, a worn
@@ -45,6 +61,143 @@ namespace GameServer
             item.Position = to;
             s.Send(reply.Int(item.Model).Short(from).Short(to).Short(0));
             s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count()).Short(s.World.Data.BagSize));
+        }
+
+        // 103101: b weapon, b coat, b wing (0 shown, 1 hidden), kept for the role; -103101 the same.
+        private static void Fashion(Session s, In r)
+        {
+            s.Role.FashionHidden = new[] { r.Byte(), r.Byte(), r.Byte() };
+            s.Send(new Out(-103101).Byte(s.Role.FashionHidden[0]).Byte(s.Role.FashionHidden[1]).Byte(s.Role.FashionHidden[2]));
+        }
+
+        // 101700: s equipment's position, s n, n × s material position (other equipment in the bag). -101700: i gold,
+        // s level, i exp, b 0 (no stats).
+        private static void Preview(Session s, In r)
+        {
+            int position = r.Short();
+            Item main = s.Role.Items.FirstOrDefault(i => i.Position == position);
+            List<Item> materials = Materials(s, r, main);
+            if (materials != null)
+            {
+                int level = Math.Min(main.Strengthen + materials.Count, MaxLevel);
+                s.Send(new Out(-101700).Int(LevelGold * materials.Count).Short(level).Int(level * LevelExp).Byte(0));
+            }
+        }
+
+        // 101701: as 101700. The materials are used up and their gold paid (-100401), the equipment rises
+        // (-100508 with its level); -101701.
+        private static void Strengthen(Session s, In r)
+        {
+            int position = r.Short();
+            Item main = s.Role.Items.FirstOrDefault(i => i.Position == position);
+            List<Item> materials = Materials(s, r, main);
+            if (materials == null || s.Role.Gold < LevelGold * materials.Count)
+            {
+                return;
+            }
+            s.Role.Gold -= LevelGold * materials.Count;
+            materials.ForEach(m => Take(s, m, m.Count));
+            main.Strengthen = Math.Min(main.Strengthen + materials.Count, MaxLevel);
+            s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(102).Long(s.Role.Gold));
+            Send(s, main);
+            s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count()).Short(s.World.Data.BagSize));
+            s.Send(new Out(-101701));
+        }
+
+        // s n, n × s position: the materials, each another item in the bag; null when one is not, or the main is missing.
+        private static List<Item> Materials(Session s, In r, Item main)
+        {
+            int n = r.Short();
+            List<Item> materials = Enumerable.Range(0, n).Select(_ => r.Short()).Distinct()
+                .Select(p => s.Role.Bag.FirstOrDefault(i => i.Position == p && i != main)).ToList();
+            return main == null || n == 0 || materials.Count != n || materials.Contains(null) ? null : materials;
+        }
+
+        // 101713: s equipment's position. Its next stone slot is opened for that slot's diamonds (-100401); -100508.
+        private static void OpenSlot(Session s, In r)
+        {
+            int position = r.Short();
+            Item item = s.Role.Items.FirstOrDefault(i => i.Position == position);
+            if (item == null || item.Stones.Count == SlotDiamonds.Length || s.Role.Diamond < SlotDiamonds[item.Stones.Count])
+            {
+                return;
+            }
+            s.Role.Diamond -= SlotDiamonds[item.Stones.Count];
+            item.Stones.Add(0);
+            s.Send(ShopHandlers.Money(s.Role));
+            Send(s, item);
+        }
+
+        // 101711: s equipment's position, s stone's position, b slot. One stone goes from the bag into the open, empty
+        // slot; -100508 the equipment.
+        private static void Inlay(Session s, In r)
+        {
+            int position = r.Short(), from = r.Short(), slot = r.Byte();
+            Item item = s.Role.Items.FirstOrDefault(i => i.Position == position);
+            Item stone = s.Role.Bag.FirstOrDefault(i => i.Position == from);
+            if (item == null || stone == null || slot >= item.Stones.Count || item.Stones[slot] != 0)
+            {
+                return;
+            }
+            item.Stones[slot] = stone.Model;
+            Take(s, stone, 1);
+            Send(s, item);
+        }
+
+        // 101712: s equipment's position, b slot. The slot's stone goes back into the bag; -100508 the equipment.
+        private static void TakeOut(Session s, In r)
+        {
+            int position = r.Short(), slot = r.Byte();
+            Item item = s.Role.Items.FirstOrDefault(i => i.Position == position);
+            if (item == null || slot >= item.Stones.Count || item.Stones[slot] == 0)
+            {
+                return;
+            }
+            BagHandlers.Give(s, item.Stones[slot], 1);
+            item.Stones[slot] = 0;
+            Send(s, item);
+        }
+
+        // 101714: s stone's position, s n. n better stones (BagHandlers.Give) for 3 × n of the stone, taken from its stacks.
+        private static void GemMake(Session s, In r)
+        {
+            int position = r.Short(), n = r.Short();
+            Item stone = s.Role.Bag.FirstOrDefault(i => i.Position == position);
+            if (stone == null || n < 1 || !BetterStone.TryGetValue(stone.Model, out int better))
+            {
+                return;
+            }
+            List<Item> stacks = s.Role.Bag.Where(i => i.Model == stone.Model).ToList();
+            int need = 3 * n;
+            if (stacks.Sum(i => i.Count) < need)
+            {
+                return;
+            }
+            foreach (Item stack in stacks.TakeWhile(_ => need > 0))
+            {
+                int taken = Math.Min(need, stack.Count);
+                need -= taken;
+                Take(s, stack, taken);
+            }
+            BagHandlers.Give(s, better, n);
+        }
+
+        // Takes count from the stack: -100505 with what is left, or -100502 when none is.
+        private static void Take(Session s, Item stack, int count)
+        {
+            if ((stack.Count -= count) > 0)
+            {
+                s.Send(new Out(-100505).Short(stack.Position).Short(stack.Count));
+                return;
+            }
+            s.Role.Items.Remove(stack);
+            s.Send(new Out(-100502).Short(stack.Position));
+        }
+
+        // -100508: i id, i model, s position, s count, b strengthen, str stones.
+        private static void Send(Session s, Item item)
+        {
+            s.Send(new Out(-100508).Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(item.Strengthen).Str(item.StoneIds));
         }
     }
 }

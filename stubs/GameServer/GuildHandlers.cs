@@ -1,5 +1,6 @@
 // Stand-in for the game server's guild handlers: create, the list and search, applying, answering, the members and
-// applicants, places, removal, leaving, dissolution and the upgrade, pushed to the members on line.
+// applicants, places, removal, leaving, dissolution, the hall's upgrades, the altar's donations and chests, the offline
+// gold, the mercenary-soul requests (none), the icon, the notice and the log, pushed to the members on line.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,7 +9,11 @@ namespace GameServer
 {
     public static class GuildHandlers
     {
-        const int PageSize = 10, Leader = 0, Member = 5, Cost = 20;
+        const int PageSize = 10, Leader = 0, Member = 5, Cost = 20, AltarMost = 1;
+        // A new guild's experience: the table's gold and diamond donations (10 + 20) take it to the first upgrade.
+        const int StartExp = 970;
+        // The experience each grade and welfare grade needs (guild_up, guild_fuli_up next_level_exp); the last is the top.
+        private static readonly int[] GradeExp = { 1000, 3000 }, WelfareExp = { 500, 1500 };
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -24,6 +29,15 @@ namespace GameServer
             handlers[102210] = Members;
             handlers[102211] = Search;
             handlers[102212] = Applicants;
+            handlers[102214] = Donate;
+            handlers[102216] = TakeOffline;
+            handlers[102217] = Offline;
+            handlers[102224] = WelfareUpGrade;
+            handlers[104301] = MercenRequests;
+            handlers[102218] = OpenChest;
+            handlers[102221] = GetLog;
+            handlers[102222] = ChangeIcon;
+            handlers[102223] = ChangeNotice;
         }
 
         // 102201: str name, b icon. A taken name, a role already in a guild or too few diamonds are refused with a tip;
@@ -42,10 +56,23 @@ namespace GameServer
             }
             s.Role.Diamond -= Cost;
             s.Send(ShopHandlers.Money(s.Role));
-            var guild = new Guild { Id = s.World.Guilds.Count == 0 ? 1 : s.World.Guilds.Max(g => g.Id) + 1, Name = name, Icon = icon };
+            var guild = new Guild { Id = s.World.Guilds.Count == 0 ? 1 : s.World.Guilds.Max(g => g.Id) + 1, Name = name, Icon = icon, Exp = StartExp };
             guild.Places[s.Role.Id] = Leader;
+            AddLog(guild, 1, s.Role.Name, name);
             s.World.Guilds.Add(guild);
-            s.Send(Info(guild, s.Role.Id));
+            s.Send(Info(guild, s.Role));
+            s.Send(Altar(guild, s.Role));
+        }
+
+        // At login: the role's guild (-102201) and altar (-102215).
+        public static void Start(Session s)
+        {
+            Guild guild = Of(s.World, s.Role.Id);
+            if (guild != null)
+            {
+                s.Send(Info(guild, s.Role));
+                s.Send(Altar(guild, s.Role));
+            }
         }
 
         // 102202: i guild id. The role is put on its applicants (-102202); the members on line see their count (-102219).
@@ -75,7 +102,9 @@ namespace GameServer
             if (agree == 1 && Of(s.World, id) == null)
             {
                 guild.Places[id] = Member;
-                Push(s.World, id, Info(guild, id));
+                AddLog(guild, 2, Find(s.World, id).Name);
+                Push(s.World, id, Info(guild, Find(s.World, id)));
+                Push(s.World, id, Altar(guild, Find(s.World, id)));
             }
         }
 
@@ -100,17 +129,75 @@ namespace GameServer
             {
                 Push(s.World, guild, new Out(-102204).Int(s.Role.Id));
                 guild.Places.Remove(s.Role.Id);
+                AddLog(guild, 3, s.Role.Name);
             }
         }
 
-        // 102206 (the leader): one grade up → -102206 b grade, i experience, to the members.
+        // 102206 (places 0 and 1), with the grade's experience and below the top: one grade up → -102206 b grade,
+        // i experience, to the members.
         private static void UpGrade(Session s, In r)
         {
             Guild guild = Of(s.World, s.Role.Id);
-            if (guild != null && guild.Places[s.Role.Id] == Leader)
+            if (guild != null && guild.Places[s.Role.Id] <= 1 && guild.Grade < GradeExp.Length && guild.Exp >= GradeExp[guild.Grade - 1])
             {
                 guild.Grade++;
                 Push(s.World, guild, new Out(-102206).Byte(guild.Grade).Int(guild.Exp));
+            }
+        }
+
+        // 102224 (places 0 and 1): the welfare one grade up, below the guild's grade and with the experience →
+        // -102224 b welfare grade, i experience, to the members.
+        private static void WelfareUpGrade(Session s, In r)
+        {
+            Guild guild = Of(s.World, s.Role.Id);
+            if (guild != null && guild.Places[s.Role.Id] <= 1 && guild.Welfare < guild.Grade && guild.Welfare < WelfareExp.Length
+                && guild.Exp >= WelfareExp[guild.Welfare - 1])
+            {
+                guild.Welfare++;
+                Push(s.World, guild, new Out(-102224).Byte(guild.Welfare).Int(guild.Exp));
+            }
+        }
+
+        // The offline gold: guild_offline_minute_res a minute from when the role last went off line (to now), an hour's at most.
+        private static int[] OfflineGold(Session s)
+        {
+            int rate = int.Parse(s.World.Data.GameParams["guild_offline_minute_res"]), most = 60 * rate;
+            int due = s.Role.LastSeen > s.Role.OfflineTakenAt ? (int)Math.Min(most - s.Role.OfflineTaken, (World.Now - s.Role.LastSeen) / 60000 * rate) : 0;
+            return new[] { s.Role.OfflineTaken, Math.Max(0, due), most };
+        }
+
+        // 102217, in a guild → -102217 i taken, i due, i most, b 0.
+        private static void Offline(Session s, In r)
+        {
+            if (Of(s.World, s.Role.Id) != null)
+            {
+                int[] g = OfflineGold(s);
+                s.Send(new Out(-102217).Int(g[0]).Int(g[1]).Int(g[2]).Byte(0));
+            }
+        }
+
+        // 102216: the due gold is taken (-100401) → -102217 i taken, i 0, i most, b 1.
+        private static void TakeOffline(Session s, In r)
+        {
+            int[] g = OfflineGold(s);
+            if (Of(s.World, s.Role.Id) == null || g[1] == 0)
+            {
+                return;
+            }
+            s.Role.Gold += g[1];
+            s.Role.OfflineTaken += g[1];
+            s.Role.OfflineTakenAt = World.Now;
+            s.Send(ShopHandlers.Money(s.Role));
+            s.Send(new Out(-102217).Int(s.Role.OfflineTaken).Int(0).Int(g[2]).Byte(1));
+        }
+
+        // 104301, in a guild → -104301 i cool-down (s), i donations today, i n × {the members' mercenary-soul requests}. None
+        // is ever made: the window's request button broadcasts mercenGuildShowAll, which nothing in the client handles.
+        private static void MercenRequests(Session s, In r)
+        {
+            if (Of(s.World, s.Role.Id) != null)
+            {
+                s.Send(new Out(-104301).Int(0).Int(0).Int(0));
             }
         }
 
@@ -135,6 +222,107 @@ namespace GameServer
                 Push(s.World, guild, new Out(-102208));
                 s.World.Guilds.Remove(guild);
             }
+        }
+
+        // The altar donations (the guild_up rows): {gold cost, diamond cost, guild experience, contribution, altar progress}.
+        private static readonly int[][] Donations =
+        {
+            new[] { 100, 0, 10, 10, 50 }, new[] { 0, 10, 20, 20, 100 }, new[] { 0, 100, 200, 200, 1000 }
+        };
+
+        // The altar chests (guild_exp_gift): {id, progress needed, gold}, and the items {model, count} of the second.
+        private static readonly int[][] Chests = { new[] { 1, 50, 500 }, new[] { 2, 150, 1000 } };
+
+        // 102214: b type (1 gold, 2 and 3 diamonds). With a donation of the type left today and the money, it is paid (-100401), the guild
+        // gains experience and altar progress, the members see it (-102214 i id, str name, i experience, i progress,
+        // i contribution) and the donor its donations left (-102215).
+        private static void Donate(Session s, In r)
+        {
+            Guild guild = Of(s.World, s.Role.Id);
+            int type = r.Byte();
+            Role role = s.Role;
+            if (guild == null || type < 1 || type > 3 || role.AltarUsed[type - 1] >= AltarMost)
+            {
+                return;
+            }
+            int[] d = Donations[type - 1];
+            if (role.Gold < d[0] || role.Diamond < d[1])
+            {
+                return;
+            }
+            role.AltarUsed[type - 1]++;
+            role.Gold -= d[0];
+            role.Diamond -= d[1];
+            role.Donation += d[3];
+            guild.Exp += d[2];
+            guild.AltarProgress += d[4];
+            s.Send(ShopHandlers.Money(role));
+            Push(s.World, guild, new Out(-102214).Int(role.Id).Str(role.Name).Int(guild.Exp).Int(guild.AltarProgress).Int(d[3]));
+            s.Send(Altar(guild, role));
+        }
+
+        // 102218: b chest id. Reached and not yet opened: its gold (and items) go to the role; -102218 b id.
+        private static void OpenChest(Session s, In r)
+        {
+            Guild guild = Of(s.World, s.Role.Id);
+            int id = r.Byte();
+            int[] chest = Chests.FirstOrDefault(c => c[0] == id);
+            if (guild == null || chest == null || guild.AltarProgress < chest[1] || s.Role.AltarGifts.Contains(chest[0]))
+            {
+                return;
+            }
+            s.Role.AltarGifts.Add(chest[0]);
+            s.Role.Gold += chest[2];
+            if (chest[0] == 2)
+            {
+                BagHandlers.Give(s, 30001, 2);
+            }
+            s.Send(ShopHandlers.Money(s.Role));
+            s.Send(new Out(-102218).Byte(chest[0]));
+        }
+
+        // -102215: b gold, diamond, more-diamond donations made, b most a day, i altar progress.
+        private static Out Altar(Guild g, Role role)
+        {
+            return new Out(-102215).Byte(role.AltarUsed[0]).Byte(role.AltarUsed[1]).Byte(role.AltarUsed[2]).Byte(AltarMost).Int(g.AltarProgress);
+        }
+
+        // 102222 (the leader): b icon → -102222 b icon, to the members.
+        private static void ChangeIcon(Session s, In r)
+        {
+            Guild guild = Of(s.World, s.Role.Id);
+            int icon = r.Byte();
+            if (guild != null && guild.Places[s.Role.Id] == Leader)
+            {
+                guild.Icon = icon;
+                Push(s.World, guild, new Out(-102222).Byte(icon));
+            }
+        }
+
+        // 102223 (places 0 and 1): str notice → -102223 str notice, to the members.
+        private static void ChangeNotice(Session s, In r)
+        {
+            Guild guild = Of(s.World, s.Role.Id);
+            string notice = r.Str();
+            if (guild != null && guild.Places[s.Role.Id] <= 1)
+            {
+                guild.Notice = notice;
+                AddLog(guild, 4, s.Role.Name);
+                Push(s.World, guild, new Out(-102223).Str(notice));
+            }
+        }
+
+        // 102221 → -102221 s n × {l time (ms since 1970), str "log id,parameters"}.
+        private static void GetLog(Session s, In r)
+        {
+            Guild guild = Of(s.World, s.Role.Id);
+            if (guild == null)
+            {
+                return;
+            }
+            var reply = new Out(-102221).Short(guild.Log.Count);
+            guild.Log.ForEach(l => reply.Long(l.Key).Str(l.Value));
+            s.Send(reply);
         }
 
         // 102209: s page → -102209 type 0, that page of all guilds.
@@ -163,8 +351,8 @@ namespace GameServer
             foreach (var m in guild.Places)
             {
                 Role role = Find(s.World, m.Key);
-                reply.Int(role.Id).Byte(0).Byte(s.World.Sessions.Any(x => x.Role == role) ? 1 : 0).Int(0).Byte(role.Occupation)
-                    .Byte(m.Value).Str(role.Name).Short(role.Level).Int(role.Stats.Power).Byte(0).Int(0).Int(0);
+                reply.Int(role.Id).Byte(0).Byte(s.World.Sessions.Any(x => x.Role == role) ? 1 : 0).Int(role.Donation).Byte(role.Occupation)
+                    .Byte(m.Value).Str(role.Name).Short(role.Level).Int(role.Stats.Power).Byte(0).Int(0).Int(role.OfflineTaken);
             }
             s.Send(reply);
         }
@@ -204,12 +392,17 @@ namespace GameServer
             return reply;
         }
 
-        // -102201: i id, b grade, b icon, str name, b place, i experience, b welfare grade, str notice, b altar gifts,
-        // str gifts taken, i altar progress.
-        private static Out Info(Guild g, int roleId)
+        // -102201: i id, b grade, b icon, str name, b place, i experience, b welfare grade, str notice, b altar donations
+        // a day, str chests opened ('#'-separated), i altar progress.
+        private static Out Info(Guild g, Role role)
         {
-            return new Out(-102201).Int(g.Id).Byte(g.Grade).Byte(g.Icon).Str(g.Name).Byte(g.Places[roleId]).Int(g.Exp).Byte(1)
-                .Str(g.Notice).Byte(0).Str("").Int(0);
+            return new Out(-102201).Int(g.Id).Byte(g.Grade).Byte(g.Icon).Str(g.Name).Byte(g.Places[role.Id]).Int(g.Exp).Byte(g.Welfare)
+                .Str(g.Notice).Byte(AltarMost).Str(string.Join("#", role.AltarGifts)).Int(g.AltarProgress);
+        }
+
+        private static void AddLog(Guild guild, int id, params string[] values)
+        {
+            guild.Log.Add(new KeyValuePair<long, string>(World.Now, id + "," + string.Join(",", values)));
         }
 
         private static Guild Of(World w, int roleId)

@@ -1,5 +1,5 @@
-// Stand-in for the game server's instance handlers: entering an instance, the hero's skills echoed, leaving with a grade
-// and rewards, and going back to the city.
+// Stand-in for the game server's instance handlers: entering an instance, the hero's skills echoed, the hero's death and
+// its one revive, leaving with a grade and rewards, and going back to the city.
 using System;
 using System.Collections.Generic;
 
@@ -11,6 +11,8 @@ namespace GameServer
         private static readonly Dictionary<int, (short stage, string scene, int coin, int exp)> Instances = new Dictionary<int, (short, string, int, int)>
         {
             [4001] = (1001, "HKInstance_C1S1", 100, 50),
+            [4101] = (1001, "HKInstance_C1S1", 200, 80),
+            [4102] = (1001, "HKInstance_C1S1", 400, 160),
         };
 
         // The pass time (s) and damage taken within which a win earns its second and third star.
@@ -22,6 +24,8 @@ namespace GameServer
             handlers[100902] = PlaySkill;
             handlers[101102] = Leave;
             handlers[101105] = BackToCity;
+            handlers[101113] = HeroDead;
+            handlers[101109] = Reborn;
         }
 
         // -101103 at login and after a win: s n x (s id, b passed, b show state, b grade, b entries, b quick clears); every
@@ -32,7 +36,8 @@ namespace GameServer
             foreach (int id in Instances.Keys)
             {
                 s.Role.Grades.TryGetValue(id, out int grade);
-                o.Short(id).Byte(grade > 0 ? 1 : 0).Byte(0).Byte(grade).Byte(0).Byte(0);
+                s.Role.Entries.TryGetValue(id, out int entries);
+                o.Short(id).Byte(grade > 0 ? 1 : 0).Byte(0).Byte(grade).Byte(entries).Byte(0);
             }
             s.Send(o);
         }
@@ -46,6 +51,7 @@ namespace GameServer
             (short stage, string scene, int coin, int exp) known;
             Instances.TryGetValue(map, out known);
             s.Role.Instance = known.scene == null ? (short)0 : map;
+            s.Role.Deaths = 0;
             CityHandlers.Leave(s);
             s.Send(new Out(-101101).Short(map).Short(known.stage).Str(known.scene ?? "").Byte(0).Byte(0).Byte(0).Byte(0).Byte(0));
         }
@@ -88,11 +94,29 @@ namespace GameServer
                 s.Role.Grades.TryGetValue(s.Role.Instance, out int best);
                 s.Role.Grades[s.Role.Instance] = Math.Max(best, grade);
             }
-            s.Send(new Out(-101102).Short(s.Role.Instance).Byte(grade).Byte(1).Int(coin).Int(exp).Int(StarTime)
+            s.Role.Entries.TryGetValue(s.Role.Instance, out int entered);
+            s.Role.Entries[s.Role.Instance] = ++entered;
+            s.Send(new Out(-101102).Short(s.Role.Instance).Byte(grade).Byte(entered).Int(coin).Int(exp).Int(StarTime)
                 .Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0));
             if (grade > 0)
             {
                 Start(s);
+            }
+        }
+
+        // 101113: the hero died in the instance (no answer).
+        private static void HeroDead(Session s, In r)
+        {
+            s.Role.Deaths++;
+        }
+
+        // 101109: i deadSpriteId -> -101109 (the hero revived) after its first death in the instance; later deaths get none.
+        private static void Reborn(Session s, In r)
+        {
+            r.Int();
+            if (s.Role.Instance != 0 && s.Role.Deaths == 1)
+            {
+                s.Send(new Out(-101109));
             }
         }
 

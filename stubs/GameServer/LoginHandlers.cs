@@ -100,7 +100,7 @@ namespace GameServer
             s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(8).Int(1).Int(st.Hp).Int(2).Int(st.Hp).Int(9).Int(st.Atk).Int(10).Int(st.Def)
                 .Int(11).Float(st.Crt).Int(12).Int(st.CrtResistance).Int(13).Int(st.CrtMagnification).Int(14).Int(st.CrtMagnificationReduction));
             s.Send(Items(new Out(-100501), role.Bag));
-            s.Send(Items(new Out(-100500), role.Body).Byte(0).Byte(0).Byte(0));
+            s.Send(Items(new Out(-100500), role.Body).Byte(role.FashionHidden[0]).Byte(role.FashionHidden[1]).Byte(role.FashionHidden[2]));
             s.Send(new Out(-100513).Byte(2).Short(role.Bag.Count()).Short(s.World.Data.BagSize));
             var skills = new Out(-100301).Byte(role.Skills.Count);
             role.Skills.ForEach(k => skills.Short(k[0]).Byte(k[1]).Byte(k[2]));
@@ -121,6 +121,12 @@ namespace GameServer
             RankHandlers.Titles(s);
             FriendHandlers.Start(s);
             InstanceHandlers.Start(s);
+            TaskHandlers.Start(s);
+            PeerageHandlers.Start(s);
+            MercenHandlers.Start(s);
+            TrialHandlers.Start(s);
+            TurnedHandlers.Start(s);
+            GuildHandlers.Start(s);
             if (!reconnect)
             {
                 s.Send(new Out(-100005).Byte(1).Int(1).Float(role.Position[0]).Float(role.Position[1]).Float(role.Position[2]).Int(0));
@@ -144,7 +150,7 @@ namespace GameServer
             o.Short(items.Count());
             foreach (Item i in items)
             {
-                o.Int(i.Id).Int(i.Model).Short(i.Position).Short(i.Count).Byte(i.Strengthen).Str("");
+                o.Int(i.Id).Int(i.Model).Short(i.Position).Short(i.Count).Byte(i.Strengthen).Str(i.StoneIds);
             }
             return o;
         }

@@ -1,6 +1,8 @@
-// Stand-in for the game server's mercenary handlers: the recruit window's free counters and the common / holy recruits.
+// Stand-in for the game server's mercenary handlers: the list at login, the recruits, the fight places, the star up, resonance,
+// the level up (exp stones) and the halo.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GameServer
 {
@@ -8,12 +10,194 @@ namespace GameServer
     {
         // The client's prices (HKGameParam): a common recruit costs gold, a holy one diamonds; 4 free common a day.
         private const int CommonGold = 5000, HolyDiamond = 99, FreeCommonMax = 4;
+        // A star up takes star stones (the client's mercen_star_upgrade: 10 for grade 3, that is table id 1001, 20 for
+        // grade 4, 1002); the second and third fight places cost 50 and 100 diamonds (MercenGoFight).
+        private const int StarStone = 40001;
+        private static readonly int[] PlacePrice = { 0, 50, 100 };
+        // Resonance: the exp a specialty (item 9566, 9567, 9568) gives, the exp to the next level (mercen_resonance).
+        private static readonly Dictionary<int, int> SpecialtyExp = new Dictionary<int, int> { { 9566, 10 }, { 9567, 50 }, { 9568, 100 } };
+        private static readonly int[] ResonanceNext = { 100, 200 };
+        // Level up: the exp an exp stone gives (item_model num of 9441, 9442, 9443), 100 × level to the next level
+        // (mercen_upgrade). The halo: the 冰法师 (1002) comes with halo 1, whose level up takes debris 9451 (mercen_halo:
+        // 5 at level 1, 10 at level 2, none past level 3).
+        private static readonly Dictionary<int, int> StoneExp = new Dictionary<int, int> { { 9441, 40 }, { 9442, 100 }, { 9443, 300 } };
+        private const int HaloDebris = 9451;
+        private static readonly int[] HaloNext = { 0, 5, 10 };
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
             handlers[101212] = (s, r) => s.Send(Counters(s.Role));
             handlers[101201] = (s, r) => Recruit(s, 0);
             handlers[101208] = (s, r) => Recruit(s, 1);
+            handlers[101206] = JoinWar;
+            handlers[101203] = StarUp;
+            handlers[101215] = BuyPlace;
+            handlers[101250] = Resonance;
+            handlers[101210] = (s, r) => LevelUp(s, r, false);
+            handlers[101202] = (s, r) => LevelUp(s, r, true);
+            handlers[101205] = HaloUp;
+        }
+
+        // At login -101215 (b fight places open), then -101207: b n × {i id, i table id, b star, s level, b halo,
+        // b halo level, b fight place, the stats, b read, i power, exp, next exp, s spell points, str spells, i element,
+        // b in the dungeon, i resonance, resonance exp}, s n.
+        public static void Start(Session s)
+        {
+            s.Send(new Out(-101215).Byte(s.Role.MercenPlaces));
+            var o = new Out(-101207).Byte(s.Role.Mercens.Count);
+            foreach (int[] m in s.Role.Mercens)
+            {
+                Stats(o.Int(m[0]).Int(m[1]).Byte(m[3]).Short(m[6]).Byte(m[8]).Byte(m[9]).Byte(m[2]), m)
+                    .Byte(1).Int(300 * m[3]).Int(m[7]).Int(100 * m[6]).Short(0).Str(Spells(m[1])).Int(0).Byte(0).Int(m[4]).Int(m[5]);
+            }
+            s.Send(o.Short(s.Role.Mercens.Count));
+        }
+
+        // hp, attack, defence, crit, crit resist, crit rate, crit rate resist: growing with the stars, the level and the halo.
+        private static Out Stats(Out o, int[] m)
+        {
+            int grow = m[3] + m[6] - 1 + m[9];
+            return o.Int(500 * grow).Int(50 * grow).Int(20 * grow).Int(0).Int(0).Int(0).Int(0);
+        }
+
+        // Takes count of the model from a bag stack (-100505 with what is left, -100502 when none is); false without it.
+        private static bool Take(Session s, int model, int count)
+        {
+            Item item = s.Role.Bag.FirstOrDefault(i => i.Model == model && i.Count >= count);
+            if (item == null)
+            {
+                return false;
+            }
+            item.Count -= count;
+            if (item.Count == 0)
+            {
+                s.Role.Items.Remove(item);
+            }
+            s.Send(item.Count == 0 ? new Out(-100502).Short(item.Position) : new Out(-100505).Short(item.Position).Short(item.Count));
+            return true;
+        }
+
+        // 101210 (the preview) / 101202 (the level up): i id, b n × {b type (0 mercenary, 1 item), i id}: the exp stones'
+        // exp added, the level raised while it reaches the next. Preview: -101210 i id, s level, i exp, i next exp. Level
+        // up (the stones taken; none without them): -101202 i id, s level, the stats, i power, i exp, i next exp,
+        // str spells, i element, s spell points. The client keeps the level at the hero's.
+        private static void LevelUp(Session s, In r, bool made)
+        {
+            int id = r.Int(), n = r.Byte();
+            int[] mercen = s.Role.Mercens.Find(m => m[0] == id);
+            var stones = new List<int>();
+            for (int i = 0; i < n; i++)
+            {
+                int type = r.Byte(), model = r.Int();
+                if (type == 1 && StoneExp.ContainsKey(model))
+                {
+                    stones.Add(model);
+                }
+            }
+            if (mercen == null || made && stones.GroupBy(m => m).Any(g => !s.Role.Bag.Any(i => i.Model == g.Key && i.Count >= g.Count())))
+            {
+                return;
+            }
+            int level = mercen[6], exp = mercen[7] + stones.Sum(m => StoneExp[m]);
+            while (exp >= 100 * level)
+            {
+                exp -= 100 * level++;
+            }
+            if (!made)
+            {
+                s.Send(new Out(-101210).Int(id).Short(level).Int(exp).Int(100 * level));
+                return;
+            }
+            stones.ForEach(m => Take(s, m, 1));
+            mercen[6] = level;
+            mercen[7] = exp;
+            s.Send(Stats(new Out(-101202).Int(id).Short(level), mercen).Int(300 * mercen[3]).Int(exp).Int(100 * level).Str(Spells(mercen[1])).Int(0).Short(0));
+        }
+
+        // 101205: i id → the debris taken, the halo a level up: -101205 i id, b halo, b halo level, the stats, i power;
+        // none without a halo, past the top or without the debris (the client checks the last two first).
+        private static void HaloUp(Session s, In r)
+        {
+            int id = r.Int();
+            int[] mercen = s.Role.Mercens.Find(m => m[0] == id);
+            if (mercen == null || mercen[8] == 0 || mercen[9] >= HaloNext.Length || !Take(s, HaloDebris, HaloNext[mercen[9]]))
+            {
+                return;
+            }
+            mercen[9]++;
+            s.Send(Stats(new Out(-101205).Int(mercen[0]).Byte(mercen[8]).Byte(mercen[9]), mercen).Int(300 * mercen[3]));
+        }
+
+        // 101203: i id, b n × i material mercenaries (none asked) → the stones taken (-100505 / -100502), the star up:
+        // -101203 i id, b star, the stats, i element, i power, s spell points. The client checks the stones first.
+        private static void StarUp(Session s, In r)
+        {
+            int id = r.Int();
+            int[] mercen = s.Role.Mercens.Find(m => m[0] == id);
+            int need = mercen == null || mercen[1] == 1001 ? 10 : 20;
+            if (mercen == null || !Take(s, StarStone, need))
+            {
+                return;
+            }
+            mercen[3]++;
+            s.Send(Stats(new Out(-101203).Int(id).Byte(mercen[3]), mercen).Int(0).Int(300 * mercen[3]).Short(0));
+        }
+
+        // 101215: the next fight place for diamonds → -101215 b places open, the money; none past the third or without
+        // the diamonds (the client checks both first).
+        private static void BuyPlace(Session s, In r)
+        {
+            Role role = s.Role;
+            if (role.MercenPlaces >= PlacePrice.Length || role.Diamond < PlacePrice[role.MercenPlaces])
+            {
+                return;
+            }
+            role.Diamond -= PlacePrice[role.MercenPlaces++];
+            s.Send(new Out(-101215).Byte(role.MercenPlaces));
+            s.Send(ShopHandlers.Money(role));
+        }
+
+        // 101250: i id, i specialty, b count → the specialties taken (-100505 / -100502), the exp added, the level raised
+        // while it reaches the next (up to the table's last): -101250 i id, i resonance level, i resonance exp. The client
+        // checks that it has one and that the level is below the top.
+        private static void Resonance(Session s, In r)
+        {
+            int id = r.Int(), model = r.Int(), count = r.Byte();
+            int[] mercen = s.Role.Mercens.Find(m => m[0] == id);
+            if (mercen == null || !SpecialtyExp.ContainsKey(model) || mercen[4] >= ResonanceNext.Length || !Take(s, model, count))
+            {
+                return;
+            }
+            mercen[5] += SpecialtyExp[model] * count;
+            while (mercen[4] < ResonanceNext.Length && mercen[5] >= ResonanceNext[mercen[4]])
+            {
+                mercen[5] -= ResonanceNext[mercen[4]++];
+            }
+            s.Send(new Out(-101250).Int(id).Int(mercen[4]).Int(mercen[5]));
+        }
+
+        // The spells a mercenary knows, "id|level": its table row's one skill (81001 for 1001, 81002 for 1002) at level 1.
+        private static string Spells(int table)
+        {
+            return (80000 + table) + "|1";
+        }
+
+        // 101206: i id, b fight place (0 off) → -101206 i id, b place; the one that stood there steps off first.
+        private static void JoinWar(Session s, In r)
+        {
+            int id = r.Int(), place = r.Byte();
+            int[] mercen = s.Role.Mercens.Find(m => m[0] == id);
+            if (mercen == null)
+            {
+                return;
+            }
+            foreach (int[] other in s.Role.Mercens.FindAll(m => place > 0 && m[2] == place && m != mercen))
+            {
+                other[2] = 0;
+                s.Send(new Out(-101206).Int(other[0]).Byte(0));
+            }
+            mercen[2] = place;
+            s.Send(new Out(-101206).Int(id).Byte(place));
         }
 
         // -101212: b free common recruits used, i s until the next free common one, i s until the free holy one,
@@ -55,13 +239,13 @@ namespace GameServer
                 s.Send(new Out(-101201).Byte(type).Byte(0).Byte(0).Int(0));
                 return;
             }
-            var mercen = new[] { role.Mercens.Count + 1, type == 0 ? 1001 : 1002 };
+            var mercen = new[] { role.Mercens.Count + 1, type == 0 ? 1001 : 1002, 0, 1, 0, 0, 1, 0, type, type };
             role.Mercens.Add(mercen);
             // b type, b n × {i id, i table id, b star, s level, b halo, b halo level, i hp, attack, defence, crit,
             // crit resist, crit rate, crit rate resist, power, next exp, str spells, i element, resonance, resonance exp},
             // b items, i other items.
-            s.Send(new Out(-101201).Byte(type).Byte(1).Int(mercen[0]).Int(mercen[1]).Byte(1).Short(1).Byte(0).Byte(0)
-                .Int(500).Int(50).Int(20).Int(0).Int(0).Int(0).Int(0).Int(300).Int(100).Str("").Int(0).Int(0).Int(0).Byte(0).Int(0));
+            s.Send(new Out(-101201).Byte(type).Byte(1).Int(mercen[0]).Int(mercen[1]).Byte(1).Short(1).Byte(mercen[8]).Byte(mercen[9])
+                .Int(500).Int(50).Int(20).Int(0).Int(0).Int(0).Int(0).Int(300).Int(100).Str(Spells(mercen[1])).Int(0).Int(0).Int(0).Byte(0).Int(0));
             if (paid)
             {
                 s.Send(ShopHandlers.Money(role));

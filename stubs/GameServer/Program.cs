@@ -1,5 +1,6 @@
 // Stand-in for the publisher's web servers and the game server: starts both on 127.0.0.1.
-// Settings (environment variables): HKWebPort (default 8080), HKGamePort (default 9000).
+// Settings (environment variables): HKWebPort (default 8080), HKGamePort (default 9000), HKPromotion (1: the in-game
+// promotion is pushed at login).
 using System;
 using System.Threading;
 
@@ -9,7 +10,7 @@ namespace GameServer
     {
         public static void Main()
         {
-            var game = new SocketServer(Setting("HKGamePort", 9000), new World());
+            var game = new SocketServer(Setting("HKGamePort", 9000), new World { Promotion = Setting("HKPromotion", 0) == 1 });
             game.Start();
             var web = new WebServer(Setting("HKWebPort", 8080), game.World, game.Port);
             web.Start();

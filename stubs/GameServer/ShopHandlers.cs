@@ -1,5 +1,6 @@
-// Stand-in for the game server's shop and recharge handlers: the shop's list by page, buying for gold or diamonds into
-// the bag, the recharge offers; the payment service is not rebuilt, so a recharge stays unpaid and credits nothing.
+// Stand-in for the game server's shop and recharge handlers: the shop's list by page, the guild, arena and limited-time
+// shops, buying for gold, diamonds or guild contribution into the bag, the recharge offers; the payment service is not
+// rebuilt, so a recharge stays unpaid and credits nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,23 @@ namespace GameServer
             [4] = new[] { new[] { 401, 30003, 5, 1, 2 } },
         };
 
+        // The guild shop (type 2, page 1): {shop id, item model, gold price, pay type, limit, discount, contribution price}.
+        private static readonly int[][] GuildGoods =
+        {
+            new[] { 501, 30001, 50, 2, 0, 0, 0 }, new[] { 502, 30003, 100, 2, 0, 0, 0 }, new[] { 503, 30002, 100, 2, 5, 0, 50 }
+        };
+
+        // The arena shop (type 3, the page being the occupation): the boots, gloves and helmet of the occupation's suit
+        // {shop id, item model, price}, paid in the currency the window asks for (3 guild contribution, 4 honour).
+        private static int[][] Arena(int occupation)
+        {
+            int suit = occupation == 0 ? 90000 : occupation == 100 ? 91000 : 92000;
+            return new[] { new[] { 601, suit + 4, 10 }, new[] { 602, suit + 5, 15 }, new[] { 603, suit + 6, 100 } };
+        }
+
+        // The limited-time shop (type 8): {shop id, item model, price, pay type, limit, discount in tenths (0 = none)}.
+        private static readonly int[][] Limited = { new[] { 801, 30002, 300, 2, 3, 8 }, new[] { 802, 30003, 10, 1, 0, 0 } };
+
         // The recharge offers: {id, price, diamonds}.
         private static readonly object[][] Offers = { new object[] { "1", 6f, 60 }, new object[] { "2", 30f, 300 } };
 
@@ -30,11 +48,64 @@ namespace GameServer
             handlers[400000] = Command;
         }
 
-        // 101801: b shop type, b page, b pay type.
+        // 101801: b shop type, b page, b pay type. Type 8 is the limited-time shop: -101808 b n × {i id, i item model,
+        // b 1 discounted, [b discount], b pay type, i price, b limit type, [i limit, i left]}.
         private static void List(Session s, In r)
         {
-            r.Byte();
+            int type = r.Byte();
             int page = r.Byte();
+            if (type == 3)
+            {
+                // -101805: b occupation, b currency, b n × {i id, i item model, s guild level, i price, b × 6 stats,
+                // i rune item, i rune odds, b rune level}.
+                int currency = r.Byte();
+                int[][] arena = Arena(page);
+                var arenaReply = new Out(-101805).Byte(page).Byte(currency).Byte(arena.Length);
+                foreach (int[] g in arena)
+                {
+                    arenaReply.Int(g[0]).Int(g[1]).Short(0).Int(g[2]).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Int(0).Int(0).Byte(0);
+                }
+                s.Send(arenaReply);
+                return;
+            }
+            if (type == 2)
+            {
+                // -101803: b page, [page 1: l seconds to the refresh, i refreshes left, i diamonds a refresh], i n × {i id,
+                // i item model, b order, b limit type, i limit, i gold price, i contribution price, b guild level, i left}.
+                int[][] shown = page == 1 ? GuildGoods : new int[0][];
+                var guild = new Out(-101803).Byte(page);
+                if (page == 1)
+                {
+                    guild.Long(3600).Int(0).Int(20);
+                }
+                guild.Int(shown.Length);
+                for (int i = 0; i < shown.Length; i++)
+                {
+                    int[] g = shown[i];
+                    guild.Int(g[0]).Int(g[1]).Byte(i).Byte(g[4] == 0 ? 0 : 1).Int(g[4]).Int(g[2]).Int(g[6]).Byte(0).Int(Left(s.Role, g));
+                }
+                s.Send(guild);
+                return;
+            }
+            if (type == 8)
+            {
+                var limited = new Out(-101808).Byte(Limited.Length);
+                foreach (int[] g in Limited)
+                {
+                    limited.Int(g[0]).Int(g[1]).Byte(g[5] == 0 ? 0 : 1);
+                    if (g[5] != 0)
+                    {
+                        limited.Byte(g[5]);
+                    }
+                    limited.Byte(g[3]).Int(g[2]).Byte(g[4] == 0 ? 0 : 1);
+                    if (g[4] != 0)
+                    {
+                        limited.Int(g[4]).Int(Left(s.Role, g));
+                    }
+                }
+                s.Send(limited);
+                return;
+            }
             int[][] goods;
             Pages.TryGetValue(page, out goods);
             goods = goods ?? new int[0][];
@@ -51,20 +122,31 @@ namespace GameServer
             s.Send(reply);
         }
 
-        // 101802: b shop type, i shop id, i count. Paid from the hero's gold or diamonds, into the bag; too little money
-        // or nothing left sells nothing.
+        // 101802: b shop type, i shop id, i count. Paid from the hero's gold or diamonds (at the discount), into the bag;
+        // too little money or contribution or nothing left sells nothing. -101802 b 1 shop / 2 guild shop / 4 limited-time
+        // shop, i id, b page, i left.
         private static void Buy(Session s, In r)
         {
             r.Byte();
             int id = r.Int(), count = r.Int();
             int page = Pages.Keys.FirstOrDefault(p => Pages[p].Any(g => g[0] == id));
-            int[] goods = page == 0 ? null : Pages[page].First(g => g[0] == id);
+            int[] guildGoods = GuildGoods.FirstOrDefault(g => g[0] == id);
+            int[] arena = Arena(s.Role.Occupation).FirstOrDefault(g => g[0] == id);
+            if (arena != null)
+            {
+                BuyArena(s, arena, count);
+                return;
+            }
+            int[] goods = page != 0 ? Pages[page].First(g => g[0] == id) : guildGoods ?? Limited.FirstOrDefault(g => g[0] == id);
             Role role = s.Role;
-            long price = goods == null ? 0 : (long)goods[2] * count;
-            if (goods == null || count < 1 || (goods[4] != 0 && Left(role, goods) < count) || (goods[3] == 1 ? role.Diamond : role.Gold) < price)
+            int contribution = guildGoods == null ? 0 : guildGoods[6] * count;
+            long price = goods == null ? 0 : (long)goods[2] * count * (goods.Length > 5 && goods[5] != 0 ? goods[5] : 10) / 10;
+            if (goods == null || count < 1 || (goods[4] != 0 && Left(role, goods) < count) || (goods[3] == 1 ? role.Diamond : role.Gold) < price
+                || role.Donation < contribution)
             {
                 return;
             }
+            role.Donation -= contribution;
             if (goods[3] == 1)
             {
                 role.Diamond -= (int)price;
@@ -76,7 +158,20 @@ namespace GameServer
             role.ShopBought[id] = role.ShopBought.GetValueOrDefault(id) + count;
             BagHandlers.Give(s, goods[1], count);
             s.Send(Money(role));
-            s.Send(new Out(-101802).Byte(1).Int(id).Byte(page).Int(goods[4] == 0 ? 0 : Left(role, goods)));
+            s.Send(new Out(-101802).Byte(page != 0 ? 1 : guildGoods != null ? 2 : 4).Int(id).Byte(page).Int(goods[4] == 0 ? 0 : Left(role, goods)));
+        }
+
+        // An arena item for the role's guild contribution (the currency the arena window sets: 3) → -101802 b 3.
+        private static void BuyArena(Session s, int[] goods, int count)
+        {
+            if (count < 1 || s.Role.Donation < goods[2] * count)
+            {
+                return;
+            }
+            s.Role.Donation -= goods[2] * count;
+            BagHandlers.Give(s, goods[1], count);
+            s.Send(Money(s.Role));
+            s.Send(new Out(-101802).Byte(3).Int(goods[0]).Byte(3).Int(0));
         }
 
         // 103201: i n × {str id, f price, str price shown, str icon, str name, str description, str SDK name}.
@@ -109,10 +204,11 @@ namespace GameServer
             return goods[4] - role.ShopBought.GetValueOrDefault(goods[0]);
         }
 
-        // -100401: b type, i id, s n × {i property, value}: gold (102) as a long, diamonds (103) as an int.
+        // -100401: b type, i id, s n × {i property, value}: gold (102) as a long, diamonds (103) and guild contribution (107)
+        // as ints.
         public static Out Money(Role role)
         {
-            return new Out(-100401).Byte(1).Int(role.Id).Short(2).Int(102).Long(role.Gold).Int(103).Int(role.Diamond);
+            return new Out(-100401).Byte(1).Int(role.Id).Short(3).Int(102).Long(role.Gold).Int(103).Int(role.Diamond).Int(107).Int(role.Donation);
         }
     }
 }

@@ -23,6 +23,7 @@ namespace GameServer
             LoginHandlers.Register(Handlers);
             CityHandlers.Register(Handlers);
             BagHandlers.Register(Handlers);
+            SkillHandlers.Register(Handlers);
             ChatHandlers.Register(Handlers);
             ShopHandlers.Register(Handlers);
             FriendHandlers.Register(Handlers);
@@ -36,6 +37,18 @@ namespace GameServer
             ActivityHandlers.Register(Handlers);
             TeamHandlers.Register(Handlers);
             MercenHandlers.Register(Handlers);
+            TrialHandlers.Register(Handlers);
+            WorldBossHandlers.Register(Handlers);
+            PeerageHandlers.Register(Handlers);
+            BathHandlers.Register(Handlers);
+            ArenaHandlers.Register(Handlers);
+            LadderHandlers.Register(Handlers);
+            QueRomitHandlers.Register(Handlers);
+            CarnivalHandlers.Register(Handlers);
+            HuntKillHandlers.Register(Handlers);
+            TurnedHandlers.Register(Handlers);
+            LeiTaiHandlers.Register(Handlers);
+            RiftHandlers.Register(Handlers);
         }
 
         public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;

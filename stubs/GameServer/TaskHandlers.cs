@@ -1,29 +1,121 @@
-// Stand-in for the game server's task handlers: accept a task, report its progress, hand it in for its reward.
+// Stand-in for the game server's task handlers: accept a task, report its progress, hand it in for its reward; the level
+// it raises and the modules that open with it.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GameServer
 {
     public static class TaskHandlers
     {
-        // The task rows the server checks (as the client's task table): id → {next id, level asked (0: none), exp reward}.
+        // The task rows the server checks (as the client's task table): id → {next id, level asked (0: none), exp, gold,
+        // goods model, goods count}.
         private static readonly Dictionary<int, int[]> Rows = new Dictionary<int, int[]>
         {
-            [1001] = new[] { 1002, 0, 200 },
-            [1002] = new[] { 0, 3, 500 },
+            [1001] = new[] { 1002, 0, 200, 1000, 30001, 2 },
+            [1002] = new[] { 0, 3, 500, 2000, 0, 0 },
         };
 
         private const int CanAccept = 0, Unfinished = 1, NoSubmit = 2, Finished = 3;
+
+        // The modules the stand-in holds back until a level (module id → level, as module_open.json); every other module
+        // (ids below 100) is open from the start, as the jobs before these need them.
+        private static readonly Dictionary<int, int> HeldModules = new Dictionary<int, int> { [37] = 2 };
+
+        // The liveness a finished task adds to activity 1 (as liveness.json), and the boxes (as liveness_box.json): box id →
+        // {points asked, gold}.
+        private const int TaskLiveness = 20;
+        private static readonly Dictionary<int, int[]> Boxes = new Dictionary<int, int[]> { [1] = new[] { 20, 500 }, [2] = new[] { 60, 2000 } };
+
+        // The task targets, one after another: text, level asked, gold, goods model, goods count.
+        private static readonly (string Text, int Level, int Gold, int Goods, int Count)[] Targets =
+            { ("进入新迦德城", 1, 500, 30001, 2), ("等级达到3级", 3, 2000, 30001, 5) };
+
+        // In the starting state: the task target (-100851); -100604: buy counts, the open modules, the liveness boxes taken
+        // and points, element and the rest at 0.
+        public static void Start(Session s)
+        {
+            string open = string.Join(",", Enumerable.Range(1, 99).Where(id => !HeldModules.TryGetValue(id, out int level) || level <= s.Role.Level));
+            s.Send(Target(s.Role));
+            s.Send(new Out(-100604).Byte(0).Byte(0).Str(open).Str(string.Join("#", s.Role.LivenessBoxes)).Int(s.Role.Liveness)
+                .Byte(0).Byte(0).Byte(0).Byte(0).Int(0));
+        }
+
+        // -100851: b 1 shown (0 when all are taken), str goods "model#count#-1;…", str short text, str text, b reward ready,
+        // b 1 progress shown, i level asked, i level.
+        private static Out Target(Role role)
+        {
+            if (role.Target >= Targets.Length)
+            {
+                return new Out(-100851).Byte(0);
+            }
+            var t = Targets[role.Target];
+            return new Out(-100851).Byte(1).Str(t.Goods + "#" + t.Count + "#-1;102#" + t.Gold + "#-1").Str(t.Text).Str(t.Text)
+                .Byte(role.Level >= t.Level ? 1 : 0).Byte(1).Int(t.Level).Int(role.Level);
+        }
+
+        // 100852: the target's gold and goods when its level is reached, the next target and -100852 (b 1); else no answer.
+        private static void TakeTarget(Session s)
+        {
+            Role role = s.Role;
+            if (role.Target >= Targets.Length || role.Level < Targets[role.Target].Level)
+            {
+                return;
+            }
+            var t = Targets[role.Target++];
+            role.Gold += t.Gold;
+            s.Send(ShopHandlers.Money(role));
+            BagHandlers.Give(s, t.Goods, t.Count);
+            s.Send(Target(role));
+            s.Send(new Out(-100852).Byte(1));
+        }
+
+        // 100843: b box id -> -100843 (b box id) and its gold, once, when the points reach it; else no answer.
+        private static void TakeBox(Session s, int id)
+        {
+            if (!Boxes.TryGetValue(id, out int[] box) || s.Role.Liveness < box[0] || s.Role.LivenessBoxes.Contains(id))
+            {
+                return;
+            }
+            s.Role.LivenessBoxes.Add(id);
+            s.Role.Gold += box[1];
+            s.Send(ShopHandlers.Money(s.Role));
+            s.Send(new Out(-100843).Byte(id));
+        }
+
+        // Exp raises the level while it reaches 100 × level²: the level-up (-100601), the hero's level and exp (-100401:
+        // 100 level, 101 exp, 105 next level's exp), each held module opening at the new level (-100607) and the task target
+        // its level may have reached (-100851).
+        public static void AddExp(Session s, int exp)
+        {
+            Role role = s.Role;
+            role.Exp += exp;
+            while (role.Exp >= 100 * role.Level * role.Level)
+            {
+                role.Exp -= 100 * role.Level * role.Level;
+                role.Level++;
+                s.Send(new Out(-100601).Int(role.Id).Int(role.Level).Long(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()).Long(0));
+                foreach (KeyValuePair<int, int> module in HeldModules.Where(m => m.Value == role.Level))
+                {
+                    s.Send(new Out(-100607).Int(module.Key));
+                }
+            }
+            s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(3).Int(100).Int(role.Level).Int(101).Int(role.Exp).Int(105).Int(100 * role.Level * role.Level));
+            s.Send(Target(role));
+        }
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
             handlers[100803] = (s, r) => Step(s, r.Short(), CanAccept, Unfinished);
             handlers[100804] = (s, r) => Step(s, r.Short(), Unfinished, NoSubmit);
             handlers[100805] = (s, r) => Step(s, r.Short(), NoSubmit, Finished);
+            handlers[100843] = (s, r) => TakeBox(s, r.Byte());
+            handlers[100852] = (s, r) => TakeTarget(s);
         }
 
         // The role's task {id, kind, state, progress} moves from one state to the next; one in another state, or a level
-        // task below its level, stays as it is and is sent back unchanged. A finished task gives its exp and the next one.
+        // task below its level, stays as it is and is sent back unchanged. A finished task gives its gold, goods, exp and
+        // liveness (activity 1 done once, -100841; the points, -100608), and the next one.
         private static void Step(Session s, int id, int from, int to)
         {
             int[] task = s.Role.Tasks.Find(t => t[0] == id);
@@ -41,7 +133,16 @@ namespace GameServer
                 return;
             }
             s.Role.Tasks.Remove(task);
-            s.Role.Exp += row[2];
+            s.Role.Gold += row[3];
+            s.Send(ShopHandlers.Money(s.Role));
+            if (row[4] != 0)
+            {
+                BagHandlers.Give(s, row[4], row[5]);
+            }
+            AddExp(s, row[2]);
+            s.Role.Liveness += TaskLiveness;
+            s.Send(new Out(-100841).Byte(1).Short(1).Byte(1));
+            s.Send(new Out(-100608).Int(s.Role.Liveness));
             if (row[0] != 0)
             {
                 s.Role.Tasks.Add(new[] { row[0], task[1], CanAccept, 0 });

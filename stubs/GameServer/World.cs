@@ -15,6 +15,15 @@ namespace GameServer
         public readonly List<Session> Sessions = new List<Session>();
         public readonly List<Guild> Guilds = new List<Guild>();
         public readonly List<Team> Teams = new List<Team>();
+        // Whether the in-game promotion is pushed at login (the setting HKPromotion).
+        public bool Promotion;
+        // The world boss's health and the hurt each role has done it since it last came up.
+        public int BossHp;
+        public Dictionary<int, int> BossHurt = new Dictionary<int, int>();
+        // The ladder: role ids by rank, the first is rank 1.
+        public readonly List<int> Ladder = new List<int>();
+        // The rifts (id = difficulty, 1 and 2) and the ids of the roles defending each.
+        public readonly Dictionary<int, List<int>> Rifts = new Dictionary<int, List<int>> { [1] = new List<int>(), [2] = new List<int>() };
         private int nextAccount = 1, nextRole = 10001, nextItem = 1, nextMail = 1;
 
         public World()
@@ -44,7 +53,7 @@ namespace GameServer
             var role = new Role
             {
                 Id = nextRole++, Name = name, Occupation = occupation, Icon = icon, Level = start.Level, Stats = start,
-                CreateTime = Now, Position = (float[])Data.StartPosition.Clone(), Gold = Data.Gold, Diamond = Data.Diamond,
+                CreateTime = Now, Position = (float[])Data.StartPosition.Clone(), Gold = Data.Gold, Diamond = Data.Diamond, TitleIntegral = Data.TitleIntegral,
                 Skills = start.Skills.Select(s => (int[])s.Clone()).ToList(), Tasks = Data.Tasks.Select(t => (int[])t.Clone()).ToList(),
                 Titles = new List<int>(Data.Titles)
             };
@@ -91,6 +100,8 @@ namespace GameServer
     public class Role
     {
         public int Id, Occupation, Icon, Level, Exp;
+        // The element it has chosen (1-6; 0 none).
+        public int Element;
         public string Name;
         public long CreateTime;
         public float[] Position;
@@ -101,6 +112,14 @@ namespace GameServer
         // Money, and how many of each limited shop id it has bought.
         public long Gold;
         public int Diamond;
+        // Its guild contribution (property 107), the altar donations it made today (gold, diamonds, more diamonds) and
+        // the altar chests it has opened.
+        public int Donation;
+        public int[] AltarUsed = new int[3];
+        public List<int> AltarGifts = new List<int>();
+        // The guild's offline gold it has taken, and when it last took it (ms since 1970).
+        public int OfflineTaken;
+        public long OfflineTakenAt;
         public Dictionary<int, int> ShopBought = new Dictionary<int, int>();
         // The gift codes it has used.
         public HashSet<string> UsedCodes = new HashSet<string>();
@@ -114,16 +133,54 @@ namespace GameServer
         public long LastSeen;
         // The instance (map id) it is in, 0 in the city.
         public short Instance;
+        // How many times its hero died in that instance.
+        public int Deaths;
         // The best grade (stars) won in each instance it has passed.
         public Dictionary<int, int> Grades = new Dictionary<int, int>();
+        // How many times it left each instance (the branch instances count their entries).
+        public Dictionary<int, int> Entries = new Dictionary<int, int>();
         // The activity rows whose reward it has claimed; whether it bought the growth fund.
         public HashSet<int> ActivityClaimed = new HashSet<int>();
         public bool FundBought;
-        // The mercenaries it has recruited (id, table id), how many free common recruits it used and when the next
-        // common / holy one is free (ms since 1970).
+        // Its liveness points and the liveness boxes it has taken.
+        public int Liveness;
+        public List<int> LivenessBoxes = new List<int>();
+        // The carnival tasks whose reward was taken.
+        public HashSet<int> CarnivalTaken = new HashSet<int>();
+        // How many task targets it has taken (the next one is shown).
+        public int Target;
+        // Arena: its pvp vigor (a 1v1 match takes 3), its 1v1 wins, losses and draws, its arena score.
+        public int PvpVigor = 3, PvpWins, PvpLosses, PvpDraws, PvpScore = 1000;
+        // The mercenaries it has recruited (id, table id, fight place, star, resonance level, resonance exp, level, exp,
+        // halo, halo level), the fight places open, how many free common recruits it used and when the next common /
+        // holy one is free (ms since 1970).
         public List<int[]> Mercens = new List<int[]>();
-        public int FreeRecruits;
+        public int FreeRecruits, MercenPlaces = 1;
         public long FreeCommonAt, FreeHolyAt;
+        // Its soul forms (灵魂双生): form (1 fire, 2 thunder) -> { column (1-based, 0 not chosen), level row id, exp }.
+        public Dictionary<int, int[]> Forms = new Dictionary<int, int[]> { [1] = new[] { 0, 101, 0 }, [2] = new[] { 0, 201, 0 } };
+        // Whether the worn fashion weapon, coat and wing are hidden (1) or shown (0).
+        public byte[] FashionHidden = new byte[3];
+        // The peerage rank, whether its gift is taken, and the title integral that pays a rise.
+        public int Peerage = 1, TitleIntegral;
+        public bool PeerageReceived;
+        // In the bath of holy light: whether it stands in it, since when (or its last reward), the rewards it got.
+        public bool InBath;
+        public long BathAt;
+        public int BathCount;
+        // The day (days since 1970) of its last world boss entry and how many entries it used that day.
+        public long BossDay;
+        public int BossEntries;
+        // Ladder: its vigor (a challenge takes 10) and the role it is challenging.
+        public int LadderVigor = 10, LadderRival;
+        // The dice dungeon: its dice left, the room (1-6), the cell it stands on (0-20) and the number its next throw shows.
+        public int QrDice = 2, QrRoom = 1, QrIndex, QrNext = 3;
+        // Hunt-kill: its vigor (a match takes 20) and how many times it ranked 1st .. 5th.
+        public int HuntVigor = 20;
+        public int[] HuntRanks = new int[5];
+        // LeiTai: its vigor (joining takes 20), its score, whether it was invited, has joined, is in a fight.
+        public int LeiTaiVigor = 20, LeiTaiScore;
+        public bool LeiTaiInvited, LeiTaiJoined, LeiTaiFight;
 
         // Positions 1-11 are worn, 12 on are the bag.
         public IEnumerable<Item> Body => Items.Where(i => i.Position <= 11);
@@ -141,18 +198,25 @@ namespace GameServer
         public List<int> Members = new List<int>();
     }
 
-    /// <summary>A guild: its members' places (0 leader .. 5 member) and who applied when (ms since 1970).</summary>
+    /// <summary>A guild: its members' places (0 leader .. 5 member), who applied when (ms since 1970) and its log.</summary>
     public class Guild
     {
-        public int Id, Icon, Grade = 1, Exp, MaxMembers = 30;
+        public int Id, Icon, Grade = 1, Welfare = 1, Exp, MaxMembers = 30;
         public string Name, Notice = "";
         public Dictionary<int, int> Places = new Dictionary<int, int>();
         public Dictionary<int, long> Applicants = new Dictionary<int, long>();
+        // The log: when (ms since 1970), and the guild_log_model id with its parameters, comma-separated.
+        public List<KeyValuePair<long, string>> Log = new List<KeyValuePair<long, string>>();
+        // Today's altar progress (the donations' sum).
+        public int AltarProgress;
     }
 
     public class Item
     {
         public int Id, Model, Position, Count, Strengthen;
+        // The stone slots opened on an equipment: the stone's model in each, 0 empty.
+        public List<int> Stones = new List<int>();
+        public string StoneIds => string.Join(";", Stones);
     }
 
     public class Mail
@@ -169,7 +233,7 @@ namespace GameServer
     {
         public string[] Servers;
         public float[] StartPosition;
-        public int BagSize, NameTaken, NameEmpty, NoSuchRole, Gold, Diamond;
+        public int BagSize, NameTaken, NameEmpty, NoSuchRole, Gold, Diamond, TitleIntegral;
         public Dictionary<string, Occupation> Occupations;
         public List<int[]> Tasks;
         public int[] Titles;

@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine: Animator (written from its callers in src/). There are no clips or state graph: it keeps the
-// state last played (its parameters drive nothing); a state's time advances with Time at speed, one second a loop,
+// state last played (of its parameters only the run flag drives it, back to idle); a state's time advances with Time at speed, one second a loop,
 // and a cross-fade hands over to its state once its duration has run. An attack, hit or birth plays once, then idles.
 namespace UnityEngine
 {
@@ -107,8 +107,13 @@ namespace UnityEngine
             return _next == null ? new AnimatorStateInfo(null, 0f) : new AnimatorStateInfo(_next, NextElapsed() / StateLength);
         }
 
+        // The one transition the scripts rely on: a run state goes back to idle when the run flag falls.
         public void SetBool(string name, bool value)
         {
+            if (name == "P_RUN_BOOL" && !value && _next == null && _state != null && _state.Replace("Base Layer.", "").StartsWith("STATE_RUN."))
+            {
+                Enter(Idle, 0f);
+            }
         }
 
         public void SetInteger(string name, int value)

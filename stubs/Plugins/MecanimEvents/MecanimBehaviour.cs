@@ -1,12 +1,14 @@
 // Stand-in for the Mecanim state-event plugin: MecanimBehaviour, the base of components that hook animator states (written from its callers in src/).
 // Each frame it reads the Animator's current state and calls the hooks for leaving the old state, entering the new one
 // and the normalised times passed, and sets the bound flags as animator parameters. Named clip events (On) would come
-// from baked clip data, which is not here: the attack events are raised at plain default times of the state, others not.
+// from baked clip data, which is not here: the attack events are raised at plain default times of the state, others not,
+// and only while the object's MecanimEvents (the component that raises them) is enabled.
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using UnityEngine;
 
+[RequireComponent(typeof(MecanimEvents))]
 public class MecanimBehaviour : MonoBehaviour
 {
     static readonly Dictionary<string, float> s_eventTimes = new Dictionary<string, float>
@@ -28,7 +30,7 @@ public class MecanimBehaviour : MonoBehaviour
         if (machine != null && machine.isRunEnable && animator != null)
         {
             states.Push(animator);
-            machine.Run(states, animator.GetCurrentAnimatorStateInfo(0));
+            machine.Run(states, animator.GetCurrentAnimatorStateInfo(0), GetComponent<MecanimEvents>().enabled);
         }
     }
 
@@ -40,7 +42,7 @@ public class MecanimBehaviour : MonoBehaviour
         int currentHash;
         float lastTime;
 
-        internal void Run(StateSet states, AnimatorStateInfo info)
+        internal void Run(StateSet states, AnimatorStateInfo info, bool events)
         {
             float time = info.normalizedTime;
             if (info.nameHash != currentHash || time < lastTime)
@@ -60,7 +62,7 @@ public class MecanimBehaviour : MonoBehaviour
             }
             if (current != null)
             {
-                states[current].Pass(lastTime, time);
+                states[current].Pass(lastTime, time, events);
             }
             lastTime = time;
         }
@@ -124,7 +126,7 @@ public class MecanimBehaviour : MonoBehaviour
         readonly List<Action<int>> enter = new List<Action<int>>();
         readonly List<Action> leave = new List<Action>(), start = new List<Action>(), final = new List<Action>();
         readonly List<KeyValuePair<string, Action>> enterFrom = new List<KeyValuePair<string, Action>>(), leaveTo = new List<KeyValuePair<string, Action>>();
-        readonly List<KeyValuePair<float, Action>> at = new List<KeyValuePair<float, Action>>();
+        readonly List<KeyValuePair<float, Action>> at = new List<KeyValuePair<float, Action>>(), named = new List<KeyValuePair<float, Action>>();
 
         internal State(List<State> group = null)
         {
@@ -151,9 +153,10 @@ public class MecanimBehaviour : MonoBehaviour
             final.ForEach(a => a());
         }
 
-        internal void Pass(float from, float to)
+        internal void Pass(float from, float to, bool events)
         {
             at.FindAll(p => p.Key > from && p.Key <= to).ForEach(p => p.Value());
+            named.FindAll(p => events && p.Key > from && p.Key <= to).ForEach(p => p.Value());
         }
 
         public State TransitionIn(Action<int> hook)
@@ -195,7 +198,7 @@ public class MecanimBehaviour : MonoBehaviour
         public State On(string eventName, Action<int> hook)
         {
             float time;
-            return s_eventTimes.TryGetValue(eventName, out time) ? At(time, () => hook(0)) : this;
+            return s_eventTimes.TryGetValue(eventName, out time) ? Each(s => s.named.Add(new KeyValuePair<float, Action>(time, () => hook(0)))) : this;
         }
     }
 }

@@ -1,0 +1,73 @@
+// Stand-in for the game server's 1v1 arena handlers: the record and vigor, matching against a copy of another role
+// (sent as a robot), the fight's result with its score and honor, cancelling.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    public static class ArenaHandlers
+    {
+        const int Vigor = 3, WinScore = 20, Honor = 50;
+
+        public static void Register(Dictionary<int, Action<Session, In>> handlers)
+        {
+            handlers[101308] = Data;
+            handlers[101301] = Match;
+            handlers[101307] = (s, r) => s.Send(new Out(-101307).Byte(1));
+            handlers[101303] = Ready;
+            handlers[101304] = Result;
+        }
+
+        // 101308 -> -101308 (i wins, i losses, i draws) and the vigor (-100401: 20 current, 28 limit).
+        private static void Data(Session s, In r)
+        {
+            Role me = s.Role;
+            s.Send(new Out(-100401).Byte(1).Int(me.Id).Short(2).Int(20).Int(me.PvpVigor).Int(28).Int(Vigor));
+            s.Send(new Out(-101308).Int(me.PvpWins).Int(me.PvpLosses).Int(me.PvpDraws));
+        }
+
+        // 101301: the vigor is paid; -101301 (b 1), then the match: -101302 (i map, i x y z, s name, i power, s level,
+        // b occupation, b matched). Without vigor or another role: -101301 (b 0) and a tip.
+        private static void Match(Session s, In r)
+        {
+            Role me = s.Role, other = Opponent(s);
+            string refused = me.PvpVigor < Vigor ? "精力值不足" : other == null ? "没有可匹配的对手" : null;
+            if (refused != null)
+            {
+                s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str(refused));
+                s.Send(new Out(-101301).Byte(0));
+                return;
+            }
+            me.PvpVigor -= Vigor;
+            s.Send(new Out(-100401).Byte(1).Int(me.Id).Short(1).Int(20).Int(me.PvpVigor));
+            s.Send(new Out(-101301).Byte(1));
+            s.Send(new Out(-101302).Int(1).Int(-3).Int(2).Int(35).Str(other.Name).Int(other.Stats.Power).Short(other.Level)
+                .Byte(other.Occupation).Byte(1));
+        }
+
+        // The latest other role: its copy is the opponent.
+        private static Role Opponent(Session s) => s.World.Roles.Where(o => o.Id != s.Role.Id).OrderBy(o => o.CreateTime).LastOrDefault();
+
+        // 101303 -> -101303: b 1 (a robot) and the copy's name, level, hp, avatar, speed, attack ... its place two steps ahead of
+        // the hero, its looks and occupation, not turned.
+        private static void Ready(Session s, In r)
+        {
+            Role o = Opponent(s);
+            Occupation st = o.Stats;
+            s.Send(new Out(-101303).Byte(1).Str(o.Name).Int(o.Level).Int(st.Hp).Str(o.Avatar).Float(st.MoveSpeed).Int(st.Atk).Int(st.Def)
+                .Int(st.Crt).Int(st.CrtResistance).Int(st.CrtMagnification).Int(st.CrtMagnificationReduction).Float(0).Byte(0)
+                .Int(-3).Int(2).Int(33).Str(o.Avatar).Byte(o.Occupation).Byte(0).Byte(0).Str(""));
+        }
+
+        // 101304: b result (2 the robot died, 1 the hero died, else left). -101304: b won, s enemy, b 0, i honor, i score won,
+        // i score now.
+        private static void Result(Session s, In r)
+        {
+            Role me = s.Role;
+            bool won = r.Byte() == 2;
+            if (won) { me.PvpWins++; me.PvpScore += WinScore; } else { me.PvpLosses++; }
+            s.Send(new Out(-101304).Byte(won ? 2 : 0).Str(Opponent(s).Name).Byte(0).Int(won ? Honor : 0).Int(won ? WinScore : 0).Int(me.PvpScore));
+        }
+    }
+}

@@ -1,0 +1,77 @@
+// Stand-in for the game server's carnival: the days since the role was made, the days' login tasks (daily tasks with a
+// welfare day) and their rewards, each taken once.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public static class CarnivalHandlers
+    {
+        // The carnival's tasks (as task_daily.json's rows with a welfare_day): id → {day, logins asked, gold, diamonds, goods
+        // model, goods count}.
+        private static readonly Dictionary<int, int[]> Rows = new Dictionary<int, int[]>
+        {
+            [9001] = new[] { 1, 1, 1000, 0, 0, 0 },
+            [9002] = new[] { 1, 1, 0, 20, 30001, 2 },
+            [9003] = new[] { 2, 1, 2000, 0, 0, 0 },
+            [9004] = new[] { 2, 2, 0, 50, 30001, 5 },
+        };
+
+        public static void Register(Dictionary<int, Action<Session, In>> handlers)
+        {
+            // The daily tasks and the carnival day are pushed when the client has entered the city (its hero made, which the
+            // client's daily list reads).
+            Action<Session, In> view = handlers[100010];
+            handlers[100010] = (s, r) =>
+            {
+                view(s, r);
+                if (s.InCity)
+                {
+                    s.Send(Tasks(s.Role));
+                    // -103304: b the carnival day, l validity (nothing reads it), b open, b 0 models.
+                    s.Send(new Out(-103304).Byte(Today(s.Role)).Long(0).Byte(1).Byte(0));
+                }
+            };
+            handlers[100825] = (s, r) => Take(s, r.Short());
+        }
+
+        // The carnival day: 1 on the day the role was made.
+        private static int Today(Role role) =>
+            (DateTime.Today - DateTimeOffset.FromUnixTimeMilliseconds(role.CreateTime).LocalDateTime.Date).Days + 1;
+
+        // A task's progress: the days logged in, from its day on.
+        private static int Progress(Role role, int[] row) => row[0] <= Today(role) ? Math.Min(Today(role), row[1]) : 0;
+
+        // -100821: b n × {s id, i progress, b taken}.
+        private static Out Tasks(Role role)
+        {
+            Out o = new Out(-100821).Byte(Rows.Count);
+            foreach (KeyValuePair<int, int[]> row in Rows)
+            {
+                o.Short(row.Key).Int(Progress(role, row.Value)).Byte(role.CarnivalTaken.Contains(row.Key) ? 1 : 0);
+            }
+            return o;
+        }
+
+        // 100825: s task id -> its gold, diamonds and goods, and -100822 (s id, i progress, b 1), once, when its day has come and
+        // its progress is full; else no answer.
+        private static void Take(Session s, int id)
+        {
+            Role role = s.Role;
+            if (!Rows.TryGetValue(id, out int[] row) || role.CarnivalTaken.Contains(id) || Progress(role, row) < row[1])
+            {
+                Console.WriteLine("[" + s.Id + "] carnival reward " + id + ": refused");
+                return;
+            }
+            role.CarnivalTaken.Add(id);
+            role.Gold += row[2];
+            role.Diamond += row[3];
+            s.Send(ShopHandlers.Money(role));
+            if (row[4] != 0)
+            {
+                BagHandlers.Give(s, row[4], row[5]);
+            }
+            s.Send(new Out(-100822).Short(id).Int(Progress(role, row)).Byte(1));
+        }
+    }
+}

@@ -1,0 +1,105 @@
+// Stand-in for the game server's ladder handlers: the ranks of the roles that opened it, the challenge (another role's
+// copy at the rank asked), its ready step that pays the vigor, the result that swaps the ranks on a win.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    public static class LadderHandlers
+    {
+        const int Vigor = 10, Diamond = 20, Honor = 30, Integral = 10;
+
+        public static void Register(Dictionary<int, Action<Session, In>> handlers)
+        {
+            handlers[102701] = (s, r) => List(s, 0);
+            handlers[102705] = (s, r) => List(s, r.Byte());
+            handlers[102702] = (s, r) => s.Send(new Out(-102702).Byte(0).Byte(0));
+            handlers[102704] = Rival;
+            handlers[102708] = Ready;
+            handlers[102706] = Result;
+        }
+
+        // The ranks: every role the server holds, a new one at the bottom.
+        private static int Rank(Session s)
+        {
+            List<int> ladder = s.World.Ladder;
+            lock (ladder)
+            {
+                ladder.AddRange(s.World.Roles.OrderBy(o => o.CreateTime).Select(o => o.Id).Where(id => !ladder.Contains(id)).ToList());
+                return ladder.IndexOf(s.Role.Id) + 1;
+            }
+        }
+
+        private static Role At(Session s, int rank) => rank < 1 || rank > s.World.Ladder.Count ? null : s.World.Roles.FirstOrDefault(o => o.Id == s.World.Ladder[rank - 1]);
+
+        // 102701 / 102705 (b page) -> the vigor (-100401: 20 current, 28 limit), then -102701: b page, i own rank, i n ×
+        // {i id, i rank, s name, b occupation, s level, i power, s avatar}: page 0 the five ranks up to its own, page p
+        // ranks 5p-4 .. 5p.
+        private static void List(Session s, int page)
+        {
+            int mine = Rank(s), first = page == 0 ? Math.Max(1, mine - 4) : page * 5 - 4;
+            s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(2).Int(20).Int(s.Role.LadderVigor).Int(28).Int(Vigor));
+            List<Role> shown = Enumerable.Range(first, 5).Select(rank => At(s, rank)).Where(o => o != null).ToList();
+            Out reply = new Out(-102701).Byte(page).Int(mine).Int(shown.Count);
+            foreach (Role o in shown)
+            {
+                reply.Int(o.Id).Int(s.World.Ladder.IndexOf(o.Id) + 1).Str(o.Name).Byte(o.Occupation).Short(o.Level).Int(o.Stats.Power).Str(o.Avatar);
+            }
+            s.Send(reply);
+        }
+
+        // 102704 (i rank) -> -102704: the copy of the role at that rank: i id, s name, b occupation, s level, s avatar,
+        // s strengthen, s stones, b n × {b key, i value} (1 hp max, 2 hp, 9 attack, 10 defence), b element, b n × {i skill,
+        // s level}, b stones, b turned forms, b mercenaries.
+        private static void Rival(Session s, In r)
+        {
+            Role o = At(s, r.Int());
+            if (o == null)
+            {
+                return;
+            }
+            Occupation st = o.Stats;
+            string none = string.Join(",", o.Body.Select(i => ""));
+            Out reply = new Out(-102704).Int(o.Id).Str(o.Name).Byte(o.Occupation).Short(o.Level).Str(o.Avatar)
+                .Str(string.Join(",", o.Body.Select(i => "0"))).Str(none)
+                .Byte(4).Byte(1).Int(st.Hp).Byte(2).Int(st.Hp).Byte(9).Int(st.Atk).Byte(10).Int(st.Def).Byte(o.Element);
+            reply.Byte(o.Skills.Count);
+            o.Skills.ForEach(k => reply.Int(k[0]).Short(k[1]));
+            s.Send(reply.Byte(0).Byte(0).Byte(0));
+        }
+
+        // 102708 (i rank): the challenge takes the vigor (-100401), -102708 lets the scene load; refused without it.
+        private static void Ready(Session s, In r)
+        {
+            s.Role.LadderRival = At(s, r.Int())?.Id ?? 0;
+            if (s.Role.LadderVigor < Vigor || s.Role.LadderRival == 0)
+            {
+                s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str("精力值不足无法挑战其他玩家"));
+                return;
+            }
+            s.Role.LadderVigor -= Vigor;
+            s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(20).Int(s.Role.LadderVigor));
+            s.Send(new Out(-102708));
+        }
+
+        // 102706: s seed, b result (0 lost, 1 draw, 2 won) -> -102706: b result, i rank, i rank change, i diamonds, i honor,
+        // i integral. A win over a better rank takes that rank.
+        private static void Result(Session s, In r)
+        {
+            r.Short();
+            int result = r.Byte(), before = Rank(s), after = before;
+            List<int> ladder = s.World.Ladder;
+            int theirs = ladder.IndexOf(s.Role.LadderRival) + 1;
+            if (result == 2 && theirs > 0 && theirs < before)
+            {
+                ladder[theirs - 1] = s.Role.Id;
+                ladder[before - 1] = s.Role.LadderRival;
+                after = theirs;
+            }
+            s.Role.LadderRival = 0;
+            s.Send(new Out(-102706).Byte(result).Int(after).Int(before - after).Int(result == 2 ? Diamond : 0).Int(result == 2 ? Honor : 0)
+                .Int(result == 2 ? Integral : 0));
+        }
+    }
+}

@@ -1,0 +1,72 @@
+// Stand-in for the game server's dice dungeon (梅罗密室) handlers: the entry window, the map, the throws and the cells' events.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    public static class QueRomitHandlers
+    {
+        // Every cell holds room_task row 1 (a white cell: nothing happens); a finished event pays 100 gold and one potion.
+        private const int Cell = 1, Coin = 100, Potion = 30001;
+
+        public static void Register(Dictionary<int, Action<Session, In>> handlers)
+        {
+            handlers[101601] = CityInfo;
+            handlers[101602] = Map;
+            handlers[101603] = Throw;
+            handlers[101604] = TriggerFinish;
+        }
+
+        // The dice left (-100401, property 7 QUEROMIT_DICE_TIMES).
+        private static void SendDice(Session s) => s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(7).Int(s.Role.QrDice));
+
+        // 101601 -> the dice left, then -101601 b the room the role is in.
+        private static void CityInfo(Session s, In r)
+        {
+            SendDice(s);
+            s.Send(new Out(-101601).Byte(s.Role.QrRoom));
+        }
+
+        // 101602 -> -101608 (bo passed, i buff: not passed), then -101602: b room, b cell, b next number, s next die's
+        // diamonds, str the 20 cells' event ids '|'-separated, b 6 rooms x (i coin, i exp, str items "id|count"), s sixes
+        // thrown. The client loads the dungeon's scene.
+        private static void Map(Session s, In r)
+        {
+            Role role = s.Role;
+            CityHandlers.Leave(s);
+            s.Send(new Out(-101608).Byte(0).Int(0));
+            var o = new Out(-101602).Byte(role.QrRoom).Byte(role.QrIndex).Byte(role.QrNext).Short(20)
+                .Str(string.Join("|", Enumerable.Repeat(Cell, 20))).Byte(6);
+            for (int room = 1; room <= 6; room++)
+            {
+                o.Int(Coin * room).Int(50 * room).Str(Potion + "|" + room);
+            }
+            s.Send(o.Short(0));
+        }
+
+        // 101603: b bet. The die shows the number the client was told; the role moves that far (20 at most), pays a die
+        // (-100401) and learns the next number: -101603 b the cell it moved to, b next number, s sixes thrown.
+        private static void Throw(Session s, In r)
+        {
+            Role role = s.Role;
+            role.QrIndex = Math.Min(20, role.QrIndex + role.QrNext);
+            role.QrNext = role.QrNext % 6 + 1;
+            role.QrDice = Math.Max(0, role.QrDice - 1);
+            SendDice(s);
+            s.Send(new Out(-101603).Byte(role.QrIndex).Byte(role.QrNext).Short(0));
+        }
+
+        // 101604: s seed, i event id, str its result -> the reward paid (-100401 gold, the potion into the bag), then
+        // -101604: i event id, i coin, i exp, str items.
+        private static void TriggerFinish(Session s, In r)
+        {
+            r.Short();
+            int id = r.Int();
+            s.Role.Gold += Coin;
+            s.Send(ShopHandlers.Money(s.Role));
+            BagHandlers.Give(s, Potion, 1);
+            s.Send(new Out(-101604).Int(id).Int(Coin).Int(0).Str(Potion + "|1"));
+        }
+    }
+}

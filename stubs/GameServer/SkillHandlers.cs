@@ -1,0 +1,109 @@
+// Stand-in for the game server's skill and hero handlers: skill upgrades and keys, the hero's element, another role's details.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    public static class SkillHandlers
+    {
+        public static void Register(Dictionary<int, Action<Session, In>> handlers)
+        {
+            handlers[100303] = Upgrade;
+            handlers[100308] = ChangeKey;
+            handlers[100605] = ChangeElement;
+            handlers[101900] = Details;
+        }
+
+        // 101900: i role id, b show type -> -101900: b show type, b online, i id, str name, b occupation, i power, s level,
+        // i hp, i attack, i defence, f soul time, 4 × i critical stats, 6 × i element attacks, str worn models, str stones,
+        // str strengthen levels, str magic, str base, str runes [show type 1: i minutes off line, i guild money].
+        private static void Details(Session s, In r)
+        {
+            int id = r.Int(), type = r.Byte();
+            Role role = s.World.Roles.FirstOrDefault(o => o.Id == id);
+            if (role == null)
+            {
+                return;
+            }
+            Occupation st = role.Stats;
+            Out o = new Out(-101900).Byte(type).Byte(s.World.Sessions.Any(x => x.Role == role) ? 1 : 0).Int(role.Id).Str(role.Name)
+                .Byte(role.Occupation).Int(st.Power).Short(role.Level).Int(st.Hp).Int(st.Atk).Int(st.Def).Float(0).Int(st.Crt)
+                .Int(st.CrtResistance).Int(st.CrtMagnification).Int(st.CrtMagnificationReduction).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0)
+                .Str(role.Avatar).Str(role.Stones).Str(role.Strengthen).Str("").Str("").Str("");
+            s.Send(type == 1 ? o.Int(0).Int(role.Donation) : o);
+        }
+
+        // What a skill's next level asks (skill_upgrade: study_level, study_mondy), by that level.
+        private static readonly Dictionary<int, (int Level, int Gold)> Costs = new Dictionary<int, (int, int)> { [2] = (1, 400), [3] = (3, 400) };
+
+        // 100303: s skill id. With the role's level and gold the skill goes up a level: -100401 (gold), -100302 (s id, b level, b key);
+        // too little gold: -40000 (b 1 a tip, b direction, i -9999 the text given, i 1, str text).
+        private static void Upgrade(Session s, In r)
+        {
+            int id = r.Short();
+            int[] skill = s.Role.Skills.FirstOrDefault(k => k[0] == id);
+            if (skill != null && Costs.TryGetValue(skill[1] + 1, out var cost) && s.Role.Level >= cost.Level && s.Role.Gold < cost.Gold)
+            {
+                s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str("金币不足"));
+            }
+            else if (skill != null && Costs.TryGetValue(skill[1] + 1, out cost) && s.Role.Level >= cost.Level)
+            {
+                s.Role.Gold -= cost.Gold;
+                skill[1]++;
+                s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(102).Long(s.Role.Gold));
+                Push(s, skill);
+            }
+        }
+
+        // 100308: s skill id, b key (3-8). The skill takes the key from the one that had it: -100302 for each.
+        private static void ChangeKey(Session s, In r)
+        {
+            int id = r.Short(), key = r.Byte();
+            int[] skill = s.Role.Skills.FirstOrDefault(k => k[0] == id);
+            if (skill == null || key < 3 || key > 8)
+            {
+                return;
+            }
+            foreach (int[] had in s.Role.Skills.Where(k => k[2] == key && k != skill))
+            {
+                had[2] = 0;
+                Push(s, had);
+            }
+            skill[2] = key;
+            Push(s, skill);
+        }
+
+        // The key skills a level opens, by occupation (the ones a new role is not given): -100302 for each not yet held.
+        private static readonly Dictionary<int, (int Level, int Id)[]> Opens = new Dictionary<int, (int, int)[]>
+        {
+            [0] = new[] { (2, 1007) }, [100] = new[] { (2, 2011), (2, 2012) }, [101] = new[] { (2, 3007), (2, 3008) },
+        };
+
+        public static void Open(Session s)
+        {
+            foreach (var (level, id) in Opens[s.Role.Occupation].Where(o => o.Level <= s.Role.Level && s.Role.Skills.All(k => k[0] != o.Id)))
+            {
+                int[] skill = { id, 1, 0 };
+                s.Role.Skills.Add(skill);
+                Push(s, skill);
+            }
+        }
+
+        private static void Push(Session s, int[] skill)
+        {
+            s.Send(new Out(-100302).Short(skill[0]).Byte(skill[1]).Byte(skill[2]));
+        }
+
+        // 100605: b element (1-6, as HKElementPropertyWindow numbers them) -> -100106 (i role id, b element).
+        private static void ChangeElement(Session s, In r)
+        {
+            int element = r.Byte();
+            if (element >= 1 && element <= 6)
+            {
+                s.Role.Element = element;
+                s.Send(new Out(-100106).Int(s.Role.Id).Byte(element));
+            }
+        }
+    }
+}

@@ -1,0 +1,121 @@
+// Stand-in for the game server's world boss (泰坦远征): its day's data, entering its scene, the boss brought in, the hurt
+// batches taken off its health, the hurt ranking and the result when it falls.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    public static class WorldBossHandlers
+    {
+        // The boss (monster id, also its id in the scene), its health, where the hero and the boss stand, the entries a
+        // day, and the gold for taking part.
+        private const int Boss = 7004, BossHp = 300, Entries = 1, Gold = 500;
+        private static readonly float[] Born = { 0, 0, 0 }, BossAt = { 0, 0, 1.5f };
+
+        public static void Register(Dictionary<int, Action<Session, In>> handlers)
+        {
+            handlers[102902] = Info;
+            handlers[102901] = Enter;
+            handlers[100904] = Ready;
+            handlers[100920] = Hurt;
+            handlers[100921] = Hurt;
+        }
+
+        private static int Left(Role role)
+        {
+            long day = World.Now / 86400000;
+            if (role.BossDay != day)
+            {
+                role.BossDay = day;
+                role.BossEntries = 0;
+            }
+            return Entries - role.BossEntries;
+        }
+
+        // 102902 -> i today's boss, i tomorrow's, i entries left, i buys left, str drops "id:n#...", i diamonds for a buy.
+        private static void Info(Session s, In r)
+        {
+            s.Send(new Out(-102902).Int(Boss).Int(Boss).Int(Left(s.Role)).Int(0).Str("30001:1").Int(0));
+        }
+
+        // 102901 -> f x, y, z where the hero is born in the boss scene; refused when the day's entries are used.
+        private static void Enter(Session s, In r)
+        {
+            if (Left(s.Role) <= 0)
+            {
+                s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str("今日进入次数已用完"));
+                return;
+            }
+            s.Role.BossEntries++;
+            CityHandlers.Leave(s);
+            s.Send(new Out(-102901).Float(Born[0]).Float(Born[1]).Float(Born[2]));
+            Info(s, r);
+        }
+
+        // 100904: i instance (1 the world boss) -> -102601 the boss, up again at full health if it had fallen: i id,
+        // i monster id, b dead, f x, y, z, i max hp, i hp, s level.
+        private static void Ready(Session s, In r)
+        {
+            if (r.Int() == 1)
+            {
+                if (s.World.BossHp <= 0)
+                {
+                    s.World.BossHp = BossHp;
+                    s.World.BossHurt.Clear();
+                }
+                s.Send(new Out(-102601).Int(Boss).Int(Boss).Byte(0).Float(BossAt[0]).Float(BossAt[1]).Float(BossAt[2])
+                    .Int(BossHp).Int(s.World.BossHp).Short(10));
+            }
+        }
+
+        // 100920 (the hero's) / 100921 (its mercenary's): b n x (i spell, b targets x (b type, i target, b hits)). Each hit on
+        // the boss takes the role's attack off its health -> -100920 b 1 x (i id, b type, i hp), -101340 the ranking:
+        // i total, b n x (i hurt, str name, s rank); when it falls, -102904 the result: bo won, i n x (str name, b occ, i level,
+        // i hurt, f hurt %, bo last blow, i exp, i gold, i n items), each role that hurt it paid its gold.
+        private static void Hurt(Session s, In r)
+        {
+            int hurt = 0;
+            for (int spells = r.Byte(); spells > 0; spells--)
+            {
+                r.Int();
+                for (int targets = r.Byte(); targets > 0; targets--)
+                {
+                    r.Byte();
+                    int target = r.Int();
+                    int hits = r.Byte();
+                    hurt += target == Boss ? hits * s.Role.Stats.Atk : 0;
+                }
+            }
+            World w = s.World;
+            if (hurt == 0 || w.BossHp <= 0)
+            {
+                return;
+            }
+            hurt = Math.Min(hurt, w.BossHp);
+            w.BossHp -= hurt;
+            w.BossHurt.TryGetValue(s.Role.Id, out int before);
+            w.BossHurt[s.Role.Id] = before + hurt;
+            s.Send(new Out(-100920).Byte(1).Int(Boss).Byte(2).Int(w.BossHp));
+            var ranking = w.BossHurt.OrderByDescending(p => p.Value).Select(p => (role: w.Roles.First(x => x.Id == p.Key), hurt: p.Value)).ToList();
+            int total = ranking.Sum(p => p.hurt);
+            var top = new Out(-101340).Int(total).Byte(ranking.Count);
+            for (int i = 0; i < ranking.Count; i++)
+            {
+                top.Int(ranking[i].hurt).Str(ranking[i].role.Name).Short(i + 1);
+            }
+            s.Send(top);
+            if (w.BossHp == 0)
+            {
+                var result = new Out(-102904).Byte(1).Int(ranking.Count);
+                foreach (var (role, done) in ranking)
+                {
+                    role.Gold += Gold;
+                    result.Str(role.Name).Byte(role.Occupation).Int(role.Level).Int(done).Float(done * 100f / total)
+                        .Byte(role == s.Role ? 1 : 0).Int(0).Int(Gold).Int(0);
+                }
+                s.Send(result);
+            }
+        }
+    }
+}

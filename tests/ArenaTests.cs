@@ -1,0 +1,44 @@
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The 1v1 arena from its lobby: the vigor and record come with the window, a match pays the vigor and finds a copy of
+/// another role, and with the vigor spent the next match is not asked for.
+/// </summary>
+public class ArenaTests : TestGame
+{
+    [Fact]
+    public void AMatchPaysTheVigorAndFindsAnotherRoleThenTheNextIsRefused()
+    {
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        NewRole("b", "乙", 0);
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        HKJingJiChang1V1Manager arena = HKJingJiChang1V1Manager.GetInstance();
+        arena.EnemyInfo = null;
+        JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIJingJiChang1V1Window window = HKUIManager.GetInstance().OpenWindow<HKUIJingJiChang1V1Window>(HKUIDefine.WindowType.JingJiChang1V1MathWindow);
+        RunUntil(() => (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor == 3);
+        GameObject begin = window.transform.Find("Menu/Begin").gameObject;
+
+        UICamera.Tap(begin);
+        RunUntil(() => arena.UIState == HKJingJiChang1V1Define.HKSingleFightingUIState.Matched);
+        Assert.Equal("乙", window.RoleInfos[1].Key.text);
+        Assert.Equal(0, (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor);
+
+        HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.JingJiChang1V1MathWindow);
+        HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.JingJiChang1V1MathWindow);
+        UICamera.Tap(begin);
+        PumpUntil(() => false, 300, true);
+        Assert.Equal(HKJingJiChang1V1Define.HKSingleFightingUIState.Menu, arena.UIState);
+        lock (server.World)
+        {
+            Assert.Equal(0, me.PvpVigor);
+        }
+    }
+}

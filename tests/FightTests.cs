@@ -1,0 +1,64 @@
+using System;
+using System.Reflection;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The hero's death in instance 4001 tells the server (101113) and opens the revive window, whose revive (101109 →
+/// -101109) brings it back at full health; the second death offers no revive, and its back button returns to the city
+/// (101105).
+/// </summary>
+public class FightTests : TestGame
+{
+    [Fact]
+    public void TheHeroRevivesOnceThenItsSecondDeathLeadsBackToTheCity()
+    {
+        Role me = NewRole(occupation: 0);
+        Resources.UnloadUnusedAssets();
+        HKSpritePropertyDefine.PropertyType.Clear();
+        typeof(HKGameDataInit).GetMethod("LoadGameConfigs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HKGameDataInit.GetInstance(), null);
+        HKSpriteManager.heroId = me.Id;
+        typeof(HKLoadSceneManager).GetField("IsLoadSceneProgress", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        var fill = typeof(Levels).GetMethod("Fill", BindingFlags.NonPublic | BindingFlags.Static);
+        EngineLoop.levelLoaded = level => fill.Invoke(null, new object[] { level });
+        try
+        {
+            JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+            HKApplicationEvent.eventDispatcher = HKApplicationEvent.eventDispatcher ?? new jaldatec.events.EventDispatcher();
+            HKRequestManager.getInstance().reqInstanceEnter(4001, 1001);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.FightButton), 20000, true);
+
+            // Death: 101113 to the server, the revive window; its revive brings the hero back at full health.
+            HKHeroL hero = HKSpriteManager.GetInstance().Hero;
+            Func<HKUIRebornWindow> reborn = () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.RebornWindow)
+                ? HKUIManager.GetInstance().GetWindow<HKUIRebornWindow>(HKUIDefine.WindowType.RebornWindow) : null;
+            hero.Data.hp = 0;
+            hero.Dead();
+            PumpUntil(() => reborn() != null && me.Deaths == 1, 10000, true);
+            Assert.Equal(1, me.Deaths);
+            Assert.True(reborn().rebornBtn.activeSelf);
+            UICamera.Tap(reborn().rebornBtn);
+            PumpUntil(() => reborn() == null, 10000, true);
+            Assert.False(hero.IsDead());
+            Assert.Equal((int)hero.Data.hp_max, (int)hero.Data.hp);
+
+            // The second death offers no revive; back leaves the instance for the city.
+            hero.Data.hp = 0;
+            hero.Dead();
+            PumpUntil(() => reborn() != null, 10000, true);
+            Assert.False(reborn().rebornBtn.activeSelf);
+            Assert.Equal("复活次数用尽,战利品被怪物夺回了,请提高实力后再挑战。", reborn().tipTitleLabel.text);
+            UICamera.Tap(reborn().btnBack.gameObject);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);
+            Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity));
+            Assert.Equal(0, me.Instance);
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using GameServer;
+using Xunit;
+
+/// <summary>
+/// The peerage from the hero's head: the rank's gift taken once, a rise paid by the title integral, and the next rise,
+/// which the integral does not reach, not sent.
+/// </summary>
+public class PeerageTests : TestGame
+{
+    [Fact]
+    public void TheGiftIsTakenOnceAndTheIntegralPaysOneRiseButNotTheNext()
+    {
+        if (HKPeerageDataManager.GetInstance().Datas.Count == 0)
+        {
+            HKPeerageDataManager.GetInstance().LoadAllData();
+        }
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        HKPeerageManager peerage = HKPeerageManager.GetInstance();
+        peerage.ClearData();
+        JoinGame(me, () => peerage.Data.currentLevel == 1 && peerage.HeroInteral == 150);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIPeerageWindow window = HKUIManager.GetInstance().OpenWindow<HKUIPeerageWindow>(HKUIDefine.WindowType.PeerageWindow);
+
+        UICamera.Tap(window.currentCard.button.gameObject);
+        RunUntil(() => peerage.Data.hasReceive);
+        Assert.Equal("已领取", window.currentCard.button.GetComponentInChildren<UILabel>().text);
+        UICamera.Tap(window.nextCard.button.gameObject);
+        RunUntil(() => peerage.Data.currentLevel == 2);
+        Assert.Equal("男爵", window.currentCard.TitleUiLabel.text);
+        Assert.False(peerage.Data.hasReceive);
+
+        UICamera.Tap(window.nextCard.button.gameObject);
+        PumpUntil(() => false, 300, true);
+        lock (server.World)
+        {
+            Assert.Equal((2, 1100L), (me.Peerage, me.Gold));
+        }
+    }
+}

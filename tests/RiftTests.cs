@@ -1,0 +1,71 @@
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The rift: its window lists the server's rifts, a rift's details open from its row, and attacking one that nobody
+/// defends is refused.
+/// Hunt-kill against the server stand-in: the window brings the vigor, a match takes it and fills the rooms with
+/// robots (the role in room A), room A's guard falling ranks the role first; a second match is refused for want of vigor.
+/// </summary>
+public class RiftTests : TestGame
+{
+    [Fact]
+    public void HuntKillMatchesFightsAndRefusesWithoutVigor()
+    {
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        Role me = NewRole(occupation: 0);
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKSpriteData hero = HKSpriteManager.GetInstance().Hero.Data;
+        HKHuntKillManager hunt = HKHuntKillManager.GetInstance();
+
+        HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HuntKillWindow);
+        RunUntil(() => hero.currPVPVigor == 20);
+        hunt.RequestHuntKillMatch();
+        RunUntil(() => hunt.huntKillMatchState == HKHuntKillDefine.HuntKillMatchState.MatchSuccess);
+        // The match's countdown to the scene stops with the window.
+        HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.HuntKillWindow);
+        Assert.Equal(4, hunt.heroList.Count);
+        Assert.Equal(HKHuntKillDefine.HuntKillRoom.A, hunt.GetMyHuntKillRoleModel().room);
+        Assert.Equal(0, (int)hero.currPVPVigor);
+
+        hunt.RoomABossDead();
+        RunUntil(() => hunt.gradeInfo != null);
+        Assert.Equal("1", hunt.gradeInfo.commonValue1);
+        lock (server.World)
+        {
+            Assert.Equal(1, me.HuntRanks[0]);
+        }
+
+        hunt.RequestHuntKillMatch();
+        PumpUntil(() => false, 300, true);
+        Assert.Equal(HKHuntKillDefine.HuntKillMatchState.None, hunt.huntKillMatchState);
+    }
+
+    [Fact]
+    public void TheRiftsAreListedAndAnUndefendedOneCannotBeAttacked()
+    {
+        HKSpaceCracksModelManager.GetInstance().LoadAllData();
+        Role me = NewRole(occupation: 0);
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIRiftWindow window = HKUIManager.GetInstance().OpenWindow<HKUIRiftWindow>(HKUIDefine.WindowType.RiftWindow);
+        Transform table = window.riftlistWin.table.transform;
+        RunUntil(() => table.childCount == 2);
+        Assert.Equal("二阶裂隙", table.Find("1/Difficulty").GetComponent<UILabel>().text);
+
+        UICamera.Tap(table.Find("0").gameObject);
+        HKRiftDetailsTips details = window.riftlistWin.riftDetailsTips;
+        PumpUntil(() => false, 300, true);
+        Assert.Equal(1, details.currModel.id);
+        UICamera.Tap(details.btnDekaron.gameObject);
+        UILabel tip = GameObject.Find("HKDialogUI Root(2D)/MsgTipsWindow(Clone)/itemMsg(Clone)/bg/msg_lab").GetComponent<UILabel>();
+        Assert.Contains("当前裂隙没有防守方", tip.text);
+    }
+}

@@ -1,0 +1,81 @@
+using System.Linq;
+using GameServer;
+using Xunit;
+
+/// <summary>
+/// Skills against the server stand-in: in the skill window a 裂魔's two skills go up a level for gold, the next level,
+/// above the hero's, is refused, and a skill is put on a key.
+/// </summary>
+public class SkillTests : TestGame
+{
+    [Fact]
+    public void TwoSkillsGoUpALevelAndOneTakesAKey()
+    {
+        HKSpellNetData spells = HKSpellNetData.GetInstance();
+        spells.ClearData();
+        HKSpellDataManager.GetInstance().LoadAllSpellData(null);
+        HKSkillUpgradeDataManager.GetInstance().LoadAllSkillUpgradeData();
+        HKSpellLocalDataManager.GetInstance().LoadAllSpellAllLocalData(null);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        Role me = NewRole(occupation: 0);
+        // The roots kept across the city's level load; the tips' first frame drops a tip sent before it.
+        JoinGame(me, () => spells.m_spellData.ContainsKey(1006), true);
+        RunUntil(() => UnityEngine.Time.time > 1f);
+
+        // The menu's Skill button's window: the list holds the two learnt skills and the locked one, no normal attack.
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKSpellLayer layer = HKUIManager.GetInstance().OpenWindow<HKSkillLayerWindowManager>(HKUIDefine.WindowType.SkillWindow)
+            .m_SpellLayer.GetComponent<HKSpellLayer>();
+        Assert.Equal(new[] { 1004, 1006, 1007 }, layer.m_spellItemDic.Keys.OrderBy(id => id));
+
+        UICamera.Tap(layer.m_upgradeButtton.gameObject);
+        RunUntil(() => spells.m_spellData[1004].level == 2);
+        UICamera.Tap(layer.m_spellItemDic[1006].gameObject);
+        UICamera.Tap(layer.m_upgradeButtton.gameObject);
+        RunUntil(() => spells.m_spellData[1006].level == 2);
+        Assert.Equal(2, spells.m_spellData[1004].level);
+        lock (server.World)
+        {
+            Assert.Equal(200, me.Gold);
+        }
+
+        // Level 3 asks for a hero of level 3.
+        System.Func<bool> refused = () => UnityEngine.Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>())
+            .Any(l => (l.text ?? "").Contains("升级要求角色Lv.3"));
+        UICamera.Tap(layer.m_upgradeButtton.gameObject);
+        RunUntil(refused);
+        Assert.True(refused());
+
+        // 旋风劈 onto C1 (key 5).
+        UICamera.Tap(layer.m_inlaySpellButton.gameObject);
+        UICamera.Tap(layer.m_fightButtonLayer.m_keyButtons[2]);
+        RunUntil(() => spells.SpellaAssembleKey(1006) == 5);
+        Assert.Equal(5, spells.SpellaAssembleKey(1006));
+        lock (server.World)
+        {
+            Assert.Equal(new[] { 1006, 2, 5 }, me.Skills.Single(k => k[0] == 1006));
+        }
+        spells.ClearData();
+    }
+
+    /// <summary>变强: the menu lists the guide entries; one above the hero's level has no way in; an entry's button opens its window.</summary>
+    [Fact]
+    public void TheMoreStrongEntriesOpenTheirWindows()
+    {
+        HKGuideFunctionDetailsDataManager.GetInstance().LoadAllData(null);
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero != null);
+        HKUIManager ui = HKUIManager.GetInstance();
+        ui.OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKMoreStrongWindow window = ui.OpenWindow<HKMoreStrongWindow>(HKUIDefine.WindowType.MoreStrong);
+        EngineLoop.RunFrame(0.02f);
+        UICamera.Tap(window.m_leftLayer.GetComponentInChildren<HKMoreStrongMenuItem>().gameObject);
+        HKMoreStrongMenuDetailsItem[] entries = window.m_rightLayer.GetComponentsInChildren<HKMoreStrongMenuDetailsItem>();
+        Assert.Equal(new[] { "技能升级", "战力排行", "精英副本" }, entries.Select(e => e.m_nameLabel.text));
+        Assert.False(entries[2].m_gotoButton.gameObject.activeSelf);
+        EngineLoop.RunFrame(0.02f);
+        UICamera.Tap(entries[1].m_gotoButton.gameObject);
+        Assert.True(ui.IsOpen(HKUIDefine.WindowType.RankingListWindow));
+    }
+}

@@ -1,0 +1,100 @@
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The branch instances (末日征伐) against the server stand-in: reached from the 秘境探险 group's card, the window shows the
+/// normal and hard instance with the entries the server counted (-101103), refuses the quick clear below VIP 1, and its
+/// Enter button asks the server for the instance (101101). The trial (试炼之地) from the same group: the window shows the
+/// level the hero's level picks and the free entries the login state (-101515) leaves; another level is refused with its
+/// level range, and entering without mercenaries is refused. The soul forms (灵魂双生) from the menu: a form chosen for an
+/// open column (105003 -> -105004), levelled by the upgrade (105002), refused above the hero's level.
+/// </summary>
+public class TrialTests : TestGame
+{
+    [Fact]
+    public void TheBranchWindowShowsTheEntriesLeftAndEntersTheInstance()
+    {
+        Role me = NewRole(occupation: 0);
+        me.Entries[4101] = 1;
+        HKModuleOpenManager.GetInstance().LoadAllData(null);
+        HKInstanceModelManager.GetInstance().LoadAllData(null);
+        HKInstanceConfigManager.GetInstance().LoadAllData(null);
+        HKVipDataManager.GetInstance().LoadAllData(null);
+        HKSpriteManager.heroId = me.Id;
+        // The roots kept across the city's level load; the tips' first frame drops a tip sent before it.
+        JoinGame(me, () => HKBranchInstanceManager.GetInstance().Datas.Count == 2, true);
+        RunUntil(() => Time.time > 1f);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.TanXian);
+        var group = HKUIManager.GetInstance().GetWindow<JingJiChangWindow>(HKUIDefine.WindowType.JingJiChangWindow);
+        UICamera.Tap(group.CardRoot.transform.FindChild("46").gameObject);
+        RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.BranchInstanceWindow));
+        var branch = HKUIManager.GetInstance().GetWindow<HKBranchInstanceWindow>(HKUIDefine.WindowType.BranchInstanceWindow);
+        Assert.Equal("[C7E8EF]2[2FDCD6] / [-]3", branch.Cards[0].Infos[0].Value.text);
+        Assert.Equal("[C7E8EF]3[2FDCD6] / [-]3", branch.Cards[1].Infos[0].Value.text);
+        UICamera.Tap(branch.Cards[0].QuickAttackButton.gameObject);
+        System.Func<bool> refused = () => UnityEngine.Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("Vip1[-]开启快速通关功能"));
+        RunUntil(refused);
+        Assert.True(refused());
+        UICamera.Tap(branch.Cards[0].EnterButton.gameObject);
+        PumpUntil(() => me.Instance == 4101);
+        Assert.Equal(4101, me.Instance);
+    }
+
+    [Fact]
+    public void TheTrialWindowShowsItsLevelAndRefusesAnEntryWithoutMercenaries()
+    {
+        Role me = NewRole(occupation: 0);
+        HKModuleOpenManager.GetInstance().LoadAllData(null);
+        HKShiLianModelManager.GetInstance().LoadAllData(null);
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKGameParam.shilian_day_free_Enter_count > 0 && HKMercenNetData.GetInstance().m_shilianIndexDic.Count == 3, true);
+        RunUntil(() => Time.time > 1f);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.TanXian);
+        var group = HKUIManager.GetInstance().GetWindow<JingJiChangWindow>(HKUIDefine.WindowType.JingJiChangWindow);
+        UICamera.Tap(group.CardRoot.transform.FindChild("55").gameObject);
+        var trial = HKUIManager.GetInstance().GetWindow<HKShiLianZhiDiWindow>(HKUIDefine.WindowType.ShiLianZhiDiWindow);
+        Assert.Equal("【普通】", trial.LvTitle.text);
+        Assert.Equal("3", trial.EnterTimesUILabel.text);
+        UICamera.Tap(trial.LvToggles[1].gameObject);
+        Assert.Equal("[7eadb8]仅限 Lv. [c7e8ef]30[-] - Lv. [c7e8ef]59[-] 玩家进入", trial.levelLimitsTips.labelLevelLimitsDesc.text);
+        UICamera.Tap(trial.btnGoFight.gameObject);
+        System.Func<bool> refused = () => UnityEngine.Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("您没有佣兵，请先招募佣兵"));
+        RunUntil(refused);
+        Assert.True(refused());
+    }
+
+    [Fact]
+    public void TheSoulFormWindowUnlocksAFormAndLevelsItUntilTheRoleLevelStopsIt()
+    {
+        Role me = NewRole(occupation: 0);
+        HKSpriteBaseModelManager.GetInstance().LoadAllTurnedData(null);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        HKModuleOpenManager.GetInstance().LoadAllData(null);
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKTurnManager.GetInstance().data.UnLockColumn == 2, true);
+        RunUntil(() => Time.time > 1f);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.ShuangSheng);
+        var window = HKUIManager.GetInstance().GetWindow<HKUITurnedWindow>(HKUIDefine.WindowType.TrunedWindow);
+        UICamera.Tap(window.SetStateButton);
+        UICamera.Tap(((HKCommonDialogWindow)UnityEngine.Object.FindObjectOfType(typeof(HKCommonDialogWindow))).confirmBtn.transform.parent.gameObject);
+        RunUntil(() => HKTurnManager.GetInstance().data.UnLockState == 1);
+        Assert.Equal(1, me.Forms.Values.Count(f => f[0] == 1));
+        HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.ShuangSheng);
+        UICamera.Tap(window.StateButtons[1].gameObject);
+        UICamera.Tap(window.StateButtons[0].gameObject);
+        UICamera.Tap(window.RedButtons[0].gameObject);
+        RunUntil(() => window.zhufuLabel.text.StartsWith("50"));
+        UICamera.Tap(window.RedButtons[0].gameObject);
+        RunUntil(() => window.StateLv[0].text == "Lv.2");
+        Assert.EndsWith("二星", window.ModelName.text);
+        UICamera.Tap(window.RedButtons[0].gameObject);
+        System.Func<bool> refused = () => UnityEngine.Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("需要到3级才能升级"));
+        RunUntil(refused);
+        Assert.True(refused());
+    }
+}

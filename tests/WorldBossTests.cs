@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The world boss against the server stand-in: the client ready brings the day's boss in; the hero's hurt batches
+/// (100920) take its health down, and the batch that fells it brings the result: the role ranked with the whole hurt.
+/// </summary>
+public class WorldBossTests : TestGame
+{
+    [Fact]
+    public void HurtBatchesRankTheRoleAndFellTheBoss()
+    {
+        Role me = NewRole(occupation: 0);
+        // The game's tables (the boss's among them), loaded as a battle scene does, from fresh copies.
+        Resources.UnloadUnusedAssets();
+        HKSpritePropertyDefine.PropertyType.Clear();
+        typeof(HKGameDataInit).GetMethod("LoadGameConfigs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HKGameDataInit.GetInstance(), null);
+        HKSpriteManager.heroId = me.Id;
+        // The levels filled as the example fills them; the city reached before the boss comes in.
+        typeof(HKLoadSceneManager).GetField("IsLoadSceneProgress", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        var fill = typeof(Levels).GetMethod("Fill", BindingFlags.NonPublic | BindingFlags.Static);
+        EngineLoop.levelLoaded = level => fill.Invoke(null, new object[] { level });
+        try
+        {
+            JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+            HKWorldBossManager bossManager = HKWorldBossManager.GetInstance();
+            bossManager.ReqNewInfo();
+            RunUntil(() => bossManager.IsInit);
+            string bossId = bossManager.Data.TodayBossId.ToString();
+
+            // The client ready as the boss's scene tells it (1 the world boss): the boss comes in.
+            HKRequestManager.getInstance().clientReadyenterPvpInstance(1);
+            RunUntil(() => HKSpriteManager.GetInstance().FindSpriteByLocalId(bossId) != null);
+            HKSpriteL boss = HKSpriteManager.GetInstance().FindSpriteByLocalId(bossId);
+            int hp = (int)boss.Data.hp;
+
+            Hit(boss, 1);
+            RunUntil(() => boss.Data.hp < hp);
+            Assert.Equal(hp - me.Stats.Atk, (int)boss.Data.hp);
+
+            Hit(boss, 2);
+            RunUntil(() => bossManager.Gradedata != null);
+            Assert.True(bossManager.Gradedata.IsSuncess);
+            Assert.Equal(hp, bossManager.Gradedata.GradeItems.Single().DamNum);
+            Assert.Equal(0, (int)boss.Data.hp);
+            Assert.Equal(me.Name, bossManager.Gradedata.GradeItems[0].Name);
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    // One hurt batch of the hero's normal attack: the boss hit the given number of times.
+    private static void Hit(HKSpriteL boss, int times)
+    {
+        var hits = Enumerable.Range(0, times).Select(i => new HKAttackParams { target = boss }).ToList();
+        HKRequestManager.getInstance().reqAttackHurtDelaySend(new Dictionary<int, Dictionary<int, List<HKAttackParams>>>
+        {
+            [1001] = new Dictionary<int, List<HKAttackParams>> { [boss.Data.id] = hits },
+        });
+    }
+}
