@@ -64,6 +64,9 @@ public static class Program
     static int Run(string line)
     {
         Console.WriteLine("> " + line);
+        // A "#" at the start or after a space begins a comment.
+        int comment = line.StartsWith("#") ? 0 : line.IndexOf(" #");
+        line = comment < 0 ? line : line.Substring(0, comment).Trim();
         int space = line.IndexOf(' ');
         string command = space < 0 ? line : line.Substring(0, space);
         string rest = space < 0 ? "" : line.Substring(space + 1).Trim();

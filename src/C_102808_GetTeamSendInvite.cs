@@ -20,6 +20,8 @@ public class C_102808_GetTeamSendInvite
         // Level and power are read after the team type and are used only in the chat entry.
         int heroLv = HKNetCore.HKNetWorkMessageBack.ReadShort();
         int heroFightingCapacity = HKNetCore.HKNetWorkMessageBack.ReadInt();
+        HKSingletonMonoBehaviour<HKHeroListManager>.GetInstance().AddTeamInviteModelMsg(teamInviteModel);
+        HKSingletonMonoBehaviour<HKHeroListManager>.GetInstance().ShowTeamInviteModelMsg();
 
         string teamType = "[2fdcd6]" + HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().GetTeamTypeName(teamInviteModel.teamType) + "[-]";
 

@@ -106,4 +106,34 @@ public class ActivityTests : TestGame
             File.Delete(flag);
         }
     }
+
+    // The rebate pack pushed on joining, paid (only a test sets that): its window shows the three items and 领取, whose
+    // tap puts them into the bag and leaves the pack taken (state 2).
+    [Fact]
+    public void APaidRebatePackIsTakenIntoTheBag()
+    {
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        HKRechargeDefine.YhlbData data = HKRechargeManager.GetInstance().mYhlbData;
+        ShopHandlers.Paid = true;
+        try
+        {
+            JoinGame(me, () => data.YhlbState == 1);
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+            HKUIYhlbWindow window = HKUIManager.GetInstance().OpenWindow<HKUIYhlbWindow>(HKUIDefine.WindowType.YhlbWindow);
+            RunUntil(() => window.ButtonTitle.text != "");
+            Assert.Equal(("领取", "5"), (window.ButtonTitle.text, window.HKMaterialItems[1].NumUiLabel.text));
+            UICamera.Tap(window.transform.Find("Buy").gameObject);
+            RunUntil(() => data.YhlbState == 2);
+            lock (server.World)
+            {
+                Assert.True(me.YhlbTaken);
+                Assert.Equal(new[] { 30002, 30003 }, me.Bag.Select(i => i.Model).Where(m => m != 30001).OrderBy(m => m));
+            }
+        }
+        finally
+        {
+            ShopHandlers.Paid = false;
+        }
+    }
 }

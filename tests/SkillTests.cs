@@ -65,17 +65,63 @@ public class SkillTests : TestGame
         HKGuideFunctionDetailsDataManager.GetInstance().LoadAllData(null);
         Role me = NewRole();
         HKSpriteManager.heroId = me.Id;
-        JoinGame(me, () => HKSpriteManager.GetInstance().Hero != null);
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero != null && HKSpriteManager.GetInstance().Hero.Data.level == 1);
         HKUIManager ui = HKUIManager.GetInstance();
         ui.OpenRoot(HKUIDefine.RootType.CommonUI);
         HKMoreStrongWindow window = ui.OpenWindow<HKMoreStrongWindow>(HKUIDefine.WindowType.MoreStrong);
-        EngineLoop.RunFrame(0.02f);
+        UnityEngine.EngineLoop.RunFrame(0.02f);
         UICamera.Tap(window.m_leftLayer.GetComponentInChildren<HKMoreStrongMenuItem>().gameObject);
         HKMoreStrongMenuDetailsItem[] entries = window.m_rightLayer.GetComponentsInChildren<HKMoreStrongMenuDetailsItem>();
         Assert.Equal(new[] { "技能升级", "战力排行", "精英副本" }, entries.Select(e => e.m_nameLabel.text));
         Assert.False(entries[2].m_gotoButton.gameObject.activeSelf);
-        EngineLoop.RunFrame(0.02f);
+        UnityEngine.EngineLoop.RunFrame(0.02f);
         UICamera.Tap(entries[1].m_gotoButton.gameObject);
+        RunUntil(() => ui.IsOpen(HKUIDefine.WindowType.RankingListWindow));
         Assert.True(ui.IsOpen(HKUIDefine.WindowType.RankingListWindow));
+    }
+
+    /// <summary>A mercenary's element described (ElementDesWindow from the mercenary window): a click before its opening is
+    /// done leaves it open, one after closes it; the other mercenary shows its own.</summary>
+    [Fact]
+    public void TheMercenariesElementsAreDescribed()
+    {
+        HKMercenNetData mercens = HKMercenNetData.GetInstance();
+        mercens.m_mercenNetData.Clear();
+        mercens.ClearData();
+        Role me = NewRole();
+        lock (server.World)
+        {
+            me.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
+            me.Mercens.Add(new[] { 2, 1002, 0, 1, 0, 0, 1, 0, 1, 1 });
+        }
+        HKMercenModelManager.GetInstance().LoadAllMercenDatas(null);
+        HKMercenSpellManager.GetInstance().LoadAllMercenSpellDatas(null);
+        HKMercenStarUpgradeManager.GetInstance().LoadAllData(null);
+        HKMercenResonanceManager.GetInstance().LoadAllData(null);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        HKSpriteInfoDataManger.GetInstance().LoadAllData();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => mercens.m_mercenNetData.Count == 2 && HKRoleItemManager.GetInstance().getCountByItemModelId(30001) > 0);
+        HKUIManager ui = HKUIManager.GetInstance();
+        ui.OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKEventSystem.getInstance().broadcastEvent((int)HKEventSystem.HKEventID.OpenMenu, HKModuleDefine.moduleType.Mercen);
+        HKMercenDetailInfo detail = ui.GetWindow<HKMercenWindowManager>(HKUIDefine.WindowType.MercenWindow).detailInfo;
+        RunUntil(() => detail.currData != null);
+
+        UICamera.Tap(detail.btnElement.gameObject);
+        HKUIElementDesWindow des = ui.GetWindow<HKUIElementDesWindow>(HKUIDefine.WindowType.ElementDesWindow);
+        Assert.Equal("冰法师", des.SpriteName.text);
+        UICamera.Tap(des.gameObject);
+        PumpUntil(() => false, 700, true);
+        Assert.True(ui.IsOpen(HKUIDefine.WindowType.ElementDesWindow));
+        UICamera.Tap(des.gameObject);
+        RunUntil(() => !ui.IsOpen(HKUIDefine.WindowType.ElementDesWindow));
+
+        UICamera.Tap(ui.GetWindow<HKMercenListWindow>(HKUIDefine.WindowType.MercenListWindow).GetComponentsInChildren<HKMercenItem>().First(i => i.data != null && i.data.id == 1).gameObject);
+        RunUntil(() => detail.currData.model.id == 1001);
+        UICamera.Tap(detail.btnElement.gameObject);
+        Assert.Equal("火枪手", ui.GetWindow<HKUIElementDesWindow>(HKUIDefine.WindowType.ElementDesWindow).SpriteName.text);
+        mercens.m_mercenNetData.Clear();
+        mercens.ClearData();
     }
 }

@@ -40,12 +40,19 @@ namespace GameServer
         // Whether the payment service would answer paid: never in a run; only a test sets it.
         public static bool Paid;
 
+        // The rebate pack (特惠礼包): {item model, count}; its offer is the recharge offer "1".
+        private static readonly int[][] Yhlb = { new[] { 30001, 10 }, new[] { 30002, 5 }, new[] { 30003, 2 } };
+
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
             handlers[101801] = List;
             handlers[101802] = Buy;
             handlers[103201] = RechargeList;
             handlers[400000] = Command;
+            handlers[103202] = YhlbTake;
+            // The rebate pack is pushed with the role's starting state.
+            Action<Session, In> roleInfo = handlers[100006];
+            handlers[100006] = (s, r) => { roleInfo(s, r); s.Send(YhlbInfo(s.Role)); };
         }
 
         // 101801: b shop type, b page, b pay type. Type 8 is the limited-time shop: -101808 b n × {i id, i item model,
@@ -197,6 +204,42 @@ namespace GameServer
             }
             s.Role.Diamond += (int)offer[2];
             s.Send(Money(s.Role));
+        }
+
+        // -103203: b state (0 to pay, 1 paid and to take, 2 taken: nothing more), b 0, str offer id, f price, str name,
+        // i n × {i item model, i count}, str the worn equipment shown "id,id".
+        private static Out YhlbInfo(Role role)
+        {
+            if (role.YhlbTaken)
+            {
+                return new Out(-103203).Byte(2);
+            }
+            int suit = role.Occupation == 0 ? 90000 : role.Occupation == 100 ? 91000 : 92000;
+            Out o = new Out(-103203).Byte(Paid ? 1 : 0).Byte(0).Str((string)Offers[0][0]).Float((float)Offers[0][1]).Str("特惠礼包").Int(Yhlb.Length);
+            foreach (int[] item in Yhlb)
+            {
+                o.Int(item[0]).Int(item[1]);
+            }
+            return o.Str((suit + 1) + "," + (suit + 2));
+        }
+
+        // 103202: the paid rebate pack's items into the bag: -103204 i n × {i item model, i count}, then its state 2.
+        private static void YhlbTake(Session s, In r)
+        {
+            if (!Paid || s.Role.YhlbTaken)
+            {
+                Console.WriteLine("[" + s.Id + "] rebate pack: not paid, nothing given");
+                return;
+            }
+            s.Role.YhlbTaken = true;
+            Out o = new Out(-103204).Int(Yhlb.Length);
+            foreach (int[] item in Yhlb)
+            {
+                BagHandlers.Give(s, item[0], item[1]);
+                o.Int(item[0]).Int(item[1]);
+            }
+            s.Send(o);
+            s.Send(YhlbInfo(s.Role));
         }
 
         private static int Left(Role role, int[] goods)

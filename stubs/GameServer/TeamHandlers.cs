@@ -1,5 +1,5 @@
 // Stand-in for the game server's team handlers: the team list of a type, making, joining (chosen or quick), leaving
-// and removing a member, each change pushed to every client on line.
+// and removing a member, each change pushed to every client on line; the leader's invite and its answer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +18,9 @@ namespace GameServer
             handlers[102804] = Exit;
             handlers[102805] = Remove;
             handlers[102806] = Show;
+            handlers[102807] = InviteList;
+            handlers[102808] = Invite;
+            handlers[102809] = Answer;
         }
 
         // 102806: b shown (1) / closed (0), b type. Shown: -102801 str own team id, i n × a team block of that type.
@@ -61,15 +64,53 @@ namespace GameServer
             Enter(s, s.World.Teams.FirstOrDefault(t => t.Type == type && t.Members.Count < Full), "没有可加入的队伍");
         }
 
-        private static void Enter(Session s, Team team, string missing)
+        private static bool Enter(Session s, Team team, string missing)
         {
             if (Refused(s, Mine(s) != null, "你已在队伍中") || Refused(s, team == null, missing) || Refused(s, team.Members.Count >= Full, "队伍已满"))
             {
-                return;
+                return false;
             }
             team.Members.Add(s.Role.Id);
             s.Send(new Out(-102804).Str(team.Id));
             PushAll(s.World, Block(new Out(-102802).Byte(2), s.World, team));
+            return true;
+        }
+
+        // 102807: the roles on line besides oneself: -102807 i n × {i id, str name, b job, s level, i power, bo invited, b vip}.
+        private static void InviteList(Session s, In r)
+        {
+            List<Role> roles = s.World.Sessions.Where(x => x.Role != null && x.Role.Id != s.Role.Id).Select(x => x.Role).Distinct().ToList();
+            var reply = new Out(-102807).Int(roles.Count);
+            roles.ForEach(x => reply.Int(x.Id).Str(x.Name).Byte(x.Occupation).Short(x.Level).Int(x.Stats.Power).Byte(0).Byte(0));
+            s.Send(reply);
+        }
+
+        // 102808: i hero id. The leader's team is offered to that role (-102808 i leader id, str name, str team id, b type,
+        // s level, i power); a role already in a team is refused.
+        private static void Invite(Session s, In r)
+        {
+            int id = r.Int();
+            Team team = Mine(s);
+            if (team == null || Refused(s, s.World.Teams.Any(t => t.Members.Contains(id)), "对方已在队伍中"))
+            {
+                return;
+            }
+            foreach (Session x in s.World.Sessions.Where(x => x.Role != null && x.Role.Id == id))
+            {
+                x.Send(new Out(-102808).Int(s.Role.Id).Str(s.Role.Name).Str(team.Id).Byte(team.Type).Short(s.Role.Level).Int(s.Role.Stats.Power));
+            }
+        }
+
+        // 102809: b agreed, str team id, b type, i leader id. Agreed: the role joins, and -102809 b type tells it so.
+        private static void Answer(Session s, In r)
+        {
+            int agreed = r.Byte();
+            string id = r.Str();
+            int type = r.Byte();
+            if (agreed == 1 && Enter(s, s.World.Teams.FirstOrDefault(t => t.Id == id), "队伍不存在"))
+            {
+                s.Send(new Out(-102809).Byte(type));
+            }
         }
 
         // 102804: the role leaves its team.

@@ -142,6 +142,8 @@ namespace GameServer
         // The activity rows whose reward it has claimed; whether it bought the growth fund.
         public HashSet<int> ActivityClaimed = new HashSet<int>();
         public bool FundBought;
+        // Whether it took the rebate pack (特惠礼包).
+        public bool YhlbTaken;
         // Its liveness points and the liveness boxes it has taken.
         public int Liveness;
         public List<int> LivenessBoxes = new List<int>();
