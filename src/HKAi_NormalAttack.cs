@@ -1,10 +1,11 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
 /// 组合：普通攻击
 /// One attack on the behaviour's target: a ready skill in range first, else a normal attack whose
-/// range reaches. Completes when the cast ends; with nothing to cast, or during public_cd, it
-/// completes at once.
+/// range reaches, after running to a target out of every spell's reach. Completes when the cast
+/// ends; with nothing to cast, or during public_cd, it completes at once.
 /// </summary>
 public class HKAi_NormalAttack : HKAiNode
 {
@@ -63,6 +64,16 @@ public class HKAi_NormalAttack : HKAiNode
         }
         if (spell == null)
         {
+            // Out of every spell's reach it runs to the target first (the combination's approach).
+            if (!ownerL.InstalledWithActionNameHashSpells.Values.Any(item => behavior.toTargetDostamce <= item.Data.spell_attack_distance))
+            {
+                behavior.Rotate(behavior.targetSpriteL.HKTransform);
+                if (!ownerL.IsRun())
+                {
+                    ownerL.Run();
+                }
+                return NodeState.Active;
+            }
             return NodeState.Completion;
         }
         behavior.Rotate(behavior.targetSpriteL.HKTransform);

@@ -179,6 +179,7 @@ public partial class HKEventSystem
         handlers[1145] = RefreshInstanceBestPass;
         handlers[CMD_GUILD_TEAM_GO_LIST] = ShowGuildTeamListWin;
         handlers[CMD_CLOSE_CZ_DIALOG] = DiamondMissing;
+        handlers[(int)EVENT_ENUM.mercenGuildShowAll] = ShowMercenHunList;
         handlers[(int)HotFixKeyType.HKTaskQuickAutoWayFinding] = QuickTask;
         handlers[(int)EventKeyWord.UpdateAlertSH] = RefreshQuickTaskDes;
         handlers[HKGlobleEventDefine.sprite_bloodchange] = InjuredDam;
@@ -220,6 +221,12 @@ public partial class HKEventSystem
     public void broadcastEvent(System.Enum id, object param = null)
     {
         broadcastEvent(System.Convert.ToInt32(id), param);
+    }
+
+    //公会佣兵捐献: 列出拥有的佣兵魂, 点选一项即请求捐献
+    private void ShowMercenHunList(object obj)
+    {
+        HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.MercenHunListWindow);
     }
 
     //物品提示窗口关闭动画结束

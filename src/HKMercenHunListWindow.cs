@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// 佣兵之魂列表窗口：按 HKMercenNetData.m_mercenHunNetData 列出拥有的佣兵之魂，
-/// 数量变化时更新单项，数量为 0 时删除单项；点击一项在佣兵详情中显示该魂
+/// 数量变化时更新单项，数量为 0 时删除单项；点击一项在佣兵详情中显示该魂，从公会佣兵捐献打开时请求捐献该魂
 /// </summary>
 public class HKMercenHunListWindow : HKUIWindowBase
 {
@@ -76,6 +76,11 @@ public class HKMercenHunListWindow : HKUIWindowBase
             {
                 HKMercenWindowManager window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.MercenWindow, false).GetComponent<HKMercenWindowManager>();
                 window.detailInfo.SetData(model);
+            }
+            else if (HKSingletonMonoBehaviour<HKUIManager>.GetInstance().IsOpen(HKUIDefine.WindowType.GuildMercenDonationWindow))
+            {
+                HKRequestManager.getInstance().SendGuildMercenHunMsg(pair.Key);
+                HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.MercenHunListWindow);
             }
             return;
         }

@@ -115,6 +115,9 @@ public class ActivityTests : TestGame
         Role me = NewRole();
         HKSpriteManager.heroId = me.Id;
         HKRechargeDefine.YhlbData data = HKRechargeManager.GetInstance().mYhlbData;
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        int[] Counts() => new[] { 30001, 30002, 30003 }.Select(m => me.Bag.Where(i => i.Model == m).Sum(i => i.Count)).ToArray();
+        int[] before = Counts();
         ShopHandlers.Paid = true;
         try
         {
@@ -128,12 +131,36 @@ public class ActivityTests : TestGame
             lock (server.World)
             {
                 Assert.True(me.YhlbTaken);
-                Assert.Equal(new[] { 30002, 30003 }, me.Bag.Select(i => i.Model).Where(m => m != 30001).OrderBy(m => m));
+                Assert.Equal(new[] { before[0] + 10, before[1] + 5, before[2] + 2 }, Counts());
             }
         }
         finally
         {
             ShopHandlers.Paid = false;
         }
+    }
+
+    // 活动中心 in 我要变强: the activity entries, one above the hero's level without a way in; an entry's button opens its
+    // window, and closing that brings up the join source window, JoinActiveCenter.
+    [Fact]
+    public void AnActivityCenterEntryOpensItsWindowAndClosingItReopensTheCenter()
+    {
+        HKGuideFunctionDetailsDataManager.GetInstance().LoadAllData(null);
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero != null && HKSpriteManager.GetInstance().Hero.Data.level == 1);
+        HKUIManager ui = HKUIManager.GetInstance();
+        ui.OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKMoreStrongWindow window = ui.OpenWindow<HKMoreStrongWindow>(HKUIDefine.WindowType.MoreStrong);
+        EngineLoop.RunFrame(0.02f);
+        UICamera.Tap(window.m_leftLayer.transform.Find("Table/HuoDong").gameObject);
+        HKMoreStrongMenuDetailsItem[] entries = window.m_rightLayer.GetComponentsInChildren<HKMoreStrongMenuDetailsItem>();
+        Assert.Equal(new[] { "沐浴圣光", "世界Boss", "天梯" }, entries.Select(e => e.m_nameLabel.text));
+        Assert.False(entries[2].m_gotoButton.gameObject.activeSelf);
+        EngineLoop.RunFrame(0.02f);
+        UICamera.Tap(entries[1].m_gotoButton.gameObject);
+        RunUntil(() => ui.IsOpen(HKUIDefine.WindowType.WorldBossWindow));
+        ui.CloseWindow(HKUIDefine.WindowType.WorldBossWindow);
+        Assert.True(ui.IsOpen(HKUIDefine.WindowType.JoinActiveCenter));
     }
 }

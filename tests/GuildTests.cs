@@ -154,4 +154,48 @@ public class GuildTests : TestGame
         }
         guild.ResetGuildInfo();
     }
+
+    [Fact]
+    public void AMemberAsksForASoulFromItsSoulListAndTakesItOnceAnotherGaveIt()
+    {
+        Role me = NewRole(occupation: 101), other = NewRole("b", "乙", 101);
+        HKMercenModelManager.GetInstance().LoadAllMercenDatas(null);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        HKGuildUpManager.GetInstance().LoadAllData();
+        HKGuildFuliUpManager.GetInstance().LoadAllData();
+        HKSpriteManager.heroId = me.Id;
+        HKMercenNetData souls = HKMercenNetData.GetInstance();
+        JoinGame(me, () => souls.GetMercenHunNumForItemId(9601) == 3 && HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() > 0);
+        HKGuildNetData guild = HKGuildNetData.GetInstance();
+        HKRequestManager.getInstance().GuildCreate("星辰", 0);
+        RunUntil(() => guild.guildId > 0);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKGuildMercenDonationWindow window = HKUIManager.GetInstance().OpenWindow<HKGuildMercenDonationWindow>(HKUIDefine.WindowType.GuildMercenDonationWindow);
+        EngineLoop.RunFrame(0.033f);
+        UICamera.Tap(window.btnRequestDonation.gameObject);
+        HKMercenHunListWindow list = HKUIManager.GetInstance().GetWindow<HKMercenHunListWindow>(HKUIDefine.WindowType.MercenHunListWindow);
+        Assert.Equal(2, list.grid.transform.childCount);
+        UICamera.Tap(list.grid.GetComponentsInChildren<UILabel>().First(l => l.text == "火枪手之魂").transform.parent.gameObject);
+        RunUntil(() => window.m_wrap.GetDataLength() == 1);
+        UICamera.Tap(window.btnRequestDonation.gameObject);
+        lock (server.World)
+        {
+            int[] request = Assert.Single(server.World.Guilds.Single().MercenRequests);
+            Assert.Equal(9601, request[2]);
+            request[3] = other.Id;
+        }
+
+        HKRequestManager.getInstance().RequestGuildMercenHunList();
+        var item = (HKGuildMercenDonationItem)window.m_wrap.getItemList()[0];
+        RunUntil(() => item.btnReceive.gameObject.activeSelf);
+        UICamera.Tap(item.btnReceive.gameObject);
+        RunUntil(() => souls.GetMercenHunNumForItemId(9601) == 4);
+        Assert.Equal(0, window.m_wrap.GetDataLength());
+        souls.m_mercenHunNetData.Clear();
+        guild.ResetGuildInfo();
+    }
 }

@@ -2,7 +2,8 @@ using GameServer;
 using Xunit;
 
 /// <summary>
-/// The team against the server stand-in: another role's team of the world boss type is joined from the list and left.
+/// The team against the server stand-in: another role's team of the world boss type is joined from the list and left,
+/// or by accepting its leader's invite.
 /// </summary>
 public class TeamTests : TestGame
 {
@@ -31,5 +32,30 @@ public class TeamTests : TestGame
         {
             Assert.Equal(new[] { leader.Id }, server.World.Teams[0].Members);
         }
+    }
+
+    [Fact]
+    public void AnAcceptedInvitePutsTheRoleInTheLeadersTeam()
+    {
+        Role me = NewRole();
+        Role leader = NewRole("b", "乙");
+        lock (server.World)
+        {
+            server.World.Teams.Add(new Team { Id = leader.Id.ToString(), Type = 1, Members = { leader.Id } });
+        }
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.id == me.Id);
+        HKTeamListNetData team = HKTeamListNetData.GetInstance();
+        team.teamType = 0;
+
+        HKRequestManager.getInstance().TeamSendInvite(1, leader.Id.ToString(), 1, leader.Id);
+        RunUntil(() => team.teamType == 1 && team.guildTeamHeroList.Count == 2);
+        Assert.Equal(leader.Id.ToString(), team.myTeamID);
+        lock (server.World)
+        {
+            Assert.Equal(new[] { leader.Id, me.Id }, server.World.Teams[0].Members);
+        }
+        // Where an earlier test left the city loaded, the join opened the world boss team window.
+        HKUIManager.GetInstance().closeAllWindow();
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the game server's guild handlers: create, the list and search, applying, answering, the members and
 // applicants, places, removal, leaving, dissolution, the hall's upgrades, the altar's donations and chests, the offline
-// gold, the mercenary-soul requests (none), the icon, the notice and the log, pushed to the members on line.
+// gold, the mercenary-soul requests, donations and their taking, the icon, the notice and the log, pushed to the members on line.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +14,9 @@ namespace GameServer
         const int StartExp = 970;
         // The experience each grade and welfare grade needs (guild_up, guild_fuli_up next_level_exp); the last is the top.
         private static readonly int[] GradeExp = { 1000, 3000 }, WelfareExp = { 500, 1500 };
+        // The mercenary souls (item_model kind 23); a member's request cools down RequestCd s and lasts RequestLife s.
+        private static readonly int[] Souls = { 9601, 9602 };
+        const int RequestCd = 600, RequestLife = 86400;
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -34,6 +37,9 @@ namespace GameServer
             handlers[102217] = Offline;
             handlers[102224] = WelfareUpGrade;
             handlers[104301] = MercenRequests;
+            handlers[104303] = RequestSoul;
+            handlers[104304] = DonateSoul;
+            handlers[104305] = ReceiveSoul;
             handlers[102218] = OpenChest;
             handlers[102221] = GetLog;
             handlers[102222] = ChangeIcon;
@@ -64,9 +70,13 @@ namespace GameServer
             s.Send(Altar(guild, s.Role));
         }
 
-        // At login: the role's guild (-102201) and altar (-102215).
+        // At login: the role's mercenary souls if it has any (-103801), its guild (-102201) and altar (-102215).
         public static void Start(Session s)
         {
+            if (s.Role.Bag.Any(i => Souls.Contains(i.Model)))
+            {
+                s.Send(SoulCounts(s.Role));
+            }
             Guild guild = Of(s.World, s.Role.Id);
             if (guild != null)
             {
@@ -191,14 +201,97 @@ namespace GameServer
             s.Send(new Out(-102217).Int(s.Role.OfflineTaken).Int(0).Int(g[2]).Byte(1));
         }
 
-        // 104301, in a guild → -104301 i cool-down (s), i donations today, i n × {the members' mercenary-soul requests}. None
-        // is ever made: the window's request button broadcasts mercenGuildShowAll, which nothing in the client handles.
+        // 104301, in a guild → -104301 i cool-down (s), i donations, i n × {i id, i role, str name, s level, b occupation,
+        // b place, i soul, b given, str donor, i time left (s)}.
         private static void MercenRequests(Session s, In r)
         {
-            if (Of(s.World, s.Role.Id) != null)
+            Guild guild = Of(s.World, s.Role.Id);
+            if (guild != null)
             {
-                s.Send(new Out(-104301).Int(0).Int(0).Int(0));
+                s.Send(Requests(s.World, guild, s.Role));
             }
+        }
+
+        private static Out Requests(World w, Guild g, Role role)
+        {
+            int now = (int)(World.Now / 1000);
+            int[] mine = g.MercenRequests.LastOrDefault(q => q[1] == role.Id);
+            var o = new Out(-104301).Int(mine == null ? 0 : Math.Max(0, mine[4] + RequestCd - now)).Int(g.MercenDonated.GetValueOrDefault(role.Id))
+                .Int(g.MercenRequests.Count);
+            foreach (int[] q in g.MercenRequests)
+            {
+                Role x = Find(w, q[1]);
+                o.Int(q[0]).Int(x.Id).Str(x.Name).Short(x.Level).Byte(x.Occupation).Byte(g.Places.GetValueOrDefault(x.Id, Member)).Int(q[2])
+                    .Byte(q[3] > 0 ? 1 : 0).Str(q[3] > 0 ? Find(w, q[3]).Name : "").Int(q[4] + RequestLife - now);
+            }
+            return o;
+        }
+
+        // 104303: i soul, by a member whose last request has cooled down → -104303 i role, i soul, i cool-down (s).
+        private static void RequestSoul(Session s, In r)
+        {
+            Guild guild = Of(s.World, s.Role.Id);
+            int soul = r.Int(), now = (int)(World.Now / 1000);
+            if (guild != null && Souls.Contains(soul) && !guild.MercenRequests.Any(q => q[1] == s.Role.Id && q[4] + RequestCd > now))
+            {
+                guild.MercenRequests.Add(new[] { guild.MercenRequests.Select(q => q[0]).DefaultIfEmpty().Max() + 1, s.Role.Id, soul, 0, now });
+                s.Send(new Out(-104303).Int(s.Role.Id).Int(soul).Int(RequestCd));
+            }
+        }
+
+        // 104304: i request, another member's not yet given, by one owning that soul under gmc_tired_value donations → the
+        // soul leaves its bag (-100505/-100502, -103801), -104304 i request, i donations; the requester on line gets its list.
+        private static void DonateSoul(Session s, In r)
+        {
+            Guild guild = Of(s.World, s.Role.Id);
+            int id = r.Int();
+            int[] q = guild?.MercenRequests.FirstOrDefault(x => x[0] == id);
+            Item item = q == null ? null : s.Role.Bag.FirstOrDefault(i => i.Model == q[2]);
+            int done = guild == null ? 0 : guild.MercenDonated.GetValueOrDefault(s.Role.Id);
+            if (item == null || q[1] == s.Role.Id || q[3] != 0 || done >= int.Parse(s.World.Data.GameParams["gmc_tired_value"]))
+            {
+                return;
+            }
+            q[3] = s.Role.Id;
+            guild.MercenDonated[s.Role.Id] = ++done;
+            if (--item.Count > 0)
+            {
+                s.Send(new Out(-100505).Short(item.Position).Short(item.Count));
+            }
+            else
+            {
+                s.Role.Items.Remove(item);
+                s.Send(new Out(-100502).Short(item.Position));
+            }
+            s.Send(SoulCounts(s.Role));
+            s.Send(new Out(-104304).Int(id).Int(done));
+            Push(s.World, q[1], Requests(s.World, guild, Find(s.World, q[1])));
+        }
+
+        // 104305: i request, the role's own and given → the soul into its bag, -103801, -104305 i request.
+        private static void ReceiveSoul(Session s, In r)
+        {
+            Guild guild = Of(s.World, s.Role.Id);
+            int id = r.Int();
+            int[] q = guild?.MercenRequests.FirstOrDefault(x => x[0] == id && x[1] == s.Role.Id && x[3] != 0);
+            if (q != null)
+            {
+                guild.MercenRequests.Remove(q);
+                BagHandlers.Give(s, q[2], 1);
+                s.Send(SoulCounts(s.Role));
+                s.Send(new Out(-104305).Int(id));
+            }
+        }
+
+        // -103801 i n × {i soul, i count in the bag (0 none)}.
+        private static Out SoulCounts(Role role)
+        {
+            var o = new Out(-103801).Int(Souls.Length);
+            foreach (int soul in Souls)
+            {
+                o.Int(soul).Int(role.Bag.Where(i => i.Model == soul).Sum(i => i.Count));
+            }
+            return o;
         }
 
         // 102207: i member, b place, given by a higher place → -102207 i id, b place, to the members.

@@ -18,6 +18,14 @@ namespace GameServer
         // The pass time (s) and damage taken within which a win earns its second and third star.
         private const int StarTime = 120, StarHurt = 1000;
 
+        // The chapter star boxes (instance_stars_box.json): box id -> the instances of its chapter, the stars it needs, its gold
+        // and its item.
+        private static readonly Dictionary<int, (int[] instances, int stars, int gold, int item, int count)> StarBoxes = new Dictionary<int, (int[], int, int, int, int)>
+        {
+            [101] = (new[] { 4001 }, 3, 1000, 30001, 2),
+            [102] = (new[] { 4001 }, 6, 2000, 30002, 2),
+        };
+
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
             handlers[101101] = Enter;
@@ -26,6 +34,7 @@ namespace GameServer
             handlers[101105] = BackToCity;
             handlers[101113] = HeroDead;
             handlers[101109] = Reborn;
+            handlers[101115] = TakeStarBox;
         }
 
         // -101103 at login and after a win: s n x (s id, b passed, b show state, b grade, b entries, b quick clears); every
@@ -40,6 +49,38 @@ namespace GameServer
                 o.Short(id).Byte(grade > 0 ? 1 : 0).Byte(0).Byte(grade).Byte(entries).Byte(0);
             }
             s.Send(o);
+            // -101116: s n x i the star boxes taken.
+            o = new Out(-101116).Short(s.Role.StarBoxes.Count);
+            foreach (int box in s.Role.StarBoxes)
+            {
+                o.Int(box);
+            }
+            s.Send(o);
+        }
+
+        // 101115: i box id -> its gold and item, then -101115 i id; a box taken before or whose chapter has too few stars is
+        // not answered.
+        private static void TakeStarBox(Session s, In r)
+        {
+            int id = r.Int();
+            int stars = 0;
+            if (StarBoxes.TryGetValue(id, out var box))
+            {
+                foreach (int instance in box.instances)
+                {
+                    s.Role.Grades.TryGetValue(instance, out int grade);
+                    stars += grade;
+                }
+            }
+            if (stars == 0 || stars < box.stars || !s.Role.StarBoxes.Add(id))
+            {
+                Console.WriteLine("[" + s.Id + "] star box " + id + ": refused");
+                return;
+            }
+            s.Role.Gold += box.gold;
+            BagHandlers.Give(s, box.item, box.count);
+            s.Send(ShopHandlers.Money(s.Role));
+            s.Send(new Out(-101115).Int(id));
         }
 
         // 101101: s instanceId, s configId -> s mapId, s stageId, str scene, 5 empty drop groups; an unknown instance gets

@@ -12,9 +12,9 @@ namespace GameServer
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
-            // The activity is always open here: a role is invited the first time it enters the city.
+            // While the activity is open (the world's LeiTai), a role is invited the first time it enters the city.
             Action<Session, In> view = handlers[100010];
-            handlers[100010] = (s, r) => { view(s, r); if (s.InCity && !s.Role.LeiTaiInvited) Invite(s); };
+            handlers[100010] = (s, r) => { view(s, r); if (s.InCity && s.World.LeiTai && !s.Role.LeiTaiInvited) Invite(s); };
             // 101303 enters the fight in both arenas: a joined role gets the LeiTai robot, others the 1v1 answer.
             Action<Session, In> ready = handlers[101303];
             handlers[101303] = (s, r) => { if (s.Role.LeiTaiFight) Ready(s); else ready(s, r); };

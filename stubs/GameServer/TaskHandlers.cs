@@ -20,7 +20,7 @@ namespace GameServer
 
         // The modules the stand-in holds back until a level (module id → level, as module_open.json); every other module
         // (ids below 100) is open from the start, as the jobs before these need them.
-        private static readonly Dictionary<int, int> HeldModules = new Dictionary<int, int> { [37] = 2 };
+        private static readonly Dictionary<int, int> HeldModules = new Dictionary<int, int> { [37] = 2, [4] = 5 };
 
         // The liveness a finished task adds to activity 1 (as liveness.json), and the boxes (as liveness_box.json): box id →
         // {points asked, gold}.

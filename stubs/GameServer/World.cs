@@ -15,8 +15,8 @@ namespace GameServer
         public readonly List<Session> Sessions = new List<Session>();
         public readonly List<Guild> Guilds = new List<Guild>();
         public readonly List<Team> Teams = new List<Team>();
-        // Whether the in-game promotion is pushed at login (the setting HKPromotion).
-        public bool Promotion;
+        // Whether the in-game promotion is pushed at login (the setting HKPromotion), and whether LeiTai is open (HKLeiTai).
+        public bool Promotion, LeiTai;
         // The world boss's health and the hurt each role has done it since it last came up.
         public int BossHp;
         public Dictionary<int, int> BossHurt = new Dictionary<int, int>();
@@ -139,6 +139,8 @@ namespace GameServer
         public Dictionary<int, int> Grades = new Dictionary<int, int>();
         // How many times it left each instance (the branch instances count their entries).
         public Dictionary<int, int> Entries = new Dictionary<int, int>();
+        // The chapter star boxes it has taken.
+        public HashSet<int> StarBoxes = new HashSet<int>();
         // The activity rows whose reward it has claimed; whether it bought the growth fund.
         public HashSet<int> ActivityClaimed = new HashSet<int>();
         public bool FundBought;
@@ -211,6 +213,9 @@ namespace GameServer
         public List<KeyValuePair<long, string>> Log = new List<KeyValuePair<long, string>>();
         // Today's altar progress (the donations' sum).
         public int AltarProgress;
+        // The mercenary-soul requests {id, role, soul model, donor (0 none), when (s)}, and each member's donations.
+        public List<int[]> MercenRequests = new List<int[]>();
+        public Dictionary<int, int> MercenDonated = new Dictionary<int, int>();
     }
 
     public class Item

@@ -1,0 +1,50 @@
+using System.Linq;
+using System.Reflection;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Auto fight in instance 4001 (module 4, open at level 5): the auto-fight window's switch installs the hero's auto AI,
+/// which runs to the start trap's two wolves and kills both with no button pressed; the win is graded as by hand.
+/// </summary>
+public class AutoFightTests : TestGame
+{
+    [Fact]
+    public void TheSwitchedOnHeroKillsBothWolvesOnItsOwn()
+    {
+        Role me = NewRole(occupation: 0);
+        me.Level = 5;
+        // The switch starts off, as the game's start stores it.
+        PlayerPrefs.SetString("IsHeroAutoInstance", false.ToString());
+        Resources.UnloadUnusedAssets();
+        HKSpritePropertyDefine.PropertyType.Clear();
+        typeof(HKGameDataInit).GetMethod("LoadGameConfigs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HKGameDataInit.GetInstance(), null);
+        HKSpriteManager.heroId = me.Id;
+        typeof(HKLoadSceneManager).GetField("IsLoadSceneProgress", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        var fill = typeof(Levels).GetMethod("Fill", BindingFlags.NonPublic | BindingFlags.Static);
+        EngineLoop.levelLoaded = level => fill.Invoke(null, new object[] { level });
+        try
+        {
+            JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+            HKApplicationEvent.eventDispatcher = HKApplicationEvent.eventDispatcher ?? new jaldatec.events.EventDispatcher();
+            HKRequestManager.getInstance().reqInstanceEnter(4001, 1001);
+            PumpUntil(() => HKSpriteManager.GetInstance().monsters.Count == 2, 20000, true);
+            var wolves = HKSpriteManager.GetInstance().monsters.Values.ToList();
+            var auto = HKUIManager.GetInstance().GetWindow<HKUIAutoFightWindow>(HKUIDefine.WindowType.AutoFightWindow);
+            PumpUntil(() => auto.window.activeInHierarchy, 10000, true);
+            UICamera.Tap(auto.autoToggle.gameObject);
+            Assert.True(HKCommondSetting.IsHeroAutoInstance);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow), 60000, true);
+            Assert.True(wolves.All(w => w.Data.hp <= 0));
+            Assert.Equal(3, me.Grades[4001]);
+        }
+        finally
+        {
+            PlayerPrefs.DeleteKey("IsHeroAutoInstance");
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+}
