@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -17,17 +16,9 @@ public class AutoFightTests : TestGame
         me.Level = 5;
         // The switch starts off, as the game's start stores it.
         PlayerPrefs.SetString("IsHeroAutoInstance", false.ToString());
-        Resources.UnloadUnusedAssets();
-        HKSpritePropertyDefine.PropertyType.Clear();
-        typeof(HKGameDataInit).GetMethod("LoadGameConfigs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HKGameDataInit.GetInstance(), null);
-        HKSpriteManager.heroId = me.Id;
-        typeof(HKLoadSceneManager).GetField("IsLoadSceneProgress", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        var fill = typeof(Levels).GetMethod("Fill", BindingFlags.NonPublic | BindingFlags.Static);
-        EngineLoop.levelLoaded = level => fill.Invoke(null, new object[] { level });
         try
         {
-            JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
-            HKApplicationEvent.eventDispatcher = HKApplicationEvent.eventDispatcher ?? new jaldatec.events.EventDispatcher();
+            JoinCity(me);
             HKRequestManager.getInstance().reqInstanceEnter(4001, 1001);
             PumpUntil(() => HKSpriteManager.GetInstance().monsters.Count == 2, 20000, true);
             var wolves = HKSpriteManager.GetInstance().monsters.Values.ToList();

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -16,20 +15,9 @@ public class BattleTests : TestGame
     public void TheStartTrapBringsTwoWolvesWhoseDeathGradesTheWinAndLeadsBack()
     {
         Role me = NewRole(occupation: 0);
-        // The game's tables, all loaded at once as its battle scene does, from fresh copies (its property names afresh).
-        Resources.UnloadUnusedAssets();
-        HKSpritePropertyDefine.PropertyType.Clear();
-        typeof(HKGameDataInit).GetMethod("LoadGameConfigs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HKGameDataInit.GetInstance(), null);
-        HKSpriteManager.heroId = me.Id;
-        // A level load that an earlier test began and never finished would turn this one's away.
-        typeof(HKLoadSceneManager).GetField("IsLoadSceneProgress", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        var fill = typeof(Levels).GetMethod("Fill", BindingFlags.NonPublic | BindingFlags.Static);
-        EngineLoop.levelLoaded = level => fill.Invoke(null, new object[] { level });
         try
         {
-            JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
-            // The dispatcher the game's start makes (HKApplicationEvent's init), which a monster's death reads.
-            HKApplicationEvent.eventDispatcher = HKApplicationEvent.eventDispatcher ?? new jaldatec.events.EventDispatcher();
+            JoinCity(me);
             HKRequestManager.getInstance().reqInstanceEnter(4001, 1001);
             PumpUntil(() => HKSpriteManager.GetInstance().monsters.Count == 2, 20000, true);
             var wolves = HKSpriteManager.GetInstance().monsters.Values.ToList();

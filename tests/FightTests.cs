@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -15,17 +14,9 @@ public class FightTests : TestGame
     public void TheHeroRevivesOnceThenItsSecondDeathLeadsBackToTheCity()
     {
         Role me = NewRole(occupation: 0);
-        Resources.UnloadUnusedAssets();
-        HKSpritePropertyDefine.PropertyType.Clear();
-        typeof(HKGameDataInit).GetMethod("LoadGameConfigs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HKGameDataInit.GetInstance(), null);
-        HKSpriteManager.heroId = me.Id;
-        typeof(HKLoadSceneManager).GetField("IsLoadSceneProgress", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        var fill = typeof(Levels).GetMethod("Fill", BindingFlags.NonPublic | BindingFlags.Static);
-        EngineLoop.levelLoaded = level => fill.Invoke(null, new object[] { level });
         try
         {
-            JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
-            HKApplicationEvent.eventDispatcher = HKApplicationEvent.eventDispatcher ?? new jaldatec.events.EventDispatcher();
+            JoinCity(me);
             HKRequestManager.getInstance().reqInstanceEnter(4001, 1001);
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.FightButton), 20000, true);
 

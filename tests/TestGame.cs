@@ -101,6 +101,22 @@ public abstract class TestGame : IDisposable
         RunUntil(joined);
     }
 
+    // The game's tables loaded at once as its battle scenes do (from fresh copies), the levels filled as the example
+    // fills them (a level load that an earlier test began and never finished forgotten), and the role joined as far as
+    // the city; with the dispatcher the game's start makes (HKApplicationEvent's init), which a monster's death reads.
+    protected void JoinCity(Role me)
+    {
+        Resources.UnloadUnusedAssets();
+        HKSpritePropertyDefine.PropertyType.Clear();
+        typeof(HKGameDataInit).GetMethod("LoadGameConfigs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HKGameDataInit.GetInstance(), null);
+        HKSpriteManager.heroId = me.Id;
+        typeof(HKLoadSceneManager).GetField("IsLoadSceneProgress", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        var fill = typeof(Levels).GetMethod("Fill", BindingFlags.NonPublic | BindingFlags.Static);
+        EngineLoop.levelLoaded = level => fill.Invoke(null, new object[] { level });
+        JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+        HKApplicationEvent.eventDispatcher = HKApplicationEvent.eventDispatcher ?? new jaldatec.events.EventDispatcher();
+    }
+
     // What the game does each frame (HKApplicationEvent.Update), with the engine's frame when asked, until the
     // condition holds or the time passes.
     internal static void PumpUntil(Func<bool> done, int ms = 5000, bool frames = false)

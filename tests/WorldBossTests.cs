@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -15,18 +14,9 @@ public class WorldBossTests : TestGame
     public void HurtBatchesRankTheRoleAndFellTheBoss()
     {
         Role me = NewRole(occupation: 0);
-        // The game's tables (the boss's among them), loaded as a battle scene does, from fresh copies.
-        Resources.UnloadUnusedAssets();
-        HKSpritePropertyDefine.PropertyType.Clear();
-        typeof(HKGameDataInit).GetMethod("LoadGameConfigs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(HKGameDataInit.GetInstance(), null);
-        HKSpriteManager.heroId = me.Id;
-        // The levels filled as the example fills them; the city reached before the boss comes in.
-        typeof(HKLoadSceneManager).GetField("IsLoadSceneProgress", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-        var fill = typeof(Levels).GetMethod("Fill", BindingFlags.NonPublic | BindingFlags.Static);
-        EngineLoop.levelLoaded = level => fill.Invoke(null, new object[] { level });
         try
         {
-            JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+            JoinCity(me);
             HKWorldBossManager bossManager = HKWorldBossManager.GetInstance();
             bossManager.ReqNewInfo();
             RunUntil(() => bossManager.IsInit);
