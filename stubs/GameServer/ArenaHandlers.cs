@@ -35,7 +35,7 @@ namespace GameServer
             string refused = me.PvpVigor < Vigor ? "精力值不足" : other == null ? "没有可匹配的对手" : null;
             if (refused != null)
             {
-                s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str(refused));
+                s.Refused(true, refused);
                 s.Send(new Out(-101301).Byte(0));
                 return;
             }

@@ -62,7 +62,7 @@ namespace GameServer
                 if (target == null)
                 {
                     // -40000: b 1 a tip, b direction, i -9999 the text given, i 1, str text
-                    s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str("该玩家不存在"));
+                    s.Refused(true, "该玩家不存在");
                 }
                 else if (target != s.Role && !s.Role.Friends.Contains(target.Id) && !target.FriendRequests.Contains(s.Role.Id)
                     && !target.Forbidden.Contains(s.Role.Id))

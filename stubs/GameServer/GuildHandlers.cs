@@ -57,7 +57,7 @@ namespace GameServer
             if (refusal != null)
             {
                 // -40000: b 1 a tip, b direction, i -9999 the text given, i 1, str text
-                s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str(refusal));
+                s.Refused(true, refusal);
                 return;
             }
             s.Role.Diamond -= Cost;

@@ -75,7 +75,7 @@ namespace GameServer
             s.Role.LadderRival = At(s, r.Int())?.Id ?? 0;
             if (s.Role.LadderVigor < Vigor || s.Role.LadderRival == 0)
             {
-                s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str("精力值不足无法挑战其他玩家"));
+                s.Refused(true, "精力值不足无法挑战其他玩家");
                 return;
             }
             s.Role.LadderVigor -= Vigor;

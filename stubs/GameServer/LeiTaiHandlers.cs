@@ -37,7 +37,7 @@ namespace GameServer
             Role me = s.Role;
             if (me.LeiTaiVigor < Vigor)
             {
-                s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str("精力值不足"));
+                s.Refused(true, "精力值不足");
                 s.Send(new Out(-101326).Byte(0));
                 return;
             }

@@ -36,7 +36,7 @@ namespace GameServer
         private static void Upgrade(Session s, In r)
         {
             Row next = Table.FirstOrDefault(x => x.level == s.Role.Peerage + 1);
-            if (Refused(s, next == null, "已是最高爵位") || Refused(s, s.Role.TitleIntegral < next.need_integral, "爵位积分不足"))
+            if (s.Refused(next == null, "已是最高爵位") || s.Refused(s.Role.TitleIntegral < next.need_integral, "爵位积分不足"))
             {
                 return;
             }
@@ -49,7 +49,7 @@ namespace GameServer
         private static void Receive(Session s, In r)
         {
             Row row = Table.FirstOrDefault(x => x.level == s.Role.Peerage);
-            if (Refused(s, row == null || s.Role.PeerageReceived, "奖励已领取"))
+            if (s.Refused(row == null || s.Role.PeerageReceived, "奖励已领取"))
             {
                 return;
             }
@@ -59,14 +59,5 @@ namespace GameServer
             s.Send(Info(s.Role));
         }
 
-        // -40000: b 1 a tip, b direction, i -9999 the text given, i 1, str text.
-        private static bool Refused(Session s, bool refused, string text)
-        {
-            if (refused)
-            {
-                s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str(text));
-            }
-            return refused;
-        }
     }
 }

@@ -45,7 +45,7 @@ namespace GameServer
             int[] skill = s.Role.Skills.FirstOrDefault(k => k[0] == id);
             if (skill != null && Costs.TryGetValue(skill[1] + 1, out var cost) && s.Role.Level >= cost.Level && s.Role.Gold < cost.Gold)
             {
-                s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str("金币不足"));
+                s.Refused(true, "金币不足");
             }
             else if (skill != null && Costs.TryGetValue(skill[1] + 1, out cost) && s.Role.Level >= cost.Level)
             {

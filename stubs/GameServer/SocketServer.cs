@@ -155,6 +155,16 @@ namespace GameServer
             Console.WriteLine("[" + Id + "] disconnected");
         }
 
+        // -40000: b 1 a tip, b direction, i -9999 the text given, i 1, str text; when refused, the refusal's tip.
+        public bool Refused(bool refused, string text)
+        {
+            if (refused)
+            {
+                Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str(text));
+            }
+            return refused;
+        }
+
         public void Send(Out message)
         {
             byte[] body = message.ToArray();

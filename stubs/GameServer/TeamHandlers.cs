@@ -39,7 +39,7 @@ namespace GameServer
         // 102801: b type. A role already in a team is refused.
         private static void Create(Session s, In r)
         {
-            if (Refused(s, Mine(s) != null, "你已在队伍中"))
+            if (s.Refused(Mine(s) != null, "你已在队伍中"))
             {
                 return;
             }
@@ -66,7 +66,7 @@ namespace GameServer
 
         private static bool Enter(Session s, Team team, string missing)
         {
-            if (Refused(s, Mine(s) != null, "你已在队伍中") || Refused(s, team == null, missing) || Refused(s, team.Members.Count >= Full, "队伍已满"))
+            if (s.Refused(Mine(s) != null, "你已在队伍中") || s.Refused(team == null, missing) || s.Refused(team.Members.Count >= Full, "队伍已满"))
             {
                 return false;
             }
@@ -91,7 +91,7 @@ namespace GameServer
         {
             int id = r.Int();
             Team team = Mine(s);
-            if (team == null || Refused(s, s.World.Teams.Any(t => t.Members.Contains(id)), "对方已在队伍中"))
+            if (team == null || s.Refused(s.World.Teams.Any(t => t.Members.Contains(id)), "对方已在队伍中"))
             {
                 return;
             }
@@ -171,15 +171,6 @@ namespace GameServer
             return s.World.Teams.FirstOrDefault(t => t.Members.Contains(s.Role.Id));
         }
 
-        // -40000: b 1 a tip, b direction, i -9999 the text given, i 1, str text.
-        private static bool Refused(Session s, bool refused, string text)
-        {
-            if (refused)
-            {
-                s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str(text));
-            }
-            return refused;
-        }
 
         private static void PushAll(World w, Out message)
         {

@@ -44,7 +44,7 @@ namespace GameServer
         {
             if (Left(s.Role) <= 0)
             {
-                s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str("今日进入次数已用完"));
+                s.Refused(true, "今日进入次数已用完");
                 return;
             }
             s.Role.BossEntries++;

@@ -1,6 +1,7 @@
 // Stand-in for Unity's engine: Animator (written from its callers in src/). There are no clips or state graph: it keeps the
-// state last played (of its parameters only the run flag drives it, back to idle); a state's time advances with Time at speed, one second a loop,
-// and a cross-fade hands over to its state once its duration has run. An attack, defense, hit or birth plays once, then idles.
+// state last played (of its parameters only the run flag drives it, back to idle); a state's time advances with Time at
+// speed, one second a loop, and a cross-fade hands over to its state once its duration has run. An attack, defense, hit
+// or birth plays once, then idles.
 namespace UnityEngine
 {
     public class Animator : Behaviour

@@ -156,7 +156,10 @@ public class MecanimBehaviour : MonoBehaviour
         internal void Pass(float from, float to, bool events)
         {
             at.FindAll(p => p.Key > from && p.Key <= to).ForEach(p => p.Value());
-            named.FindAll(p => events && p.Key > from && p.Key <= to).ForEach(p => p.Value());
+            if (events)
+            {
+                named.FindAll(p => p.Key > from && p.Key <= to).ForEach(p => p.Value());
+            }
         }
 
         public State TransitionIn(Action<int> hook)
