@@ -24,23 +24,31 @@ public static class Levels
             ("HKUI Root_Front(2D)", "Untagged", new[] { typeof(HKDontDestroy) }),
             ("HKApplicationEvent", "Untagged", new[] { typeof(HKDontDestroy), typeof(HKApplicationEvent) }),
         },
-        ["HKScene_Loading"] = new[] { MainCamera, ("HKLoading", "Untagged", new[] { typeof(HKLoading) }) },
+        // The loading level's camera follows too: a scene's exit (the ladder's) sets its damping back while it is up.
+        ["HKScene_Loading"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), ("HKLoading", "Untagged", new[] { typeof(HKLoading) }) },
         ["HKScene_Login"] = new[] { MainCamera, SceneEvent, ("Login_Scene", "Untagged", Type.EmptyTypes), ("Login_FX", "Untagged", Type.EmptyTypes) },
         ["HKScene_Experience"] = new[] { MainCamera, SceneEvent },
         ["HKScene_MainCity"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("FX_Evn_Shenguang", "Untagged", new[] { typeof(ParticleSystem) }) },
-        ["HKInstance_C1S1"] = new[] { MainCamera, SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
+        ["HKInstance_C1S1"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
+        ["HKScene_WorldBoss01"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
         ["HKScene_WorldBoss02"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
         ["HKScene_1V1Test"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
         ["HKScene_LeiTaiSai"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
         ["HKScene_PveTianTi"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }), ("PVE_Tianti_Gear", "Untagged", Type.EmptyTypes) },
-        // The dice dungeon: its rooms and lift (gear ids 1-7), the first room's cells 0-20 (100-120) and the dice's places ("touzi").
+        // The dice dungeon: its rooms and lift with its animator (gear ids 1-7), each room's cells 0-20 (room 1: 100-120 ... room 6: 600-620) and the
+        // dice's places ("touzi").
         ["HKScene_QueRomit"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) }
-            .Concat(new[] { 1, 7 }.Concat(Enumerable.Range(100, 21)).Select(id => (id.ToString(), "Untagged", new[] { typeof(HKGearConfig) })))
+            .Concat(Enumerable.Range(1, 7).Concat(Enumerable.Range(1, 6).SelectMany(room => Enumerable.Range(room * 100, 21))).Select(id => (id.ToString(), "Untagged", id == 7 ? new[] { typeof(HKGearConfig), typeof(Animator) } : new[] { typeof(HKGearConfig) })))
             .Concat(Enumerable.Range(0, 6).Select(room => ("touzi_" + room, "Untagged", new[] { typeof(HKTrapItem) }))).ToArray(),
         // The hunt-kill's room: where the hero looks and where room A's guard comes in.
         ["HKScene_LieShaMiShi"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }),
             ("HeroLookPoint", "Untagged", new[] { typeof(HKTrapItem) }), ("BossBornPoint", "Untagged", new[] { typeof(HKTrapItem) }) },
         ["HKScene_ShiKongLieXi"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
+        // The trial: its rune, boss, posts and their traps come with its GuanQia config (the trap "场景").
+        ["HKScene_ShiLianZhiDi"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
+        // The mercenary dungeon: its five rooms' grids of cells.
+        ["HKScene_Dungeon"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }),
+            ("DragCells", "Untagged", new[] { typeof(HKDragCellitemManager) }) },
     };
 
     // The values the levels' objects were saved with, where they differ from the script's own.
@@ -57,6 +65,24 @@ public static class Levels
             ((HKGearConfig)c).gearId = int.Parse(c.name);
             c.transform.position = new Vector3(2 * (int.Parse(c.name) % 100), 0, 10);
         },
+        // The dungeon's rooms "Room1".."Room5", 30 m apart, each 9 x 9 cells 2.6 m apart (a cell knows its row and column).
+        [typeof(HKDragCellitemManager)] = c => ((HKDragCellitemManager)c).m_cubeParents = Enumerable.Range(1, 5).Select(room =>
+        {
+            var parent = new GameObject("Room" + room).transform;
+            parent.parent = c.transform;
+            parent.position = new Vector3(30 * room, 0, 0);
+            for (int i = 0; i < 81; i++)
+            {
+                var cell = new GameObject("DragCell_" + i);
+                cell.AddComponent<MeshRenderer>();
+                cell.transform.parent = parent;
+                cell.transform.localPosition = new Vector3(2.6f * (i / 9 - 4), 0, 2.6f * (i % 9 - 4));
+                var item = cell.AddComponent<HKDragObjectItem>();
+                item.m_cellItemIndex_H = i / 9;
+                item.m_cellItemIndex_V = i % 9;
+            }
+            return parent;
+        }).ToList(),
         [typeof(HKTrapItem)] = c => { if (!c.name.StartsWith("touzi_")) { ((HKTrapItem)c).GroupName = c.name; return; } ((HKTrapItem)c).GroupName = "touzi"; ((HKTrapItem)c).id = c.name[6] - '0'; },
         // An instance's ground, which its monsters are set down on: 200 x 200, its top at height 0.
         [typeof(BoxCollider)] = c =>
@@ -64,6 +90,8 @@ public static class Levels
             c.gameObject.layer = LayerMask.NameToLayer("HKMeshGround");
             ((BoxCollider)c).size = new Vector3(200, 1, 200);
             ((BoxCollider)c).center = new Vector3(0, -0.5f, 0);
+            // The ladder's ground lies under its arena: both cores and born points (x 26 to 120, z 17) at height 51.
+            if (Application.loadedLevelName == "HKScene_PveTianTi") c.transform.position = new Vector3(73, 51, 17);
         },
     };
 

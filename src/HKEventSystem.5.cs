@@ -753,7 +753,7 @@ public partial class HKEventSystem
         int type = (int)obj;
         HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().teamType = type;
 
-        GameObject go = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.TeamListWindow);
+        GameObject go = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.TeamListWindow, true);
         GameObject goJoin;
         switch (type)
         {

@@ -180,6 +180,7 @@ public partial class HKEventSystem
         handlers[CMD_GUILD_TEAM_GO_LIST] = ShowGuildTeamListWin;
         handlers[CMD_CLOSE_CZ_DIALOG] = DiamondMissing;
         handlers[(int)EVENT_ENUM.mercenGuildShowAll] = ShowMercenHunList;
+        handlers[HKEventDefine.MercenSub_HunNum] = ShowMercenHunList;
         handlers[(int)HotFixKeyType.HKTaskQuickAutoWayFinding] = QuickTask;
         handlers[(int)EventKeyWord.UpdateAlertSH] = RefreshQuickTaskDes;
         handlers[HKGlobleEventDefine.sprite_bloodchange] = InjuredDam;
@@ -223,7 +224,7 @@ public partial class HKEventSystem
         broadcastEvent(System.Convert.ToInt32(id), param);
     }
 
-    //公会佣兵捐献: 列出拥有的佣兵魂, 点选一项即请求捐献
+    //佣兵之魂界面、公会佣兵捐献: 列出拥有的佣兵魂, 点选一项即显示该魂或请求捐献
     private void ShowMercenHunList(object obj)
     {
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.MercenHunListWindow);

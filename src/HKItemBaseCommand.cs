@@ -3,7 +3,8 @@ using HKNetCore;
 
 /// <summary>
 /// 物品消息的公共解析
-/// 一个物品: int 物品id, int 配置id, short 位置, short 数量, byte 强化等级, string 宝石id(以 ';' 分隔)
+/// 一个物品: int 物品id, int 配置id, short 位置, short 数量, byte 强化等级, string 宝石id(以 ';' 分隔),
+/// byte 魔法属性数 × (byte 属性, 值按属性的值类型: 1 int, 2 long, 其他 float)
 /// </summary>
 public class HKItemBaseCommand
 {
@@ -30,6 +31,26 @@ public class HKItemBaseCommand
         item.num = HKNetWorkMessageBack.ReadShort();
         item.strengthenGrade = HKNetWorkMessageBack.ReadByte();
         string stones = HKNetWorkMessageBack.ReadString();
+        int magics = HKNetWorkMessageBack.ReadByte();
+        for (int i = 0; i < magics; i++)
+        {
+            HKProperty magic = new HKProperty();
+            magic.propertyKey = HKNetWorkMessageBack.ReadByte();
+            int valueType = HKSpritePropertyDefine.GetPropertyType(magic.propertyKey).ValueType;
+            if (valueType == 1)
+            {
+                magic.int_value = HKNetWorkMessageBack.ReadInt();
+            }
+            else if (valueType == 2)
+            {
+                magic.long_value = HKNetWorkMessageBack.ReadLong();
+            }
+            else
+            {
+                magic.float_value = HKNetWorkMessageBack.ReadFloat();
+            }
+            item.magicElementList.Add(magic);
+        }
         item.itemModel = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(item.itemModelId);
         if (item.itemModel != null)
         {

@@ -40,6 +40,7 @@ public class HKMercenHunListWindow : HKUIWindowBase
         if (!items.TryGetValue(_itemId, out item))
         {
             item = NGUITools.AddChild(grid.gameObject, itemPrefab);
+            item.name = _itemId.ToString();
             item.SetActive(true);
             UIEventListener.Get(item).onClick = OnItemClick;
             items.Add(_itemId, item);

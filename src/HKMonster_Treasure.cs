@@ -15,6 +15,7 @@ public class HKMonster_Treasure : HKMonster_Door {
     {
         data = _spriteData;
         localId = _localId;
+        hktransform = transform;
 
         if (null == animator)
             animator = GetComponent<Animator>();

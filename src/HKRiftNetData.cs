@@ -687,7 +687,7 @@ public class HKRiftNetData : HKSingletonMonoBehaviour<HKRiftNetData> {
         // Requests profit data before opening; the reply fills the window through
         // SetRiftDetailsTipsPlays.
         HKRequestManager.getInstance().RiftGetProfit();
-        HKRiftProfitTipsWindow riftProfitTipsWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.RiftProfitTipsWindow).GetComponent<HKRiftProfitTipsWindow>();
+        HKRiftProfitTipsWindow riftProfitTipsWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.RiftProfitTipsWindow, true).GetComponent<HKRiftProfitTipsWindow>();
         riftProfitTipsWindow.GetComponent<HKUIWindow>().Root = rootType;
         // Re-parenting can change local scale and position, so both are reset to fit the
         // container.

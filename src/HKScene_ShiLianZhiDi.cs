@@ -59,7 +59,7 @@ public class HKScene_ShiLianZhiDi : HKSceneStateBaseModel
 
 		HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetSmoothFollow().transform.position = new Vector3(-1, 7, -8);
 
-		HKHeroInfoWindow heroInfoWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKHeroInfoWindow>(HKUIDefine.WindowType.MainHeroInfo, false);
+		HKHeroInfoWindow heroInfoWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKHeroInfoWindow>(HKUIDefine.WindowType.MainHeroInfo, true);
 
 		if (heroInfoWindow.IsOpen)
 			heroInfoWindow.ResetTime();
@@ -779,11 +779,11 @@ public class HKScene_ShiLianZhiDi : HKSceneStateBaseModel
 			shiLianProgressWindow.SetData(sendMess);
 		}
 
-		// Type 1 marks a cleared wave. The fight log is shown only while more rounds are left; the
-		// final round goes through BattleAward.
+		// Type 1 marks a cleared wave. Its fight log is shown, the last wave's too: closing it asks
+		// for the next wave, or after the last goes through BattleAward.
 		if (HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().GetTypeByMonsterNum() == 1)
 		{
-			if (HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().round < HKGameParam.shilian_monster_group)
+			if (HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().round <= HKGameParam.shilian_monster_group)
 			{
 				if (shiLianProgressWindow != null)
 				{

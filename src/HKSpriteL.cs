@@ -436,6 +436,7 @@ public class HKSpriteL : MonoBehaviour
     {
         data = _spriteData;
         localId = _localId;
+        IsSpriteDead = false;
         // Player characters always start at move speed 8 whatever their data says; everyone else
         // uses their configured move_speed.
         if (_spriteData is HKPlayerData)

@@ -566,7 +566,8 @@ public class HKSpriteManager : HKSingletonMonoBehaviour<HKSpriteManager>
 
     private Vector3 DungeonPosition(HKDungeonModelBaseData _data)
     {
-        return _data.m_modelObject != null ? _data.m_modelObject.transform.position : Vector3.zero;
+        HKDragObjectItem _cell = _data.m_modelObject == null ? HKSingletonMonoBehaviour<HKDragCellitemManager>.GetInstance().GetCellItem(_data.m_roomId, _data.m_indexH, _data.m_indexV) : null;
+        return _data.m_modelObject != null ? _data.m_modelObject.transform.position : _cell != null ? _cell.transform.position : Vector3.zero;
     }
 
     /// <summary>

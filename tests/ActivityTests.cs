@@ -163,4 +163,28 @@ public class ActivityTests : TestGame
         ui.CloseWindow(HKUIDefine.WindowType.WorldBossWindow);
         Assert.True(ui.IsOpen(HKUIDefine.WindowType.JoinActiveCenter));
     }
+
+    // A liveness row's join button opens its activity's window, and closing that brings up the join source window,
+    // JoinActiveRecommend; the guild altar's row opens nothing for a role without a guild.
+    [Fact]
+    public void ALivenessRowsJoinOpensItsWindowAndClosingItReopensTheRecommendation()
+    {
+        HKLiveNessDataManager.GetInstance().LoadAllData(null);
+        HKLiveNessBoxDataManager.GetInstance().LoadAllData(null);
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero != null && HKSpriteManager.GetInstance().Hero.Data.level == 1);
+        HKUIManager ui = HKUIManager.GetInstance();
+        ui.OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKLiveNessWindow window = ui.OpenWindow<HKLiveNessWindow>(HKUIDefine.WindowType.LiveNessWindow);
+        EngineLoop.RunFrame(0.02f);
+        HKLiveNessScrollItem Row(string name) => window.m_advenceListContent.getItemList().Cast<HKLiveNessScrollItem>().First(r => r.m_livenNessModel.name_i18n == name);
+        UICamera.Tap(Row("公会祭坛").m_joinLiveNessButton.gameObject);
+        Assert.False(ui.IsOpen(HKUIDefine.WindowType.GuildAltarWindow));
+        UICamera.Tap(Row("世界Boss").m_joinLiveNessButton.gameObject);
+        RunUntil(() => ui.IsOpen(HKUIDefine.WindowType.WorldBossWindow));
+        Assert.False(ui.IsOpen(HKUIDefine.WindowType.JoinActiveRecommend));
+        ui.CloseWindow(HKUIDefine.WindowType.WorldBossWindow);
+        Assert.True(ui.IsOpen(HKUIDefine.WindowType.JoinActiveRecommend));
+    }
 }

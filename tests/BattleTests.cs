@@ -46,6 +46,7 @@ public class BattleTests : TestGame
             UILabel coin = grade.attrList[0].transform.FindChild("Label-count").GetComponent<UILabel>();
             PumpUntil(() => coin.text != "", 10000, true);
             Assert.Equal(3, me.Grades[4001]);
+            Assert.Equal((1, 50), (me.Level, me.Exp));
             Assert.Equal("100", coin.text);
             UICamera.Tap(grade.m_backMainCityButton);
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);

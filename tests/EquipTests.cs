@@ -174,4 +174,44 @@ public class EquipTests : TestGame
             Assert.Equal(new[] { (40101, 1), (40102, 1) }, me.Bag.Where(i => i.Model > 40000).Select(i => (i.Model, i.Count)).OrderBy(i => i.Item1));
         }
     }
+
+    [Fact]
+    public void AWeaponsMagicIsRefinedWithOneLocked()
+    {
+        Role me = NewRole(occupation: 0);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        HKEquipMagicLimitManager.GetInstance().LoadAllData(null);
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKRoleItemManager.GetInstance().getCountByItemModelId(9565) == 1);
+
+        // The worn weapon's tips open the refine on its two magic properties; the attack is locked, the defence rolled
+        // and saved; with the stones spent, a second refine is refused.
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow).wuqi.gameObject);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).magicBtn.gameObject);
+        HKEquipMagicWindow magic = HKUIManager.GetInstance().GetWindow<HKEquipMagicWindow>(HKUIDefine.WindowType.EquipMagicWindow);
+        Assert.Equal(2, magic.previewMagicElements.Count);
+        UICamera.Tap(magic.magicElementList[0].lockToggle.gameObject);
+        UICamera.Tap(magic.startBtn.gameObject);
+        RunUntil(() => magic.saveBtn.gameObject.activeSelf);
+        HKItemDataL rolled = HKRoleItemManager.GetInstance().getItemByPostion(1);
+        UICamera.Tap(magic.saveBtn.gameObject);
+        RunUntil(() => HKRoleItemManager.GetInstance().getItemByPostion(1) != rolled);
+        UICamera.Tap(magic.startBtn.gameObject);
+        Assert.True(magic.startBtn.gameObject.activeSelf);
+        lock (server.World)
+        {
+            GameServer.Item weapon = me.Items.Single(i => i.Position == 1);
+            Assert.Equal(12, weapon.Magic[0][1]);
+            Assert.Equal(weapon.Magic[1][1], HKRoleItemManager.GetInstance().getItemByPostion(1).magicElementList[1].int_value);
+            Assert.Null(weapon.Rolled);
+            Assert.Equal(1, me.Items.Single(i => i.Model == 9564).Count);
+            Assert.DoesNotContain(me.Items, i => i.Model == 9565);
+        }
+    }
 }

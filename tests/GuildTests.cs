@@ -198,4 +198,48 @@ public class GuildTests : TestGame
         souls.m_mercenHunNetData.Clear();
         guild.ResetGuildInfo();
     }
+
+    [Fact]
+    public void TheGuildBossShowsItsStagesAndMakesItsTeamButRefusesTheResetBeforeTheFirstStage()
+    {
+        Role me = NewRole();
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        if (HKSpriteBaseModelManager.GetInstance().monsterDatas.Count == 0)
+        {
+            HKSpriteBaseModelManager.GetInstance().LoadAllMonsterData(null);
+        }
+        HKGuildUpManager.GetInstance().LoadAllData();
+        HKGuildFuliUpManager.GetInstance().LoadAllData();
+        HKGuildBossConfigManager.GetInstance().LoadAllData();
+        HKSpriteManager.heroId = me.Id;
+        HKTeamListNetData team = HKTeamListNetData.GetInstance();
+        JoinGame(me, () => team.GuildTeamIsStart && HKGameParam.lymj_open_over_time != null && HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() > 0);
+        HKGuildNetData guild = HKGuildNetData.GetInstance();
+        HKRequestManager.getInstance().GuildCreate("星辰", 0);
+        RunUntil(() => guild.guildId > 0);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKGuildTeamBossWindow boss = HKUIManager.GetInstance().OpenWindow<HKGuildTeamWindow>(HKUIDefine.WindowType.GuildTeamWindow).guildBossObj;
+        RunUntil(() => boss.items[2].labelLevel.text == "第3关");
+        Assert.Equal("野狼", boss.items[0].labelBossName.text);
+        Assert.Equal("击杀野狼后开启", boss.items[1].labelKillGetMes.text);
+        Assert.Equal(2, team.GuildTeamEnterLastNum);
+        UICamera.Tap(boss.btnResetLevel.gameObject);
+        Assert.False(boss.resetLevelTips.gameObject.activeSelf);
+
+        UICamera.Tap(boss.btnGoTeam.gameObject);
+        HKTeamListWindow list = HKUIManager.GetInstance().GetWindow<HKTeamListWindow>(HKUIDefine.WindowType.TeamListWindow);
+        EngineLoop.RunFrame(0.033f);
+        UICamera.Tap(list.btnCreate.gameObject);
+        RunUntil(() => team.myTeamID.Length > 0);
+        lock (server.World)
+        {
+            Assert.Equal(2, server.World.Teams.Single().Type);
+        }
+        team.teamType = 0;
+        team.ClearData();
+        guild.ResetGuildInfo();
+    }
 }

@@ -1,45 +1,66 @@
+using System;
 using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The ladder from its window: the ranks show the role above, a challenge pays the vigor, a win takes its rank, and with
-/// the vigor spent the next challenge is not asked for.
+/// The ladder from its window: the ranks show the role above, a challenge pays the vigor, the hero's copy sent into the
+/// ladder scene beats the rival's and breaks its core, the win takes its rank and leads back to the city, and with the
+/// vigor spent the next challenge is not asked for.
 /// </summary>
 public class LadderTests : TestGame
 {
     [Fact]
-    public void AChallengePaysTheVigorAWinTakesTheRankThenTheNextIsRefused()
+    public void AChallengePaysTheVigorTheRivalCoreFallsTheWinTakesTheRankThenTheNextIsRefused()
     {
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
-        HKItemDataManager.GetInstance().LoadAllItemData(null);
         NewRole("b", "乙", 0);
         Role me = NewRole();
-        HKSpriteManager.heroId = me.Id;
-        JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
-        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
-        HKLadderWindow window = HKUIManager.GetInstance().OpenWindow<HKLadderWindow>(HKUIDefine.WindowType.LadderWindow);
-        HKLadderItem first = window.rankingList[0];
-        RunUntil(() => first.data != null && first.fightBtn.gameObject.activeSelf);
-        Assert.Equal("乙", first.nameLabel.text);
-        Assert.Equal(2, HKLadderDataManager.GetInstance().myRank);
-
-        UICamera.Tap(first.fightBtn.gameObject);
-        RunUntil(() => (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor == 0);
-        HKRequestManager.getInstance().SendLadderFightResult(2);
-        PumpUntil(() => { lock (server.World) { return server.World.Ladder.First() == me.Id; } }, 5000, true);
-
-        UICamera.Tap(first.fightBtn.gameObject);
-        PumpUntil(() => false, 300, true);
-        lock (server.World)
+        try
         {
-            Assert.Equal(new[] { me.Id }, server.World.Ladder.Take(1));
-            Assert.Equal(0, me.LadderVigor);
-            Assert.Equal(0, me.LadderRival);
+            JoinCity(me);
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+            HKLadderWindow window = HKUIManager.GetInstance().OpenWindow<HKLadderWindow>(HKUIDefine.WindowType.LadderWindow);
+            HKLadderItem first = window.rankingList[0];
+            RunUntil(() => first.data != null && first.fightBtn.gameObject.activeSelf && first.nameLabel.text != "");
+            Assert.Equal("乙", first.nameLabel.text);
+            Assert.Equal(2, HKLadderDataManager.GetInstance().myRank);
+
+            UICamera.Tap(first.fightBtn.gameObject);
+            PumpUntil(() => HKLadderManager.isStart, 20000, true);
+            Assert.Equal(0, (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor);
+            UICamera.Tap(GameObject.Find("HKUI Root(2D)/GuanQiaUI(Clone)/LadderSceneUIWindow(Clone)/Bottom/Layout/EmployeeItem(Clone)"));
+            // The game's frames without waiting for the clock until a core falls (about a minute of game), then the grade.
+            for (int frame = 0; frame < 30 * 300 && HKLadderManager.isStart; frame++)
+            {
+                HKNetManager.GetInstance().Update();
+                EngineLoop.RunFrame(1f / 30);
+            }
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow), 20000, true);
+            var grade = HKUIManager.GetInstance().GetWindow<HKUIGradeWindow>(HKUIDefine.WindowType.GradeWindow);
+            Assert.Equal(1, HKLadderDataManager.GetInstance().myRank);
+            UICamera.Tap(grade.m_backMainCityButton);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);
+
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+            window = HKUIManager.GetInstance().OpenWindow<HKLadderWindow>(HKUIDefine.WindowType.LadderWindow);
+            RunUntil(() => window.rankingList[0].data != null);
+            UICamera.Tap(window.rankingList.First(o => o.fightBtn.gameObject.activeSelf).fightBtn.gameObject);
+            PumpUntil(() => false, 300, true);
+            lock (server.World)
+            {
+                Assert.Equal(new[] { me.Id }, server.World.Ladder.Take(1));
+                Assert.Equal(0, me.LadderVigor);
+                Assert.Equal(0, me.LadderRival);
+            }
+        }
+        finally
+        {
+            // The core's fall turns the monsters' AI off for the game.
+            HKAi_Behavior.MonsterAi = true;
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Net.Sockets;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -6,11 +7,12 @@ using Xunit;
 /// <summary>
 /// The mercenaries against the server stand-in: the recruit window (the free common recruit brings one mercenary, the
 /// free holy recruit another; the next common one, no longer free, is refused for too little gold), and the
-/// mercenary window over the list pushed at login (star up, resonance, set to fight, the level up with exp stones, the halo).
+/// mercenary window over the list pushed at login (star up, resonance, set to fight, the level up with exp stones, the halo,
+/// the souls merged into mercenaries shown in the get window), and the rift team's invite by group.
 /// </summary>
 public class MercenTests : TestGame
 {
-    // The mercenaries, their fight places and the pending materials stay with the singleton (other tests fill it too):
+    // The mercenaries, their souls, their fight places and the pending materials stay with the singleton (other tests fill it too):
     // each test starts and ends empty.
     public MercenTests()
     {
@@ -26,6 +28,7 @@ public class MercenTests : TestGame
     private static void Clear()
     {
         HKMercenNetData.GetInstance().m_mercenNetData.Clear();
+        HKMercenNetData.GetInstance().m_mercenHunNetData.Clear();
         HKMercenNetData.GetInstance().ClearData();
     }
 
@@ -180,6 +183,152 @@ public class MercenTests : TestGame
         {
             Assert.Equal(new[] { 1, 80, 1, 2 }, me.Mercens[1].Skip(6));
             Assert.Equal(0, me.Items.Count(i => i.Model == 9451));
+        }
+    }
+
+    // The soul view lists a 漠巫's souls (3 火枪手之魂, 22 冰法师之魂): merging the 火枪手's is refused for want of souls and
+    // not sent; the 冰法师's is merged twice, each new 冰法师 shown in the get window.
+    [Fact]
+    public void TwoSoulMergesBringTwoMercenariesAndAMergeWithoutSoulsIsRefused()
+    {
+        Role me = NewRole(occupation: 101);
+        lock (server.World)
+        {
+            me.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
+        }
+        HKMercenModelManager.GetInstance().LoadAllMercenDatas(null);
+        HKMercenSpellManager.GetInstance().LoadAllMercenSpellDatas(null);
+        HKMercenModelUpgradeManager.GetInstance().LoadAllData(null);
+        HKPowerConfigModelDataManager.GetInstance().LoadAllData(null);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        HKSpriteManager.heroId = me.Id;
+        HKMercenNetData souls = HKMercenNetData.GetInstance();
+        JoinGame(me, () => souls.m_mercenNetData.Count == 1 && souls.GetMercenHunNumForItemId(9602) == 22);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKEventSystem.getInstance().broadcastEvent((int)HKEventSystem.HKEventID.OpenMenu, HKModuleDefine.moduleType.Mercen);
+        HKMercenDetailInfo detail = HKUIManager.GetInstance().GetWindow<HKMercenWindowManager>(HKUIDefine.WindowType.MercenWindow).detailInfo;
+        RunUntil(() => detail.currData != null);
+
+        UICamera.Tap(detail.btnHun.gameObject);
+        Transform list = HKUIManager.GetInstance().GetWindow<HKMercenHunListWindow>(HKUIDefine.WindowType.MercenHunListWindow).grid.transform;
+        UICamera.Tap(list.Find("9601").gameObject);
+        UICamera.Tap(detail.btnHeCheng.gameObject);
+        UICamera.Tap(list.Find("9602").gameObject);
+        for (int merged = 2; merged <= 3; merged++)
+        {
+            UICamera.Tap(detail.btnHeCheng.gameObject);
+            RunUntil(() => souls.m_mercenNetData.Count == merged && HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MercenGetWindow));
+            HKMercenRecruitItemDetail got = HKUIManager.GetInstance().GetWindow<HKMercenGetWindow>(HKUIDefine.WindowType.MercenGetWindow).itemDetail;
+            RunUntil(() => got.sprite_Close.GetComponent<BoxCollider2D>().enabled);
+            Assert.Equal("[d34bff]冰法师[-]", got.item.itemShow.nameLabel.text);
+            UICamera.Tap(got.sprite_Close.gameObject);
+            Assert.False(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MercenGetWindow));
+        }
+        Assert.Equal(2, souls.GetMercenHunNumForItemId(9602));
+        lock (server.World)
+        {
+            Assert.Equal(new[] { 1001, 1002, 1002 }, me.Mercens.Select(m => m[1]));
+            Assert.Equal(3, me.Items.Single(i => i.Model == 9601).Count);
+        }
+    }
+
+    // The rift window's team tab (the team list made there for the rift): a team made, its empty place opens the invite
+    // list by group; the friends group lists the two friends on line, both invited; the guild group, without a guild, is
+    // refused without a request.
+    [Fact]
+    public void TheRiftTeamInvitesTwoFriendsByGroupAndTheGuildGroupWithoutAGuildIsRefused()
+    {
+        Role me = NewRole(), b = NewRole("b", "乙", 0), c = NewRole("c", "丙", 0);
+        lock (server.World)
+        {
+            me.Friends.AddRange(new[] { b.Id, c.Id });
+        }
+        HKSpriteManager.heroId = me.Id;
+        using (var cb = new TcpClient("127.0.0.1", server.Port))
+        using (var cc = new TcpClient("127.0.0.1", server.Port))
+        {
+            foreach (var (client, role, account) in new[] { (cb, b, "b"), (cc, c, "c") })
+            {
+                foreach (Out message in new[] { new Out(100001).Byte(0).Int(1).Str(account).Str("secret"), new Out(100004).Int(role.Id) })
+                {
+                    byte[] body = message.ToArray();
+                    client.GetStream().Write(new byte[] { (byte)(body.Length >> 24), (byte)(body.Length >> 16), (byte)(body.Length >> 8), (byte)body.Length, 0 });
+                    client.GetStream().Write(body);
+                }
+            }
+            JoinGame(me, () => HKRoleItemManager.GetInstance().getItems().Count > 0);
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+            HKUIRiftWindow rift = HKUIManager.GetInstance().OpenWindow<HKUIRiftWindow>(HKUIDefine.WindowType.RiftWindow);
+            RunUntil(() => rift.riftlistWin.btnTeam.onClick.Count > 0);
+            UICamera.Tap(rift.riftlistWin.btnTeam.gameObject);
+            HKTeamListWindow teams = HKUIManager.GetInstance().GetWindow<HKTeamListWindow>(HKUIDefine.WindowType.TeamListWindow);
+            RunUntil(() => teams.btnCreate.onClick.Count > 0);
+            UICamera.Tap(teams.btnCreate.gameObject);
+            HKTeamItem team = null;
+            RunUntil(() => (team = teams.GetComponentsInChildren<HKTeamItem>().FirstOrDefault(t => t.OnJiaHaoClick != null)) != null);
+            team.OnJiaHaoClick();
+            HKHeroListClassifyWindow groups = HKUIManager.GetInstance().GetWindow<HKHeroListClassifyWindow>(HKUIDefine.WindowType.HeroListClassifyWindow);
+            RunUntil(() => groups.m_wrap.GetDataLength() == 2);
+            PumpUntil(() => false, 300);
+            cb.GetStream().Read(new byte[cb.Available]);
+            cc.GetStream().Read(new byte[cc.Available]);
+            foreach (HKHeroItem row in groups.m_wrap.getItemList().Cast<HKHeroItem>().ToList())
+            {
+                UICamera.Tap(row.btnSendInvite.gameObject);
+            }
+            RunUntil(() => cb.Available > 0 && cc.Available > 0);
+            Assert.True(cb.Available > 0 && cc.Available > 0);
+            UICamera.Tap(groups.callssifyTable.transform.Find("1").gameObject);
+            Assert.Equal("您还没有公会", groups.labelNoHero.text);
+        }
+    }
+
+    // The ladder's layout (its Config button): six mercenaries listed, five placed, the sixth refused; the layout saved
+    // on closing is kept by the server.
+    [Fact]
+    public void FiveMercenariesArePlacedInTheLadderLayoutAndASixthIsRefused()
+    {
+        Role me = NewRole();
+        lock (server.World)
+        {
+            for (int id = 1; id <= 6; id++)
+            {
+                me.Mercens.Add(new[] { id, 1001 + id % 2, 0, 1, 0, 0, 1, 0, 0, 0 });
+            }
+        }
+        HKMercenModelManager.GetInstance().LoadAllMercenDatas(null);
+        HKMercenSpellManager.GetInstance().LoadAllMercenSpellDatas(null);
+        HKMercenModelUpgradeManager.GetInstance().LoadAllData(null);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKMercenNetData.GetInstance().m_mercenNetData.Count == 6);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKLadderWindow ladder = HKUIManager.GetInstance().OpenWindow<HKLadderWindow>(HKUIDefine.WindowType.LadderWindow);
+        RunUntil(() => ladder.configBtn.onClick.Count > 0);
+        UICamera.Tap(ladder.configBtn.gameObject);
+        HKEmployeeLayoutWindow layout = HKUIManager.GetInstance().GetWindow<HKEmployeeLayoutWindow>(HKUIDefine.WindowType.EmployeeLayoutWindow);
+        RunUntil(() => layout.advenceContent.getItemList().Count == 6);
+        PumpUntil(() => false, 300, true);
+        foreach (BaseListItem item in layout.advenceContent.getItemList())
+        {
+            UICamera.Tap(item.gameObject);
+        }
+        RunUntil(() => !layout.clickMask.activeSelf);
+        Assert.False(((HKEmployeeItem)layout.advenceContent.getItemList()[5]).data.isSelect);
+        UICamera.Tap(layout.backBtn.gameObject);
+        RunUntil(() => me.Layout.Count == 5);
+        lock (server.World)
+        {
+            Assert.Equal(new[] { 1, 2, 3, 4, 5 }, me.Layout.Select(m => m[0]));
+            Assert.Equal(5, me.Layout.Select(m => m[1]).Distinct().Count());
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -6,7 +7,8 @@ using Xunit;
 /// <summary>
 /// The dice dungeon (梅罗密室) against the server stand-in: reached from the 秘境探险 group's card, its window shows the room
 /// and the dice left (101601), refuses a die to buy at VIP 0, enters (101602: the 20 cells and the first number), and a
-/// throw (101603) moves by that number, pays a die and queues the next number.
+/// throw (101603) moves by that number, pays a die and queues the next number. Room 5's cell 20 leads to room 6 (101606), whose
+/// cell 20 opens the finish window with the buff the stand-in gives.
 /// </summary>
 public class QueRomitTests : TestGame
 {
@@ -28,9 +30,9 @@ public class QueRomitTests : TestGame
         var group = HKUIManager.GetInstance().GetWindow<JingJiChangWindow>(HKUIDefine.WindowType.JingJiChangWindow);
         UICamera.Tap(group.CardRoot.transform.FindChild("45").gameObject);
         var city = HKUIManager.GetInstance().GetWindow<HKUIQueRomitCityWindow>(HKUIDefine.WindowType.QueromitCityWindow);
-        RunUntil(() => city.DiceNum.Value.text == "2");
+        RunUntil(() => city.DiceNum.Value.text == "40");
         Assert.Equal("1", city.CurrentLevel.Value.text);
-        Assert.Equal("2", city.DiceNum.Value.text);
+        Assert.Equal("40", city.DiceNum.Value.text);
 
         city.OnBuyDice();
         Assert.Contains("今日购买次数已用尽", HKDialogTools.GetInstance().buySpConfirmUI.msgLabel.text);
@@ -44,9 +46,63 @@ public class QueRomitTests : TestGame
         RunUntil(() => dungeon.Map.NextNumber == 4);
         Assert.Equal(3, dungeon.Map.CurrentNumber);
         Assert.Equal(3, me.QrIndex);
-        Assert.Equal(1, dungeon.Map.RemainingNumber);
+        Assert.Equal(39, dungeon.Map.RemainingNumber);
         dungeon.Map = null;
         // The dungeon's level load, begun by the map and left unfinished here, would turn the next test's away.
         typeof(HKLoadSceneManager).GetField("IsLoadSceneProgress", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+    }
+
+    [Fact]
+    public void Room5sLastCellLeadsToRoom6WhoseLastCellOpensTheFinishWindow()
+    {
+        Role me = NewRole(occupation: 0);
+        lock (server.World)
+        {
+            me.QrRoom = 5;
+            me.QrIndex = 17;
+        }
+        QueRomitManager dungeon = QueRomitManager.GetInstance();
+        try
+        {
+            JoinCity(me);
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+            dungeon.OnOpenCityWindow();
+            RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.QueromitCityWindow));
+            HKUIManager.GetInstance().GetWindow<HKUIQueRomitCityWindow>(HKUIDefine.WindowType.QueromitCityWindow).OnEnterButton();
+            // Each die struck (the attack button) once it stands, each cell's grade closed, until the finish window (at most 400 s of the game).
+            var dice = typeof(QueRomitManager).GetField("currentDice", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int frame = 0; frame < 8000 && !HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.QueRomitFinishWindow); frame++)
+            {
+                HKNetManager.GetInstance().Update();
+                EngineLoop.RunFrame(0.05f);
+                Thread.Sleep(1);
+                var die = dice.GetValue(dungeon) as HKSpriteL;
+                GameObject attack = GameObject.Find("HKUI Root(2D)/GuanQiaUI(Clone)/FightButton(Clone)/Attack");
+                if (die != null && !die.IsDead() && attack != null && frame % 10 == 0)
+                {
+                    UICamera.Tap(attack);
+                }
+                GameObject grade = HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.GradeWindow, false);
+                if (grade != null && grade.activeSelf)
+                {
+                    UICamera.Tap(grade.transform.FindChild("Back").gameObject);
+                }
+            }
+            var finish = HKUIManager.GetInstance().GetWindow<HKUIQueRomitFinishWindow>(HKUIDefine.WindowType.QueRomitFinishWindow);
+            Assert.Equal("梅罗密室通关", finish.Des.text);
+            Assert.Equal(6, dungeon.Map.CurrentRoomLevel);
+            lock (server.World)
+            {
+                Assert.Equal(6, me.QrRoom);
+                Assert.Equal(20, me.QrIndex);
+            }
+        }
+        finally
+        {
+            dungeon.Map = null;
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
     }
 }

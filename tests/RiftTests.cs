@@ -4,7 +4,8 @@ using Xunit;
 
 /// <summary>
 /// The rift: its window lists the server's rifts, a rift's details open from its row, and attacking one that nobody
-/// defends is refused.
+/// defends is refused. Attacking one whose defender is away: the rift's scene with its crystals, the win that makes the
+/// role its defender, and the defenders' profit in the scene.
 /// Hunt-kill against the server stand-in: the window brings the vigor, a match takes it and fills the rooms with
 /// robots (the role in room A), room A's guard falling ranks the role first; a second match is refused for want of vigor.
 /// </summary>
@@ -67,5 +68,54 @@ public class RiftTests : TestGame
         UICamera.Tap(details.btnDekaron.gameObject);
         UILabel tip = GameObject.Find("HKDialogUI Root(2D)/MsgTipsWindow(Clone)/itemMsg(Clone)/bg/msg_lab").GetComponent<UILabel>();
         Assert.Contains("当前裂隙没有防守方", tip.text);
+    }
+
+    [Fact]
+    public void AnAttackOnAnAbsentDefenderWinsTheRiftInItsScene()
+    {
+        Role me = NewRole(occupation: 0), away = NewRole("b", "乙");
+        lock (server.World)
+        {
+            server.World.Rifts[1].Add(away.Id);
+            server.World.RiftSince[away.Id] = World.Now;
+        }
+        try
+        {
+            JoinCity(me);
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+            HKUIRiftWindow window = HKUIManager.GetInstance().OpenWindow<HKUIRiftWindow>(HKUIDefine.WindowType.RiftWindow);
+            Transform table = window.riftlistWin.table.transform;
+            RunUntil(() => table.childCount == 2);
+            UICamera.Tap(table.Find("0").gameObject);
+            HKRiftDetailsTips details = window.riftlistWin.riftDetailsTips;
+            RunUntil(() => details.defensePlayers[0].labelName.text == "乙");
+            UICamera.Tap(details.btnDekaron.gameObject);
+
+            // Into the scene (-104002); ready (104013) brings its crystals (-104017) and the two sides (-104007); with
+            // the defender away the attack wins (-104010 3).
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow), 20000, true);
+            Assert.Equal("HKScene_ShiKongLieXi", Application.loadedLevelName);
+            Assert.Equal(2, HKScene_Rift.crystalDic.Count);
+            UILabel result = HKUIManager.GetInstance().GetWindow<HKUIGradeWindow>(HKUIDefine.WindowType.GradeWindow).labelRiftDesc;
+            PumpUntil(() => result.text != "", 5000, true);
+            Assert.StartsWith("挑战成功", result.text);
+            lock (server.World)
+            {
+                Assert.Equal(new[] { me.Id }, server.World.Rifts[1]);
+            }
+
+            HKUIRiftSceneWin scene = HKUIManager.GetInstance().GetWindow<HKUIRiftSceneWin>(HKUIDefine.WindowType.RiftSceneWin);
+            UICamera.Tap(scene.btnProfit.gameObject);
+            HKRiftProfitTipsWindow profit = HKUIManager.GetInstance().GetWindow<HKRiftProfitTipsWindow>(HKUIDefine.WindowType.RiftProfitTipsWindow);
+            PumpUntil(() => profit.items[0].labelName.text == me.Name, 5000, true);
+            Assert.Equal(me.Name, profit.items[0].labelName.text);
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            HKScene_Rift.crystalDic.Clear();
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
     }
 }

@@ -8,7 +8,8 @@ using Xunit;
 /// normal and hard instance with the entries the server counted (-101103), refuses the quick clear below VIP 1, and its
 /// Enter button asks the server for the instance (101101). The trial (试炼之地) from the same group: the window shows the
 /// level the hero's level picks and the free entries the login state (-101515) leaves; another level is refused with its
-/// level range, and entering without mercenaries is refused. The soul forms (灵魂双生) from the menu: a form chosen for an
+/// level range, and entering without mercenaries is refused; with its mercenary on a place (-101515), the enter (101502)
+/// takes an entry and 5 energy and loads the trial, where the first wave (101505 -> -101505) brings two wolves. The soul forms (灵魂双生) from the menu: a form chosen for an
 /// open column (105003 -> -105004), levelled by the upgrade (105002), refused above the hero's level.
 /// </summary>
 public class TrialTests : TestGame
@@ -65,6 +66,37 @@ public class TrialTests : TestGame
         System.Func<bool> refused = () => UnityEngine.Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("您没有佣兵，请先招募佣兵"));
         RunUntil(refused);
         Assert.True(refused());
+    }
+
+    [Fact]
+    public void TheTrialEntersWithItsMercenaryAndBringsTheFirstWave()
+    {
+        Role me = NewRole(occupation: 0);
+        me.Mercens.Add(new[] { 1, 1002, 1, 1, 0, 0, 1, 0, 1, 1 });
+        try
+        {
+            JoinCity(me);
+            HKUIManager.GetInstance().BanWindows.Clear();
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+            HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.TanXian);
+            var group = HKUIManager.GetInstance().GetWindow<JingJiChangWindow>(HKUIDefine.WindowType.JingJiChangWindow);
+            UICamera.Tap(group.CardRoot.transform.FindChild("55").gameObject);
+            var trial = HKUIManager.GetInstance().GetWindow<HKShiLianZhiDiWindow>(HKUIDefine.WindowType.ShiLianZhiDiWindow);
+            Assert.Equal("[d34bff]冰法师[-]", trial.MercensInfo[0].nameLabel.text);
+            UICamera.Tap(trial.btnGoFight.gameObject);
+            PumpUntil(() => HKShiLianManager.GetInstance().addNum == 2, 20000, true);
+            var progress = HKUIManager.GetInstance().GetWindow<HKShiLianProgressWindow>(HKUIDefine.WindowType.ShiLianProgressWindow);
+            Assert.Equal("[7eadb8]当前第[c7e8ef]1[-]波", progress.label_CurrGroupName.text);
+            Assert.Equal("[d34bff]冰法师[-]", progress.mercenItemList[0].nameLabel.text);
+            Assert.Equal(1, me.TrialEntries);
+            Assert.Equal(95, me.Energy);
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
     }
 
     [Fact]

@@ -29,8 +29,7 @@ namespace GameServer
         }
 
         // 100503: s position, s count. A usable item in the bag is used up by that many: a gift bag's contents go into the
-        // bag and are shown by -100514 (b n × {i model, s count}); experience raises the level (100 × level² a level, up to 20):
-        // -100601 (i id, i level, l time, l gold), then -100401 (b 1, i id, s 2, i 100 level, i 101 experience), then the
+        // bag and are shown by -100514 (b n × {i model, s count}); experience raises the level (TaskHandlers.AddExp), then the
         // skills the level opens (SkillHandlers.Open).
         private static void Use(Session s, In r)
         {
@@ -52,19 +51,7 @@ namespace GameServer
             }
             if (Exp.TryGetValue(used, out int exp))
             {
-                Role role = s.Role;
-                role.Exp += exp * count;
-                int level = role.Level;
-                while (role.Level < 20 && role.Exp >= 100 * role.Level * role.Level)
-                {
-                    role.Exp -= 100 * role.Level * role.Level;
-                    role.Level++;
-                }
-                if (role.Level > level)
-                {
-                    s.Send(new Out(-100601).Int(role.Id).Int(role.Level).Long(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()).Long(0));
-                }
-                s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(2).Int(100).Int(role.Level).Int(101).Int(role.Exp));
+                TaskHandlers.AddExp(s, exp * count);
                 SkillHandlers.Open(s);
             }
         }
@@ -104,13 +91,13 @@ namespace GameServer
         }
 
         // Into the bag (World.AddToBag), the client told by -100505 (s position, s count) onto a stack, else by -100508
-        // (i id, i model, s position, s count, b strengthen, str stones).
+        // (i id, i model, s position, s count, b strengthen, str stones, the magic properties).
         public static void Give(Session s, int model, int count)
         {
             int items = s.Role.Items.Count;
             Item item = s.World.AddToBag(s.Role, model, count);
             s.Send(s.Role.Items.Count == items ? new Out(-100505).Short(item.Position).Short(item.Count)
-                : new Out(-100508).Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(0).Str(""));
+                : EquipHandlers.Magic(new Out(-100508).Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(0).Str(""), item));
         }
 
         private static Item Find(Session s, int position)

@@ -37,7 +37,7 @@ namespace GameServer
             {
                 int position = r.Short();
                 Item item = role.Items.First(i => i.Position == position);
-                message.Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(item.Strengthen).Str("");
+                EquipHandlers.Magic(message.Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(item.Strengthen).Str(""), item);
             }
             Guild guild = channel == 4 ? s.World.Guilds.FirstOrDefault(g => g.Places.ContainsKey(role.Id)) : null;
             Team team = channel == 6 ? s.World.Teams.FirstOrDefault(t => t.Members.Contains(role.Id)) : null;

@@ -1,6 +1,6 @@
 // Stand-in for the game server's equipment handlers: putting an item from the bag on and taking a worn one off, showing
 // or hiding the worn fashion, strengthening an equipment with others, opening its stone slots, inlaying stones and
-// making a better stone of three.
+// making a better stone of three, refining an equipment's magic properties.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +15,14 @@ namespace GameServer
         private static readonly int[] SlotDiamonds = { 3, 5, 8, 12 };
         // The stone that three of a stone make (as the client's item_model: the same child kind, a grade higher).
         private static readonly Dictionary<int, int> BetterStone = new Dictionary<int, int> { [40101] = 40102 };
+        // The magic properties an equipment comes with ({key, value}; 9 attack, 10 defence, both int-valued), by model; each
+        // key's range (as equip_sophisticate_pro_value's level 1); the refine stone, its count a refine takes (as item_model's
+        // sophisticate_cost), the lock stone and the lock stones that 0-3 locked properties take (as the client counts them).
+        private static readonly Dictionary<int, int[][]> StartMagic = new Dictionary<int, int[][]> { [10101] = new[] { new[] { 9, 12 }, new[] { 10, 5 } } };
+        private static readonly Dictionary<int, (int Min, int Max)> MagicRange = new Dictionary<int, (int, int)> { [9] = (5, 30), [10] = (3, 15) };
+        private const int RefineStone = 9564, RefineCost = 2, LockStone = 9565;
+        private static readonly int[] LockStones = { 0, 1, 3, 6 };
+        private static readonly Random Rolls = new Random();
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -26,6 +34,8 @@ namespace GameServer
             handlers[101712] = TakeOut;
             handlers[101713] = OpenSlot;
             handlers[101714] = GemMake;
+            handlers[100515] = Refine;
+            handlers[100516] = RefineSave;
         }
 
         // 100506: s from, s to. From the bag to worn place `to` (1-11), swapping what is worn there; or, with to 0, a worn
@@ -167,19 +177,97 @@ namespace GameServer
             {
                 return;
             }
-            List<Item> stacks = s.Role.Bag.Where(i => i.Model == stone.Model).ToList();
-            int need = 3 * n;
-            if (stacks.Sum(i => i.Count) < need)
+            if (Pay(s, stone.Model, 3 * n))
+            {
+                BagHandlers.Give(s, better, n);
+            }
+        }
+
+        // 100515: i item id, b n, n × b index of a property to roll again (the others are locked). The refine stones and
+        // the lock stones are taken, the rolled properties kept until saved; -100515: b 1, i item id, b n, n × {b index,
+        // b key, i value}; b 0 when the stones are short.
+        private static void Refine(Session s, In r)
+        {
+            int id = r.Int();
+            List<int> rolled = Enumerable.Range(0, r.Byte()).Select(_ => (int)r.Byte()).Distinct().ToList();
+            Item item = s.Role.Items.FirstOrDefault(i => i.Id == id);
+            List<int[]> magic = item == null ? null : MagicOf(item);
+            if (magic == null || rolled.Count == 0 || rolled.Any(i => i >= magic.Count))
             {
                 return;
             }
-            foreach (Item stack in stacks.TakeWhile(_ => need > 0))
+            int locks = LockStones[Math.Min(magic.Count - rolled.Count, 3)];
+            if (Count(s, RefineStone) < RefineCost || Count(s, LockStone) < locks)
             {
-                int taken = Math.Min(need, stack.Count);
-                need -= taken;
+                s.Send(new Out(-100515).Byte(0));
+                return;
+            }
+            Pay(s, RefineStone, RefineCost);
+            Pay(s, LockStone, locks);
+            item.Rolled = magic.Select(p => (int[])p.Clone()).ToList();
+            Out reply = new Out(-100515).Byte(1).Int(id).Byte(rolled.Count);
+            foreach (int i in rolled)
+            {
+                int[] p = item.Rolled[i];
+                p[1] = Rolls.Next(MagicRange[p[0]].Min, MagicRange[p[0]].Max + 1);
+                reply.Byte(i).Byte(p[0]).Int(p[1]);
+            }
+            s.Send(reply);
+        }
+
+        // 100516: i item id, b save (1) or give up (0). Saved, the rolled properties become the equipment's (-100508), then
+        // -100516; either way the roll is dropped.
+        private static void RefineSave(Session s, In r)
+        {
+            int id = r.Int();
+            bool save = r.Byte() == 1;
+            Item item = s.Role.Items.FirstOrDefault(i => i.Id == id);
+            if (item?.Rolled == null)
+            {
+                return;
+            }
+            if (save)
+            {
+                item.Magic = item.Rolled;
+                Send(s, item);
+                s.Send(new Out(-100516));
+            }
+            item.Rolled = null;
+        }
+
+        // b n × {b key, i value}: the equipment's magic properties, as every item message ends.
+        public static Out Magic(Out o, Item item)
+        {
+            List<int[]> magic = MagicOf(item);
+            o.Byte(magic.Count);
+            magic.ForEach(p => o.Byte(p[0]).Int(p[1]));
+            return o;
+        }
+
+        private static List<int[]> MagicOf(Item item)
+        {
+            return item.Magic ?? (StartMagic.TryGetValue(item.Model, out int[][] start) ? start.Select(p => (int[])p.Clone()).ToList() : new List<int[]>());
+        }
+
+        private static int Count(Session s, int model)
+        {
+            return s.Role.Bag.Where(i => i.Model == model).Sum(i => i.Count);
+        }
+
+        // Takes count of the model from its stacks in the bag; false, taking none, when they hold fewer.
+        private static bool Pay(Session s, int model, int count)
+        {
+            if (Count(s, model) < count)
+            {
+                return false;
+            }
+            foreach (Item stack in s.Role.Bag.Where(i => i.Model == model).ToList().TakeWhile(_ => count > 0))
+            {
+                int taken = Math.Min(count, stack.Count);
+                count -= taken;
                 Take(s, stack, taken);
             }
-            BagHandlers.Give(s, better, n);
+            return true;
         }
 
         // Takes count from the stack: -100505 with what is left, or -100502 when none is.
@@ -194,10 +282,10 @@ namespace GameServer
             s.Send(new Out(-100502).Short(stack.Position));
         }
 
-        // -100508: i id, i model, s position, s count, b strengthen, str stones.
+        // -100508: i id, i model, s position, s count, b strengthen, str stones, the magic properties.
         private static void Send(Session s, Item item)
         {
-            s.Send(new Out(-100508).Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(item.Strengthen).Str(item.StoneIds));
+            s.Send(Magic(new Out(-100508).Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(item.Strengthen).Str(item.StoneIds), item));
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the game server's guild handlers: create, the list and search, applying, answering, the members and
 // applicants, places, removal, leaving, dissolution, the hall's upgrades, the altar's donations and chests, the offline
-// gold, the mercenary-soul requests, donations and their taking, the icon, the notice and the log, pushed to the members on line.
+// gold, the mercenary-soul requests, donations and their taking, the icon, the notice and the log, pushed to the members on line;
+// the guild boss (炼狱秘境): its progress, the members' record, its scene with the stage's monsters, their hurt and the result.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +18,9 @@ namespace GameServer
         // The mercenary souls (item_model kind 23); a member's request cools down RequestCd s and lasts RequestLife s.
         private static readonly int[] Souls = { 9601, 9602 };
         const int RequestCd = 600, RequestLife = 86400;
+        // 炼狱秘境: a member's fights a day; each monster's health; the stages' monsters, the boss first (guild_boss_config).
+        const int BossFights = 2, BossHp = 300;
+        private static readonly int[][] Stages = { new[] { 50001 }, new[] { 7004, 50001 }, new[] { 1533 } };
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -44,6 +48,9 @@ namespace GameServer
             handlers[102221] = GetLog;
             handlers[102222] = ChangeIcon;
             handlers[102223] = ChangeNotice;
+            handlers[101336] = BossProgress;
+            handlers[101337] = BossRecord;
+            handlers[101331] = BossEnter;
         }
 
         // 102201: str name, b icon. A taken name, a role already in a guild or too few diamonds are refused with a tip;
@@ -82,6 +89,152 @@ namespace GameServer
             {
                 s.Send(Info(guild, s.Role));
                 s.Send(Altar(guild, s.Role));
+            }
+            // -102503: i n × {b activity (1 炼狱秘境), i tip}: the guild boss is open.
+            s.Send(new Out(-102503).Int(1).Byte(1).Int(0));
+        }
+
+        private static int BossFightsLeft(Role role)
+        {
+            long day = World.Now / 86400000;
+            if (role.GuildBossDay != day)
+            {
+                role.GuildBossDay = day;
+                role.GuildBossFights = 0;
+            }
+            return BossFights - role.GuildBossFights;
+        }
+
+        // 101336: i guild id -> -101336 b highest stage, b current stage, b fights left, b dead monsters, i max hp, i hurt.
+        private static void BossProgress(Session s, In r)
+        {
+            Guild g = Of(s.World, s.Role.Id);
+            if (g != null && g.Id == r.Int())
+            {
+                int[] stage = Stages[g.BossLevel - 1];
+                s.Send(new Out(-101336).Byte(g.BossMax).Byte(g.BossLevel).Byte(BossFightsLeft(s.Role)).Byte(stage.Count(m => Hurt(g, m) >= BossHp))
+                    .Int(BossHp).Int(Hurt(g, stage[0])));
+            }
+        }
+
+        // 101337: i guild id -> -101337 b own record (1) [i hurt, b fights], b n × {str name, b job, i level, i hurt, b fights},
+        // the members who fought, most hurt first.
+        private static void BossRecord(Session s, In r)
+        {
+            Guild g = Of(s.World, s.Role.Id);
+            if (g == null || g.Id != r.Int())
+            {
+                return;
+            }
+            var reply = new Out(-101337);
+            int[] mine;
+            if (g.BossRecord.TryGetValue(s.Role.Id, out mine))
+            {
+                reply.Byte(1).Int(mine[0]).Byte(mine[1]);
+            }
+            else
+            {
+                reply.Byte(0);
+            }
+            var rows = g.BossRecord.Where(x => g.Places.ContainsKey(x.Key)).OrderByDescending(x => x.Value[0]).ToList();
+            reply.Byte(rows.Count);
+            foreach (var x in rows)
+            {
+                Role role = Find(s.World, x.Key);
+                reply.Str(role.Name).Byte(role.Occupation).Int(role.Level).Int(x.Value[0]).Byte(x.Value[1]);
+            }
+            s.Send(reply);
+        }
+
+        // 101331: a member in a 炼狱秘境 team (type 2) enters the boss scene (-101331 f x, y, z where the hero is born);
+        // refused with no fights left. The fight counts in its record.
+        private static void BossEnter(Session s, In r)
+        {
+            Guild g = Of(s.World, s.Role.Id);
+            if (g == null || !s.World.Teams.Any(t => t.Type == 2 && t.Members.Contains(s.Role.Id)) || s.Refused(BossFightsLeft(s.Role) <= 0, "当前已经没有进入次数"))
+            {
+                return;
+            }
+            s.Role.GuildBossFights++;
+            int[] mine;
+            if (!g.BossRecord.TryGetValue(s.Role.Id, out mine))
+            {
+                g.BossRecord[s.Role.Id] = mine = new int[2];
+            }
+            mine[1]++;
+            s.Role.InGuildBoss = true;
+            CityHandlers.Leave(s);
+            s.Send(new Out(-101331).Float(0).Float(0).Float(0));
+        }
+
+        private static int Hurt(Guild g, int monster)
+        {
+            g.BossHurts.TryGetValue(monster, out int hurt);
+            return hurt;
+        }
+
+        // 100904 in the boss scene: i instance -> -102601 each of the stage's monsters: i id (its monster id), i monster id,
+        // b dead, f x, y, z, i max hp, i hp, s level.
+        public static void BossReady(Session s, In r)
+        {
+            Guild g = Of(s.World, s.Role.Id);
+            int[] stage = Stages[g.BossLevel - 1];
+            for (int i = 0; i < stage.Length; i++)
+            {
+                int hp = BossHp - Hurt(g, stage[i]);
+                s.Send(new Out(-102601).Int(stage[i]).Int(stage[i]).Byte(hp > 0 ? 0 : 1).Float(2f * i).Float(0).Float(1.5f).Int(BossHp).Int(hp).Short(g.BossLevel));
+            }
+        }
+
+        // 100920 / 100921 in the boss scene: b n x (i spell, b targets x (b type, i target, b hits)); each hit on a monster of the
+        // stage takes the role's attack off it -> -100920 b n x (i id, b type, i hp). When the last falls, -101334 the result:
+        // b won, i stage, i gold, i diamonds, i guild money, i goods type, i goods id, b n, b n x (i hurt, str name, s rank),
+        // b n x (i monster, str killer); the role is paid, the guild goes on to the next stage.
+        public static void BossHurt(Session s, In r)
+        {
+            Guild g = Of(s.World, s.Role.Id);
+            int[] stage = Stages[g.BossLevel - 1];
+            var hp = new Out(-100920);
+            var hit = new List<int>();
+            for (int spells = r.Byte(); spells > 0; spells--)
+            {
+                r.Int();
+                for (int targets = r.Byte(); targets > 0; targets--)
+                {
+                    r.Byte();
+                    int target = r.Int(), hits = r.Byte(), before = Hurt(g, target);
+                    if (stage.Contains(target) && before < BossHp && hits > 0)
+                    {
+                        int hurt = Math.Min(hits * s.Role.Stats.Atk, BossHp - before);
+                        g.BossHurts[target] = before + hurt;
+                        g.BossRecord[s.Role.Id][0] += hurt;
+                        hit.Add(target);
+                    }
+                }
+            }
+            if (hit.Count == 0)
+            {
+                return;
+            }
+            hp.Byte(hit.Count);
+            hit.ForEach(m => hp.Int(m).Byte(2).Int(BossHp - Hurt(g, m)));
+            s.Send(hp);
+            if (stage.All(m => Hurt(g, m) >= BossHp))
+            {
+                int gold = 100 * g.BossLevel;
+                s.Role.Gold += gold;
+                s.Send(ShopHandlers.Money(s.Role));
+                var rows = g.BossRecord.Where(x => x.Value[0] > 0).OrderByDescending(x => x.Value[0]).ToList();
+                var result = new Out(-101334).Byte(1).Int(g.BossLevel).Int(gold).Int(0).Int(0).Int(0).Int(-1).Byte(0).Byte(rows.Count);
+                for (int i = 0; i < rows.Count; i++)
+                {
+                    result.Int(rows[i].Value[0]).Str(Find(s.World, rows[i].Key).Name).Short(i + 1);
+                }
+                s.Send(result.Byte(1).Int(stage[0]).Str(s.Role.Name));
+                g.BossLevel = Math.Min(g.BossLevel + 1, Stages.Length);
+                g.BossMax = Math.Max(g.BossMax, g.BossLevel);
+                g.BossHurts.Clear();
+                s.Role.InGuildBoss = false;
             }
         }
 

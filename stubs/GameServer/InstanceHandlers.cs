@@ -131,7 +131,6 @@ namespace GameServer
                 coin = known.coin;
                 exp = known.exp;
                 s.Role.Gold += coin;
-                s.Role.Exp += exp;
                 s.Role.Grades.TryGetValue(s.Role.Instance, out int best);
                 s.Role.Grades[s.Role.Instance] = Math.Max(best, grade);
             }
@@ -141,6 +140,7 @@ namespace GameServer
                 .Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0));
             if (grade > 0)
             {
+                TaskHandlers.AddExp(s, exp);
                 Start(s);
             }
         }

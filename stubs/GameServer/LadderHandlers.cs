@@ -1,5 +1,6 @@
 // Stand-in for the game server's ladder handlers: the ranks of the roles that opened it, the challenge (another role's
-// copy at the rank asked), its ready step that pays the vigor, the result that swaps the ranks on a win.
+// copy at the rank asked), its ready step that pays the vigor, the result that swaps the ranks on a win; the layout of
+// mercenaries kept.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,10 +15,32 @@ namespace GameServer
         {
             handlers[102701] = (s, r) => List(s, 0);
             handlers[102705] = (s, r) => List(s, r.Byte());
-            handlers[102702] = (s, r) => s.Send(new Out(-102702).Byte(0).Byte(0));
+            handlers[102702] = (s, r) => s.Send(Layout(s.Role));
+            handlers[102703] = SaveLayout;
             handlers[102704] = Rival;
             handlers[102708] = Ready;
             handlers[102706] = Result;
+        }
+
+        // -102702: b n × {b place, b form} the soul forms placed (none kept), b n × {b place, i mercenary id}.
+        private static Out Layout(Role role)
+        {
+            var o = new Out(-102702).Byte(0).Byte(role.Layout.Count);
+            role.Layout.ForEach(m => o.Byte(m[0]).Int(m[1]));
+            return o;
+        }
+
+        // 102703: b n × {b place, i mercenary id}, b n × {b place, b form} → the role's own mercenaries kept as its layout,
+        // -102703 (no fields).
+        private static void SaveLayout(Session s, In r)
+        {
+            var layout = new List<int[]>();
+            for (int i = r.Byte(); i > 0; i--)
+            {
+                layout.Add(new[] { r.Byte(), r.Int() });
+            }
+            s.Role.Layout = layout.Where(m => s.Role.Mercens.Any(x => x[0] == m[1])).ToList();
+            s.Send(new Out(-102703));
         }
 
         // The ranks: every role the server holds, a new one at the bottom.

@@ -127,6 +127,7 @@ namespace GameServer
             TrialHandlers.Start(s);
             TurnedHandlers.Start(s);
             GuildHandlers.Start(s);
+            DungeonHandlers.Start(s);
             if (!reconnect)
             {
                 s.Send(new Out(-100005).Byte(1).Int(1).Float(role.Position[0]).Float(role.Position[1]).Float(role.Position[2]).Int(0));
@@ -144,13 +145,13 @@ namespace GameServer
                 .Int(stats.CrtMagnificationReduction);
         }
 
-        // s n × {i item id, i model id, s position, s count, b strengthen, str stones}
+        // s n × {i item id, i model id, s position, s count, b strengthen, str stones, the magic properties (EquipHandlers.Magic)}
         private static Out Items(Out o, IEnumerable<Item> items)
         {
             o.Short(items.Count());
             foreach (Item i in items)
             {
-                o.Int(i.Id).Int(i.Model).Short(i.Position).Short(i.Count).Byte(i.Strengthen).Str(i.StoneIds);
+                EquipHandlers.Magic(o.Int(i.Id).Int(i.Model).Short(i.Position).Short(i.Count).Byte(i.Strengthen).Str(i.StoneIds), i);
             }
             return o;
         }

@@ -1,5 +1,5 @@
 // Stand-in for the game server's mercenary handlers: the list at login, the recruits, the fight places, the star up, resonance,
-// the level up (exp stones) and the halo.
+// the level up (exp stones), the halo and the merge of ten souls.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +23,7 @@ namespace GameServer
         private static readonly Dictionary<int, int> StoneExp = new Dictionary<int, int> { { 9441, 40 }, { 9442, 100 }, { 9443, 300 } };
         private const int HaloDebris = 9451;
         private static readonly int[] HaloNext = { 0, 5, 10 };
+        private static readonly Dictionary<int, int[]> SoulMerge = new Dictionary<int, int[]> { { 9601, new[] { 1001, 10 } }, { 9602, new[] { 1002, 10 } } };
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -36,6 +37,7 @@ namespace GameServer
             handlers[101210] = (s, r) => LevelUp(s, r, false);
             handlers[101202] = (s, r) => LevelUp(s, r, true);
             handlers[101205] = HaloUp;
+            handlers[103802] = Merge;
         }
 
         // At login -101215 (b fight places open), then -101207: b n × {i id, i table id, b star, s level, b halo,
@@ -239,18 +241,39 @@ namespace GameServer
                 s.Send(new Out(-101201).Byte(type).Byte(0).Byte(0).Int(0));
                 return;
             }
-            var mercen = new[] { role.Mercens.Count + 1, type == 0 ? 1001 : 1002, 0, 1, 0, 0, 1, 0, type, type };
-            role.Mercens.Add(mercen);
-            // b type, b n × {i id, i table id, b star, s level, b halo, b halo level, i hp, attack, defence, crit,
-            // crit resist, crit rate, crit rate resist, power, next exp, str spells, i element, resonance, resonance exp},
-            // b items, i other items.
-            s.Send(new Out(-101201).Byte(type).Byte(1).Int(mercen[0]).Int(mercen[1]).Byte(1).Short(1).Byte(mercen[8]).Byte(mercen[9])
-                .Int(500).Int(50).Int(20).Int(0).Int(0).Int(0).Int(0).Int(300).Int(100).Str(Spells(mercen[1])).Int(0).Int(0).Int(0).Byte(0).Int(0));
+            Gain(s, type, type == 0 ? 1001 : 1002);
             if (paid)
             {
                 s.Send(ShopHandlers.Money(role));
             }
             s.Send(Counters(role));
+        }
+
+        // A new mercenary (the 冰法师, 1002, comes with halo 1): -101201 b type (8 a merge), b n × {i id, i table id, b star,
+        // s level, b halo, b halo level, i hp, attack, defence, crit, crit resist, crit rate, crit rate resist, power, next
+        // exp, str spells, i element, resonance, resonance exp}, b items, i other items.
+        private static void Gain(Session s, int type, int table)
+        {
+            int halo = table == 1002 ? 1 : 0;
+            var mercen = new[] { s.Role.Mercens.Count + 1, table, 0, 1, 0, 0, 1, 0, halo, halo };
+            s.Role.Mercens.Add(mercen);
+            s.Send(new Out(-101201).Byte(type).Byte(1).Int(mercen[0]).Int(mercen[1]).Byte(1).Short(1).Byte(mercen[8]).Byte(mercen[9])
+                .Int(500).Int(50).Int(20).Int(0).Int(0).Int(0).Int(0).Int(300).Int(100).Str(Spells(mercen[1])).Int(0).Int(0).Int(0).Byte(0).Int(0));
+        }
+
+        // 103802: i soul → its compose_items (item_model: 10 火枪手之魂 make a 火枪手, 1001; 10 冰法师之魂 a 冰法师, 1002) taken
+        // from the bag (-100505 / -100502), the souls left (-103801 i 1, i soul, i count), the mercenary made (-101201 type
+        // 8); none without them (the client checks first).
+        private static void Merge(Session s, In r)
+        {
+            int soul = r.Int();
+            int[] merge = SoulMerge.GetValueOrDefault(soul);
+            if (merge == null || !Take(s, soul, merge[1]))
+            {
+                return;
+            }
+            s.Send(new Out(-103801).Int(1).Int(soul).Int(s.Role.Bag.Where(i => i.Model == soul).Sum(i => i.Count)));
+            Gain(s, 8, merge[0]);
         }
     }
 }

@@ -7,8 +7,9 @@ namespace GameServer
 {
     public static class QueRomitHandlers
     {
-        // Every cell holds room_task row 1 (a white cell: nothing happens); a finished event pays 100 gold and one potion.
-        private const int Cell = 1, Coin = 100, Potion = 30001;
+        // Every cell holds room_task row 1 (a white cell: nothing happens); a finished event pays 100 gold and one potion;
+        // passing room 6 gives buff 6001.
+        private const int Cell = 1, Coin = 100, Potion = 30001, Buff = 6001;
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -16,6 +17,7 @@ namespace GameServer
             handlers[101602] = Map;
             handlers[101603] = Throw;
             handlers[101604] = TriggerFinish;
+            handlers[101606] = NextRoom;
         }
 
         // The dice left (-100401, property 7 QUEROMIT_DICE_TIMES).
@@ -28,14 +30,17 @@ namespace GameServer
             s.Send(new Out(-101601).Byte(s.Role.QrRoom));
         }
 
-        // 101602 -> -101608 (bo passed, i buff: not passed), then -101602: b room, b cell, b next number, s next die's
+        // Passed: on room 6's cell 20. -101608: bo passed, i the buff it gave.
+        private static Out Passed(Role role) => role.QrRoom == 6 && role.QrIndex == 20 ? new Out(-101608).Byte(1).Int(Buff) : new Out(-101608).Byte(0).Int(0);
+
+        // 101602 -> -101608, then -101602: b room, b cell, b next number, s next die's
         // diamonds, str the 20 cells' event ids '|'-separated, b 6 rooms x (i coin, i exp, str items "id|count"), s sixes
         // thrown. The client loads the dungeon's scene.
         private static void Map(Session s, In r)
         {
             Role role = s.Role;
             CityHandlers.Leave(s);
-            s.Send(new Out(-101608).Byte(0).Int(0));
+            s.Send(Passed(role));
             var o = new Out(-101602).Byte(role.QrRoom).Byte(role.QrIndex).Byte(role.QrNext).Short(20)
                 .Str(string.Join("|", Enumerable.Repeat(Cell, 20))).Byte(6);
             for (int room = 1; room <= 6; room++)
@@ -58,7 +63,7 @@ namespace GameServer
         }
 
         // 101604: s seed, i event id, str its result -> the reward paid (-100401 gold, the potion into the bag), then
-        // -101604: i event id, i coin, i exp, str items.
+        // -101604: i event id, i coin, i exp, str items (on room 6's cell 20 after -101608).
         private static void TriggerFinish(Session s, In r)
         {
             r.Short();
@@ -66,7 +71,21 @@ namespace GameServer
             s.Role.Gold += Coin;
             s.Send(ShopHandlers.Money(s.Role));
             BagHandlers.Give(s, Potion, 1);
+            s.Send(Passed(s.Role));
             s.Send(new Out(-101604).Int(id).Int(Coin).Int(0).Str(Potion + "|1"));
+        }
+
+        // 101606, asked on cell 20 of rooms 1-5: the role goes up a room to its cell 0 -> -101606 b room, str its 20 cells.
+        private static void NextRoom(Session s, In r)
+        {
+            Role role = s.Role;
+            if (role.QrIndex != 20 || role.QrRoom >= 6)
+            {
+                return;
+            }
+            role.QrRoom++;
+            role.QrIndex = 0;
+            s.Send(new Out(-101606).Byte(role.QrRoom).Str(string.Join("|", Enumerable.Repeat(Cell, 20))));
         }
     }
 }

@@ -49,6 +49,7 @@ namespace GameServer
             TurnedHandlers.Register(Handlers);
             LeiTaiHandlers.Register(Handlers);
             RiftHandlers.Register(Handlers);
+            DungeonHandlers.Register(Handlers);
         }
 
         public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -150,6 +151,7 @@ namespace GameServer
                 server.World.Sessions.Remove(this);
                 CityHandlers.Leave(this);
                 FriendHandlers.Leave(this);
+                RiftHandlers.Leave(this);
             }
             Close();
             Console.WriteLine("[" + Id + "] disconnected");

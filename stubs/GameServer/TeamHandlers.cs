@@ -1,5 +1,6 @@
 // Stand-in for the game server's team handlers: the team list of a type, making, joining (chosen or quick), leaving
-// and removing a member, each change pushed to every client on line; the leader's invite and its answer.
+// and removing a member, each change pushed to every client on line; the leader's invite (from all on line or by group:
+// friends, guild) and its answer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +22,7 @@ namespace GameServer
             handlers[102807] = InviteList;
             handlers[102808] = Invite;
             handlers[102809] = Answer;
+            handlers[104006] = GroupInviteList;
         }
 
         // 102806: b shown (1) / closed (0), b type. Shown: -102801 str own team id, i n × a team block of that type.
@@ -29,7 +31,9 @@ namespace GameServer
             int shown = r.Byte(), type = r.Byte();
             if (shown == 1)
             {
-                List<Team> teams = s.World.Teams.Where(t => t.Type == type).ToList();
+                // A guild boss team (type 2) is listed to its leader's guild only.
+                List<Team> teams = s.World.Teams.Where(t => t.Type == type
+                    && (type != 2 || s.World.Guilds.Any(g => g.Places.ContainsKey(t.Members[0]) && g.Places.ContainsKey(s.Role.Id)))).ToList();
                 var reply = new Out(-102801).Str(Mine(s)?.Id ?? "").Int(teams.Count);
                 teams.ForEach(t => Block(reply, s.World, t));
                 s.Send(reply);
@@ -81,6 +85,19 @@ namespace GameServer
         {
             List<Role> roles = s.World.Sessions.Where(x => x.Role != null && x.Role.Id != s.Role.Id).Select(x => x.Role).Distinct().ToList();
             var reply = new Out(-102807).Int(roles.Count);
+            roles.ForEach(x => reply.Int(x.Id).Str(x.Name).Byte(x.Occupation).Short(x.Level).Int(x.Stats.Power).Byte(0).Byte(0));
+            s.Send(reply);
+        }
+
+        // 104006: b group (1 friends, 2 guild members, 3 recent contacts: none are kept) → -104006 b group, i n × the group's
+        // roles on line, as in -102807.
+        private static void GroupInviteList(Session s, In r)
+        {
+            int group = r.Byte();
+            Guild guild = s.World.Guilds.FirstOrDefault(g => g.Places.ContainsKey(s.Role.Id));
+            List<Role> roles = s.World.Sessions.Where(x => x.Role != null && x.Role.Id != s.Role.Id).Select(x => x.Role).Distinct()
+                .Where(x => group == 1 ? s.Role.Friends.Contains(x.Id) : group == 2 && guild != null && guild.Places.ContainsKey(x.Id)).ToList();
+            var reply = new Out(-104006).Byte(group).Int(roles.Count);
             roles.ForEach(x => reply.Int(x.Id).Str(x.Name).Byte(x.Occupation).Short(x.Level).Int(x.Stats.Power).Byte(0).Byte(0));
             s.Send(reply);
         }

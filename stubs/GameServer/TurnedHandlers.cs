@@ -1,4 +1,4 @@
-// Stand-in for the game server's soul form (灵魂双生, 变身) handlers: the forms at login, choosing a form for a column, its upgrade.
+// Stand-in for the game server's soul form (灵魂双生, 变身) handlers: the forms at login, choosing a form for a column, its upgrade, an open form's skills.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +9,9 @@ namespace GameServer
     {
         // Columns open to a form, and the exp one upgrade adds (a level row takes 100, the last row is level 3).
         private const int Columns = 2, ExpPerTry = 50, ExpPerLevel = 100, TopLevel = 3;
+
+        // The skills of a form (skill.json rows of its occupation_id), on the normal attack's key once it has a column.
+        private static readonly Dictionary<int, int> FormSkills = new Dictionary<int, int> { [1] = 1100 };
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -32,6 +35,19 @@ namespace GameServer
             }
             s.Send(o);
             s.Send(new Out(-105007).Byte(Columns));
+            foreach (var f in s.Role.Forms.Where(f => f.Value[0] != 0))
+            {
+                Skills(s, f.Key);
+            }
+        }
+
+        // -100301 b n x {s id, b level, b key}: an open form's skills join the hero's.
+        private static void Skills(Session s, int form)
+        {
+            if (FormSkills.TryGetValue(form, out int skill))
+            {
+                s.Send(new Out(-100301).Byte(1).Short(skill).Byte(1).Byte(1));
+            }
         }
 
         // 105003 b column (1-based), b form -> -105004 b column, b form, s row id, i exp, i power; a taken column, a chosen
@@ -46,6 +62,7 @@ namespace GameServer
             }
             f[0] = column;
             s.Send(new Out(-105004).Byte(column).Byte(form).Short(f[1]).Int(f[2]).Int(Power(f)));
+            Skills(s, form);
         }
 
         // 105002 b form, b auto -> -105002 b 0, b form, s row id, i exp, i power: the exp grows, a full bar is the next level.

@@ -24,6 +24,10 @@ namespace GameServer
         public readonly List<int> Ladder = new List<int>();
         // The rifts (id = difficulty, 1 and 2) and the ids of the roles defending each.
         public readonly Dictionary<int, List<int>> Rifts = new Dictionary<int, List<int>> { [1] = new List<int>(), [2] = new List<int>() };
+        // Each rift's attackers; the rift whose scene a role is in; when a role began defending (ms).
+        public readonly Dictionary<int, List<int>> RiftAttackers = new Dictionary<int, List<int>> { [1] = new List<int>(), [2] = new List<int>() };
+        public readonly Dictionary<int, int> InRift = new Dictionary<int, int>();
+        public readonly Dictionary<int, long> RiftSince = new Dictionary<int, long>();
         private int nextAccount = 1, nextRole = 10001, nextItem = 1, nextMail = 1;
 
         public World()
@@ -120,6 +124,10 @@ namespace GameServer
         // The guild's offline gold it has taken, and when it last took it (ms since 1970).
         public int OfflineTaken;
         public long OfflineTakenAt;
+        // The day (days since 1970) of its last 炼狱秘境 fight and its fights that day; whether it is in that fight's scene.
+        public long GuildBossDay;
+        public int GuildBossFights;
+        public bool InGuildBoss;
         public Dictionary<int, int> ShopBought = new Dictionary<int, int>();
         // The gift codes it has used.
         public HashSet<string> UsedCodes = new HashSet<string>();
@@ -177,14 +185,31 @@ namespace GameServer
         public int BossEntries;
         // Ladder: its vigor (a challenge takes 10) and the role it is challenging.
         public int LadderVigor = 10, LadderRival;
-        // The dice dungeon: its dice left, the room (1-6), the cell it stands on (0-20) and the number its next throw shows.
-        public int QrDice = 2, QrRoom = 1, QrIndex, QrNext = 3;
+        // Its ladder layout: {place 1-5, mercenary id} a mercenary placed.
+        public List<int[]> Layout = new List<int[]>();
+        // The dice dungeon: its dice left (40: the six rooms take 36 throws), the room (1-6), the cell it stands on (0-20)
+        // and the number its next throw shows.
+        public int QrDice = 40, QrRoom = 1, QrIndex, QrNext = 3;
         // Hunt-kill: its vigor (a match takes 20) and how many times it ranked 1st .. 5th.
         public int HuntVigor = 20;
         public int[] HuntRanks = new int[5];
         // LeiTai: its vigor (joining takes 20), its score, whether it was invited, has joined, is in a fight.
         public int LeiTaiVigor = 20, LeiTaiScore;
         public bool LeiTaiInvited, LeiTaiJoined, LeiTaiFight;
+        // The mercenary dungeon: its level, its matches today, what it placed ({type, id, room, h, v, placed since (ms since
+        // 1970)}: type 0 a mercenary, 1 a trap).
+        public int DungeonLevel = 1, DungeonMatches;
+        public List<long[]> DungeonModels = new List<long[]>();
+        // Its dungeon attack: the role attacked and the gold looted so far; its reports ({battle id, 0 attack 1 defence, other
+        // role, 1 won, gold, message id}).
+        public int DungeonRival, DungeonLoot;
+        public List<int[]> DungeonReports = new List<int[]>();
+        // The trial (试炼之地): the mercenary on each of its three places (0: none), its best wave on each level (1-3), its
+        // entries used today, and in a fight: the level, the last wave sent and the rune's hp.
+        public int[] TrialMercens = new int[3], TrialBest = new int[3];
+        public int TrialEntries, TrialId, TrialRound, TrialRune;
+        // Its energy (体力) and the most it holds; a trial entry takes 5.
+        public int Energy = 100, MaxEnergy = 100;
 
         // Positions 1-11 are worn, 12 on are the bag.
         public IEnumerable<Item> Body => Items.Where(i => i.Position <= 11);
@@ -216,6 +241,11 @@ namespace GameServer
         // The mercenary-soul requests {id, role, soul model, donor (0 none), when (s)}, and each member's donations.
         public List<int[]> MercenRequests = new List<int[]>();
         public Dictionary<int, int> MercenDonated = new Dictionary<int, int>();
+        // 炼狱秘境: the stage the guild is on and the highest it reached, the hurt taken by that stage's monsters (monster id
+        // -> hurt), each member's hurt and fights (role id -> {hurt, fights}).
+        public int BossLevel = 1, BossMax = 1;
+        public Dictionary<int, int> BossHurts = new Dictionary<int, int>();
+        public Dictionary<int, int[]> BossRecord = new Dictionary<int, int[]>();
     }
 
     public class Item
@@ -224,6 +254,8 @@ namespace GameServer
         // The stone slots opened on an equipment: the stone's model in each, 0 empty.
         public List<int> Stones = new List<int>();
         public string StoneIds => string.Join(";", Stones);
+        // The equipment's magic properties ({key, value}; null: its model's, EquipHandlers) and a refine not yet saved.
+        public List<int[]> Magic, Rolled;
     }
 
     public class Mail

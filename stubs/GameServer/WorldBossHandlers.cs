@@ -17,9 +17,9 @@ namespace GameServer
         {
             handlers[102902] = Info;
             handlers[102901] = Enter;
-            handlers[100904] = Ready;
-            handlers[100920] = Hurt;
-            handlers[100921] = Hurt;
+            // In the guild boss's scene (炼狱秘境) the same requests go to GuildHandlers.
+            handlers[100904] = (s, r) => { if (s.Role.InGuildBoss) GuildHandlers.BossReady(s, r); else Ready(s, r); };
+            handlers[100920] = handlers[100921] = (s, r) => { if (s.Role.InGuildBoss) GuildHandlers.BossHurt(s, r); else Hurt(s, r); };
         }
 
         private static int Left(Role role)

@@ -1,15 +1,15 @@
 // Stand-in for Unity's engine: Animator (written from its callers in src/). There are no clips or state graph: it keeps the
-// state last played (of its parameters only the run flag drives it, back to idle); a state's time advances with Time at
-// speed, one second a loop, and a cross-fade hands over to its state once its duration has run. An attack, defense, hit
-// or birth plays once, then idles.
+// state last played, idle (the controllers' default state) before any (of its parameters only the run flag drives it, back
+// to idle); a state's time advances with Time at speed, one second a loop, and a cross-fade hands over to its state once its
+// duration has run. An attack, defense, hit, birth or turning (Trans) plays once, then idles.
 namespace UnityEngine
 {
     public class Animator : Behaviour
     {
         private const float StateLength = 1f;
         private const string Idle = "STATE_IDLE.idle";
-        private static readonly string[] s_once = { "STATE_ATTACK.", "STATE_DEFENSE.", "STATE_INJURED.", "STATE_BIRTH." };
-        private string _state, _next;
+        private static readonly string[] s_once = { "STATE_ATTACK.", "STATE_DEFENSE.", "STATE_INJURED.", "STATE_BIRTH.", "STATE_OTHER.Trans" };
+        private string _state = Idle, _next;
         private float _stateTime, _since, _speed = 1f, _fadeEnd, _nextSince;
 
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
@@ -75,6 +75,12 @@ namespace UnityEngine
                 return;
             }
             Enter(stateName, normalizedTime * StateLength);
+        }
+
+        // Back to the default state (idle), as after its object is activated again.
+        public void Rebind()
+        {
+            Enter(Idle, 0f);
         }
 
         public void CrossFade(string stateName, float transitionDuration, int layer = -1)

@@ -58,6 +58,8 @@ namespace UnityEngine
             bool was = activeInHierarchy;
             m_activeSelf = value;
             if (was != activeInHierarchy) ActivityChanged();
+            // Its Animator starts again from the default state, as Unity's does when its object is activated again.
+            if (activeInHierarchy && !was) GetComponent<Animator>()?.Rebind();
         }
 
         // Takes it out of the scene as an asset (a prefab): not found, not woken, not updated; its copies are.

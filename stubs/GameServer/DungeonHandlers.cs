@@ -1,0 +1,211 @@
+// Stand-in for the game server's mercenary dungeon (佣兵地牢) handlers: its level, placing mercenaries, upgrading, gathering, matching and attacking.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    public static class DungeonHandlers
+    {
+        // A placed model earns 5 gold a second up to 1000 (dungeon_mercen_output's row); a level costs Cost[level] gold;
+        // two free matches a day (count_diamond's dungeon_match_diamond).
+        private const int Rate = 5, Cap = 1000, FreeMatches = 2;
+        private static readonly int[] Cost = { 0, 0, 300, 300, 5000 };
+        private static int battles;
+
+        public static void Register(Dictionary<int, Action<Session, In>> handlers)
+        {
+            handlers[101222] = Upgrade;
+            handlers[101225] = Attack;
+            handlers[101226] = Award;
+            handlers[101227] = Kill;
+            handlers[101242] = Message;
+            handlers[101228] = Match;
+            handlers[101230] = BattleData;
+            handlers[101237] = Deploy;
+            handlers[101241] = GatherAll;
+        }
+
+        // At login: -101232 b dungeon level, i power, i idle coins; then each open room's gold box (-101224 b n × {i trap id, b type
+        // 1 Coin, b room, s h, s v, i gold}) in its corner (rooms 1 and 2: dungeon_model.open_room_count).
+        public static void Start(Session s)
+        {
+            s.Send(new Out(-101232).Byte(s.Role.DungeonLevel).Int(s.Role.Stats.Power).Int(0));
+            s.Send(new Out(-101224).Byte(2).Int(1).Byte(1).Byte(1).Short(0).Short(0).Int(0).Int(2).Byte(1).Byte(2).Short(0).Short(0).Int(0));
+        }
+
+        private static int Gold(long[] m) => (int)Math.Min(Cap, (World.Now - m[5]) / 1000 * Rate);
+
+        // 101230 -> -101230 b n × its reports {i id, b 0 attack 1 defence, i other role, b occupation, str name, b 1 won, i gold,
+        // i gold to loot, s level, i power, b dungeon level, b label left, b 0, i 0}, then what each placed mercenary earned
+        // (-101234 b n × {i id, i gold}).
+        private static void BattleData(Session s, In r)
+        {
+            var o = new Out(-101230).Byte(s.Role.DungeonReports.Count);
+            foreach (int[] b in s.Role.DungeonReports)
+            {
+                Role other = s.World.Roles.First(x => x.Id == b[2]);
+                o.Int(b[0]).Byte(b[1]).Int(other.Id).Byte(other.Occupation).Str(other.Name).Byte(b[3]).Int(b[4])
+                    .Int(other.DungeonModels.Sum(Gold)).Short(other.Level).Int(other.Stats.Power).Byte(other.DungeonLevel).Byte(b[5]).Byte(0).Int(0);
+            }
+            s.Send(o);
+            Output(s);
+        }
+
+        private static void Output(Session s)
+        {
+            var mercens = s.Role.DungeonModels.Where(m => m[0] == 0).ToList();
+            var o = new Out(-101234).Byte(mercens.Count);
+            mercens.ForEach(m => o.Int((int)m[1]).Int(Gold(m)));
+            s.Send(o);
+        }
+
+        // 101222 -> the gold paid (-100401) and -101222 b the new level; refused at the top level or short of gold.
+        private static void Upgrade(Session s, In r)
+        {
+            Role role = s.Role;
+            if (s.Refused(role.DungeonLevel + 1 >= Cost.Length, "地牢已达最高等级") || s.Refused(role.Gold < Cost[role.DungeonLevel + 1], "金币不足"))
+            {
+                return;
+            }
+            role.Gold -= Cost[++role.DungeonLevel];
+            s.Send(ShopHandlers.Money(role));
+            s.Send(new Out(-101222).Byte(role.DungeonLevel));
+        }
+
+        // 101237: b type, b room, s h, s v, then a mercenary's i id (a trap's b type) -> -101237 the same, a trap's type
+        // after its id; refused for a mercenary it does not have or has placed.
+        private static void Deploy(Session s, In r)
+        {
+            int type = r.Byte(), room = r.Byte(), h = r.Short(), v = r.Short();
+            int id = type == 0 ? r.Int() : r.Byte();
+            if (s.Refused(type == 0 && (!s.Role.Mercens.Any(m => m[0] == id) || s.Role.DungeonModels.Any(m => m[0] == 0 && m[1] == id)), "该佣兵无法布置"))
+            {
+                return;
+            }
+            s.Role.DungeonModels.Add(new long[] { type, id, room, h, v, World.Now });
+            var o = new Out(-101237).Byte(type).Byte(room).Short(h).Short(v).Int(id);
+            s.Send(type == 0 ? o : o.Byte(id));
+        }
+
+        // 101241 -> what every placed model earned paid (-100401), their gold back to 0 (-101234), -101241 b n × b room;
+        // refused when nothing has been earned.
+        private static void GatherAll(Session s, In r)
+        {
+            Role role = s.Role;
+            int gold = role.DungeonModels.Sum(Gold);
+            if (s.Refused(gold == 0, "暂无可收获的金币"))
+            {
+                return;
+            }
+            role.Gold += gold;
+            role.DungeonModels.ForEach(m => m[5] = World.Now);
+            s.Send(ShopHandlers.Money(role));
+            Output(s);
+            var rooms = role.DungeonModels.Select(m => (int)m[2]).Distinct().ToList();
+            var o = new Out(-101241).Byte(rooms.Count);
+            rooms.ForEach(room => o.Byte(room));
+            s.Send(o);
+        }
+
+        // 101228 -> -101228 the next other role in turn: i id (-1 none), str name, s level, b dungeon level, i power, i gold to
+        // loot, b occupation, b message id, i messages, then b matches today; refused past the free matches.
+        private static void Match(Session s, In r)
+        {
+            Role role = s.Role;
+            var others = s.World.Roles.Where(o => o != role).ToList();
+            if (s.Refused(role.DungeonMatches >= FreeMatches, "今日匹配次数已用完"))
+            {
+                return;
+            }
+            Role other = others.Count == 0 ? null : others[role.DungeonMatches++ % others.Count];
+            var o = other == null ? new Out(-101228).Int(-1).Str("").Short(0).Byte(0).Int(0).Int(0).Byte(0)
+                : new Out(-101228).Int(other.Id).Str(other.Name).Short(other.Level).Byte(other.DungeonLevel).Int(other.Stats.Power)
+                    .Int(other.DungeonModels.Sum(Gold)).Byte(other.Occupation);
+            s.Send(o.Byte(0).Int(0).Byte(role.DungeonMatches));
+        }
+
+        // 101225: i role id, b attack type -> -101225 i id, b its dungeon level, b n × {b type, i id, b room, s h, s v, i gold,
+        // a mercenary's i table id, b star, s level, b halo, b halo level, 7 × i stats, str spells; a trap's b type}.
+        private static void Attack(Session s, In r)
+        {
+            int id = r.Int();
+            r.Byte();
+            Role other = s.World.Roles.FirstOrDefault(o => o.Id == id);
+            if (s.Refused(other == null, "找不到该玩家"))
+            {
+                return;
+            }
+            s.Role.DungeonRival = id;
+            s.Role.DungeonLoot = 0;
+            var o = new Out(-101225).Int(other.Id).Byte(other.DungeonLevel).Byte(other.DungeonModels.Count + 2);
+            foreach (long[] m in other.DungeonModels)
+            {
+                o.Byte((int)m[0]).Int((int)m[1]).Byte((int)m[2]).Short((int)m[3]).Short((int)m[4]).Int(Gold(m));
+                int[] mercen = other.Mercens.Find(x => x[0] == m[1]);
+                if (m[0] == 0)
+                {
+                    o.Int(mercen[1]).Byte(mercen[3]).Short(mercen[6]).Byte(mercen[8]).Byte(mercen[9]).Int(500).Int(50).Int(20).Int(0).Int(0).Int(0).Int(0)
+                        .Str((80000 + mercen[1]) + "|1");
+                }
+                else
+                {
+                    o.Byte((int)m[1]);
+                }
+            }
+            // Each open room's gold box (trap id = room), as the defender's login sends them.
+            s.Send(o.Byte(1).Int(1).Byte(1).Short(0).Short(0).Int(0).Byte(1).Byte(1).Int(2).Byte(2).Short(0).Short(0).Int(0).Byte(1));
+        }
+
+        // 101227: b type, i id of a model of the attacked role -> -101227 the same, i the gold looted: a mercenary's earned gold
+        // (its output starts again), a gold box's tenth of the defender's gold; refused outside an attack.
+        private static void Kill(Session s, In r)
+        {
+            int type = r.Byte(), id = r.Int();
+            Role other = s.World.Roles.FirstOrDefault(o => o.Id == s.Role.DungeonRival);
+            if (s.Refused(other == null, "不在地牢进攻中"))
+            {
+                return;
+            }
+            long[] m = other.DungeonModels.Find(x => x[0] == type && x[1] == id);
+            int gold = m != null ? Gold(m) : type == 1 ? (int)(other.Gold / 10) : 0;
+            if (m != null)
+            {
+                m[5] = World.Now;
+            }
+            else
+            {
+                other.Gold -= gold;
+            }
+            s.Role.DungeonLoot += gold;
+            s.Send(new Out(-101227).Byte(type).Int(id).Int(gold));
+        }
+
+        // 101226: b result (1 won) -> the loot paid (-100401), -101226 b result, i report id; both roles keep the report.
+        private static void Award(Session s, In r)
+        {
+            int won = r.Byte() == 1 ? 1 : 0;
+            Role role = s.Role, other = s.World.Roles.FirstOrDefault(o => o.Id == role.DungeonRival);
+            if (s.Refused(other == null, "不在地牢进攻中"))
+            {
+                return;
+            }
+            role.Gold += role.DungeonLoot;
+            role.DungeonReports.Add(new[] { ++battles, 0, other.Id, won, role.DungeonLoot, 0 });
+            other.DungeonReports.Add(new[] { battles, 1, role.Id, won, role.DungeonLoot, 0 });
+            role.DungeonRival = 0;
+            s.Send(ShopHandlers.Money(role));
+            s.Send(new Out(-101226).Byte(won).Int(battles));
+        }
+
+        // 101242: i other role, i report id, b label -> the label kept on that report of both roles (no reply).
+        private static void Message(Session s, In r)
+        {
+            int other = r.Int(), id = r.Int(), label = r.Byte();
+            foreach (Role role in s.World.Roles.Where(x => x == s.Role || x.Id == other))
+            {
+                role.DungeonReports.Where(b => b[0] == id).ToList().ForEach(b => b[5] = label);
+            }
+        }
+    }
+}

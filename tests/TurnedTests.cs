@@ -1,0 +1,58 @@
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Turning in instance 4001 with the fire form in a column: the hero walks onto the level's rage jade (Trap_Com_HPGPAdd),
+/// its soul fills and the control window reaches Max; its button opens the element choice, the fire element turns the
+/// hero into the form, whose normal attack (the form's skill, pushed with the form) hurts a wolf.
+/// </summary>
+public class TurnedTests : TestGame
+{
+    [Fact]
+    public void TheRageJadeFillsTheSoulAndTheFireFormFights()
+    {
+        Role me = NewRole(occupation: 0);
+        me.Forms[1][0] = 1;
+        try
+        {
+            JoinCity(me);
+            HKRequestManager.getInstance().reqInstanceEnter(4001, 1001);
+            PumpUntil(() => HKSpriteManager.GetInstance().monsters.Count == 2, 20000, true);
+            HKHeroL hero = HKSpriteManager.GetInstance().Hero;
+            // The behaviour the experience level's guide gives a new role's hero (HKGuideExperienceHelper.GuideExperience).
+            hero.Behavior = new HKAi_Behavior(hero);
+            var win = HKUIManager.GetInstance().GetWindow<HKUIBianShenControlWindow>(HKUIDefine.WindowType.BianShenControlWindow);
+
+            // Before the soul is full the button opens nothing; on the jade it fills, and a second later the window is at Max.
+            UICamera.Tap(win.bianShengButton);
+            Assert.False(win.SelectElmentWindow.activeSelf);
+            hero.transform.position = GameObject.Find("怒气玉简").transform.position;
+            PumpUntil(() => { UICamera.Tap(win.bianShengButton); return win.SelectElmentWindow.activeSelf; }, 3000, true);
+            Assert.Equal(100f, (float)hero.Data.currentSoul);
+
+            UICamera.Tap(win.SelectElmentWindow.transform.Find("Fire").gameObject);
+            PumpUntil(() => HKSpriteManager.GetInstance().Hero is HKHeroTurnedL, 3000, true);
+            var form = (HKHeroTurnedL)HKSpriteManager.GetInstance().Hero;
+            Assert.Equal(HKSpriteDefine.HKPlayerState.Fire, form.playerState);
+            Assert.True(win.IsTurned);
+
+            var wolves = HKSpriteManager.GetInstance().monsters.Values.ToList();
+            int hp = wolves.Sum(w => (int)w.Data.hp);
+            var buttons = HKUIManager.GetInstance().GetWindow<HKUISkillControlWindow>(HKUIDefine.WindowType.FightButton);
+            form.HKTransform.position = wolves[0].HKTransform.position + new Vector3(0, 0, -2);
+            form.HKTransform.LookAt(wolves[0].HKTransform);
+            PumpUntil(() => form.IsRunOrIdle(), 3000, true);
+            UICamera.Tap(buttons.skillsObject.First(b => b.getSkillGroup() == HKSpellDefine.SpellShortKey.NormalAttack).gameObject);
+            PumpUntil(() => wolves.Sum(w => (int)w.Data.hp) < hp, 5000, true);
+            Assert.True(wolves.Sum(w => (int)w.Data.hp) < hp);
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+}
