@@ -330,5 +330,7 @@ public class MercenTests : TestGame
             Assert.Equal(new[] { 1, 2, 3, 4, 5 }, me.Layout.Select(m => m[0]));
             Assert.Equal(5, me.Layout.Select(m => m[1]).Distinct().Count());
         }
+        // The config button left the ladder window's static refresh switch off; the game's start has it on.
+        HKLadderWindow.IsRefresh = true;
     }
 }

@@ -16,6 +16,9 @@ public class ViewTests
         // to the lists it ships with, as with no network.
         Offline(() =>
         {
+            // In the login scene (an earlier test may have left the city loaded).
+            Application.LoadLevel("HKScene_Login");
+            EngineLoop.RunFrame(0.02f);
             MakeRoots();
 
             HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.NoGameUI);
