@@ -62,13 +62,8 @@ public class SkillTests : TestGame
     [Fact]
     public void TheMoreStrongEntriesOpenTheirWindows()
     {
-        HKGuideFunctionDetailsDataManager.GetInstance().LoadAllData(null);
-        Role me = NewRole();
-        HKSpriteManager.heroId = me.Id;
-        JoinGame(me, () => HKSpriteManager.GetInstance().Hero != null && HKSpriteManager.GetInstance().Hero.Data.level == 1);
         HKUIManager ui = HKUIManager.GetInstance();
-        ui.OpenRoot(HKUIDefine.RootType.CommonUI);
-        HKMoreStrongWindow window = ui.OpenWindow<HKMoreStrongWindow>(HKUIDefine.WindowType.MoreStrong);
+        HKMoreStrongWindow window = OpenMoreStrong();
         UnityEngine.EngineLoop.RunFrame(0.02f);
         UICamera.Tap(window.m_leftLayer.GetComponentInChildren<HKMoreStrongMenuItem>().gameObject);
         HKMoreStrongMenuDetailsItem[] entries = window.m_rightLayer.GetComponentsInChildren<HKMoreStrongMenuDetailsItem>();

@@ -101,6 +101,17 @@ public abstract class TestGame : IDisposable
         RunUntil(joined);
     }
 
+    // A new role joined, its hero in, and 变强 (MoreStrong) opened over the common root.
+    protected HKMoreStrongWindow OpenMoreStrong()
+    {
+        HKGuideFunctionDetailsDataManager.GetInstance().LoadAllData(null);
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero != null && HKSpriteManager.GetInstance().Hero.Data.level == 1);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        return HKUIManager.GetInstance().OpenWindow<HKMoreStrongWindow>(HKUIDefine.WindowType.MoreStrong);
+    }
+
     // The game's tables loaded at once as its battle scenes do (from fresh copies), the levels filled as the example
     // fills them (a level load that an earlier test began and never finished forgotten), and the role joined as far as
     // the city; with the dispatcher the game's start makes (HKApplicationEvent's init), which a monster's death reads.
