@@ -62,7 +62,9 @@ public class ActivityTests : TestGame
         HKUIManager ui = HKUIManager.GetInstance();
         ui.OpenRoot(HKUIDefine.RootType.CommonUI);
         new GameObject("SpriteUIList");
-        ui.OpenWindow(HKUIDefine.WindowType.ActivityWindow);
+        // Closed once its rows came: their answer stops the manager's coroutines, a pending recommendation's too.
+        HKActivityWindow window = ui.OpenWindow<HKActivityWindow>(HKUIDefine.WindowType.ActivityWindow);
+        RunUntil(() => window.cacheItemList.Count == 2);
         ui.CloseWindow(HKUIDefine.WindowType.ActivityWindow);
         HKUIInnerAdWndow ad = null;
         RunUntil(() => (ad = ui.GetWindow<HKUIInnerAdWndow>(HKUIDefine.WindowType.InnerAdWindow, false)) != null && ad.showObj != null);

@@ -11,10 +11,6 @@ public class ArenaTests : TestGame
     [Fact]
     public void AMatchPaysTheVigorAndFindsAnotherRoleThenTheNextIsRefused()
     {
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         NewRole("b", "乙", 0);
         Role me = NewRole();
         HKSpriteManager.heroId = me.Id;

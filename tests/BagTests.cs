@@ -96,10 +96,6 @@ public class BagTests : TestGame
     public void TheHeroLevelsUpFromExperienceInTheBag()
     {
         Role me = NewRole();
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKSpriteManager.heroId = me.Id;
         HKPackWindow bag = OpenBag(me);
         Use(bag, 30201);
@@ -119,10 +115,6 @@ public class BagTests : TestGame
         HKSpellDataManager.GetInstance().LoadAllSpellData(null);
         HKSpellLocalDataManager.GetInstance().LoadAllSpellAllLocalData(null);
         Role me = NewRole();
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKSpriteManager.heroId = me.Id;
         HKUIManager ui = HKUIManager.GetInstance();
         // In the city (its level loaded, the roots kept), the bag's other tab.

@@ -85,10 +85,6 @@ public class EquipTests : TestGame
         HKItemDataManager.GetInstance().LoadAllItemData(null);
         HKItemStrengthenGradeLimitDataManager.GetInstance().LoadAllData(null);
         HKItemStrengthenUpGradeDataManager.GetInstance().LoadAllData(null);
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKSpriteManager.heroId = me.Id;
         JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.gold > 0);
 
@@ -116,10 +112,6 @@ public class EquipTests : TestGame
     {
         Role me = NewRole(occupation: 0);
         HKItemDataManager.GetInstance().LoadAllItemData(null);
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKSpriteManager.heroId = me.Id;
         JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() > 0);
 
@@ -181,10 +173,6 @@ public class EquipTests : TestGame
         Role me = NewRole(occupation: 0);
         HKItemDataManager.GetInstance().LoadAllItemData(null);
         HKEquipMagicLimitManager.GetInstance().LoadAllData(null);
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKSpriteManager.heroId = me.Id;
         JoinGame(me, () => HKRoleItemManager.GetInstance().getCountByItemModelId(9565) == 1);
 

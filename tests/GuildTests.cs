@@ -13,10 +13,6 @@ public class GuildTests : TestGame
     public void AGuildCreatedInTheWindowIsListedWithItsMember()
     {
         Role me = NewRole();
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKGuildUpManager.GetInstance().LoadAllData();
         HKGuildFuliUpManager.GetInstance().LoadAllData();
         HKSpriteManager.heroId = me.Id;
@@ -50,10 +46,6 @@ public class GuildTests : TestGame
     public void TheLeadersNoticeIsShownAndLoggedAndAnEmptyOneIsRefused()
     {
         Role me = NewRole();
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKGuildUpManager.GetInstance().LoadAllData();
         HKGuildFuliUpManager.GetInstance().LoadAllData();
         HKGuildLogModelManager.GetInstance().LoadAllData();
@@ -89,10 +81,6 @@ public class GuildTests : TestGame
     public void TheHallRaisesTheGuildThenItsWelfareWithTheDonationsExperience()
     {
         Role me = NewRole();
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKGuildUpManager.GetInstance().LoadAllData();
         HKGuildFuliUpManager.GetInstance().LoadAllData();
         HKSpriteManager.heroId = me.Id;
@@ -126,10 +114,6 @@ public class GuildTests : TestGame
             me.LastSeen = World.Now - 5 * 60000;
             gold = me.Gold;
         }
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKGuildUpManager.GetInstance().LoadAllData();
         HKGuildFuliUpManager.GetInstance().LoadAllData();
         HKSpriteManager.heroId = me.Id;
@@ -161,10 +145,6 @@ public class GuildTests : TestGame
         Role me = NewRole(occupation: 101), other = NewRole("b", "乙", 101);
         HKMercenModelManager.GetInstance().LoadAllMercenDatas(null);
         HKItemDataManager.GetInstance().LoadAllItemData(null);
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKGuildUpManager.GetInstance().LoadAllData();
         HKGuildFuliUpManager.GetInstance().LoadAllData();
         HKSpriteManager.heroId = me.Id;
@@ -203,10 +183,6 @@ public class GuildTests : TestGame
     public void TheGuildBossShowsItsStagesAndMakesItsTeamButRefusesTheResetBeforeTheFirstStage()
     {
         Role me = NewRole();
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         if (HKSpriteBaseModelManager.GetInstance().monsterDatas.Count == 0)
         {
             HKSpriteBaseModelManager.GetInstance().LoadAllMonsterData(null);

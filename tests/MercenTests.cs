@@ -88,10 +88,6 @@ public class MercenTests : TestGame
         HKMercenStarUpgradeManager.GetInstance().LoadAllData(null);
         HKMercenResonanceManager.GetInstance().LoadAllData(null);
         HKItemDataManager.GetInstance().LoadAllItemData(null);
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKSpriteManager.heroId = me.Id;
         JoinGame(me, () => HKMercenNetData.GetInstance().m_mercenNetData.Count == 2);
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
@@ -152,10 +148,6 @@ public class MercenTests : TestGame
         HKMercenModelUpgradeManager.GetInstance().LoadAllData(null);
         HKMercenHaloManager.GetInstance().LoadAllMercenData(null);
         HKItemDataManager.GetInstance().LoadAllItemData(null);
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKSpriteManager.heroId = me.Id;
         JoinGame(me, () => HKMercenNetData.GetInstance().m_mercenNetData.Count == 2 && HKRoleItemManager.GetInstance().getCountByItemModelId(9451) == 5);
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
@@ -201,10 +193,6 @@ public class MercenTests : TestGame
         HKMercenModelUpgradeManager.GetInstance().LoadAllData(null);
         HKPowerConfigModelDataManager.GetInstance().LoadAllData(null);
         HKItemDataManager.GetInstance().LoadAllItemData(null);
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKSpriteManager.heroId = me.Id;
         HKMercenNetData souls = HKMercenNetData.GetInstance();
         JoinGame(me, () => souls.m_mercenNetData.Count == 1 && souls.GetMercenHunNumForItemId(9602) == 22);
@@ -304,10 +292,6 @@ public class MercenTests : TestGame
         HKMercenSpellManager.GetInstance().LoadAllMercenSpellDatas(null);
         HKMercenModelUpgradeManager.GetInstance().LoadAllData(null);
         HKItemDataManager.GetInstance().LoadAllItemData(null);
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKSpriteManager.heroId = me.Id;
         JoinGame(me, () => HKMercenNetData.GetInstance().m_mercenNetData.Count == 6);
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);

@@ -14,10 +14,6 @@ public class PeerageTests : TestGame
         {
             HKPeerageDataManager.GetInstance().LoadAllData();
         }
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         Role me = NewRole();
         HKSpriteManager.heroId = me.Id;
         HKPeerageManager peerage = HKPeerageManager.GetInstance();

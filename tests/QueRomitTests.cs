@@ -15,10 +15,6 @@ public class QueRomitTests : TestGame
     [Fact]
     public void TheWindowShowsTheDiceAndAThrowMovesByTheNumberGiven()
     {
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         Role me = NewRole(occupation: 0);
         HKModuleOpenManager.GetInstance().LoadAllData(null);
         HKVipDataManager.GetInstance().LoadAllData(null);

@@ -14,10 +14,6 @@ public class RiftTests : TestGame
     [Fact]
     public void HuntKillMatchesFightsAndRefusesWithoutVigor()
     {
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         Role me = NewRole(occupation: 0);
         HKSpriteManager.heroId = me.Id;
         JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);

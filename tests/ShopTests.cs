@@ -15,10 +15,6 @@ public class ShopTests : TestGame
     {
         Role me = NewRole();
         HKItemDataManager.GetInstance().LoadAllItemData(null);
-        if (HKSpritePropertyDefine.PropertyType.Count == 0)
-        {
-            HKSpritePropertyDefine.InitProperty(null);
-        }
         HKSpriteManager.heroId = me.Id;
         JoinGame(me, () => HKRoleItemManager.GetInstance().getItems().Count > 0);
 

@@ -6,10 +6,17 @@ using System.Net;
 using System.Net.Http;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Linq;
 using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+// The tests share the game's statics: they run in one order everywhere (by name), not in one that hangs on the path.
+[assembly: TestCollectionOrderer("ByName", "Tests")]
+[assembly: TestCaseOrderer("ByName", "Tests")]
 
 /// <summary>
 /// What the tests share: the server stand-in (stubs/GameServer) started on a free port over the game's data folder,
@@ -27,6 +34,11 @@ public abstract class TestGame : IDisposable
         Environment.SetEnvironmentVariable("HKDataRoot", DataRoot());
         EngineLoop.Reset();
         HKMsgPressDefine.getInstance().init();
+        // The property table the game's start fills, which an item's magic is read with.
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
         server.Start();
     }
 
@@ -155,5 +167,18 @@ public abstract class TestGame : IDisposable
     {
         return (Dictionary<int, Action<object>>)typeof(HKEventSystem).GetField("handlers", BindingFlags.NonPublic | BindingFlags.Instance)
             .GetValue(HKEventSystem.getInstance());
+    }
+}
+
+public class ByName : ITestCollectionOrderer, ITestCaseOrderer
+{
+    public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+    {
+        return collections.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
+    }
+
+    public IEnumerable<T> OrderTestCases<T>(IEnumerable<T> cases) where T : ITestCase
+    {
+        return cases.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
     }
 }
