@@ -143,6 +143,16 @@ public class HKMonsterQunPlay : MonoBehaviour {
                     monster.power = (HKSpriteDefine.HKSpritePower)config.Power;
                     monster.ui.Init(monster);
 
+                    // 怪物表的技能 "id#id", 在AI进入(读取已装备技能)之前装上
+                    foreach (string skill in (monster.Data.skill ?? string.Empty).Split('#'))
+                    {
+                        int skillId;
+                        if (int.TryParse(skill, out skillId))
+                        {
+                            monster.LearnAndInstallByid(skillId);
+                        }
+                    }
+
                     // The behavior is created and entered even when default AI is off; its sub
                     // nodes are then stripped, leaving an empty behavior.
                     monster.Behavior = new HKAi_Behavior(monster);

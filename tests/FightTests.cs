@@ -4,9 +4,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The hero's death in instance 4001 tells the server (101113) and opens the revive window, whose revive (101109 →
-/// -101109) brings it back at full health; the second death offers no revive, and its back button returns to the city
-/// (101105).
+/// The hero's death in the hard branch instance 4102, at the teeth of its wolves (their table skill, cast by their AI),
+/// tells the server (101113) and opens the revive window, whose revive (101109 → -101109) brings it back at full health;
+/// the second death offers no revive, and its back button returns to the city (101105).
 /// </summary>
 public class FightTests : TestGame
 {
@@ -17,16 +17,15 @@ public class FightTests : TestGame
         try
         {
             JoinCity(me);
-            HKRequestManager.getInstance().reqInstanceEnter(4001, 1001);
+            HKRequestManager.getInstance().reqInstanceEnter(4102, 1102);
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.FightButton), 20000, true);
 
-            // Death: 101113 to the server, the revive window; its revive brings the hero back at full health.
+            // The idle hero killed by the wolves: 101113 to the server, the revive window; its revive brings the hero back at
+            // full health.
             HKHeroL hero = HKSpriteManager.GetInstance().Hero;
             Func<HKUIRebornWindow> reborn = () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.RebornWindow)
                 ? HKUIManager.GetInstance().GetWindow<HKUIRebornWindow>(HKUIDefine.WindowType.RebornWindow) : null;
-            hero.Data.hp = 0;
-            hero.Dead();
-            PumpUntil(() => reborn() != null && me.Deaths == 1, 10000, true);
+            PumpUntil(() => reborn() != null && me.Deaths == 1, 90000, true);
             Assert.Equal(1, me.Deaths);
             Assert.True(reborn().rebornBtn.activeSelf);
             UICamera.Tap(reborn().rebornBtn);

@@ -7,12 +7,13 @@ namespace GameServer
 {
     public static class InstanceHandlers
     {
-        // The instances the stand-in knows: map id -> the level (stage) it opens, its scene, and the coin and exp of a win.
+        // The instances the stand-in knows: map id -> the level (stage) it opens, its scene, and the coin and exp of a win
+        // (the hard branch stage 1102's wolves attack the hero).
         private static readonly Dictionary<int, (short stage, string scene, int coin, int exp)> Instances = new Dictionary<int, (short, string, int, int)>
         {
             [4001] = (1001, "HKInstance_C1S1", 100, 50),
             [4101] = (1001, "HKInstance_C1S1", 200, 80),
-            [4102] = (1001, "HKInstance_C1S1", 400, 160),
+            [4102] = (1102, "HKInstance_C1S1", 400, 160),
         };
 
         // The pass time (s) and damage taken within which a win earns its second and third star.
