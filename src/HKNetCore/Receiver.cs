@@ -15,8 +15,6 @@ namespace HKNetCore
 
         private HKSession session;
 
-        private byte[] header = new byte[HEADER_SIZE];
-
         private long totalRxBytes;
 
         public Receiver(HKSession session)
@@ -39,15 +37,13 @@ namespace HKNetCore
         /// <summary>接收线程主循环，直到线程被 Close 中断、服务器断开或 socket 出错</summary>
         public void ThreadRun()
         {
+            //只读本线程开始时的连接：Close 后重新 Open 的连接由新的接收线程读
+            Socket socket = session.Socket;
+            byte[] header = new byte[HEADER_SIZE];
             try
             {
-                while (true)
+                while (socket != null && session.Socket == socket)
                 {
-                    Socket socket = session.Socket;
-                    if (socket == null)
-                    {
-                        return;
-                    }
                     ReadFully(socket, header, HEADER_SIZE);
                     int size = (header[0] << 24) | (header[1] << 16) | (header[2] << 8) | header[3];
                     //包体至少有4字节的命令ID
@@ -61,6 +57,10 @@ namespace HKNetCore
 
                     HKMessage message = HKMessage.CreateMessage(header[4], session.MessageBeanFactory);
                     message.Deserialize(new MemoryStream(body, false), size);
+                    if (session.Socket != socket)
+                    {
+                        return;
+                    }
                     session.OnMessage(message);
                 }
             }
@@ -70,11 +70,11 @@ namespace HKNetCore
             }
             catch (Exception e)
             {
-                //连接已关闭时的异常不再报告
+                //连接已关闭(或已换成新连接)时的异常不再报告
                 //报告时 Close 又中断了线程，也就此结束
                 try
                 {
-                    if (session.Established)
+                    if (session.Established && session.Socket == socket)
                     {
                         session.onReceiverException(e);
                     }

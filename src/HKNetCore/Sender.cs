@@ -19,9 +19,6 @@ namespace HKNetCore
         /// <summary>待发送的消息，发送线程在队列空时等待</summary>
         private Queue<HKMessage> sendQueue = new Queue<HKMessage>();
 
-        /// <summary>序列化包体用，只在发送线程里使用</summary>
-        private MemoryStream body = new MemoryStream();
-
         private long totalTxBytes;
 
         public Sender(HKSession session)
@@ -58,13 +55,16 @@ namespace HKNetCore
             lock (sendQueue)
             {
                 sendQueue.Enqueue(message);
-                Monitor.Pulse(sendQueue);
+                //旧连接的发送线程也可能在等，全部唤醒，免得唤醒的是要退出的那个
+                Monitor.PulseAll(sendQueue);
             }
         }
 
         /// <summary>发送线程主循环，直到线程被 Close 中断或 socket 出错</summary>
         public void ThreadRun()
         {
+            //只写本线程开始时的连接：Close 后重新 Open 的连接由新的发送线程写
+            Socket socket = session.Socket;
             try
             {
                 while (true)
@@ -72,13 +72,17 @@ namespace HKNetCore
                     HKMessage message;
                     lock (sendQueue)
                     {
-                        while (sendQueue.Count == 0)
+                        while (sendQueue.Count == 0 || session.Socket != socket)
                         {
+                            if (socket == null || session.Socket != socket)
+                            {
+                                return;
+                            }
                             Monitor.Wait(sendQueue);
                         }
                         message = sendQueue.Dequeue();
                     }
-                    Write(message);
+                    Write(socket, message);
                 }
             }
             catch (ThreadInterruptedException)
@@ -87,11 +91,11 @@ namespace HKNetCore
             }
             catch (Exception e)
             {
-                //连接已关闭时的异常不再报告，免得把已关闭的会话改回 Closing
+                //连接已关闭(或已换成新连接)时的异常不再报告，免得把已关闭的会话或新连接改回 Closing
                 //报告时 Close 又中断了线程，也就此结束
                 try
                 {
-                    if (session.Established)
+                    if (session.Established && session.Socket == socket)
                     {
                         session.onSenderException(e);
                     }
@@ -102,9 +106,9 @@ namespace HKNetCore
             }
         }
 
-        private void Write(HKMessage message)
+        private void Write(Socket socket, HKMessage message)
         {
-            body.SetLength(0);
+            MemoryStream body = new MemoryStream();
             message.Serialize(body);
             int size = (int)body.Length;
             byte[] packet = new byte[HEADER_SIZE + size];
@@ -115,11 +119,6 @@ namespace HKNetCore
             packet[4] = (byte)message.Type;
             Buffer.BlockCopy(body.GetBuffer(), 0, packet, HEADER_SIZE, size);
 
-            Socket socket = session.Socket;
-            if (socket == null)
-            {
-                throw new SessionLostException("socket closed");
-            }
             int sent = 0;
             while (sent < packet.Length)
             {
