@@ -19,7 +19,7 @@ public class TurnedTests : TestGame
         {
             JoinCity(me);
             HKRequestManager.getInstance().reqInstanceEnter(4001, 1001);
-            PumpUntil(() => HKSpriteManager.GetInstance().monsters.Count == 2, 20000, true);
+            PumpUntil(() => HKSpriteManager.GetInstance().monsters.Count == 2 && HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.BianShenControlWindow), 20000, true);
             HKHeroL hero = HKSpriteManager.GetInstance().Hero;
             // The behaviour the experience level's guide gives a new role's hero (HKGuideExperienceHelper.GuideExperience).
             hero.Behavior = new HKAi_Behavior(hero);
