@@ -72,13 +72,13 @@ namespace HKNetCore
                     HKMessage message;
                     lock (sendQueue)
                     {
-                        while (sendQueue.Count == 0 || session.Socket != socket)
+                        while (socket != null && session.Socket == socket && sendQueue.Count == 0)
                         {
-                            if (socket == null || session.Socket != socket)
-                            {
-                                return;
-                            }
                             Monitor.Wait(sendQueue);
+                        }
+                        if (socket == null || session.Socket != socket)
+                        {
+                            return;
                         }
                         message = sendQueue.Dequeue();
                     }
