@@ -101,7 +101,8 @@ public abstract class TestGame : IDisposable
     }
 
     // Over the UI roots, account "a" logs in and joins the game with the role (the hero the city would have made
-    // entered first), until joined holds.
+    // entered first), until joined holds and the city's entry (-100005, sent after the role's lists) was handled, so
+    // that the level load it starts doesn't come after the test has opened its windows.
     protected void JoinGame(Role me, Func<bool> joined, bool keptRoots = false)
     {
         MakeRoots(keptRoots);
@@ -109,8 +110,9 @@ public abstract class TestGame : IDisposable
         HKRequestManager.getInstance().reqLoginAccount("a", "secret");
         RunUntil(() => HKAccountData.GetInstance().AccountName == "a");
         HKSpriteManager.GetInstance().HeroEnterMap(Vector3.zero);
+        HKApplicationDefine.HasEnteredMainCity = false;
         HKRequestManager.getInstance().reqJoinGame(me.Id);
-        RunUntil(joined);
+        RunUntil(() => joined() && HKApplicationDefine.HasEnteredMainCity);
     }
 
     // A new role joined, its hero in, and 变强 (MoreStrong) opened over the common root.
@@ -141,11 +143,12 @@ public abstract class TestGame : IDisposable
     }
 
     // What the game does each frame (HKApplicationEvent.Update), with the engine's frame when asked, until the
-    // condition holds or the time passes.
+    // condition holds or the time passes; with frames, the game's time as well (a loaded machine runs fewer frames in
+    // the same time, so the wait goes on until the frames the time holds at 50 a second have run).
     internal static void PumpUntil(Func<bool> done, int ms = 5000, bool frames = false)
     {
         var clock = Stopwatch.StartNew();
-        while (!done() && clock.ElapsedMilliseconds < ms)
+        for (int frame = 0; !done() && (clock.ElapsedMilliseconds < ms || frames && frame < ms / 20); frame++)
         {
             HKNetManager.GetInstance().Update();
             if (frames)
