@@ -180,9 +180,9 @@ namespace GameServer
             {
                 stream.Write(packet);
             }
-            catch (IOException)
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException)
             {
-                // gone: its reader ends the session
+                // gone (or closed by the server's stop): its reader ends the session
             }
         }
 
