@@ -2,6 +2,7 @@
 // its one revive, leaving with a grade and rewards, and going back to the city.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GameServer
 {
@@ -36,6 +37,8 @@ namespace GameServer
             handlers[101113] = HeroDead;
             handlers[101109] = Reborn;
             handlers[101115] = TakeStarBox;
+            handlers[101117] = GuildRecords;
+            handlers[101118] = BestPass;
         }
 
         // -101103 at login and after a win: s n x (s id, b passed, b show state, b grade, b entries, b quick clears); every
@@ -134,6 +137,7 @@ namespace GameServer
                 s.Role.Gold += coin;
                 s.Role.Grades.TryGetValue(s.Role.Instance, out int best);
                 s.Role.Grades[s.Role.Instance] = Math.Max(best, grade);
+                s.Role.PassTimes[s.Role.Instance] = s.Role.PassTimes.TryGetValue(s.Role.Instance, out int fastest) ? Math.Min(fastest, time) : time;
             }
             s.Role.Entries.TryGetValue(s.Role.Instance, out int entered);
             s.Role.Entries[s.Role.Instance] = ++entered;
@@ -144,6 +148,36 @@ namespace GameServer
                 TaskHandlers.AddExp(s, exp);
                 Start(s);
             }
+        }
+
+        // The role holding an instance's fastest pass, or null.
+        private static Role Fastest(World w, int instance)
+        {
+            return w.Roles.Where(o => o.PassTimes.ContainsKey(instance)).OrderBy(o => o.PassTimes[instance]).FirstOrDefault();
+        }
+
+        // 101117 -> -101117 s n x s the instances whose fastest pass a member of the role's guild holds.
+        private static void GuildRecords(Session s, In r)
+        {
+            Guild guild = s.World.Guilds.FirstOrDefault(g => g.Places.ContainsKey(s.Role.Id));
+            List<int> held = Instances.Keys.Where(id => guild != null && Fastest(s.World, id) is Role o && guild.Places.ContainsKey(o.Id)).ToList();
+            var reply = new Out(-101117).Short(held.Count);
+            held.ForEach(id => reply.Short(id));
+            s.Send(reply);
+        }
+
+        // 101118: s instance -> -101118 s instance, b 1 and its fastest pass (str role, i guild id, str guild, s time), or b 0.
+        private static void BestPass(Session s, In r)
+        {
+            short id = r.Short();
+            Role best = Fastest(s.World, id);
+            var reply = new Out(-101118).Short(id).Byte(best == null ? 0 : 1);
+            if (best != null)
+            {
+                Guild guild = s.World.Guilds.FirstOrDefault(g => g.Places.ContainsKey(best.Id));
+                reply.Str(best.Name).Int(guild?.Id ?? 0).Str(guild?.Name ?? "").Short(best.PassTimes[id]);
+            }
+            s.Send(reply);
         }
 
         // 101113: the hero died in the instance (no answer).

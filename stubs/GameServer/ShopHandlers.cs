@@ -53,6 +53,10 @@ namespace GameServer
             // The rebate pack is pushed with the role's starting state.
             Action<Session, In> roleInfo = handlers[100006];
             handlers[100006] = (s, r) => { roleInfo(s, r); s.Send(YhlbInfo(s.Role)); };
+            // The limited-time shop is announced open until the day's end: -102503 i n × {b activity 4, i tip, i seconds left}.
+            Action<Session, In> withYhlb = handlers[100006];
+            handlers[100006] = (s, r) => { withYhlb(s, r); s.Send(new Out(-102503).Int(1).Byte(4).Int(0)
+                .Int((int)(DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds)); };
         }
 
         // 101801: b shop type, b page, b pay type. Type 8 is the limited-time shop: -101808 b n × {i id, i item model,

@@ -152,6 +152,7 @@ namespace GameServer
                 CityHandlers.Leave(this);
                 FriendHandlers.Leave(this);
                 RiftHandlers.Leave(this);
+                TeamHandlers.Leave(this);
             }
             Close();
             Console.WriteLine("[" + Id + "] disconnected");

@@ -2,7 +2,9 @@
 // it raises and the modules that open with it.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
@@ -17,6 +19,14 @@ namespace GameServer
         };
 
         private const int CanAccept = 0, Unfinished = 1, NoSubmit = 2, Finished = 3;
+
+        // The client's occupation level table (occupation_level.json, copied beside the program): each occupation's stats by level.
+        private static readonly List<LevelRow> Levels = JsonSerializer.Deserialize<LevelRows>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory,
+            "occupation_level.json")), new JsonSerializerOptions { IncludeFields = true, PropertyNamingPolicy = JsonNamingPolicy.SnakeCaseLower,
+            PropertyNameCaseInsensitive = true }).Datas;
+
+        public class LevelRows { public List<LevelRow> Datas; }
+        public class LevelRow : Occupation { public int OccupationId; }
 
         // The modules the stand-in holds back until a level (module id → level, as module_open.json); every other module
         // (ids below 100) is open from the start, as the jobs before these need them.
@@ -83,9 +93,10 @@ namespace GameServer
             s.Send(new Out(-100843).Byte(id));
         }
 
-        // Exp raises the level while it reaches 100 × level²: the level-up (-100601), the hero's level and exp (-100401:
-        // 100 level, 101 exp, 105 next level's exp), each held module opening at the new level (-100607) and the task target
-        // its level may have reached (-100851).
+        // Exp raises the level while it reaches 100 × level², and the stats to the level's row (its power kept: the table has
+        // none): the level-up (-100601), the hero's stats, level and exp (-100401: as at login, then 100 level, 101 exp, 105
+        // next level's exp), each held module opening at the new level (-100607) and the task target its level may have
+        // reached (-100851).
         public static void AddExp(Session s, int exp)
         {
             Role role = s.Role;
@@ -94,13 +105,22 @@ namespace GameServer
             {
                 role.Exp -= 100 * role.Level * role.Level;
                 role.Level++;
+                LevelRow row = Levels.Find(x => x.OccupationId == role.Occupation && x.Level == role.Level);
+                if (row != null)
+                {
+                    row.Power = role.Stats.Power;
+                    role.Stats = row;
+                }
                 s.Send(new Out(-100601).Int(role.Id).Int(role.Level).Long(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()).Long(0));
                 foreach (KeyValuePair<int, int> module in HeldModules.Where(m => m.Value == role.Level))
                 {
                     s.Send(new Out(-100607).Int(module.Key));
                 }
             }
-            s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(3).Int(100).Int(role.Level).Int(101).Int(role.Exp).Int(105).Int(100 * role.Level * role.Level));
+            Occupation st = role.Stats;
+            s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(11).Int(1).Int(st.Hp).Int(2).Int(st.Hp).Int(9).Int(st.Atk).Int(10).Int(st.Def).Int(11)
+                .Float(st.Crt).Int(12).Int(st.CrtResistance).Int(13).Int(st.CrtMagnification).Int(14).Int(st.CrtMagnificationReduction)
+                .Int(100).Int(role.Level).Int(101).Int(role.Exp).Int(105).Int(100 * role.Level * role.Level));
             s.Send(Target(role));
         }
 

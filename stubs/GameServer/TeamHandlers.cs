@@ -140,6 +140,15 @@ namespace GameServer
             }
         }
 
+        // A role that leaves the game (no session of it left) leaves its team, as by 102804.
+        public static void Leave(Session s)
+        {
+            if (s.Role != null && !s.World.Sessions.Any(x => x.Role == s.Role))
+            {
+                Exit(s, null);
+            }
+        }
+
         // 102805: i hero id. Only the leader removes a member.
         private static void Remove(Session s, In r)
         {

@@ -145,6 +145,8 @@ namespace GameServer
         public int Deaths;
         // The best grade (stars) won in each instance it has passed.
         public Dictionary<int, int> Grades = new Dictionary<int, int>();
+        // Its fastest pass (s) of each instance it has passed.
+        public Dictionary<int, int> PassTimes = new Dictionary<int, int>();
         // How many times it left each instance (the branch instances count their entries).
         public Dictionary<int, int> Entries = new Dictionary<int, int>();
         // The chapter star boxes it has taken.
@@ -216,7 +218,7 @@ namespace GameServer
         public IEnumerable<Item> Bag => Items.Where(i => i.Position >= 12);
         public string Avatar => string.Join(",", Body.Select(i => i.Model));
         public string Strengthen => string.Join(",", Body.Select(i => i.Strengthen));
-        public string Stones => string.Join(",", Body.Select(i => ""));
+        public string Stones => string.Join(",", Body.Select(i => i.StoneIds));
     }
 
     /// <summary>A team: its id (the leader's id when made), its type (1 world boss, 2 guild boss, 3 rift), the members' ids, leader first.</summary>
