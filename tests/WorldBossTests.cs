@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// The world boss against the server stand-in: the client ready brings the day's boss in; the hero's hurt batches
-/// (100920) take its health down, and the batch that fells it brings the result: the role ranked with the whole hurt.
+/// (100920) take its health down, and the batch that fells it brings the result: the role ranked with the whole hurt, shown
+/// in the result window, whose Back leads to the city.
 /// </summary>
 public class WorldBossTests : TestGame
 {
@@ -38,6 +39,19 @@ public class WorldBossTests : TestGame
             Assert.Equal(hp, bossManager.Gradedata.GradeItems.Single().DamNum);
             Assert.Equal(0, (int)boss.Data.hp);
             Assert.Equal(me.Name, bossManager.Gradedata.GradeItems[0].Name);
+
+            // Five seconds on, the result window over the battle scene's root: the role's row with its whole hurt and the last blow;
+            // Back leads to the city (101105 -> -100005).
+            const string grade = "HKUI Root(2D)/GuanQiaUI(Clone)/TimeSpaceGradeWindow(Clone)";
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.GuanQiaUI);
+            PumpUntil(() => GameObject.Find(grade + "/List/0") != null, 10000, true);
+            Assert.Equal(me.Name, GameObject.Find(grade + "/List/0/Name").GetComponent<UILabel>().text);
+            Assert.Equal("[c7e8ef]" + hp + "([2fdcd6]100%[-])", GameObject.Find(grade + "/List/0/Dam").GetComponent<UILabel>().text);
+            Assert.NotNull(GameObject.Find(grade + "/List/0/Killer"));
+            HKApplicationDefine.HasEnteredMainCity = false;
+            UICamera.Tap(GameObject.Find(grade + "/Back"));
+            RunUntil(() => HKApplicationDefine.HasEnteredMainCity);
+            Assert.True(HKApplicationDefine.HasEnteredMainCity);
         }
         finally
         {
