@@ -5,7 +5,8 @@ using Xunit;
 
 /// <summary>
 /// 擂台赛 from its invite: accepting pays the vigor and brings a copy of another role to fight, the hero's attacks end the
-/// fight in a win that adds to the score, and with the vigor spent the next invite's acceptance is refused.
+/// fight in a win that adds to the score, and with the vigor spent the next invite's acceptance is refused; a fight that no
+/// death ends is a draw at its time limit.
 /// </summary>
 public class LeiTaiTests : TestGame
 {
@@ -57,6 +58,30 @@ public class LeiTaiTests : TestGame
             {
                 Assert.Equal(0, me.LeiTaiVigor);
             }
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    [Fact]
+    public void AFightThatNoDeathEndsIsADrawAtTheTimeLimit()
+    {
+        NewRole("b", "乙", 0);
+        Role me = NewRole(occupation: 0);
+        server.World.FightLimit = 8000;
+        try
+        {
+            JoinCity(me);
+            C_101321_LeiTaiSai_Open.callback(true, null);
+            PumpUntil(() => HKScene_LaiTaiSai.targetSprite != null, 20000, true);
+            HKLeiTaiSaiFuBenWindow fight = HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.LeiTaiSaiFunBenWindow, false).GetComponent<HKLeiTaiSaiFuBenWindow>();
+            // No attack: the stand-in ends the fight at its clock's end (-101324 b 1), shown as a draw.
+            PumpUntil(() => fight.pingjuImg.gameObject.activeInHierarchy, 30000, true);
+            Assert.True(fight.pingjuImg.gameObject.activeInHierarchy);
         }
         finally
         {

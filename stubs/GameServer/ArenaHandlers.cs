@@ -1,8 +1,9 @@
 // Stand-in for the game server's 1v1 arena handlers: the record and vigor, matching against a copy of another role
-// (sent as a robot), the fight's result with its score and honor, cancelling.
+// (sent as a robot), the fight's result with its score and honor (a draw at its time limit), cancelling.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace GameServer
 {
@@ -16,7 +17,10 @@ namespace GameServer
             handlers[101301] = Match;
             handlers[101307] = (s, r) => s.Send(new Out(-101307).Byte(1));
             handlers[101303] = Ready;
-            handlers[101304] = Result;
+            handlers[101304] = (s, r) => Result(s, r.Byte() == 2 ? 2 : 0);
+            // Back to the city (from the pause window) leaves the fight: its clock ends nothing.
+            Action<Session, In> back = handlers[101105];
+            handlers[101105] = (s, r) => { s.Role.FightAt = 0; back(s, r); };
         }
 
         // 101308 -> -101308 (i wins, i losses, i draws) and the vigor (-100401: 20 current, 28 limit).
@@ -58,16 +62,35 @@ namespace GameServer
             s.Send(new Out(-101303).Byte(1).Str(o.Name).Int(o.Level).Int(st.Hp).Str(o.Avatar).Float(st.MoveSpeed).Int(st.Atk).Int(st.Def)
                 .Int(st.Crt).Int(st.CrtResistance).Int(st.CrtMagnification).Int(st.CrtMagnificationReduction).Float(0).Byte(0)
                 .Int(-3).Int(2).Int(33).Str(o.Avatar).Byte(o.Occupation).Byte(0).Byte(0).Str(""));
+            Clock(s, () => Result(s, 1));
         }
 
-        // 101304: b result (2 the robot died, 1 the hero died, else left). -101304: b won, s enemy, b 0, i honor, i score won,
-        // i score now.
-        private static void Result(Session s, In r)
+        // 101304: b result (2 the robot died, 1 the hero died, else left); the clock's draw. -101304: b 2 won, 1 drawn, 0 lost,
+        // s enemy, b 0, i honor, i score won, i score now.
+        private static void Result(Session s, int result)
         {
             Role me = s.Role;
-            bool won = r.Byte() == 2;
-            if (won) { me.PvpWins++; me.PvpScore += WinScore; } else { me.PvpLosses++; }
-            s.Send(new Out(-101304).Byte(won ? 2 : 0).Str(Opponent(s).Name).Byte(0).Int(won ? Honor : 0).Int(won ? WinScore : 0).Int(me.PvpScore));
+            bool won = result == 2;
+            me.FightAt = 0;
+            if (won) { me.PvpWins++; me.PvpScore += WinScore; } else if (result == 1) { me.PvpDraws++; } else { me.PvpLosses++; }
+            s.Send(new Out(-101304).Byte(result).Str(Opponent(s).Name).Byte(0).Int(won ? Honor : 0).Int(won ? WinScore : 0).Int(me.PvpScore));
+        }
+
+        // The fight's clock: at the time limit a fight that no death has ended ends as given (a draw).
+        internal static void Clock(Session s, Action end)
+        {
+            Role me = s.Role;
+            long at = me.FightAt = World.Now;
+            Task.Delay(s.World.FightLimit).ContinueWith(t =>
+            {
+                lock (s.World)
+                {
+                    if (me.FightAt == at)
+                    {
+                        end();
+                    }
+                }
+            });
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the game server's 擂台赛 (LeiTai): the invite pushed while the activity is open, joining for 20 vigor,
-// the match against a copy of another role (sent as a robot), the fight's result and the activity's info and ranking.
+// the match against a copy of another role (sent as a robot), the fight's result (a draw at its time limit) and the
+// activity's info and ranking.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +20,7 @@ namespace GameServer
             Action<Session, In> ready = handlers[101303];
             handlers[101303] = (s, r) => { if (s.Role.LeiTaiFight) Ready(s); else ready(s, r); };
             handlers[101321] = Join;
-            handlers[101326] = Result;
+            handlers[101326] = (s, r) => Result(s, r.Byte() == 2 ? 2 : 0);
             handlers[101325] = Info;
         }
 
@@ -61,19 +62,22 @@ namespace GameServer
             s.Send(new Out(-101323).Byte(1).Str(o.Name).Int(o.Level).Int(st.Hp).Str("").Float(st.MoveSpeed).Int(st.Atk).Int(st.Def)
                 .Int(st.Crt).Int(st.CrtResistance).Int(st.CrtMagnification).Int(st.CrtMagnificationReduction)
                 .Int(0).Int(0).Int(-2).Str(o.Avatar).Byte(o.Occupation));
+            ArenaHandlers.Clock(s, () => Result(s, 1));
         }
 
-        // 101326: b 2 the robot died, 1 the hero died. -101324: b 2 won / 0 lost, i the score now, s the opponent.
-        private static void Result(Session s, In r)
+        // 101326: b 2 the robot died, 1 the hero died; the clock's draw. -101324: b 2 won / 1 drawn / 0 lost, i the score now,
+        // s the opponent.
+        private static void Result(Session s, int result)
         {
             Role me = s.Role;
-            bool won = r.Byte() == 2;
+            bool won = result == 2;
             me.LeiTaiFight = false;
+            me.FightAt = 0;
             if (won)
             {
                 me.LeiTaiScore += WinScore;
             }
-            s.Send(new Out(-101324).Byte(won ? 2 : 0).Int(me.LeiTaiScore).Str(Opponent(s).Name));
+            s.Send(new Out(-101324).Byte(result).Int(me.LeiTaiScore).Str(Opponent(s).Name));
         }
 
         // 101325 -> -101325: b open, i seconds left, b joined, i score, i rank, i n × (s name, i score, i rank) of the roles

@@ -17,6 +17,9 @@ namespace GameServer
         public readonly List<Team> Teams = new List<Team>();
         // Whether the in-game promotion is pushed at login (the setting HKPromotion), and whether LeiTai is open (HKLeiTai).
         public bool Promotion, LeiTai;
+        // The arena's and LeiTai's time limit (ms from the fight's start, 101303): the clients' 3.5 s count-in and their
+        // 3 minutes (the fight windows' LiveTime).
+        public int FightLimit = 183500;
         // The world boss's health and the hurt each role has done it since it last came up.
         public int BossHp;
         public Dictionary<int, int> BossHurt = new Dictionary<int, int>();
@@ -163,6 +166,8 @@ namespace GameServer
         public int Target;
         // Arena: its pvp vigor (a 1v1 match takes 3), its 1v1 wins, losses and draws, its arena score.
         public int PvpVigor = 3, PvpWins, PvpLosses, PvpDraws, PvpScore = 1000;
+        // When its arena or LeiTai fight started (ms since 1970; 0 none on).
+        public long FightAt;
         // The mercenaries it has recruited (id, table id, fight place, star, resonance level, resonance exp, level, exp,
         // halo, halo level), the fight places open, how many free common recruits it used and when the next common /
         // holy one is free (ms since 1970).
