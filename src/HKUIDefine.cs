@@ -186,8 +186,8 @@ public class HKUIDefine {
         RiftSceneWin,
         RiftProfitTipsWindow,
         Task_TargetWindow,
-        JoinActiveRecommend,    //优品推荐(参加活动的来源界面1)
-        JoinActiveCenter,       //活动中心(参加活动的来源界面2)
+        JoinActiveRecommend = LiveNessWindow,    //活跃度(参加活动的来源界面1)
+        JoinActiveCenter = MoreStrong,       //我要变强的活动中心(参加活动的来源界面2)
     }
 
     /// <summary>

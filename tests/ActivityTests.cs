@@ -143,7 +143,7 @@ public class ActivityTests : TestGame
     }
 
     // 活动中心 in 我要变强: the activity entries, one above the hero's level without a way in; an entry's button opens its
-    // window, and closing that brings up the join source window, JoinActiveCenter.
+    // window in its place, and closing that brings 变强 back (the join source window, JoinActiveCenter).
     [Fact]
     public void AnActivityCenterEntryOpensItsWindowAndClosingItReopensTheCenter()
     {
@@ -157,12 +157,13 @@ public class ActivityTests : TestGame
         EngineLoop.RunFrame(0.02f);
         UICamera.Tap(entries[1].m_gotoButton.gameObject);
         RunUntil(() => ui.IsOpen(HKUIDefine.WindowType.WorldBossWindow));
+        Assert.False(window.gameObject.activeSelf);
         ui.CloseWindow(HKUIDefine.WindowType.WorldBossWindow);
-        Assert.True(ui.IsOpen(HKUIDefine.WindowType.JoinActiveCenter));
+        Assert.True(window.gameObject.activeSelf);
     }
 
-    // A liveness row's join button opens its activity's window, and closing that brings up the join source window,
-    // JoinActiveRecommend; the guild altar's row opens nothing for a role without a guild.
+    // A liveness row's join button opens its activity's window in its place, and closing that brings the liveness window
+    // back (the join source window, JoinActiveRecommend); the guild altar's row opens nothing for a role without a guild.
     [Fact]
     public void ALivenessRowsJoinOpensItsWindowAndClosingItReopensTheRecommendation()
     {
@@ -180,8 +181,8 @@ public class ActivityTests : TestGame
         Assert.False(ui.IsOpen(HKUIDefine.WindowType.GuildAltarWindow));
         UICamera.Tap(Row("世界Boss").m_joinLiveNessButton.gameObject);
         RunUntil(() => ui.IsOpen(HKUIDefine.WindowType.WorldBossWindow));
-        Assert.False(ui.IsOpen(HKUIDefine.WindowType.JoinActiveRecommend));
+        Assert.False(window.gameObject.activeSelf);
         ui.CloseWindow(HKUIDefine.WindowType.WorldBossWindow);
-        Assert.True(ui.IsOpen(HKUIDefine.WindowType.JoinActiveRecommend));
+        Assert.True(window.gameObject.activeSelf);
     }
 }

@@ -3,7 +3,7 @@ using GameServer;
 using Xunit;
 
 /// <summary>
-/// Equipment against the server stand-in: the hero's details open the equipment window and the bag; a belt from the bag
+/// Equipment against the server stand-in: the hero's details open the equipment window (the hero's power) and the bag; a belt from the bag
 /// is put on from its tips, then taken off from its cell; the stored item moves with it.
 /// </summary>
 public class EquipTests : TestGame
@@ -12,6 +12,7 @@ public class EquipTests : TestGame
     public void ABeltIsPutOnAndTakenOff()
     {
         Role me = NewRole(occupation: 0);
+        HKSpriteManager.heroId = me.Id;
         HKItemDataManager.GetInstance().LoadAllItemData(null);
         JoinGame(me, () => HKRoleItemManager.GetInstance().getCountByItemModelId(10301) > 0);
         GameServer.Item belt;
@@ -25,6 +26,7 @@ public class EquipTests : TestGame
         HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
         HKEquipWindow equip = HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow);
         HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
+        Assert.Equal("800", equip.role_power.text);
         UICamera.Tap(bag.fangjuTab);
         HKItemViewL row = null;
         RunUntil(() => (row = bag.scrollContent.getItemList().Cast<HKItemViewL>().FirstOrDefault(v => v.data != null && v.data.itemModelId == 10301)) != null);

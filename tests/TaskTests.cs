@@ -93,7 +93,8 @@ public class TaskTests : TestGame
         HKSpriteManager.GetInstance().npcL = null;
     }
 
-    // The module held back below level 2 is locked at the start; the task's exp raises the level and the server opens it.
+    // The module held back below level 2 is locked at the start, the menu's other entries named; the task's exp raises
+    // the level and the server opens it.
     [Fact]
     public void AModuleLockedBelowItsLevelOpensWhenTheLevelRises()
     {
@@ -102,6 +103,9 @@ public class TaskTests : TestGame
         HKModuleOpenDataManager modules = HKModuleOpenDataManager.GetInstance();
         JoinGame(NewRole(), () => modules.lockModuleList.Count > 0 && State(1001) != null);
         Assert.False(modules.IsOpen(HKModuleDefine.moduleType.LiveNess));
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CityUI);
+        HKMenuWindow menu = HKUIManager.GetInstance().OpenWindow<HKMenuWindow>(HKUIDefine.WindowType.MenuWindow);
+        Assert.DoesNotContain(menu.GetComponentsInChildren<HKMenuButtonControl>(true), b => b.isOpen && b.nameLabel.text == "");
 
         HKRequestManager.getInstance().TaskAccept(1001);
         HKRequestManager.getInstance().TaskProgressSubmit(1001);
