@@ -308,7 +308,7 @@ public class CommonItemTipsWindow : HKItemTipWindow
             else
             {
                 string _msg = string.Format("{0}出售价格[77e8ef]{1}[-]{2},您确定要出售？", msg, itemdata.saleMoney, itemdata.itemModel.resource == 1 ? "荣誉" : "金币");
-                HKSingletonMonoBehaviour<HKDialogTools>.GetInstance().openCommonDialogWindow(saleItemBack, _msg, null);
+                HKSingletonMonoBehaviour<HKDialogTools>.GetInstance().openCommonDialogWindow(saleItemBack, _msg, null, "确   认", "取   消");
             }
         }
         else if (button == gemMakeBtn)

@@ -191,7 +191,7 @@ public class HKEquipItemTipsWindow : HKItemTipWindow, HKGuideCommpant
             // Items with resource 1 are priced in honor. All other items are priced in gold,
             // matching the icon chosen in ShowPrice.
             string msg = string.Format("{0}出售价格[77e8ef]{1}[-]{2},您确定要出售？", itemName, data.saleMoney, data.itemModel.resource == 1 ? "荣誉" : "金币");
-            HKSingletonMonoBehaviour<HKDialogTools>.GetInstance().openCommonDialogWindow(saleItemBack, msg);
+            HKSingletonMonoBehaviour<HKDialogTools>.GetInstance().openCommonDialogWindow(saleItemBack, msg, null, "确   认", "取   消");
         }
         else if (btn == closeBtn)
         {
@@ -1127,8 +1127,8 @@ public class HKEquipItemTipsWindow : HKItemTipWindow, HKGuideCommpant
     }
     private void saleItemBack(bool isSale, object obj)
     {
-        // The sale request is sent only when the callback flag is false. The dialog call does not
-        // show which choice sets that flag.
+        // The sale request is sent only when the callback flag is false: the dialog's cancel button,
+        // which the sale's dialog labels 确认.
         if (!isSale)
         {
             HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().reqSaleItem(this.data.postion, 1);

@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The bag against the server stand-in: the pushed items listed on the bag's other tab; part of a stack sold from its
-/// tips and the quantity window; a stack merged in the merge window; the stored items change with them.
+/// tips and the quantity window, the last one and a belt from their tips (another kept); a stack merged in the merge window; the stored items change with them.
 /// </summary>
 public class BagTests : TestGame
 {
@@ -29,16 +29,36 @@ public class BagTests : TestGame
         UICamera.Tap(bag.otherTab);
         Assert.Equal("[7eadb8]7[2fdcd6] / [-]100[-]", bag.soltLabel.text);
 
-        // Three of the five potions sold: tips, sell, the quantity window down to 3, confirm.
+        // Four of the five potions sold: tips, sell, the quantity window down to 4, confirm; the last from its tips at
+        // its price (确认).
         UICamera.Tap(Row(bag, 30001).gameObject);
         CommonItemTipsWindow tips = HKUIManager.GetInstance().GetWindow<CommonItemTipsWindow>(HKUIDefine.WindowType.CommonItemTipsWindow);
         UICamera.Tap(tips.saleBtn.gameObject);
         HKItemOperationConfirmWindow quantity = (HKItemOperationConfirmWindow)UnityEngine.Object.FindObjectOfType(typeof(HKItemOperationConfirmWindow));
         EngineLoop.RunFrame(0.02f);
         UICamera.Tap(quantity.subBtn.gameObject);
-        UICamera.Tap(quantity.subBtn.gameObject);
         UICamera.Tap(quantity.okBtn.gameObject);
-        RunUntil(() => Row(bag, 30001).num.text == "2");
+        RunUntil(() => Row(bag, 30001).data.num == 1);
+        HKCommonDialogWindow dialog = HKDialogTools.GetInstance().dialogWindow;
+        void Answer(string label) => UICamera.Tap(new[] { dialog.cancelBtn, dialog.confirmBtn }.Single(b => b.text == label).transform.parent.gameObject);
+        UICamera.Tap(Row(bag, 30001).gameObject);
+        UICamera.Tap(tips.saleBtn.gameObject);
+        Assert.Contains("出售价格[77e8ef]100[-]金币", dialog.txt.text);
+        Answer("确   认");
+        RunUntil(() => Row(bag, 30001) == null);
+
+        // Two belts from their tips at their price: 取消 keeps the first, 确认 sells the second.
+        UICamera.Tap(bag.fangjuTab);
+        foreach (var (belt, answer) in new[] { (11301, "取   消"), (12301, "确   认") })
+        {
+            UICamera.Tap(Row(bag, belt).gameObject);
+            UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).saleBtn.gameObject);
+            Assert.Contains("出售价格[77e8ef]80[-]金币", dialog.txt.text);
+            Answer(answer);
+        }
+        RunUntil(() => Row(bag, 12301) == null);
+        Assert.NotNull(Row(bag, 11301));
+        UICamera.Tap(bag.otherTab);
 
         // Ten of the twelve shards merged into two crystals.
         UICamera.Tap(Row(bag, 31001).gameObject);
@@ -51,8 +71,8 @@ public class BagTests : TestGame
         Assert.Equal("2", Row(bag, 31001).num.text);
         lock (server.World)
         {
-            Assert.Equal(new[] { (30001, 2), (31001, 2), (31002, 2) }, me.Bag.Where(i => i.Model == 30001 || i.Model == 31001 || i.Model == 31002).Select(i => (i.Model, i.Count)).OrderBy(i => i.Model));
-            Assert.Equal(server.World.Data.Gold + 300, me.Gold);
+            Assert.Equal(new[] { (31001, 2), (31002, 2) }, me.Bag.Where(i => i.Model == 30001 || i.Model == 31001 || i.Model == 31002).Select(i => (i.Model, i.Count)).OrderBy(i => i.Model));
+            Assert.Equal(server.World.Data.Gold + 500 + 80, me.Gold);
         }
     }
 

@@ -12,6 +12,7 @@ namespace GameServer
         {
             [30001] = (100, true, 0, 0), [31001] = (10, false, 31002, 5), [31002] = (60, false, 0, 0),
             [30101] = (0, true, 0, 0), [30102] = (0, true, 0, 0), [30201] = (0, true, 0, 0),
+            [10301] = (80, false, 0, 0), [11301] = (80, false, 0, 0), [12301] = (80, false, 0, 0),
         };
 
         // What a gift bag holds ({model, count}), and the experience an item gives (as item_model's num for kind 3).
