@@ -146,6 +146,7 @@ public class HKHeroInfoWindow:HKUIWindowBase, HKGuideCommpant {
         click_mask.SetActive(false);
         UIEventListener.Get(m_playerIconButton).onClick += ClickPlayerIcon;
         UIEventListener.Get(pauseIcoBtn.gameObject).onClick += OnSceneNameClick;
+        UIEventListener.Get(VipLv.gameObject).onClick += go => HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.VipRechargeWindow);
         headRoundPar.gameObject.SetActive(false);
         HKSingletonMonoBehaviour<HKCityMainManager>.GetInstance().AddCityMainPar(vipPar);
         HeroBuffUpDate(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.spriteServerBackBuff.buffList);

@@ -88,6 +88,45 @@ public class ShopTests : TestGame
         Assert.Equal(diamonds + 60, hero.GetAllDiamond());
     }
 
+    // A paid recharge raises the VIP level; the header's VIP opens the VIP window on VIP 1's page, whose pack is bought
+    // for diamonds and whose gift is taken; VIP 2's pack is refused.
+    [Fact]
+    public void TheVipWindowFromTheHeaderBuysAPackTakesItsGiftAndRefusesAHigherPack()
+    {
+        Role me = EnterGame();
+        HKSpriteData hero = HKSpriteManager.GetInstance().Hero.Data;
+        ShopHandlers.Paid = true;
+        try
+        {
+            HKRechargeManager.GetInstance().OnBuy("1");
+            RunUntil(() => hero.VipLevel == 1);
+        }
+        finally
+        {
+            ShopHandlers.Paid = false;
+        }
+        HKHeroInfoWindow info = HKUIManager.GetInstance().OpenWindow<HKHeroInfoWindow>(HKUIDefine.WindowType.MainHeroInfo);
+        UICamera.Tap(info.VipLv.gameObject);
+        HKUIBuyVipWindow vip = HKUIManager.GetInstance().GetWindow<HKUIBuyVipWindow>(HKUIDefine.WindowType.VipRechargeWindow);
+        Assert.True(vip.IsOpen);
+        Assert.Equal("1", vip.CenterInfos.text);
+        UICamera.Tap(vip.YhlbCards[0].buttonIcon.gameObject);
+        RunUntil(() => vip.YhlbCards[0].infos[1].text == "已购买");
+        UICamera.Tap(vip.YhlbCards[1].buttonIcon.gameObject);
+        RunUntil(() => vip.YhlbCards[1].infos[1].text == "已领取");
+        Assert.Equal(110 - 60, hero.GetAllDiamond());
+
+        UICamera.Tap(vip.Buttons[1].gameObject);
+        Assert.Equal("2", vip.CenterInfos.text);
+        UICamera.Tap(vip.YhlbCards[0].buttonIcon.gameObject);
+        Assert.Equal("购买", vip.YhlbCards[0].infos[1].text);
+        lock (server.World)
+        {
+            Assert.Equal((1, 1, 50), (me.VipBought.Single(), me.VipGifts.Single(), me.Diamond));
+            Assert.Equal(new[] { (30001, 10), (30002, 3), (31002, 2) }, me.Bag.Where(i => i.Model == 30001 || i.Model == 30002 || i.Model == 31002).Select(i => (i.Model, i.Count)).OrderBy(i => i.Model));
+        }
+    }
+
     [Fact]
     public void TheLimitedTimeShopSellsAtItsDiscountAndRefusesPastTheDiamonds()
     {

@@ -204,6 +204,7 @@ namespace GameServer
             }
             s.Role.Diamond += (int)offer[2];
             s.Send(Money(s.Role));
+            VipHandlers.Recharged(s, (int)offer[2]);
         }
 
         // -103203: b state (0 to pay, 1 paid and to take, 2 taken: nothing more), b 0, str offer id, f price, str name,

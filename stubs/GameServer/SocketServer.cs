@@ -50,6 +50,7 @@ namespace GameServer
             LeiTaiHandlers.Register(Handlers);
             RiftHandlers.Register(Handlers);
             DungeonHandlers.Register(Handlers);
+            VipHandlers.Register(Handlers);
         }
 
         public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;

@@ -154,6 +154,9 @@ namespace GameServer
         public bool FundBought;
         // Whether it took the rebate pack (特惠礼包).
         public bool YhlbTaken;
+        // The diamonds it has recharged (its VIP level), the VIP levels whose gift it took and whose pack it bought.
+        public int Recharged;
+        public List<int> VipGifts = new List<int>(), VipBought = new List<int>();
         // Its liveness points and the liveness boxes it has taken.
         public int Liveness;
         public List<int> LivenessBoxes = new List<int>();
