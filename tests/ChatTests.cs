@@ -29,7 +29,7 @@ public class ChatTests : TestGame
         return HKUIManager.GetInstance().OpenWindow<HKChatWindow>(HKUIDefine.WindowType.ChatWindow);
     }
 
-    private static void Send(NetworkStream stream, Out message)
+    internal static void Send(NetworkStream stream, Out message)
     {
         byte[] body = message.ToArray();
         stream.Write(new byte[] { (byte)(body.Length >> 24), (byte)(body.Length >> 16), (byte)(body.Length >> 8), (byte)body.Length, 0 });

@@ -1,8 +1,12 @@
+using System.Net.Sockets;
+using GameServer;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The login against the server stand-in (stubs/GameServer), started here on a free port: the client's requests go out
-/// through HKRequestManager and HKNetManager, and its handlers read the replies.
+/// through HKRequestManager and HKNetManager, and its handlers read the replies. In the city, another role's client
+/// (a socket here) is seen coming, moving and leaving.
 /// </summary>
 public class ServerTests : TestGame
 {
@@ -36,5 +40,30 @@ public class ServerTests : TestGame
         Assert.Equal((int)created.level, (int)role.level);
         Assert.Equal((int)created.hp_max, (int)role.hp_max);
         Assert.True((int)role.hp_max > 0);
+    }
+
+    /// <summary>Another role entering the city comes into view where it stands, walks to where it moved and goes when it leaves.</summary>
+    [Fact]
+    public void AnotherRoleInTheCityIsSeenToComeMoveAndLeave()
+    {
+        Role me = NewRole(), other = NewRole("b", "乙", 0);
+        JoinCity(me);
+        var players = HKSpriteManager.GetInstance().otherPlayers;
+        using (var client = new TcpClient("127.0.0.1", server.Port))
+        {
+            NetworkStream stream = client.GetStream();
+            ChatTests.Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+            ChatTests.Send(stream, new Out(100004).Int(other.Id));
+            ChatTests.Send(stream, new Out(100010).Byte(2));
+            RunUntil(() => players.ContainsKey(other.Id + ""));
+            Transform seen = players[other.Id + ""].transform;
+            Assert.Equal(198.9f, seen.position.z, 1);
+            ChatTests.Send(stream, new Out(100202).Float(283.5f).Float(103.1218f).Float(204.9f));
+            // It walks there and stops within its arrival distance (half a unit).
+            RunUntil(() => seen.position.z >= 204.3f);
+            Assert.InRange(seen.position.z, 204.3f, 204.9f);
+        }
+        RunUntil(() => !players.ContainsKey(other.Id + ""));
+        Assert.False(players.ContainsKey(other.Id + ""));
     }
 }
