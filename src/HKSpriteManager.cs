@@ -116,6 +116,8 @@ public class HKSpriteManager : HKSingletonMonoBehaviour<HKSpriteManager>
         GameObject _go = LoadPlayerModel(_occ);
         _hero = BindPlayer<HKHeroL, HKHeroAR>(_go, _data, heroId + string.Empty, _occ);
         _hero.power = HKSpriteDefine.HKSpritePower.Friendly;
+        // 相机跟随点(变身形态在 HKHeroTurnedL.Init 里同样取模型的 CameraAnchor)
+        _hero.cameraAnchor = HKFindTools.GetControlInChildren(_hero.HKTransform, "CameraAnchor");
         DontDestroyOnLoad(_go);
         heroStates[_occ] = _hero;
         return _hero;
@@ -140,6 +142,12 @@ public class HKSpriteManager : HKSingletonMonoBehaviour<HKSpriteManager>
         Hero.ShowOrHideByMeshRender(true);
         Hero.ui = HKSpriteUI.AddSpriteUI(Hero);
         Hero.HKTransform.position = _pos;
+        // 本场景的主相机跟随主角
+        HKSmoothFollow _smoothFollow = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetSmoothFollow();
+        if (_smoothFollow != null && Hero.cameraAnchor != null)
+        {
+            _smoothFollow.target = Hero.cameraAnchor;
+        }
     }
 
     #endregion

@@ -6,9 +6,9 @@ using Xunit;
 /// <summary>
 /// The mercenary dungeon against the server stand-in: opened from the menu at the dungeon level the login brings, a
 /// mercenary placed in the first room (101237), the dungeon upgraded for 300 gold (101222), and the gold it earned
-/// gathered (101241); and another role's dungeon attacked (101225): its level (GuanQiaConfig_10000) brings each room's
-/// mercenaries in turn, the turned hero kills them (101227), the gold boxes are looted and the result paid (101226), the
-/// label left on the defender's report (101242) after an empty choice is refused.
+/// gathered (101241); and another role's dungeon attacked (101225) from the own one: its level (GuanQiaConfig_10000) brings
+/// each room's mercenaries in turn (a room with none falls at once), the turned hero kills them (101227), the gold boxes are
+/// looted and the result paid (101226), the label left on the defender's report (101242) after an empty choice is refused.
 /// </summary>
 public class DungeonTests : TestGame
 {
@@ -79,31 +79,11 @@ public class DungeonTests : TestGame
             // The labels' table, which the game's start loads with the others (HKGameDataInit's list with arguments).
             HKDungeonLabelDataManager.GetInstance().LoadAllData();
             long gold = me.Gold;
-            // The behaviour the experience level's guide gives a new role's hero (HKGuideExperienceHelper.GuideExperience).
-            HKSpriteManager.GetInstance().Hero.Behavior = new HKAi_Behavior(HKSpriteManager.GetInstance().Hero);
-            HKDungeonNetData.GetInstance().DungeonAttack(other.Id, 0);
-            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.BianShenControlWindow), 20000, true);
-            var turn = HKUIManager.GetInstance().GetWindow<HKUIBianShenControlWindow>(HKUIDefine.WindowType.BianShenControlWindow);
-            PumpUntil(() =>
-            {
-                UICamera.Tap(turn.SelectElmentWindow.transform.Find("Fire").gameObject);
-                return HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.FightButton);
-            }, 10000, true);
-            var buttons = HKUIManager.GetInstance().GetWindow<HKUISkillControlWindow>(HKUIDefine.WindowType.FightButton);
-            int frame = 0;
-            PumpUntil(() =>
-            {
-                var mercen = HKSpriteManager.GetInstance().OthermerMercenLs.Values.FirstOrDefault(m => m.Data.hp > 0);
-                if (frame++ % 50 == 0 && mercen != null)
-                {
-                    HKSpriteManager.GetInstance().Hero.HKTransform.LookAt(mercen.HKTransform);
-                    UICamera.Tap(buttons.skillsObject.First(b => b.getSkillGroup() == HKSpellDefine.SpellShortKey.NormalAttack).gameObject);
-                }
-                return HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow);
-            }, 90000, true);
+            AttackFromOwnDungeon(other, () =>
+                // Room 1's mercenary once: the own dungeon's trap that its level load destroys brings none (the attack's does).
+                Assert.Single(Object.FindObjectsOfType<HKMercenL>()));
             // Each room's mercenary (the 1000 gold it earned at most) then its gold box (a tenth of the defender's gold) looted: 2190 in all,
             // paid with the result (101226), which both roles keep.
-            Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow));
             PumpUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == gold + 2190, 5000, true);
             Assert.Equal(gold + 2190, me.Gold);
             Assert.Equal(810, other.Gold);
@@ -136,5 +116,69 @@ public class DungeonTests : TestGame
             Resources.UnloadUnusedAssets();
             HKSpritePropertyDefine.PropertyType.Clear();
         }
+    }
+
+    [Fact]
+    public void AnEmptyRoomFallsAtOnceAndTheAttackGoesOnToTheNextRoom()
+    {
+        Role me = NewRole(occupation: 0);
+        me.Forms[1][0] = 1;
+        Role other = NewRole("b", "乙", 0);
+        other.Mercens.Add(new[] { 2, 1002, 0, 1, 0, 0, 1, 0, 0, 0 });
+        other.DungeonModels.Add(new long[] { 0, 2, 2, 4, 4, 0 });
+        try
+        {
+            JoinCity(me);
+            // Room 1 holds only its gold box: it falls as the hero enters, the camera shows the box, and room 2 comes.
+            AttackFromOwnDungeon(other, () => { });
+            Assert.Equal("2/2", HKUIManager.GetInstance().GetWindow<HKDungeonAttackProgressWindow>(HKUIDefine.WindowType.DungeonAttackProgressWindow).m_attackProgress.text);
+            Assert.Equal(new[] { 1, me.Id, 1 }, other.DungeonReports.Single()[1..4]);
+        }
+        finally
+        {
+            HKDungeonNetData.GetInstance().ClearData();
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    // The attack as the dungeon window starts it: the own dungeon opened from the menu, the other role attacked (101225), the
+    // check once the first mercenary is in, the fire form chosen, then the normal attack at a live mercenary now and then
+    // until the grade opens.
+    private static void AttackFromOwnDungeon(Role other, System.Action firstMercen)
+    {
+        GameObject ui = GameObject.Find("HKUI Root(2D)");
+        ui.layer = LayerMask.NameToLayer("UI");
+        ui.AddComponent<Camera>();
+        ui.AddComponent<HKCamera>();
+        HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.Dungeon);
+        // Until the own dungeon has put the hero aside (0.6 s after its level).
+        PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.DungeonWindow)
+            && HKSpriteManager.GetInstance().Hero.HKTransform.position == new Vector3(113f, -13f, 103f), 20000, true);
+        // The behaviour the experience level's guide gives a new role's hero (HKGuideExperienceHelper.GuideExperience).
+        HKSpriteManager.GetInstance().Hero.Behavior = new HKAi_Behavior(HKSpriteManager.GetInstance().Hero);
+        HKDungeonNetData.GetInstance().DungeonAttack(other.Id, 0);
+        PumpUntil(() => HKSpriteManager.GetInstance().OthermerMercenLs.Count > 0 && HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.BianShenControlWindow), 20000, true);
+        firstMercen();
+        var turn = HKUIManager.GetInstance().GetWindow<HKUIBianShenControlWindow>(HKUIDefine.WindowType.BianShenControlWindow);
+        PumpUntil(() =>
+        {
+            UICamera.Tap(turn.SelectElmentWindow.transform.Find("Fire").gameObject);
+            return HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.FightButton);
+        }, 10000, true);
+        var buttons = HKUIManager.GetInstance().GetWindow<HKUISkillControlWindow>(HKUIDefine.WindowType.FightButton);
+        int frame = 0;
+        PumpUntil(() =>
+        {
+            var mercen = HKSpriteManager.GetInstance().OthermerMercenLs.Values.FirstOrDefault(m => m.Data.hp > 0);
+            if (frame++ % 50 == 0 && mercen != null)
+            {
+                HKSpriteManager.GetInstance().Hero.HKTransform.LookAt(mercen.HKTransform);
+                UICamera.Tap(buttons.skillsObject.First(b => b.getSkillGroup() == HKSpellDefine.SpellShortKey.NormalAttack).gameObject);
+            }
+            return HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow);
+        }, 90000, true);
+        Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow));
     }
 }

@@ -210,6 +210,16 @@ namespace UnityEngine
             s_doomed.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
         }
 
+        // Whether the object or a parent is destroyed at this frame's end (Unity's next physics step comes after it).
+        internal static bool Doomed(GameObject g)
+        {
+            for (Transform t = g.transform; t != null; t = t.parent)
+            {
+                if (s_doomed.Exists(d => d.Value <= Time.time && ReferenceEquals(d.Key, t.gameObject))) return true;
+            }
+            return false;
+        }
+
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
             if (routine == null) return null;

@@ -1,6 +1,7 @@
 // Stand-in for Unity's engine: the physics step's contact messages. Once a frame, colliders whose world boxes overlap, one
 // of them with a Rigidbody (its own or a parent's) or a CharacterController, send OnTriggerEnter/Stay/Exit(Collider) when
-// either is a trigger, else OnCollisionEnter/Exit(Collision), to the scripts on both objects.
+// either is a trigger, else OnCollisionEnter/Exit(Collision), to the scripts on both objects; an object destroyed in the
+// frame takes no part (in Unity its destroy comes before the next step).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,7 +13,7 @@ namespace UnityEngine
         internal static void Step()
         {
             Collider.s_all.RemoveAll(c => c == null);
-            var live = Collider.s_all.FindAll(c => c.enabled && c.gameObject.activeInHierarchy);
+            var live = Collider.s_all.FindAll(c => c.enabled && c.gameObject.activeInHierarchy && !EngineLoop.Doomed(c.gameObject));
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < live.Count; i++)
             {
