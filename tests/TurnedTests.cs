@@ -4,17 +4,19 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Turning in instance 4001 with the fire form in a column: the hero walks onto the level's rage jade (Trap_Com_HPGPAdd),
-/// its soul fills and the control window reaches Max; its button opens the element choice, the fire element turns the
-/// hero into the form, whose normal attack (the form's skill, pushed with the form) hurts a wolf.
+/// Turning in instance 4001 with the fire and thunder forms in the columns: the hero walks onto the level's rage jade
+/// (Trap_Com_HPGPAdd), its soul fills and the control window reaches Max; its button opens the element choice, the thunder
+/// element turns the hero into the form, whose normal attack (the form's skill, its row of the skill table pushed with the
+/// form) hurts a wolf.
 /// </summary>
 public class TurnedTests : TestGame
 {
     [Fact]
-    public void TheRageJadeFillsTheSoulAndTheFireFormFights()
+    public void TheRageJadeFillsTheSoulAndTheThunderFormFights()
     {
         Role me = NewRole(occupation: 0);
         me.Forms[1][0] = 1;
+        me.Forms[2][0] = 2;
         try
         {
             JoinCity(me);
@@ -32,10 +34,10 @@ public class TurnedTests : TestGame
             PumpUntil(() => { UICamera.Tap(win.bianShengButton); return win.SelectElmentWindow.activeSelf; }, 3000, true);
             Assert.Equal(100f, (float)hero.Data.currentSoul);
 
-            UICamera.Tap(win.SelectElmentWindow.transform.Find("Fire").gameObject);
+            UICamera.Tap(win.SelectElmentWindow.transform.Find("Thunder").gameObject);
             PumpUntil(() => HKSpriteManager.GetInstance().Hero is HKHeroTurnedL, 3000, true);
             var form = (HKHeroTurnedL)HKSpriteManager.GetInstance().Hero;
-            Assert.Equal(HKSpriteDefine.HKPlayerState.Fire, form.playerState);
+            Assert.Equal(HKSpriteDefine.HKPlayerState.Thunder, form.playerState);
             Assert.True(win.IsTurned);
 
             var wolves = HKSpriteManager.GetInstance().monsters.Values.ToList();

@@ -1,7 +1,9 @@
 // Stand-in for the game server's soul form (灵魂双生, 变身) handlers: the forms at login, choosing a form for a column, its upgrade, an open form's skills.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
@@ -10,8 +12,13 @@ namespace GameServer
         // Columns open to a form, and the exp one upgrade adds (a level row takes 100, the last row is level 3).
         private const int Columns = 2, ExpPerTry = 50, ExpPerLevel = 100, TopLevel = 3;
 
-        // The skills of a form (skill.json rows of its occupation_id), on the normal attack's key once it has a column.
-        private static readonly Dictionary<int, int> FormSkills = new Dictionary<int, int> { [1] = 1100 };
+        // The client's skill table (skill.json, copied beside the program): a form's skills are the rows of its occupation_id,
+        // each on its skill_key, once the form has a column.
+        private static readonly List<Row> Skill = JsonSerializer.Deserialize<Rows>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "skill.json")),
+            new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = true, PropertyNamingPolicy = JsonNamingPolicy.SnakeCaseLower }).Datas;
+
+        public class Rows { public List<Row> Datas; }
+        public class Row { public int Id, OccupationId, SkillKey; }
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -44,9 +51,12 @@ namespace GameServer
         // -100301 b n x {s id, b level, b key}: an open form's skills join the hero's.
         private static void Skills(Session s, int form)
         {
-            if (FormSkills.TryGetValue(form, out int skill))
+            List<Row> rows = Skill.Where(x => x.OccupationId == form).ToList();
+            if (rows.Count > 0)
             {
-                s.Send(new Out(-100301).Byte(1).Short(skill).Byte(1).Byte(1));
+                var o = new Out(-100301).Byte(rows.Count);
+                rows.ForEach(x => o.Short(x.Id).Byte(1).Byte(x.SkillKey));
+                s.Send(o);
             }
         }
 
