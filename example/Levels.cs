@@ -26,7 +26,8 @@ public static class Levels
         },
         // The loading level's camera follows too: a scene's exit (the ladder's) sets its damping back while it is up.
         ["HKScene_Loading"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), ("HKLoading", "Untagged", new[] { typeof(HKLoading) }) },
-        ["HKScene_Login"] = new[] { MainCamera, SceneEvent, ("Login_Scene", "Untagged", Type.EmptyTypes), ("Login_FX", "Untagged", Type.EmptyTypes) },
+        // The login level holds the sprites' ui list, under which the hero made there (a role chosen) gets its ui.
+        ["HKScene_Login"] = new[] { MainCamera, SceneEvent, ("Login_Scene", "Untagged", Type.EmptyTypes), ("Login_FX", "Untagged", Type.EmptyTypes), ("SpriteUIList", "Untagged", Type.EmptyTypes) },
         ["HKScene_Experience"] = new[] { MainCamera, SceneEvent },
         ["HKScene_MainCity"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("FX_Evn_Shenguang", "Untagged", new[] { typeof(ParticleSystem) }) },
         ["HKInstance_C1S1"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Reflection;
 using Xunit;
 
 /// <summary>
@@ -36,5 +38,20 @@ public class ServerTests : TestGame
         Assert.Equal((int)created.level, (int)role.level);
         Assert.Equal((int)created.hp_max, (int)role.hp_max);
         Assert.True((int)role.hp_max > 0);
+
+        // The role chosen in the login level as the select-role window does, with an element chosen before: the hero made
+        // there has its ui when the starting state (-100604) gives it the element, and reads on past it.
+        lock (server.World)
+        {
+            server.World.Roles.First(r => r.Id == created.id).Element = 3;
+        }
+        typeof(Levels).GetMethod("Fill", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "HKScene_Login" });
+        HKSpriteManager.heroId = created.id;
+        HKSpriteManager.selectedHeroOcc = (HKSpriteDefine.HKPlayerState)role.occupation;
+        HKApplicationDefine.HasEnteredMainCity = false;
+        HKRequestManager.getInstance().reqJoinGame(created.id);
+        PumpUntil(() => HKApplicationDefine.HasEnteredMainCity);
+        Assert.NotNull(HKSpriteManager.GetInstance().Hero.ui);
+        Assert.Equal(3, (int)HKSpriteManager.GetInstance().Hero.Data.m_element);
     }
 }
