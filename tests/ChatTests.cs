@@ -76,6 +76,7 @@ public class ChatTests : TestGame
         }
         // The item table the data loading reads at the start: the taken attachments are shown as its items.
         HKItemDataManager.GetInstance().LoadAllItemData(null);
+        HKSpriteManager.heroId = me.Id;
         HKChatWindow window = EnterAndOpenChat(me);
         HKContactItem mailChannel = window.GetComponentsInChildren<HKContactItem>().First(i => i.data.channel == HKSocialDefine.ChatChannel.SysEmail);
         UICamera.Tap(mailChannel.gameObject);
@@ -84,6 +85,7 @@ public class ChatTests : TestGame
         Assert.Equal(2, mails.Length);
 
         HKMailVo first = mails[0].voData, second = mails[1].voData;
+        int potions = HKRoleItemManager.GetInstance().getCountByItemModelId(30001);
         UICamera.Tap(mails[0].m_getRewardCol.gameObject);
         RunUntil(() => first.isGetReward);
         // A taken mail goes to the end of the list.
@@ -96,6 +98,9 @@ public class ChatTests : TestGame
         RunUntil(() => HKChatDataManager.GetInstance().mailData.MailList.Count == 0);
 
         Assert.Empty(area.GetComponentsInChildren<HKSingleEmailItem>());
+        // The client's bag and gold hold the attachments at once, as after a purchase.
+        Assert.Equal(potions + 2, HKRoleItemManager.GetInstance().getCountByItemModelId(30001));
+        Assert.Equal(server.World.Data.Gold + 1500, (int)HKSpriteManager.GetInstance().Hero.Data.gold);
         lock (server.World)
         {
             Assert.Empty(me.Mail);

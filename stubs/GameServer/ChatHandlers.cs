@@ -77,13 +77,14 @@ namespace GameServer
             s.Role.Mail.Where(m => !m.Read).ToList().ForEach(m => Take(s, m));
         }
 
-        // The attachments go to the role: its gold, diamonds and bag.
+        // The attachments go to the role: its gold, diamonds and bag, the client told as after a purchase.
         private static void Take(Session s, Mail mail)
         {
             mail.Read = true;
             s.Role.Gold += mail.Gold;
             s.Role.Diamond += mail.Diamond;
-            Array.ForEach(mail.Items, i => s.World.AddToBag(s.Role, i[0], i[1]));
+            Array.ForEach(mail.Items, i => BagHandlers.Give(s, i[0], i[1]));
+            s.Send(ShopHandlers.Money(s.Role));
             s.Send(new Out(-100702).Int(mail.Id));
         }
 
