@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// 聊天数据: 私聊联系人(按玩家ID), 队伍聊天, 邮件, 组队与公会邀请, 最近发言
+/// 聊天数据: 私聊联系人(按玩家ID), 世界聊天, 队伍聊天, 邮件, 组队与公会邀请, 最近发言
 /// </summary>
 public class HKChatDataManager : HKSingletonMonoBehaviour<HKChatDataManager>
 {
     public Dictionary<int, HKContactsData> privateChatData = new Dictionary<int, HKContactsData>();
+    public HKContactsData worldChatData = new HKContactsData(HKSocialDefine.ChatChannel.WorldChat);
     public HKContactsData teamChatData = new HKContactsData(HKSocialDefine.ChatChannel.TeamChat);
     public HKContactsData mailData = new HKContactsData(HKSocialDefine.ChatChannel.SysEmail);
     public HKContactsData teamInviteData = new HKContactsData(HKSocialDefine.ChatChannel.TeamInvite);
@@ -70,7 +71,11 @@ public class HKChatDataManager : HKSingletonMonoBehaviour<HKChatDataManager>
         {
             return true;
         }
-        if (chat.channel == HKSocialDefine.ChatChannel.TeamChat)
+        if (chat.channel == HKSocialDefine.ChatChannel.WorldChat)
+        {
+            worldChatData.ChatList.Add(chat);
+        }
+        else if (chat.channel == HKSocialDefine.ChatChannel.TeamChat)
         {
             teamChatData.ChatList.Add(chat);
         }
@@ -135,6 +140,7 @@ public class HKChatDataManager : HKSingletonMonoBehaviour<HKChatDataManager>
     public void ClearData()
     {
         privateChatData.Clear();
+        worldChatData.ChatList.Clear();
         teamChatData.ChatList.Clear();
         mailData.MailList.Clear();
         mailData.mailIdList.Clear();

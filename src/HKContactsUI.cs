@@ -176,18 +176,20 @@ public class HKContactsUI : MonoBehaviour
 
     private bool IsManagerData(HKSocialDefine.ChatChannel _channel)
     {
-        return _channel == HKSocialDefine.ChatChannel.TeamChat || _channel == HKSocialDefine.ChatChannel.SysEmail
+        return _channel == HKSocialDefine.ChatChannel.WorldChat || _channel == HKSocialDefine.ChatChannel.TeamChat || _channel == HKSocialDefine.ChatChannel.SysEmail
             || _channel == HKSocialDefine.ChatChannel.TeamInvite || _channel == HKSocialDefine.ChatChannel.GuildInvite;
     }
 
     /// <summary>
-    /// 频道的消息记录：队伍、邮件与邀请用聊天数据管理器中的，其他频道记录在列表中
+    /// 频道的消息记录：世界、队伍、邮件与邀请用聊天数据管理器中的，其他频道记录在列表中
     /// </summary>
     private HKContactsData GetChannelData(HKSocialDefine.ChatChannel _channel)
     {
         HKChatDataManager manager = HKSingletonMonoBehaviour<HKChatDataManager>.GetInstance();
         switch (_channel)
         {
+            case HKSocialDefine.ChatChannel.WorldChat:
+                return manager.worldChatData;
             case HKSocialDefine.ChatChannel.TeamChat:
                 return manager.teamChatData;
             case HKSocialDefine.ChatChannel.SysEmail:

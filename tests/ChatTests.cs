@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// Chat and mail against the server stand-in, in the chat window: a world message goes out and comes back with another
-/// client's; the mail channel's attachments are taken, one and then all, and the read mail cleared.
+/// client's, and below its level shows the tip; the mail channel's attachments are taken, one and then all, and the read
+/// mail cleared.
 /// </summary>
 public class ChatTests : TestGame
 {
@@ -64,6 +65,13 @@ public class ChatTests : TestGame
         Assert.Contains("大家好", area.cacheItemList[0].contentLabel.text);
         Assert.Contains("乙", area.cacheItemList[1].playerNameLabel.text);
         Assert.Contains("你好", area.cacheItemList[1].contentLabel.text);
+
+        // Below the level the world channel asks, the message isn't sent and the channel shows the system tip.
+        HKSpriteManager.GetInstance().Hero.Data.level = HKGameParam.world_chat_level_limit - 1;
+        area.msgInput.value = "大家好";
+        UICamera.Tap(area.sendBtn.gameObject);
+        Assert.Equal(3, area.cacheItemList.Count);
+        Assert.Contains("等级不足10级", area.cacheItemList[2].msgLabel.text);
     }
 
     [Fact]
