@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The settings window against the server stand-in: the music and quality chosen on the system page are kept in
-/// PlayerPrefs and checked again when the window opens anew; a gift code typed there brings its potions into the bag
-/// and the answer shows as a tip.
+/// The settings window against the server stand-in, opening on its system page: the music and quality chosen there are
+/// kept in PlayerPrefs and checked again when the window opens anew; a gift code typed there brings its potions into the
+/// bag and the answer shows as a tip.
 /// </summary>
 public class SettingsTests : TestGame
 {
@@ -43,8 +43,10 @@ public class SettingsTests : TestGame
 
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
         var window = HKUIManager.GetInstance().OpenWindow<HKUIGameSetting_Main>(HKUIDefine.WindowType.GameSettingWindow);
-        UICamera.Tap(window.transform.Find("Menu/System").gameObject);
+        // It opens on its first page, the system settings.
         var system = (HKUIGameSetting_SystemWindow)window.Windows[0];
+        RunUntil(() => system.gameObject.activeSelf);
+        Assert.True(window.transform.Find("Menu/System").GetComponent<UIToggle>().value);
         Assert.True(system.BGMToggles[2].value);
         UICamera.Tap(system.BGMToggles[1].gameObject);
         UICamera.Tap(system.EffectToggles[1].gameObject);

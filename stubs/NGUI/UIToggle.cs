@@ -8,6 +8,8 @@ public class UIToggle : MonoBehaviour
     public static UIToggle current;
 
     public int group;
+    // Saved checked in its view: checked at its start, its onChange run, as NGUI does.
+    public bool startsActive;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     bool mValue;
 
@@ -46,6 +48,14 @@ public class UIToggle : MonoBehaviour
     protected virtual void OnDisable()
     {
         active.Remove(this);
+    }
+
+    protected virtual void Start()
+    {
+        if (startsActive)
+        {
+            value = true;
+        }
     }
 
     // A click checks it; only a toggle outside a group unchecks itself.
