@@ -4,8 +4,8 @@ using Xunit;
 
 /// <summary>
 /// The rift: its window lists the server's rifts, a rift's details open from its row, and attacking one that nobody
-/// defends is refused. Attacking one whose defender is away: the rift's scene with its crystals, the win that makes the
-/// role its defender, and the defenders' profit in the scene.
+/// defends is refused. Attacking one whose defender is away (the window opened by the menu's walk to NPC 27): the rift's
+/// scene with its crystals, the win that makes the role its defender, and the defenders' profit in the scene.
 /// Hunt-kill against the server stand-in: the window brings the vigor, a match takes it and fills the rooms with
 /// robots (the role in room A), room A's guard falling ranks the role first; a second match is refused for want of vigor.
 /// </summary>
@@ -78,8 +78,14 @@ public class RiftTests : TestGame
         try
         {
             JoinCity(me);
-            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
-            HKUIRiftWindow window = HKUIManager.GetInstance().OpenWindow<HKUIRiftWindow>(HKUIDefine.WindowType.RiftWindow);
+            // The menu's rift entry walks the hero to NPC 27, whose arrival opens the window and leaves the NPC's
+            // dialogue bound, unopened.
+            HKEventSystem.getInstance().OnMenuBtnClick((int)HKModuleDefine.moduleType.Rift);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.RiftWindow), 20000, true);
+            HKUIRiftWindow window = HKUIManager.GetInstance().GetWindow<HKUIRiftWindow>(HKUIDefine.WindowType.RiftWindow);
+            HKNpcDialogueWindow dialogue = HKUIManager.GetInstance().GetWindow<HKNpcDialogueWindow>(HKUIDefine.WindowType.NpcDialogueWindow);
+            Assert.Equal(HKApplicationDefine.OpenRiftWinForNPCId, dialogue.currNpc.Data.id);
+            Assert.False(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.NpcDialogueWindow));
             Transform table = window.riftlistWin.table.transform;
             RunUntil(() => table.childCount == 2);
             UICamera.Tap(table.Find("0").gameObject);
