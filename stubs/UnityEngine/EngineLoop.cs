@@ -90,11 +90,15 @@ namespace UnityEngine
         // Clears the scene and every timer: a fresh start.
         public static void Reset()
         {
-            foreach (Transform t in s_roots.ToArray())
+            // Until none is left: an object made while others go (a singleton asked for by an OnDestroy) goes too.
+            while (s_roots.Count > 0)
             {
-                t.m_gameObject.DestroyNow();
+                foreach (Transform t in s_roots.ToArray())
+                {
+                    t.m_gameObject.DestroyNow();
+                }
+                s_roots.RemoveAll(t => t.m_gameObject.m_destroyed);
             }
-            s_roots.Clear();
             s_behaviours.Clear();
             s_coroutines.Clear();
             s_invokes.Clear();
