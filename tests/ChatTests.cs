@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// Chat and mail against the server stand-in, in the chat window: a world message goes out and comes back with another
-/// client's; the mail channel's attachments are taken, one and then all, and the read mail cleared.
+/// client's, and below its level shows the tip; the mail channel's attachments are taken, one and then all, and the read
+/// mail cleared.
 /// </summary>
 public class ChatTests : TestGame
 {
@@ -64,6 +65,13 @@ public class ChatTests : TestGame
         Assert.Contains("大家好", area.cacheItemList[0].contentLabel.text);
         Assert.Contains("乙", area.cacheItemList[1].playerNameLabel.text);
         Assert.Contains("你好", area.cacheItemList[1].contentLabel.text);
+
+        // Below the level the world channel asks, the message isn't sent and the channel shows the system tip.
+        HKSpriteManager.GetInstance().Hero.Data.level = HKGameParam.world_chat_level_limit - 1;
+        area.msgInput.value = "大家好";
+        UICamera.Tap(area.sendBtn.gameObject);
+        Assert.Equal(3, area.cacheItemList.Count);
+        Assert.Contains("等级不足10级", area.cacheItemList[2].msgLabel.text);
     }
 
     [Fact]
@@ -76,6 +84,7 @@ public class ChatTests : TestGame
         }
         // The item table the data loading reads at the start: the taken attachments are shown as its items.
         HKItemDataManager.GetInstance().LoadAllItemData(null);
+        HKSpriteManager.heroId = me.Id;
         HKChatWindow window = EnterAndOpenChat(me);
         HKContactItem mailChannel = window.GetComponentsInChildren<HKContactItem>().First(i => i.data.channel == HKSocialDefine.ChatChannel.SysEmail);
         UICamera.Tap(mailChannel.gameObject);
@@ -84,6 +93,7 @@ public class ChatTests : TestGame
         Assert.Equal(2, mails.Length);
 
         HKMailVo first = mails[0].voData, second = mails[1].voData;
+        int potions = HKRoleItemManager.GetInstance().getCountByItemModelId(30001);
         UICamera.Tap(mails[0].m_getRewardCol.gameObject);
         RunUntil(() => first.isGetReward);
         // A taken mail goes to the end of the list.
@@ -96,6 +106,9 @@ public class ChatTests : TestGame
         RunUntil(() => HKChatDataManager.GetInstance().mailData.MailList.Count == 0);
 
         Assert.Empty(area.GetComponentsInChildren<HKSingleEmailItem>());
+        // The client's bag and gold hold the attachments at once, as after a purchase.
+        Assert.Equal(potions + 2, HKRoleItemManager.GetInstance().getCountByItemModelId(30001));
+        Assert.Equal(server.World.Data.Gold + 1500, (int)HKSpriteManager.GetInstance().Hero.Data.gold);
         lock (server.World)
         {
             Assert.Empty(me.Mail);
