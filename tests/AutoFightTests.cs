@@ -4,15 +4,15 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Auto fight in instance 4001 (module 4, open at level 5): the auto-fight window's switch installs the hero's auto AI,
-/// which runs to the start trap's two wolves and kills both with no button pressed; the win is graded as by hand.
+/// Auto fight in instance 4001 (module 4, open at level 5): the auto-fight window's switch installs the 漠巫 hero's auto
+/// AI, which runs to the start trap's two wolves and kills both with no button pressed; the win is graded as by hand.
 /// </summary>
 public class AutoFightTests : TestGame
 {
     [Fact]
     public void TheSwitchedOnHeroKillsBothWolvesOnItsOwn()
     {
-        Role me = NewRole(occupation: 0);
+        Role me = NewRole(occupation: 101);
         me.Level = 5;
         // The switch starts off, as the game's start stores it.
         PlayerPrefs.SetString("IsHeroAutoInstance", false.ToString());

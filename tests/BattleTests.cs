@@ -6,15 +6,16 @@ using Xunit;
 
 /// <summary>
 /// The battle in an instance against the server stand-in: 101101 opens instance 4001, its level loads with the example's
-/// scene objects, the start trap brings two wolves, a skill cast from the fight buttons (100902 → -100902) hurts them, and
-/// their death wins the level: graded on leaving (101102), shown in the grade window, and back to the city (101105).
+/// scene objects, the start trap brings two wolves, a 暗影 hero's skill cast from the fight buttons (100902 → -100902)
+/// hurts them, and their death wins the level: graded on leaving (101102), shown in the grade window, and back to the
+/// city (101105).
 /// </summary>
 public class BattleTests : TestGame
 {
     [Fact]
     public void TheStartTrapBringsTwoWolvesWhoseDeathGradesTheWinAndLeadsBack()
     {
-        Role me = NewRole(occupation: 0);
+        Role me = NewRole(occupation: 100);
         try
         {
             JoinCity(me);

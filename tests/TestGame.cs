@@ -100,15 +100,17 @@ public abstract class TestGame : IDisposable
         return role;
     }
 
-    // Over the UI roots, account "a" logs in and joins the game with the role (the hero the city would have made
-    // entered first), until joined holds and the city's entry (-100005, sent after the role's lists) was handled, so
-    // that the level load it starts doesn't come after the test has opened its windows.
+    // Over the UI roots, account "a" logs in and joins the game with the role (the hero of its occupation, which the
+    // role list's choice sets, entered first as the city would have made it), until joined holds and the city's entry
+    // (-100005, sent after the role's lists) was handled, so that the level load it starts doesn't come after the test
+    // has opened its windows.
     protected void JoinGame(Role me, Func<bool> joined, bool keptRoots = false)
     {
         MakeRoots(keptRoots);
         Assert.Equal(0, HKNetManager.GetInstance().ConnectServer("127.0.0.1", server.Port));
         HKRequestManager.getInstance().reqLoginAccount("a", "secret");
         RunUntil(() => HKAccountData.GetInstance().AccountName == "a");
+        HKSpriteManager.selectedHeroOcc = (HKSpriteDefine.HKPlayerState)me.Occupation;
         HKSpriteManager.GetInstance().HeroEnterMap(Vector3.zero);
         HKApplicationDefine.HasEnteredMainCity = false;
         HKRequestManager.getInstance().reqJoinGame(me.Id);
