@@ -1,10 +1,12 @@
+using System;
 using GameServer;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The 1v1 arena from its lobby: the vigor and record come with the window, a match pays the vigor and finds a copy of
-/// another role, and with the vigor spent the next match is not asked for.
+/// another role, and with the vigor spent the next match is not asked for; the fight against a 裂魔 role's copy, which
+/// dashes past the hero and comes back to strike from up to 4 away, hits both ways to its grade.
 /// </summary>
 public class ArenaTests : TestGame
 {
@@ -35,6 +37,59 @@ public class ArenaTests : TestGame
         lock (server.World)
         {
             Assert.Equal(0, me.PvpVigor);
+        }
+    }
+
+    [Fact]
+    public void TheFightAgainstALieMoCopyHitsBothWaysAndEndsInAGrade()
+    {
+        NewRole("b", "乙", 0);
+        Role me = NewRole();
+        try
+        {
+            JoinCity(me);
+            HKJingJiChang1V1Manager.GetInstance().EnemyInfo = null;
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+            HKUIJingJiChang1V1Window window = HKUIManager.GetInstance().OpenWindow<HKUIJingJiChang1V1Window>(HKUIDefine.WindowType.JingJiChang1V1MathWindow);
+            RunUntil(() => (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor == 3);
+            UICamera.Tap(window.transform.Find("Menu/Begin").gameObject);
+            PumpUntil(() => HKScene_1V1Test.targetSprite != null, 20000, true);
+            JingJiChang1V1FuBenWindow fight = HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.JingJiChang1V1FuBenWindow, false).GetComponent<JingJiChang1V1FuBenWindow>();
+            PumpUntil(() => fight.isStart, 8000, true);
+
+            // The hero's attacks and the copy's until each has hurt the other; then its last hit points go and its death
+            // ends the fight in a win.
+            HKHeroL hero = HKSpriteManager.GetInstance().Hero;
+            HKSpriteL copy = HKScene_1V1Test.targetSprite;
+            GameObject attack = GameObject.Find("HKUI Root(2D)/GuanQiaUI(Clone)/FightButton(Clone)/Attack");
+            Action<Func<bool>> attackUntil = done =>
+            {
+                for (int i = 0; i < 100 && !done(); i++)
+                {
+                    UICamera.Tap(attack);
+                    for (int frame = 0; frame < 20; frame++)
+                    {
+                        HKNetManager.GetInstance().Update();
+                        EngineLoop.RunFrame(0.03f);
+                    }
+                }
+                Assert.True(done());
+            };
+            attackUntil(() => hero.Data.hp < hero.Data.hp_max && copy.Data.hp < copy.Data.hp_max);
+            copy.Data.hp = 30;
+            attackUntil(() => !fight.isStart);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow), 15000, true);
+            Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow));
+            lock (server.World)
+            {
+                Assert.Equal(1, me.PvpWins);
+            }
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
         }
     }
 }
