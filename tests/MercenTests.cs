@@ -50,13 +50,17 @@ public class MercenTests : TestGame
         UICamera.Tap(window.m_BtnPuTongRecruit.gameObject);
         UILabel name = window.itemDetail.item.itemShow.nameLabel;
         RunUntil(() => name.text != "" && window.itemDetail.sprite_Close.GetComponent<BoxCollider2D>().enabled);
-        Assert.Equal("[3fa9ff]火枪手[-]", name.text);
+        Assert.Contains(HKMercenNetData.GetInstance().m_mercenNetData[0].model.m_name_i18n, name.text);
         UICamera.Tap(window.itemDetail.sprite_Close.gameObject);
         UICamera.Tap(window.m_BtnShenShengRecruit.gameObject);
         RunUntil(() => HKMercenNetData.GetInstance().m_mercenNetData.Count == 2);
-        Assert.Equal(new[] { 1001, 1002 }, HKMercenNetData.GetInstance().m_mercenNetData.Select(m => m.configId));
+        lock (server.World)
+        {
+            Assert.Equal(me.Mercens.Select(m => m[1]), HKMercenNetData.GetInstance().m_mercenNetData.Select(m => m.configId));
+        }
 
-        RunUntil(() => name.text.Contains("冰法师") && window.itemDetail.sprite_Close.GetComponent<BoxCollider2D>().enabled);
+        RunUntil(() => window.itemDetail.sprite_Close.GetComponent<BoxCollider2D>().enabled);
+        Assert.Contains(HKMercenNetData.GetInstance().m_mercenNetData[1].model.m_name_i18n, name.text);
         UICamera.Tap(window.itemDetail.sprite_Close.gameObject);
         Assert.True(window.recruitBtns.activeSelf);
         UICamera.Tap(window.m_BtnPuTongRecruit.gameObject);
@@ -215,6 +219,8 @@ public class MercenTests : TestGame
             Assert.Equal("[d34bff]冰法师[-]", got.item.itemShow.nameLabel.text);
             UICamera.Tap(got.sprite_Close.gameObject);
             Assert.False(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MercenGetWindow));
+            // The closed window goes at the frame's end, as in the engine, before the next merge's answer can reopen it.
+            RunUntil(() => HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.MercenGetWindow) == null);
         }
         Assert.Equal(2, souls.GetMercenHunNumForItemId(9602));
         lock (server.World)

@@ -36,12 +36,12 @@ public class QueRomitTests : TestGame
         QueRomitManager dungeon = QueRomitManager.GetInstance();
         city.OnEnterButton();
         RunUntil(() => dungeon.Map.Nodes.Count == 20);
-        Assert.Equal(3, dungeon.Map.NextNumber);
-        dungeon.Map.CurrentIndex += dungeon.Map.NextNumber;
+        int first = dungeon.Map.NextNumber;
+        dungeon.Map.CurrentIndex += first;
         HKRequestManager.getInstance().reqApplayQueRomitDice(0);
-        RunUntil(() => dungeon.Map.NextNumber == 4);
-        Assert.Equal(3, dungeon.Map.CurrentNumber);
-        Assert.Equal(3, me.QrIndex);
+        RunUntil(() => dungeon.Map.CurrentNumber == first);
+        Assert.Equal(first, me.QrIndex);
+        Assert.Equal(me.QrNext, dungeon.Map.NextNumber);
         Assert.Equal(39, dungeon.Map.RemainingNumber);
         dungeon.Map = null;
         // The dungeon's level load, begun by the map and left unfinished here, would turn the next test's away.

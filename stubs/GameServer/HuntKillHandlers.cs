@@ -2,15 +2,28 @@
 // vigor, a match filled with three robots (one a room), the room A scene and the result when its guard falls.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
     public static class HuntKillHandlers
     {
-        // The vigor a match takes and its limit; the robots (id, occupation, name), in rooms B-D; the result's honor,
-        // integral and hunt integral.
-        private const int Vigor = 20, VigorLimit = 28, Honor = 40, Integral = 10, HuntIntegral = 15;
-        private static readonly (int id, int job, string name)[] Robots = { (900001, 0, "铁骨"), (900002, 100, "夜枭"), (900003, 101, "沙蝎") };
+        // The vigor a match takes and its limit; the robots in rooms B-D; the result's honor and integral for each place
+        // from the last (the first of four takes 4 ×), the hunt integral a kill.
+        private const int Vigor = 20, VigorLimit = 28, Robots = 3, Honor = 10, Integral = 3, HuntIntegral = 15;
+        // A robot's occupation is one of the client's occupation_level table, its name made as the client makes a random
+        // name (RandomHeroNameManager: a prefix or a name, then a name; name_prefix, name_boy), the tables copied beside the program.
+        private static readonly int[] Jobs = Rows("occupation_level.json", "Datas").Select(r => r.GetProperty("occupation_id").GetInt32()).Distinct().ToArray();
+        private static readonly string[] Prefixes = Names("name_prefix.json"), Boys = Names("name_boy.json");
+
+        private static IEnumerable<JsonElement> Rows(string file, string list) =>
+            JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, file))).RootElement.GetProperty(list).EnumerateArray();
+
+        private static string[] Names(string file) => Rows(file, "RECORDS").Select(r => r.GetProperty("name").GetString()).ToArray();
+
+        private static string Pick(string[] names) => names[Random.Shared.Next(names.Length)];
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -49,28 +62,29 @@ namespace GameServer
             s.Role.HuntVigor -= Vigor;
             SendVigor(s);
             s.Send(new Out(-101361).Int(0).Byte(1).Int(s.Role.Id).Byte(s.Role.Occupation).Str(s.Role.Name));
-            Out others = new Out(-101368).Byte(Robots.Length);
-            Out rooms = new Out(-101363).Float(0).Float(0).Float(-1.5f).Byte(Robots.Length + 1).Int(s.Role.Id).Byte(1).Byte(0);
-            for (int i = 0; i < Robots.Length; i++)
+            Out others = new Out(-101368).Byte(Robots);
+            Out rooms = new Out(-101363).Float(0).Float(0).Float(-1.5f).Byte(Robots + 1).Int(s.Role.Id).Byte(1).Byte(0);
+            for (int i = 0; i < Robots; i++)
             {
-                others.Int(Robots[i].id).Byte(Robots[i].job).Str(Robots[i].name);
-                rooms.Int(Robots[i].id).Byte(i + 2).Byte(1);
+                others.Int(900001 + i).Byte(Jobs[Random.Shared.Next(Jobs.Length)]).Str((Random.Shared.Next(2) == 0 ? Pick(Prefixes) : Pick(Boys)) + Pick(Boys));
+                rooms.Int(900001 + i).Byte(i + 2).Byte(1);
             }
             s.Send(others);
             s.Send(rooms);
             CityHandlers.Leave(s);
         }
 
-        // 101369: b 1 the guard fell, 2 the hero died -> -101366 b all dead, b rank, b kills, i honor, i integral, i hunt
-        // integral; a win counts as a first place.
+        // 101369: b 1 the guard fell (first, a kill), 2 the hero died (behind the robots) -> -101366 b all dead, b rank, b kills,
+        // i honor, i integral, i hunt integral; the rank counted for the role, the integral added to its title integral (-100401
+        // property 19).
         private static void Settle(Session s, In r)
         {
             bool won = r.Byte() == 1;
-            if (won)
-            {
-                s.Role.HuntRanks[0]++;
-            }
-            s.Send(new Out(-101366).Byte(won ? 0 : 1).Byte(won ? 1 : 4).Byte(won ? 1 : 0).Int(Honor).Int(Integral).Int(won ? HuntIntegral : 0));
+            int rank = won ? 1 : Robots + 1, kills = won ? 1 : 0, place = Robots + 2 - rank;
+            s.Role.HuntRanks[rank - 1]++;
+            s.Role.TitleIntegral += Integral * place;
+            s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(19).Int(s.Role.TitleIntegral));
+            s.Send(new Out(-101366).Byte(won ? 0 : 1).Byte(rank).Byte(kills).Int(Honor * place).Int(Integral * place).Int(HuntIntegral * kills));
         }
     }
 }

@@ -44,7 +44,7 @@ namespace GameServer
             }
             me.LeiTaiVigor -= Vigor;
             me.LeiTaiJoined = me.LeiTaiFight = true;
-            Role o = Opponent(s);
+            Role o = me.LeiTaiRival = Opponent(s);
             s.Send(new Out(-101326).Byte(1));
             s.Send(new Out(-101322).Int(3).Int(-3).Int(2).Int(35).Str(o.Name).Int(o.Stats.Power).Short(o.Level));
         }
@@ -57,7 +57,7 @@ namespace GameServer
         // crit multiple, its reduction, i x y z (two steps ahead of the hero), s avatar, b occupation.
         private static void Ready(Session s)
         {
-            Role o = Opponent(s);
+            Role o = s.Role.LeiTaiRival;
             Occupation st = o.Stats;
             s.Send(new Out(-101323).Byte(1).Str(o.Name).Int(o.Level).Int(st.Hp).Str("").Float(st.MoveSpeed).Int(st.Atk).Int(st.Def)
                 .Int(st.Crt).Int(st.CrtResistance).Int(st.CrtMagnification).Int(st.CrtMagnificationReduction)
@@ -66,7 +66,7 @@ namespace GameServer
         }
 
         // 101326: b 2 the robot died, 1 the hero died; the clock's draw. -101324: b 2 won / 1 drawn / 0 lost, i the score now,
-        // s the opponent.
+        // s the opponent the fight was started with.
         private static void Result(Session s, int result)
         {
             Role me = s.Role;
@@ -77,7 +77,7 @@ namespace GameServer
             {
                 me.LeiTaiScore += WinScore;
             }
-            s.Send(new Out(-101324).Byte(result).Int(me.LeiTaiScore).Str(Opponent(s).Name));
+            s.Send(new Out(-101324).Byte(result).Int(me.LeiTaiScore).Str(me.LeiTaiRival.Name));
         }
 
         // 101325 -> -101325: b open, i seconds left, b joined, i score, i rank, i n × (s name, i score, i rank) of the roles

@@ -2,7 +2,9 @@
 // the level up (exp stones), the halo and the merge of ten souls.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
@@ -24,6 +26,14 @@ namespace GameServer
         private const int HaloDebris = 9451;
         private static readonly int[] HaloNext = { 0, 5, 10 };
         private static readonly Dictionary<int, int[]> SoulMerge = new Dictionary<int, int[]> { { 9601, new[] { 1001, 10 } }, { 9602, new[] { 1002, 10 } } };
+        // The client's mercenary table (mercen.json, copied beside the program): each mercenary's grade and base stats. A
+        // recruit draws one of its rows; every SureHoly-th holy recruit one of the best grade (再招 n 次必得S级).
+        private static readonly List<Row> Table = JsonSerializer.Deserialize<Rows>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "mercen.json")),
+            new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = true }).Datas;
+        private const int SureHoly = 10;
+
+        public class Rows { public List<Row> Datas; }
+        public class Row { public int Id, Grade, Hp, Attack, Defence; }
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -55,11 +65,13 @@ namespace GameServer
             s.Send(o.Short(s.Role.Mercens.Count));
         }
 
-        // hp, attack, defence, crit, crit resist, crit rate, crit rate resist: growing with the stars, the level and the halo.
+        // hp, attack, defence, crit, crit resist, crit rate, crit rate resist: its table row's, growing with the stars, the
+        // level and the halo.
         private static Out Stats(Out o, int[] m)
         {
             int grow = m[3] + m[6] - 1 + m[9];
-            return o.Int(500 * grow).Int(50 * grow).Int(20 * grow).Int(0).Int(0).Int(0).Int(0);
+            Row row = Table.First(t => t.Id == m[1]);
+            return o.Int(row.Hp * grow).Int(row.Attack * grow).Int(row.Defence * grow).Int(0).Int(0).Int(0).Int(0);
         }
 
         // Takes count of the model from a bag stack (-100505 with what is left, -100502 when none is); false without it.
@@ -206,7 +218,7 @@ namespace GameServer
         // b holy recruits left before a sure S grade.
         private static Out Counters(Role role)
         {
-            return new Out(-101212).Byte(role.FreeRecruits).Int(Seconds(role.FreeCommonAt)).Int(Seconds(role.FreeHolyAt)).Byte(10);
+            return new Out(-101212).Byte(role.FreeRecruits).Int(Seconds(role.FreeCommonAt)).Int(Seconds(role.FreeHolyAt)).Byte(SureHoly - role.HolyRecruits % SureHoly);
         }
 
         private static int Seconds(long at)
@@ -215,7 +227,7 @@ namespace GameServer
         }
 
         // Type 0 common (free while the day's free ones last and the wait is over, else gold), 1 holy (free once a day,
-        // else diamonds): the common one brings table id 1001, the holy one 1002; refused (none) without the money.
+        // else diamonds), each drawing a row of the table; refused (none) without the money.
         private static void Recruit(Session s, int type)
         {
             Role role = s.Role;
@@ -241,7 +253,9 @@ namespace GameServer
                 s.Send(new Out(-101201).Byte(type).Byte(0).Byte(0).Int(0));
                 return;
             }
-            Gain(s, type, type == 0 ? 1001 : 1002);
+            role.HolyRecruits += type;
+            List<Row> rows = type == 1 && role.HolyRecruits % SureHoly == 0 ? Table.Where(t => t.Grade == Table.Max(m => m.Grade)).ToList() : Table;
+            Gain(s, type, rows[Random.Shared.Next(rows.Count)].Id);
             if (paid)
             {
                 s.Send(ShopHandlers.Money(role));
@@ -257,8 +271,8 @@ namespace GameServer
             int halo = table == 1002 ? 1 : 0;
             var mercen = new[] { s.Role.Mercens.Count + 1, table, 0, 1, 0, 0, 1, 0, halo, halo };
             s.Role.Mercens.Add(mercen);
-            s.Send(new Out(-101201).Byte(type).Byte(1).Int(mercen[0]).Int(mercen[1]).Byte(1).Short(1).Byte(mercen[8]).Byte(mercen[9])
-                .Int(500).Int(50).Int(20).Int(0).Int(0).Int(0).Int(0).Int(300).Int(100).Str(Spells(mercen[1])).Int(0).Int(0).Int(0).Byte(0).Int(0));
+            s.Send(Stats(new Out(-101201).Byte(type).Byte(1).Int(mercen[0]).Int(mercen[1]).Byte(1).Short(1).Byte(mercen[8]).Byte(mercen[9]), mercen)
+                .Int(300).Int(100).Str(Spells(mercen[1])).Int(0).Int(0).Int(0).Byte(0).Int(0));
         }
 
         // 103802: i soul → its compose_items (item_model: 10 火枪手之魂 make a 火枪手, 1001; 10 冰法师之魂 a 冰法师, 1002) taken

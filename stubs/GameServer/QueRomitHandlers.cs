@@ -1,15 +1,25 @@
 // Stand-in for the game server's dice dungeon (梅罗密室) handlers: the entry window, the map, the throws and the cells' events.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
     public static class QueRomitHandlers
     {
-        // Every cell holds room_task row 1 (a white cell: nothing happens); a finished event pays 100 gold and one potion;
-        // passing room 6 gives buff 6001.
-        private const int Cell = 1, Coin = 100, Potion = 30001, Buff = 6001;
+        // A room's reward: 100 gold, 50 exp and a potion for each room up (room 3: 300, 150, 3); passing room 6 gives buff 6001.
+        private const int Coin = 100, Potion = 30001, Buff = 6001;
+        // The events a cell can hold: the client's room_task table (copied beside the program), by id.
+        private static readonly List<int> Events = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "room_task.json")))
+            .RootElement.GetProperty("Datas").EnumerateArray().Select(r => r.GetProperty("id").GetInt32()).ToList();
+
+        // A room's 20 cells, each an event drawn from the table, '|'-separated.
+        private static string Cells() => string.Join("|", Enumerable.Range(0, 20).Select(i => Events[Random.Shared.Next(Events.Count)]));
+
+        // A throw of the die.
+        public static int Die() => Random.Shared.Next(1, 7);
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -42,7 +52,7 @@ namespace GameServer
             CityHandlers.Leave(s);
             s.Send(Passed(role));
             var o = new Out(-101602).Byte(role.QrRoom).Byte(role.QrIndex).Byte(role.QrNext).Short(20)
-                .Str(string.Join("|", Enumerable.Repeat(Cell, 20))).Byte(6);
+                .Str(Cells()).Byte(6);
             for (int room = 1; room <= 6; room++)
             {
                 o.Int(Coin * room).Int(50 * room).Str(Potion + "|" + room);
@@ -51,28 +61,28 @@ namespace GameServer
         }
 
         // 101603: b bet. The die shows the number the client was told; the role moves that far (20 at most), pays a die
-        // (-100401) and learns the next number: -101603 b the cell it moved to, b next number, s sixes thrown.
+        // (-100401) and learns the next number, a new throw: -101603 b the cell it moved to, b next number, s sixes thrown.
         private static void Throw(Session s, In r)
         {
             Role role = s.Role;
             role.QrIndex = Math.Min(20, role.QrIndex + role.QrNext);
-            role.QrNext = role.QrNext % 6 + 1;
+            role.QrNext = Die();
             role.QrDice = Math.Max(0, role.QrDice - 1);
             SendDice(s);
             s.Send(new Out(-101603).Byte(role.QrIndex).Byte(role.QrNext).Short(0));
         }
 
-        // 101604: s seed, i event id, str its result -> the reward paid (-100401 gold, the potion into the bag), then
-        // -101604: i event id, i coin, i exp, str items (on room 6's cell 20 after -101608).
+        // 101604: s seed, i event id, str its result -> its room's gold and potions paid (-100401 gold, the potions into the
+        // bag), then -101604: i event id, i coin, i exp, str items (on room 6's cell 20 after -101608).
         private static void TriggerFinish(Session s, In r)
         {
             r.Short();
-            int id = r.Int();
-            s.Role.Gold += Coin;
+            int id = r.Int(), room = s.Role.QrRoom;
+            s.Role.Gold += Coin * room;
             s.Send(ShopHandlers.Money(s.Role));
-            BagHandlers.Give(s, Potion, 1);
+            BagHandlers.Give(s, Potion, room);
             s.Send(Passed(s.Role));
-            s.Send(new Out(-101604).Int(id).Int(Coin).Int(0).Str(Potion + "|1"));
+            s.Send(new Out(-101604).Int(id).Int(Coin * room).Int(0).Str(Potion + "|" + room));
         }
 
         // 101606, asked on cell 20 of rooms 1-5: the role goes up a room to its cell 0 -> -101606 b room, str its 20 cells.
@@ -85,7 +95,7 @@ namespace GameServer
             }
             role.QrRoom++;
             role.QrIndex = 0;
-            s.Send(new Out(-101606).Byte(role.QrRoom).Str(string.Join("|", Enumerable.Repeat(Cell, 20))));
+            s.Send(new Out(-101606).Byte(role.QrRoom).Str(Cells()));
         }
     }
 }

@@ -2,6 +2,9 @@
 // and the answer comes back as a tip.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
@@ -11,8 +14,11 @@ namespace GameServer
         private static readonly Dictionary<string, int[]> Codes = new Dictionary<string, int[]>
         {
             ["WELCOME"] = new[] { 30001, 5 },
-            ["LUCKY"] = new[] { 30001, 10 },
+            ["LUCKY"] = new[] { 30002, 10 },
         };
+        // The items' names: the client's item_model table (copied beside the program), by model.
+        private static readonly Dictionary<int, string> Names = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "item_model.json")))
+            .RootElement.GetProperty("Datas").EnumerateArray().ToDictionary(r => r.GetProperty("id").GetInt32(), r => r.GetProperty("name_i18n").GetString());
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -36,7 +42,7 @@ namespace GameServer
             else
             {
                 BagHandlers.Give(s, gift[0], gift[1]);
-                text = "兑换成功：小生命药水 ×" + gift[1];
+                text = "兑换成功：" + Names[gift[0]] + " ×" + gift[1];
             }
             s.Send(new Out(-40000).Byte(1).Byte(0).Int(-9999).Int(1).Str(text));
         }

@@ -175,9 +175,9 @@ namespace GameServer
         public long FightAt;
         // The mercenaries it has recruited (id, table id, fight place, star, resonance level, resonance exp, level, exp,
         // halo, halo level), the fight places open, how many free common recruits it used and when the next common /
-        // holy one is free (ms since 1970).
+        // holy one is free (ms since 1970), its holy recruits.
         public List<int[]> Mercens = new List<int[]>();
-        public int FreeRecruits, MercenPlaces = 1;
+        public int FreeRecruits, MercenPlaces = 1, HolyRecruits;
         public long FreeCommonAt, FreeHolyAt;
         // Its soul forms (灵魂双生): form (1 fire, 2 thunder) -> { column (1-based, 0 not chosen), level row id, exp }.
         public Dictionary<int, int[]> Forms = new Dictionary<int, int[]> { [1] = new[] { 0, 101, 0 }, [2] = new[] { 0, 201, 0 } };
@@ -197,15 +197,16 @@ namespace GameServer
         public int LadderVigor = 10, LadderRival;
         // Its ladder layout: {place 1-5, mercenary id} a mercenary placed.
         public List<int[]> Layout = new List<int[]>();
-        // The dice dungeon: its dice left (40: the six rooms take 36 throws), the room (1-6), the cell it stands on (0-20)
-        // and the number its next throw shows.
-        public int QrDice = 40, QrRoom = 1, QrIndex, QrNext = 3;
+        // The dice dungeon: its dice left (40: the six rooms take about 37 throws), the room (1-6), the cell it stands on
+        // (0-20) and the number its next throw shows.
+        public int QrDice = 40, QrRoom = 1, QrIndex, QrNext = QueRomitHandlers.Die();
         // Hunt-kill: its vigor (a match takes 20) and how many times it ranked 1st .. 5th.
         public int HuntVigor = 20;
         public int[] HuntRanks = new int[5];
-        // LeiTai: its vigor (joining takes 20), its score, whether it was invited, has joined, is in a fight.
+        // LeiTai: its vigor (joining takes 20), its score, whether it was invited, has joined, is in a fight, and against whom.
         public int LeiTaiVigor = 20, LeiTaiScore;
         public bool LeiTaiInvited, LeiTaiJoined, LeiTaiFight;
+        public Role LeiTaiRival;
         // The mercenary dungeon: its level, its matches today, what it placed ({type, id, room, h, v, placed since (ms since
         // 1970)}: type 0 a mercenary, 1 a trap).
         public int DungeonLevel = 1, DungeonMatches;
