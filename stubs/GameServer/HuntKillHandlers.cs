@@ -2,9 +2,7 @@
 // vigor, a match filled with three robots (one a room), the room A scene and the result when its guard falls.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text.Json;
 
 namespace GameServer
 {
@@ -15,13 +13,10 @@ namespace GameServer
         private const int Vigor = 20, VigorLimit = 28, Robots = 3, Honor = 10, Integral = 3, HuntIntegral = 15;
         // A robot's occupation is one of the client's occupation_level table, its name made as the client makes a random
         // name (RandomHeroNameManager: a prefix or a name, then a name; name_prefix, name_boy), the tables copied beside the program.
-        private static readonly int[] Jobs = Rows("occupation_level.json", "Datas").Select(r => r.GetProperty("occupation_id").GetInt32()).Distinct().ToArray();
+        private static readonly int[] Jobs = World.Table("occupation_level.json").Select(r => r.GetProperty("occupation_id").GetInt32()).Distinct().ToArray();
         private static readonly string[] Prefixes = Names("name_prefix.json"), Boys = Names("name_boy.json");
 
-        private static IEnumerable<JsonElement> Rows(string file, string list) =>
-            JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, file))).RootElement.GetProperty(list).EnumerateArray();
-
-        private static string[] Names(string file) => Rows(file, "RECORDS").Select(r => r.GetProperty("name").GetString()).ToArray();
+        private static string[] Names(string file) => World.Table(file, "RECORDS").Select(r => r.GetProperty("name").GetString()).ToArray();
 
         private static string Pick(string[] names) => names[Random.Shared.Next(names.Length)];
 

@@ -1,9 +1,7 @@
 // Stand-in for the game server's dice dungeon (梅罗密室) handlers: the entry window, the map, the throws and the cells' events.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text.Json;
 
 namespace GameServer
 {
@@ -12,8 +10,7 @@ namespace GameServer
         // A room's reward: 100 gold, 50 exp and a potion for each room up (room 3: 300, 150, 3); passing room 6 gives buff 6001.
         private const int Coin = 100, Potion = 30001, Buff = 6001;
         // The events a cell can hold: the client's room_task table (copied beside the program), by id.
-        private static readonly List<int> Events = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "room_task.json")))
-            .RootElement.GetProperty("Datas").EnumerateArray().Select(r => r.GetProperty("id").GetInt32()).ToList();
+        private static readonly List<int> Events = World.Table("room_task.json").Select(r => r.GetProperty("id").GetInt32()).ToList();
 
         // A room's 20 cells, each an event drawn from the table, '|'-separated.
         private static string Cells() => string.Join("|", Enumerable.Range(0, 20).Select(i => Events[Random.Shared.Next(Events.Count)]));

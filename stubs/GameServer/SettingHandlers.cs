@@ -2,9 +2,7 @@
 // and the answer comes back as a tip.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text.Json;
 
 namespace GameServer
 {
@@ -17,8 +15,8 @@ namespace GameServer
             ["LUCKY"] = new[] { 30002, 10 },
         };
         // The items' names: the client's item_model table (copied beside the program), by model.
-        private static readonly Dictionary<int, string> Names = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "item_model.json")))
-            .RootElement.GetProperty("Datas").EnumerateArray().ToDictionary(r => r.GetProperty("id").GetInt32(), r => r.GetProperty("name_i18n").GetString());
+        private static readonly Dictionary<int, string> Names = World.Table("item_model.json")
+            .ToDictionary(r => r.GetProperty("id").GetInt32(), r => r.GetProperty("name_i18n").GetString());
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {

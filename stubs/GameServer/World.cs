@@ -41,6 +41,10 @@ namespace GameServer
 
         public static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 
+        // The rows of one of the client's tables, copied beside the program (its list "Datas", or as named).
+        public static IEnumerable<JsonElement> Table(string file, string list = "Datas") =>
+            JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, file))).RootElement.GetProperty(list).EnumerateArray();
+
         public IEnumerable<Role> Roles => Accounts.Values.SelectMany(a => a.Roles);
 
         // Any name signs in: an account is made the first time its name is seen.
