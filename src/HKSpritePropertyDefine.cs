@@ -258,6 +258,10 @@ public class HKSpritePropertyDefine
             case LIMIT_VIGOR:
                 _spriteData.maxPVPVigor = _value;
                 break;
+            case CURR_EXP:
+            case NEXT_LEVEL_EXP:
+                SetValue(_key, (long)_value, _spriteData);
+                break;
             case LEVEL:
                 // The old level is kept before it is overwritten, so a later comparison can see
                 // the level-up.
@@ -430,6 +434,9 @@ public class HKSpritePropertyDefine
         {
         case MOVE_SPEED:
 					_spriteData.move_speed = _value;
+				break;
+			case CRT:
+				SetValue(_key, (int)_value, _spriteData);
 				break;
 			case TURNED_LIFE_TIME:
 				_spriteData.turned_life_time = _value;

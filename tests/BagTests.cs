@@ -111,7 +111,8 @@ public class BagTests : TestGame
         }
     }
 
-    /// <summary>Experience used from the bag raises the level: the server pushes it and the level-up window shows it.</summary>
+    /// <summary>Experience used from the bag raises the level: the server pushes it and the level-up window shows it; the
+    /// hero takes the new level's stats of occupation_level (暗影), the exp the server keeps and the power they weigh.</summary>
     [Fact]
     public void TheHeroLevelsUpFromExperienceInTheBag()
     {
@@ -120,7 +121,14 @@ public class BagTests : TestGame
         HKPackWindow bag = OpenBag(me);
         Use(bag, 30201);
         RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.PlayerLevelUpgrade));
-        Assert.Equal(2, (int)HKSpriteManager.GetInstance().Hero.Data.level);
+        HKSpriteData hero = HKSpriteManager.GetInstance().Hero.Data;
+        Assert.Equal(2, (int)hero.level);
+        // Crit comes as a float (C100401), the soul time as an int, the exp (50 of 400) as ints.
+        Assert.Equal(75, (int)hero.critical);
+        Assert.Equal(10f, (float)hero.turned_life_time);
+        Assert.Equal((50L, 400L), (hero.curr_exp, hero.next_level_exp));
+        // power_config's weights: 1120 × 0.1 + 152 × 2 + 56 × 1.5 + 75 + 33 + 150 + 20 (725 at level 1).
+        Assert.Equal(778, (int)hero.power);
         lock (server.World)
         {
             Assert.Equal((2, 50), (me.Level, me.Exp));

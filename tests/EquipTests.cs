@@ -26,7 +26,7 @@ public class EquipTests : TestGame
         HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
         HKEquipWindow equip = HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow);
         HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
-        Assert.Equal("800", equip.role_power.text);
+        Assert.Equal("700", equip.role_power.text);
         UICamera.Tap(bag.fangjuTab);
         HKItemViewL row = null;
         RunUntil(() => (row = bag.scrollContent.getItemList().Cast<HKItemViewL>().FirstOrDefault(v => v.data != null && v.data.itemModelId == 10301)) != null);

@@ -96,9 +96,7 @@ namespace GameServer
             }
             s.Send(new Out(-100006).Int(role.Id).Int(s.ServerId).Str(role.Name).Short(role.Level).Float(role.Stats.MoveSpeed).Byte(role.Occupation)
                 .Str(role.Avatar).Long(role.CreateTime).Byte(0).Long(new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeMilliseconds()));
-            Occupation st = role.Stats;
-            s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(9).Int(1).Int(st.Hp).Int(2).Int(st.Hp).Int(9).Int(st.Atk).Int(10).Int(st.Def)
-                .Int(11).Float(st.Crt).Int(12).Int(st.CrtResistance).Int(13).Int(st.CrtMagnification).Int(14).Int(st.CrtMagnificationReduction).Int(17).Int(st.Power));
+            s.Send(TaskHandlers.Properties(role));
             s.Send(Items(new Out(-100501), role.Bag));
             s.Send(Items(new Out(-100500), role.Body).Byte(role.FashionHidden[0]).Byte(role.FashionHidden[1]).Byte(role.FashionHidden[2]));
             s.Send(new Out(-100513).Byte(2).Short(role.Bag.Count()).Short(s.World.Data.BagSize));

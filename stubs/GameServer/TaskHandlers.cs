@@ -93,10 +93,9 @@ namespace GameServer
             s.Send(new Out(-100843).Byte(id));
         }
 
-        // Exp raises the level while it reaches 100 × level², and the stats to the level's row (its power kept: the table has
-        // none): the level-up (-100601), the hero's stats, level and exp (-100401: as at login, then 100 level, 101 exp, 105
-        // next level's exp), each held module opening at the new level (-100607) and the task target its level may have
-        // reached (-100851).
+        // Exp raises the level while it reaches 100 × level², and the stats to the level's row: the level-up (-100601), the
+        // hero's stats, level and exp (-100401, Properties), each held module opening at the new level (-100607) and the task
+        // target its level may have reached (-100851).
         public static void AddExp(Session s, int exp)
         {
             Role role = s.Role;
@@ -108,7 +107,6 @@ namespace GameServer
                 LevelRow row = Levels.Find(x => x.OccupationId == role.Occupation && x.Level == role.Level);
                 if (row != null)
                 {
-                    row.Power = role.Stats.Power;
                     role.Stats = row;
                 }
                 s.Send(new Out(-100601).Int(role.Id).Int(role.Level).Long(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()).Long(0));
@@ -117,11 +115,19 @@ namespace GameServer
                     s.Send(new Out(-100607).Int(module.Key));
                 }
             }
-            Occupation st = role.Stats;
-            s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(11).Int(1).Int(st.Hp).Int(2).Int(st.Hp).Int(9).Int(st.Atk).Int(10).Int(st.Def).Int(11)
-                .Float(st.Crt).Int(12).Int(st.CrtResistance).Int(13).Int(st.CrtMagnification).Int(14).Int(st.CrtMagnificationReduction)
-                .Int(100).Int(role.Level).Int(101).Int(role.Exp).Int(105).Int(100 * role.Level * role.Level));
+            s.Send(Properties(role));
             s.Send(Target(role));
+        }
+
+        // The hero's properties (at login and after exp): -100401 b 1, i id, s n × {i property, value}, the value as C100401
+        // reads it, crit (11) a float, the others ints: hp (1 the most, 2 now), 9 attack, 10 defence, 11-14 the crits, 8 the
+        // soul time, 17 power, 100 level, 101 exp, 105 the next level's exp.
+        public static Out Properties(Role role)
+        {
+            Occupation st = role.Stats;
+            return new Out(-100401).Byte(1).Int(role.Id).Short(13).Int(1).Int(st.Hp).Int(2).Int(st.Hp).Int(9).Int(st.Atk).Int(10).Int(st.Def).Int(11)
+                .Float(st.Crt).Int(12).Int(st.CrtResistance).Int(13).Int(st.CrtMagnification).Int(14).Int(st.CrtMagnificationReduction)
+                .Int(8).Int((int)st.TurnedTime).Int(17).Int(st.Power).Int(100).Int(role.Level).Int(101).Int(role.Exp).Int(105).Int(100 * role.Level * role.Level);
         }
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)

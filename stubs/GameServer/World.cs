@@ -299,8 +299,15 @@ namespace GameServer
     /// worn items {model, position} and bag items {model, count}.</summary>
     public class Occupation
     {
-        public int Level, Hp, Atk, Def, Crt, CrtResistance, CrtMagnification, CrtMagnificationReduction, Power;
-        public float MoveSpeed;
+        public int Level, Hp, Atk, Def, Crt, CrtResistance, CrtMagnification, CrtMagnificationReduction;
+        public float MoveSpeed, TurnedTime;
         public int[][] Skills, Body, Bag;
+
+        // The power: each stat weighed by the client's power_config row of its property (1 hp, 9 attack, 10 defence,
+        // 11-14 the crits), the sum cut to an int, as the client counts a mercenary soul's power.
+        public int Power => (int)(Hp * Weight[1] + Atk * Weight[9] + Def * Weight[10] + Crt * Weight[11] + CrtResistance * Weight[12]
+            + CrtMagnification * Weight[13] + CrtMagnificationReduction * Weight[14]);
+        private static readonly Dictionary<int, float> Weight = World.Table("power_config.json")
+            .ToDictionary(r => r.GetProperty("property_id").GetInt32(), r => r.GetProperty("exchange_value").GetSingle());
     }
 }
