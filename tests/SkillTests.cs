@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// Skills against the server stand-in: in the skill window a 裂魔's two skills go up a level for gold, the next level,
-/// above the hero's, is refused, and a skill is put on a key.
+/// above the hero's, is refused, a skill is put on a key, and the locked one tells the level that opens it.
 /// </summary>
 public class SkillTests : TestGame
 {
@@ -55,6 +55,11 @@ public class SkillTests : TestGame
         {
             Assert.Equal(new[] { 1006, 2, 5 }, me.Skills.Single(k => k[0] == 1006));
         }
+
+        // 怒焰冲击, which level 2 opens: its row says so, with no Upgrade.
+        UICamera.Tap(layer.m_spellItemDic[1007].gameObject);
+        Assert.Equal("[7eadb8]此主动技能在角色Lv.[C7E8EF]2[-]后解锁[-]", layer.m_currentLevel.text);
+        Assert.False(layer.m_upgradeButtton.gameObject.activeSelf);
         spells.ClearData();
     }
 
