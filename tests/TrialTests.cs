@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -10,7 +11,7 @@ using Xunit;
 /// level the hero's level picks and the free entries the login state (-101515) leaves; another level is refused with its
 /// level range, and entering without mercenaries is refused; with its mercenary on a place (-101515), the enter (101502)
 /// takes an entry and 5 energy and loads the trial, where the first wave (101505 -> -101505) brings two wolves. The soul forms (灵魂双生) from the menu: a form chosen for an
-/// open column (105003 -> -105004), levelled by the upgrade (105002), refused above the hero's level.
+/// open column (105003 -> -105004), levelled by the upgrade (105002), refused above the hero's level; the six forms paged through.
 /// </summary>
 public class TrialTests : TestGame
 {
@@ -112,6 +113,16 @@ public class TrialTests : TestGame
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
         HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.ShuangSheng);
         var window = HKUIManager.GetInstance().GetWindow<HKUITurnedWindow>(HKUIDefine.WindowType.TrunedWindow);
+        // Right/Lock/Next pages through the six forms, each with its name and its bonuses, back to the one drawn.
+        var names = new HashSet<string>();
+        for (int i = 0; i < 6; i++)
+        {
+            UICamera.Tap(window.SetStateButton.transform.parent.Find("Next").gameObject);
+            EngineLoop.RunFrame(0.02f);
+            names.Add(window.ModelName.text);
+            Assert.NotEqual(0, window.LockWindow.PowerItemsRoot.transform.childCount);
+        }
+        Assert.Equal(6, names.Count);
         UICamera.Tap(window.SetStateButton);
         UICamera.Tap(((HKCommonDialogWindow)UnityEngine.Object.FindObjectOfType(typeof(HKCommonDialogWindow))).confirmBtn.transform.parent.gameObject);
         RunUntil(() => HKTurnManager.GetInstance().data.UnLockState == 1);

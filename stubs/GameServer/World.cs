@@ -183,8 +183,9 @@ namespace GameServer
         public List<int[]> Mercens = new List<int[]>();
         public int FreeRecruits, MercenPlaces = 1, HolyRecruits;
         public long FreeCommonAt, FreeHolyAt;
-        // Its soul forms (灵魂双生): form (1 fire, 2 thunder) -> { column (1-based, 0 not chosen), level row id, exp }.
-        public Dictionary<int, int[]> Forms = new Dictionary<int, int[]> { [1] = new[] { 0, 101, 0 }, [2] = new[] { 0, 201, 0 } };
+        // Its soul forms (灵魂双生): form (1 fire, 2 thunder, 3 poison, 4 light, 5 ice, 6 wind) -> { column (1-based, 0 not
+        // chosen), level row id, exp }.
+        public Dictionary<int, int[]> Forms = Enumerable.Range(1, 6).ToDictionary(f => f, f => new[] { 0, f * 100 + 1, 0 });
         // Whether the worn fashion weapon, coat and wing are hidden (1) or shown (0).
         public byte[] FashionHidden = new byte[3];
         // The peerage rank, whether its gift is taken, and the title integral that pays a rise.
