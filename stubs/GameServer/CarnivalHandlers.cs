@@ -2,6 +2,7 @@
 // welfare day) and their rewards, each taken once.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GameServer
 {
@@ -28,8 +29,15 @@ namespace GameServer
                 if (s.InCity)
                 {
                     s.Send(Tasks(s.Role));
-                    // -103304: b the carnival day, l validity (nothing reads it), b open, b 0 models.
-                    s.Send(new Out(-103304).Byte(Today(s.Role)).Long(0).Byte(1).Byte(0));
+                    // -103304: b the carnival day, l validity (nothing reads it), b open, b n 3D models {i task id, str background,
+                    // b type (1 a mercenary), str its id, f scale, str offset x#y#z}: each task shows the client's first mercenary.
+                    string mercen = World.Table("mercen.json").First().GetProperty("id").ToString();
+                    Out models = new Out(-103304).Byte(Today(s.Role)).Long(0).Byte(1).Byte(Rows.Count);
+                    foreach (int id in Rows.Keys)
+                    {
+                        models.Int(id).Str("").Byte(1).Str(mercen).Float(1).Str("0#0#0");
+                    }
+                    s.Send(models);
                 }
             };
             handlers[100825] = (s, r) => Take(s, r.Short());
