@@ -435,6 +435,7 @@ public class HKHeroDetailedInfoWindow : HKUIWindowBase, HKGuideCommpant
         _window.transform.parent = right.transform;
         _window.transform.localPosition = Vector3.zero;
 
+        hero_name.text = HKSpriteManager.GetInstance().Hero.Data.m_name_i18n;
         hero_level.text = "Lv." + HKSpriteManager.GetInstance().Hero.Data.level;
 
         // The level label is placed 10 units past the right edge of the name label. This assumes
