@@ -26,8 +26,7 @@ public static class Levels
         },
         // The loading level's camera follows too: a scene's exit (the ladder's) sets its damping back while it is up.
         ["HKScene_Loading"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), ("HKLoading", "Untagged", new[] { typeof(HKLoading) }) },
-        // The login level holds the sprites' ui list, under which the hero made there (a role chosen) gets its ui.
-        ["HKScene_Login"] = new[] { MainCamera, SceneEvent, ("Login_Scene", "Untagged", Type.EmptyTypes), ("Login_FX", "Untagged", Type.EmptyTypes), ("SpriteUIList", "Untagged", Type.EmptyTypes) },
+        ["HKScene_Login"] = new[] { MainCamera, SceneEvent, ("Login_Scene", "Untagged", Type.EmptyTypes), ("Login_FX", "Untagged", Type.EmptyTypes) },
         ["HKScene_Experience"] = new[] { MainCamera, SceneEvent },
         ["HKScene_MainCity"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("FX_Evn_Shenguang", "Untagged", new[] { typeof(ParticleSystem) }) },
         ["HKInstance_C1S1"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }) },
@@ -51,6 +50,10 @@ public static class Levels
         ["HKScene_Dungeon"] = new[] { ("Main Camera", "MainCamera", new[] { typeof(Camera), typeof(HKSmoothFollow) }), SceneEvent, ("Ground", "Untagged", new[] { typeof(BoxCollider) }),
             ("DragCells", "Untagged", new[] { typeof(HKDragCellitemManager) }) },
     };
+
+    // The login level holds the sprites' ui root, as a fighting level loads it: the hero made there (a role chosen) gets its ui in
+    // its SpriteUIList, and that ui keeps the root for the run (HKDontDestroy), so each level's head displays come under it too.
+    static readonly Dictionary<string, string> Prefabs = new Dictionary<string, string> { ["HKScene_Login"] = "HKUI/Prefab/UI Root (3D)" };
 
     // The values the levels' objects were saved with, where they differ from the script's own.
     static readonly Dictionary<Type, Action<Component>> SavedValues = new Dictionary<Type, Action<Component>>
@@ -123,6 +126,10 @@ public static class Levels
                     set(c);
                 }
             }
+        }
+        if (Prefabs.TryGetValue(level, out string prefab))
+        {
+            UnityEngine.Object.Instantiate(Resources.Load(prefab));
         }
     }
 }

@@ -57,6 +57,12 @@ public class ServerTests : TestGame
         PumpUntil(() => HKApplicationDefine.HasEnteredMainCity);
         Assert.NotNull(HKSpriteManager.GetInstance().Hero.ui);
         Assert.Equal(3, (int)HKSpriteManager.GetInstance().Hero.Data.m_element);
+        // That ui keeps the ui root it was made in for the run, so the next level's head displays come there too, under
+        // UI Root (3D)(Clone)/SpriteUIList as in the levels that load it.
+        EngineLoop.levelLoaded = null;
+        Application.LoadLevel("HKScene_Loading");
+        EngineLoop.RunFrame(0.02f);
+        Assert.Same(GameObject.Find("UI Root (3D)(Clone)/SpriteUIList"), HKSpriteManager.GetInstance().Hero.ui.transform.parent.gameObject);
     }
 
     /// <summary>Another role entering the city comes into view where it stands, walks to where it moved and goes when it leaves.</summary>
