@@ -118,6 +118,8 @@ public class HKSpriteManager : HKSingletonMonoBehaviour<HKSpriteManager>
         _hero.power = HKSpriteDefine.HKSpritePower.Friendly;
         // 相机跟随点(变身形态在 HKHeroTurnedL.Init 里同样取模型的 CameraAnchor)
         _hero.cameraAnchor = HKFindTools.GetControlInChildren(_hero.HKTransform, "CameraAnchor");
+        // 主角的行为管理器(变身、挂机清它的子节点，副本加死亡回调)，同体验关引导给的
+        _hero.Behavior = new HKAi_Behavior(_hero);
         DontDestroyOnLoad(_go);
         heroStates[_occ] = _hero;
         return _hero;

@@ -22,9 +22,8 @@ public class TurnedTests : TestGame
             JoinCity(me);
             HKRequestManager.getInstance().reqInstanceEnter(4001, 1001);
             PumpUntil(() => HKSpriteManager.GetInstance().monsters.Count == 2 && HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.BianShenControlWindow), 20000, true);
+            // The role joined from the list, as after a relogin: its hero never went through the experience level.
             HKHeroL hero = HKSpriteManager.GetInstance().Hero;
-            // The behaviour the experience level's guide gives a new role's hero (HKGuideExperienceHelper.GuideExperience).
-            hero.Behavior = new HKAi_Behavior(hero);
             var win = HKUIManager.GetInstance().GetWindow<HKUIBianShenControlWindow>(HKUIDefine.WindowType.BianShenControlWindow);
 
             // Before the soul is full the button opens nothing; on the jade it fills, and a second later the window is at Max.
@@ -39,6 +38,8 @@ public class TurnedTests : TestGame
             var form = (HKHeroTurnedL)HKSpriteManager.GetInstance().Hero;
             Assert.Equal(HKSpriteDefine.HKPlayerState.Thunder, form.playerState);
             Assert.True(win.IsTurned);
+            // The choice closes and the form's time runs (the turn went through to its end).
+            Assert.False(win.SelectElmentWindow.activeSelf);
 
             var wolves = HKSpriteManager.GetInstance().monsters.Values.ToList();
             int hp = wolves.Sum(w => (int)w.Data.hp);
