@@ -7,7 +7,7 @@ using Xunit;
 /// The 1v1 arena from its lobby: the vigor and record come with the window, a match pays the vigor and finds a copy of
 /// another role, and with the vigor spent the next match is not asked for; the fight against a 裂魔 role's copy, which
 /// dashes past the hero and comes back to strike from up to 4 away, hits both ways to its grade; a fight that no death ends
-/// is a draw at its time limit.
+/// is a draw at its time limit, its grade naming the one fought.
 /// </summary>
 public class ArenaTests : TestGame
 {
@@ -107,11 +107,15 @@ public class ArenaTests : TestGame
             HKUIJingJiChang1V1Window window = HKUIManager.GetInstance().OpenWindow<HKUIJingJiChang1V1Window>(HKUIDefine.WindowType.JingJiChang1V1MathWindow);
             RunUntil(() => (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor == 3);
             UICamera.Tap(window.transform.Find("Menu/Begin").gameObject);
+            // A role made during the fight is not the one fought, whom the grade names.
+            PumpUntil(() => HKScene_1V1Test.targetSprite != null, 20000, true);
+            NewRole("c", "丙", 0);
             // No attack: the stand-in ends the fight at its clock's end (-101304 b 1), graded and counted as a draw.
             HKUIGradeWindow grade = null;
             PumpUntil(() => (grade = HKUIManager.GetInstance().GetWindow<HKUIGradeWindow>(HKUIDefine.WindowType.GradeWindow)) != null
                 && grade.winLabel.text == "平局", 30000, true);
             Assert.Equal("平局", grade?.winLabel.text);
+            Assert.Equal("乙", grade.timeLabel.text);
             lock (server.World)
             {
                 Assert.Equal((1, 0), (me.PvpDraws, me.PvpLosses));

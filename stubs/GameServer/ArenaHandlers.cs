@@ -44,6 +44,7 @@ namespace GameServer
                 return;
             }
             me.PvpVigor -= Vigor;
+            me.PvpRival = other;
             s.Send(new Out(-100401).Byte(1).Int(me.Id).Short(1).Int(20).Int(me.PvpVigor));
             s.Send(new Out(-101301).Byte(1));
             s.Send(new Out(-101302).Int(1).Int(-3).Int(2).Int(35).Str(other.Name).Int(other.Stats.Power).Short(other.Level)
@@ -53,11 +54,11 @@ namespace GameServer
         // The latest other role: its copy is the opponent.
         private static Role Opponent(Session s) => s.World.Roles.Where(o => o.Id != s.Role.Id).OrderBy(o => o.CreateTime).LastOrDefault();
 
-        // 101303 -> -101303: b 1 (a robot) and the copy's name, level, hp, avatar, speed, attack ... its place two steps ahead of
-        // the hero, its looks and occupation, not turned.
+        // 101303 -> -101303: b 1 (a robot) and the copy of the role matched: name, level, hp, avatar, speed, attack ... its place
+        // two steps ahead of the hero, its looks and occupation, not turned.
         private static void Ready(Session s, In r)
         {
-            Role o = Opponent(s);
+            Role o = s.Role.PvpRival;
             Occupation st = o.Stats;
             s.Send(new Out(-101303).Byte(1).Str(o.Name).Int(o.Level).Int(st.Hp).Str(o.Avatar).Float(st.MoveSpeed).Int(st.Atk).Int(st.Def)
                 .Int(st.Crt).Int(st.CrtResistance).Int(st.CrtMagnification).Int(st.CrtMagnificationReduction).Float(0).Byte(0)
@@ -66,14 +67,14 @@ namespace GameServer
         }
 
         // 101304: b result (2 the robot died, 1 the hero died, else left); the clock's draw. -101304: b 2 won, 1 drawn, 0 lost,
-        // s enemy, b 0, i honor, i score won, i score now.
+        // s the role matched, b 0, i honor, i score won, i score now.
         private static void Result(Session s, int result)
         {
             Role me = s.Role;
             bool won = result == 2;
             me.FightAt = 0;
             if (won) { me.PvpWins++; me.PvpScore += WinScore; } else if (result == 1) { me.PvpDraws++; } else { me.PvpLosses++; }
-            s.Send(new Out(-101304).Byte(result).Str(Opponent(s).Name).Byte(0).Int(won ? Honor : 0).Int(won ? WinScore : 0).Int(me.PvpScore));
+            s.Send(new Out(-101304).Byte(result).Str(me.PvpRival.Name).Byte(0).Int(won ? Honor : 0).Int(won ? WinScore : 0).Int(me.PvpScore));
         }
 
         // The fight's clock: at the time limit a fight that no death has ended ends as given (a draw).

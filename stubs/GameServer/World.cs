@@ -173,8 +173,9 @@ namespace GameServer
         public HashSet<int> CarnivalTaken = new HashSet<int>();
         // How many task targets it has taken (the next one is shown).
         public int Target;
-        // Arena: its pvp vigor (a 1v1 match takes 3), its 1v1 wins, losses and draws, its arena score.
+        // Arena: its pvp vigor (a 1v1 match takes 3), its 1v1 wins, losses and draws, its arena score, the role matched.
         public int PvpVigor = 3, PvpWins, PvpLosses, PvpDraws, PvpScore = 1000;
+        public Role PvpRival;
         // When its arena or LeiTai fight started (ms since 1970; 0 none on).
         public long FightAt;
         // The mercenaries it has recruited (id, table id, fight place, star, resonance level, resonance exp, level, exp,
