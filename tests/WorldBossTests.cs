@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Sockets;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -7,7 +8,7 @@ using Xunit;
 /// <summary>
 /// The world boss against the server stand-in: the client ready brings the day's boss in; the hero's hurt batches
 /// (100920) take its health down, and the batch that fells it brings the result: the role ranked with the whole hurt, shown
-/// in the result window, whose Back leads to the city.
+/// in the result window, whose Back leads to the city; when another fighter fells it, the role gets the end as well.
 /// </summary>
 public class WorldBossTests : TestGame
 {
@@ -52,6 +53,46 @@ public class WorldBossTests : TestGame
             UICamera.Tap(GameObject.Find(grade + "/Back"));
             RunUntil(() => HKApplicationDefine.HasEnteredMainCity);
             Assert.True(HKApplicationDefine.HasEnteredMainCity);
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    // Two roles fight the boss: the other's client (a socket here) lands the last blow, and the role's client gets the end
+    // too, each fighter's row in it.
+    [Fact]
+    public void AnotherFightersLastBlowBringsTheEndToEveryFighter()
+    {
+        Role me = NewRole(occupation: 0), other = NewRole("b", "乙", 0);
+        try
+        {
+            JoinCity(me);
+            HKWorldBossManager bossManager = HKWorldBossManager.GetInstance();
+            bossManager.ReqNewInfo();
+            RunUntil(() => bossManager.IsInit);
+            int bossId = bossManager.Data.TodayBossId;
+            HKRequestManager.getInstance().clientReadyenterPvpInstance(1);
+            RunUntil(() => HKSpriteManager.GetInstance().FindSpriteByLocalId(bossId + "") != null);
+            HKSpriteL boss = HKSpriteManager.GetInstance().FindSpriteByLocalId(bossId + "");
+            int hp = (int)boss.Data.hp;
+            Hit(boss, 1);
+            RunUntil(() => boss.Data.hp < hp);
+
+            using (var client = new TcpClient("127.0.0.1", server.Port))
+            {
+                NetworkStream stream = client.GetStream();
+                ChatTests.Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+                ChatTests.Send(stream, new Out(100004).Int(other.Id));
+                ChatTests.Send(stream, new Out(102901));
+                ChatTests.Send(stream, new Out(100920).Byte(1).Int(1001).Byte(1).Byte(2).Int(bossId).Byte(hp / other.Stats.Atk + 1));
+                RunUntil(() => bossManager.Gradedata != null);
+            }
+            Assert.True(bossManager.Gradedata.IsSuncess);
+            Assert.Equal(new[] { (me.Name, false), ("乙", true) }, bossManager.Gradedata.GradeItems.Select(g => (g.Name, g.IsEndKiller)).OrderBy(g => g.Item2));
         }
         finally
         {

@@ -72,7 +72,7 @@ namespace GameServer
         // 100920 (the hero's) / 100921 (its mercenary's): b n x (i spell, b targets x (b type, i target, b hits)). Each hit on
         // the boss takes the role's attack off its health -> -100920 b 1 x (i id, b type, i hp), -101340 the ranking:
         // i total, b n x (i hurt, str name, s rank); when it falls, -102904 the result: bo won, i n x (str name, b occ, i level,
-        // i hurt, f hurt %, bo last blow, i exp, i gold, i n items), each role that hurt it paid its gold.
+        // i hurt, f hurt %, bo last blow, i exp, i gold, i n items), each role that hurt it paid its gold and sent the result.
         private static void Hurt(Session s, In r)
         {
             int hurt = 0;
@@ -114,7 +114,7 @@ namespace GameServer
                     result.Str(role.Name).Byte(role.Occupation).Int(role.Level).Int(done).Float(done * 100f / total)
                         .Byte(role == s.Role ? 1 : 0).Int(0).Int(Gold).Int(0);
                 }
-                s.Send(result);
+                w.Sessions.Where(o => o.Role != null && w.BossHurt.ContainsKey(o.Role.Id)).ToList().ForEach(o => o.Send(result));
             }
         }
     }
