@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>
 /// The login against the server stand-in (stubs/GameServer), started here on a free port: the client's requests go out
 /// through HKRequestManager and HKNetManager, and its handlers read the replies. In the city, another role's client
-/// (a socket here) is seen coming, moving and leaving.
+/// (a socket here) is seen coming, moving and leaving; in a ladder fight it is not seen.
 /// </summary>
 public class ServerTests : TestGame
 {
@@ -82,5 +82,39 @@ public class ServerTests : TestGame
         }
         RunUntil(() => !players.ContainsKey(other.Id + ""));
         Assert.False(players.ContainsKey(other.Id + ""));
+    }
+
+    /// <summary>A role in a ladder fight does not see another role come into the city and move there.</summary>
+    [Fact]
+    public void AnotherRoleEnteringTheCityIsNotSeenInALadderFight()
+    {
+        NewRole("b", "乙", 0);
+        Role me = NewRole(), other = NewRole("c", "丙", 0);
+        try
+        {
+            JoinCity(me);
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+            HKLadderWindow window = HKUIManager.GetInstance().OpenWindow<HKLadderWindow>(HKUIDefine.WindowType.LadderWindow);
+            RunUntil(() => window.rankingList[0].data != null && window.rankingList[0].fightBtn.gameObject.activeSelf);
+            UICamera.Tap(window.rankingList[0].fightBtn.gameObject);
+            PumpUntil(() => HKLadderManager.isStart, 20000, true);
+            using (var client = new TcpClient("127.0.0.1", server.Port))
+            {
+                NetworkStream stream = client.GetStream();
+                ChatTests.Send(stream, new Out(100001).Byte(0).Int(1).Str("c").Str("secret"));
+                ChatTests.Send(stream, new Out(100004).Int(other.Id));
+                ChatTests.Send(stream, new Out(100010).Byte(2));
+                ChatTests.Send(stream, new Out(100202).Float(283.5f).Float(103.1218f).Float(204.9f));
+                PumpUntil(() => HKSpriteManager.GetInstance().otherPlayers.ContainsKey(other.Id + ""), 2000, true);
+            }
+            Assert.False(HKSpriteManager.GetInstance().otherPlayers.ContainsKey(other.Id + ""));
+        }
+        finally
+        {
+            HKAi_Behavior.MonsterAi = true;
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
     }
 }

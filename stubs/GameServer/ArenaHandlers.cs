@@ -54,12 +54,13 @@ namespace GameServer
         // The latest other role: its copy is the opponent.
         private static Role Opponent(Session s) => s.World.Roles.Where(o => o.Id != s.Role.Id).OrderBy(o => o.CreateTime).LastOrDefault();
 
-        // 101303 -> -101303: b 1 (a robot) and the copy of the role matched: name, level, hp, avatar, speed, attack ... its place
-        // two steps ahead of the hero, its looks and occupation, not turned.
+        // 101303 (the fight's scene loaded, out of the city) -> -101303: b 1 (a robot) and the copy of the role matched: name,
+        // level, hp, avatar, speed, attack ... its place two steps ahead of the hero, its looks and occupation, not turned.
         private static void Ready(Session s, In r)
         {
             Role o = s.Role.PvpRival;
             Occupation st = o.Stats;
+            CityHandlers.Leave(s);
             s.Send(new Out(-101303).Byte(1).Str(o.Name).Int(o.Level).Int(st.Hp).Str(o.Avatar).Float(st.MoveSpeed).Int(st.Atk).Int(st.Def)
                 .Int(st.Crt).Int(st.CrtResistance).Int(st.CrtMagnification).Int(st.CrtMagnificationReduction).Float(0).Byte(0)
                 .Int(-3).Int(2).Int(33).Str(o.Avatar).Byte(o.Occupation).Byte(0).Byte(0).Str(""));

@@ -92,7 +92,7 @@ namespace GameServer
             s.Send(reply.Byte(0).Byte(0).Byte(0));
         }
 
-        // 102708 (i rank): the challenge takes the vigor (-100401), -102708 lets the scene load; refused without it.
+        // 102708 (i rank): the challenge takes the vigor (-100401), -102708 lets the scene load (out of the city); refused without it.
         private static void Ready(Session s, In r)
         {
             s.Role.LadderRival = At(s, r.Int())?.Id ?? 0;
@@ -102,6 +102,7 @@ namespace GameServer
                 return;
             }
             s.Role.LadderVigor -= Vigor;
+            CityHandlers.Leave(s);
             s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(20).Int(s.Role.LadderVigor));
             s.Send(new Out(-102708));
         }

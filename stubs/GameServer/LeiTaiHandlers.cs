@@ -53,12 +53,14 @@ namespace GameServer
         private static Role Opponent(Session s) =>
             s.World.Roles.Where(o => o.Id != s.Role.Id).OrderBy(o => o.CreateTime).LastOrDefault() ?? s.Role;
 
-        // 101303 -> -101323: b 1 (a robot), s name, i level, i hp, s guild, f speed, i attack, defence, crit, crit resistance,
-        // crit multiple, its reduction, i x y z (two steps ahead of the hero), s avatar, b occupation.
+        // 101303 (the fight's scene loaded, out of the city) -> -101323: b 1 (a robot), s name, i level, i hp, s guild, f speed,
+        // i attack, defence, crit, crit resistance, crit multiple, its reduction, i x y z (two steps ahead of the hero), s avatar,
+        // b occupation.
         private static void Ready(Session s)
         {
             Role o = s.Role.LeiTaiRival;
             Occupation st = o.Stats;
+            CityHandlers.Leave(s);
             s.Send(new Out(-101323).Byte(1).Str(o.Name).Int(o.Level).Int(st.Hp).Str("").Float(st.MoveSpeed).Int(st.Atk).Int(st.Def)
                 .Int(st.Crt).Int(st.CrtResistance).Int(st.CrtMagnification).Int(st.CrtMagnificationReduction)
                 .Int(0).Int(0).Int(-2).Str(o.Avatar).Byte(o.Occupation));

@@ -60,7 +60,7 @@ namespace GameServer
         }
 
         // 101502 b level -> its energy less 5 (-100401), -101502 b level, s the GuanQia config, l when a group was last
-        // skipped; an entry is used.
+        // skipped; an entry is used, and the role is out of the city.
         private static void Enter(Session s, In r)
         {
             Role role = s.Role;
@@ -71,6 +71,7 @@ namespace GameServer
             }
             role.TrialEntries++;
             role.Energy -= 5;
+            CityHandlers.Leave(s);
             s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(1).Int(6).Int(role.Energy));
             role.TrialRound = 0;
             role.TrialRune = RuneHp;
