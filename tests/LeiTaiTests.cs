@@ -28,17 +28,36 @@ public class LeiTaiTests : TestGame
             // The hero's attacks and the copy's answer until the copy hits back; near its end, the attacks take the rest and
             // its death ends the fight.
             HKHeroL hero = HKSpriteManager.GetInstance().Hero;
+            HKSpriteL copy = HKScene_LaiTaiSai.targetSprite;
             GameObject attack = GameObject.Find("HKUI Root(2D)/GuanQiaUI(Clone)/FightButton(Clone)/Attack");
+            var stick = (EasyJoystick)UnityEngine.Object.FindObjectOfType(typeof(EasyJoystick));
+            Action<int> run = frames =>
+            {
+                for (int frame = 0; frame < frames; frame++)
+                {
+                    HKNetManager.GetInstance().Update();
+                    EngineLoop.RunFrame(0.03f);
+                }
+            };
             Action<Func<bool>> attackUntil = done =>
             {
                 for (int i = 0; i < 300 && !done(); i++)
                 {
-                    UICamera.Tap(attack);
-                    for (int frame = 0; frame < 10; frame++)
+                    // The attack strikes ahead of the hero, and from beyond its distance (3) its rush follows the copy for a set
+                    // time, to stop on either side of it: as a user does, a copy out of reach or behind the hero is walked to
+                    // with the joystick first (to 2 away; a push of one frame turns the hero), the stick pushed its way as the
+                    // camera turns it.
+                    Vector3 to = copy.HKTransform.position - hero.HKTransform.position;
+                    to.y = 0;
+                    if (to.magnitude > hero.DefaultAttackDistance || Vector3.Angle(hero.HKTransform.forward, to) > 90f)
                     {
-                        HKNetManager.GetInstance().Update();
-                        EngineLoop.RunFrame(0.03f);
+                        float angle = (Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg - HKCameraManager.GetInstance().GetSmoothFollow().myRotation) * Mathf.Deg2Rad;
+                        int frames = Math.Max(1, (int)((to.magnitude - 2f) / (hero.Data.move_speed * 0.03f)));
+                        stick.Drag(new Vector2(Mathf.Sin(angle), Mathf.Cos(angle)), frames);
+                        run(frames);
                     }
+                    UICamera.Tap(attack);
+                    run(10);
                 }
                 Assert.True(done());
             };
