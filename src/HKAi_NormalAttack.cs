@@ -64,8 +64,8 @@ public class HKAi_NormalAttack : HKAiNode
         }
         if (spell == null)
         {
-            // Out of every spell's reach it runs to the target first (the combination's approach).
-            if (!ownerL.InstalledWithActionNameHashSpells.Values.Any(item => behavior.toTargetDostamce <= item.Data.spell_attack_distance))
+            // Out of every spell's reach it runs to the target first (the combination's approach); with no spell, nothing to cast.
+            if (ownerL.InstalledWithActionNameHashSpells.Count > 0 && !ownerL.InstalledWithActionNameHashSpells.Values.Any(item => behavior.toTargetDostamce <= item.Data.spell_attack_distance))
             {
                 behavior.Rotate(behavior.targetSpriteL.HKTransform);
                 if (!ownerL.IsRun())

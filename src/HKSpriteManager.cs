@@ -487,6 +487,8 @@ public class HKSpriteManager : HKSingletonMonoBehaviour<HKSpriteManager>
         {
             _monster = _go.AddComponent<HKSpriteMonsterL>();
         }
+        // 池中取回的怪物不带上一次死亡的禁用行为
+        _monster.ClearAllDisableActions();
         _monster.Init(_data, _localId);
         monsters[_localId] = _monster;
         if (_monster is HKMonster_Door)

@@ -9,7 +9,8 @@ using Xunit;
 /// Enter button asks the server for the instance (101101). The trial (试炼之地) from the same group: the window shows the
 /// level the hero's level picks and the free entries the login state (-101515) leaves; another level is refused with its
 /// level range, and entering without mercenaries is refused; with its mercenary on a place (-101515), the enter (101502)
-/// takes an entry and 5 energy and loads the trial, where the first wave (101505 -> -101505) brings two wolves. The soul forms (灵魂双生) from the menu: a form chosen for an
+/// takes an entry and 5 energy and loads the trial, where the first wave (101505 -> -101505) brings two wolves and the
+/// second three from the pool, fought to the grade. The soul forms (灵魂双生) from the menu: a form chosen for an
 /// open column (105003 -> -105004), levelled by the upgrade (105002), refused above the hero's level.
 /// </summary>
 public class TrialTests : TestGame
@@ -69,7 +70,7 @@ public class TrialTests : TestGame
     }
 
     [Fact]
-    public void TheTrialEntersWithItsMercenaryAndBringsTheFirstWave()
+    public void TheTrialEntersWithItsMercenaryAndFightsItsWavesToTheGrade()
     {
         Role me = NewRole(occupation: 0);
         me.Mercens.Add(new[] { 1, 1002, 1, 1, 0, 0, 1, 0, 1, 1 });
@@ -90,6 +91,39 @@ public class TrialTests : TestGame
             Assert.Equal("[d34bff]冰法师[-]", progress.mercenItemList[0].nameLabel.text);
             Assert.Equal(1, me.TrialEntries);
             Assert.Equal(95, me.Energy);
+            // Read a while, the first wave's wolves gone back to the pool, then closed: the second wave's three come from it
+            // and each runs at the rune; one that reaches it stands there (none has a spell) until the mercenary fells it.
+            var ran = new System.Collections.Generic.HashSet<string>();
+            var reached = new System.Collections.Generic.HashSet<string>();
+            bool ranOn = false;
+            System.Func<bool> watch = () =>
+            {
+                HKSpriteL rune = HKScene_ShiLianZhiDi.shenfu;
+                foreach (HKSpriteMonsterL wolf in HKSpriteManager.GetInstance().monsters.Values.Where(m => m != rune && !m.IsDead()))
+                {
+                    Vector3 apart = wolf.HKTransform.position - rune.HKTransform.position;
+                    apart.y = 0;
+                    ranOn |= reached.Contains(wolf.LocalId) && wolf.IsRun() && apart.magnitude <= wolf.Data.attack_radius;
+                    if (apart.magnitude <= wolf.Data.attack_radius)
+                    {
+                        reached.Add(wolf.LocalId);
+                    }
+                    if (wolf.IsRun())
+                    {
+                        ran.Add(wolf.LocalId);
+                    }
+                }
+                return false;
+            };
+            PumpUntil(() => watch() || progress.fightLog.gameObject.activeInHierarchy && HKSpriteManager.GetInstance().monsters.Count == 1, 60000, true);
+            ran.Clear();
+            UICamera.Tap(progress.fightLog.closeObj);
+            PumpUntil(() => watch() || HKShiLianManager.GetInstance().deadNum == 3 && progress.fightLog.gameObject.activeInHierarchy, 60000, true);
+            Assert.Equal(3, ran.Count);
+            UICamera.Tap(progress.fightLog.closeObj);
+            PumpUntil(() => watch() || HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow), 30000, true);
+            Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow));
+            Assert.False(ranOn);
         }
         finally
         {
