@@ -8,9 +8,9 @@ using Xunit;
 /// normal and hard instance with the entries the server counted (-101103), refuses the quick clear below VIP 1, and its
 /// Enter button asks the server for the instance (101101). The trial (试炼之地) from the same group: the window shows the
 /// level the hero's level picks and the free entries the login state (-101515) leaves; another level is refused with its
-/// level range, and entering without mercenaries is refused; with its mercenary on a place (-101515), the enter (101502)
-/// takes an entry and 5 energy and loads the trial, where the first wave (101505 -> -101505) brings two wolves and the
-/// second three from the pool, fought to the grade. The soul forms (灵魂双生) from the menu: a form chosen for an
+/// level range, entering without mercenaries is refused, and an empty place opens the window that sets them; with its
+/// mercenary on a place (-101515), the enter (101502) takes an entry and 5 energy and loads the trial, where the first wave
+/// (101505 -> -101505) brings two wolves and the second three from the pool, fought to the grade. The soul forms (灵魂双生) from the menu: a form chosen for an
 /// open column (105003 -> -105004), levelled by the upgrade (105002), refused above the hero's level.
 /// </summary>
 public class TrialTests : TestGame
@@ -67,6 +67,13 @@ public class TrialTests : TestGame
         System.Func<bool> refused = () => UnityEngine.Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("您没有佣兵，请先招募佣兵"));
         RunUntil(refused);
         Assert.True(refused());
+        // An empty place opens the window that sets the trial's mercenaries, its three places empty; its Back returns.
+        UICamera.Tap(trial.MercensInfo[1].gameObject);
+        var places = HKUIManager.GetInstance().GetWindow<HKMercenSetGoFightWindow>(HKUIDefine.WindowType.MercenSetGoFight);
+        Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MercenSetGoFight));
+        Assert.All(places.itemList, place => Assert.True(place.m_HideMercen.activeSelf));
+        UICamera.Tap(places.m_backButton.gameObject);
+        Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.ShiLianZhiDiWindow));
     }
 
     [Fact]
