@@ -292,7 +292,7 @@ public class HKToolsUtil : HKSingletonMonoBehaviour<HKToolsUtil>
         Table_ShilianMonsterUpModel shilianModule = HKSingletonMonoBehaviour<HKShiLianMonsterUpManager>.GetInstance().GetShiLianMonsterById(_spriteData.id);
         if (shilianModule == null)
         {
-            HKDebug.Error("没有找到怪物:" + _spriteData.modelId + "的属性成长数据", "HKDEBUG");
+            HKDebug.Error("没有找到怪物:" + _spriteData.id + "的属性成长数据", "HKDEBUG");
             return;
         }
         _spriteData.attack = (int)GetPropertyByLevel(_spriteData.attack, _heroLv, shilianModule.add_attack);

@@ -6,7 +6,8 @@ using Xunit;
 /// <summary>
 /// The hero's death in the hard branch instance 4102, at the teeth of its wolves (their table skill, cast by their AI),
 /// tells the server (101113) and opens the revive window, whose revive (101109 → -101109) brings it back at full health;
-/// the second death offers no revive, and its back button returns to the city (101105).
+/// the second death offers no revive, and its back button returns to the city (101105). Its wolves grow with the hero's
+/// level by their row of the trial's growth table.
 /// </summary>
 public class FightTests : TestGame
 {
@@ -43,6 +44,27 @@ public class FightTests : TestGame
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);
             Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity));
             Assert.Equal(0, me.Instance);
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    [Fact]
+    public void TheHardCardsWolvesGrowWithTheHerosLevel()
+    {
+        Role me = NewRole(occupation: 0);
+        me.Level = 10;
+        try
+        {
+            JoinCity(me);
+            HKRequestManager.getInstance().reqInstanceEnter(4102, 1102);
+            PumpUntil(() => HKSpriteManager.GetInstance().monsters.Count == 2, 20000, true);
+            // 野狼's 80 health and 20 attack at level 10: 9 x (10 / 5) x its row's 8 and 1 more.
+            Assert.All(HKSpriteManager.GetInstance().monsters.Values, wolf => Assert.Equal((10, 224, 38), ((int)wolf.Data.level, (int)wolf.Data.hp_max, (int)wolf.Data.attack)));
         }
         finally
         {
