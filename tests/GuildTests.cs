@@ -43,6 +43,36 @@ public class GuildTests : TestGame
     }
 
     [Fact]
+    public void AnyGuildOfTheJoinListCanBeAppliedTo()
+    {
+        Role me = NewRole(), first = NewRole("b", "乙"), second = NewRole("c", "丙");
+        Guild other;
+        lock (server.World)
+        {
+            server.World.Guilds.Add(new Guild { Id = 1, Name = "星辰", Places = { [first.Id] = 0 } });
+            server.World.Guilds.Add(other = new Guild { Id = 2, Name = "星海", Places = { [second.Id] = 0 } });
+        }
+        HKGuildUpManager.GetInstance().LoadAllData();
+        HKGuildFuliUpManager.GetInstance().LoadAllData();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero != null);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKGuildGetWindow get = HKUIManager.GetInstance().OpenWindow<HKGuildGetWindow>(HKUIDefine.WindowType.GuildGetWindow);
+        EngineLoop.RunFrame(0.033f);
+        UICamera.Tap(get.leftToggles[1].gameObject);
+        HKGuildApplicationWindow join = get.m_GuildApplicationWin;
+        RunUntil(() => join.m_wrap.getItemList().Count == 2);
+        var row = (HKGuildApplicationItem)join.m_wrap.getItemList()[1];
+        Assert.Equal("星海", row.labelName.text);
+        UICamera.Tap(row.btnJoin.gameObject);
+        RunUntil(() => row.currModel.isApplication);
+        lock (server.World)
+        {
+            Assert.True(other.Applicants.ContainsKey(me.Id));
+        }
+    }
+
+    [Fact]
     public void TheLeadersNoticeIsShownAndLoggedAndAnEmptyOneIsRefused()
     {
         Role me = NewRole();

@@ -241,7 +241,8 @@ namespace GameServer
         // 102202: i guild id. The role is put on its applicants (-102202); the members on line see their count (-102219).
         private static void Apply(Session s, In r)
         {
-            Guild guild = s.World.Guilds.FirstOrDefault(g => g.Id == r.Int());
+            int id = r.Int();
+            Guild guild = s.World.Guilds.FirstOrDefault(g => g.Id == id);
             if (guild == null || Of(s.World, s.Role.Id) != null || guild.Applicants.ContainsKey(s.Role.Id))
             {
                 return;
