@@ -94,7 +94,8 @@ public class BagTests : TestGame
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<CommonItemTipsWindow>(HKUIDefine.WindowType.CommonItemTipsWindow).useBtn.gameObject);
     }
 
-    /// <summary>A gift bag used from its tips: its contents go into the stored bag and GetItemWindow shows them.</summary>
+    /// <summary>A gift bag used from its tips: its contents go into the stored bag and GetItemWindow shows them; the potions
+    /// it gave are sold at their table price.</summary>
     [Fact]
     public void AGiftBagIsOpenedFromTheBag()
     {
@@ -108,6 +109,19 @@ public class BagTests : TestGame
         {
             Assert.DoesNotContain(me.Bag, i => i.Model == 30101);
             Assert.Equal(2, me.Bag.Where(i => i.Model == 30002).Sum(i => i.Count));
+        }
+
+        // The two 中生命药水 it gave sold through the quantity window, at item_model's price.
+        HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.GetItemWindow);
+        UICamera.Tap(Row(bag, 30002).gameObject);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<CommonItemTipsWindow>(HKUIDefine.WindowType.CommonItemTipsWindow).saleBtn.gameObject);
+        HKItemOperationConfirmWindow quantity = (HKItemOperationConfirmWindow)UnityEngine.Object.FindObjectOfType(typeof(HKItemOperationConfirmWindow));
+        EngineLoop.RunFrame(0.02f);
+        UICamera.Tap(quantity.okBtn.gameObject);
+        RunUntil(() => Row(bag, 30002) == null);
+        lock (server.World)
+        {
+            Assert.Equal(server.World.Data.Gold + 600, me.Gold);
         }
     }
 

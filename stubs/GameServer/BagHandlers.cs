@@ -2,18 +2,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
     public static class BagHandlers
     {
-        // The items the bag acts on, by model (as the client's item_model): sale price, usable, merged into {model, count}.
-        private static readonly Dictionary<int, (int Price, bool Use, int Into, int Need)> Models = new Dictionary<int, (int, bool, int, int)>
-        {
-            [30001] = (100, true, 0, 0), [31001] = (10, false, 31002, 5), [31002] = (60, false, 0, 0),
-            [30101] = (0, true, 0, 0), [30102] = (0, true, 0, 0), [30201] = (0, true, 0, 0),
-            [10301] = (80, false, 0, 0), [11301] = (80, false, 0, 0), [12301] = (80, false, 0, 0),
-        };
+        // The items, by model: the client's item_model rows (copied beside the program), read for is_sale, sale_price and is_use.
+        private static readonly Dictionary<int, JsonElement> Models = World.Table("item_model.json").ToDictionary(m => m.GetProperty("id").GetInt32());
+        // The items merged, by model: into {model, count}.
+        private static readonly Dictionary<int, (int Into, int Need)> Merges = new Dictionary<int, (int, int)> { [31001] = (31002, 5) };
 
         // What a gift bag holds ({model, count}), and the experience an item gives (as item_model's num for kind 3).
         private static readonly Dictionary<int, (int Model, int Count)[]> Gifts = new Dictionary<int, (int, int)[]>
@@ -36,7 +34,7 @@ namespace GameServer
         {
             Item item = Find(s, r.Short());
             int count = r.Short(), used = item?.Model ?? 0;
-            if (item == null || !Models.TryGetValue(used, out var model) || !model.Use || !Take(s, item, count))
+            if (item == null || !Models.TryGetValue(used, out var model) || model.GetProperty("is_use").GetInt32() != 1 || !Take(s, item, count))
             {
                 return;
             }
@@ -57,14 +55,14 @@ namespace GameServer
             }
         }
 
-        // 100505: s position, s count. The count is sold for the model's price in gold.
+        // 100505: s position, s count. The count of an item on sale is sold for the model's price in gold.
         private static void Sell(Session s, In r)
         {
             Item item = Find(s, r.Short());
             int count = r.Short();
-            if (item != null && Models.TryGetValue(item.Model, out var model) && Take(s, item, count))
+            if (item != null && Models.TryGetValue(item.Model, out var model) && model.GetProperty("is_sale").GetInt32() == 1 && Take(s, item, count))
             {
-                s.Role.Gold += (long)model.Price * count;
+                s.Role.Gold += (long)model.GetProperty("sale_price").GetInt32() * count;
                 s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(102).Long(s.Role.Gold));
             }
         }
@@ -75,7 +73,7 @@ namespace GameServer
         {
             int from = r.Int(), into = r.Int(), times = r.Int();
             List<Item> stacks = s.Role.Bag.Where(i => i.Model == from).ToList();
-            if (times < 1 || !Models.TryGetValue(from, out var model) || model.Into != into || stacks.Sum(i => i.Count) < model.Need * times)
+            if (times < 1 || !Merges.TryGetValue(from, out var model) || model.Into != into || stacks.Sum(i => i.Count) < model.Need * times)
             {
                 return;
             }
