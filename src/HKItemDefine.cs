@@ -27,18 +27,18 @@ public class HKItemDefine
     }
 
     /// <summary>
-    /// 身上的位置 (HKItemDataL.postion, HKItemDataBase.equipment_position)
+    /// 身上的位置 (HKItemDataL.postion, HKItemDataBase.equipment_position), the keys of HKEquipWindow's cells
     /// </summary>
     public enum ItemPostion
     {
         WEAPON = 1,
-        FINGER = 2,
-        AMULET = 3,
-        CHEST_ARMOR = 4,
+        CHEST_ARMOR = 2,
+        WAIST = 3,
+        LEGS_ARMOR = 4,
         BRACER = 5,
         HEAD = 6,
-        LEGS_ARMOR = 7,
-        WAIST = 8,
+        AMULET = 7,
+        FINGER = 8,
         FASHION_WEAPON = 9,
         FASHION_COAT = 10,
         FASHION_WING = 11,

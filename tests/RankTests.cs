@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// Ranking, titles and the sign-in's stored days against the server stand-in: the level list holds the roles it
-/// has, two titles are put on in turn (one shown, one for its stats), and a day signed before is still signed on joining.
+/// has, another role's details show its own, two titles are put on in turn (one shown, one for its stats), and a day signed
+/// before is still signed on joining.
 /// </summary>
 public class RankTests : TestGame
 {
@@ -33,6 +34,25 @@ public class RankTests : TestGame
         RunUntil(() => window.currRankType == HKRankingListDefine.Type.Mercen);
         Assert.Equal("暂未上榜", window.myRankLabel.text);
         Assert.True(window.noDataLabel.gameObject.activeSelf);
+    }
+
+    /// <summary>Another role's details (101900): its soul time, its chest in the chest slot, its weapon's tip with the base and
+    /// magic properties.</summary>
+    [Fact]
+    public void AnotherRolesDetailsShowItsSoulTimeItsChestAndItsWeaponsProperties()
+    {
+        Role other = NewRole("b", "乙", 0);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        EnterGame(NewRole());
+        HKRequestManager.getInstance().reqOtherHeroInfoData(other.Id);
+        RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.OtherHeroDetailInfo));
+        var details = HKUIManager.GetInstance().GetWindow<HKOtherHeroDetailInfoWindow>(HKUIDefine.WindowType.OtherHeroDetailInfo);
+        Assert.Equal("10", details.heroProperty.max_soul.text);
+        Assert.Equal(10201, details.heroEquip.xiongjia.GetComponent<HKEquipViewL>().data.itemModelId);
+        UICamera.Tap(details.heroEquip.wuqi);
+        var tip = HKUIManager.GetInstance().GetWindow<HKOtherHeroItemTip>(HKUIDefine.WindowType.OtheroHeroEquipItemTipWindow);
+        Assert.Equal(("攻击", "20"), (tip.Property_title[0].text, tip.Property_value[0].text));
+        Assert.Equal(new[] { "攻击 12", "防御 5" }, tip.Magic_title.Take(2).Select((t, i) => t.text + " " + tip.Magic_value[i].text));
     }
 
     [Fact]

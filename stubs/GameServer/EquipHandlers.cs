@@ -244,7 +244,7 @@ namespace GameServer
             return o;
         }
 
-        private static List<int[]> MagicOf(Item item)
+        public static List<int[]> MagicOf(Item item)
         {
             return item.Magic ?? (StartMagic.TryGetValue(item.Model, out int[][] start) ? start.Select(p => (int[])p.Clone()).ToList() : new List<int[]>());
         }

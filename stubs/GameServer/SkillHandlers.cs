@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
@@ -15,9 +16,20 @@ namespace GameServer
             handlers[101900] = Details;
         }
 
+        // The client's tables (copied beside the program): the soul time of each occupation's level (occupation_level), and the
+        // base properties of each item (item_model's add_ columns, keyed as the client's HKItemDataManager reads them).
+        private static readonly List<JsonElement> Levels = World.Table("occupation_level.json").ToList();
+        private static readonly Dictionary<int, JsonElement> Items = World.Table("item_model.json").ToDictionary(i => i.GetProperty("id").GetInt32());
+        private static readonly (string Column, int Key)[] BaseKeys =
+        {
+            ("add_attack", 9), ("add_defense", 10), ("add_attackspeed", 16), ("add_movespeed", 15), ("add_maxhp", 1), ("add_turned_time", 8),
+            ("add_crit", 11), ("add_crit_resistance", 12), ("add_crit_magnification", 13), ("add_crit_magnification_reduction", 14),
+        };
+
         // 101900: i role id, b show type -> -101900: b show type, b online, i id, str name, b occupation, i power, s level,
         // i hp, i attack, i defence, f soul time, 4 × i critical stats, 6 × i element attacks, str worn models, str stones,
-        // str strengthen levels, str magic, str base, str runes [show type 1: i minutes off line, i guild money].
+        // str strengthen levels, str magic, str base, str runes [show type 1: i minutes off line, i guild money]. Magic and base
+        // properties "key|value#…" for each worn model, ',' between them; no runes (the stand-in keeps none).
         private static void Details(Session s, In r)
         {
             int id = r.Int(), type = r.Byte();
@@ -27,10 +39,15 @@ namespace GameServer
                 return;
             }
             Occupation st = role.Stats;
+            float soul = Levels.Where(l => l.GetProperty("occupation_id").GetInt32() == role.Occupation && l.GetProperty("level").GetInt32() == role.Level)
+                .Select(l => l.GetProperty("turned_time").GetSingle()).FirstOrDefault();
+            string magic = string.Join(",", role.Body.Select(i => string.Join("#", EquipHandlers.MagicOf(i).Select(p => p[0] + "|" + p[1]))));
+            string bases = string.Join(",", role.Body.Select(i => string.Join("#", BaseKeys.Where(b => Items[i.Model].TryGetProperty(b.Column, out _))
+                .Select(b => b.Key + "|" + Items[i.Model].GetProperty(b.Column).GetRawText()))));
             Out o = new Out(-101900).Byte(type).Byte(s.World.Sessions.Any(x => x.Role == role) ? 1 : 0).Int(role.Id).Str(role.Name)
-                .Byte(role.Occupation).Int(st.Power).Short(role.Level).Int(st.Hp).Int(st.Atk).Int(st.Def).Float(0).Int(st.Crt)
+                .Byte(role.Occupation).Int(st.Power).Short(role.Level).Int(st.Hp).Int(st.Atk).Int(st.Def).Float(soul).Int(st.Crt)
                 .Int(st.CrtResistance).Int(st.CrtMagnification).Int(st.CrtMagnificationReduction).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0)
-                .Str(role.Avatar).Str(role.Stones).Str(role.Strengthen).Str("").Str("").Str("");
+                .Str(role.Avatar).Str(role.Stones).Str(role.Strengthen).Str(magic).Str(bases).Str("");
             s.Send(type == 1 ? o.Int(0).Int(role.Donation) : o);
         }
 
