@@ -540,6 +540,8 @@ public class HKSpriteManager : HKSingletonMonoBehaviour<HKSpriteManager>
             _go.AddComponent<HKMonster_Static>();
         }
         HKSpriteMonsterL _item = BindMonster(_go, _data, NewLocalId());
+        // 怪物都带行为(关闭怪物AI、密室事件退出时清理怪物都要读它)；要战斗的物件由调用者换上自己的
+        _item.Behavior = new HKAi_Behavior(_item);
         _item.HKTransform.position = _pos;
         _item.HKTransform.localRotation = _rotation;
         return _item;

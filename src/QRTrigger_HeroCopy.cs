@@ -72,6 +72,7 @@ public class QRTrigger_HeroCopy : QueRomitTriggerBase {
                 });
             });
         }
+        base.Enter();
 
     }
 

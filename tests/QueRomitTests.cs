@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using GameServer;
@@ -6,8 +7,9 @@ using Xunit;
 
 /// <summary>
 /// The dice dungeon (梅罗密室) against the server stand-in: reached from the 秘境探险 group's card, its window shows the room
-/// and the dice left (101601), refuses a die to buy at VIP 0, enters (101602: the 20 cells and the first number), and a
-/// throw (101603) moves by that number, pays a die and queues the next number. Room 5's cell 20 leads to room 6 (101606), whose
+/// and the dice left (101601), refuses a die to buy at VIP 0, enters (101602: the 20 cells, events of each kind its triggers
+/// read with the chest last, and the first number), and a throw (101603) moves by that number, pays a die and queues the next
+/// number. Room 5's cell 20 leads to room 6 (101606), whose
 /// cell 20 opens the finish window with the buff the stand-in gives.
 /// </summary>
 public class QueRomitTests : TestGame
@@ -36,6 +38,18 @@ public class QueRomitTests : TestGame
         QueRomitManager dungeon = QueRomitManager.GetInstance();
         city.OnEnterButton();
         RunUntil(() => dungeon.Map.Nodes.Count == 20);
+        // The cells hold room_task's events, each read by the trigger QueRomitFactory makes for its kind: more than one kind
+        // drawn, the chest (EndBox) last; and each kind the factory makes has a row.
+        HKRoomTaskManager.GetInstance().LoadAllData();
+        var cells = dungeon.Map.Nodes.Select(n => HKRoomTaskManager.GetInstance().GetQueromitModelById(n.TriggerId)).ToList();
+        Assert.All(cells, c => Assert.True(QueRomitFactory.GetQrTrigger((QueRomitDefine.QRLogicTriggerType)c.logic_type).Init(c)));
+        Assert.Equal((int)QueRomitDefine.QRLogicTriggerType.EndBox, cells[19].logic_type);
+        Assert.True(cells.Take(19).Select(c => c.logic_type).Distinct().Count() > 1);
+        var rows = Resources.Load<HKTableRoomTaskModel>("DataBaseTables/room_task").Datas;
+        foreach (QueRomitDefine.QRLogicTriggerType kind in System.Enum.GetValues(typeof(QueRomitDefine.QRLogicTriggerType)))
+        {
+            Assert.Contains(rows, r => r.logic_type == (int)kind && QueRomitFactory.GetQrTrigger(kind).Init(r));
+        }
         int first = dungeon.Map.NextNumber;
         dungeon.Map.CurrentIndex += first;
         HKRequestManager.getInstance().reqApplayQueRomitDice(0);
@@ -61,13 +75,17 @@ public class QueRomitTests : TestGame
         try
         {
             JoinCity(me);
+            // The behaviour the experience level's guide gives a new role's hero (HKGuideExperienceHelper.GuideExperience), which
+            // the cells' fights read.
+            HKSpriteManager.GetInstance().Hero.Behavior = new HKAi_Behavior(HKSpriteManager.GetInstance().Hero);
             HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
             dungeon.OnOpenCityWindow();
             RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.QueromitCityWindow));
             HKUIManager.GetInstance().GetWindow<HKUIQueRomitCityWindow>(HKUIDefine.WindowType.QueromitCityWindow).OnEnterButton();
-            // Each die struck (the attack button) once it stands, each cell's grade closed, until the finish window (at most 400 s of the game).
+            // Each die struck (the attack button) once it stands, each cell's grade closed, until the finish window (at most 600 s
+            // of the game: the cells' fights run up to 30 s).
             var dice = typeof(QueRomitManager).GetField("currentDice", BindingFlags.NonPublic | BindingFlags.Instance);
-            for (int frame = 0; frame < 8000 && !HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.QueRomitFinishWindow); frame++)
+            for (int frame = 0; frame < 12000 && !HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.QueRomitFinishWindow); frame++)
             {
                 HKNetManager.GetInstance().Update();
                 EngineLoop.RunFrame(0.05f);

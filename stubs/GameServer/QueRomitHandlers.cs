@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
@@ -9,11 +10,35 @@ namespace GameServer
     {
         // A room's reward: 100 gold, 50 exp and a potion for each room up (room 3: 300, 150, 3); passing room 6 gives buff 6001.
         private const int Coin = 100, Potion = 30001, Buff = 6001;
-        // The events a cell can hold: the client's room_task table (copied beside the program), by id.
-        private static readonly List<int> Events = World.Table("room_task.json").Select(r => r.GetProperty("id").GetInt32()).ToList();
+        // The events a cell can hold: the client's room_task table (copied beside the program), by id; logic_type 3 (EndBox,
+        // the room's chest) ends a room, the others fill its cells.
+        private const int EndBox = 3, PieceBack = 5, AddDiceNum = 6, PieceForword = 7;
+        private static readonly Dictionary<int, JsonElement> Events = World.Table("room_task.json").ToDictionary(r => r.GetProperty("id").GetInt32());
+        private static readonly int[] Drawn = Events.Keys.Where(id => Kind(id) != EndBox).ToArray();
 
-        // A room's 20 cells, each an event drawn from the table, '|'-separated.
-        private static string Cells() => string.Join("|", Enumerable.Range(0, 20).Select(i => Events[Random.Shared.Next(Events.Count)]));
+        private static int Kind(int id) => Events.TryGetValue(id, out JsonElement e) ? e.GetProperty("logic_type").GetInt32() : -1;
+        private static int Value(int id) => int.Parse(Events[id].GetProperty("logic_value").GetString());
+
+        // The cells an event moves the piece: logic_value back or forward, 0 for the other kinds.
+        private static int Step(int id) => Kind(id) == PieceBack ? -Value(id) : Kind(id) == PieceForword ? Value(id) : 0;
+
+        private static int Draw(int[] among) => among[Random.Shared.Next(among.Length)];
+
+        // A room's 20 cells, '|'-separated: cells 1-19 each an event drawn from the table, cell 20 the chest. A move that would
+        // land on another move is drawn again among the others, so that the piece's moves end.
+        private static string Cells()
+        {
+            int[] cells = Enumerable.Range(0, 19).Select(i => Draw(Drawn)).Append(Events.Keys.First(id => Kind(id) == EndBox)).ToArray();
+            for (int i = 0; i < 19; i++)
+            {
+                int to = i + 1 + Step(cells[i]);
+                if (Step(cells[i]) != 0 && to >= 1 && to <= 19 && Step(cells[to - 1]) != 0)
+                {
+                    cells[i] = Draw(Drawn.Where(id => Step(id) == 0).ToArray());
+                }
+            }
+            return string.Join("|", cells);
+        }
 
         // A throw of the die.
         public static int Die() => Random.Shared.Next(1, 7);
@@ -24,6 +49,7 @@ namespace GameServer
             handlers[101602] = Map;
             handlers[101603] = Throw;
             handlers[101604] = TriggerFinish;
+            handlers[101607] = TriggerParam;
             handlers[101606] = NextRoom;
         }
 
@@ -69,12 +95,29 @@ namespace GameServer
             s.Send(new Out(-101603).Byte(role.QrIndex).Byte(role.QrNext).Short(0));
         }
 
+        // 101607: i event id. A piece moving back or forward (logic_value cells) goes there -> -101607 str the cell it reaches.
+        private static void TriggerParam(Session s, In r)
+        {
+            int step = Step(r.Int());
+            if (step != 0)
+            {
+                s.Role.QrIndex = Math.Clamp(s.Role.QrIndex + step, 0, 20);
+                s.Send(new Out(-101607).Str(s.Role.QrIndex.ToString()));
+            }
+        }
+
         // 101604: s seed, i event id, str its result -> its room's gold and potions paid (-100401 gold, the potions into the
-        // bag), then -101604: i event id, i coin, i exp, str items (on room 6's cell 20 after -101608).
+        // bag), and the dice an AddDiceNum event gives (logic_value), then -101604: i event id, i coin, i exp, str items (on
+        // room 6's cell 20 after -101608).
         private static void TriggerFinish(Session s, In r)
         {
             r.Short();
             int id = r.Int(), room = s.Role.QrRoom;
+            if (Kind(id) == AddDiceNum)
+            {
+                s.Role.QrDice += Value(id);
+                SendDice(s);
+            }
             s.Role.Gold += Coin * room;
             s.Send(ShopHandlers.Money(s.Role));
             BagHandlers.Give(s, Potion, room);

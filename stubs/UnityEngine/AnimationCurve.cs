@@ -14,6 +14,11 @@ namespace UnityEngine
             this.keys = keys;
         }
 
+        // An empty curve, as a view's curve field is read.
+        public AnimationCurve() : this(new Keyframe[0])
+        {
+        }
+
         public Keyframe[] keys
         {
             get => list.ToArray();
