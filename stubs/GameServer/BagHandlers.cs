@@ -8,17 +8,15 @@ namespace GameServer
 {
     public static class BagHandlers
     {
-        // The items, by model: the client's item_model rows (copied beside the program), read for is_sale, sale_price and is_use.
+        // The items, by model: the client's item_model rows (copied beside the program), read for is_sale, sale_price, is_use,
+        // the experience an item gives (num, kind 3) and what it merges into (compose_items "model:count", the first pair).
         private static readonly Dictionary<int, JsonElement> Models = World.Table("item_model.json").ToDictionary(m => m.GetProperty("id").GetInt32());
-        // The items merged, by model: into {model, count}.
-        private static readonly Dictionary<int, (int Into, int Need)> Merges = new Dictionary<int, (int, int)> { [31001] = (31002, 5) };
 
-        // What a gift bag holds ({model, count}), and the experience an item gives (as item_model's num for kind 3).
+        // What a gift bag holds ({model, count}).
         private static readonly Dictionary<int, (int Model, int Count)[]> Gifts = new Dictionary<int, (int, int)[]>
         {
             [30101] = new[] { (30002, 2), (31002, 1) }, [30102] = new[] { (30003, 5) },
         };
-        private static readonly Dictionary<int, int> Exp = new Dictionary<int, int> { [30201] = 150 };
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -48,9 +46,9 @@ namespace GameServer
                 }
                 s.Send(got);
             }
-            if (Exp.TryGetValue(used, out int exp))
+            if (model.GetProperty("kind").GetInt32() == 3)
             {
-                TaskHandlers.AddExp(s, exp * count);
+                TaskHandlers.AddExp(s, model.GetProperty("num").GetInt32() * count);
                 SkillHandlers.Open(s);
             }
         }
@@ -73,11 +71,12 @@ namespace GameServer
         {
             int from = r.Int(), into = r.Int(), times = r.Int();
             List<Item> stacks = s.Role.Bag.Where(i => i.Model == from).ToList();
-            if (times < 1 || !Merges.TryGetValue(from, out var model) || model.Into != into || stacks.Sum(i => i.Count) < model.Need * times)
+            string[] compose = Models.TryGetValue(from, out var model) && model.TryGetProperty("compose_items", out var c) ? c.GetString().Split(',')[0].Split(':') : null;
+            if (times < 1 || compose == null || int.Parse(compose[0]) != into || stacks.Sum(i => i.Count) < int.Parse(compose[1]) * times)
             {
                 return;
             }
-            int need = model.Need * times;
+            int need = int.Parse(compose[1]) * times;
             foreach (Item stack in stacks.TakeWhile(_ => need > 0))
             {
                 int taken = Math.Min(need, stack.Count);
