@@ -69,7 +69,7 @@ public class DungeonTests : TestGame
         me.Forms[1][0] = 1;
         Role other = NewRole("b", "乙", 0);
         other.Gold = 1000;
-        other.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
+        other.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 2, 0, 0, 0 });
         other.Mercens.Add(new[] { 2, 1002, 0, 1, 0, 0, 1, 0, 0, 0 });
         other.DungeonModels.Add(new long[] { 0, 1, 1, 4, 4, 0 });
         other.DungeonModels.Add(new long[] { 0, 2, 2, 4, 4, 0 });
@@ -80,8 +80,12 @@ public class DungeonTests : TestGame
             HKDungeonLabelDataManager.GetInstance().LoadAllData();
             long gold = me.Gold;
             AttackFromOwnDungeon(other, () =>
-                // Room 1's mercenary once: the own dungeon's trap that its level load destroys brings none (the attack's does).
-                Assert.Single(Object.FindObjectsOfType<HKMercenL>()));
+            {
+                // Room 1's mercenary once: the own dungeon's trap that its level load destroys brings none (the attack's does);
+                // with its stats as the defender's mercenary list has them (mercen 1001 at level 2: twice its row's).
+                HKMercenL mercen = Assert.Single(Object.FindObjectsOfType<HKMercenL>());
+                Assert.Equal(new[] { 1000, 100, 40 }, new[] { (int)mercen.Data.hp_max, (int)mercen.Data.attack, (int)mercen.Data.defence });
+            });
             // Each room's mercenary (the 1000 gold it earned at most) then its gold box (a tenth of the defender's gold) looted: 2190 in all,
             // paid with the result (101226), which both roles keep.
             PumpUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == gold + 2190, 5000, true);

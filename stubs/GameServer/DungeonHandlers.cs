@@ -126,7 +126,7 @@ namespace GameServer
         }
 
         // 101225: i role id, b attack type -> -101225 i id, b its dungeon level, b n × {b type, i id, b room, s h, s v, i gold,
-        // a mercenary's i table id, b star, s level, b halo, b halo level, 7 × i stats, str spells; a trap's b type}.
+        // a mercenary's i table id, b star, s level, b halo, b halo level, 7 × i stats (as the mercenary list's), str spells; a trap's b type}.
         private static void Attack(Session s, In r)
         {
             int id = r.Int();
@@ -145,7 +145,7 @@ namespace GameServer
                 int[] mercen = other.Mercens.Find(x => x[0] == m[1]);
                 if (m[0] == 0)
                 {
-                    o.Int(mercen[1]).Byte(mercen[3]).Short(mercen[6]).Byte(mercen[8]).Byte(mercen[9]).Int(500).Int(50).Int(20).Int(0).Int(0).Int(0).Int(0)
+                    MercenHandlers.Stats(o.Int(mercen[1]).Byte(mercen[3]).Short(mercen[6]).Byte(mercen[8]).Byte(mercen[9]), mercen)
                         .Str((80000 + mercen[1]) + "|1");
                 }
                 else

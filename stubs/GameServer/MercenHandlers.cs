@@ -67,7 +67,7 @@ namespace GameServer
 
         // hp, attack, defence, crit, crit resist, crit rate, crit rate resist: its table row's, growing with the stars, the
         // level and the halo.
-        private static Out Stats(Out o, int[] m)
+        internal static Out Stats(Out o, int[] m)
         {
             int grow = m[3] + m[6] - 1 + m[9];
             Row row = Table.First(t => t.Id == m[1]);
