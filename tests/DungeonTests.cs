@@ -133,10 +133,14 @@ public class DungeonTests : TestGame
         try
         {
             JoinCity(me);
-            // Room 1 holds only its gold box: it falls as the hero enters, the camera shows the box, and room 2 comes.
+            // Room 1 holds only its gold box: it falls as the hero enters, the camera shows the box, and room 2 comes; the
+            // level's header names the dungeon, and its load found the level's scene config (without it, 无法获取场景配置信息
+            // stops the load's resources step, which leaves isResourceLoad set).
             AttackFromOwnDungeon(other, () => { });
             Assert.Equal("2/2", HKUIManager.GetInstance().GetWindow<HKDungeonAttackProgressWindow>(HKUIDefine.WindowType.DungeonAttackProgressWindow).m_attackProgress.text);
             Assert.Equal(new[] { 1, me.Id, 1 }, other.DungeonReports.Single()[1..4]);
+            Assert.Equal("暗影地牢", HKUIManager.GetInstance().GetWindow<HKHeroInfoWindow>(HKUIDefine.WindowType.MainHeroInfo).sceneNameLabel.text);
+            Assert.False(HKLoadSceneManager.GetInstance().isResourceLoad);
         }
         finally
         {
@@ -147,25 +151,13 @@ public class DungeonTests : TestGame
         }
     }
 
-    // The attack as the dungeon window starts it: the own dungeon opened from the menu, the other role attacked (101225), the
-    // check once the first mercenary is in, the fire form chosen, then the normal attack at a live mercenary now and then
+    // The attack as the dungeon window starts it, by a role entered from the role list (JoinCity): the forms offered (Attack),
+    // the check once the first mercenary is in, the fire form chosen, then the normal attack at a live mercenary now and then
     // until the grade opens.
     private static void AttackFromOwnDungeon(Role other, System.Action firstMercen)
     {
-        GameObject ui = GameObject.Find("HKUI Root(2D)");
-        ui.layer = LayerMask.NameToLayer("UI");
-        ui.AddComponent<Camera>();
-        ui.AddComponent<HKCamera>();
-        HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.Dungeon);
-        // Until the own dungeon has put the hero aside (0.6 s after its level).
-        PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.DungeonWindow)
-            && HKSpriteManager.GetInstance().Hero.HKTransform.position == new Vector3(113f, -13f, 103f), 20000, true);
-        // The behaviour the experience level's guide gives a new role's hero (HKGuideExperienceHelper.GuideExperience).
-        HKSpriteManager.GetInstance().Hero.Behavior = new HKAi_Behavior(HKSpriteManager.GetInstance().Hero);
-        HKDungeonNetData.GetInstance().DungeonAttack(other.Id, 0);
-        PumpUntil(() => HKSpriteManager.GetInstance().OthermerMercenLs.Count > 0 && HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.BianShenControlWindow), 20000, true);
+        var turn = Attack(other);
         firstMercen();
-        var turn = HKUIManager.GetInstance().GetWindow<HKUIBianShenControlWindow>(HKUIDefine.WindowType.BianShenControlWindow);
         PumpUntil(() =>
         {
             UICamera.Tap(turn.SelectElmentWindow.transform.Find("Fire").gameObject);
@@ -184,5 +176,21 @@ public class DungeonTests : TestGame
             return HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow);
         }, 90000, true);
         Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow));
+    }
+
+    // The own dungeon opened from the menu and the other role attacked (101225) until a mercenary is in and the forms are offered.
+    private static HKUIBianShenControlWindow Attack(Role other)
+    {
+        GameObject ui = GameObject.Find("HKUI Root(2D)");
+        ui.layer = LayerMask.NameToLayer("UI");
+        ui.AddComponent<Camera>();
+        ui.AddComponent<HKCamera>();
+        HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.Dungeon);
+        // Until the own dungeon has put the hero aside (0.6 s after its level).
+        PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.DungeonWindow)
+            && HKSpriteManager.GetInstance().Hero.HKTransform.position == new Vector3(113f, -13f, 103f), 20000, true);
+        HKDungeonNetData.GetInstance().DungeonAttack(other.Id, 0);
+        PumpUntil(() => HKSpriteManager.GetInstance().OthermerMercenLs.Count > 0 && HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.BianShenControlWindow), 20000, true);
+        return HKUIManager.GetInstance().GetWindow<HKUIBianShenControlWindow>(HKUIDefine.WindowType.BianShenControlWindow);
     }
 }
