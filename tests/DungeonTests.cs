@@ -151,6 +151,39 @@ public class DungeonTests : TestGame
         }
     }
 
+    [Fact]
+    public void TheAttackOffersOnlyTheFormsTheRoleOwns()
+    {
+        Role me = NewRole(occupation: 0);
+        me.Forms[2][0] = 1;
+        Role other = NewRole("b", "乙", 0);
+        other.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
+        other.DungeonModels.Add(new long[] { 0, 1, 1, 4, 4, 0 });
+        try
+        {
+            JoinCity(me);
+            // Only the thunder form is the role's: the window shows the fire form's button locked (it takes no tap), and the
+            // thunder one turns the hero.
+            var turn = Attack(other);
+            string forms = UIDisplay.Show("HKUI Root(2D)/GuanQiaUI(Clone)/BianShenControlWindow(Clone)/SelectElment");
+            Assert.DoesNotContain("SelectElment/Fire  [click]", forms);
+            Assert.Contains("SelectElment/Thunder  [click]", forms);
+            PumpUntil(() =>
+            {
+                UICamera.Tap(turn.SelectElmentWindow.transform.Find("Thunder").gameObject);
+                return HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.FightButton);
+            }, 10000, true);
+            Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.FightButton));
+        }
+        finally
+        {
+            HKDungeonNetData.GetInstance().ClearData();
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
     // The attack as the dungeon window starts it, by a role entered from the role list (JoinCity): the forms offered (Attack),
     // the check once the first mercenary is in, the fire form chosen, then the normal attack at a live mercenary now and then
     // until the grade opens.

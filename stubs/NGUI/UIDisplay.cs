@@ -59,12 +59,12 @@ public static class UIDisplay
         }
     }
 
-    // A script with OnClick; a listener only with onClick or onPress set.
+    // A script with OnClick; a listener only with onClick or onPress set; a button only while enabled (its collider on).
     static bool TakesClicks(GameObject go)
     {
         foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
         {
-            if (b is UIEventListener l ? l.onClick != null || l.onPress != null : HasOnClick(b.GetType()))
+            if (b is UIEventListener l ? l.onClick != null || l.onPress != null : b is UIButton button ? button.isEnabled : HasOnClick(b.GetType()))
             {
                 return true;
             }
