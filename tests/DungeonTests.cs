@@ -69,7 +69,7 @@ public class DungeonTests : TestGame
         me.Forms[1][0] = 1;
         Role other = NewRole("b", "乙", 0);
         other.Gold = 1000;
-        other.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
+        other.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 2, 0, 0, 0 });
         other.Mercens.Add(new[] { 2, 1002, 0, 1, 0, 0, 1, 0, 0, 0 });
         other.DungeonModels.Add(new long[] { 0, 1, 1, 4, 4, 0 });
         other.DungeonModels.Add(new long[] { 0, 2, 2, 4, 4, 0 });
@@ -80,8 +80,12 @@ public class DungeonTests : TestGame
             HKDungeonLabelDataManager.GetInstance().LoadAllData();
             long gold = me.Gold;
             AttackFromOwnDungeon(other, () =>
-                // Room 1's mercenary once: the own dungeon's trap that its level load destroys brings none (the attack's does).
-                Assert.Single(Object.FindObjectsOfType<HKMercenL>()));
+            {
+                // Room 1's mercenary once: the own dungeon's trap that its level load destroys brings none (the attack's does);
+                // with its stats as the defender's mercenary list has them (mercen 1001 at level 2: twice its row's).
+                HKMercenL mercen = Assert.Single(Object.FindObjectsOfType<HKMercenL>());
+                Assert.Equal(new[] { 1000, 100, 40 }, new[] { (int)mercen.Data.hp_max, (int)mercen.Data.attack, (int)mercen.Data.defence });
+            });
             // Each room's mercenary (the 1000 gold it earned at most) then its gold box (a tenth of the defender's gold) looted: 2190 in all,
             // paid with the result (101226), which both roles keep.
             PumpUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == gold + 2190, 5000, true);
@@ -129,10 +133,14 @@ public class DungeonTests : TestGame
         try
         {
             JoinCity(me);
-            // Room 1 holds only its gold box: it falls as the hero enters, the camera shows the box, and room 2 comes.
+            // Room 1 holds only its gold box: it falls as the hero enters, the camera shows the box, and room 2 comes; the
+            // level's header names the dungeon, and its load found the level's scene config (without it, 无法获取场景配置信息
+            // stops the load's resources step, which leaves isResourceLoad set).
             AttackFromOwnDungeon(other, () => { });
             Assert.Equal("2/2", HKUIManager.GetInstance().GetWindow<HKDungeonAttackProgressWindow>(HKUIDefine.WindowType.DungeonAttackProgressWindow).m_attackProgress.text);
             Assert.Equal(new[] { 1, me.Id, 1 }, other.DungeonReports.Single()[1..4]);
+            Assert.Equal("暗影地牢", HKUIManager.GetInstance().GetWindow<HKHeroInfoWindow>(HKUIDefine.WindowType.MainHeroInfo).sceneNameLabel.text);
+            Assert.False(HKLoadSceneManager.GetInstance().isResourceLoad);
         }
         finally
         {
@@ -143,25 +151,46 @@ public class DungeonTests : TestGame
         }
     }
 
-    // The attack as the dungeon window starts it: the own dungeon opened from the menu, the other role attacked (101225), the
-    // check once the first mercenary is in, the fire form chosen, then the normal attack at a live mercenary now and then
+    [Fact]
+    public void TheAttackOffersOnlyTheFormsTheRoleOwns()
+    {
+        Role me = NewRole(occupation: 0);
+        me.Forms[2][0] = 1;
+        Role other = NewRole("b", "乙", 0);
+        other.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
+        other.DungeonModels.Add(new long[] { 0, 1, 1, 4, 4, 0 });
+        try
+        {
+            JoinCity(me);
+            // Only the thunder form is the role's: the window shows the fire form's button locked (it takes no tap), and the
+            // thunder one turns the hero.
+            var turn = Attack(other);
+            string forms = UIDisplay.Show("HKUI Root(2D)/GuanQiaUI(Clone)/BianShenControlWindow(Clone)/SelectElment");
+            Assert.DoesNotContain("SelectElment/Fire  [click]", forms);
+            Assert.Contains("SelectElment/Thunder  [click]", forms);
+            PumpUntil(() =>
+            {
+                UICamera.Tap(turn.SelectElmentWindow.transform.Find("Thunder").gameObject);
+                return HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.FightButton);
+            }, 10000, true);
+            Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.FightButton));
+        }
+        finally
+        {
+            HKDungeonNetData.GetInstance().ClearData();
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    // The attack as the dungeon window starts it, by a role entered from the role list (JoinCity): the forms offered (Attack),
+    // the check once the first mercenary is in, the fire form chosen, then the normal attack at a live mercenary now and then
     // until the grade opens.
     private static void AttackFromOwnDungeon(Role other, System.Action firstMercen)
     {
-        GameObject ui = GameObject.Find("HKUI Root(2D)");
-        ui.layer = LayerMask.NameToLayer("UI");
-        ui.AddComponent<Camera>();
-        ui.AddComponent<HKCamera>();
-        HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.Dungeon);
-        // Until the own dungeon has put the hero aside (0.6 s after its level).
-        PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.DungeonWindow)
-            && HKSpriteManager.GetInstance().Hero.HKTransform.position == new Vector3(113f, -13f, 103f), 20000, true);
-        // The behaviour the experience level's guide gives a new role's hero (HKGuideExperienceHelper.GuideExperience).
-        HKSpriteManager.GetInstance().Hero.Behavior = new HKAi_Behavior(HKSpriteManager.GetInstance().Hero);
-        HKDungeonNetData.GetInstance().DungeonAttack(other.Id, 0);
-        PumpUntil(() => HKSpriteManager.GetInstance().OthermerMercenLs.Count > 0 && HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.BianShenControlWindow), 20000, true);
+        var turn = Attack(other);
         firstMercen();
-        var turn = HKUIManager.GetInstance().GetWindow<HKUIBianShenControlWindow>(HKUIDefine.WindowType.BianShenControlWindow);
         PumpUntil(() =>
         {
             UICamera.Tap(turn.SelectElmentWindow.transform.Find("Fire").gameObject);
@@ -180,5 +209,21 @@ public class DungeonTests : TestGame
             return HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow);
         }, 90000, true);
         Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow));
+    }
+
+    // The own dungeon opened from the menu and the other role attacked (101225) until a mercenary is in and the forms are offered.
+    private static HKUIBianShenControlWindow Attack(Role other)
+    {
+        GameObject ui = GameObject.Find("HKUI Root(2D)");
+        ui.layer = LayerMask.NameToLayer("UI");
+        ui.AddComponent<Camera>();
+        ui.AddComponent<HKCamera>();
+        HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.Dungeon);
+        // Until the own dungeon has put the hero aside (0.6 s after its level).
+        PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.DungeonWindow)
+            && HKSpriteManager.GetInstance().Hero.HKTransform.position == new Vector3(113f, -13f, 103f), 20000, true);
+        HKDungeonNetData.GetInstance().DungeonAttack(other.Id, 0);
+        PumpUntil(() => HKSpriteManager.GetInstance().OthermerMercenLs.Count > 0 && HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.BianShenControlWindow), 20000, true);
+        return HKUIManager.GetInstance().GetWindow<HKUIBianShenControlWindow>(HKUIDefine.WindowType.BianShenControlWindow);
     }
 }
