@@ -116,8 +116,6 @@ public class HKSpriteManager : HKSingletonMonoBehaviour<HKSpriteManager>
         GameObject _go = LoadPlayerModel(_occ);
         _hero = BindPlayer<HKHeroL, HKHeroAR>(_go, _data, heroId + string.Empty, _occ);
         _hero.power = HKSpriteDefine.HKSpritePower.Friendly;
-        // 主角的行为管理器(地牢进攻、变身等直接读取 Hero.Behavior;体验关的引导只在没有时补上)
-        _hero.Behavior = new HKAi_Behavior(_hero);
         // 相机跟随点(变身形态在 HKHeroTurnedL.Init 里同样取模型的 CameraAnchor)
         _hero.cameraAnchor = HKFindTools.GetControlInChildren(_hero.HKTransform, "CameraAnchor");
         // 主角的行为管理器(变身、挂机清它的子节点，副本加死亡回调)，同体验关引导给的
