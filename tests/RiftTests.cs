@@ -67,6 +67,30 @@ public class RiftTests : TestGame
     }
 
     [Fact]
+    public void ARiftsDetailsShowItsDefendersPower()
+    {
+        HKSpaceCracksModelManager.GetInstance().LoadAllData();
+        Role me = NewRole(occupation: 0), away = NewRole("b", "乙");
+        lock (server.World)
+        {
+            server.World.Rifts[1].Add(away.Id);
+            server.World.RiftSince[away.Id] = World.Now;
+        }
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIRiftWindow window = HKUIManager.GetInstance().OpenWindow<HKUIRiftWindow>(HKUIDefine.WindowType.RiftWindow);
+        Transform table = window.riftlistWin.table.transform;
+        RunUntil(() => table.childCount == 2);
+        UICamera.Tap(table.Find("0").gameObject);
+        HKRiftDetailsTips details = window.riftlistWin.riftDetailsTips;
+        RunUntil(() => details.defensePlayers[0].labelName.text == "乙");
+        // -104007 gives each side's power, as the guild and team lists do.
+        Assert.NotEqual(0, away.Stats.Power);
+        Assert.Equal(away.Stats.Power.ToString(), details.defensePlayers[0].labelFightingNum.text);
+    }
+
+    [Fact]
     public void AnAttackOnAnAbsentDefenderWinsTheRiftInItsScene()
     {
         Role me = NewRole(occupation: 0), away = NewRole("b", "乙");

@@ -53,7 +53,7 @@ namespace GameServer
                 o.Byte(side.Count);
                 foreach (Role d in side.Select(x => w.Roles.First(p => p.Id == x)))
                 {
-                    o.Byte(d.Occupation).Short(d.Level).Str(d.Name).Int(0).Int(d.Id);
+                    o.Byte(d.Occupation).Short(d.Level).Str(d.Name).Int(d.Stats.Power).Int(d.Id);
                 }
             }
             return o;
@@ -112,7 +112,7 @@ namespace GameServer
             Out o = new Out(-104008).Byte(defenders.Count);
             foreach (Role d in defenders.Select(x => w.Roles.First(p => p.Id == x)))
             {
-                o.Byte(d.Occupation).Short(d.Level).Str(d.Name).Int(0).Byte(1).Byte(id).Short((int)((World.Now - w.RiftSince[d.Id]) / 60000));
+                o.Byte(d.Occupation).Short(d.Level).Str(d.Name).Int(d.Stats.Power).Byte(1).Byte(id).Short((int)((World.Now - w.RiftSince[d.Id]) / 60000));
             }
             s.Send(o);
         }
