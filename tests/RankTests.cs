@@ -37,7 +37,7 @@ public class RankTests : TestGame
     }
 
     /// <summary>Another role's details (101900): its soul time, its chest in the chest slot, its weapon's tip with the base and
-    /// magic properties.</summary>
+    /// magic properties, its chest's tip with no magic rows.</summary>
     [Fact]
     public void AnotherRolesDetailsShowItsSoulTimeItsChestAndItsWeaponsProperties()
     {
@@ -53,20 +53,9 @@ public class RankTests : TestGame
         var tip = HKUIManager.GetInstance().GetWindow<HKOtherHeroItemTip>(HKUIDefine.WindowType.OtheroHeroEquipItemTipWindow);
         Assert.Equal(("攻击", "20"), (tip.Property_title[0].text, tip.Property_value[0].text));
         Assert.Equal(new[] { "攻击 12", "防御 5" }, tip.Magic_title.Take(2).Select((t, i) => t.text + " " + tip.Magic_value[i].text));
-    }
 
-    /// <summary>Another role's chest, which has no magic properties: its tip shows no magic rows.</summary>
-    [Fact]
-    public void AnotherRolesChestTipShowsNoMagicRows()
-    {
-        Role other = NewRole("b", "乙", 0);
-        HKItemDataManager.GetInstance().LoadAllItemData(null);
-        EnterGame(NewRole());
-        HKRequestManager.getInstance().reqOtherHeroInfoData(other.Id);
-        RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.OtherHeroDetailInfo));
-        var details = HKUIManager.GetInstance().GetWindow<HKOtherHeroDetailInfoWindow>(HKUIDefine.WindowType.OtherHeroDetailInfo);
+        // The chest has no magic properties: its tip shows no magic rows.
         UICamera.Tap(details.heroEquip.xiongjia);
-        var tip = HKUIManager.GetInstance().GetWindow<HKOtherHeroItemTip>(HKUIDefine.WindowType.OtheroHeroEquipItemTipWindow);
         Assert.Equal(("防御", "10"), (tip.Property_title[0].text, tip.Property_value[0].text));
         Assert.DoesNotContain(tip.Magic_title, t => t.gameObject.activeInHierarchy);
     }
