@@ -16,9 +16,8 @@ namespace GameServer
             handlers[101900] = Details;
         }
 
-        // The client's tables (copied beside the program): the soul time of each occupation's level (occupation_level), and the
-        // base properties of each item (item_model's add_ columns, keyed as the client's HKItemDataManager reads them).
-        private static readonly List<JsonElement> Levels = World.Table("occupation_level.json").ToList();
+        // The client's item table (copied beside the program): the base properties of each item (item_model's add_ columns, keyed
+        // as the client's HKItemDataManager reads them).
         private static readonly Dictionary<int, JsonElement> Items = World.Table("item_model.json").ToDictionary(i => i.GetProperty("id").GetInt32());
         private static readonly (string Column, int Key)[] BaseKeys =
         {
@@ -39,13 +38,11 @@ namespace GameServer
                 return;
             }
             Occupation st = role.Stats;
-            float soul = Levels.Where(l => l.GetProperty("occupation_id").GetInt32() == role.Occupation && l.GetProperty("level").GetInt32() == role.Level)
-                .Select(l => l.GetProperty("turned_time").GetSingle()).FirstOrDefault();
             string magic = string.Join(",", role.Body.Select(i => string.Join("#", EquipHandlers.MagicOf(i).Select(p => p[0] + "|" + p[1]))));
             string bases = string.Join(",", role.Body.Select(i => string.Join("#", BaseKeys.Where(b => Items[i.Model].TryGetProperty(b.Column, out _))
                 .Select(b => b.Key + "|" + Items[i.Model].GetProperty(b.Column).GetRawText()))));
             Out o = new Out(-101900).Byte(type).Byte(s.World.Sessions.Any(x => x.Role == role) ? 1 : 0).Int(role.Id).Str(role.Name)
-                .Byte(role.Occupation).Int(st.Power).Short(role.Level).Int(st.Hp).Int(st.Atk).Int(st.Def).Float(soul).Int(st.Crt)
+                .Byte(role.Occupation).Int(st.Power).Short(role.Level).Int(st.Hp).Int(st.Atk).Int(st.Def).Float(st.TurnedTime).Int(st.Crt)
                 .Int(st.CrtResistance).Int(st.CrtMagnification).Int(st.CrtMagnificationReduction).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0)
                 .Str(role.Avatar).Str(role.Stones).Str(role.Strengthen).Str(magic).Str(bases).Str("");
             s.Send(type == 1 ? o.Int(0).Int(role.Donation) : o);
