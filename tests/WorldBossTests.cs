@@ -62,8 +62,9 @@ public class WorldBossTests : TestGame
         }
     }
 
-    // Two roles fight the boss: the other's client (a socket here) lands the last blow, and the role's client gets the end
-    // too, each fighter's row in it.
+    // Two roles fight the boss: the other's client (a socket here) hits it, and the role's client sees the boss's health
+    // and the ranking follow that blow; the other lands the last blow, and the role's client gets the end too, each
+    // fighter's row in it.
     [Fact]
     public void AnotherFightersLastBlowBringsTheEndToEveryFighter()
     {
@@ -79,6 +80,8 @@ public class WorldBossTests : TestGame
             RunUntil(() => HKSpriteManager.GetInstance().FindSpriteByLocalId(bossId + "") != null);
             HKSpriteL boss = HKSpriteManager.GetInstance().FindSpriteByLocalId(bossId + "");
             int hp = (int)boss.Data.hp;
+            // The battle scene's root, where the ranking window opens.
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.GuanQiaUI);
             Hit(boss, 1);
             RunUntil(() => boss.Data.hp < hp);
 
@@ -88,10 +91,17 @@ public class WorldBossTests : TestGame
                 ChatTests.Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
                 ChatTests.Send(stream, new Out(100004).Int(other.Id));
                 ChatTests.Send(stream, new Out(102901));
+                ChatTests.Send(stream, new Out(100920).Byte(1).Int(1001).Byte(1).Byte(2).Int(bossId).Byte(1));
+                const string ranking = "HKUI Root(2D)/GuanQiaUI(Clone)/SceneRankingWindow(Clone)/Content/";
+                RunUntil(() => boss.Data.hp < hp - me.Stats.Atk && GameObject.Find(ranking + "2") != null);
+                Assert.Equal(hp - me.Stats.Atk - other.Stats.Atk, (int)boss.Data.hp);
+                Assert.Equal(new[] { (me.Name, "[c7e8ef]" + me.Stats.Atk + "([2fdcd6]50%[-])"), ("乙", "[c7e8ef]" + other.Stats.Atk + "([2fdcd6]50%[-])") }.OrderBy(r => r.Item1),
+                    new[] { 1, 2 }.Select(i => (GameObject.Find(ranking + i + "/Name").GetComponent<UILabel>().text, GameObject.Find(ranking + i + "/Dam").GetComponent<UILabel>().text)).OrderBy(r => r.Item1));
                 ChatTests.Send(stream, new Out(100920).Byte(1).Int(1001).Byte(1).Byte(2).Int(bossId).Byte(hp / other.Stats.Atk + 1));
                 RunUntil(() => bossManager.Gradedata != null);
             }
             Assert.True(bossManager.Gradedata.IsSuncess);
+            Assert.Equal(0, (int)boss.Data.hp);
             Assert.Equal(new[] { (me.Name, false), ("乙", true) }, bossManager.Gradedata.GradeItems.Select(g => (g.Name, g.IsEndKiller)).OrderBy(g => g.Item2));
         }
         finally

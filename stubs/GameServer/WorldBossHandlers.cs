@@ -71,8 +71,9 @@ namespace GameServer
 
         // 100920 (the hero's) / 100921 (its mercenary's): b n x (i spell, b targets x (b type, i target, b hits)). Each hit on
         // the boss takes the role's attack off its health -> -100920 b 1 x (i id, b type, i hp), -101340 the ranking:
-        // i total, b n x (i hurt, str name, s rank); when it falls, -102904 the result: bo won, i n x (str name, b occ, i level,
-        // i hurt, f hurt %, bo last blow, i exp, i gold, i n items), each role that hurt it paid its gold and sent the result.
+        // i total, b n x (i hurt, str name, s rank), both to each role that hurt it; when it falls, -102904 the result: bo won,
+        // i n x (str name, b occ, i level, i hurt, f hurt %, bo last blow, i exp, i gold, i n items), each role that hurt it
+        // paid its gold and sent the result.
         private static void Hurt(Session s, In r)
         {
             int hurt = 0;
@@ -96,7 +97,8 @@ namespace GameServer
             w.BossHp -= hurt;
             w.BossHurt.TryGetValue(s.Role.Id, out int before);
             w.BossHurt[s.Role.Id] = before + hurt;
-            s.Send(new Out(-100920).Byte(1).Int(Boss).Byte(2).Int(w.BossHp));
+            var fighters = w.Sessions.Where(o => o.Role != null && w.BossHurt.ContainsKey(o.Role.Id)).ToList();
+            fighters.ForEach(o => o.Send(new Out(-100920).Byte(1).Int(Boss).Byte(2).Int(w.BossHp)));
             var ranking = w.BossHurt.OrderByDescending(p => p.Value).Select(p => (role: w.Roles.First(x => x.Id == p.Key), hurt: p.Value)).ToList();
             int total = ranking.Sum(p => p.hurt);
             var top = new Out(-101340).Int(total).Byte(ranking.Count);
@@ -104,7 +106,7 @@ namespace GameServer
             {
                 top.Int(ranking[i].hurt).Str(ranking[i].role.Name).Short(i + 1);
             }
-            s.Send(top);
+            fighters.ForEach(o => o.Send(top));
             if (w.BossHp == 0)
             {
                 var result = new Out(-102904).Byte(1).Int(ranking.Count);
@@ -114,7 +116,7 @@ namespace GameServer
                     result.Str(role.Name).Byte(role.Occupation).Int(role.Level).Int(done).Float(done * 100f / total)
                         .Byte(role == s.Role ? 1 : 0).Int(0).Int(Gold).Int(0);
                 }
-                w.Sessions.Where(o => o.Role != null && w.BossHurt.ContainsKey(o.Role.Id)).ToList().ForEach(o => o.Send(result));
+                fighters.ForEach(o => o.Send(result));
             }
         }
     }
