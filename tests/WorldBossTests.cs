@@ -91,6 +91,7 @@ public class WorldBossTests : TestGame
                 ChatTests.Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
                 ChatTests.Send(stream, new Out(100004).Int(other.Id));
                 ChatTests.Send(stream, new Out(102901));
+                ChatTests.Send(stream, new Out(100904).Int(1));
                 ChatTests.Send(stream, new Out(100920).Byte(1).Int(1001).Byte(1).Byte(2).Int(bossId).Byte(1));
                 const string ranking = "HKUI Root(2D)/GuanQiaUI(Clone)/SceneRankingWindow(Clone)/Content/";
                 RunUntil(() => boss.Data.hp < hp - me.Stats.Atk && GameObject.Find(ranking + "2") != null);

@@ -45,6 +45,7 @@ namespace GameServer
         // The others in the city see the role come in, and it sees them.
         public static void Enter(Session s)
         {
+            s.Role.InWorldBoss = false;
             if (s.InCity)
             {
                 return;

@@ -196,9 +196,11 @@ namespace GameServer
         public bool InBath;
         public long BathAt;
         public int BathCount;
-        // The day (days since 1970) of its last world boss entry and how many entries it used that day.
+        // The day (days since 1970) of its last world boss entry and how many entries it used that day; whether it is in the
+        // boss's scene (from its ready there until it is back in the city).
         public long BossDay;
         public int BossEntries;
+        public bool InWorldBoss;
         // Ladder: its vigor (a challenge takes 10) and the role it is challenging.
         public int LadderVigor = 10, LadderRival;
         // Its ladder layout: {place 1-5, mercenary id} a mercenary placed.

@@ -59,6 +59,7 @@ namespace GameServer
         {
             if (r.Int() == 1)
             {
+                s.Role.InWorldBoss = true;
                 if (s.World.BossHp <= 0)
                 {
                     s.World.BossHp = BossHp;
@@ -71,9 +72,9 @@ namespace GameServer
 
         // 100920 (the hero's) / 100921 (its mercenary's): b n x (i spell, b targets x (b type, i target, b hits)). Each hit on
         // the boss takes the role's attack off its health -> -100920 b 1 x (i id, b type, i hp), -101340 the ranking:
-        // i total, b n x (i hurt, str name, s rank), both to each role that hurt it; when it falls, -102904 the result: bo won,
-        // i n x (str name, b occ, i level, i hurt, f hurt %, bo last blow, i exp, i gold, i n items), each role that hurt it
-        // paid its gold and sent the result.
+        // i total, b n x (i hurt, str name, s rank), both to each role in the boss's scene; when it falls, -102904 the result:
+        // bo won, i n x (str name, b occ, i level, i hurt, f hurt %, bo last blow, i exp, i gold, i n items), each role that
+        // hurt it paid its gold and sent the result.
         private static void Hurt(Session s, In r)
         {
             int hurt = 0;
@@ -97,8 +98,8 @@ namespace GameServer
             w.BossHp -= hurt;
             w.BossHurt.TryGetValue(s.Role.Id, out int before);
             w.BossHurt[s.Role.Id] = before + hurt;
-            var fighters = w.Sessions.Where(o => o.Role != null && w.BossHurt.ContainsKey(o.Role.Id)).ToList();
-            fighters.ForEach(o => o.Send(new Out(-100920).Byte(1).Int(Boss).Byte(2).Int(w.BossHp)));
+            var scene = w.Sessions.Where(o => o.Role != null && o.Role.InWorldBoss).ToList();
+            scene.ForEach(o => o.Send(new Out(-100920).Byte(1).Int(Boss).Byte(2).Int(w.BossHp)));
             var ranking = w.BossHurt.OrderByDescending(p => p.Value).Select(p => (role: w.Roles.First(x => x.Id == p.Key), hurt: p.Value)).ToList();
             int total = ranking.Sum(p => p.hurt);
             var top = new Out(-101340).Int(total).Byte(ranking.Count);
@@ -106,7 +107,7 @@ namespace GameServer
             {
                 top.Int(ranking[i].hurt).Str(ranking[i].role.Name).Short(i + 1);
             }
-            fighters.ForEach(o => o.Send(top));
+            scene.ForEach(o => o.Send(top));
             if (w.BossHp == 0)
             {
                 var result = new Out(-102904).Byte(1).Int(ranking.Count);
@@ -116,7 +117,7 @@ namespace GameServer
                     result.Str(role.Name).Byte(role.Occupation).Int(role.Level).Int(done).Float(done * 100f / total)
                         .Byte(role == s.Role ? 1 : 0).Int(0).Int(Gold).Int(0);
                 }
-                fighters.ForEach(o => o.Send(result));
+                w.Sessions.Where(o => o.Role != null && w.BossHurt.ContainsKey(o.Role.Id)).ToList().ForEach(o => o.Send(result));
             }
         }
     }
