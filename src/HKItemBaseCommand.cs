@@ -57,6 +57,7 @@ public class HKItemBaseCommand
             item.grade = (byte)item.itemModel.grade;
             item.baseProperty = item.itemModel.baseProperty;
             item.saleMoney = item.itemModel.sale_price;
+            item.capacity = item.itemModel.power;
             //强化上限与下一级所需经验, 按物品等级和品质查表
             item.maxStrengthenLevel = HKSingletonMonoBehaviour<HKItemStrengthenGradeLimitDataManager>.GetInstance().GetGradeExpByIdAndItemGrade(item.itemModel.grade_limit, item.grade);
             item.nextLevelStrenthenExp = HKSingletonMonoBehaviour<HKItemStrengthenUpGradeDataManager>.GetInstance().GetGradeExpByLevelAndStrengthLevel(item.itemModel.grade_limit, item.strengthenGrade, item.grade);

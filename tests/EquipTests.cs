@@ -30,8 +30,10 @@ public class EquipTests : TestGame
         UICamera.Tap(bag.fangjuTab);
         HKItemViewL row = null;
         RunUntil(() => (row = bag.scrollContent.getItemList().Cast<HKItemViewL>().FirstOrDefault(v => v.data != null && v.data.itemModelId == 10301)) != null);
+        Assert.Equal("20", row.zhanli.text); // the model's power (item_model.json)
         UICamera.Tap(row.gameObject);
         HKEquipItemTipsWindow tips = HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow);
+        Assert.Equal("20", tips.equip_power.text);
         UICamera.Tap(tips.dressBtn.gameObject);
         RunUntil(() => equip.yaodai.data != null);
         Assert.Equal(10301, equip.yaodai.itemModelId);
@@ -63,6 +65,7 @@ public class EquipTests : TestGame
         UICamera.Tap(equip.fashionBtn.gameObject);
         HKFashionEquipWindow fashion = HKUIManager.GetInstance().GetWindow<HKFashionEquipWindow>(HKUIDefine.WindowType.FashionEquipWindow);
         HKItemViewL row = fashion.scrollContent.getItemList().Cast<HKItemViewL>().First(v => v.data != null && v.data.itemModelId == 19001);
+        Assert.Equal("10", row.zhanli.text);
         UICamera.Tap(row.gameObject);
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).dressBtn.gameObject);
         RunUntil(() => equip.fashionWeapon.data != null);
