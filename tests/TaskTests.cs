@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -134,6 +135,28 @@ public class TaskTests : TestGame
         RunUntil(() => liveness.WhetherGetRewardById(1) == 0);
         Assert.Equal(0, liveness.WhetherGetRewardById(1));
         Assert.Equal(-1, liveness.WhetherGetRewardById(2));
+    }
+
+    // Two mall buys, a guild altar donation and a world boss entry count their liveness rows (商城购物, 公会祭坛, 世界Boss)
+    // and add their points, each row once, as its done count in liveness.json.
+    [Fact]
+    public void AMallBuyAnAltarDonationAndAWorldBossEntryCountTheirLivenessOnce()
+    {
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        HKLiveNessNetData liveness = HKLiveNessNetData.GetInstance();
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() > 0);
+        HKRequestManager.getInstance().GuildCreate("星辰", 0);
+        RunUntil(() => HKGuildNetData.GetInstance().guildId > 0);
+
+        HKRequestManager.getInstance().BuyShopItem(101, 1);
+        HKRequestManager.getInstance().BuyShopItem(101, 1);
+        HKRequestManager.getInstance().GuildDonation(1);
+        HKRequestManager.getInstance().reqApplayEnterWorldBossScene();
+        RunUntil(() => liveness.GetActiveDoneCountById(2) == 1 && liveness.m_currentLiveNessValue == 40);
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { 2, 3, 4 }.Select(liveness.GetActiveDoneCountById));
+        Assert.Equal(40, liveness.m_currentLiveNessValue);
+        HKGuildNetData.GetInstance().ResetGuildInfo();
     }
 
     // The carnival's first day: both of its login tasks' rewards are taken; the second day's is refused on day 1.

@@ -482,7 +482,7 @@ namespace GameServer
 
         // 102214: b type (1 gold, 2 and 3 diamonds). With a donation of the type left today and the money, it is paid (-100401), the guild
         // gains experience and altar progress, the members see it (-102214 i id, str name, i experience, i progress,
-        // i contribution) and the donor its donations left (-102215).
+        // i contribution) and the donor its donations left (-102215); it counts liveness row 4.
         private static void Donate(Session s, In r)
         {
             Guild guild = Of(s.World, s.Role.Id);
@@ -506,6 +506,7 @@ namespace GameServer
             s.Send(ShopHandlers.Money(role));
             Push(s.World, guild, new Out(-102214).Int(role.Id).Str(role.Name).Int(guild.Exp).Int(guild.AltarProgress).Int(d[3]));
             s.Send(Altar(guild, role));
+            TaskHandlers.Liveness(s, 4);
         }
 
         // 102218: b chest id. Reached and not yet opened: its gold (and items) go to the role; -102218 b id.

@@ -135,7 +135,7 @@ namespace GameServer
 
         // 101802: b shop type, i shop id, i count. Paid from the hero's gold or diamonds (at the discount), into the bag;
         // too little money or contribution or nothing left sells nothing. -101802 b 1 shop / 2 guild shop / 4 limited-time
-        // shop, i id, b page, i left.
+        // shop, i id, b page, i left; a buy in the shop (商城) counts liveness row 3.
         private static void Buy(Session s, In r)
         {
             r.Byte();
@@ -170,6 +170,10 @@ namespace GameServer
             BagHandlers.Give(s, goods[1], count);
             s.Send(Money(role));
             s.Send(new Out(-101802).Byte(page != 0 ? 1 : guildGoods != null ? 2 : 4).Int(id).Byte(page).Int(goods[4] == 0 ? 0 : Left(role, goods)));
+            if (page != 0)
+            {
+                TaskHandlers.Liveness(s, 3);
+            }
         }
 
         // An arena item for the role's guild contribution (the currency the arena window sets: 3) → -101802 b 3.

@@ -32,9 +32,10 @@ namespace GameServer
         // (ids below 100) is open from the start, as the jobs before these need them.
         private static readonly Dictionary<int, int> HeldModules = new Dictionary<int, int> { [37] = 2, [4] = 5 };
 
-        // The liveness a finished task adds to activity 1 (as liveness.json), and the boxes (as liveness_box.json): box id →
-        // {points asked, gold}.
-        private const int TaskLiveness = 20;
+        // The liveness rows (the client's liveness.json): id → {done count, points}, and the boxes (as liveness_box.json):
+        // box id → {points asked, gold}.
+        private static readonly Dictionary<int, int[]> LivenessRows = World.Table("liveness.json").ToDictionary(l => l.GetProperty("id").GetInt32(),
+            l => new[] { l.GetProperty("done_count").GetInt32(), l.GetProperty("add_activity").GetInt32() });
         private static readonly Dictionary<int, int[]> Boxes = new Dictionary<int, int[]> { [1] = new[] { 20, 500 }, [2] = new[] { 60, 2000 } };
 
         // The task targets, one after another: text, level asked, gold, goods model, goods count.
@@ -139,9 +140,24 @@ namespace GameServer
             handlers[100852] = (s, r) => TakeTarget(s);
         }
 
+        // A liveness row done once (1 a main task, 2 the world boss, 3 a mall buy, 4 the guild altar): below the row's done
+        // count, its count (-100841 b 1, s id, b count) and the points it adds (-100608 i points).
+        public static void Liveness(Session s, int id)
+        {
+            int done = s.Role.LivenessDone.GetValueOrDefault(id);
+            if (!LivenessRows.TryGetValue(id, out int[] row) || done >= row[0])
+            {
+                return;
+            }
+            s.Role.LivenessDone[id] = ++done;
+            s.Role.Liveness += row[1];
+            s.Send(new Out(-100841).Byte(1).Short(id).Byte(done));
+            s.Send(new Out(-100608).Int(s.Role.Liveness));
+        }
+
         // The role's task {id, kind, state, progress} moves from one state to the next; one in another state, or a level
         // task below its level, stays as it is and is sent back unchanged. A finished task gives its gold, goods, exp and
-        // liveness (activity 1 done once, -100841; the points, -100608), and the next one.
+        // liveness (row 1, Liveness), and the next one.
         private static void Step(Session s, int id, int from, int to)
         {
             int[] task = s.Role.Tasks.Find(t => t[0] == id);
@@ -166,9 +182,7 @@ namespace GameServer
                 BagHandlers.Give(s, row[4], row[5]);
             }
             AddExp(s, row[2]);
-            s.Role.Liveness += TaskLiveness;
-            s.Send(new Out(-100841).Byte(1).Short(1).Byte(1));
-            s.Send(new Out(-100608).Int(s.Role.Liveness));
+            Liveness(s, 1);
             if (row[0] != 0)
             {
                 s.Role.Tasks.Add(new[] { row[0], task[1], CanAccept, 0 });

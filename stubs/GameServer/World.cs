@@ -166,9 +166,10 @@ namespace GameServer
         // The diamonds it has recharged (its VIP level), the VIP levels whose gift it took and whose pack it bought.
         public int Recharged;
         public List<int> VipGifts = new List<int>(), VipBought = new List<int>();
-        // Its liveness points and the liveness boxes it has taken.
+        // Its liveness points, the liveness boxes it has taken and how often it did each liveness row (id -> count).
         public int Liveness;
         public List<int> LivenessBoxes = new List<int>();
+        public Dictionary<int, int> LivenessDone = new Dictionary<int, int>();
         // The carnival tasks whose reward was taken.
         public HashSet<int> CarnivalTaken = new HashSet<int>();
         // How many task targets it has taken (the next one is shown).

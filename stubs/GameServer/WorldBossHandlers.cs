@@ -39,7 +39,8 @@ namespace GameServer
             s.Send(new Out(-102902).Int(Boss).Int(Boss).Int(Left(s.Role)).Int(0).Str("30001:1").Int(0));
         }
 
-        // 102901 -> f x, y, z where the hero is born in the boss scene; refused when the day's entries are used.
+        // 102901 -> f x, y, z where the hero is born in the boss scene, and the entry (a challenge) counts liveness row 2;
+        // refused when the day's entries are used.
         private static void Enter(Session s, In r)
         {
             if (Left(s.Role) <= 0)
@@ -51,6 +52,7 @@ namespace GameServer
             CityHandlers.Leave(s);
             s.Send(new Out(-102901).Float(Born[0]).Float(Born[1]).Float(Born[2]));
             Info(s, r);
+            TaskHandlers.Liveness(s, 2);
         }
 
         // 100904: i instance (1 the world boss) -> -102601 the boss, up again at full health if it had fallen: i id,
