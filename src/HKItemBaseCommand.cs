@@ -4,7 +4,7 @@ using HKNetCore;
 /// <summary>
 /// 物品消息的公共解析
 /// 一个物品: int 物品id, int 配置id, short 位置, short 数量, byte 强化等级, string 宝石id(以 ';' 分隔),
-/// byte 魔法属性数 × (byte 属性, 值按属性的值类型: 1 int, 2 long, 其他 float)
+/// byte 魔法属性数 × (byte 属性, 值按属性的值类型: 1 int, 2 long, 其他 float), byte 强化增加的属性数 × (同魔法属性)
 /// </summary>
 public class HKItemBaseCommand
 {
@@ -34,22 +34,13 @@ public class HKItemBaseCommand
         int magics = HKNetWorkMessageBack.ReadByte();
         for (int i = 0; i < magics; i++)
         {
-            HKProperty magic = new HKProperty();
-            magic.propertyKey = HKNetWorkMessageBack.ReadByte();
-            int valueType = HKSpritePropertyDefine.GetPropertyType(magic.propertyKey).ValueType;
-            if (valueType == 1)
-            {
-                magic.int_value = HKNetWorkMessageBack.ReadInt();
-            }
-            else if (valueType == 2)
-            {
-                magic.long_value = HKNetWorkMessageBack.ReadLong();
-            }
-            else
-            {
-                magic.float_value = HKNetWorkMessageBack.ReadFloat();
-            }
-            item.magicElementList.Add(magic);
+            item.magicElementList.Add(parseProperty());
+        }
+        item.strengthenAddProperty = new List<HKProperty>();
+        int strengthens = HKNetWorkMessageBack.ReadByte();
+        for (int i = 0; i < strengthens; i++)
+        {
+            item.strengthenAddProperty.Add(parseProperty());
         }
         item.itemModel = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(item.itemModelId);
         if (item.itemModel != null)
@@ -76,5 +67,28 @@ public class HKItemBaseCommand
             item.StoneIds = stoneIds.ToArray();
         }
         return item;
+    }
+
+    /// <summary>
+    /// 一个属性: byte 属性, 值按属性的值类型: 1 int, 2 long, 其他 float
+    /// </summary>
+    private static HKProperty parseProperty()
+    {
+        HKProperty property = new HKProperty();
+        property.propertyKey = HKNetWorkMessageBack.ReadByte();
+        int valueType = HKSpritePropertyDefine.GetPropertyType(property.propertyKey).ValueType;
+        if (valueType == 1)
+        {
+            property.int_value = HKNetWorkMessageBack.ReadInt();
+        }
+        else if (valueType == 2)
+        {
+            property.long_value = HKNetWorkMessageBack.ReadLong();
+        }
+        else
+        {
+            property.float_value = HKNetWorkMessageBack.ReadFloat();
+        }
+        return property;
     }
 }

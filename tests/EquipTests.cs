@@ -87,20 +87,36 @@ public class EquipTests : TestGame
         HKItemDataManager.GetInstance().LoadAllItemData(null);
         HKItemStrengthenGradeLimitDataManager.GetInstance().LoadAllData(null);
         HKItemStrengthenUpGradeDataManager.GetInstance().LoadAllData(null);
+        HKStrengthenModelDataManager.GetInstance().LoadData(null);
         HKSpriteManager.heroId = me.Id;
-        JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.gold > 0);
+        // The roots kept across the city's level load, where the tips show.
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.gold > 0, true);
 
-        // The worn weapon's tips open the forge on it; the belts are filled in as materials, then used up.
+        // The worn weapon's tips (with its set bonus) open the forge on it; the belts are filled in as materials, the
+        // preview adds 10 to the attack, then they are used up.
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
         HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
-        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow).wuqi.gameObject);
-        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).growupBtn.gameObject);
+        HKEquipWindow equip = HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow);
+        UICamera.Tap(equip.wuqi.gameObject);
+        HKEquipItemTipsWindow tips = HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow);
+        Assert.Contains("攻击增加 20", tips.growAppendKeyLabel.text);
+        UICamera.Tap(tips.growupBtn.gameObject);
         HKGrowup growup = HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow).growup;
         Assert.Equal(10101, growup.mainItem.data.itemModelId);
         UICamera.Tap(growup.autoFillBtn.gameObject);
         RunUntil(() => growup.startBtn.gameObject.activeSelf);
+        Assert.Equal("+10", growup.attrAddLabel.text);
         UICamera.Tap(growup.startBtn.gameObject);
         RunUntil(() => HKRoleItemManager.GetInstance().getItemByPostion(1).strengthenGrade == 2);
+
+        // After 强化成功 the gain is tipped; back from the forge, the weapon's tips show it beside the attack.
+        System.Func<bool> gain = () => UnityEngine.Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>())
+            .Any(l => (l.text ?? "").Contains("新手长刀[-]   [ba976a]攻击 [-][00e7a3]+10"));
+        RunUntil(gain);
+        Assert.True(gain());
+        UICamera.Tap(growup.closeBtn.gameObject);
+        UICamera.Tap(equip.wuqi.gameObject);
+        Assert.Equal("+10", tips.Property_growup[0].text);
         lock (server.World)
         {
             Assert.Equal(2, me.Items.Single(i => i.Position == 1).Strengthen);

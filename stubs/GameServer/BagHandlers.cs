@@ -89,7 +89,7 @@ namespace GameServer
         }
 
         // Into the bag (World.AddToBag), the client told by -100505 (s position, s count) onto a stack, else by -100508
-        // (i id, i model, s position, s count, b strengthen, str stones, the magic properties).
+        // (i id, i model, s position, s count, b strengthen, str stones, the magic and strengthen-added properties).
         public static void Give(Session s, int model, int count)
         {
             int items = s.Role.Items.Count;

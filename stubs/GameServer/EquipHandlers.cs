@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
@@ -23,6 +24,11 @@ namespace GameServer
         private const int RefineStone = 9564, RefineCost = 2, LockStone = 9565;
         private static readonly int[] LockStones = { 0, 1, 3, 6 };
         private static readonly Random Rolls = new Random();
+        // The client's item table and its table of what strengthening adds (copied beside the program): by the model's
+        // equipment_position, grade_limit and a strengthen level, the property and its value at that level for each grade
+        // (1-6: e, d, c, b, a, s).
+        private static readonly Dictionary<int, JsonElement> Models = World.Table("item_model.json").ToDictionary(m => m.GetProperty("id").GetInt32());
+        private static readonly JsonElement[] Stages = World.Table("item_strengthen_stage_property.json", "RECORDS").ToArray();
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -81,7 +87,7 @@ namespace GameServer
         }
 
         // 101700: s equipment's position, s n, n × s material position (other equipment in the bag). -101700: i gold,
-        // s level, i exp, b 0 (no stats).
+        // s level, i exp, b n × {i key, i value}: what strengthening to that level adds (Strengthened).
         private static void Preview(Session s, In r)
         {
             int position = r.Short();
@@ -90,7 +96,10 @@ namespace GameServer
             if (materials != null)
             {
                 int level = Math.Min(main.Strengthen + materials.Count, MaxLevel);
-                s.Send(new Out(-101700).Int(LevelGold * materials.Count).Short(level).Int(level * LevelExp).Byte(0));
+                List<int[]> added = Strengthened(main.Model, level);
+                Out reply = new Out(-101700).Int(LevelGold * materials.Count).Short(level).Int(level * LevelExp).Byte(added.Count);
+                added.ForEach(p => reply.Int(p[0]).Int(p[1]));
+                s.Send(reply);
             }
         }
 
@@ -235,13 +244,35 @@ namespace GameServer
             item.Rolled = null;
         }
 
-        // b n × {b key, i value}: the equipment's magic properties, as every item message ends.
+        // b n × {b key, i value}: the equipment's magic properties, then b n × {b key, i value}: what its strengthen level
+        // adds (Strengthened), as every item message ends.
         public static Out Magic(Out o, Item item)
         {
             List<int[]> magic = MagicOf(item);
             o.Byte(magic.Count);
             magic.ForEach(p => o.Byte(p[0]).Int(p[1]));
+            List<int[]> added = Strengthened(item.Model, item.Strengthen);
+            o.Byte(added.Count);
+            added.ForEach(p => o.Byte(p[0]).Int(p[1]));
             return o;
+        }
+
+        // {key, value} (int-valued keys, as 9 attack): what strengthening the model to the level adds, from the rows of its
+        // position, its level and that strengthen level, the column of its grade; none at level 0, which has no row.
+        public static List<int[]> Strengthened(int model, int level)
+        {
+            List<int[]> added = new List<int[]>();
+            foreach (JsonElement row in Stages.Where(r => r.GetProperty("strengthen_grade").GetInt32() == level))
+            {
+                JsonElement m = Models[model];
+                if (row.GetProperty("item_position").GetInt32() == m.GetProperty("equipment_position").GetInt32()
+                    && row.GetProperty("item_level").GetInt32() == m.GetProperty("grade_limit").GetInt32())
+                {
+                    string grade = "edcbas"[m.GetProperty("grade").GetInt32() - 1] + "_add_";
+                    added.Add(new[] { row.GetProperty(grade + "type").GetInt32(), row.GetProperty(grade + "show_value").GetInt32() });
+                }
+            }
+            return added;
         }
 
         public static List<int[]> MagicOf(Item item)
@@ -282,7 +313,7 @@ namespace GameServer
             s.Send(new Out(-100502).Short(stack.Position));
         }
 
-        // -100508: i id, i model, s position, s count, b strengthen, str stones, the magic properties.
+        // -100508: i id, i model, s position, s count, b strengthen, str stones, the magic and strengthen-added properties.
         private static void Send(Session s, Item item)
         {
             s.Send(Magic(new Out(-100508).Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(item.Strengthen).Str(item.StoneIds), item));

@@ -143,7 +143,7 @@ namespace GameServer
                 .Int(stats.CrtMagnificationReduction);
         }
 
-        // s n × {i item id, i model id, s position, s count, b strengthen, str stones, the magic properties (EquipHandlers.Magic)}
+        // s n × {i item id, i model id, s position, s count, b strengthen, str stones, the magic and strengthen-added properties (EquipHandlers.Magic)}
         private static Out Items(Out o, IEnumerable<Item> items)
         {
             o.Short(items.Count());
