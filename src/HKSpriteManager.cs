@@ -689,6 +689,7 @@ public class HKSpriteManager : HKSingletonMonoBehaviour<HKSpriteManager>
             _mercen.power = _power;
             OthermerMercenLs[_mercen.LocalId] = _mercen;
         }
+        _mercen.ui.Init(_mercen);
         _mercen.Birth();
         return _mercen;
     }

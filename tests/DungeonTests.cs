@@ -85,6 +85,8 @@ public class DungeonTests : TestGame
                 // with its stats as the defender's mercenary list has them (mercen 1001 at level 2: twice its row's).
                 HKMercenL mercen = Assert.Single(Object.FindObjectsOfType<HKMercenL>());
                 Assert.Equal(new[] { 1000, 100, 40 }, new[] { (int)mercen.Data.hp_max, (int)mercen.Data.attack, (int)mercen.Data.defence });
+                // Its head label in the enemy colour with that level.
+                Assert.Equal("[AA1236]火枪手Lv.2", mercen.ui.nameLabel.text);
             });
             // Each room's mercenary (the 1000 gold it earned at most) then its gold box (a tenth of the defender's gold) looted: 2190 in all,
             // paid with the result (101226), which both roles keep.

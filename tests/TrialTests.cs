@@ -97,6 +97,8 @@ public class TrialTests : TestGame
             var progress = HKUIManager.GetInstance().GetWindow<HKShiLianProgressWindow>(HKUIDefine.WindowType.ShiLianProgressWindow);
             Assert.Equal("[7eadb8]当前第[c7e8ef]1[-]波", progress.label_CurrGroupName.text);
             Assert.Equal("[d34bff]冰法师[-]", progress.mercenItemList[0].nameLabel.text);
+            // The mercenary fighting in the trial: its head label in the friendly colour with its level.
+            Assert.Equal("[1AFFA1]冰法师Lv.1", Assert.Single(Object.FindObjectsOfType<HKMercenL>()).ui.nameLabel.text);
             Assert.Equal(1, me.TrialEntries);
             Assert.Equal(95, me.Energy);
             // Read a while, the first wave's wolves gone back to the pool, then closed: the second wave's three come from it
