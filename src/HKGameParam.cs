@@ -52,7 +52,7 @@ public class HKGameParam
 
     public static string guild_boss_reset_time;                     // 行会BOSS重置时间
     /// <summary>
-    /// 0 or 1 used as a flag, stored as an int as in the tables.
+    /// A normal reset's cost in guild experience; guild_boss_super_reset is a super reset's, in diamonds.
     /// </summary>
     public static int guild_boss_comm_reset;                        // 行会BOSS是否可以重置
     public static int guild_boss_super_reset;                       // 行会BOSS是否可以重置

@@ -95,8 +95,11 @@ public class EquipTests : TestGame
         HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow).wuqi.gameObject);
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).growupBtn.gameObject);
-        HKGrowup growup = HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow).growup;
+        HKForgeWindow forge = HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow);
+        HKGrowup growup = forge.growup;
         Assert.Equal(10101, growup.mainItem.data.itemModelId);
+        // The forge's 神练 panel (parked beside) tells what its stones give back: the server's suitRefine_percentage.
+        Assert.Equal("提示：神练此装备消耗的所有天堂之心，在此装备强化吞噬时，会50%返还,请放心神练。", forge.makeSuit.tipLabel.text);
         UICamera.Tap(growup.autoFillBtn.gameObject);
         RunUntil(() => growup.startBtn.gameObject.activeSelf);
         UICamera.Tap(growup.startBtn.gameObject);
@@ -178,14 +181,16 @@ public class EquipTests : TestGame
         HKSpriteManager.heroId = me.Id;
         JoinGame(me, () => HKRoleItemManager.GetInstance().getCountByItemModelId(9565) == 1);
 
-        // The worn weapon's tips open the refine on its two magic properties; the attack is locked, the defence rolled
-        // and saved; with the stones spent, a second refine is refused.
+        // The worn weapon's tips open the refine on its two magic properties (its tip: the stones' share given back, the
+        // server's sophisticate_percentage); the attack is locked, the defence rolled and saved; with the stones spent, a
+        // second refine is refused.
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
         HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow).wuqi.gameObject);
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).magicBtn.gameObject);
         HKEquipMagicWindow magic = HKUIManager.GetInstance().GetWindow<HKEquipMagicWindow>(HKUIDefine.WindowType.EquipMagicWindow);
         Assert.Equal(2, magic.previewMagicElements.Count);
+        Assert.Equal("提示：洗练此装备消耗的所有洗练石，在此装备强化吞噬时，会80%返还,请放心洗练。", magic.tipLabel.text);
         UICamera.Tap(magic.magicElementList[0].lockToggle.gameObject);
         UICamera.Tap(magic.startBtn.gameObject);
         RunUntil(() => magic.saveBtn.gameObject.activeSelf);

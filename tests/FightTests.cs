@@ -21,14 +21,15 @@ public class FightTests : TestGame
             HKRequestManager.getInstance().reqInstanceEnter(4102, 1102);
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.FightButton), 20000, true);
 
-            // The idle hero killed by the wolves: 101113 to the server, the revive window; its revive brings the hero back at
-            // full health.
+            // The idle hero killed by the wolves: 101113 to the server, the revive window with its cost (the server's
+            // instance_reborm_diamond); its revive brings the hero back at full health.
             HKHeroL hero = HKSpriteManager.GetInstance().Hero;
             Func<HKUIRebornWindow> reborn = () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.RebornWindow)
                 ? HKUIManager.GetInstance().GetWindow<HKUIRebornWindow>(HKUIDefine.WindowType.RebornWindow) : null;
             PumpUntil(() => reborn() != null && me.Deaths == 1, 90000, true);
             Assert.Equal(1, me.Deaths);
             Assert.True(reborn().rebornBtn.activeSelf);
+            Assert.Equal("10", reborn().expenDiamondLabel.text);
             UICamera.Tap(reborn().rebornBtn);
             PumpUntil(() => reborn() == null, 10000, true);
             Assert.False(hero.IsDead());

@@ -210,7 +210,7 @@ public class GuildTests : TestGame
     }
 
     [Fact]
-    public void TheGuildBossShowsItsStagesAndMakesItsTeamButRefusesTheResetBeforeTheFirstStage()
+    public void TheGuildBossShowsItsStagesAndMakesItsTeamAndOpensTheResetOnlyAfterTheFirstStage()
     {
         Role me = NewRole();
         if (HKSpriteBaseModelManager.GetInstance().monsterDatas.Count == 0)
@@ -227,7 +227,8 @@ public class GuildTests : TestGame
         HKRequestManager.getInstance().GuildCreate("星辰", 0);
         RunUntil(() => guild.guildId > 0);
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
-        HKGuildTeamBossWindow boss = HKUIManager.GetInstance().OpenWindow<HKGuildTeamWindow>(HKUIDefine.WindowType.GuildTeamWindow).guildBossObj;
+        HKGuildTeamWindow window = HKUIManager.GetInstance().OpenWindow<HKGuildTeamWindow>(HKUIDefine.WindowType.GuildTeamWindow);
+        HKGuildTeamBossWindow boss = window.guildBossObj;
         RunUntil(() => boss.items[2].labelLevel.text == "第3关");
         Assert.Equal("野狼", boss.items[0].labelBossName.text);
         Assert.Equal("击杀野狼后开启", boss.items[1].labelKillGetMes.text);
@@ -244,6 +245,20 @@ public class GuildTests : TestGame
         {
             Assert.Equal(2, server.World.Teams.Single().Type);
         }
+
+        // The first stage passed (the guild's highest stage 2), the boss tab again: the reset shows the daily reset time and
+        // its two costs, the server's settings (100 guild experience; 50 diamonds, more than the role has).
+        lock (server.World)
+        {
+            server.World.Guilds.Single().BossMax = 2;
+        }
+        UICamera.Tap(window.toggleList.UIToggles[0].gameObject);
+        RunUntil(() => team.guildHistoryMaxLevel == 2);
+        UICamera.Tap(boss.btnResetLevel.gameObject);
+        Assert.True(boss.resetLevelTips.gameObject.activeSelf);
+        Assert.Equal("[7eadb8]每日 [2fdcd6]05:00[-] 重置后可挑战\n历史最高进度关卡的前一关", boss.resetLevelTips.label_leftDesc.text);
+        Assert.Equal("[c7e8ef]100", boss.resetLevelTips.labelGuildExp.text);
+        Assert.Equal("[aa1236]50", boss.resetLevelTips.labelDaimond.text);
         team.teamType = 0;
         team.ClearData();
         guild.ResetGuildInfo();

@@ -23,6 +23,7 @@ public class RiftTests : TestGame
 
         HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HuntKillWindow);
         RunUntil(() => hero.currPVPVigor == 20);
+        Assert.Equal("每天 12:00-14:00", HKUIManager.GetInstance().GetWindow<HKUIHuntKillWindow>(HKUIDefine.WindowType.HuntKillWindow).detailWin.labelOpenTime.text);
         hunt.RequestHuntKillMatch();
         RunUntil(() => hunt.huntKillMatchState == HKHuntKillDefine.HuntKillMatchState.MatchSuccess);
         // The match's countdown to the scene stops with the window.

@@ -1,4 +1,5 @@
 using GameServer;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -20,8 +21,17 @@ public class TeamTests : TestGame
         JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.id == me.Id);
         HKTeamListNetData team = HKTeamListNetData.GetInstance();
 
+        // The world boss's team list tells the reward for each team size, the server's world_boss_add_radion_*.
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.WorldBossWindow);
+        UICamera.Tap(GameObject.Find("HKUI Root(2D)/CommonUI(Clone)/WorldBossWindow(Clone)/Info/TeamBtn"));
+        HKTeamListWindow list = HKUIManager.GetInstance().GetWindow<HKTeamListWindow>(HKUIDefine.WindowType.TeamListWindow);
+        RunUntil(() => list.label_TeamAddBuff.text.Length > 0);
+        Assert.Equal("[7eadb8]2人组队 [2fdcd6]1.2[-] 倍奖励，3人组队 [2fdcd6]1.5[-] 倍奖励", list.label_TeamAddBuff.text);
+
         HKRequestManager.getInstance().TeamJoin(1, leader.Id.ToString(), 1);
         RunUntil(() => team.guildTeamHeroList.Count == 2);
+        Assert.Equal("[7eadb8]当前奖励倍数： [2fdcd6]1.2[-] 倍，2人组队 [2fdcd6]1.2[-] 倍奖励，3人组队 [2fdcd6]1.5[-] 倍奖励", list.label_TeamAddBuff.text);
         Assert.Equal(leader.Id.ToString(), team.myTeamID);
         Assert.True(team.IsTeamManager(leader.Id));
         Assert.Equal(me.Id, team.guildTeamHeroList[1].heroId);
