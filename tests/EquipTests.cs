@@ -104,8 +104,11 @@ public class EquipTests : TestGame
         HKEquipItemTipsWindow tips = HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow);
         Assert.Contains("攻击增加 20", tips.growAppendKeyLabel.text);
         UICamera.Tap(tips.growupBtn.gameObject);
-        HKGrowup growup = HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow).growup;
+        HKForgeWindow forge = HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow);
+        HKGrowup growup = forge.growup;
         Assert.Equal(10101, growup.mainItem.data.itemModelId);
+        // The forge's 神练 panel (parked beside) tells what its stones give back: the server's suitRefine_percentage.
+        Assert.Equal("提示：神练此装备消耗的所有天堂之心，在此装备强化吞噬时，会50%返还,请放心神练。", forge.makeSuit.tipLabel.text);
         UICamera.Tap(growup.autoFillBtn.gameObject);
         RunUntil(() => growup.startBtn.gameObject.activeSelf);
         Assert.Equal("+10", growup.attrAddLabel.text);
@@ -197,14 +200,16 @@ public class EquipTests : TestGame
         HKSpriteManager.heroId = me.Id;
         JoinGame(me, () => HKRoleItemManager.GetInstance().getCountByItemModelId(9565) == 1);
 
-        // The worn weapon's tips open the refine on its two magic properties; the attack is locked, the defence rolled
-        // and saved; with the stones spent, a second refine is refused.
+        // The worn weapon's tips open the refine on its two magic properties (its tip: the stones' share given back, the
+        // server's sophisticate_percentage); the attack is locked, the defence rolled and saved; with the stones spent, a
+        // second refine is refused.
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
         HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow).wuqi.gameObject);
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).magicBtn.gameObject);
         HKEquipMagicWindow magic = HKUIManager.GetInstance().GetWindow<HKEquipMagicWindow>(HKUIDefine.WindowType.EquipMagicWindow);
         Assert.Equal(2, magic.previewMagicElements.Count);
+        Assert.Equal("提示：洗练此装备消耗的所有洗练石，在此装备强化吞噬时，会80%返还,请放心洗练。", magic.tipLabel.text);
         UICamera.Tap(magic.magicElementList[0].lockToggle.gameObject);
         UICamera.Tap(magic.startBtn.gameObject);
         RunUntil(() => magic.saveBtn.gameObject.activeSelf);
