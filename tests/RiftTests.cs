@@ -49,13 +49,8 @@ public class RiftTests : TestGame
     public void TheRiftsAreListedAndAnUndefendedOneCannotBeAttacked()
     {
         HKSpaceCracksModelManager.GetInstance().LoadAllData();
-        Role me = NewRole(occupation: 0);
-        HKSpriteManager.heroId = me.Id;
-        JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
-        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
-        HKUIRiftWindow window = HKUIManager.GetInstance().OpenWindow<HKUIRiftWindow>(HKUIDefine.WindowType.RiftWindow);
+        HKUIRiftWindow window = OpenRifts(NewRole(occupation: 0));
         Transform table = window.riftlistWin.table.transform;
-        RunUntil(() => table.childCount == 2);
         Assert.Equal("二阶裂隙", table.Find("1/Difficulty").GetComponent<UILabel>().text);
 
         UICamera.Tap(table.Find("0").gameObject);
@@ -77,18 +72,24 @@ public class RiftTests : TestGame
             server.World.Rifts[1].Add(away.Id);
             server.World.RiftSince[away.Id] = World.Now;
         }
-        HKSpriteManager.heroId = me.Id;
-        JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
-        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
-        HKUIRiftWindow window = HKUIManager.GetInstance().OpenWindow<HKUIRiftWindow>(HKUIDefine.WindowType.RiftWindow);
-        Transform table = window.riftlistWin.table.transform;
-        RunUntil(() => table.childCount == 2);
-        UICamera.Tap(table.Find("0").gameObject);
+        HKUIRiftWindow window = OpenRifts(me);
+        UICamera.Tap(window.riftlistWin.table.transform.Find("0").gameObject);
         HKRiftDetailsTips details = window.riftlistWin.riftDetailsTips;
         RunUntil(() => details.defensePlayers[0].labelName.text == "乙");
         // -104007 gives each side's power, as the guild and team lists do.
         Assert.NotEqual(0, away.Stats.Power);
         Assert.Equal(away.Stats.Power.ToString(), details.defensePlayers[0].labelFightingNum.text);
+    }
+
+    // The role joined, the rift window opened from the city's roots with its two rifts listed.
+    private HKUIRiftWindow OpenRifts(Role me)
+    {
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIRiftWindow window = HKUIManager.GetInstance().OpenWindow<HKUIRiftWindow>(HKUIDefine.WindowType.RiftWindow);
+        RunUntil(() => window.riftlistWin.table.transform.childCount == 2);
+        return window;
     }
 
     [Fact]

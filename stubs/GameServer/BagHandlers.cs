@@ -9,8 +9,9 @@ namespace GameServer
     public static class BagHandlers
     {
         // The items, by model: the client's item_model rows (copied beside the program), read for is_sale, sale_price, is_use,
-        // the experience an item gives (num, kind 3) and what it merges into (compose_items "model:count", the first pair).
-        private static readonly Dictionary<int, JsonElement> Models = World.Table("item_model.json").ToDictionary(m => m.GetProperty("id").GetInt32());
+        // the experience an item gives (num, kind 3), what it merges into (compose_items "model:count", the first pair), its base
+        // properties (SkillHandlers) and its position, level and grade (EquipHandlers.Strengthened).
+        public static readonly Dictionary<int, JsonElement> Models = World.Table("item_model.json").ToDictionary(m => m.GetProperty("id").GetInt32());
 
         // What a gift bag holds ({model, count}).
         private static readonly Dictionary<int, (int Model, int Count)[]> Gifts = new Dictionary<int, (int, int)[]>

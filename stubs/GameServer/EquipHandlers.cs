@@ -24,10 +24,8 @@ namespace GameServer
         private const int RefineStone = 9564, RefineCost = 2, LockStone = 9565;
         private static readonly int[] LockStones = { 0, 1, 3, 6 };
         private static readonly Random Rolls = new Random();
-        // The client's item table and its table of what strengthening adds (copied beside the program): by the model's
-        // equipment_position, grade_limit and a strengthen level, the property and its value at that level for each grade
-        // (1-6: e, d, c, b, a, s).
-        private static readonly Dictionary<int, JsonElement> Models = World.Table("item_model.json").ToDictionary(m => m.GetProperty("id").GetInt32());
+        // The client's table of what strengthening adds (copied beside the program): by the model's equipment_position,
+        // grade_limit and a strengthen level, the property and its value at that level for each grade (1-6: e, d, c, b, a, s).
         private static readonly JsonElement[] Stages = World.Table("item_strengthen_stage_property.json", "RECORDS").ToArray();
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
@@ -261,18 +259,12 @@ namespace GameServer
         // position, its level and that strengthen level, the column of its grade; none at level 0, which has no row.
         public static List<int[]> Strengthened(int model, int level)
         {
-            List<int[]> added = new List<int[]>();
-            foreach (JsonElement row in Stages.Where(r => r.GetProperty("strengthen_grade").GetInt32() == level))
-            {
-                JsonElement m = Models[model];
-                if (row.GetProperty("item_position").GetInt32() == m.GetProperty("equipment_position").GetInt32()
-                    && row.GetProperty("item_level").GetInt32() == m.GetProperty("grade_limit").GetInt32())
-                {
-                    string grade = "edcbas"[m.GetProperty("grade").GetInt32() - 1] + "_add_";
-                    added.Add(new[] { row.GetProperty(grade + "type").GetInt32(), row.GetProperty(grade + "show_value").GetInt32() });
-                }
-            }
-            return added;
+            JsonElement m = BagHandlers.Models[model];
+            string grade = "edcbas"[m.GetProperty("grade").GetInt32() - 1] + "_add_";
+            return Stages.Where(r => r.GetProperty("strengthen_grade").GetInt32() == level
+                    && r.GetProperty("item_position").GetInt32() == m.GetProperty("equipment_position").GetInt32()
+                    && r.GetProperty("item_level").GetInt32() == m.GetProperty("grade_limit").GetInt32())
+                .Select(r => new[] { r.GetProperty(grade + "type").GetInt32(), r.GetProperty(grade + "show_value").GetInt32() }).ToList();
         }
 
         public static List<int[]> MagicOf(Item item)

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.Json;
 
 namespace GameServer
 {
@@ -16,9 +15,8 @@ namespace GameServer
             handlers[101900] = Details;
         }
 
-        // The client's item table (copied beside the program): the base properties of each item (item_model's add_ columns, keyed
-        // as the client's HKItemDataManager reads them).
-        private static readonly Dictionary<int, JsonElement> Items = World.Table("item_model.json").ToDictionary(i => i.GetProperty("id").GetInt32());
+        // The base properties of each item (item_model's add_ columns, BagHandlers.Models), keyed as the client's
+        // HKItemDataManager reads them.
         private static readonly (string Column, int Key)[] BaseKeys =
         {
             ("add_attack", 9), ("add_defense", 10), ("add_attackspeed", 16), ("add_movespeed", 15), ("add_maxhp", 1), ("add_turned_time", 8),
@@ -39,8 +37,8 @@ namespace GameServer
             }
             Occupation st = role.Stats;
             string magic = string.Join(",", role.Body.Select(i => string.Join("#", EquipHandlers.MagicOf(i).Select(p => p[0] + "|" + p[1]))));
-            string bases = string.Join(",", role.Body.Select(i => string.Join("#", BaseKeys.Where(b => Items[i.Model].TryGetProperty(b.Column, out _))
-                .Select(b => b.Key + "|" + Items[i.Model].GetProperty(b.Column).GetRawText()))));
+            string bases = string.Join(",", role.Body.Select(i => string.Join("#", BaseKeys.Where(b => BagHandlers.Models[i.Model].TryGetProperty(b.Column, out _))
+                .Select(b => b.Key + "|" + BagHandlers.Models[i.Model].GetProperty(b.Column).GetRawText()))));
             Out o = new Out(-101900).Byte(type).Byte(s.World.Sessions.Any(x => x.Role == role) ? 1 : 0).Int(role.Id).Str(role.Name)
                 .Byte(role.Occupation).Int(st.Power).Short(role.Level).Int(st.Hp).Int(st.Atk).Int(st.Def).Float(st.TurnedTime).Int(st.Crt)
                 .Int(st.CrtResistance).Int(st.CrtMagnification).Int(st.CrtMagnificationReduction).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0)
