@@ -10,8 +10,9 @@ using Xunit;
 /// Enter button asks the server for the instance (101101). The trial (试炼之地) from the same group: the window shows the
 /// level the hero's level picks and the free entries the login state (-101515) leaves; another level is refused with its
 /// level range, entering without mercenaries is refused, and an empty place opens the window that sets them; with its
-/// mercenary on a place (-101515), the enter (101502) takes an entry and 5 energy and loads the trial, where the first wave
-/// (101505 -> -101505) brings two wolves and the second three from the pool, fought to the grade. The soul forms (灵魂双生) from the menu: a form chosen for an
+/// mercenary on a place (-101515) and the day's free entries used, a fourth is bought for 20 diamonds (100606), the enter
+/// (101502) takes it and 5 energy and loads the trial, where the first wave (101505 -> -101505) brings two wolves and the
+/// second three from the pool, fought to the grade; back in the city a fifth's 40 diamonds are refused. The soul forms (灵魂双生) from the menu: a form chosen for an
 /// open column (105003 -> -105004), levelled by the upgrade (105002), refused above the hero's level; the six forms paged through.
 /// </summary>
 public class TrialTests : TestGame
@@ -82,6 +83,7 @@ public class TrialTests : TestGame
     {
         Role me = NewRole(occupation: 0);
         me.Mercens.Add(new[] { 1, 1002, 1, 1, 0, 0, 1, 0, 1, 1 });
+        me.TrialEntries = 3;
         try
         {
             JoinCity(me);
@@ -92,6 +94,13 @@ public class TrialTests : TestGame
             UICamera.Tap(group.CardRoot.transform.FindChild("55").gameObject);
             var trial = HKUIManager.GetInstance().GetWindow<HKShiLianZhiDiWindow>(HKUIDefine.WindowType.ShiLianZhiDiWindow);
             Assert.Equal("[d34bff]冰法师[-]", trial.MercensInfo[0].nameLabel.text);
+            // The day's free entries used: Enter offers a fourth for count_diamond's first trial price, bought (100606 b 2).
+            UICamera.Tap(trial.btnGoFight.gameObject);
+            var buy = (HKCommonDialogWindow)Object.FindObjectOfType(typeof(HKCommonDialogWindow));
+            Assert.Contains("是否花费[77e8ef]20[-]钻石", buy.txt.text);
+            UICamera.Tap(buy.confirmBtn.transform.parent.gameObject);
+            RunUntil(() => trial.EnterTimesUILabel.text == "1");
+            Assert.Equal(30, HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond());
             UICamera.Tap(trial.btnGoFight.gameObject);
             PumpUntil(() => HKShiLianManager.GetInstance().addNum == 2, 20000, true);
             var progress = HKUIManager.GetInstance().GetWindow<HKShiLianProgressWindow>(HKUIDefine.WindowType.ShiLianProgressWindow);
@@ -99,7 +108,7 @@ public class TrialTests : TestGame
             Assert.Equal("[d34bff]冰法师[-]", progress.mercenItemList[0].nameLabel.text);
             // The mercenary fighting in the trial: its head label in the friendly colour with its level.
             Assert.Equal("[1AFFA1]冰法师Lv.1", Assert.Single(Object.FindObjectsOfType<HKMercenL>()).ui.nameLabel.text);
-            Assert.Equal(1, me.TrialEntries);
+            Assert.Equal(3, me.TrialEntries);
             Assert.Equal(95, me.Energy);
             // Read a while, the first wave's wolves gone back to the pool, then closed: the second wave's three come from it
             // and each runs at the rune; one that reaches it stands there (none has a spell) until the mercenary fells it.
@@ -134,6 +143,18 @@ public class TrialTests : TestGame
             PumpUntil(() => watch() || HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow), 30000, true);
             Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow));
             Assert.False(ranOn);
+            // Back in the city, a fifth entry's 40 diamonds are more than the 30 left: refused, none taken.
+            UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKUIGradeWindow>(HKUIDefine.WindowType.GradeWindow).m_backMainCityButton);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);
+            HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.TanXian);
+            group = HKUIManager.GetInstance().GetWindow<JingJiChangWindow>(HKUIDefine.WindowType.JingJiChangWindow);
+            UICamera.Tap(group.CardRoot.transform.FindChild("55").gameObject);
+            UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKShiLianZhiDiWindow>(HKUIDefine.WindowType.ShiLianZhiDiWindow).btnGoFight.gameObject);
+            UICamera.Tap(((HKCommonDialogWindow)Object.FindObjectOfType(typeof(HKCommonDialogWindow))).confirmBtn.transform.parent.gameObject);
+            System.Func<bool> refused = () => Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("钻石不足"));
+            RunUntil(refused);
+            Assert.True(refused());
+            Assert.Equal(30, me.Diamond);
         }
         finally
         {

@@ -94,7 +94,7 @@ namespace GameServer
             s.Send(new Out(-102503).Int(1).Byte(1).Int(0));
         }
 
-        private static int BossFightsLeft(Role role)
+        public static int BossFightsLeft(Role role)
         {
             long day = World.Now / 86400000;
             if (role.GuildBossDay != day)

@@ -35,7 +35,7 @@ namespace GameServer
                     role.TrialMercens[m[2] - 1] = m[0];
                 }
             }
-            var o = new Out(-101515).Byte(role.TrialBest.Any(b => b > 0) ? 1 : 0).Byte(role.TrialEntries).Byte(0);
+            var o = new Out(-101515).Byte(role.TrialBest.Any(b => b > 0) ? 1 : 0).Byte(role.TrialEntries).Byte(role.DiamondBought.GetValueOrDefault(2));
             foreach (int best in role.TrialBest)
             {
                 o.Short(best);
