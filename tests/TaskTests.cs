@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -191,10 +192,7 @@ public class TaskTests : TestGame
     {
         HKTaskTargetDataManager target = HKTaskTargetDataManager.GetInstance();
         Role me = NewRole();
-        JoinGame(me, () => target.m_showTaskTarget);
-        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
-        HKTaskTargetWindow window = HKUIManager.GetInstance().OpenWindow<HKTaskTargetWindow>(HKUIDefine.WindowType.Task_TargetWindow);
-        RunUntil(() => window.OkBtn.onClick.Count > 0);
+        HKTaskTargetWindow window = OpenTaskTarget(me);
         Assert.Equal("进入新迦德城(1/1)", window.m_taskDes.text);
         UICamera.Tap(window.OkBtn.gameObject);
         RunUntil(() => me.Target == 1 && window.m_taskDes.text == "等级达到3级(1/3)");
@@ -204,5 +202,43 @@ public class TaskTests : TestGame
         UICamera.Tap(window.OkBtn.gameObject);
         Assert.False(window.gameObject.activeSelf);
         Assert.Equal(1, me.Target);
+    }
+
+    // At level 3 the first target's progress stops at the level it asks; the last one taken closes the window, and its
+    // reward's answer (-100852) is handled without an error.
+    [Fact]
+    public void TheLastTaskTargetTakenClosesTheWindow()
+    {
+        Role me = NewRole();
+        me.Level = 3;
+        HKTaskTargetWindow window = OpenTaskTarget(me);
+        Assert.Equal("进入新迦德城(1/1)", window.m_taskDes.text);
+        UICamera.Tap(window.OkBtn.gameObject);
+        RunUntil(() => window.m_taskDes.text == "等级达到3级(3/3)");
+        TextWriter stderr = Console.Error;
+        var errors = new StringWriter();
+        Console.SetError(errors);
+        try
+        {
+            UICamera.Tap(window.OkBtn.gameObject);
+            RunUntil(() => !window.gameObject.activeSelf);
+        }
+        finally
+        {
+            Console.SetError(stderr);
+        }
+        Assert.False(window.gameObject.activeSelf);
+        Assert.Equal(2, me.Target);
+        Assert.DoesNotContain("-100852", errors.ToString());
+    }
+
+    // The role joined and the task target's window opened over the common root.
+    private HKTaskTargetWindow OpenTaskTarget(Role me)
+    {
+        JoinGame(me, () => HKTaskTargetDataManager.GetInstance().m_showTaskTarget);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKTaskTargetWindow window = HKUIManager.GetInstance().OpenWindow<HKTaskTargetWindow>(HKUIDefine.WindowType.Task_TargetWindow);
+        RunUntil(() => window.OkBtn.onClick.Count > 0);
+        return window;
     }
 }

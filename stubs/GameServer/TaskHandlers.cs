@@ -53,7 +53,7 @@ namespace GameServer
         }
 
         // -100851: b 1 shown (0 when all are taken), str goods "model#count#-1;…", str short text, str text, b reward ready,
-        // b 1 progress shown, i level asked, i level.
+        // b 1 progress shown, i level asked, i level (no higher than asked).
         private static Out Target(Role role)
         {
             if (role.Target >= Targets.Length)
@@ -62,10 +62,11 @@ namespace GameServer
             }
             var t = Targets[role.Target];
             return new Out(-100851).Byte(1).Str(t.Goods + "#" + t.Count + "#-1;102#" + t.Gold + "#-1").Str(t.Text).Str(t.Text)
-                .Byte(role.Level >= t.Level ? 1 : 0).Byte(1).Int(t.Level).Int(role.Level);
+                .Byte(role.Level >= t.Level ? 1 : 0).Byte(1).Int(t.Level).Int(Math.Min(role.Level, t.Level));
         }
 
-        // 100852: the target's gold and goods when its level is reached, the next target and -100852 (b 1); else no answer.
+        // 100852: the target's gold and goods when its level is reached, -100852 (b 1) and then the next target, which
+        // closes the window when none is left; else no answer.
         private static void TakeTarget(Session s)
         {
             Role role = s.Role;
@@ -77,8 +78,8 @@ namespace GameServer
             role.Gold += t.Gold;
             s.Send(ShopHandlers.Money(role));
             BagHandlers.Give(s, t.Goods, t.Count);
-            s.Send(Target(role));
             s.Send(new Out(-100852).Byte(1));
+            s.Send(Target(role));
         }
 
         // 100843: b box id -> -100843 (b box id) and its gold, once, when the points reach it; else no answer.
