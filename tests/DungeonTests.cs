@@ -205,6 +205,9 @@ public class DungeonTests : TestGame
             var mercen = HKSpriteManager.GetInstance().OthermerMercenLs.Values.FirstOrDefault(m => m.Data.hp > 0);
             if (frame++ % 50 == 0 && mercen != null)
             {
+                // Each room's mercenary fought shows its head display (room 2's too): its name in the enemy colour with its level.
+                Assert.True(mercen.ui.nameLabel.gameObject.activeInHierarchy, mercen.ui.nameLabel.text);
+                Assert.Matches(@"^\[AA1236\].+Lv\.\d+$", mercen.ui.nameLabel.text);
                 HKSpriteManager.GetInstance().Hero.HKTransform.LookAt(mercen.HKTransform);
                 UICamera.Tap(buttons.skillsObject.First(b => b.getSkillGroup() == HKSpellDefine.SpellShortKey.NormalAttack).gameObject);
             }
