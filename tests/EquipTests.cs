@@ -95,17 +95,26 @@ public class EquipTests : TestGame
         // The roots kept across the city's level load, where the tips show.
         JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.gold > 0, true);
 
-        // The worn weapon's tips (with its set bonus) open the forge on it; the belts are filled in as materials, the
-        // preview adds 10 to the attack, then they are used up.
+        // The worn chest's tips list its set bonus; the forge on it previews the belts adding 10 to its defence (生命 + 0).
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
         HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
         HKEquipWindow equip = HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow);
-        UICamera.Tap(equip.wuqi.gameObject);
+        UICamera.Tap(equip.xiongjia.gameObject);
         HKEquipItemTipsWindow tips = HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow);
-        Assert.Contains("攻击增加 20", tips.growAppendKeyLabel.text);
+        Assert.Contains("防御增加 20", tips.growAppendKeyLabel.text);
         UICamera.Tap(tips.growupBtn.gameObject);
         HKForgeWindow forge = HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow);
         HKGrowup growup = forge.growup;
+        UICamera.Tap(growup.autoFillBtn.gameObject);
+        RunUntil(() => growup.startBtn.gameObject.activeSelf);
+        Assert.StartsWith("+10\n", growup.attrAddLabel.text);
+        UICamera.Tap(growup.closeBtn.gameObject);
+
+        // The worn weapon's tips (with its set bonus) open the forge on it; the belts are filled in as materials, the
+        // preview adds 10 to the attack, then they are used up.
+        UICamera.Tap(equip.wuqi.gameObject);
+        Assert.Contains("攻击增加 20", tips.growAppendKeyLabel.text);
+        UICamera.Tap(tips.growupBtn.gameObject);
         Assert.Equal(10101, growup.mainItem.data.itemModelId);
         // The forge's 神练 panel (parked beside) tells what its stones give back: the server's suitRefine_percentage.
         Assert.Equal("提示：神练此装备消耗的所有天堂之心，在此装备强化吞噬时，会50%返还,请放心神练。", forge.makeSuit.tipLabel.text);
