@@ -102,6 +102,8 @@ public static class Program
                     if (go != null && go.GetComponent<UIInput>() != null)
                     {
                         go.GetComponent<UIInput>().value = i < 0 ? "" : rest.Substring(i + 1);
+                        // The typing ends as a phone keyboard's Done ends it: NGUI's UIInput runs its onSubmit.
+                        EventDelegate.Execute(go.GetComponent<UIInput>().onSubmit);
                         return 0;
                     }
                     if (i < 0)

@@ -94,13 +94,21 @@ public class BagTests : TestGame
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<CommonItemTipsWindow>(HKUIDefine.WindowType.CommonItemTipsWindow).useBtn.gameObject);
     }
 
-    /// <summary>A gift bag used from its tips: its contents go into the stored bag and GetItemWindow shows them; the potions
-    /// it gave are sold at their table price.</summary>
+    /// <summary>Three of the five 小生命药水 used by the count typed into the quantity window; a gift bag used from its tips:
+    /// its contents go into the stored bag and GetItemWindow shows them; the potions it gave are sold at their table price.</summary>
     [Fact]
     public void AGiftBagIsOpenedFromTheBag()
     {
         Role me = NewRole();
         HKPackWindow bag = OpenBag(me);
+        HKRoleItemManager items = HKRoleItemManager.GetInstance();
+        Use(bag, 30001);
+        HKItemOperationConfirmWindow quantity = (HKItemOperationConfirmWindow)UnityEngine.Object.FindObjectOfType(typeof(HKItemOperationConfirmWindow));
+        EngineLoop.RunFrame(0.02f);
+        Type(quantity.numInput, "3");
+        UICamera.Tap(quantity.okBtn.gameObject);
+        RunUntil(() => items.getCountByItemModelId(30001) < 5);
+        Assert.Equal(2, items.getCountByItemModelId(30001));
         Use(bag, 30101);
         RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GetItemWindow));
         HKGetItemWindow got = HKUIManager.GetInstance().GetWindow<HKGetItemWindow>(HKUIDefine.WindowType.GetItemWindow);
@@ -115,7 +123,6 @@ public class BagTests : TestGame
         HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.GetItemWindow);
         UICamera.Tap(Row(bag, 30002).gameObject);
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<CommonItemTipsWindow>(HKUIDefine.WindowType.CommonItemTipsWindow).saleBtn.gameObject);
-        HKItemOperationConfirmWindow quantity = (HKItemOperationConfirmWindow)UnityEngine.Object.FindObjectOfType(typeof(HKItemOperationConfirmWindow));
         EngineLoop.RunFrame(0.02f);
         UICamera.Tap(quantity.okBtn.gameObject);
         RunUntil(() => Row(bag, 30002) == null);

@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// The shop against the server stand-in: the shop window lists the first page, an item is bought twice over in the
-/// buy tips, the gold is taken and the items come into the bag; a buy past the gold left is refused by the tips.
+/// buy tips and another three times over by the typed count, the gold is taken and the items come into the bag; a buy
+/// past the gold left is refused by the tips.
 /// </summary>
 public class ShopTests : TestGame
 {
@@ -43,6 +44,14 @@ public class ShopTests : TestGame
         Assert.Equal(400, (int)hero.gold);
         Assert.Equal(2, HKRoleItemManager.GetInstance().getCountByItemModelId(30002));
 
+        // Three 小生命药水 typed into the count, ended as the keyboard's Done ends it.
+        int small = HKRoleItemManager.GetInstance().getCountByItemModelId(30001);
+        UICamera.Tap(items[0].m_BtnBuy.gameObject);
+        Type(tips.inputBuyNum, "3");
+        UICamera.Tap(tips.m_BtnBuy.gameObject);
+        RunUntil(() => (int)hero.gold == 100);
+        Assert.Equal(small + 3, HKRoleItemManager.GetInstance().getCountByItemModelId(30001));
+
         UICamera.Tap(items[1].m_BtnBuy.gameObject);
         UICamera.Tap(tips.m_BtnAdd.gameObject);
         UICamera.Tap(tips.m_BtnBuy.gameObject);
@@ -50,7 +59,7 @@ public class ShopTests : TestGame
         Assert.StartsWith("[ff0000]", tips.m_LabelGoldPrice.text);
         lock (server.World)
         {
-            Assert.Equal(400, me.Gold);
+            Assert.Equal(100, me.Gold);
             Assert.Equal(2, me.Bag.Where(i => i.Model == 30002).Sum(i => i.Count));
         }
     }

@@ -167,6 +167,17 @@ public abstract class TestGame : IDisposable
         PumpUntil(done, 5000, true);
     }
 
+    // The text typed into the input by the example's type command, at the input's path from its root.
+    internal static void Type(UIInput input, string text)
+    {
+        string path = input.name;
+        for (Transform t = input.transform.parent; t != null; t = t.parent)
+        {
+            path = t.name + "/" + path;
+        }
+        typeof(Program).GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "type " + path + " " + text });
+    }
+
     // The event handlers, to stand in for the login windows' own.
     internal static Dictionary<int, Action<object>> EventHandlers()
     {
