@@ -138,7 +138,7 @@ public class TaskTests : TestGame
     }
 
     // Two mall buys, a guild altar donation and a world boss entry count their liveness rows (商城购物, 公会祭坛, 世界Boss)
-    // and add their points, each row once, as its done count in liveness.json.
+    // and add their points, each row once, as its done count in liveness.json; a relogin keeps the rows' counts.
     [Fact]
     public void AMallBuyAnAltarDonationAndAWorldBossEntryCountTheirLivenessOnce()
     {
@@ -156,6 +156,12 @@ public class TaskTests : TestGame
         RunUntil(() => liveness.GetActiveDoneCountById(2) == 1 && liveness.m_currentLiveNessValue == 40);
         Assert.Equal(new[] { 1, 1, 1 }, new[] { 2, 3, 4 }.Select(liveness.GetActiveDoneCountById));
         Assert.Equal(40, liveness.m_currentLiveNessValue);
+
+        // Logged in again, the liveness data cleared as the game's relogin clears it: the login brings the rows' counts back.
+        HKNetManager.GetInstance().closeServer();
+        liveness.ClearData();
+        JoinGame(me, () => liveness.GetActiveDoneCountById(2) == 1);
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { 2, 3, 4 }.Select(liveness.GetActiveDoneCountById));
         HKGuildNetData.GetInstance().ResetGuildInfo();
     }
 

@@ -43,13 +43,19 @@ namespace GameServer
             { ("进入新迦德城", 1, 500, 30001, 2), ("等级达到3级", 3, 2000, 30001, 5) };
 
         // In the starting state: the task target (-100851); -100604: buy counts, the open modules, the liveness boxes taken
-        // and points, the role's element and the rest at 0.
+        // and points, the role's element and the rest at 0; the liveness rows' counts (-100841 b n, n × {s id, b count}).
         public static void Start(Session s)
         {
             string open = string.Join(",", Enumerable.Range(1, 99).Where(id => !HeldModules.TryGetValue(id, out int level) || level <= s.Role.Level));
             s.Send(Target(s.Role));
             s.Send(new Out(-100604).Byte(0).Byte(0).Str(open).Str(string.Join("#", s.Role.LivenessBoxes)).Int(s.Role.Liveness)
                 .Byte(0).Byte(s.Role.Element).Byte(0).Byte(0).Int(0));
+            var rows = new Out(-100841).Byte(s.Role.LivenessDone.Count);
+            foreach (KeyValuePair<int, int> row in s.Role.LivenessDone)
+            {
+                rows.Short(row.Key).Byte(row.Value);
+            }
+            s.Send(rows);
         }
 
         // -100851: b 1 shown (0 when all are taken), str goods "model#count#-1;…", str short text, str text, b reward ready,
