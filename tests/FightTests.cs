@@ -5,9 +5,9 @@ using Xunit;
 
 /// <summary>
 /// The hero's death in the hard branch instance 4102, at the teeth of its wolves (their table skill, cast by their AI),
-/// tells the server (101113) and opens the revive window, whose revive (101109 → -101109) brings it back at full health;
-/// the second death offers no revive, and its back button returns to the city (101105). Its wolves grow with the hero's
-/// level by their row of the trial's growth table.
+/// tells the server (101113) and opens the revive window, whose revive (101109 → its 10 diamonds paid, -101109) brings it
+/// back at full health; the second death offers no revive, and its back button returns to the city (101105). Its wolves
+/// grow with the hero's level by their row of the trial's growth table.
 /// </summary>
 public class FightTests : TestGame
 {
@@ -22,7 +22,7 @@ public class FightTests : TestGame
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.FightButton), 20000, true);
 
             // The idle hero killed by the wolves: 101113 to the server, the revive window with its cost (the server's
-            // instance_reborm_diamond); its revive brings the hero back at full health.
+            // instance_reborm_diamond); its revive takes those diamonds and brings the hero back at full health.
             HKHeroL hero = HKSpriteManager.GetInstance().Hero;
             Func<HKUIRebornWindow> reborn = () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.RebornWindow)
                 ? HKUIManager.GetInstance().GetWindow<HKUIRebornWindow>(HKUIDefine.WindowType.RebornWindow) : null;
@@ -30,8 +30,10 @@ public class FightTests : TestGame
             Assert.Equal(1, me.Deaths);
             Assert.True(reborn().rebornBtn.activeSelf);
             Assert.Equal("10", reborn().expenDiamondLabel.text);
+            int diamonds = hero.Data.GetAllDiamond();
             UICamera.Tap(reborn().rebornBtn);
             PumpUntil(() => reborn() == null, 10000, true);
+            Assert.Equal(diamonds - 10, hero.Data.GetAllDiamond());
             Assert.False(hero.IsDead());
             Assert.Equal((int)hero.Data.hp_max, (int)hero.Data.hp);
 

@@ -186,12 +186,16 @@ namespace GameServer
             s.Role.Deaths++;
         }
 
-        // 101109: i deadSpriteId -> -101109 (the hero revived) after its first death in the instance; later deaths get none.
+        // 101109: i deadSpriteId -> the revive's diamonds (game param instance_reborm_diamond) paid (-100401) and -101109
+        // (the hero revived) after its first death in the instance; later deaths get none.
         private static void Reborn(Session s, In r)
         {
             r.Int();
-            if (s.Role.Instance != 0 && s.Role.Deaths == 1)
+            int cost = int.Parse(s.World.Data.GameParams["instance_reborm_diamond"]);
+            if (s.Role.Instance != 0 && s.Role.Deaths == 1 && s.Role.Diamond >= cost)
             {
+                s.Role.Diamond -= cost;
+                s.Send(ShopHandlers.Money(s.Role));
                 s.Send(new Out(-101109));
             }
         }
