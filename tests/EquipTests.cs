@@ -105,6 +105,8 @@ public class EquipTests : TestGame
         UICamera.Tap(tips.growupBtn.gameObject);
         HKForgeWindow forge = HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow);
         HKGrowup growup = forge.growup;
+        // Its treasure bar shows the hero's gold, the one kind strengthening lists.
+        Assert.Equal("1000", forge.treasureManager.GetComponentsInChildren<HKTreaSureItem>().Single().valueLabel.text);
         UICamera.Tap(growup.autoFillBtn.gameObject);
         RunUntil(() => growup.startBtn.gameObject.activeSelf);
         Assert.StartsWith("+10\n", growup.attrAddLabel.text);
