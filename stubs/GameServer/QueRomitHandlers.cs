@@ -54,7 +54,7 @@ namespace GameServer
         }
 
         // The dice left (-100401, property 7 QUEROMIT_DICE_TIMES).
-        private static void SendDice(Session s) => s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(7).Int(s.Role.QrDice));
+        public static void SendDice(Session s) => s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(7).Int(s.Role.QrDice));
 
         // 101601 -> the dice left, then -101601 b the room the role is in.
         private static void CityInfo(Session s, In r)

@@ -123,7 +123,8 @@ namespace GameServer
             switch (kind)
             {
                 case 1:
-                    s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(1).Int(7).Int(++role.QrDice));
+                    role.QrDice++;
+                    QueRomitHandlers.SendDice(s);
                     break;
                 case 2:
                     // One entry used fewer, with the trial's state (-101515), from which the client counts the entries left.
