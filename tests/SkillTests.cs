@@ -63,6 +63,54 @@ public class SkillTests : TestGame
         spells.ClearData();
     }
 
+    /// <summary>The skill window's passive tab: a 漠巫's 漠巫之魂 is refused its level 2 below the hero's level 4 (the tip),
+    /// then raised for its 2000 gold, its top level, where Upgrade is gone.</summary>
+    [Fact]
+    public void APassiveSkillGoesUpALevel()
+    {
+        HKSpellNetData spells = HKSpellNetData.GetInstance();
+        HKSpellDataManager.GetInstance().LoadAllSpellData(null);
+        HKSpellLocalDataManager.GetInstance().LoadAllSpellAllLocalData(null);
+        HKSpellPassiveDataManager.GetInstance().LoadAllSpellData(null);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        HKTipMsgDataManager.GetInstance().LoadAllData(null);
+        Role me = NewRole(occupation: 101);
+        lock (server.World)
+        {
+            me.Gold = 2000;
+        }
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => spells.m_passiveData.ContainsKey(3901), true);
+        RunUntil(() => UnityEngine.Time.time > 1f);
+
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKSkillLayerWindowManager window = HKUIManager.GetInstance().OpenWindow<HKSkillLayerWindowManager>(HKUIDefine.WindowType.SkillWindow);
+        UICamera.Tap(window.m_menuLit[1]);
+        HKSpellPassiveLayer layer = window.m_PassiveLayer.GetComponent<HKSpellPassiveLayer>();
+        Assert.Equal("[C7E8EF]漠巫之魂[-]", layer.m_nameLabel.text);
+        Assert.Equal("[7eadb8]Lv.[-][C7E8EF]1[-]", layer.m_currentLevel.text);
+
+        System.Func<bool> refused = () => UnityEngine.Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>())
+            .Any(l => (l.text ?? "").Contains("升级要求角色Lv.4"));
+        UICamera.Tap(layer.m_updateButton.gameObject);
+        RunUntil(refused);
+        Assert.True(refused());
+
+        lock (server.World)
+        {
+            me.Level = 4;
+        }
+        UICamera.Tap(layer.m_updateButton.gameObject);
+        RunUntil(() => layer.m_currentLevel.text == "[7eadb8]Lv.[-][C7E8EF]2[-]");
+        Assert.Equal("[7eadb8]Lv.[-][C7E8EF]2[-]", layer.m_currentLevel.text);
+        Assert.Equal("[7eadb8]已达到最大等级[-]", layer.m_nextLevelDataLabel.text);
+        Assert.False(layer.m_updateButton.gameObject.activeSelf);
+        lock (server.World)
+        {
+            Assert.Equal(0, me.Gold);
+        }
+    }
+
     /// <summary>变强: the menu lists the guide entries; one above the hero's level has no way in; an entry's button opens its window.</summary>
     [Fact]
     public void TheMoreStrongEntriesOpenTheirWindows()

@@ -278,7 +278,7 @@ namespace GameServer
         }
 
         // Takes count of the model from its stacks in the bag; false, taking none, when they hold fewer.
-        private static bool Pay(Session s, int model, int count)
+        public static bool Pay(Session s, int model, int count)
         {
             if (Count(s, model) < count)
             {

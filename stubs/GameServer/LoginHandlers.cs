@@ -103,6 +103,7 @@ namespace GameServer
             var skills = new Out(-100301).Byte(role.Skills.Count);
             role.Skills.ForEach(k => skills.Short(k[0]).Byte(k[1]).Byte(k[2]));
             s.Send(skills);
+            s.Send(SkillHandlers.Passives(role));
             var tasks = new Out(-100801).Byte(role.Tasks.Count);
             role.Tasks.ForEach(t => tasks.Short(t[0]).Byte(t[1]).Byte(t[2]).Int(t[3]));
             s.Send(tasks);

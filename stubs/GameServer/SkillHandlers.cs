@@ -1,7 +1,9 @@
-// Stand-in for the game server's skill and hero handlers: skill upgrades and keys, the hero's element, another role's details.
+// Stand-in for the game server's skill and hero handlers: skill upgrades and keys, passive skills, the hero's element, another
+// role's details.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
@@ -11,6 +13,7 @@ namespace GameServer
         {
             handlers[100303] = Upgrade;
             handlers[100308] = ChangeKey;
+            handlers[100313] = PassiveUpgrade;
             handlers[100605] = ChangeElement;
             handlers[101900] = Details;
         }
@@ -105,6 +108,51 @@ namespace GameServer
         private static void Push(Session s, int[] skill)
         {
             s.Send(new Out(-100302).Short(skill[0]).Byte(skill[1]).Byte(skill[2]));
+        }
+
+        // The client's passive skill table (skill_passive.json, copied beside the program): a row for each occupation, passive id
+        // and level, with what that level asks.
+        private static readonly JsonElement[] PassiveRows = World.Table("skill_passive.json").ToArray();
+
+        // A new role's passives (id -> level): level 1 of its occupation's create_learn rows.
+        public static Dictionary<int, int> Learnt(int occupation) => PassiveRows.Where(p => p.GetProperty("occupation_id").GetInt32() == occupation
+            && p.GetProperty("create_learn").GetBoolean()).ToDictionary(p => p.GetProperty("id").GetInt32(), p => 1);
+
+        // -100311: b n × {s id, b level}, the role's passives (at login and after an upgrade).
+        public static Out Passives(Role role)
+        {
+            var o = new Out(-100311).Byte(role.Passives.Count);
+            foreach (var p in role.Passives)
+            {
+                o.Short(p.Key).Byte(p.Value);
+            }
+            return o;
+        }
+
+        // 100313: s passive id. Its next level's row asks the hero's level (upgrade_role_level_limit), gold (study_mondy) and
+        // items (study_item_id, study_item_num): they are taken and the level raised: -100311, -100313 (s id, b level), -100401
+        // (gold), on which the open passive layer redraws. Below the level or short of gold refused with the client's tips (the
+        // skill layer's, the soul forms'); at the top level ignored (the client hides the button).
+        private static void PassiveUpgrade(Session s, In r)
+        {
+            int id = r.Short();
+            JsonElement next = PassiveRows.FirstOrDefault(p => p.GetProperty("occupation_id").GetInt32() == s.Role.Occupation && p.GetProperty("id").GetInt32() == id
+                && s.Role.Passives.TryGetValue(id, out int level) && p.GetProperty("level").GetInt32() == level + 1);
+            if (next.ValueKind == JsonValueKind.Undefined)
+            {
+                return;
+            }
+            int Of(string column) => next.GetProperty(column).GetInt32();
+            if (s.Refused(s.Role.Level < Of("upgrade_role_level_limit"), "无法升级！升级要求角色Lv." + Of("upgrade_role_level_limit"))
+                || s.Refused(s.Role.Gold < Of("study_mondy"), "金币不足") || !EquipHandlers.Pay(s, Of("study_item_id"), Of("study_item_num")))
+            {
+                return;
+            }
+            s.Role.Gold -= Of("study_mondy");
+            s.Role.Passives[id]++;
+            s.Send(Passives(s.Role));
+            s.Send(new Out(-100313).Short(id).Byte(s.Role.Passives[id]));
+            s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(102).Long(s.Role.Gold));
         }
 
         // 100605: b element (1-6, as HKElementPropertyWindow numbers them) -> -100106 (i role id, b element).

@@ -68,6 +68,7 @@ namespace GameServer
                 Skills = start.Skills.Select(s => (int[])s.Clone()).ToList(), Tasks = Data.Tasks.Select(t => (int[])t.Clone()).ToList(),
                 Titles = new List<int>(Data.Titles)
             };
+            role.Passives = SkillHandlers.Learnt(occupation);
             foreach (int[] body in start.Body)
             {
                 role.Items.Add(new Item { Id = nextItem++, Model = body[0], Position = body[1], Count = 1 });
@@ -119,6 +120,8 @@ namespace GameServer
         public Occupation Stats;
         public List<Item> Items = new List<Item>();
         public List<int[]> Skills, Tasks;
+        // Its passive skills (id -> level).
+        public Dictionary<int, int> Passives;
         public List<Mail> Mail = new List<Mail>();
         // Money, and how many of each limited shop id it has bought.
         public long Gold;
