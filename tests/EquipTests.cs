@@ -4,7 +4,8 @@ using Xunit;
 
 /// <summary>
 /// Equipment against the server stand-in: the hero's details open the equipment window (the hero's power) and the bag; a belt from the bag
-/// is put on from its tips, then taken off from its cell; the stored item moves with it.
+/// is put on from its tips, then taken off from its cell; the stored item moves with it. 一键装备 puts on the bag's best of the
+/// hero's occupation for each place: the belt again and the fashion weapon, not the other occupation's belt.
 /// </summary>
 public class EquipTests : TestGame
 {
@@ -48,6 +49,17 @@ public class EquipTests : TestGame
         lock (server.World)
         {
             Assert.True(belt.Position >= 12);
+        }
+
+        UICamera.Tap(equip.autoEquipBtn.gameObject);
+        RunUntil(() => equip.yaodai.data != null && !HKApplicationDefine.autoPutOnEquip.isAutoPutOnIng);
+        Assert.Equal(10301, equip.yaodai.itemModelId);
+        Assert.False(HKApplicationDefine.autoPutOnEquip.isAutoPutOnIng);
+        lock (server.World)
+        {
+            Assert.Equal(3, belt.Position);
+            Assert.Equal(9, me.Items.Single(i => i.Model == 19001).Position);
+            Assert.True(me.Items.Single(i => i.Model == 11301).Position >= 12);
         }
     }
 

@@ -31,6 +31,7 @@ namespace GameServer
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
             handlers[100506] = Move;
+            handlers[100508] = AutoPutOn;
             handlers[103101] = Fashion;
             handlers[101700] = Preview;
             handlers[101701] = Strengthen;
@@ -53,7 +54,6 @@ namespace GameServer
             {
                 return;
             }
-            Item worn = s.Role.Body.FirstOrDefault(i => i.Position == to);
             if (to == 0)
             {
                 to = Enumerable.Range(12, s.World.Data.BagSize).FirstOrDefault(p => s.Role.Items.All(i => i.Position != p));
@@ -62,6 +62,15 @@ namespace GameServer
                     return;
                 }
             }
+            Swap(s, item, to);
+            s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count()).Short(s.World.Data.BagSize));
+        }
+
+        // The item to place `to`, what is worn there to the item's place: -100506.
+        private static void Swap(Session s, Item item, int to)
+        {
+            int from = item.Position;
+            Item worn = s.Role.Body.FirstOrDefault(i => i.Position == to);
             Out reply = new Out(-100506);
             if (worn != null)
             {
@@ -74,8 +83,26 @@ namespace GameServer
             }
             item.Position = to;
             s.Send(reply.Int(item.Model).Short(from).Short(to).Short(0));
-            s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count()).Short(s.World.Data.BagSize));
         }
+
+        // 100508. Each place gets the bag's strongest equipment (kind 10, a fashion 18) of the role's occupation and within its
+        // level (grade_limit) whose power (item_model's) passes the worn one's, as the client finds a better one
+        // (HKRoleItemManager.IsBetter): -100506 each, -100513; then -100509, the end.
+        private static void AutoPutOn(Session s, In r)
+        {
+            foreach (Item best in s.Role.Bag.Where(i => (Of(i, "kind") is 10 or 18) && Of(i, "occupation_limit") == s.Role.Occupation
+                    && Of(i, "grade_limit") <= s.Role.Level)
+                .GroupBy(i => Of(i, "equipment_position")).Select(g => g.OrderByDescending(i => Of(i, "power")).First())
+                .Where(i => s.Role.Body.All(w => w.Position != Of(i, "equipment_position") || Of(w, "power") < Of(i, "power"))).ToList())
+            {
+                Swap(s, best, Of(best, "equipment_position"));
+            }
+            s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count()).Short(s.World.Data.BagSize));
+            s.Send(new Out(-100509));
+        }
+
+        // The item's model's column (item_model), 0 where the row has none.
+        private static int Of(Item i, string column) => BagHandlers.Models[i.Model].TryGetProperty(column, out var v) ? v.GetInt32() : 0;
 
         // 103101: b weapon, b coat, b wing (0 shown, 1 hidden), kept for the role; -103101 the same.
         private static void Fashion(Session s, In r)
