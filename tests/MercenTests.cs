@@ -6,9 +6,10 @@ using Xunit;
 
 /// <summary>
 /// The mercenaries against the server stand-in: the recruit window (the free common recruit brings one mercenary, the
-/// free holy recruit another; the next common one, no longer free, is refused for too little gold), and the
-/// mercenary window over the list pushed at login (star up, resonance, set to fight, the level up with exp stones, the halo,
-/// the souls merged into mercenaries shown in the get window), and the rift team's invite by group.
+/// free holy recruit another; the next common one, no longer free, is refused for too little gold; ten holy ones at once), and
+/// the mercenary window over the list pushed at login (star up, resonance, set to fight, the level up with exp stones, the
+/// skill's level, the halo got and raised, the souls merged into mercenaries shown in the get window), and the rift team's
+/// invite by group.
 /// </summary>
 public class MercenTests : TestGame
 {
@@ -32,10 +33,16 @@ public class MercenTests : TestGame
         HKMercenNetData.GetInstance().ClearData();
     }
 
+    // Then ten holy recruits at once for 999 diamonds: ten mercenaries shown in the ten's detail, the ninth (the tenth holy
+    // recruit) of the best grade.
     [Fact]
-    public void TwoFreeRecruitsBringTwoMercenariesAndAPaidOneWithoutTheGoldIsRefused()
+    public void TwoFreeRecruitsBringTwoMercenariesTenHolyOnesTenAndAPaidOneWithoutTheGoldIsRefused()
     {
         Role me = NewRole();
+        lock (server.World)
+        {
+            me.Diamond = 999;
+        }
         HKMercenModelManager.GetInstance().LoadAllMercenDatas(null);
         HKItemDataManager.GetInstance().LoadAllItemData(null);
         HKSpriteManager.heroId = me.Id;
@@ -71,6 +78,18 @@ public class MercenTests : TestGame
             Assert.Equal(1000, me.Gold);
         }
         Assert.Equal(2, HKMercenNetData.GetInstance().m_mercenNetData.Count);
+
+        UICamera.Tap(window.m_BtnShenShengTenRecruit.gameObject);
+        UICamera.Tap(((HKCommonDialogWindow)Object.FindObjectOfType(typeof(HKCommonDialogWindow))).confirmBtn.transform.parent.gameObject);
+        RunUntil(() => window.tenDetail.items.All(i => i.currData != null) && window.tenDetail.sprite_Close.GetComponent<BoxCollider2D>().enabled);
+        Assert.Equal(Enumerable.Range(3, 10), window.tenDetail.items.Select(i => i.currData.mercenBaseData.id).OrderBy(id => id));
+        Assert.Equal(0, HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond());
+        lock (server.World)
+        {
+            Assert.Equal(12, me.Mercens.Count);
+            Assert.Equal(1002, me.Mercens[10][1]);
+            Assert.Equal(0, me.Diamond);
+        }
     }
 
     // The list pushed at login opens the mercenary window from the menu, the 冰法师 first; its star up is refused for
@@ -136,8 +155,9 @@ public class MercenTests : TestGame
 
     // The 冰法师 is fed the exp stones the auto place picks from the five a 漠巫 starts with (two of 40 exp: the hero's level 1
     // caps it below 100), then its halo is raised with its five debris; the next raise, for ten, is refused for want of them and not sent.
+    // The 火枪手, without a halo, gets one for the 漠巫's halo stone.
     [Fact]
-    public void TwoExpStonesLevelTheMercenaryAndAHaloRaiseWithoutDebrisIsRefused()
+    public void TwoExpStonesLevelTheMercenaryAHaloStoneGivesAHaloAndAHaloRaiseWithoutDebrisIsRefused()
     {
         Role me = NewRole(occupation: 101);
         lock (server.World)
@@ -179,6 +199,63 @@ public class MercenTests : TestGame
         {
             Assert.Equal(new[] { 1, 80, 1, 2 }, me.Mercens[1].Skip(6));
             Assert.Equal(0, me.Items.Count(i => i.Model == 9451));
+        }
+
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKMercenListWindow>(HKUIDefine.WindowType.MercenListWindow).GetComponentsInChildren<HKMercenItem>()
+            .First(i => i.data != null && i.data.id == 1).gameObject);
+        RunUntil(() => !detail.m_mercenHaloDetail.gameObject.activeSelf);
+        UICamera.Tap(detail.noHaveHaloObj);
+        UICamera.Tap(detail.m_mercenHaloDetail.m_btnGet.gameObject);
+        RunUntil(() => detail.currData.haloId == 1);
+        Assert.Equal("[C6E8EF]寒冰光环[-]", detail.m_mercenHaloDetail.m_LabelName.text);
+        lock (server.World)
+        {
+            Assert.Equal(new[] { 1, 1 }, me.Mercens[0].Skip(8));
+            Assert.Equal(0, me.Items.Count(i => i.Model == 9448));
+        }
+    }
+
+    // A 漠巫 of level 2 feeds its 火枪手 the five exp stones: level 2 and its spell point, which takes the skill (穿甲射击)
+    // to level 2, the table's last.
+    [Fact]
+    public void ALevelGainedGivesTheSpellPointThatTakesTheSkillALevelUp()
+    {
+        Role me = NewRole(occupation: 101);
+        lock (server.World)
+        {
+            me.Level = 2;
+            me.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
+        }
+        HKMercenModelManager.GetInstance().LoadAllMercenDatas(null);
+        HKMercenSpellManager.GetInstance().LoadAllMercenSpellDatas(null);
+        HKMercenStarUpgradeManager.GetInstance().LoadAllData(null);
+        HKMercenResonanceManager.GetInstance().LoadAllData(null);
+        HKMercenModelUpgradeManager.GetInstance().LoadAllData(null);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKMercenNetData.GetInstance().m_mercenNetData.Count == 1 && HKRoleItemManager.GetInstance().getCountByItemModelId(9441) == 5);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKEventSystem.getInstance().broadcastEvent((int)HKEventSystem.HKEventID.OpenMenu, HKModuleDefine.moduleType.Mercen);
+        HKMercenWindowManager window = HKUIManager.GetInstance().GetWindow<HKMercenWindowManager>(HKUIDefine.WindowType.MercenWindow);
+        HKMercenDetailInfo detail = window.detailInfo;
+        RunUntil(() => detail.currData != null);
+
+        UICamera.Tap(detail.tunshiBtn.gameObject);
+        RunUntil(() => window.tunshiWin.autoInlayBtn.onClick.Count > 0);
+        UICamera.Tap(window.tunshiWin.autoInlayBtn.gameObject);
+        RunUntil(() => window.tunshiWin.startBtn.gameObject.activeSelf);
+        UICamera.Tap(window.tunshiWin.startBtn.gameObject);
+        RunUntil(() => detail.currData.level == 2);
+        Assert.Equal(1, detail.currData.spellPoint);
+        UICamera.Tap(window.m_backButton.gameObject);
+        UICamera.Tap(detail.m_skillList[0].gameObject);
+        UICamera.Tap(detail.m_mercenSkill.m_btnUpGrade.gameObject);
+        RunUntil(() => detail.m_mercenSkill.m_currentLevel.text == "[5F7477]Lv.[C6E7EC]2");
+        Assert.Equal(2, detail.currData.spellData[0].Value);
+        Assert.Equal(0, detail.currData.spellPoint);
+        lock (server.World)
+        {
+            Assert.Equal(new[] { 2, 0 }, me.MercenSpells[1]);
         }
     }
 

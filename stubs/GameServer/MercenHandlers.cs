@@ -1,5 +1,5 @@
-// Stand-in for the game server's mercenary handlers: the list at login, the recruits, the fight places, the star up, resonance,
-// the level up (exp stones), the halo and the merge of ten souls.
+// Stand-in for the game server's mercenary handlers: the list at login, the recruits (one or ten), the fight places, the star
+// up, resonance, the level up (exp stones), the skill's level, the halo got and raised and the merge of ten souls.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,8 +10,9 @@ namespace GameServer
 {
     public static class MercenHandlers
     {
-        // The client's prices (HKGameParam): a common recruit costs gold, a holy one diamonds; 4 free common a day.
-        private const int CommonGold = 5000, HolyDiamond = 99, FreeCommonMax = 4;
+        // The client's prices (HKGameParam): a common recruit costs gold, a holy one diamonds, ten holy ones at once more
+        // diamonds; 4 free common a day.
+        private const int CommonGold = 5000, HolyDiamond = 99, HolyTenDiamond = 999, FreeCommonMax = 4;
         // A star up takes star stones (the client's mercen_star_upgrade: 10 for grade 3, that is table id 1001, 20 for
         // grade 4, 1002); the second and third fight places cost 50 and 100 diamonds (MercenGoFight).
         private const int StarStone = 40001;
@@ -25,6 +26,12 @@ namespace GameServer
         private static readonly Dictionary<int, int> StoneExp = new Dictionary<int, int> { { 9441, 40 }, { 9442, 100 }, { 9443, 300 } };
         private const int HaloDebris = 9451;
         private static readonly int[] HaloNext = { 0, 5, 10 };
+        // A halo stone (9448, HKMercenHaloDetail) gives a mercenary without a halo one of mercen_halo's halos at level 1.
+        private const int HaloStone = 9448;
+        private static readonly int[] Halos = World.Table("mercen_halo.json").Select(h => h.GetProperty("id").GetInt32()).Distinct().ToArray();
+        // The spell points a skill's next level takes (mercen_skill: skill, level -> next_level_skill_point).
+        private static readonly Dictionary<(int, int), int> SkillPoints = World.Table("mercen_skill.json")
+            .ToDictionary(k => (k.GetProperty("id").GetInt32(), k.GetProperty("skill_level").GetInt32()), k => k.GetProperty("next_level_skill_point").GetInt32());
         private static readonly Dictionary<int, int[]> SoulMerge = new Dictionary<int, int[]> { { 9601, new[] { 1001, 10 } }, { 9602, new[] { 1002, 10 } } };
         // The client's mercenary table (mercen.json, copied beside the program): each mercenary's grade and base stats. A
         // recruit draws one of its rows; every SureHoly-th holy recruit one of the best grade (再招 n 次必得S级).
@@ -40,6 +47,7 @@ namespace GameServer
             handlers[101212] = (s, r) => s.Send(Counters(s.Role));
             handlers[101201] = (s, r) => Recruit(s, 0);
             handlers[101208] = (s, r) => Recruit(s, 1);
+            handlers[101216] = (s, r) => Recruit(s, 2);
             handlers[101206] = JoinWar;
             handlers[101203] = StarUp;
             handlers[101215] = BuyPlace;
@@ -47,6 +55,8 @@ namespace GameServer
             handlers[101210] = (s, r) => LevelUp(s, r, false);
             handlers[101202] = (s, r) => LevelUp(s, r, true);
             handlers[101205] = HaloUp;
+            handlers[101217] = GetHalo;
+            handlers[101204] = UpgradeSpell;
             handlers[103802] = Merge;
         }
 
@@ -60,7 +70,7 @@ namespace GameServer
             foreach (int[] m in s.Role.Mercens)
             {
                 Stats(o.Int(m[0]).Int(m[1]).Byte(m[3]).Short(m[6]).Byte(m[8]).Byte(m[9]).Byte(m[2]), m)
-                    .Byte(1).Int(300 * m[3]).Int(m[7]).Int(100 * m[6]).Short(0).Str(Spells(m[1])).Int(0).Byte(0).Int(m[4]).Int(m[5]);
+                    .Byte(1).Int(300 * m[3]).Int(m[7]).Int(100 * m[6]).Short(Spell(s.Role, m[0])[1]).Str(Spells(s.Role, m)).Int(0).Byte(0).Int(m[4]).Int(m[5]);
             }
             s.Send(o.Short(s.Role.Mercens.Count));
         }
@@ -74,10 +84,11 @@ namespace GameServer
             return o.Int(row.Hp * grow).Int(row.Attack * grow).Int(row.Defence * grow).Int(0).Int(0).Int(0).Int(0);
         }
 
-        // Takes count of the model from a bag stack (-100505 with what is left, -100502 when none is); false without it.
-        private static bool Take(Session s, int model, int count)
+        // Takes count of the model from a bag stack (the one at the position, if given; -100505 with what is left, -100502
+        // when none is); false without it.
+        private static bool Take(Session s, int model, int count, int position = 0)
         {
-            Item item = s.Role.Bag.FirstOrDefault(i => i.Model == model && i.Count >= count);
+            Item item = s.Role.Bag.FirstOrDefault(i => i.Model == model && i.Count >= count && (position == 0 || i.Position == position));
             if (item == null)
             {
                 return false;
@@ -93,8 +104,8 @@ namespace GameServer
 
         // 101210 (the preview) / 101202 (the level up): i id, b n × {b type (0 mercenary, 1 item), i id}: the exp stones'
         // exp added, the level raised while it reaches the next. Preview: -101210 i id, s level, i exp, i next exp. Level
-        // up (the stones taken; none without them): -101202 i id, s level, the stats, i power, i exp, i next exp,
-        // str spells, i element, s spell points. The client keeps the level at the hero's.
+        // up (the stones taken; none without them; a spell point for each level gained): -101202 i id, s level, the stats,
+        // i power, i exp, i next exp, str spells, i element, s spell points. The client keeps the level at the hero's.
         private static void LevelUp(Session s, In r, bool made)
         {
             int id = r.Int(), n = r.Byte();
@@ -123,9 +134,11 @@ namespace GameServer
                 return;
             }
             stones.ForEach(m => Take(s, m, 1));
+            Spell(s.Role, id)[1] += level - mercen[6];
             mercen[6] = level;
             mercen[7] = exp;
-            s.Send(Stats(new Out(-101202).Int(id).Short(level), mercen).Int(300 * mercen[3]).Int(exp).Int(100 * level).Str(Spells(mercen[1])).Int(0).Short(0));
+            s.Send(Stats(new Out(-101202).Int(id).Short(level), mercen).Int(300 * mercen[3]).Int(exp).Int(100 * level).Str(Spells(s.Role, mercen)).Int(0)
+                .Short(Spell(s.Role, id)[1]));
         }
 
         // 101205: i id → the debris taken, the halo a level up: -101205 i id, b halo, b halo level, the stats, i power;
@@ -142,6 +155,37 @@ namespace GameServer
             s.Send(Stats(new Out(-101205).Int(mercen[0]).Byte(mercen[8]).Byte(mercen[9]), mercen).Int(300 * mercen[3]));
         }
 
+        // 101217: i id, s the halo stone's bag position → the stone taken, a halo drawn at level 1, answered as its raise
+        // (-101205); none with a halo or without the stone (the client checks the stone first).
+        private static void GetHalo(Session s, In r)
+        {
+            int id = r.Int(), position = r.Short();
+            int[] mercen = s.Role.Mercens.Find(m => m[0] == id);
+            if (mercen == null || mercen[8] != 0 || !Take(s, HaloStone, 1, position))
+            {
+                return;
+            }
+            mercen[8] = Halos[Random.Shared.Next(Halos.Length)];
+            mercen[9] = 1;
+            s.Send(Stats(new Out(-101205).Int(id).Byte(mercen[8]).Byte(mercen[9]), mercen).Int(300 * mercen[3]));
+        }
+
+        // 101204: i id, i skill → the spell points of the skill's next level taken, the skill a level up: -101204 b 1 (a
+        // level up), i id, s spell points, the stats, i power, str spells; none at the mercenary's level, at the table's
+        // last level or without the points (the client checks all three first).
+        private static void UpgradeSpell(Session s, In r)
+        {
+            int id = r.Int(), skill = r.Int();
+            int[] mercen = s.Role.Mercens.Find(m => m[0] == id && 80000 + m[1] == skill);
+            int[] spell = mercen == null ? null : Spell(s.Role, id);
+            if (mercen == null || spell[0] >= mercen[6] || !SkillPoints.ContainsKey((skill, spell[0] + 1)) || spell[1] < SkillPoints[(skill, spell[0])])
+            {
+                return;
+            }
+            spell[1] -= SkillPoints[(skill, spell[0]++)];
+            s.Send(Stats(new Out(-101204).Byte(1).Int(id).Short(spell[1]), mercen).Int(300 * mercen[3]).Str(Spells(s.Role, mercen)));
+        }
+
         // 101203: i id, b n × i material mercenaries (none asked) → the stones taken (-100505 / -100502), the star up:
         // -101203 i id, b star, the stats, i element, i power, s spell points. The client checks the stones first.
         private static void StarUp(Session s, In r)
@@ -154,7 +198,7 @@ namespace GameServer
                 return;
             }
             mercen[3]++;
-            s.Send(Stats(new Out(-101203).Int(id).Byte(mercen[3]), mercen).Int(0).Int(300 * mercen[3]).Short(0));
+            s.Send(Stats(new Out(-101203).Int(id).Byte(mercen[3]), mercen).Int(0).Int(300 * mercen[3]).Short(Spell(s.Role, id)[1]));
         }
 
         // 101215: the next fight place for diamonds → -101215 b places open, the money; none past the third or without
@@ -190,10 +234,20 @@ namespace GameServer
             s.Send(new Out(-101250).Int(id).Int(mercen[4]).Int(mercen[5]));
         }
 
-        // The spells a mercenary knows, "id|level": its table row's one skill (81001 for 1001, 81002 for 1002) at level 1.
-        private static string Spells(int table)
+        // The spells a mercenary knows, "id|level": its table row's one skill (81001 for 1001, 81002 for 1002) at its level.
+        private static string Spells(Role role, int[] mercen)
         {
-            return (80000 + table) + "|1";
+            return (80000 + mercen[1]) + "|" + Spell(role, mercen[0])[0];
+        }
+
+        // A mercenary's skill level (1 when recruited) and spell points.
+        private static int[] Spell(Role role, int id)
+        {
+            if (!role.MercenSpells.TryGetValue(id, out int[] spell))
+            {
+                role.MercenSpells[id] = spell = new[] { 1, 0 };
+            }
+            return spell;
         }
 
         // 101206: i id, b fight place (0 off) → -101206 i id, b place; the one that stood there steps off first.
@@ -227,7 +281,7 @@ namespace GameServer
         }
 
         // Type 0 common (free while the day's free ones last and the wait is over, else gold), 1 holy (free once a day,
-        // else diamonds), each drawing a row of the table; refused (none) without the money.
+        // else diamonds), 2 ten holy ones (diamonds), each drawing a row of the table; refused (none) without the money.
         private static void Recruit(Session s, int type)
         {
             Role role = s.Role;
@@ -242,10 +296,10 @@ namespace GameServer
             {
                 role.FreeHolyAt = now + 24 * 3600 * 1000L;
             }
-            else if (type == 0 ? role.Gold >= CommonGold : role.Diamond >= HolyDiamond)
+            else if (type == 0 ? role.Gold >= CommonGold : role.Diamond >= (type == 1 ? HolyDiamond : HolyTenDiamond))
             {
                 role.Gold -= type == 0 ? CommonGold : 0;
-                role.Diamond -= type == 1 ? HolyDiamond : 0;
+                role.Diamond -= type == 0 ? 0 : type == 1 ? HolyDiamond : HolyTenDiamond;
                 paid = true;
             }
             else
@@ -253,9 +307,14 @@ namespace GameServer
                 s.Send(new Out(-101201).Byte(type).Byte(0).Byte(0).Int(0));
                 return;
             }
-            role.HolyRecruits += type;
-            List<Row> rows = type == 1 && role.HolyRecruits % SureHoly == 0 ? Table.Where(t => t.Grade == Table.Max(m => m.Grade)).ToList() : Table;
-            Gain(s, type, rows[Random.Shared.Next(rows.Count)].Id);
+            var drawn = new int[type == 2 ? 10 : 1];
+            for (int i = 0; i < drawn.Length; i++)
+            {
+                role.HolyRecruits += type == 0 ? 0 : 1;
+                List<Row> rows = type != 0 && role.HolyRecruits % SureHoly == 0 ? Table.Where(t => t.Grade == Table.Max(m => m.Grade)).ToList() : Table;
+                drawn[i] = rows[Random.Shared.Next(rows.Count)].Id;
+            }
+            Gain(s, type, drawn);
             if (paid)
             {
                 s.Send(ShopHandlers.Money(role));
@@ -263,16 +322,21 @@ namespace GameServer
             s.Send(Counters(role));
         }
 
-        // A new mercenary (the 冰法师, 1002, comes with halo 1): -101201 b type (8 a merge), b n × {i id, i table id, b star,
-        // s level, b halo, b halo level, i hp, attack, defence, crit, crit resist, crit rate, crit rate resist, power, next
-        // exp, str spells, i element, resonance, resonance exp}, b items, i other items.
-        private static void Gain(Session s, int type, int table)
+        // New mercenaries (the 冰法师, 1002, comes with halo 1): -101201 b type (2 ten holy ones, 8 a merge), b n × {i id,
+        // i table id, b star, s level, b halo, b halo level, i hp, attack, defence, crit, crit resist, crit rate, crit rate
+        // resist, power, next exp, str spells, i element, resonance, resonance exp}, b items, i other items.
+        private static void Gain(Session s, int type, params int[] tables)
         {
-            int halo = table == 1002 ? 1 : 0;
-            var mercen = new[] { s.Role.Mercens.Count + 1, table, 0, 1, 0, 0, 1, 0, halo, halo };
-            s.Role.Mercens.Add(mercen);
-            s.Send(Stats(new Out(-101201).Byte(type).Byte(1).Int(mercen[0]).Int(mercen[1]).Byte(1).Short(1).Byte(mercen[8]).Byte(mercen[9]), mercen)
-                .Int(300).Int(100).Str(Spells(mercen[1])).Int(0).Int(0).Int(0).Byte(0).Int(0));
+            var o = new Out(-101201).Byte(type).Byte(tables.Length);
+            foreach (int table in tables)
+            {
+                int halo = table == 1002 ? 1 : 0;
+                var mercen = new[] { s.Role.Mercens.Count + 1, table, 0, 1, 0, 0, 1, 0, halo, halo };
+                s.Role.Mercens.Add(mercen);
+                Stats(o.Int(mercen[0]).Int(mercen[1]).Byte(1).Short(1).Byte(mercen[8]).Byte(mercen[9]), mercen)
+                    .Int(300).Int(100).Str(Spells(s.Role, mercen)).Int(0).Int(0).Int(0);
+            }
+            s.Send(o.Byte(0).Int(0));
         }
 
         // 103802: i soul → its compose_items (item_model: 10 火枪手之魂 make a 火枪手, 1001; 10 冰法师之魂 a 冰法师, 1002) taken
