@@ -8,6 +8,21 @@ using Xunit;
 /// </summary>
 public class EquipTests : TestGame
 {
+    // The city's roots and windows, as its level opens them.
+    private static void OpenCity()
+    {
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CityUI);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIManager.GetInstance().OpenCityMainUI(0);
+    }
+
+    // The city's windows and the joystick, as HKUIManager.OpenCityMainUI opens them.
+    private static bool CityBack()
+    {
+        return new[] { HKUIDefine.WindowType.MainCity, HKUIDefine.WindowType.MenuWindow, HKUIDefine.WindowType.MainHeroInfo }
+            .All(HKUIManager.GetInstance().IsOpen) && HKJoystickManager.GetInstance().isOpen();
+    }
+
     [Fact]
     public void ABeltIsPutOnAndTakenOff()
     {
@@ -95,8 +110,9 @@ public class EquipTests : TestGame
         // The roots kept across the city's level load, where the tips show.
         JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.gold > 0, true);
 
-        // The worn chest's tips list its set bonus; the forge on it previews the belts adding 10 to its defence (生命 + 0).
-        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        // Over the city's windows (as its level opens them), the worn chest's tips list its set bonus; the forge on it
+        // previews the belts adding 10 to its defence (生命 + 0).
+        OpenCity();
         HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
         HKEquipWindow equip = HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow);
         UICamera.Tap(equip.xiongjia.gameObject);
@@ -134,6 +150,12 @@ public class EquipTests : TestGame
         UICamera.Tap(growup.closeBtn.gameObject);
         UICamera.Tap(equip.wuqi.gameObject);
         Assert.Equal("+10", tips.Property_growup[0].text);
+        // The forge closed all for itself (closeAllWindow); the details' Close brings back the city's windows and takes
+        // the bag with it.
+        UICamera.Tap(tips.hide_mask.gameObject);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow).transform.Find("Close").gameObject);
+        Assert.True(CityBack());
+        Assert.False(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.BagWindow));
         lock (server.World)
         {
             Assert.Equal(2, me.Items.Single(i => i.Position == 1).Strengthen);
@@ -150,8 +172,9 @@ public class EquipTests : TestGame
         HKSpriteManager.heroId = me.Id;
         JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() > 0);
 
-        // The worn weapon's tips open the forge's inlay; the first slot is opened for 3 diamonds, a ruby chosen from the bag.
-        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        // Over the city's windows, the worn weapon's tips open the forge's inlay; the first slot is opened for 3 diamonds,
+        // a ruby chosen from the bag.
+        OpenCity();
         HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow).wuqi.gameObject);
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).inlayBtn.gameObject);
@@ -167,6 +190,9 @@ public class EquipTests : TestGame
         UICamera.Tap(bag.inlayBtn.gameObject);
         RunUntil(() => inlay.stoneItemList[0].data != null);
         Assert.Equal(40101, inlay.stoneItemList[0].data.itemModelId);
+        // The forge's own close brings back the city's windows that its opening closed.
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow).closeBtn.gameObject);
+        Assert.True(CityBack());
         lock (server.World)
         {
             Assert.Equal(new[] { 40101 }, me.Items.Single(i => i.Position == 1).Stones);
