@@ -7,8 +7,8 @@ using Xunit;
 /// <summary>
 /// The battle in an instance against the server stand-in: 101101 opens instance 4001, its level loads with the example's
 /// scene objects, the start trap brings two wolves, a 暗影 hero's skill cast from the fight buttons (100902 → -100902)
-/// hurts them, and their death wins the level: graded on leaving (101102), shown in the grade window, and back to the
-/// city (101105).
+/// hurts them, and their death wins the level: graded on leaving (101102) with its gold sent (-100401), shown in the grade
+/// window, and back to the city (101105).
 /// </summary>
 public class BattleTests : TestGame
 {
@@ -49,6 +49,8 @@ public class BattleTests : TestGame
             Assert.Equal(3, me.Grades[4001]);
             Assert.Equal((1, 50), (me.Level, me.Exp));
             Assert.Equal("100", coin.text);
+            // The win's gold is sent when given (-100401): the hero holds it at once.
+            Assert.Equal(server.World.Data.Gold + 100, (int)HKSpriteManager.GetInstance().Hero.Data.gold);
             UICamera.Tap(grade.m_backMainCityButton);
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);
             Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity));

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -47,6 +48,42 @@ public class FightTests : TestGame
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);
             Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity));
             Assert.Equal(0, me.Instance);
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    // The easy card 4101 timed out (its level's 300 s, maintain_minute) opens the time-out window with its 5 energy; Again
+    // leaves the level (101102) and asks for it again (101108 → the energy taken, -101108), which loads it afresh.
+    [Fact]
+    public void ATimedOutInstanceIsTriedAgainForItsEnergy()
+    {
+        Role me = NewRole(occupation: 0);
+        try
+        {
+            JoinCity(me);
+            HKRequestManager.getInstance().reqInstanceEnter(4101, 1101);
+            PumpUntil(() => HKSpriteManager.GetInstance().monsters.Count == 2, 20000, true);
+            HKGuanQiaPlay.Instance.data.PassTime = 299;
+            Func<HKTimeOutWindow> timeOut = () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.TimeOutWindow)
+                ? HKUIManager.GetInstance().GetWindow<HKTimeOutWindow>(HKUIDefine.WindowType.TimeOutWindow) : null;
+            PumpUntil(() => timeOut() != null, 10000, true);
+            Assert.Equal("5", timeOut().expendLabel.text);
+            var wolves = HKSpriteManager.GetInstance().monsters.Values.ToList();
+            // Its buttons are wired at its first frame.
+            int frame = Time.frameCount;
+            RunUntil(() => Time.frameCount > frame + 1);
+            UICamera.Tap(timeOut().againBtn.gameObject);
+            PumpUntil(() => me.Energy == 95 && HKSpriteManager.GetInstance().monsters.Count == 2
+                && !HKSpriteManager.GetInstance().monsters.Values.Intersect(wolves).Any(), 20000, true);
+            Assert.Equal(95, (int)HKSpriteManager.GetInstance().Hero.Data.energy);
+            Assert.Equal(2, HKSpriteManager.GetInstance().monsters.Count);
+            Assert.True(HKGuanQiaPlay.Instance.data.PassTime < 299);
+            Assert.Equal(4101, me.Instance);
         }
         finally
         {

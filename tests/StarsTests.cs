@@ -1,9 +1,12 @@
+using System.Linq;
 using GameServer;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The chapter's star boxes against the server stand-in: the three stars won in instance 4001 come at login (-101103),
-/// the box they reach is taken once (101115 → -101115) with its gold, and the box needing six stays out of reach.
+/// the box they reach is taken once (101115 → -101115) with its gold, and the box needing six stays out of reach; a
+/// three-star stage is swept.
 /// </summary>
 public class StarsTests : TestGame
 {
@@ -30,6 +33,45 @@ public class StarsTests : TestGame
         {
             boxes.ClearData();
             HKChapterDataManager.GetInstance().ClearData();
+        }
+    }
+
+    // A level-10 role's three-star stage swept from its description on the world map: one run (101110 → -101110) uses a
+    // 扫荡卷 and gives the win's 100 gold and 50 exp, shown as the layer's first row.
+    [Fact]
+    public void AThreeStarStageIsSweptForATicket()
+    {
+        Role me = NewRole(occupation: 0);
+        me.Level = 10;
+        me.Grades[4001] = 3;
+        server.World.AddToBag(me, 9411, 2);
+        try
+        {
+            JoinCity(me);
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CityUI);
+            UICamera.Tap(HKUIManager.GetInstance().OpenWindow<HKCityMainWindowLayer>(HKUIDefine.WindowType.MainCity).m_worldMapButton);
+            HKInstanceItem stage = null;
+            RunUntil(() => (stage = Object.FindObjectsOfType<HKInstanceItem>().FirstOrDefault(i => i.m_instanceID == 4001)) != null);
+            UICamera.Tap(stage.m_instanceButton.gameObject);
+            var describe = HKUIManager.GetInstance().GetWindow<HKIntanceDescribe>(HKUIDefine.WindowType.Instance_DefaultDiscribe);
+            UICamera.Tap(describe.m_quickAttackButton.gameObject);
+            HKInstanceQuickAttackLayer layer = describe.m_quickAttackLayer;
+            Assert.True(layer.gameObject.activeSelf);
+            Assert.Equal("2", layer.m_saoDanJuan.text);
+            HKSpriteData hero = HKSpriteManager.GetInstance().Hero.Data;
+            UICamera.Tap(layer.m_quickAttackButton.gameObject);
+            PumpUntil(() => layer.m_table.GetComponentsInChildren<HKInstanceQuickAttackItem>().Length == 1 && layer.m_saoDanJuan.text == "1", 10000, true);
+            HKInstanceQuickAttackItem row = layer.m_table.GetComponentsInChildren<HKInstanceQuickAttackItem>().Single();
+            Assert.Equal(("100", "50"), (row.m_coinCountLabel.text, row.m_expCountLabel.text));
+            Assert.Equal("1", layer.m_saoDanJuan.text);
+            Assert.Equal((server.World.Data.Gold + 100, 50), ((int)hero.gold, (int)hero.curr_exp));
+            Assert.Equal(1, me.Bag.Single(i => i.Model == 9411).Count);
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
         }
     }
 }

@@ -6,8 +6,8 @@ using Xunit;
 
 /// <summary>
 /// The branch instances (末日征伐) against the server stand-in: reached from the 秘境探险 group's card, the window shows the
-/// normal and hard instance with the entries the server counted (-101103), refuses the quick clear below VIP 1, and its
-/// Enter button asks the server for the instance (101101). The trial (试炼之地) from the same group: the window shows the
+/// normal and hard instance with the entries the server counted (-101103), refuses the quick clear below VIP 1 and at VIP 1
+/// clears it for diamonds (101114), and its Enter button asks the server for the instance (101101). The trial (试炼之地) from the same group: the window shows the
 /// level the hero's level picks and the free entries the login state (-101515) leaves; another level is refused with its
 /// level range, entering without mercenaries is refused, and an empty place opens the window that sets them; with its
 /// mercenary on a place (-101515) and the day's free entries used, a fourth is bought for 20 diamonds (100606), the enter
@@ -26,6 +26,7 @@ public class TrialTests : TestGame
         HKInstanceModelManager.GetInstance().LoadAllData(null);
         HKInstanceConfigManager.GetInstance().LoadAllData(null);
         HKVipDataManager.GetInstance().LoadAllData(null);
+        HKCountDiamondModelManager.GetInstance().LoadAllData(null);
         HKSpriteManager.heroId = me.Id;
         // The roots kept across the city's level load; the tips' first frame drops a tip sent before it.
         JoinGame(me, () => HKBranchInstanceManager.GetInstance().Datas.Count == 2, true);
@@ -42,6 +43,27 @@ public class TrialTests : TestGame
         System.Func<bool> refused = () => UnityEngine.Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("Vip1[-]开启快速通关功能"));
         RunUntil(refused);
         Assert.True(refused());
+        // At VIP 1 (a recharge the test pays) the quick clear's 10 diamonds (count_diamond's first doom price) are paid on the
+        // confirm (101114 → -101114): the award shows the win's 200 gold and 80 exp, and the card one entry fewer.
+        ShopHandlers.Paid = true;
+        try
+        {
+            HKRechargeManager.GetInstance().OnBuy("1");
+            RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.VipLevel == 1);
+        }
+        finally
+        {
+            ShopHandlers.Paid = false;
+        }
+        UICamera.Tap(branch.Cards[0].QuickAttackButton.gameObject);
+        var confirm = (HKCommonDialogWindow)Object.FindObjectOfType(typeof(HKCommonDialogWindow));
+        Assert.Contains("是否消耗[C7E8EF]10[-]钻石快速通关", confirm.txt.text);
+        UICamera.Tap(confirm.confirmBtn.transform.parent.gameObject);
+        RunUntil(() => branch.branchQuiackAttackAward.gameObject.activeSelf && branch.branchQuiackAttackAward.m_coinLabel.text != "");
+        Assert.Equal(("200", "80"), (branch.branchQuiackAttackAward.m_coinLabel.text, branch.branchQuiackAttackAward.m_currentExpLabel.text));
+        Assert.Equal("[C7E8EF]1[2FDCD6] / [-]3", branch.Cards[0].Infos[0].Value.text);
+        Assert.Equal(50 + 60 - 10, HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond());
+        Assert.Equal(1, me.QuickClears[4101]);
         UICamera.Tap(branch.Cards[0].EnterButton.gameObject);
         PumpUntil(() => me.Instance == 4101);
         Assert.Equal(4101, me.Instance);

@@ -1,8 +1,10 @@
 // Stand-in for the game server's instance handlers: entering an instance, the hero's skills echoed, the hero's death and
-// its one revive, leaving with a grade and rewards, and going back to the city.
+// its one revive, leaving with a grade and rewards, a timed-out instance tried again, the sweep and the branch instance's
+// quick clear, and going back to the city.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
@@ -16,6 +18,13 @@ namespace GameServer
             [4101] = (1001, "HKInstance_C1S1", 200, 80),
             [4102] = (1102, "HKInstance_C1S1", 400, 160),
         };
+
+        // The client's instance_model rows (copied beside the program), read for an entry's energy (cost_physical) and the
+        // day's entries (daily_limit).
+        private static readonly Dictionary<int, JsonElement> Models = World.Table("instance_model.json").ToDictionary(m => m.GetProperty("id").GetInt32());
+
+        // The sweep's ticket (扫荡卷), one a run.
+        private const int Ticket = 9411;
 
         // The pass time (s) and damage taken within which a win earns its second and third star.
         private const int StarTime = 120, StarHurt = 1000;
@@ -36,6 +45,9 @@ namespace GameServer
             handlers[101105] = BackToCity;
             handlers[101113] = HeroDead;
             handlers[101109] = Reborn;
+            handlers[101108] = TryAgain;
+            handlers[101110] = QuickAttack;
+            handlers[101114] = QuickClear;
             handlers[101115] = TakeStarBox;
             handlers[101117] = GuildRecords;
             handlers[101118] = BestPass;
@@ -50,7 +62,8 @@ namespace GameServer
             {
                 s.Role.Grades.TryGetValue(id, out int grade);
                 s.Role.Entries.TryGetValue(id, out int entries);
-                o.Short(id).Byte(grade > 0 ? 1 : 0).Byte(0).Byte(grade).Byte(entries).Byte(0);
+                s.Role.QuickClears.TryGetValue(id, out int cleared);
+                o.Short(id).Byte(grade > 0 ? 1 : 0).Byte(0).Byte(grade).Byte(entries).Byte(cleared);
             }
             s.Send(o);
             // -101116: s n x i the star boxes taken.
@@ -135,6 +148,7 @@ namespace GameServer
                 coin = known.coin;
                 exp = known.exp;
                 s.Role.Gold += coin;
+                s.Send(ShopHandlers.Money(s.Role));
                 s.Role.Grades.TryGetValue(s.Role.Instance, out int best);
                 s.Role.Grades[s.Role.Instance] = Math.Max(best, grade);
                 s.Role.PassTimes[s.Role.Instance] = s.Role.PassTimes.TryGetValue(s.Role.Instance, out int fastest) ? Math.Min(fastest, time) : time;
@@ -198,6 +212,89 @@ namespace GameServer
                 s.Send(ShopHandlers.Money(s.Role));
                 s.Send(new Out(-101109));
             }
+        }
+
+        // 101108: the timed-out instance tried again -> its energy (cost_physical) taken (-100401), its deaths forgotten and
+        // -101108 (the client loads the level again); refused for want of energy.
+        private static void TryAgain(Session s, In r)
+        {
+            Role role = s.Role;
+            int cost = Models.TryGetValue(role.Instance, out JsonElement model) ? model.GetProperty("cost_physical").GetInt32() : 0;
+            if (role.Instance == 0 || s.Refused(role.Energy < cost, "体力值不足" + cost + "，无法进入"))
+            {
+                return;
+            }
+            role.Energy -= cost;
+            role.Deaths = 0;
+            s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(1).Int(6).Int(role.Energy));
+            s.Send(new Out(-101108));
+        }
+
+        // 101110: s instance, s config, b runs -> for each run its energy (-100401) and a 扫荡卷 used, the win's coin
+        // (-100401) and exp given, an entry counted; -101110 s instance, b entries today, b runs x (b index, i exp, i coin,
+        // b 0 items). Refused below level 10, under three stars, past the day's entries, for want of energy or 扫荡卷.
+        private static void QuickAttack(Session s, In r)
+        {
+            Role role = s.Role;
+            short id = r.Short();
+            r.Short();
+            int runs = r.Byte();
+            role.Entries.TryGetValue(id, out int entered);
+            role.Grades.TryGetValue(id, out int grade);
+            List<Item> tickets = role.Bag.Where(i => i.Model == Ticket).ToList();
+            if (!Instances.TryGetValue(id, out var known) || !Models.TryGetValue(id, out JsonElement model) || runs < 1
+                || s.Refused(role.Level < 10, "10级开启扫荡功能") || s.Refused(grade < 3, "关卡未达到三星")
+                || s.Refused(entered + runs > model.GetProperty("daily_limit").GetInt32(), "副本进入次数已达上限")
+                || s.Refused(role.Energy < model.GetProperty("cost_physical").GetInt32() * runs, "体力不足")
+                || s.Refused(tickets.Sum(i => i.Count) < runs, "扫荡卷不足"))
+            {
+                return;
+            }
+            role.Energy -= model.GetProperty("cost_physical").GetInt32() * runs;
+            s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(1).Int(6).Int(role.Energy));
+            int need = runs;
+            foreach (Item stack in tickets.TakeWhile(_ => need > 0))
+            {
+                int taken = Math.Min(need, stack.Count);
+                BagHandlers.Take(s, stack, taken);
+                need -= taken;
+            }
+            role.Gold += known.coin * runs;
+            s.Send(ShopHandlers.Money(role));
+            TaskHandlers.AddExp(s, known.exp * runs);
+            role.Entries[id] = entered += runs;
+            var reply = new Out(-101110).Short(id).Byte(entered).Byte(runs);
+            for (int i = 0; i < runs; i++)
+            {
+                reply.Byte(i).Int(known.exp).Int(known.coin).Byte(0);
+            }
+            s.Send(reply);
+        }
+
+        // 101114: s instance, s config -> the next quick clear's diamonds (count_diamond's doom column) paid, the win's coin
+        // (-100401) and exp given; -101114 s instance, b quick clears today, i exp, i coin, b 0 items. Refused below the VIP
+        // level of game param mrzf_moppingup_vip_level, past the VIP row's entries (count_mrzf) or for want of diamonds.
+        private static void QuickClear(Session s, In r)
+        {
+            Role role = s.Role;
+            short id = r.Short();
+            r.Short();
+            role.Entries.TryGetValue(id, out int entered);
+            role.QuickClears.TryGetValue(id, out int cleared);
+            int vip = int.Parse(s.World.Data.GameParams["mrzf_moppingup_vip_level"]);
+            int price = VipHandlers.Prices.TryGetValue(cleared + 1, out JsonElement row) ? row.GetProperty("doom").GetInt32() : -1;
+            if (!Instances.TryGetValue(id, out var known) || s.Refused(VipHandlers.Level(role) < vip, "Vip" + vip + "开启快速通关功能")
+                || s.Refused(entered + cleared >= VipHandlers.RowOf(role).count_mrzf || price < 0, "副本进入次数已用完！")
+                || s.Refused(role.Diamond < price, "钻石数量不足"))
+            {
+                return;
+            }
+            role.Diamond -= price;
+            role.Gold += known.coin;
+            role.QuickClears[id] = ++cleared;
+            s.Send(ShopHandlers.Money(role));
+            TaskHandlers.AddExp(s, known.exp);
+            s.Send(new Out(-101114).Short(id).Byte(cleared).Int(known.exp).Int(known.coin).Byte(0));
         }
 
         // 101105: f x, y, z, i window -> -100005 into the city where the role was (error code 0: the heartbeat runs already).

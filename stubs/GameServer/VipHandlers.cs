@@ -19,7 +19,7 @@ namespace GameServer
         public class Row
         {
             public int vip_level, recharge_value_min, sale_price, sale_price_show;
-            public int count_shilian, count_buy_sp, count_buy_vigor, count_buy_gold, count_mishi_buy, count_guild_boss_buy;
+            public int count_shilian, count_mrzf, count_buy_sp, count_buy_vigor, count_buy_gold, count_mishi_buy, count_guild_boss_buy;
             public string vip_level_desc_i18n, onetime_reward_item, onetime_buy_items;
         }
 
@@ -40,13 +40,13 @@ namespace GameServer
             s.Send(LevelOut(s.Role));
         }
 
-        private static Row RowOf(Role role) => Table.Last(x => x.recharge_value_min <= role.Recharged);
+        public static Row RowOf(Role role) => Table.Last(x => x.recharge_value_min <= role.Recharged);
 
-        private static int Level(Role role) => RowOf(role).vip_level;
+        public static int Level(Role role) => RowOf(role).vip_level;
 
         // The client's count_diamond table (copied beside the program): the n-th purchase of a kind (id n) -> its price in
         // the kind's column (-1: none).
-        private static readonly Dictionary<int, JsonElement> Prices = World.Table("count_diamond.json").ToDictionary(x => x.GetProperty("id").GetInt32());
+        public static readonly Dictionary<int, JsonElement> Prices = World.Table("count_diamond.json").ToDictionary(x => x.GetProperty("id").GetInt32());
 
         // The kinds bought for diamonds (HKBuySpConfirmUI.styleTypeDefine) that -100606 answers: the VIP row's allowance and
         // the price column, as the client reads them (vigor priced as stamina).

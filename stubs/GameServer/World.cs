@@ -156,6 +156,8 @@ namespace GameServer
         public Dictionary<int, int> PassTimes = new Dictionary<int, int>();
         // How many times it left each instance (the branch instances count their entries).
         public Dictionary<int, int> Entries = new Dictionary<int, int>();
+        // How many times it cleared each branch instance quickly (101114), for diamonds.
+        public Dictionary<int, int> QuickClears = new Dictionary<int, int>();
         // The chapter star boxes it has taken.
         public HashSet<int> StarBoxes = new HashSet<int>();
         // The activity rows whose reward it has claimed; whether it bought the growth fund.
