@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Net.Sockets;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -6,6 +8,8 @@ using Xunit;
 /// The rift: its window lists the server's rifts, a rift's details open from its row, and attacking one that nobody
 /// defends is refused. Attacking one whose defender is away (the window opened by the menu's walk to NPC 27): the rift's
 /// scene with its crystals, the win that makes the role its defender, and the defenders' profit in the scene.
+/// Defending with others: an applicant agreed in the leader's scene joins the defenders; a team's leader brings
+/// its team, whose members the loading window lists.
 /// Hunt-kill against the server stand-in: the window brings the vigor, a match takes it and fills the rooms with
 /// robots (the role in room A), room A's guard falling ranks the role first; a second match is refused for want of vigor.
 /// </summary>
@@ -140,10 +144,123 @@ public class RiftTests : TestGame
         }
         finally
         {
-            EngineLoop.levelLoaded = null;
-            HKScene_Rift.crystalDic.Clear();
-            Resources.UnloadUnusedAssets();
-            HKSpritePropertyDefine.PropertyType.Clear();
+            LeaveScene();
         }
+    }
+
+    // Another role applies to join rift 1's defenders: the leader's scene shows the apply button's tip, its list names
+    // the applicant, who once agreed is off the list and defends the rift in its scene.
+    [Fact]
+    public void AnApplicantAgreedInTheLeadersSceneJoinsTheDefenders()
+    {
+        Role me = NewRole(occupation: 0), b = NewRole("b", "乙", 0);
+        try
+        {
+            Defend(me, 1);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.RiftSceneWin), 20000, true);
+            HKUIRiftSceneWin scene = HKUIManager.GetInstance().GetWindow<HKUIRiftSceneWin>(HKUIDefine.WindowType.RiftSceneWin);
+            using (TcpClient other = Online(b, "b"))
+            {
+                Send(other, new Out(104003).Int(1));
+                RunUntil(() => scene.btnTeamApply.GetComponent<HKUIButton>().spriteTips != null);
+                Assert.True(scene.btnTeamApply.GetComponent<HKUIButton>().spriteTips.gameObject.activeSelf);
+                UICamera.Tap(scene.btnTeamApply.gameObject);
+                AdvenceListContent list = scene.teamApplyTips.m_wrap;
+                RunUntil(() => list.GetDataLength() == 1);
+                var row = (HKRiftTeamApplyItem)list.getItemList()[0];
+                Assert.Equal("乙", row.playerItem.labelName.text);
+                RunUntil(() => row.btnAgree.onClick.Count > 0);
+                UICamera.Tap(row.btnAgree.gameObject);
+                RunUntil(() => list.GetDataLength() == 0);
+                Assert.True(scene.teamApplyTips.labelNoMess.gameObject.activeSelf);
+                lock (server.World)
+                {
+                    Assert.Equal(new[] { me.Id, b.Id }, server.World.Rifts[1]);
+                    Assert.Equal(1, server.World.InRift[b.Id]);
+                }
+            }
+        }
+        finally
+        {
+            LeaveScene();
+        }
+    }
+
+    // A rift team's leader defends rift 1 with its member: the loading window lists both with their loading states,
+    // and once both have loaded the scene opens.
+    [Fact]
+    public void ATeamEnteringTogetherIsListedWithItsLoadingStates()
+    {
+        Role me = NewRole(occupation: 0), b = NewRole("b", "乙", 0);
+        try
+        {
+            using (TcpClient other = Online(b, "b"))
+            {
+                Defend(me, 1, () =>
+                {
+                    HKRequestManager.getInstance().TeamCreate(3);
+                    RunUntil(() => HKTeamListNetData.GetInstance().IsHaveTeam());
+                    Send(other, new Out(102802).Str(me.Id.ToString()).Byte(3).Byte(1));
+                    RunUntil(() => HKTeamListNetData.GetInstance().guildTeamHeroList.Count == 2);
+                });
+                HKLordWindow lord = null;
+                PumpUntil(() => (lord = HKUIManager.GetInstance().GetWindow<HKLordWindow>(HKUIDefine.WindowType.Lord, false)) != null
+                    && lord.teamPlayers[1].labelLoading.text != "", 20000, true);
+                Assert.True(lord.teamHeroListObj.activeSelf);
+                Assert.Equal(new[] { me.Name, "乙" }, lord.teamPlayers.Take(2).Select(p => p.playerItem.labelName.text));
+                Assert.False(lord.teamPlayers[2].gameObject.activeSelf);
+                Assert.Equal("[7eadb8]载入中[-]", lord.teamPlayers[1].labelLoading.text);
+                Send(other, new Out(104013).Byte(2));
+                PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.RiftSceneWin), 20000, true);
+                Assert.Equal("[2fdcd6]已完毕[-]", lord.teamPlayers[1].labelLoading.text);
+                lock (server.World)
+                {
+                    Assert.Equal(new[] { me.Id, b.Id }, server.World.Rifts[1]);
+                }
+            }
+        }
+        finally
+        {
+            LeaveScene();
+        }
+    }
+
+    // The role joined as far as the city (with what is to be done there first), the rift window opened and the rift's
+    // defence button tapped.
+    private void Defend(Role me, int rift, System.Action inCity = null)
+    {
+        JoinCity(me);
+        inCity?.Invoke();
+        HKUIRiftWindow window = HKUIManager.GetInstance().OpenWindow<HKUIRiftWindow>(HKUIDefine.WindowType.RiftWindow);
+        RunUntil(() => window.riftlistWin.table.transform.childCount == 2);
+        UICamera.Tap(window.riftlistWin.table.transform.Find((rift - 1).ToString()).gameObject);
+        HKRiftDetailsTips details = window.riftlistWin.riftDetailsTips;
+        RunUntil(() => details.btnDefense.onClick.Count > 0);
+        UICamera.Tap(details.btnDefense.gameObject);
+    }
+
+    private static void LeaveScene()
+    {
+        EngineLoop.levelLoaded = null;
+        HKScene_Rift.crystalDic.Clear();
+        Resources.UnloadUnusedAssets();
+        HKSpritePropertyDefine.PropertyType.Clear();
+    }
+
+    // Another role on line: its login and join sent on a socket of its own.
+    private TcpClient Online(Role role, string account)
+    {
+        var client = new TcpClient("127.0.0.1", server.Port);
+        Send(client, new Out(100001).Byte(0).Int(1).Str(account).Str("secret"));
+        Send(client, new Out(100004).Int(role.Id));
+        PumpUntil(() => { lock (server.World) { return server.World.Sessions.Any(s => s.Role == role); } });
+        return client;
+    }
+
+    private static void Send(TcpClient client, Out message)
+    {
+        byte[] body = message.ToArray();
+        client.GetStream().Write(new byte[] { (byte)(body.Length >> 24), (byte)(body.Length >> 16), (byte)(body.Length >> 8), (byte)body.Length, 0 });
+        client.GetStream().Write(body);
     }
 }

@@ -31,6 +31,9 @@ namespace GameServer
         public readonly Dictionary<int, List<int>> RiftAttackers = new Dictionary<int, List<int>> { [1] = new List<int>(), [2] = new List<int>() };
         public readonly Dictionary<int, int> InRift = new Dictionary<int, int>();
         public readonly Dictionary<int, long> RiftSince = new Dictionary<int, long>();
+        // The roles applying to defend each rift, and the roles each role entered its rift scene with.
+        public readonly Dictionary<int, List<int>> RiftApplicants = new Dictionary<int, List<int>> { [1] = new List<int>(), [2] = new List<int>() };
+        public readonly Dictionary<int, RiftHandlers.Group> RiftGroups = new Dictionary<int, RiftHandlers.Group>();
         private int nextAccount = 1, nextRole = 10001, nextItem = 1, nextMail = 1;
 
         public World()
