@@ -7,8 +7,8 @@ using Xunit;
 /// <summary>
 /// The rift: its window lists the server's rifts, a rift's details open from its row, and attacking one that nobody
 /// defends is refused. Attacking one whose defender is away (the window opened by the menu's walk to NPC 27): the rift's
-/// scene with its crystals, the win that makes the role its defender, and the defenders' profit in the scene.
-/// Defending with others: an applicant agreed in the leader's scene joins the defenders; a team's leader brings
+/// scene with its crystals, the win that makes the role its defender, the defenders' profit and the buffs bought in the
+/// scene. Defending with others: an applicant agreed in the leader's scene joins the defenders; a team's leader brings
 /// its team, whose members the loading window lists.
 /// Hunt-kill against the server stand-in: the window brings the vigor, a match takes it and fills the rooms with
 /// robots (the role in room A), room A's guard falling ranks the role first; a second match is refused for want of vigor.
@@ -141,6 +141,26 @@ public class RiftTests : TestGame
             HKRiftProfitTipsWindow profit = HKUIManager.GetInstance().GetWindow<HKRiftProfitTipsWindow>(HKUIDefine.WindowType.RiftProfitTipsWindow);
             PumpUntil(() => profit.items[0].labelName.text == me.Name, 5000, true);
             Assert.Equal(me.Name, profit.items[0].labelName.text);
+
+            // The scene's buff (space_cracks_buff): bought for gold (500 of 1000) it goes on the hero; bought for
+            // diamonds (30 of 50) once, a second time refused.
+            UICamera.Tap(scene.btnStrengMagic.gameObject);
+            var buff = (HKRiftStrengMagicItem)scene.strengMagicTips.m_wrap.getItemList().Single();
+            RunUntil(() => buff.btnGoldAdd.onClick.Count > 0);
+            Assert.Equal("攻击+10%", buff.labelGoldAdd.text);
+            HKSpriteL hero = HKSpriteManager.GetInstance().Hero;
+            UICamera.Tap(buff.btnGoldAdd.gameObject);
+            RunUntil(() => hero.spriteServerBackBuff.buffList.Count == 1);
+            Assert.Equal(500, (int)hero.Data.gold);
+            Assert.Equal("裂隙之力", hero.spriteServerBackBuff.buffList[0].data.name_i18n);
+            UICamera.Tap(buff.btnDiamondAdd.gameObject);
+            RunUntil(() => hero.spriteServerBackBuff.buffList.Count == 2);
+            UICamera.Tap(buff.btnDiamondAdd.gameObject);
+            RunUntil(() => Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("钻石不足")));
+            lock (server.World)
+            {
+                Assert.Equal(20, me.Diamond);
+            }
         }
         finally
         {

@@ -1,11 +1,12 @@
 // Stand-in for the game server's rift (时空裂隙): the list of rifts with their defenders and attackers, a rift's players,
 // defending one or attacking a defended one (into its scene; a team's leader brings its team, whose loading states each
 // member's loading window lists), applying to join a rift's defenders (their leader agrees or refuses), the scene's time,
-// and crystals, the defenders' profit, and the fight's result when one side has left the scene (the side
+// crystals and buffs bought, the defenders' profit, and the fight's result when one side has left the scene (the side
 // still in it wins; winning attackers become its defenders).
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
@@ -16,6 +17,8 @@ namespace GameServer
         private const int Crystal = 1601, CrystalHp = 500;
         // The most defenders a rift holds; the seconds a group entering together has to load the scene.
         private const int Defenders = 3, LoadTime = 60;
+        // The buffs sold in the scene (space_cracks_buff), by buff id.
+        private static readonly Dictionary<int, JsonElement> Buffs = World.Table("space_cracks_buff.json").ToDictionary(b => b.GetProperty("buff_id").GetInt32());
 
         // Roles entering a rift scene together: their ids, those that have loaded it (104013), when they entered (ms).
         public class Group
@@ -38,6 +41,7 @@ namespace GameServer
             handlers[104004] = Answer;
             handlers[104012] = Clear;
             handlers[104014] = (s, r) => { if (s.World.RiftGroups.TryGetValue(s.Role.Id, out Group g)) s.Send(Loading(g)); };
+            handlers[104020] = BuyBuff;
             // The rift window shut: the list is pushed only on request here, so there is nothing to stop.
             handlers[104011] = (s, r) => { };
             // Back to the city from the rift scene: out of the scene first, which may end a fight.
@@ -229,6 +233,34 @@ namespace GameServer
         {
             s.World.RiftApplicants.GetValueOrDefault(Led(s))?.Clear();
             s.Send(Applicants(s));
+        }
+
+        // 104020: i buff id -> its price taken in gold (currency_type 0) or diamonds (1) (-100401), and the buff put on the
+        // hero: -101401 b 1 (a role), i role, i buff, b level 1, s params ("": the table's; the rift's buffs are time_type 0,
+        // with no duration field). Refused short of the money.
+        private static void BuyBuff(Session s, In r)
+        {
+            int id = r.Int();
+            if (!Buffs.TryGetValue(id, out JsonElement buff))
+            {
+                return;
+            }
+            int price = buff.GetProperty("currency_num").GetInt32();
+            bool gold = buff.GetProperty("currency_type").GetInt32() == 0;
+            if (s.Refused(gold ? s.Role.Gold < price : s.Role.Diamond < price, gold ? "金币不足" : "钻石不足"))
+            {
+                return;
+            }
+            if (gold)
+            {
+                s.Role.Gold -= price;
+            }
+            else
+            {
+                s.Role.Diamond -= price;
+            }
+            s.Send(ShopHandlers.Money(s.Role));
+            s.Send(new Out(-101401).Byte(1).Int(s.Role.Id).Int(id).Byte(1).Str(""));
         }
 
         private static List<Session> InScene(World w, int id)
