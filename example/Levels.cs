@@ -69,7 +69,8 @@ public static class Levels
             ((HKGearConfig)c).gearId = int.Parse(c.name);
             c.transform.position = new Vector3(2 * (int.Parse(c.name) % 100), 0, 10);
         },
-        // The dungeon's rooms "Room1".."Room5", 30 m apart, each 9 x 9 cells 2.6 m apart (a cell knows its row and column).
+        // The dungeon's rooms "Room1".."Room5", 30 m apart, each 9 x 9 cells 2.6 m apart (a cell knows its row and column; a
+        // touch finds it by its box, 2.3 m wide, on the sprites' layer, as HKDragCellitemManager.ShowCubeCell makes them).
         [typeof(HKDragCellitemManager)] = c => ((HKDragCellitemManager)c).m_cubeParents = Enumerable.Range(1, 5).Select(room =>
         {
             var parent = new GameObject("Room" + room).transform;
@@ -77,8 +78,9 @@ public static class Levels
             parent.position = new Vector3(30 * room, 0, 0);
             for (int i = 0; i < 81; i++)
             {
-                var cell = new GameObject("DragCell_" + i);
+                var cell = new GameObject("DragCell_" + i) { layer = LayerMask.NameToLayer("HKSpriteLayer") };
                 cell.AddComponent<MeshRenderer>();
+                cell.AddComponent<BoxCollider>().size = new Vector3(2.3f, 0.2f, 2.3f);
                 cell.transform.parent = parent;
                 cell.transform.localPosition = new Vector3(2.6f * (i / 9 - 4), 0, 2.6f * (i % 9 - 4));
                 var item = cell.AddComponent<HKDragObjectItem>();
@@ -87,6 +89,13 @@ public static class Levels
             }
             return parent;
         }).ToList(),
+        // The mercenary dungeon's camera looks down on its rooms, where a touch finds their cells.
+        [typeof(HKSmoothFollow)] = c =>
+        {
+            if (Application.loadedLevelName != "HKScene_Dungeon") return;
+            c.transform.position = new Vector3(90, 60, 0);
+            c.transform.rotation = Quaternion.Euler(90, 0, 0);
+        },
         [typeof(HKTrapItem)] = c => { if (!c.name.StartsWith("touzi_")) { ((HKTrapItem)c).GroupName = c.name; return; } ((HKTrapItem)c).GroupName = "touzi"; ((HKTrapItem)c).id = c.name[6] - '0'; },
         // An instance's ground, which its monsters are set down on: 200 x 200, its top at height 0.
         [typeof(BoxCollider)] = c =>

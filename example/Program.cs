@@ -1,5 +1,6 @@
 // The host that plays Unity's part: loads the first level, runs the frames at 30 a second of real time, and between
-// frames runs the commands typed on standard input (the touch screen and the display): show, click, type, drag, wait, quit.
+// frames runs the commands typed on standard input (the touch screen and the display): show, click, type, drag, touch, wait,
+// quit.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -123,14 +124,45 @@ public static class Program
                 }
                 stick.Drag(new Vector2(float.Parse(axis[0]), float.Parse(axis[1])), int.Parse(axis[2]));
                 return 0;
+            case "touch":
+                // touch PATH [PATH2] N: a finger on the world object at PATH, where the main camera sees it, for N frames (and
+                // sliding to PATH2's place when given).
+                int last = rest.LastIndexOf(' ');
+                GameObject[] touched = last < 0 ? null : Touched(rest.Substring(0, last));
+                if (touched == null || Camera.main == null || !int.TryParse(rest.Substring(last + 1), out int held))
+                {
+                    Console.WriteLine("touch PATH [PATH2] FRAMES: no active object or no main camera");
+                    return 0;
+                }
+                Input.Touch(Camera.main.WorldToScreenPoint(touched[0].transform.position), Camera.main.WorldToScreenPoint(touched[1].transform.position), held);
+                return 0;
             case "wait":
                 return int.TryParse(rest, out int frames) ? Math.Max(frames - 1, 0) : 0;
             case "quit":
                 Application.Quit();
                 return 0;
             default:
-                Console.WriteLine("commands: show [PATH], click PATH, type PATH TEXT, drag X Y N, wait N, quit");
+                Console.WriteLine("commands: show [PATH], click PATH, type PATH TEXT, drag X Y N, touch PATH [PATH2] N, wait N, quit");
                 return 0;
         }
+    }
+
+    // PATH, or PATH PATH2 split at the first space that leaves two objects' paths (either may hold spaces).
+    static GameObject[] Touched(string paths)
+    {
+        GameObject whole = UIDisplay.Find(paths);
+        if (whole != null)
+        {
+            return new[] { whole, whole };
+        }
+        for (int i = paths.IndexOf(' '); i > 0; i = paths.IndexOf(' ', i + 1))
+        {
+            GameObject from = UIDisplay.Find(paths.Substring(0, i)), to = UIDisplay.Find(paths.Substring(i + 1));
+            if (from != null && to != null)
+            {
+                return new[] { from, to };
+            }
+        }
+        return null;
     }
 }

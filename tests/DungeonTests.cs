@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -13,23 +14,15 @@ using Xunit;
 public class DungeonTests : TestGame
 {
     [Fact]
-    public void AMercenaryPlacedInARoomEarnsGoldAndTheDungeonIsUpgraded()
+    public void AMercenaryPlacedInARoomIsMovedEarnsGoldGatheredByRoomOrByTouchAndIsTakenOut()
     {
         Role me = NewRole(occupation: 0);
         me.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
         try
         {
             JoinCity(me);
-            // The UI root's camera, which places the rooms' buttons, as the first level has it.
-            GameObject ui = GameObject.Find("HKUI Root(2D)");
-            ui.layer = LayerMask.NameToLayer("UI");
-            ui.AddComponent<Camera>();
-            ui.AddComponent<HKCamera>();
-            HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.Dungeon);
-            RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.DungeonWindow));
-            var window = HKUIManager.GetInstance().GetWindow<HKDungeonWindowManager>(HKUIDefine.WindowType.DungeonWindow);
+            var window = OpenDungeon();
             var deploy = window.m_modelDeployObject.GetComponent<HKDragObjectManager>();
-            RunUntil(() => deploy.m_roomIconButtonParent.transform.Find("RoomButton_1") != null);
 
             UICamera.Tap(deploy.m_roomIconButtonParent.transform.Find("RoomButton_1").gameObject);
             UICamera.Tap(deploy.m_advenceListContent.GetItem(0).gameObject);
@@ -37,6 +30,10 @@ public class DungeonTests : TestGame
             UICamera.Tap(deploy.m_deployButton.gameObject);
             RunUntil(() => HKMercenNetData.GetInstance().GetMercenBaseDataById(1).m_roomId == 1);
             Assert.Equal(new long[] { 0, 1, 1 }, me.DungeonModels[0][..3]);
+            // Still chosen, it is dragged from its cell (row 4, column 5) to row 3, column 4 (101229).
+            Touch("DragCells/Room1/DragCell_41 DragCells/Room1/DragCell_31", 20);
+            RunUntil(() => me.DungeonModels[0][3] == 3);
+            Assert.Equal(new long[] { 3, 4 }, me.DungeonModels[0][3..5]);
 
             UICamera.Tap(deploy.m_backCityButton.gameObject);
             UICamera.Tap(window.m_upgradeButtonObject);
@@ -50,12 +47,153 @@ public class DungeonTests : TestGame
             UICamera.Tap(window.m_gatherButton);
             RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 750);
             Assert.Equal(750, me.Gold);
+
+            // What it earned (its 1000 at most) comes with the reports (101230): room 1's gather button pays the room (101240).
+            HKDungeonModelBaseData placed = HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.GetModelBaseData(0, 1);
+            me.DungeonModels[0][5] -= 1000000;
+            UICamera.Tap(window.m_battleInfoButton.gameObject);
+            RunUntil(() => deploy.m_gatherButtonOfRoomDic[1].activeSelf);
+            UICamera.Tap(deploy.m_gatherButtonOfRoomDic[1]);
+            RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 1750);
+            Assert.Equal(1750, me.Gold);
+
+            // In the room, where the drag left it, a touch chooses it and pays what it earned (101223; a first touch clears the
+            // choice the drag left); taken out (101238), it is free again.
+            me.DungeonModels[0][5] -= 1000000;
+            UICamera.Tap(window.m_battleInfoButton.gameObject);
+            RunUntil(() => placed.m_gold == 1000);
+            UICamera.Tap(deploy.m_roomIconButtonParent.transform.Find("RoomButton_1").gameObject);
+            Touch("DragCells/Room1/DragCell_31", 3);
+            RunUntil(() => deploy.m_dragCellItemManager.m_dragModelObject == null);
+            Touch("DragCells/Room1/DragCell_31", 3);
+            RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 2750 && deploy.m_checkObject.activeSelf);
+            Assert.Equal(2750, me.Gold);
+            UICamera.Tap(deploy.m_removeModeInDungeonButton.gameObject);
+            RunUntil(() => HKMercenNetData.GetInstance().GetMercenBaseDataById(1).m_roomId == 0);
+            Assert.Empty(me.DungeonModels);
         }
         finally
         {
             HKDungeonNetData.GetInstance().ClearData();
             HKMercenNetData.GetInstance().m_mercenNetData.Clear();
             HKMercenNetData.GetInstance().ClearData();
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    [Fact]
+    public void TheOutputRankingListsTheRolesAtTheOwnDungeonLevelByTheGoldTheirDungeonsHold()
+    {
+        Role me = NewRole(occupation: 0);
+        Role other = NewRole("b", "乙", 0);
+        other.DungeonModels.Add(new long[] { 0, 1, 1, 4, 4, 0 });
+        NewRole("c", "丙", 0).DungeonLevel = 2;
+        try
+        {
+            JoinCity(me);
+            var window = OpenDungeon();
+            var sort = window.m_rankListObject.GetComponent<HKDungeonSortLayer>();
+            UICamera.Tap(window.m_rankListInfoButton);
+            RunUntil(() => sort.m_advenList.GetDataLength() > 0);
+            // 青铜, the own level (101231): 乙 first with the 1000 its mercenary holds, then the own row, which offers no attack;
+            // 丙's 白银 dungeon is not listed.
+            var rows = sort.m_advenList.getItemList().Cast<HKDungeonSortItem>().ToList();
+            Assert.Equal(new[] { ("乙", "1000", true), ("甲", "0", false) },
+                rows.Select(row => (row.m_playerName.text, row.m_outputCount.text, row.m_attackButton.gameObject.activeSelf)));
+            Assert.Contains("我的排名 [C7E8EF]2[-]", sort.m_desLabel.text);
+
+            // 黄金 holds no role: the client's tip.
+            UICamera.Tap(sort.m_menuButtonList[2]);
+            System.Func<bool> none = () => Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("此等级地牢暂无数据"));
+            RunUntil(none);
+            Assert.True(none());
+        }
+        finally
+        {
+            HKDungeonNetData.GetInstance().ClearData();
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    [Fact]
+    public void ADungeonFoundByItsOwnersNameIsAttackedForATicketBoughtFromItsShopRow()
+    {
+        Role me = NewRole(occupation: 0);
+        NewRole("b", "乙", 0);
+        try
+        {
+            JoinCity(me);
+            var window = OpenDungeon();
+            // The search asks for the shop's row of the 定位令 (101807); without one, its buy tips open with that row, and one
+            // is bought for 100 gold.
+            UICamera.Tap(window.Button_FindPlayerByName);
+            RunUntil(() => HKShopManager.GetInstance().GetSingleShopItemModel(9406) != null);
+            Type(window.m_input, "乙");
+            UICamera.Tap(window.m_attackPlayerByNameButton);
+            RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.ShopBuyItemTips));
+            var tips = HKUIManager.GetInstance().GetWindow<HKShopBuyItemTips>(HKUIDefine.WindowType.ShopBuyItemTips);
+            Assert.Equal("定位令", tips.m_LabelName.text);
+            EngineLoop.RunFrame(0.02f);
+            UICamera.Tap(tips.m_BtnBuy.gameObject);
+            RunUntil(() => window.m_dingweiLingNumLabel.text == "1");
+            Assert.Equal(900, me.Gold);
+
+            // A name no other role has is refused with the client's tip; 乙's finds its dungeon (101235), offered for an attack
+            // without a rematch, and the attack (101225) takes the 定位令.
+            Type(window.m_input, "乙乙");
+            UICamera.Tap(window.m_attackPlayerByNameButton);
+            System.Func<bool> refused = () => Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("角色不存在"));
+            RunUntil(refused);
+            Assert.True(refused());
+            Assert.False(window.m_matchPlayerObject.activeSelf);
+            Type(window.m_input, "乙");
+            UICamera.Tap(window.m_attackPlayerByNameButton);
+            RunUntil(() => window.m_matchPlayerObject.activeSelf);
+            var match = window.m_matchPlayerObject.GetComponent<HKDungeonAttackLayer>();
+            Assert.Equal("乙", match.m_enemyName.text);
+            Assert.False(match.m_matchButton.gameObject.activeSelf);
+            UICamera.Tap(match.m_attackButton.gameObject);
+            RunUntil(() => HKRoleItemManager.GetInstance().getCountByItemModelId(9406) == 0);
+            Assert.DoesNotContain(me.Bag, i => i.Model == 9406);
+        }
+        finally
+        {
+            HKDungeonNetData.GetInstance().ClearData();
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    [Fact]
+    public void TheScoreListRanksTheRolesThatFoughtByTheirScore()
+    {
+        Role me = NewRole(occupation: 0);
+        Role other = NewRole("b", "乙", 0);
+        NewRole("c", "丙", 0);
+        // The own attack on 乙 won: 5 to the attacker, -3 to the defender; 丙 never fought.
+        me.DungeonReports.Add(new[] { 1, 0, other.Id, 1, 100, 0 });
+        other.DungeonReports.Add(new[] { 1, 1, me.Id, 1, 100, 0 });
+        try
+        {
+            JoinCity(me);
+            var window = OpenDungeon();
+            var score = window.m_scoreListObject.GetComponent<HKDungeonScoreLayer>();
+            UICamera.Tap(window.m_scoreListButton);
+            RunUntil(() => score.m_advenList.GetDataLength() > 0);
+            var rows = score.m_advenList.getItemList().Cast<HKDungeonScoreItem>().ToList();
+            Assert.Equal(new[] { ("甲", "5", false), ("乙", "-3", true) },
+                rows.Select(row => (row.m_playerName.text, row.m_scoreLabel.text, row.m_attackButton.gameObject.activeSelf)));
+            Assert.Contains("当前积分[C7E8EF]5[-]", score.m_myselfScoreRankLabel.text);
+            Assert.Contains("我的排名[C7E8EF]1[-]", score.m_myselfScoreRankLabel.text);
+        }
+        finally
+        {
+            HKDungeonNetData.GetInstance().ClearData();
             EngineLoop.levelLoaded = null;
             Resources.UnloadUnusedAssets();
             HKSpritePropertyDefine.PropertyType.Clear();
@@ -230,5 +368,26 @@ public class DungeonTests : TestGame
         HKDungeonNetData.GetInstance().DungeonAttack(other.Id, 0);
         PumpUntil(() => HKSpriteManager.GetInstance().OthermerMercenLs.Count > 0 && HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.BianShenControlWindow), 20000, true);
         return HKUIManager.GetInstance().GetWindow<HKUIBianShenControlWindow>(HKUIDefine.WindowType.BianShenControlWindow);
+    }
+
+    // The own dungeon opened from the menu, with the UI root's camera that places the rooms' buttons, as the first level has it,
+    // until the rooms' buttons are placed (a second after the window).
+    private static HKDungeonWindowManager OpenDungeon()
+    {
+        GameObject ui = GameObject.Find("HKUI Root(2D)");
+        ui.layer = LayerMask.NameToLayer("UI");
+        ui.AddComponent<Camera>();
+        ui.AddComponent<HKCamera>();
+        HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.Dungeon);
+        RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.DungeonWindow));
+        var window = HKUIManager.GetInstance().GetWindow<HKDungeonWindowManager>(HKUIDefine.WindowType.DungeonWindow);
+        RunUntil(() => window.m_modelDeployObject.GetComponent<HKDragObjectManager>().m_roomIconButtonParent.transform.Find("RoomButton_1") != null);
+        return window;
+    }
+
+    // A finger on the dungeon's cells as the example's touch command puts it, for the frames given (sliding to a second cell).
+    private static void Touch(string cells, int frames)
+    {
+        typeof(Program).GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "touch " + cells + " " + frames });
     }
 }

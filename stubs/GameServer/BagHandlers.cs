@@ -105,7 +105,7 @@ namespace GameServer
         }
 
         // Takes count from the stack: -100505 with what is left, or -100502 when none is.
-        private static bool Take(Session s, Item item, int count)
+        internal static bool Take(Session s, Item item, int count)
         {
             if (count < 1 || count > item.Count)
             {

@@ -1,4 +1,5 @@
-// Stand-in for the game server's mercenary dungeon (佣兵地牢) handlers: its level, placing mercenaries, upgrading, gathering, matching and attacking.
+// Stand-in for the game server's mercenary dungeon (佣兵地牢) handlers: its level, placing, moving and taking out mercenaries,
+// upgrading, gathering, the output and score rankings, matching, finding a role by name and attacking.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,14 +17,21 @@ namespace GameServer
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
             handlers[101222] = Upgrade;
+            handlers[101223] = (s, r) => GatherModel(s, r.Byte(), r.Int());
             handlers[101225] = Attack;
             handlers[101226] = Award;
             handlers[101227] = Kill;
             handlers[101242] = Message;
             handlers[101228] = Match;
+            handlers[101229] = Move;
             handlers[101230] = BattleData;
+            handlers[101231] = OutputSort;
+            handlers[101235] = Search;
             handlers[101237] = Deploy;
+            handlers[101238] = Remove;
+            handlers[101240] = GatherRoom;
             handlers[101241] = GatherAll;
+            handlers[101244] = ScoreList;
         }
 
         // At login: -101232 b dungeon level, i power, i idle coins; then each open room's gold box (-101224 b n × {i trap id, b type
@@ -93,19 +101,74 @@ namespace GameServer
         private static void GatherAll(Session s, In r)
         {
             Role role = s.Role;
-            int gold = role.DungeonModels.Sum(Gold);
-            if (s.Refused(gold == 0, "暂无可收获的金币"))
+            if (!Gather(s, role.DungeonModels))
             {
                 return;
             }
-            role.Gold += gold;
-            role.DungeonModels.ForEach(m => m[5] = World.Now);
-            s.Send(ShopHandlers.Money(role));
             Output(s);
             var rooms = role.DungeonModels.Select(m => (int)m[2]).Distinct().ToList();
             var o = new Out(-101241).Byte(rooms.Count);
             rooms.ForEach(room => o.Byte(room));
             s.Send(o);
+        }
+
+        // 101240: b room -> what the room's models earned paid (-100401), -101240 the room; refused when they earned nothing.
+        private static void GatherRoom(Session s, In r)
+        {
+            int room = r.Byte();
+            if (Gather(s, s.Role.DungeonModels.Where(m => m[2] == room).ToList()))
+            {
+                s.Send(new Out(-101240).Byte(room));
+            }
+        }
+
+        // 101223: b type, i id -> what that model earned paid (-100401), -101223 the same; refused when it earned nothing.
+        private static void GatherModel(Session s, int type, int id)
+        {
+            if (Gather(s, s.Role.DungeonModels.Where(m => m[0] == type && m[1] == id).ToList()))
+            {
+                s.Send(new Out(-101223).Byte(type).Int(id));
+            }
+        }
+
+        // What the models earned paid (-100401), their output started again; false (refused) when they earned nothing.
+        private static bool Gather(Session s, List<long[]> models)
+        {
+            int gold = models.Sum(Gold);
+            if (s.Refused(gold == 0, "暂无可收获的金币"))
+            {
+                return false;
+            }
+            s.Role.Gold += gold;
+            models.ForEach(m => m[5] = World.Now);
+            s.Send(ShopHandlers.Money(s.Role));
+            return true;
+        }
+
+        // 101229: b type, s h, s v, i id -> the model at that cell of its room, -101229 the same; refused for one not placed.
+        private static void Move(Session s, In r)
+        {
+            int type = r.Byte(), h = r.Short(), v = r.Short(), id = r.Int();
+            long[] m = s.Role.DungeonModels.Find(x => x[0] == type && x[1] == id);
+            if (s.Refused(m == null, "该佣兵未布置"))
+            {
+                return;
+            }
+            m[3] = h;
+            m[4] = v;
+            s.Send(new Out(-101229).Byte(type).Short(h).Short(v).Int(id));
+        }
+
+        // 101238: b type, i id -> the model taken out of its room (what it earned with it), -101238 the same; refused for one
+        // not placed.
+        private static void Remove(Session s, In r)
+        {
+            int type = r.Byte(), id = r.Int();
+            if (s.Refused(s.Role.DungeonModels.RemoveAll(m => m[0] == type && m[1] == id) == 0, "该佣兵未布置"))
+            {
+                return;
+            }
+            s.Send(new Out(-101238).Byte(type).Int(id));
         }
 
         // 101228 -> -101228 the next other role in turn: i id (-1 none), str name, s level, b dungeon level, i power, i gold to
@@ -119,22 +182,86 @@ namespace GameServer
                 return;
             }
             Role other = others.Count == 0 ? null : others[role.DungeonMatches++ % others.Count];
-            var o = other == null ? new Out(-101228).Int(-1).Str("").Short(0).Byte(0).Int(0).Int(0).Byte(0)
-                : new Out(-101228).Int(other.Id).Str(other.Name).Short(other.Level).Byte(other.DungeonLevel).Int(other.Stats.Power)
-                    .Int(other.DungeonModels.Sum(Gold)).Byte(other.Occupation);
-            s.Send(o.Byte(0).Int(0).Byte(role.DungeonMatches));
+            var o = other == null ? new Out(-101228).Int(-1).Str("").Short(0).Byte(0).Int(0).Int(0).Byte(0).Byte(0).Int(0) : Rival(new Out(-101228), other);
+            s.Send(o.Byte(role.DungeonMatches));
+        }
+
+        // A role as a match gives it: i id, str name, s level, b dungeon level, i power, i gold to loot, b occupation, b message
+        // id, i messages.
+        private static Out Rival(Out o, Role other)
+        {
+            return o.Int(other.Id).Str(other.Name).Short(other.Level).Byte(other.DungeonLevel).Int(other.Stats.Power)
+                .Int(other.DungeonModels.Sum(Gold)).Byte(other.Occupation).Byte(0).Int(0);
+        }
+
+        // 101235: str name -> -101235 the other role of that name as a match gives it (without the matches); refused when no
+        // other role has it.
+        private static void Search(Session s, In r)
+        {
+            string name = r.Str();
+            Role other = s.World.Roles.FirstOrDefault(o => o != s.Role && o.Name == name);
+            if (!s.Refused(other == null, "角色不存在"))
+            {
+                s.Send(Rival(new Out(-101235), other));
+            }
+        }
+
+        // 101231: b dungeon level -> -101231 b level, s n × the roles at that level by the gold their dungeons hold, each {i id,
+        // b occupation, i power, s level, str name, str guild, b dungeon level, s yesterday's place (as today's: none is kept),
+        // s place, i output (that gold), i gold to loot, b message id, i messages}.
+        private static void OutputSort(Session s, In r)
+        {
+            int level = r.Byte();
+            var roles = s.World.Roles.Where(x => x.DungeonLevel == level).OrderByDescending(x => x.DungeonModels.Sum(Gold)).ToList();
+            var o = new Out(-101231).Byte(level).Short(roles.Count);
+            for (int i = 0; i < roles.Count; i++)
+            {
+                Role x = roles[i];
+                int gold = x.DungeonModels.Sum(Gold);
+                o.Int(x.Id).Byte(x.Occupation).Int(x.Stats.Power).Short(x.Level).Str(x.Name)
+                    .Str(s.World.Guilds.FirstOrDefault(g => g.Places.ContainsKey(x.Id))?.Name ?? "").Byte(level).Short(i + 1).Short(i + 1)
+                    .Int(gold).Int(gold).Byte(0).Int(0);
+            }
+            s.Send(o);
+        }
+
+        // A role's score: 5 an attack won, -3 a defence lost.
+        private static int Score(Role role)
+        {
+            return role.DungeonReports.Sum(b => b[3] == 1 ? (b[1] == 0 ? 5 : -3) : 0);
+        }
+
+        // 101244 -> -101244 i its score, s n × the roles that fought in a dungeon by score, each {i id, b occupation, i power,
+        // s level, str name, b dungeon level, s yesterday's place (as today's), s place, i score, i gold to loot, b message id,
+        // i messages}.
+        private static void ScoreList(Session s, In r)
+        {
+            var roles = s.World.Roles.Where(x => x.DungeonReports.Count > 0).OrderByDescending(Score).ToList();
+            var o = new Out(-101244).Int(Score(s.Role)).Short(roles.Count);
+            for (int i = 0; i < roles.Count; i++)
+            {
+                Role x = roles[i];
+                o.Int(x.Id).Byte(x.Occupation).Int(x.Stats.Power).Short(x.Level).Str(x.Name).Byte(x.DungeonLevel).Short(i + 1).Short(i + 1)
+                    .Int(Score(x)).Int(x.DungeonModels.Sum(Gold)).Byte(0).Int(0);
+            }
+            s.Send(o);
         }
 
         // 101225: i role id, b attack type -> -101225 i id, b its dungeon level, b n × {b type, i id, b room, s h, s v, i gold,
         // a mercenary's i table id, b star, s level, b halo, b halo level, 7 × i stats (as the mercenary list's), str spells; a trap's b type}.
+        // A role found by name or from a ranking (type 1) costs a 定位令 (9406), a revenge (2) a 复仇令 (9407); refused without it.
         private static void Attack(Session s, In r)
         {
-            int id = r.Int();
-            r.Byte();
+            int id = r.Int(), type = r.Byte(), ticket = type == 1 ? 9406 : type == 2 ? 9407 : 0;
             Role other = s.World.Roles.FirstOrDefault(o => o.Id == id);
-            if (s.Refused(other == null, "找不到该玩家"))
+            Item item = s.Role.Bag.FirstOrDefault(i => i.Model == ticket);
+            if (s.Refused(other == null, "找不到该玩家") || s.Refused(ticket != 0 && item == null, type == 1 ? "定位令不足！" : "复仇令不足！"))
             {
                 return;
+            }
+            if (item != null)
+            {
+                BagHandlers.Take(s, item, 1);
             }
             s.Role.DungeonRival = id;
             s.Role.DungeonLoot = 0;

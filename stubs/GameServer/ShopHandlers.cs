@@ -9,12 +9,14 @@ namespace GameServer
 {
     public static class ShopHandlers
     {
-        // The shop (type 1) by page: {shop id, item model, price, pay type (1 diamond, 2 gold), limit (0 = none)}.
+        // The shop (type 1) by page: {shop id, item model, price, pay type (1 diamond, 2 gold), limit (0 = none)}. Page 9, on no
+        // tab of the shop window, holds the mercenary dungeon's 定位令 and 复仇令, sold by their own row (101807).
         private static readonly Dictionary<int, int[][]> Pages = new Dictionary<int, int[][]>
         {
             [1] = new[] { new[] { 101, 30001, 100, 2, 0 }, new[] { 102, 30002, 300, 2, 0 } },
             [3] = new[] { new[] { 301, 30003, 20, 1, 0 } },
             [4] = new[] { new[] { 401, 30003, 5, 1, 2 } },
+            [9] = new[] { new[] { 901, 9406, 100, 2, 0 }, new[] { 902, 9407, 100, 2, 0 } },
         };
 
         // The guild shop (type 2, page 1): {shop id, item model, gold price, pay type, limit, discount, contribution price}.
@@ -47,6 +49,7 @@ namespace GameServer
         {
             handlers[101801] = List;
             handlers[101802] = Buy;
+            handlers[101807] = Single;
             handlers[103201] = RechargeList;
             handlers[400000] = Command;
             handlers[103202] = YhlbTake;
@@ -123,14 +126,32 @@ namespace GameServer
             var reply = new Out(-101801).Byte(1).Byte(page).Int(goods.Length);
             foreach (int[] g in goods)
             {
-                reply.Int(g[0]).Int(g[1]).Int(g[2]).Byte(g[3]).Byte(g[4] == 0 ? 0 : 2);
-                if (g[4] != 0)
-                {
-                    reply.Int(g[4]).Byte(0).Int(Left(s.Role, g));
-                }
-                reply.Byte(0).Byte(0).Byte(0);
+                Row(reply, s.Role, g);
             }
             s.Send(reply);
+        }
+
+        // A row of the shop: i id, i item model, i price, b pay type, b limit type, [i limit, b refresh type, i left], b sell status,
+        // b discount, b fashion type.
+        private static Out Row(Out o, Role role, int[] g)
+        {
+            o.Int(g[0]).Int(g[1]).Int(g[2]).Byte(g[3]).Byte(g[4] == 0 ? 0 : 2);
+            if (g[4] != 0)
+            {
+                o.Int(g[4]).Byte(0).Int(Left(role, g));
+            }
+            return o.Byte(0).Byte(0).Byte(0);
+        }
+
+        // 101807: i item model -> -101807 the shop's row that sells it (none for an item it does not sell).
+        private static void Single(Session s, In r)
+        {
+            int model = r.Int();
+            int[] goods = Pages.Values.SelectMany(p => p).FirstOrDefault(g => g[1] == model);
+            if (goods != null)
+            {
+                s.Send(Row(new Out(-101807), s.Role, goods));
+            }
         }
 
         // 101802: b shop type, i shop id, i count. Paid from the hero's gold or diamonds (at the discount), into the bag;

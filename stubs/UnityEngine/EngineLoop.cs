@@ -108,6 +108,8 @@ namespace UnityEngine
             s_levelOp = null;
             quitRequested = false;
             Time.Reset();
+            // No finger left on the screen.
+            Input.Touch(Vector2.zero, Vector2.zero, 0);
         }
 
         // Calls the method of that name (OnApplicationPause, ...) on every live script.

@@ -4,6 +4,7 @@ namespace UnityEngine
     public enum TouchPhase
     {
         Began,
+        Moved,
         Ended
     }
 }
