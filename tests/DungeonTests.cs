@@ -6,8 +6,10 @@ using Xunit;
 
 /// <summary>
 /// The mercenary dungeon against the server stand-in: opened from the menu at the dungeon level the login brings, a
-/// mercenary placed in the first room (101237), the dungeon upgraded for 300 gold (101222), and the gold it earned
-/// gathered (101241); and another role's dungeon attacked (101225) from the own one: its level (GuanQiaConfig_10000) brings
+/// mercenary placed in the first room (101237), dragged to another cell (101229), the dungeon upgraded for 300 gold (101222),
+/// the gold it earned gathered (101241, by its room 101240, by touching it 101223) and the mercenary taken out (101238); the
+/// output ranking (101231), the score list (101244), a role found by name (101235) for a 定位令 bought from its shop row
+/// (101807); and another role's dungeon attacked (101225) from the own one: its level (GuanQiaConfig_10000) brings
 /// each room's mercenaries in turn (a room with none falls at once), the turned hero kills them (101227), the gold boxes are
 /// looted and the result paid (101226), the label left on the defender's report (101242) after an empty choice is refused.
 /// </summary>

@@ -17,7 +17,7 @@ namespace GameServer
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
             handlers[101222] = Upgrade;
-            handlers[101223] = (s, r) => GatherModel(s, r.Byte(), r.Int());
+            handlers[101223] = GatherModel;
             handlers[101225] = Attack;
             handlers[101226] = Award;
             handlers[101227] = Kill;
@@ -123,8 +123,9 @@ namespace GameServer
         }
 
         // 101223: b type, i id -> what that model earned paid (-100401), -101223 the same; refused when it earned nothing.
-        private static void GatherModel(Session s, int type, int id)
+        private static void GatherModel(Session s, In r)
         {
+            int type = r.Byte(), id = r.Int();
             if (Gather(s, s.Role.DungeonModels.Where(m => m[0] == type && m[1] == id).ToList()))
             {
                 s.Send(new Out(-101223).Byte(type).Int(id));
@@ -159,8 +160,8 @@ namespace GameServer
             s.Send(new Out(-101229).Byte(type).Short(h).Short(v).Int(id));
         }
 
-        // 101238: b type, i id -> the model taken out of its room (what it earned with it), -101238 the same; refused for one
-        // not placed.
+        // 101238: b type, i id -> the model taken out of its room (what it earned goes with it), -101238 the same; refused for
+        // one not placed.
         private static void Remove(Session s, In r)
         {
             int type = r.Byte(), id = r.Int();
@@ -212,15 +213,15 @@ namespace GameServer
         private static void OutputSort(Session s, In r)
         {
             int level = r.Byte();
-            var roles = s.World.Roles.Where(x => x.DungeonLevel == level).OrderByDescending(x => x.DungeonModels.Sum(Gold)).ToList();
-            var o = new Out(-101231).Byte(level).Short(roles.Count);
-            for (int i = 0; i < roles.Count; i++)
+            var ranked = s.World.Roles.Where(x => x.DungeonLevel == level).Select(x => (Role: x, Gold: x.DungeonModels.Sum(Gold)))
+                .OrderByDescending(x => x.Gold).ToList();
+            var o = new Out(-101231).Byte(level).Short(ranked.Count);
+            for (int i = 0; i < ranked.Count; i++)
             {
-                Role x = roles[i];
-                int gold = x.DungeonModels.Sum(Gold);
+                Role x = ranked[i].Role;
                 o.Int(x.Id).Byte(x.Occupation).Int(x.Stats.Power).Short(x.Level).Str(x.Name)
                     .Str(s.World.Guilds.FirstOrDefault(g => g.Places.ContainsKey(x.Id))?.Name ?? "").Byte(level).Short(i + 1).Short(i + 1)
-                    .Int(gold).Int(gold).Byte(0).Int(0);
+                    .Int(ranked[i].Gold).Int(ranked[i].Gold).Byte(0).Int(0);
             }
             s.Send(o);
         }
