@@ -1,5 +1,5 @@
 // Stand-in for the game server's chat and mail handlers: a message goes to the others of its channel and back to its
-// sender, a private contact is added, a mail's attachments are taken (one or all), read mail is cleared.
+// sender, a private contact is added or deleted, a mail's attachments are taken (one or all), read mail is cleared.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +12,7 @@ namespace GameServer
         {
             handlers[101011] = Chat;
             handlers[101006] = AddContact;
+            handlers[101004] = DeleteContact;
             handlers[100702] = TakeMail;
             handlers[100705] = TakeAllMail;
             handlers[100706] = ClearMail;
@@ -57,6 +58,16 @@ namespace GameServer
             {
                 s.Send(new Out(-101006).Int(s.Role.Id).Int(role.Id).Byte(role.Occupation).Str(role.Name).Short(role.Level)
                     .Byte(s.World.Sessions.Any(o => o.Role == role) ? 1 : 0).Byte(0));
+            }
+        }
+
+        // 101004: i role id. -101004: i id, out of the private contacts (the client keeps them, as it adds them).
+        private static void DeleteContact(Session s, In r)
+        {
+            int id = r.Int();
+            if (s.World.Roles.Any(x => x.Id == id))
+            {
+                s.Send(new Out(-101004).Int(id));
             }
         }
 

@@ -146,6 +146,11 @@ namespace GameServer
         // Friends: the friends' ids, who asked to be its friend, whom it blocks; when it last went off line.
         public List<int> Friends = new List<int>(), FriendRequests = new List<int>(), Forbidden = new List<int>();
         public long LastSeen;
+        // Stamina between friends: the day (days since 1970) of its counts, the friends it gave stamina that day and the
+        // gifts it took that day; the givers whose gift waits for it (one id a gift).
+        public long SpDay;
+        public List<int> SpGiven = new List<int>(), SpWaiting = new List<int>();
+        public int SpTaken;
         // The instance (map id) it is in, 0 in the city.
         public short Instance;
         // How many times its hero died in that instance.
