@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>
 /// The dice dungeon (梅罗密室) against the server stand-in: reached from the 秘境探险 group's card, its window shows the room
-/// and the dice left (101601), refuses a die to buy at VIP 0, enters (101602: the 20 cells, events of each kind its triggers
+/// and the dice left (101601), sells a die for count_diamond's price within the VIP row's allowance (100606), enters (101602: the 20 cells, events of each kind its triggers
 /// read with the chest last, and the first number), and a throw (101603) moves by that number, pays a die and queues the next
 /// number. Room 5's cell 20 leads to room 6 (101606), whose
 /// cell 20 opens the finish window with the buff the stand-in gives.
@@ -20,6 +20,7 @@ public class QueRomitTests : TestGame
         Role me = NewRole(occupation: 0);
         HKModuleOpenManager.GetInstance().LoadAllData(null);
         HKVipDataManager.GetInstance().LoadAllData(null);
+        HKCountDiamondModelManager.GetInstance().LoadAllData();
         HKSpriteManager.heroId = me.Id;
         JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
         RunUntil(() => Time.time > 1f);
@@ -33,7 +34,13 @@ public class QueRomitTests : TestGame
         Assert.Equal("40", city.DiceNum.Value.text);
 
         city.OnBuyDice();
-        Assert.Contains("今日购买次数已用尽", HKDialogTools.GetInstance().buySpConfirmUI.msgLabel.text);
+        HKBuySpConfirmUI buy = HKDialogTools.GetInstance().buySpConfirmUI;
+        Assert.Contains("是否花费[77e8ef]10[-]钻石购买1个骰子", buy.msgLabel.text);
+        Assert.Contains("今日还有[77e8ef]3[-]次", buy.msgLabel.text);
+        EngineLoop.RunFrame(0.033f);
+        UICamera.Tap(buy.buyBtn.gameObject);
+        RunUntil(() => city.DiceNum.Value.text == "41" && HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() == 40);
+        Assert.Equal(40, HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond());
 
         QueRomitManager dungeon = QueRomitManager.GetInstance();
         city.OnEnterButton();
@@ -56,7 +63,7 @@ public class QueRomitTests : TestGame
         RunUntil(() => dungeon.Map.CurrentNumber == first);
         Assert.Equal(first, me.QrIndex);
         Assert.Equal(me.QrNext, dungeon.Map.NextNumber);
-        Assert.Equal(39, dungeon.Map.RemainingNumber);
+        Assert.Equal(40, dungeon.Map.RemainingNumber);
         dungeon.Map = null;
         // The dungeon's level load, begun by the map and left unfinished here, would turn the next test's away.
         typeof(HKLoadSceneManager).GetField("IsLoadSceneProgress", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
