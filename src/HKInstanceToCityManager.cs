@@ -82,7 +82,7 @@ public class HKInstanceToCityManager : HKSingletonMonoBehaviour<HKInstanceToCity
         }
         else
         {
-            HKGuildTeamWindow window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildTeamWindow).GetComponent<HKGuildTeamWindow>();
+            HKGuildTeamWindow window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildTeamWindow, true).GetComponent<HKGuildTeamWindow>();
             window.OpenGuildTeamBossWin();
 
             // These HUD windows are registered to reopen along with the guild team window.

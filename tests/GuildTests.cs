@@ -263,4 +263,43 @@ public class GuildTests : TestGame
         team.ClearData();
         guild.ResetGuildInfo();
     }
+
+    // The day's last fight of the guild boss over (none left), the way back from its scene (101105 with the guild team window ->
+    // -100005) opens the guild team window on its boss tab in the city, and its Back brings the city's menu again.
+    [Fact]
+    public void BackFromTheDaysLastBossFightTheBossTabOpensAndClosesToTheCitysMenu()
+    {
+        Role me = NewRole();
+        lock (server.World)
+        {
+            server.World.Guilds.Add(new Guild { Id = 1, Name = "星辰", Exp = 970, BossLevel = 3, BossMax = 3, Places = { [me.Id] = 0 } });
+            GuildHandlers.BossFightsLeft(me);
+            me.GuildBossFights = 2;
+        }
+        HKGuildBossConfigManager.GetInstance().LoadAllData();
+        HKUIManager ui = HKUIManager.GetInstance();
+        try
+        {
+            JoinCity(me);
+            RunUntil(() => HKTeamListNetData.GetInstance().GuildTeamIsStart && HKGuildNetData.GetInstance().guildId == 1);
+            ui.GetWindow(HKUIDefine.WindowType.BlackWindow, true);
+            HKRequestManager.getInstance().reqinstanceGoCity(Vector3.zero, HKUIDefine.WindowType.GuildTeamWindow);
+            PumpUntil(() => ui.IsOpen(HKUIDefine.WindowType.GuildTeamWindow), 15000, true);
+            HKGuildTeamWindow window = ui.GetWindow<HKGuildTeamWindow>(HKUIDefine.WindowType.GuildTeamWindow);
+            Assert.True(window.guildBossObj.gameObject.activeSelf);
+            Assert.False(ui.IsOpen(HKUIDefine.WindowType.MenuWindow));
+            EngineLoop.RunFrame(0.033f);
+            UICamera.Tap(window.m_backButton.gameObject);
+            RunUntil(() => ui.IsOpen(HKUIDefine.WindowType.MenuWindow) && ui.IsOpen(HKUIDefine.WindowType.MainCity));
+            Assert.True(ui.IsOpen(HKUIDefine.WindowType.MenuWindow));
+            Assert.True(ui.IsOpen(HKUIDefine.WindowType.MainCity));
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+            HKGuildNetData.GetInstance().ResetGuildInfo();
+        }
+    }
 }
