@@ -73,6 +73,28 @@ public class GuildTests : TestGame
     }
 
     [Fact]
+    public void TheGuildShopRefreshesForItsPriceWithinTheVipRowsAllowance()
+    {
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() == 50);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKGuildShopWindow shop = HKUIManager.GetInstance().OpenWindow<HKGuildShopWindow>(HKUIDefine.WindowType.GuildShopWindow);
+        RunUntil(() => shop.labelNum.text.Contains("还剩余[c7e8ef]3[-]次"));
+        UICamera.Tap(shop.btnRefresh.gameObject);
+        var dialog = (HKCommonDialogWindow)Object.FindObjectOfType(typeof(HKCommonDialogWindow));
+        Assert.Contains("10钻石", dialog.txt.text);
+        UICamera.Tap(dialog.confirmBtn.transform.parent.gameObject);
+        RunUntil(() => shop.labelNum.text.Contains("还剩余[c7e8ef]2[-]次"));
+        Assert.Equal(40, HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond());
+        lock (server.World)
+        {
+            Assert.Equal((40, 1), (me.Diamond, me.GuildShopRefreshes));
+        }
+        HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.GuildShopWindow);
+    }
+
+    [Fact]
     public void TheLeadersNoticeIsShownAndLoggedAndAnEmptyOneIsRefused()
     {
         Role me = NewRole();

@@ -1,6 +1,6 @@
-// Stand-in for the game server's shop and recharge handlers: the shop's list by page, the guild, arena and limited-time
-// shops, buying for gold, diamonds or guild contribution into the bag, the recharge offers; the payment service is not
-// rebuilt, so a recharge stays unpaid and credits nothing.
+// Stand-in for the game server's shop and recharge handlers: the shop's list by page, the guild shop with its refresh,
+// the arena and limited-time shops, buying for gold, diamonds or guild contribution into the bag, the recharge offers;
+// the payment service is not rebuilt, so a recharge stays unpaid and credits nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,6 +47,7 @@ namespace GameServer
         {
             handlers[101801] = List;
             handlers[101802] = Buy;
+            handlers[101804] = GuildRefresh;
             handlers[103201] = RechargeList;
             handlers[400000] = Command;
             handlers[103202] = YhlbTake;
@@ -81,21 +82,7 @@ namespace GameServer
             }
             if (type == 2)
             {
-                // -101803: b page, [page 1: l seconds to the refresh, i refreshes left, i diamonds a refresh], i n × {i id,
-                // i item model, b order, b limit type, i limit, i gold price, i contribution price, b guild level, i left}.
-                int[][] shown = page == 1 ? GuildGoods : new int[0][];
-                var guild = new Out(-101803).Byte(page);
-                if (page == 1)
-                {
-                    guild.Long(3600).Int(0).Int(20);
-                }
-                guild.Int(shown.Length);
-                for (int i = 0; i < shown.Length; i++)
-                {
-                    int[] g = shown[i];
-                    guild.Int(g[0]).Int(g[1]).Byte(i).Byte(g[4] == 0 ? 0 : 1).Int(g[4]).Int(g[2]).Int(g[6]).Byte(0).Int(Left(s.Role, g));
-                }
-                s.Send(guild);
+                s.Send(GuildShop(s.Role, page));
                 return;
             }
             if (type == 8)
@@ -131,6 +118,54 @@ namespace GameServer
                 reply.Byte(0).Byte(0).Byte(0);
             }
             s.Send(reply);
+        }
+
+        // -101803: b page, [page 1: l seconds to the refresh, i refreshes left, i diamonds a refresh], i n × {i id, i item model,
+        // b order, b limit type, i limit, i gold price, i contribution price, b guild level, i left}. The goods come again each
+        // hour: once the role's hour is past, their counts start again.
+        private static Out GuildShop(Role role, int page)
+        {
+            if (role.GuildShopDue <= World.Now)
+            {
+                role.GuildShopDue = World.Now + 3600000;
+                Array.ForEach(GuildGoods, g => role.ShopBought.Remove(g[0]));
+            }
+            int[][] shown = page == 1 ? GuildGoods : new int[0][];
+            var guild = new Out(-101803).Byte(page);
+            if (page == 1)
+            {
+                int refreshes = VipHandlers.Allowed(role, x => x.count_guild_shop_fresh) - role.GuildShopRefreshes;
+                guild.Long((role.GuildShopDue - World.Now) / 1000).Int(Math.Max(0, refreshes)).Int(VipHandlers.Price("guild_shop", role.GuildShopRefreshes + 1));
+            }
+            guild.Int(shown.Length);
+            for (int i = 0; i < shown.Length; i++)
+            {
+                int[] g = shown[i];
+                guild.Int(g[0]).Int(g[1]).Byte(i).Byte(g[4] == 0 ? 0 : 1).Int(g[4]).Int(g[2]).Int(g[6]).Byte(0).Int(Left(role, g));
+            }
+            return guild;
+        }
+
+        // 101804: the guild shop's refresh. Asked within the role's hour it is one of the day's refreshes its VIP row allows
+        // (count_guild_shop_fresh) for count_diamond's guild_shop price (-100401), which ends the hour; the list comes again
+        // (-101803); past the allowance or the diamonds refused with the window's tips.
+        private static void GuildRefresh(Session s, In r)
+        {
+            Role role = s.Role;
+            if (role.GuildShopDue > World.Now)
+            {
+                int price = VipHandlers.Price("guild_shop", role.GuildShopRefreshes + 1);
+                if (s.Refused(role.GuildShopRefreshes >= VipHandlers.Allowed(role, x => x.count_guild_shop_fresh) || price < 0, "今日主动刷新次数已用完")
+                    || s.Refused(role.Diamond < price, "钻石数量不足"))
+                {
+                    return;
+                }
+                role.Diamond -= price;
+                role.GuildShopRefreshes++;
+                role.GuildShopDue = 0;
+                s.Send(Money(role));
+            }
+            s.Send(GuildShop(role, 1));
         }
 
         // 101802: b shop type, i shop id, i count. Paid from the hero's gold or diamonds (at the discount), into the bag;

@@ -19,7 +19,7 @@ namespace GameServer
         public class Row
         {
             public int vip_level, recharge_value_min, sale_price, sale_price_show;
-            public int count_shilian, count_buy_sp, count_buy_vigor, count_buy_gold, count_mishi_buy, count_guild_boss_buy;
+            public int count_shilian, count_buy_sp, count_buy_vigor, count_buy_gold, count_mishi_buy, count_guild_boss_buy, count_guild_shop_fresh;
             public string vip_level_desc_i18n, onetime_reward_item, onetime_buy_items;
         }
 
@@ -44,9 +44,14 @@ namespace GameServer
 
         private static int Level(Role role) => RowOf(role).vip_level;
 
+        // How many of a purchase the role's VIP row allows a day.
+        public static int Allowed(Role role, Func<Row, int> allowance) => allowance(RowOf(role));
+
         // The client's count_diamond table (copied beside the program): the n-th purchase of a kind (id n) -> its price in
         // the kind's column (-1: none).
         private static readonly Dictionary<int, JsonElement> Prices = World.Table("count_diamond.json").ToDictionary(x => x.GetProperty("id").GetInt32());
+
+        public static int Price(string column, int n) => Prices.TryGetValue(n, out JsonElement row) ? row.GetProperty(column).GetInt32() : -1;
 
         // The kinds bought for diamonds (HKBuySpConfirmUI.styleTypeDefine) that -100606 answers: the VIP row's allowance and
         // the price column, as the client reads them (vigor priced as stamina).
@@ -113,7 +118,7 @@ namespace GameServer
             {
                 return;
             }
-            int price = Prices.TryGetValue(bought + 1, out JsonElement row) ? row.GetProperty(k.Price).GetInt32() : -1;
+            int price = Price(k.Price, bought + 1);
             if (s.Refused(bought >= k.Allowed(RowOf(role)) || price < 0, "今日购买次数已用尽") || s.Refused(role.Diamond < price, "钻石不足"))
             {
                 return;

@@ -230,6 +230,9 @@ namespace GameServer
         public int TrialEntries, TrialId, TrialRound, TrialRune;
         // How many of each kind (HKBuySpConfirmUI.styleTypeDefine) it bought for diamonds today.
         public Dictionary<int, int> DiamondBought = new Dictionary<int, int>();
+        // The guild shop: when its goods next come again (ms since 1970) and the refreshes it paid for today.
+        public long GuildShopDue;
+        public int GuildShopRefreshes;
         // Its energy (体力) and the most it holds; a trial entry takes 5.
         public int Energy = 100, MaxEnergy = 100;
 
