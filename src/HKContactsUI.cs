@@ -2,12 +2,14 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 聊天窗口的联系人列表：每个频道或私聊玩家一项，选中项(currItem)的消息显示在聊天区
+/// 聊天窗口的联系人列表：每个频道或私聊玩家一项，选中项(currItem)的消息显示在聊天区，公会邀请显示在邀请列表(可同意或拒绝)
 /// </summary>
 public class HKContactsUI : MonoBehaviour
 {
     public HKChatAreaUI chatAreaUI;
     public HKMailAreaUI mailAreaUI;
+    //公会邀请列表(HKGuildNoticeItem)
+    public AdvenceListContent guildInviteList;
     //固定显示的频道(世界、公会、组队、邮件...)
     public List<HKSocialDefine.ChatChannel> channels = new List<HKSocialDefine.ChatChannel>();
     public UIGrid grid;
@@ -131,6 +133,11 @@ public class HKContactsUI : MonoBehaviour
         {
             GetOrCreateItem(data);
         }
+        //收到过公会邀请则显示该频道
+        if (HKSingletonMonoBehaviour<HKChatDataManager>.GetInstance().guildInviteData.GuildIntaiveList.Count > 0)
+        {
+            GetOrCreateItem(GetChannelData(HKSocialDefine.ChatChannel.GuildInvite));
+        }
         if (grid != null)
         {
             grid.Reposition();
@@ -157,16 +164,22 @@ public class HKContactsUI : MonoBehaviour
     }
 
     /// <summary>
-    /// 邮件频道显示邮件列表，其他显示聊天区
+    /// 邮件频道显示邮件列表，公会邀请频道显示邀请列表，其他显示聊天区
     /// </summary>
     private void ShowArea(HKContactsData _data)
     {
         bool isMail = _data.channel == HKSocialDefine.ChatChannel.SysEmail;
-        chatAreaUI.gameObject.SetActive(!isMail);
+        bool isGuildInvite = _data.channel == HKSocialDefine.ChatChannel.GuildInvite;
+        chatAreaUI.gameObject.SetActive(!isMail && !isGuildInvite);
         mailAreaUI.gameObject.SetActive(isMail);
+        guildInviteList.gameObject.SetActive(isGuildInvite);
         if (isMail)
         {
             mailAreaUI.Refresh(_data);
+        }
+        else if (isGuildInvite)
+        {
+            guildInviteList.setData(_data.GuildIntaiveList.ConvertAll(l => (object)l));
         }
         else
         {

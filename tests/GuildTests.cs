@@ -1,11 +1,13 @@
 using System.Linq;
+using System.Net.Sockets;
 using GameServer;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The guild against the server stand-in: a name typed in the create window makes the guild (an empty one is refused
-/// there); the manage window lists its member and, in the guild list tab, the guild.
+/// there); the manage window lists its member and, in the guild list tab, the guild; its check tab refuses every applicant
+/// and sets how roles join; an invitation agreed in the chat window joins the guild; the guild shop's refresh.
 /// </summary>
 public class GuildTests : TestGame
 {
@@ -69,6 +71,99 @@ public class GuildTests : TestGame
         lock (server.World)
         {
             Assert.True(other.Applicants.ContainsKey(me.Id));
+        }
+    }
+
+    [Fact]
+    public void TheCheckTabRefusesEveryApplicantAndSetsHowRolesJoin()
+    {
+        Role me = NewRole(), applicant = NewRole("b", "乙");
+        var mine = new Guild { Id = 1, Name = "星辰", Places = { [me.Id] = 0 }, Applicants = { [applicant.Id] = World.Now } };
+        lock (server.World)
+        {
+            server.World.Guilds.Add(mine);
+        }
+        HKGuildUpManager.GetInstance().LoadAllData();
+        HKGuildFuliUpManager.GetInstance().LoadAllData();
+        HKSpriteManager.heroId = me.Id;
+        HKGuildNetData guild = HKGuildNetData.GetInstance();
+        JoinGame(me, () => guild.guildId == 1 && guild.guildLimitTypeIndex == 1);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKGuildManageWindow manage = HKUIManager.GetInstance().OpenWindow<HKGuildManageWindow>(HKUIDefine.WindowType.GuildManageWindow);
+        EngineLoop.RunFrame(0.033f);
+        UICamera.Tap(manage.leftMenuList[1]);
+        HKGuildCheckWindow check = manage.m_GuildCheckWin;
+        RunUntil(() => check.m_wrap.GetDataLength() == 1);
+        Assert.Equal("申请条件 : 无限制(申请加入)", check.label_GuildLimit.text);
+        UICamera.Tap(check.btnRefuse.gameObject);
+        RunUntil(() => check.Label_NoMember.gameObject.activeSelf);
+        Assert.False(check.btnRefuse.isEnabled);
+        lock (server.World)
+        {
+            Assert.Empty(mine.Applicants);
+        }
+
+        // The limits: one step up each, 拒绝任何人 at 20级.
+        UICamera.Tap(check.btnLimit.gameObject);
+        HKGuildCheckLimitTips tips = check.guildCheckLimitTipsObj;
+        EngineLoop.RunFrame(0.033f);
+        Assert.Equal("申请加入", tips.labelType.text);
+        UICamera.Tap(tips.btnTypeAdd.gameObject);
+        UICamera.Tap(tips.btnGradeAdd.gameObject);
+        UICamera.Tap(tips.btnYes.gameObject);
+        RunUntil(() => check.label_GuildLimit.text == "申请条件 : 20级(拒绝任何人)");
+        lock (server.World)
+        {
+            Assert.Equal((2, 1), (mine.JoinType, mine.JoinGrade));
+        }
+        guild.guildLimitTypeIndex = guild.guildLimitGradeIndex = 0;
+        guild.ResetGuildInfo();
+    }
+
+    [Fact]
+    public void AnInvitationAgreedInTheChatWindowJoinsTheGuild()
+    {
+        Role me = NewRole(), leader = NewRole("b", "乙");
+        var theirs = new Guild { Id = 1, Name = "星辰", Places = { [leader.Id] = 0 } };
+        lock (server.World)
+        {
+            server.World.Guilds.Add(theirs);
+        }
+        HKGuildUpManager.GetInstance().LoadAllData();
+        HKGuildFuliUpManager.GetInstance().LoadAllData();
+        HKSpriteManager.heroId = me.Id;
+        HKGuildNetData guild = HKGuildNetData.GetInstance();
+        HKChatDataManager chat = HKChatDataManager.GetInstance();
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero != null);
+        try
+        {
+            // The leader (a socket here) invites the role from its menu.
+            using (var client = new TcpClient("127.0.0.1", server.Port))
+            {
+                NetworkStream stream = client.GetStream();
+                ChatTests.Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+                ChatTests.Send(stream, new Out(100004).Int(leader.Id));
+                ChatTests.Send(stream, new Out(102226).Int(me.Id));
+                RunUntil(() => chat.guildInviteData.GuildIntaiveList.Count == 1);
+            }
+            // The chat window, as the city's chat button opens it: the invitations' contact lists the invitation.
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+            HKChatWindow window = HKUIManager.GetInstance().OpenWindow<HKChatWindow>(HKUIDefine.WindowType.ChatWindow);
+            UICamera.Tap(window.contactsUI.grid.GetComponentsInChildren<HKContactItem>().Single(c => c.data.channel == HKSocialDefine.ChatChannel.GuildInvite).gameObject);
+            var invitation = (HKGuildNoticeItem)window.contactsUI.guildInviteList.getItemList().Single();
+            Assert.Contains("乙", invitation.titleLabel.text);
+            Assert.Contains("<星辰>", invitation.subTitleLabel.text);
+            UICamera.Tap(invitation.agreeBtn.gameObject);
+            RunUntil(() => guild.guildId == 1);
+            lock (server.World)
+            {
+                Assert.Equal(5, theirs.Places[me.Id]);
+            }
+        }
+        finally
+        {
+            guild.ResetGuildInfo();
+            chat.ClearData();
         }
     }
 
@@ -281,11 +376,21 @@ public class GuildTests : TestGame
         Assert.Equal("[7eadb8]每日 [2fdcd6]05:00[-] 重置后可挑战\n历史最高进度关卡的前一关", boss.resetLevelTips.label_leftDesc.text);
         Assert.Equal("[c7e8ef]100", boss.resetLevelTips.labelGuildExp.text);
         Assert.Equal("[aa1236]50", boss.resetLevelTips.labelDaimond.text);
+        // The normal reset chosen and confirmed: shown, its guild experience taken.
+        EngineLoop.RunFrame(0.033f);
+        UICamera.Tap(boss.resetLevelTips.left);
+        UICamera.Tap(boss.resetLevelTips.btnYes.gameObject);
+        UICamera.Tap(((HKCommonDialogWindow)Object.FindObjectOfType(typeof(HKCommonDialogWindow))).confirmBtn.transform.parent.gameObject);
+        RunUntil(() => boss.resetLevelTips.label_ResetType.text == "已正常重置");
+        Assert.Equal(870, guild.currExp);
+        lock (server.World)
+        {
+            Assert.Equal((1, 870), (server.World.Guilds.Single().BossReset, server.World.Guilds.Single().Exp));
+        }
         team.teamType = 0;
         team.ClearData();
         guild.ResetGuildInfo();
     }
-
     // The day's last fight of the guild boss over (none left), the way back from its scene (101105 with the guild team window ->
     // -100005) opens the guild team window on its boss tab in the city, and its Back brings the city's menu again.
     [Fact]

@@ -1,7 +1,9 @@
 // Stand-in for the game server's guild handlers: create, the list and search, applying, answering, the members and
-// applicants, places, removal, leaving, dissolution, the hall's upgrades, the altar's donations and chests, the offline
-// gold, the mercenary-soul requests, donations and their taking, the icon, the notice and the log, pushed to the members on line;
-// the guild boss (炼狱秘境): its progress, the members' record, its scene with the stage's monsters, their hurt and the result.
+// applicants (one by one or all at once), how roles join, invitations, places, removal, leaving, dissolution, the hall's
+// upgrades, the altar's donations and chests, the offline gold, the mercenary-soul requests, donations and their taking,
+// the icon, the notice and the log, pushed to the members on line;
+// the guild boss (炼狱秘境): its progress, the members' record, its scene with the stage's monsters, their hurt and the result,
+// the reset its leader chooses.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +20,8 @@ namespace GameServer
         // The mercenary souls (item_model kind 23); a member's request cools down RequestCd s and lasts RequestLife s.
         private static readonly int[] Souls = { 9601, 9602 };
         const int RequestCd = 600, RequestLife = 86400;
+        // The levels a guild's join limit asks (HKGuildNetData.guildLimitGradeValue, by index).
+        private static readonly int[] JoinLevels = { 0, 20, 30, 40, 50, 60 };
         // 炼狱秘境: a member's fights a day; each monster's health; the stages' monsters, the boss first (guild_boss_config).
         const int BossFights = 2, BossHp = 300;
         private static readonly int[][] Stages = { new[] { 50001 }, new[] { 7004, 50001 }, new[] { 1533 } };
@@ -36,6 +40,10 @@ namespace GameServer
             handlers[102210] = Members;
             handlers[102211] = Search;
             handlers[102212] = Applicants;
+            handlers[102213] = RefuseAll;
+            handlers[102220] = SetLimit;
+            handlers[102226] = Invite;
+            handlers[102227] = ReplyInvite;
             handlers[102214] = Donate;
             handlers[102216] = TakeOffline;
             handlers[102217] = Offline;
@@ -51,6 +59,7 @@ namespace GameServer
             handlers[101336] = BossProgress;
             handlers[101337] = BossRecord;
             handlers[101331] = BossEnter;
+            handlers[101342] = BossReset;
         }
 
         // 102201: str name, b icon. A taken name, a role already in a guild or too few diamonds are refused with a tip;
@@ -75,9 +84,11 @@ namespace GameServer
             s.World.Guilds.Add(guild);
             s.Send(Info(guild, s.Role));
             s.Send(Altar(guild, s.Role));
+            s.Send(Limit(guild));
         }
 
-        // At login: the role's mercenary souls if it has any (-103801), its guild (-102201) and altar (-102215).
+        // At login: the role's mercenary souls if it has any (-103801), its guild (-102201), altar (-102215) and how roles join
+        // it (-102220).
         public static void Start(Session s)
         {
             if (s.Role.Bag.Any(i => Souls.Contains(i.Model)))
@@ -89,6 +100,7 @@ namespace GameServer
             {
                 s.Send(Info(guild, s.Role));
                 s.Send(Altar(guild, s.Role));
+                s.Send(Limit(guild));
             }
             // -102503: i n × {b activity (1 炼狱秘境), i tip}: the guild boss is open.
             s.Send(new Out(-102503).Int(1).Byte(1).Int(0));
@@ -144,6 +156,45 @@ namespace GameServer
                 reply.Str(role.Name).Byte(role.Occupation).Int(role.Level).Int(x.Value[0]).Byte(x.Value[1]);
             }
             s.Send(reply);
+        }
+
+        // 101342: b 1 the reset's window → -101344 b 1, b normal reset chosen, b super chosen. b 2, b type (1 normal, 2 super), by
+        // the leader once past stage 1 (normal) or 3 (super), a type not chosen yet (a super after a normal): the guild's
+        // experience (guild_boss_comm_reset; -102227 to the members) or the role's diamonds (guild_boss_super_reset; -100401)
+        // paid → -101344 b 2 and the choice. The stand-in keeps no day's reset of the stages, so the choice is only kept.
+        private static void BossReset(Session s, In r)
+        {
+            Guild g = Of(s.World, s.Role.Id);
+            int request = r.Byte();
+            if (g == null)
+            {
+                return;
+            }
+            if (request == 2)
+            {
+                int type = r.Byte();
+                if (g.Places[s.Role.Id] != Leader || type < 1 || type > 2 || g.BossMax <= (type == 1 ? 1 : 3) || g.BossReset >= type)
+                {
+                    return;
+                }
+                int cost = int.Parse(s.World.Data.GameParams[type == 1 ? "guild_boss_comm_reset" : "guild_boss_super_reset"]);
+                if (s.Refused(type == 1 ? g.Exp < cost : s.Role.Diamond < cost, type == 1 ? "公会经验不足" : "钻石数量不足"))
+                {
+                    return;
+                }
+                g.BossReset = type;
+                if (type == 1)
+                {
+                    g.Exp -= cost;
+                    Push(s.World, g, new Out(-102227).Int(g.Exp));
+                }
+                else
+                {
+                    s.Role.Diamond -= cost;
+                    s.Send(ShopHandlers.Money(s.Role));
+                }
+            }
+            s.Send(new Out(-101344).Byte(request).Byte(g.BossReset == 1 ? 1 : 0).Byte(g.BossReset == 2 ? 1 : 0));
         }
 
         // 101331: a member in a 炼狱秘境 team (type 2) enters the boss scene (-101331 f x, y, z where the hero is born);
@@ -238,13 +289,20 @@ namespace GameServer
             }
         }
 
-        // 102202: i guild id. The role is put on its applicants (-102202); the members on line see their count (-102219).
+        // 102202: i guild id, of a guild that takes roles of the role's level. One that joins freely takes it at once; else the
+        // role is put on its applicants (-102202); the members on line see their count (-102219).
         private static void Apply(Session s, In r)
         {
             int id = r.Int();
             Guild guild = s.World.Guilds.FirstOrDefault(g => g.Id == id);
-            if (guild == null || Of(s.World, s.Role.Id) != null || guild.Applicants.ContainsKey(s.Role.Id))
+            if (guild == null || Of(s.World, s.Role.Id) != null || guild.Applicants.ContainsKey(s.Role.Id) || guild.JoinType == 2
+                || s.Role.Level < JoinLevels[guild.JoinGrade])
             {
+                return;
+            }
+            if (guild.JoinType == 0)
+            {
+                Join(s.World, guild, s.Role.Id);
                 return;
             }
             guild.Applicants[s.Role.Id] = World.Now;
@@ -252,8 +310,7 @@ namespace GameServer
             Push(s.World, guild, new Out(-102219).Int(guild.Applicants.Count));
         }
 
-        // 102203: i applicant, b 1 agree / 0 refuse → -102203 to the answerer; an agreed applicant joins as a member
-        // and gets the guild (-102201).
+        // 102203: i applicant, b 1 agree / 0 refuse → -102203 to the answerer; an agreed applicant joins.
         private static void Answer(Session s, In r)
         {
             Guild guild = Of(s.World, s.Role.Id);
@@ -265,10 +322,75 @@ namespace GameServer
             s.Send(new Out(-102203).Int(id).Byte(agree));
             if (agree == 1 && Of(s.World, id) == null)
             {
-                guild.Places[id] = Member;
-                AddLog(guild, 2, Find(s.World, id).Name);
-                Push(s.World, id, Info(guild, Find(s.World, id)));
-                Push(s.World, id, Altar(guild, Find(s.World, id)));
+                Join(s.World, guild, id);
+            }
+        }
+
+        // A role joins as a member: the log, and to it the guild (-102201), its altar (-102215) and how roles join (-102220).
+        private static void Join(World w, Guild guild, int id)
+        {
+            Role role = Find(w, id);
+            guild.Places[id] = Member;
+            AddLog(guild, 2, role.Name);
+            Push(w, id, Info(guild, role));
+            Push(w, id, Altar(guild, role));
+            Push(w, id, Limit(guild));
+        }
+
+        // 102213 (places 0 to 4): every applicant refused → -102213 to the answerer; the members on line see none left (-102219).
+        private static void RefuseAll(Session s, In r)
+        {
+            Guild guild = Of(s.World, s.Role.Id);
+            if (guild != null && guild.Places[s.Role.Id] <= 4)
+            {
+                guild.Applicants.Clear();
+                s.Send(new Out(-102213));
+                Push(s.World, guild, new Out(-102219).Int(0));
+            }
+        }
+
+        // 102220 (places 0 and 1): b how roles join (0 freely, 1 by applying, 2 none), b the level's index in JoinLevels → the
+        // guild's list shows it, its members get it (-102220).
+        private static void SetLimit(Session s, In r)
+        {
+            Guild guild = Of(s.World, s.Role.Id);
+            int type = r.Byte(), grade = r.Byte();
+            if (guild != null && guild.Places[s.Role.Id] <= 1 && type <= 2 && grade < JoinLevels.Length)
+            {
+                guild.JoinType = type;
+                guild.JoinGrade = grade;
+                Push(s.World, guild, Limit(guild));
+            }
+        }
+
+        // -102220: b how roles join, b the level's index.
+        private static Out Limit(Guild g) => new Out(-102220).Byte(g.JoinType).Byte(g.JoinGrade);
+
+        // 102226: i role, by a member of places 0 to 4 → -102226 to that role: i inviter, str name, s level, i power, i guild
+        // id, str guild name; refused for a role in a guild or off line.
+        private static void Invite(Session s, In r)
+        {
+            Guild guild = Of(s.World, s.Role.Id);
+            int id = r.Int();
+            if (guild == null || guild.Places[s.Role.Id] > 4 || s.Refused(Of(s.World, id) != null, "该玩家已经拥有公会")
+                || s.Refused(!s.World.Sessions.Any(x => x.Role != null && x.Role.Id == id), "该玩家不在线"))
+            {
+                return;
+            }
+            guild.Invited.Add(id);
+            Push(s.World, id, new Out(-102226).Int(s.Role.Id).Str(s.Role.Name).Short(s.Role.Level).Int(s.Role.Stats.Power).Int(guild.Id).Str(guild.Name));
+        }
+
+        // 102227: i guild id, i inviter, b 0 agree / 1 refuse, by a role the guild invited: agreed and in no guild, it joins.
+        private static void ReplyInvite(Session s, In r)
+        {
+            int id = r.Int();
+            r.Int();
+            int refuse = r.Byte();
+            Guild guild = s.World.Guilds.FirstOrDefault(g => g.Id == id);
+            if (guild != null && guild.Invited.Remove(s.Role.Id) && refuse == 0 && Of(s.World, s.Role.Id) == null)
+            {
+                Join(s.World, guild, s.Role.Id);
             }
         }
 
@@ -623,7 +745,7 @@ namespace GameServer
         }
 
         // b type, s page size, s pages, s page, s n × {s rank, i id, b icon, str name, b grade, str leader, b leader's
-        // occupation, s leader's level, s members, s most, b join type 1 (apply), b level limit 0, b applied}
+        // occupation, s leader's level, s members, s most, b how roles join, b the level's index, b applied}
         private static Out Page(Session s, int type, List<Guild> guilds, int page)
         {
             int pages = Math.Max(1, (guilds.Count + PageSize - 1) / PageSize);
@@ -634,7 +756,7 @@ namespace GameServer
             {
                 Role leader = Find(s.World, g.Places.First(p => p.Value == Leader).Key);
                 reply.Short(s.World.Guilds.IndexOf(g) + 1).Int(g.Id).Byte(g.Icon).Str(g.Name).Byte(g.Grade).Str(leader.Name)
-                    .Byte(leader.Occupation).Short(leader.Level).Short(g.Places.Count).Short(g.MaxMembers).Byte(1).Byte(0)
+                    .Byte(leader.Occupation).Short(leader.Level).Short(g.Places.Count).Short(g.MaxMembers).Byte(g.JoinType).Byte(g.JoinGrade)
                     .Byte(g.Applicants.ContainsKey(s.Role.Id) ? 1 : 0);
             }
             return reply;

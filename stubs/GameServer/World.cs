@@ -271,6 +271,10 @@ namespace GameServer
         public int BossLevel = 1, BossMax = 1;
         public Dictionary<int, int> BossHurts = new Dictionary<int, int>();
         public Dictionary<int, int[]> BossRecord = new Dictionary<int, int[]>();
+        // The reset its leader chose for the stages (0 none, 1 normal, 2 super); how roles join (0 freely, 1 by applying,
+        // 2 none) and the level they need (an index of 0, 20, 30 .. 60); the roles invited.
+        public int BossReset, JoinType = 1, JoinGrade;
+        public HashSet<int> Invited = new HashSet<int>();
     }
 
     public class Item
