@@ -187,6 +187,7 @@ public partial class HKEventSystem
         handlers[HKEvent.SHOW_VIP_CHONGZHI] = DiamondMissing;
         handlers[HKEvent.EVENT_ID.TASK_TARGET_UPDATE] = RefreshTaskTargetWindow;
         handlers[HKEvent.EVENT_ID.TASK_TARGET_GET_REWARD] = ShowTaskTargetRewards;
+        handlers[HKEvent.EVENT_ID.TASKNOVICE_GUIDE_IS_RESUME_UI] = RefreshTaskGuideLayer;
         handlers[(int)HkEvents.ReceiveRoleList] = roleListBack;
         handlers[(int)HkEvents.CreatRoleSucess] = createroleDataBack;
         handlers[(int)HkEvents.DelRoleSucess] = deleteRoleDataBack;

@@ -238,6 +238,46 @@ public class TaskTests : TestGame
         Assert.DoesNotContain("-100852", errors.ToString());
     }
 
+    // A task's step (-100802) lets the client mark the novice task 18 done (100833) while no daily task is listed; the city's
+    // guide entry opens the guide window, whose row's 领取 (100832) gives the row's 500 gold and 10 diamonds and ends the list.
+    [Fact]
+    public void ANoviceTaskMarkedDoneIsClaimedFromTheGuideWindow()
+    {
+        Role me = NewRole();
+        try
+        {
+            JoinCity(me);
+            // The day's sign-in window, which the city opens first, closed: the city comes back.
+            RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.SignInWindow));
+            HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.SignInWindow);
+            Table_TaskNovice task = HKTaskNoviceDataManager.GetInstance().GeTaskNoviceModelById(18);
+            Assert.Equal(Table_TaskNovice.TaskNoviceState.ToDo, task.m_taskState);
+            HKRequestManager.getInstance().TaskAccept(1001);
+            RunUntil(() => task.m_taskState == Table_TaskNovice.TaskNoviceState.NoGetReward);
+
+            var city = HKUIManager.GetInstance().GetWindow<HKCityMainWindowLayer>(HKUIDefine.WindowType.MainCity);
+            UICamera.Tap(city.m_quickTaskOfGuideObject);
+            var window = HKUIManager.GetInstance().GetWindow<HKTaskGuideWindowManager>(HKUIDefine.WindowType.GuideTaskWindow);
+            HKTaskGuideLayer list = window.m_taskGuideObject.GetComponent<HKTaskGuideLayer>();
+            HKTaskGuideListItem row = list.m_grid.GetComponentInChildren<HKTaskGuideListItem>();
+            RunUntil(() => row.m_getRewardButton.onClick.Count > 0);
+            var hero = HKSpriteManager.GetInstance().Hero.Data;
+            int gold = hero.gold;
+            int diamonds = hero.GetAllDiamond();
+            UICamera.Tap(row.m_getRewardButton.gameObject);
+            RunUntil(() => list.m_nullDataTip.activeSelf);
+            Assert.Equal(Table_TaskNovice.TaskNoviceState.Finish, task.m_taskState);
+            Assert.Equal((gold + 500, diamonds + 10), ((int)hero.gold, hero.GetAllDiamond()));
+            Assert.True(list.m_nullDataTip.activeSelf);
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
     // The role joined and the task target's window opened over the common root.
     private HKTaskTargetWindow OpenTaskTarget(Role me)
     {

@@ -42,10 +42,23 @@ namespace GameServer
         private static readonly (string Text, int Level, int Gold, int Goods, int Count)[] Targets =
             { ("进入新迦德城", 1, 500, 30001, 2), ("等级达到3级", 3, 2000, 30001, 5) };
 
+        // The novice tasks (the client's task_novice.json): id → {gold, diamonds} of the reward. Each is to do (1) until the
+        // client marks it done (2, its reward waiting), then taken (3).
+        private static readonly Dictionary<int, int[]> NoviceRows = World.Table("task_novice.json").ToDictionary(n => n.GetProperty("id").GetInt32(),
+            n => new[] { n.GetProperty("add_gold").GetInt32(), n.GetProperty("add_diamond").GetInt32() });
+        private const int NoviceToDo = 1, NoviceReward = 2, NoviceTaken = 3;
+
         // In the starting state: the task target (-100851); -100604: buy counts, the open modules, the liveness boxes taken
-        // and points, the role's element and the rest at 0; the liveness rows' counts (-100841 b n, n × {s id, b count}).
+        // and points, the role's element and the rest at 0; the liveness rows' counts (-100841 b n, n × {s id, b count}); the
+        // novice tasks' states (-100831 b n, n × {i id, b state}).
         public static void Start(Session s)
         {
+            var novice = new Out(-100831).Byte(NoviceRows.Count);
+            foreach (int id in NoviceRows.Keys)
+            {
+                novice.Int(id).Byte(s.Role.Novice.GetValueOrDefault(id, NoviceToDo));
+            }
+            s.Send(novice);
             string open = string.Join(",", Enumerable.Range(1, 99).Where(id => !HeldModules.TryGetValue(id, out int level) || level <= s.Role.Level));
             s.Send(Target(s.Role));
             s.Send(new Out(-100604).Byte(0).Byte(0).Str(open).Str(string.Join("#", s.Role.LivenessBoxes)).Int(s.Role.Liveness)
@@ -145,6 +158,30 @@ namespace GameServer
             handlers[100805] = (s, r) => Step(s, r.Short(), NoSubmit, Finished);
             handlers[100843] = (s, r) => TakeBox(s, r.Byte());
             handlers[100852] = (s, r) => TakeTarget(s);
+            handlers[100833] = (s, r) => Novice(s, r.Int(), NoviceToDo, NoviceReward);
+            handlers[100832] = (s, r) => Novice(s, r.Int(), NoviceReward, NoviceTaken);
+        }
+
+        // 100833 (i id: the client marks a novice task done) and 100832 (i id: its reward asked): a novice task in the state
+        // asked moves on, its reward giving the row's gold and diamonds (-100401); -100833 (i id, b state) sends the state.
+        private static void Novice(Session s, int id, int from, int to)
+        {
+            if (!NoviceRows.TryGetValue(id, out int[] row))
+            {
+                return;
+            }
+            int state = s.Role.Novice.GetValueOrDefault(id, NoviceToDo);
+            if (state == from)
+            {
+                s.Role.Novice[id] = state = to;
+                if (to == NoviceTaken)
+                {
+                    s.Role.Gold += row[0];
+                    s.Role.Diamond += row[1];
+                    s.Send(ShopHandlers.Money(s.Role));
+                }
+            }
+            s.Send(new Out(-100833).Int(id).Byte(state));
         }
 
         // A liveness row done once (1 a main task, 2 the world boss, 3 a mall buy, 4 the guild altar): below the row's done

@@ -176,6 +176,8 @@ namespace GameServer
         public HashSet<int> CarnivalTaken = new HashSet<int>();
         // How many task targets it has taken (the next one is shown).
         public int Target;
+        // Its novice tasks past to do: id → 2 (done, its reward waiting) or 3 (taken).
+        public Dictionary<int, int> Novice = new Dictionary<int, int>();
         // Arena: its pvp vigor (a 1v1 match takes 3), its 1v1 wins, losses and draws, its arena score, the role matched.
         public int PvpVigor = 3, PvpWins, PvpLosses, PvpDraws, PvpScore = 1000;
         public Role PvpRival;
