@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// 试炼之地技能按钮：按下时请求释放技能(cd中则花钻石消除cd)，跳过按钮(isSkip)请求跳过波数；
-/// 服务器通知释放后 press(true) 开始显示冷却
+/// 服务器通知释放后 press(true) 开始显示冷却, 冷却中 iscdOver 为 false
 /// </summary>
 public class HKUIShilianSkillAttack : HKUISkillAttack
 {
@@ -26,6 +26,11 @@ public class HKUIShilianSkillAttack : HKUISkillAttack
     private float cdTime;
     private float cdEndTime;
 
+    void Start()
+    {
+        UIEventListener.Get(this.gameObject).onPress = press;
+    }
+
     /// <summary>
     /// 技能已释放：开始冷却
     /// </summary>
@@ -37,6 +42,7 @@ public class HKUIShilianSkillAttack : HKUISkillAttack
         }
         cdTime = isSkip ? (currSkipBtnModel != null ? currSkipBtnModel.CoolTime : 0) : (currSkillModel != null ? currSkillModel.cool_time : 0);
         cdEndTime = Time.time + cdTime;
+        iscdOver = cdTime <= 0;
         if (cdGameobj != null && cdGameobj.Length > 0 && cdTime > 0)
         {
             cdGameobj[0].fillAmount = iTweenFormValue;
@@ -73,7 +79,12 @@ public class HKUIShilianSkillAttack : HKUISkillAttack
         if (remain <= 0)
         {
             cdTime = 0;
+            iscdOver = true;
             cdGameobj[0].fillAmount = 0;
+            if (CdNumUiLabel != null)
+            {
+                CdNumUiLabel.text = string.Empty;
+            }
             return;
         }
         cdGameobj[0].fillAmount = iTweenFormValue * remain / cdTime;

@@ -12,7 +12,8 @@ using Xunit;
 /// level range, entering without mercenaries is refused, and an empty place opens the window that sets them; with its
 /// mercenary on a place (-101515) and the day's free entries used, a fourth is bought for 20 diamonds (100606), the enter
 /// (101502) takes it and 5 energy and loads the trial, where the first wave (101505 -> -101505) brings two wolves and the
-/// second three from the pool, fought to the grade; back in the city a fifth's 40 diamonds are refused. The soul forms (灵魂双生) from the menu: a form chosen for an
+/// second three from the pool, fought to the grade; back in the city a fifth's 40 diamonds are refused. In the trial, its skill
+/// 神罚 (101510) fells a wave and in its cool-down is offered for diamonds; its skip (101504) jumps to the best wave. The soul forms (灵魂双生) from the menu: a form chosen for an
 /// open column (105003 -> -105004), levelled by the upgrade (105002), refused above the hero's level; the six forms paged through.
 /// </summary>
 public class TrialTests : TestGame
@@ -163,6 +164,92 @@ public class TrialTests : TestGame
             HKSpritePropertyDefine.PropertyType.Clear();
         }
     }
+
+    // The skill's button (its row of shilian_skill) fells the first wave; pressed again in its cool-down on the second, it
+    // is offered for its first price, 20 diamonds, which the server takes and sends with the result.
+    [Fact]
+    public void TheTrialSkillFellsAWaveAndInItsCoolDownCostsDiamonds()
+    {
+        Role me = NewRole(occupation: 0);
+        me.Mercens.Add(new[] { 1, 1002, 1, 1, 0, 0, 1, 0, 1, 1 });
+        try
+        {
+            HKShiLianProgressWindow progress = EnterTrial(me);
+            var skill = HKUIManager.GetInstance().GetWindow<HKUIShilianSkillControlWindow>(HKUIDefine.WindowType.ShiLianFightButton).skillsObject[0];
+            UICamera.Tap(skill.gameObject);
+            PumpUntil(() => progress.fightLog.gameObject.activeInHierarchy, 20000, true);
+            Assert.Equal(2, HKShiLianManager.GetInstance().deadNum);
+            UICamera.Tap(progress.fightLog.closeObj);
+            PumpUntil(() => Alive() == 4, 20000, true);
+            UICamera.Tap(skill.gameObject);
+            var pay = (HKCommonDialogWindow)Object.FindObjectOfType(typeof(HKCommonDialogWindow));
+            Assert.Contains("是否消耗 [2fdcd6]20[-] 钻石释放 [2fdcd6]神罚[-] 技能", pay.txt.text);
+            UICamera.Tap(pay.confirmBtn.transform.parent.gameObject);
+            PumpUntil(() => progress.fightLog.gameObject.activeInHierarchy, 20000, true);
+            Assert.Equal(3, HKShiLianManager.GetInstance().deadNum);
+            UICamera.Tap(progress.fightLog.closeObj);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow), 20000, true);
+            Assert.Equal(30, me.Diamond);
+            Assert.Equal(30, HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond());
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    // With the best wave 2, the skip jumps there from the first wave: the wolves fall and the log counts the waves
+    // skipped with their exp; back in the trial's window the skip's cool-down counts down.
+    [Fact]
+    public void TheTrialSkipJumpsToTheBestWave()
+    {
+        Role me = NewRole(occupation: 0);
+        me.Mercens.Add(new[] { 1, 1002, 1, 1, 0, 0, 1, 0, 1, 1 });
+        me.TrialBest[0] = 2;
+        try
+        {
+            HKShiLianProgressWindow progress = EnterTrial(me);
+            UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKUIShilianSkillControlWindow>(HKUIDefine.WindowType.ShiLianFightButton).skipBtn.gameObject);
+            PumpUntil(() => progress.fightLog.gameObject.activeInHierarchy, 20000, true);
+            Assert.Equal("[c7e8ef]跳过波数: [2fdcd6]2", progress.fightLog.labelTitle.text);
+            Assert.Equal("200", progress.fightLog.labelRewardExp.text);
+            Assert.Equal(1, Alive());
+            UICamera.Tap(progress.fightLog.closeObj);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow), 20000, true);
+            UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKUIGradeWindow>(HKUIDefine.WindowType.GradeWindow).m_backMainCityButton);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);
+            HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.TanXian);
+            UICamera.Tap(HKUIManager.GetInstance().GetWindow<JingJiChangWindow>(HKUIDefine.WindowType.JingJiChangWindow).CardRoot.transform.FindChild("55").gameObject);
+            var trial = HKUIManager.GetInstance().GetWindow<HKShiLianZhiDiWindow>(HKUIDefine.WindowType.ShiLianZhiDiWindow);
+            RunUntil(() => trial.label_SkipLastCDTime.text.StartsWith("09:"));
+            Assert.StartsWith("09:", trial.label_SkipLastCDTime.text);
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    // The role in the city, the trial entered from its card with its mercenary, until the first wave's two wolves are in.
+    private HKShiLianProgressWindow EnterTrial(Role me)
+    {
+        JoinCity(me);
+        HKUIManager.GetInstance().BanWindows.Clear();
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.TanXian);
+        var group = HKUIManager.GetInstance().GetWindow<JingJiChangWindow>(HKUIDefine.WindowType.JingJiChangWindow);
+        UICamera.Tap(group.CardRoot.transform.FindChild("55").gameObject);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKShiLianZhiDiWindow>(HKUIDefine.WindowType.ShiLianZhiDiWindow).btnGoFight.gameObject);
+        PumpUntil(() => Alive() == 3, 20000, true);
+        return HKUIManager.GetInstance().GetWindow<HKShiLianProgressWindow>(HKUIDefine.WindowType.ShiLianProgressWindow);
+    }
+
+    // The monsters standing: the rune and the wave's wolves.
+    private static int Alive() => HKSpriteManager.GetInstance().monsters.Values.Count(m => !m.IsDead());
 
     [Fact]
     public void TheSoulFormWindowUnlocksAFormAndLevelsItUntilTheRoleLevelStopsIt()

@@ -1,5 +1,5 @@
 // Stand-in for the game server's trial (试炼之地) handlers: the role's trial state at login, its mercenary places, the fight's
-// waves and rune, its result, and the group-skip cool-down.
+// waves and rune, its skill and skip, its result, and the group-skip cool-down.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +18,8 @@ namespace GameServer
             handlers[101505] = Wave;
             handlers[101511] = RuneHit;
             handlers[101508] = Result;
+            handlers[101504] = Skip;
+            handlers[101510] = Skill;
             handlers[101513] = SkipCoolDown;
         }
 
@@ -60,7 +62,7 @@ namespace GameServer
         }
 
         // 101502 b level -> its energy less 5 (-100401), -101502 b level, s the GuanQia config, l when a group was last
-        // skipped; an entry is used, and the role is out of the city.
+        // skipped (ms); an entry is used, and the role is out of the city.
         private static void Enter(Session s, In r)
         {
             Role role = s.Role;
@@ -75,7 +77,8 @@ namespace GameServer
             s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(1).Int(6).Int(role.Energy));
             role.TrialRound = 0;
             role.TrialRune = RuneHp;
-            s.Send(new Out(-101502).Byte(role.TrialId).Short(Level).Long(0));
+            role.TrialPaid.Clear();
+            s.Send(new Out(-101502).Byte(role.TrialId).Short(Level).Long(role.TrialSkipped));
         }
 
         // 101505 s seed, b n x (i mercenary, i attack, i critical, i critical multiple, b attack speed) -> -101505 s wave,
@@ -96,7 +99,8 @@ namespace GameServer
 
         // 101508 s seed, b type (0 settled, 1 left), l time (ms), i n x (i item, i num) -> -101508 b level, b the type (0: the
         // result window), s waves cleared (a left fight not its last wave), i exp, i best-wave exp, b entries used; the role
-        // gains the exp: 100, and 50 a wave cleared.
+        // gains the exp: 100, and 50 a wave cleared. Its money goes with it (-100401): the client counts the diamonds its
+        // skills took in the fight itself until then (HKShiLianManager.useDiamondForClearCD).
         private static void Result(Session s, In r)
         {
             Role role = s.Role;
@@ -104,13 +108,45 @@ namespace GameServer
             int type = r.Byte(), cleared = Math.Max(0, role.TrialRound - type), exp = 100 + 50 * cleared;
             role.TrialBest[role.TrialId - 1] = Math.Max(role.TrialBest[role.TrialId - 1], cleared);
             TaskHandlers.AddExp(s, exp);
+            s.Send(ShopHandlers.Money(role));
             s.Send(new Out(-101508).Byte(role.TrialId).Byte(type).Short(cleared).Int(exp).Int(0).Byte(role.TrialEntries));
         }
 
-        // 101513 -> -101513 l seconds until a group may be skipped again: none was skipped, so 0.
+        // 101513 -> -101513 l seconds until a group may be skipped again: the level's jump_group_cooltime after the last skip.
         private static void SkipCoolDown(Session s, In r)
         {
-            s.Send(new Out(-101513).Long(0));
+            long left = s.Role.TrialSkipped == 0 ? 0 : Row("shilian_model.json", s.Role.TrialId).GetProperty("jump_group_cooltime").GetInt32()
+                - (World.Now - s.Role.TrialSkipped) / 1000;
+            s.Send(new Out(-101513).Long(Math.Max(0, left)));
         }
+
+        // 101504 b type (0 the skip button's cool-down over; the fight's button starts each entry over, so 1, for diamonds,
+        // never comes) -> the waves up to the level's best less its jump_reduce_group (shilian_model) counted cleared, and
+        // -101504 b that wave, b 0 kinds of items (the waves drop none).
+        private static void Skip(Session s, In r)
+        {
+            Role role = s.Role;
+            role.TrialRound = role.TrialBest[role.TrialId - 1] - Row("shilian_model.json", role.TrialId).GetProperty("jump_reduce_group").GetInt32();
+            role.TrialSkipped = World.Now;
+            s.Send(new Out(-101504).Byte(role.TrialRound).Byte(0));
+        }
+
+        // 101510 b type (0 its cool-down over, 1 cleared for diamonds), b skill, s cool-down, s param, s lasting -> for
+        // diamonds the skill's next price in its skill_diamond (shilian_skill) taken; -101510 b skill, b type, b its uses
+        // for diamonds in this fight, s 0: the client's HKRandom is never seeded (Init has no caller), so its draws are 0.
+        private static void Skill(Session s, In r)
+        {
+            Role role = s.Role;
+            int type = r.Byte(), id = r.Byte();
+            role.TrialPaid.TryGetValue(id, out int paid);
+            if (type == 1)
+            {
+                role.Diamond -= Row("shilian_skill.json", id).GetProperty("skill_diamond").GetString().Split(',').Select(int.Parse).ElementAt(paid);
+                role.TrialPaid[id] = ++paid;
+            }
+            s.Send(new Out(-101510).Byte(id).Byte(type).Byte(paid).Short(0));
+        }
+
+        private static System.Text.Json.JsonElement Row(string table, int id) => World.Table(table).First(t => t.GetProperty("id").GetInt32() == id);
     }
 }

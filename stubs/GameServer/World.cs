@@ -225,9 +225,12 @@ namespace GameServer
         public int DungeonRival, DungeonLoot;
         public List<int[]> DungeonReports = new List<int[]>();
         // The trial (试炼之地): the mercenary on each of its three places (0: none), its best wave on each level (1-3), its
-        // entries used today (less those bought), and in a fight: the level, the last wave sent and the rune's hp.
+        // entries used today (less those bought), and in a fight: the level, the last wave sent and the rune's hp; when it
+        // last skipped waves, and in a fight the uses of each skill paid for with diamonds.
         public int[] TrialMercens = new int[3], TrialBest = new int[3];
         public int TrialEntries, TrialId, TrialRound, TrialRune;
+        public long TrialSkipped;
+        public Dictionary<int, int> TrialPaid = new Dictionary<int, int>();
         // How many of each kind (HKBuySpConfirmUI.styleTypeDefine) it bought for diamonds today.
         public Dictionary<int, int> DiamondBought = new Dictionary<int, int>();
         // Its energy (体力) and the most it holds; a trial entry takes 5.
