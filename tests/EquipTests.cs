@@ -241,6 +241,40 @@ public class EquipTests : TestGame
     }
 
     [Fact]
+    public void AGradeFourBeltIsSmelted()
+    {
+        Role me = NewRole(occupation: 0);
+        lock (server.World)
+        {
+            server.World.AddToBag(me, 10302, 1);
+        }
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        JoinGame(me, () => HKRoleItemManager.GetInstance().getCountByItemModelId(10302) == 1);
+
+        // The grade 4 belt's tips in the bag open the forge's smelting on it, which shows what its decompose_items give:
+        // 魔晶 2 and 神练石 1; smelted, the belt is gone and they are in the bag.
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
+        HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
+        UICamera.Tap(bag.fangjuTab);
+        UICamera.Tap(bag.scrollContent.getItemList().Cast<HKItemViewL>().First(v => v.data != null && v.data.itemModelId == 10302).gameObject);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).smeltingBtn.gameObject);
+        HKSmelting smelting = HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow).smelting;
+        RunUntil(() => smelting.startBtn.gameObject.activeSelf);
+        Assert.Equal(10302, smelting.equipItemList[0].data.itemModelId);
+        Assert.Equal((2, 1), (smelting.material1.data.num, smelting.material2.data.num));
+        UICamera.Tap(smelting.startBtn.gameObject);
+        System.Func<bool> done = () => UnityEngine.Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>())
+            .Any(l => (l.text ?? "").Contains("分解成功"));
+        RunUntil(done);
+        Assert.True(done());
+        lock (server.World)
+        {
+            Assert.Equal(new[] { (9449, 1), (9450, 2) }, me.Bag.Where(i => i.Model is 9449 or 9450 or 10302).Select(i => (i.Model, i.Count)).OrderBy(i => i.Item1));
+        }
+    }
+
+    [Fact]
     public void AWeaponsMagicIsRefinedWithOneLocked()
     {
         Role me = NewRole(occupation: 0);

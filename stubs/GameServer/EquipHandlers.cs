@@ -1,6 +1,6 @@
 // Stand-in for the game server's equipment handlers: putting an item from the bag on and taking a worn one off, showing
 // or hiding the worn fashion, strengthening an equipment with others, opening its stone slots, inlaying stones and
-// making a better stone of three, refining an equipment's magic properties.
+// making a better stone of three, refining an equipment's magic properties, smelting equipment into materials.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +39,7 @@ namespace GameServer
             handlers[101712] = TakeOut;
             handlers[101713] = OpenSlot;
             handlers[101714] = GemMake;
+            handlers[101715] = Smelt;
             handlers[100515] = Refine;
             handlers[100516] = RefineSave;
         }
@@ -215,6 +216,27 @@ namespace GameServer
             {
                 BagHandlers.Give(s, better, n);
             }
+        }
+
+        // 101715: b n, n × s position: equipment in the bag that smelts (kind 10, grade 4 up, as HKItemDataL.CanSmelting). Each
+        // is taken and what its model's decompose_items ("model#count|…") names is given (BagHandlers.Give), as the client's
+        // smelting panel previews it; -100513.
+        private static void Smelt(Session s, In r)
+        {
+            List<Item> equips = Enumerable.Range(0, r.Byte()).Select(_ => r.Short()).Distinct()
+                .Select(p => s.Role.Bag.FirstOrDefault(i => i.Position == p)).ToList();
+            if (equips.Count == 0 || equips.Any(i => i == null || Of(i, "kind") != 10 || Of(i, "grade") < 4))
+            {
+                return;
+            }
+            equips.ForEach(i => Take(s, i, i.Count));
+            foreach (var got in equips.Select(i => BagHandlers.Models[i.Model].TryGetProperty("decompose_items", out var d) ? d.GetString() : "")
+                .SelectMany(d => d.Split('|', StringSplitOptions.RemoveEmptyEntries)).Select(p => p.Split('#'))
+                .GroupBy(p => int.Parse(p[0]), p => int.Parse(p[1])))
+            {
+                BagHandlers.Give(s, got.Key, got.Sum());
+            }
+            s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count()).Short(s.World.Data.BagSize));
         }
 
         // 100515: i item id, b n, n × b index of a property to roll again (the others are locked). The refine stones and
