@@ -63,7 +63,7 @@ public class C_101805_JingJiChangShop_Back
         }
         // OrderBy is stable, so items with equal keys keep their received order.
         list = list.OrderBy(l => l.orderIndex).ToList();
-        HKSingletonMonoBehaviour<HKShopManager>.GetInstance().ChangePvpShopItemList((HKSpriteDefine.HKPlayerState)career, list, currency);
+        HKSingletonMonoBehaviour<HKShopManager>.GetInstance().ChangePvpShopItemList((HKSpriteDefine.HKPlayerState)career, list, HKSingletonMonoBehaviour<HKShopManager>.GetInstance().PvpShop_PayType);
     }
 
     private static void AddHKProperty(ShopItemModel item, int key, int value)

@@ -81,9 +81,10 @@ public class ArenaTests : TestGame
             attackUntil(() => !fight.isStart);
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow), 15000, true);
             Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow));
+            Assert.Equal(50, (int)HKSpriteManager.GetInstance().Hero.Data.currHonor);
             lock (server.World)
             {
-                Assert.Equal(1, me.PvpWins);
+                Assert.Equal((1, 50), (me.PvpWins, me.Honor));
             }
         }
         finally

@@ -39,12 +39,22 @@ public class LadderTests : TestGame
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow), 20000, true);
             var grade = HKUIManager.GetInstance().GetWindow<HKUIGradeWindow>(HKUIDefine.WindowType.GradeWindow);
             Assert.Equal(1, HKLadderDataManager.GetInstance().myRank);
+            // The win's diamonds and honour, as its grade reports them, are the role's.
+            HKSpriteData hero = HKSpriteManager.GetInstance().Hero.Data;
+            RunUntil(() => hero.GetAllDiamond() == 70);
+            Assert.Equal((70, 30), (hero.GetAllDiamond(), (int)hero.currHonor));
             UICamera.Tap(grade.m_backMainCityButton);
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);
 
             HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
             window = HKUIManager.GetInstance().OpenWindow<HKLadderWindow>(HKUIDefine.WindowType.LadderWindow);
             RunUntil(() => window.rankingList[0].data != null);
+            // The log (its button) tells the win that took rank 1 and the role's own challenge.
+            UICamera.Tap(window.logBtn.gameObject);
+            RunUntil(() => window.battleLog.myLogItemList[0].logLabel.text != "");
+            Assert.Equal("[7eadb8][c7e8ef]甲[-]战胜了[c7e8ef]乙[-]，夺得了第[2fdcd6]1[-]名。[-]", window.battleLog.top3LogItemList[0].logLabel.text);
+            Assert.Equal("[7eadb8]你挑战[c7e8ef]乙[-],你[2fdcd6]胜利[-]了，排名提升至[2fdcd6]1[-]名[-]", window.battleLog.myLogItemList[0].logLabel.text);
+            Assert.Equal("", window.battleLog.myLogItemList[1].logLabel.text);
             UICamera.Tap(window.rankingList.First(o => o.fightBtn.gameObject.activeSelf).fightBtn.gameObject);
             PumpUntil(() => false, 300, true);
             lock (server.World)

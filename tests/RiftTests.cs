@@ -35,6 +35,7 @@ public class RiftTests : TestGame
         hunt.RoomABossDead();
         RunUntil(() => hunt.gradeInfo != null);
         Assert.Equal("1", hunt.gradeInfo.commonValue1);
+        Assert.Equal(40, (int)hero.currHonor);
         lock (server.World)
         {
             Assert.Equal(1, me.HuntRanks[0]);

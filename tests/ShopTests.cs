@@ -11,10 +11,10 @@ using Xunit;
 /// </summary>
 public class ShopTests : TestGame
 {
-    // A role on the server, signed in and in the game, with what the game's data load does first.
-    private Role EnterGame()
+    // A role on the server (a new one unless given), signed in and in the game, with what the game's data load does first.
+    private Role EnterGame(Role me = null)
     {
-        Role me = NewRole();
+        me = me ?? NewRole();
         HKItemDataManager.GetInstance().LoadAllItemData(null);
         HKSpriteManager.heroId = me.Id;
         JoinGame(me, () => HKRoleItemManager.GetInstance().getItems().Count > 0);
@@ -133,6 +133,75 @@ public class ShopTests : TestGame
         {
             Assert.Equal((1, 1, 50), (me.VipBought.Single(), me.VipGifts.Single(), me.Diamond));
             Assert.Equal(new[] { (30001, 10), (30002, 3), (31002, 2) }, me.Bag.Where(i => i.Model == 30001 || i.Model == 30002 || i.Model == 31002).Select(i => (i.Model, i.Count)).OrderBy(i => i.Model));
+        }
+    }
+
+    // The shop's page 4 sells an item limited for good: its buy asks its prices (101806), each buy costs more than the
+    // last (5, then 10 diamonds), and once the limit is bought the item is sold out.
+    [Fact]
+    public void ALimitedItemCostsMoreEachBuyUntilItIsSoldOut()
+    {
+        Role me = EnterGame();
+        HKShopWindow shop = HKUIManager.GetInstance().OpenWindow<HKShopWindow>(HKUIDefine.WindowType.ShopWindow);
+        RunUntil(() => shop.sourceList != null);
+        UICamera.Tap(shop.transform.Find("LeftMenu/Tab4").gameObject);
+        HKShopItem item = null;
+        RunUntil(() => (item = shop.grids[3].GetComponentInChildren<HKShopItem>()) != null);
+        HKSpriteData hero = HKSpriteManager.GetInstance().Hero.Data;
+        HKShopBuyItemTips tips = null;
+        foreach (int price in new[] { 5, 10 })
+        {
+            UICamera.Tap(item.m_BtnBuy.gameObject);
+            RunUntil(() => (tips = HKUIManager.GetInstance().GetWindow<HKShopBuyItemTips>(HKUIDefine.WindowType.ShopBuyItemTips)) != null && tips.IsOpen
+                && tips.m_LabelGoldPrice.text.EndsWith(price.ToString()));
+            Assert.EndsWith("]" + price, tips.m_LabelGoldPrice.text);
+            int diamonds = hero.GetAllDiamond();
+            UICamera.Tap(tips.m_BtnBuy.gameObject);
+            RunUntil(() => hero.GetAllDiamond() == diamonds - price);
+        }
+        Assert.False(item.m_BtnBuy.gameObject.activeSelf);
+        lock (server.World)
+        {
+            Assert.Equal((35, 2), (me.Diamond, me.Bag.Where(i => i.Model == 30003).Sum(i => i.Count)));
+        }
+    }
+
+    // The arena's shop (its window's shop button) is the honour shop: the role's honour comes with the login, a buy pays
+    // it, and a price past the honour left is refused with the tip that names it.
+    [Fact]
+    public void TheArenaShopSellsForTheHonourAndRefusesPastIt()
+    {
+        Role me = NewRole();
+        lock (server.World)
+        {
+            me.Honor = 40;
+        }
+        HKModuleOpenManager.GetInstance().LoadAllData(null);
+        EnterGame(me);
+        HKSpriteData hero = HKSpriteManager.GetInstance().Hero.Data;
+        RunUntil(() => hero.currHonor == 40);
+        HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.JingJiChang);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<JingJiChangWindow>(HKUIDefine.WindowType.JingJiChangWindow).ShopButton.gameObject);
+        HKJingJiChangShopWindow shop = HKUIManager.GetInstance().GetWindow<HKJingJiChangShopWindow>(HKUIDefine.WindowType.JingJiChangShopWindow);
+        HKGuildShopItem[] items = null;
+        RunUntil(() => (items = shop.table.GetComponentsInChildren<HKGuildShopItem>()).Length == 3);
+
+        UICamera.Tap(items[0].m_BtnBuy.gameObject);
+        HKShopBuyItemTips tips = HKUIManager.GetInstance().GetWindow<HKShopBuyItemTips>(HKUIDefine.WindowType.ShopBuyItemTips);
+        EngineLoop.RunFrame(0.02f);
+        UICamera.Tap(tips.m_BtnBuy.gameObject);
+        RunUntil(() => hero.currHonor == 30);
+        Assert.Equal(1, HKRoleItemManager.GetInstance().getCountByItemModelId(items[0].currModel.item_id));
+
+        UICamera.Tap(items[2].m_BtnBuy.gameObject);
+        UICamera.Tap(tips.m_BtnBuy.gameObject);
+        Assert.True(tips.IsOpen);
+        GameObject tip = null;
+        RunUntil(() => (tip = GameObject.Find("HKDialogUI Root(2D)/MsgTipsWindow(Clone)/itemMsg(Clone)/bg/msg_lab")) != null);
+        Assert.Contains("【荣誉值数量不足】", tip.GetComponent<UILabel>().text);
+        lock (server.World)
+        {
+            Assert.Equal(30, me.Honor);
         }
     }
 

@@ -68,13 +68,14 @@ namespace GameServer
         }
 
         // 101304: b result (2 the robot died, 1 the hero died, else left); the clock's draw. -101304: b 2 won, 1 drawn, 0 lost,
-        // s the role matched, b 0, i honor, i score won, i score now.
+        // s the role matched, b 0, i honor, i score won, i score now; a win's honor is given (-100401).
         private static void Result(Session s, int result)
         {
             Role me = s.Role;
             bool won = result == 2;
             me.FightAt = 0;
-            if (won) { me.PvpWins++; me.PvpScore += WinScore; } else if (result == 1) { me.PvpDraws++; } else { me.PvpLosses++; }
+            if (won) { me.PvpWins++; me.PvpScore += WinScore; me.Honor += Honor; s.Send(ShopHandlers.Money(me)); }
+            else if (result == 1) { me.PvpDraws++; } else { me.PvpLosses++; }
             s.Send(new Out(-101304).Byte(result).Str(me.PvpRival.Name).Byte(0).Int(won ? Honor : 0).Int(won ? WinScore : 0).Int(me.PvpScore));
         }
 

@@ -70,15 +70,16 @@ namespace GameServer
         }
 
         // 101369: b 1 the guard fell (first, a kill), 2 the hero died (behind the robots) -> -101366 b all dead, b rank, b kills,
-        // i honor, i integral, i hunt integral; the rank counted for the role, the integral added to its title integral (-100401
-        // property 19).
+        // i honor, i integral, i hunt integral; the rank counted for the role, the integral added to its title integral and the
+        // honor to its honour (-100401 properties 19, 18).
         private static void Settle(Session s, In r)
         {
             bool won = r.Byte() == 1;
             int rank = won ? 1 : Robots + 1, kills = won ? 1 : 0, place = Robots + 2 - rank;
             s.Role.HuntRanks[rank - 1]++;
             s.Role.TitleIntegral += Integral * place;
-            s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(19).Int(s.Role.TitleIntegral));
+            s.Role.Honor += Honor * place;
+            s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(2).Int(19).Int(s.Role.TitleIntegral).Int(18).Int(s.Role.Honor));
             s.Send(new Out(-101366).Byte(won ? 0 : 1).Byte(rank).Byte(kills).Int(Honor * place).Int(Integral * place).Int(HuntIntegral * kills));
         }
     }

@@ -20,6 +20,7 @@ namespace GameServer
             handlers[102704] = Rival;
             handlers[102708] = Ready;
             handlers[102706] = Result;
+            handlers[102707] = Log;
         }
 
         // -102702: b n × {b place, b form} the soul forms placed (none kept), b n × {b place, i mercenary id}.
@@ -107,8 +108,28 @@ namespace GameServer
             s.Send(new Out(-102708));
         }
 
+        // 102707 -> -102707: the latest three wins that took rank 1, newest first (b n × {s winner, s loser, l ms since 1970}), then
+        // the role's own fights (b n × {b result: 0-2 its challenge lost, drawn, won, 3-5 a challenge to it lost, drawn,
+        // won; s the other role, i its rank after: a challenge's new rank (0 unchanged), a challenged role's rank; l ms since 1970}).
+        private static void Log(Session s, In r)
+        {
+            Func<long, string> name = id => s.World.Roles.FirstOrDefault(o => o.Id == id)?.Name ?? "";
+            List<long[]> log = Enumerable.Reverse(s.World.LadderLog).ToList();
+            List<long[]> top = log.Where(f => f[3] == 2 && f[4] == 1).Take(3).ToList();
+            List<long[]> mine = log.Where(f => f[1] == s.Role.Id || f[2] == s.Role.Id).Take(255).ToList();
+            Out reply = new Out(-102707).Byte(top.Count);
+            top.ForEach(f => reply.Str(name(f[1])).Str(name(f[2])).Long(f[0]));
+            reply.Byte(mine.Count);
+            foreach (long[] f in mine)
+            {
+                bool challenged = f[1] == s.Role.Id;
+                reply.Byte((int)(challenged ? f[3] : 5 - f[3])).Str(name(challenged ? f[2] : f[1])).Int((int)(challenged ? f[4] : f[5])).Long(f[0]);
+            }
+            s.Send(reply);
+        }
+
         // 102706: s seed, b result (0 lost, 1 draw, 2 won) -> -102706: b result, i rank, i rank change, i diamonds, i honor,
-        // i integral. A win over a better rank takes that rank.
+        // i integral. A win over a better rank takes that rank; a win's diamonds and honor are given (-100401).
         private static void Result(Session s, In r)
         {
             r.Short();
@@ -121,7 +142,14 @@ namespace GameServer
                 ladder[before - 1] = s.Role.LadderRival;
                 after = theirs;
             }
+            s.World.LadderLog.Add(new[] { World.Now, s.Role.Id, s.Role.LadderRival, result, after != before ? after : 0, ladder.IndexOf(s.Role.LadderRival) + 1 });
             s.Role.LadderRival = 0;
+            if (result == 2)
+            {
+                s.Role.Diamond += Diamond;
+                s.Role.Honor += Honor;
+                s.Send(ShopHandlers.Money(s.Role));
+            }
             s.Send(new Out(-102706).Byte(result).Int(after).Int(before - after).Int(result == 2 ? Diamond : 0).Int(result == 2 ? Honor : 0)
                 .Int(result == 2 ? Integral : 0));
         }

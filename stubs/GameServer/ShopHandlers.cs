@@ -1,6 +1,6 @@
 // Stand-in for the game server's shop and recharge handlers: the shop's list by page, the guild, arena and limited-time
-// shops, buying for gold, diamonds or guild contribution into the bag, the recharge offers; the payment service is not
-// rebuilt, so a recharge stays unpaid and credits nothing.
+// shops, buying for gold, diamonds, guild contribution or honour into the bag, the recharge offers; the payment service
+// is not rebuilt, so a recharge stays unpaid and credits nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +9,8 @@ namespace GameServer
 {
     public static class ShopHandlers
     {
-        // The shop (type 1) by page: {shop id, item model, price, pay type (1 diamond, 2 gold), limit (0 = none)}.
+        // The shop (type 1) by page: {shop id, item model, price, pay type (1 diamond, 2 gold), limit (0 = none)}. A limit is
+        // the role's for good (limit type 1): its n-th buy costs n × the price (101806).
         private static readonly Dictionary<int, int[][]> Pages = new Dictionary<int, int[][]>
         {
             [1] = new[] { new[] { 101, 30001, 100, 2, 0 }, new[] { 102, 30002, 300, 2, 0 } },
@@ -24,7 +25,7 @@ namespace GameServer
         };
 
         // The arena shop (type 3, the page being the occupation): the boots, gloves and helmet of the occupation's suit
-        // {shop id, item model, price}, paid in the currency the window asks for (3 guild contribution, 4 honour).
+        // {shop id, item model, price}, paid in honour (currency 4), which its window (pay type 3, the honour shop) shows.
         private static int[][] Arena(int occupation)
         {
             int suit = occupation == 0 ? 90000 : occupation == 100 ? 91000 : 92000;
@@ -47,6 +48,7 @@ namespace GameServer
         {
             handlers[101801] = List;
             handlers[101802] = Buy;
+            handlers[101806] = LimitPrices;
             handlers[103201] = RechargeList;
             handlers[400000] = Command;
             handlers[103202] = YhlbTake;
@@ -67,11 +69,10 @@ namespace GameServer
             int page = r.Byte();
             if (type == 3)
             {
-                // -101805: b occupation, b currency, b n × {i id, i item model, s guild level, i price, b × 6 stats,
+                // -101805: b occupation, b currency (4 honour), b n × {i id, i item model, s guild level, i price, b × 6 stats,
                 // i rune item, i rune odds, b rune level}.
-                int currency = r.Byte();
                 int[][] arena = Arena(page);
-                var arenaReply = new Out(-101805).Byte(page).Byte(currency).Byte(arena.Length);
+                var arenaReply = new Out(-101805).Byte(page).Byte(4).Byte(arena.Length);
                 foreach (int[] g in arena)
                 {
                     arenaReply.Int(g[0]).Int(g[1]).Short(0).Int(g[2]).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Int(0).Int(0).Byte(0);
@@ -123,7 +124,7 @@ namespace GameServer
             var reply = new Out(-101801).Byte(1).Byte(page).Int(goods.Length);
             foreach (int[] g in goods)
             {
-                reply.Int(g[0]).Int(g[1]).Int(g[2]).Byte(g[3]).Byte(g[4] == 0 ? 0 : 2);
+                reply.Int(g[0]).Int(g[1]).Int(g[2]).Byte(g[3]).Byte(g[4] == 0 ? 0 : 1);
                 if (g[4] != 0)
                 {
                     reply.Int(g[4]).Byte(0).Int(Left(s.Role, g));
@@ -133,9 +134,9 @@ namespace GameServer
             s.Send(reply);
         }
 
-        // 101802: b shop type, i shop id, i count. Paid from the hero's gold or diamonds (at the discount), into the bag;
-        // too little money or contribution or nothing left sells nothing. -101802 b 1 shop / 2 guild shop / 4 limited-time
-        // shop, i id, b page, i left; a buy in the shop (商城) counts liveness row 3.
+        // 101802: b shop type, i shop id, i count. Paid from the hero's gold or diamonds (at the discount; a limited shop item
+        // at its next buys' prices), into the bag; too little money or contribution or nothing left sells nothing. -101802
+        // b 1 shop / 2 guild shop / 4 limited-time shop, i id, b page, i left; a buy in the shop (商城) counts liveness row 3.
         private static void Buy(Session s, In r)
         {
             r.Byte();
@@ -151,7 +152,9 @@ namespace GameServer
             int[] goods = page != 0 ? Pages[page].First(g => g[0] == id) : guildGoods ?? Limited.FirstOrDefault(g => g[0] == id);
             Role role = s.Role;
             int contribution = guildGoods == null ? 0 : guildGoods[6] * count;
-            long price = goods == null ? 0 : (long)goods[2] * count * (goods.Length > 5 && goods[5] != 0 ? goods[5] : 10) / 10;
+            long price = goods == null ? 0 : page != 0 && goods[4] != 0
+                ? Enumerable.Range(goods[4] - Left(role, goods) + 1, Math.Clamp(count, 0, goods[4])).Sum(n => n * goods[2])
+                : (long)goods[2] * count * (goods.Length > 5 && goods[5] != 0 ? goods[5] : 10) / 10;
             if (goods == null || count < 1 || (goods[4] != 0 && Left(role, goods) < count) || (goods[3] == 1 ? role.Diamond : role.Gold) < price
                 || role.Donation < contribution)
             {
@@ -176,14 +179,30 @@ namespace GameServer
             }
         }
 
-        // An arena item for the role's guild contribution (the currency the arena window sets: 3) → -101802 b 3.
+        // 101806: i shop id, a limited shop item -> -101806 i id, i n × {i the n-th buy, i its price}.
+        private static void LimitPrices(Session s, In r)
+        {
+            int id = r.Int();
+            int[] goods = Pages.Values.SelectMany(p => p).FirstOrDefault(g => g[0] == id && g[4] != 0);
+            if (goods != null)
+            {
+                Out reply = new Out(-101806).Int(id).Int(goods[4]);
+                for (int n = 1; n <= goods[4]; n++)
+                {
+                    reply.Int(n).Int(n * goods[2]);
+                }
+                s.Send(reply);
+            }
+        }
+
+        // An arena item for the role's honour → -101802 b 3.
         private static void BuyArena(Session s, int[] goods, int count)
         {
-            if (count < 1 || s.Role.Donation < goods[2] * count)
+            if (count < 1 || s.Role.Honor < goods[2] * count)
             {
                 return;
             }
-            s.Role.Donation -= goods[2] * count;
+            s.Role.Honor -= goods[2] * count;
             BagHandlers.Give(s, goods[1], count);
             s.Send(Money(s.Role));
             s.Send(new Out(-101802).Byte(3).Int(goods[0]).Byte(3).Int(0));
@@ -256,11 +275,12 @@ namespace GameServer
             return goods[4] - role.ShopBought.GetValueOrDefault(goods[0]);
         }
 
-        // -100401: b type, i id, s n × {i property, value}: gold (102) as a long, diamonds (103) and guild contribution (107)
-        // as ints.
+        // -100401: b type, i id, s n × {i property, value}: gold (102) as a long, diamonds (103), guild contribution (107) and
+        // honour (18) as ints.
         public static Out Money(Role role)
         {
-            return new Out(-100401).Byte(1).Int(role.Id).Short(3).Int(102).Long(role.Gold).Int(103).Int(role.Diamond).Int(107).Int(role.Donation);
+            return new Out(-100401).Byte(1).Int(role.Id).Short(4).Int(102).Long(role.Gold).Int(103).Int(role.Diamond).Int(107).Int(role.Donation)
+                .Int(18).Int(role.Honor);
         }
     }
 }

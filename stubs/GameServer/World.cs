@@ -25,6 +25,9 @@ namespace GameServer
         public Dictionary<int, int> BossHurt = new Dictionary<int, int>();
         // The ladder: role ids by rank, the first is rank 1.
         public readonly List<int> Ladder = new List<int>();
+        // The ladder's fights: {ms since 1970, challenger, challenged, result (0 lost, 1 draw, 2 won), the challenger's new rank
+        // (0 unchanged), the challenged role's rank after}.
+        public readonly List<long[]> LadderLog = new List<long[]>();
         // The rifts (id = difficulty, 1 and 2) and the ids of the roles defending each.
         public readonly Dictionary<int, List<int>> Rifts = new Dictionary<int, List<int>> { [1] = new List<int>(), [2] = new List<int>() };
         // Each rift's attackers; the rift whose scene a role is in; when a role began defending (ms).
@@ -123,6 +126,8 @@ namespace GameServer
         // Money, and how many of each limited shop id it has bought.
         public long Gold;
         public int Diamond;
+        // Its honour (property 18): what the arena, ladder and hunt-kill results report, paid in the arena shop.
+        public int Honor;
         // Its guild contribution (property 107), the altar donations it made today (gold, diamonds, more diamonds) and
         // the altar chests it has opened.
         public int Donation;
