@@ -1,13 +1,15 @@
 using System;
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The 1v1 arena from its lobby: the vigor and record come with the window, a match pays the vigor and finds a copy of
-/// another role, and with the vigor spent the next match is not asked for; the fight against a 裂魔 role's copy, which
-/// dashes past the hero and comes back to strike from up to 4 away, hits both ways to its grade; a fight that no death ends
-/// is a draw at its time limit, its grade naming the one fought.
+/// The 1v1 arena from its lobby: the vigor and record come with the window, its ranking lists the roles by score, a
+/// match pays the vigor and finds a copy of another role, and with the vigor spent the next match is not asked for; the
+/// fight against a 裂魔 role's copy, which dashes past the hero and comes back to strike from up to 4 away, hits both ways
+/// to its grade, its win's honour given; the rune (神符) up in the fight is eaten where the hero reaches it; a fight that
+/// no death ends is a draw at its time limit, its grade naming the one fought.
 /// </summary>
 public class ArenaTests : TestGame
 {
@@ -24,6 +26,15 @@ public class ArenaTests : TestGame
         HKUIJingJiChang1V1Window window = HKUIManager.GetInstance().OpenWindow<HKUIJingJiChang1V1Window>(HKUIDefine.WindowType.JingJiChang1V1MathWindow);
         RunUntil(() => (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor == 3);
         GameObject begin = window.transform.Find("Menu/Begin").gameObject;
+
+        // The ranking (its button): both roles by score, the role's own score and rank below; back to the menu.
+        UICamera.Tap(window.transform.Find("Menu/Ranking").gameObject);
+        RunUntil(() => window.RokingListRoot.GetDataLength() == 2);
+        var rows = window.RokingListRoot.getItemList().Cast<HKJingJiChangRankingItem>().ToList();
+        Assert.Equal(new[] { ("1", "乙", "1000"), ("2", "甲", "1000") }, rows.Select(i => (i.m_sort.text, i.m_playerName.text, i.m_scoreLabel.text)));
+        Assert.Contains("我的积分 [C7E8EF]1000[-] 我的排名[C7E8EF]2[-]", window.m_myselfScoreRankLabel.text);
+        UICamera.Tap(window.transform.Find("Ranking/Back").gameObject);
+        Assert.Equal(HKJingJiChang1V1Define.HKSingleFightingUIState.Menu, arena.UIState);
 
         UICamera.Tap(begin);
         RunUntil(() => arena.UIState == HKJingJiChang1V1Define.HKSingleFightingUIState.Matched);
@@ -111,6 +122,13 @@ public class ArenaTests : TestGame
             // A role made during the fight is not the one fought, whom the grade names.
             PumpUntil(() => HKScene_1V1Test.targetSprite != null, 20000, true);
             NewRole("c", "丙", 0);
+            // The rune (神符) is up at the fight's start; the hero reaching it eats it: its soul is full, the rune gone.
+            JingJiChang1V1FuBenWindow fight = HKUIManager.GetInstance().GetWindow<JingJiChang1V1FuBenWindow>(HKUIDefine.WindowType.JingJiChang1V1FuBenWindow);
+            PumpUntil(() => fight.isStart && fight.shenfu.activeSelf, 8000, true);
+            HKHeroL hero = HKSpriteManager.GetInstance().Hero;
+            hero.transform.position = fight.shenfu.transform.position;
+            RunUntil(() => !fight.shenfu.activeSelf);
+            Assert.Equal(100, (int)hero.Data.currentSoul);
             // No attack: the stand-in ends the fight at its clock's end (-101304 b 1), graded and counted as a draw.
             HKUIGradeWindow grade = null;
             PumpUntil(() => (grade = HKUIManager.GetInstance().GetWindow<HKUIGradeWindow>(HKUIDefine.WindowType.GradeWindow)) != null

@@ -1,3 +1,4 @@
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -7,7 +8,8 @@ using Xunit;
 /// defends is refused. Attacking one whose defender is away (the window opened by the menu's walk to NPC 27): the rift's
 /// scene with its crystals, the win that makes the role its defender, and the defenders' profit in the scene.
 /// Hunt-kill against the server stand-in: the window brings the vigor, a match takes it and fills the rooms with
-/// robots (the role in room A), room A's guard falling ranks the role first; a second match is refused for want of vigor.
+/// robots (the role in room A), room A's guard falling ranks the role first with its honour, and its record lists the
+/// match; a second match is refused for want of vigor.
 /// </summary>
 public class RiftTests : TestGame
 {
@@ -36,6 +38,16 @@ public class RiftTests : TestGame
         RunUntil(() => hunt.gradeInfo != null);
         Assert.Equal("1", hunt.gradeInfo.commonValue1);
         Assert.Equal(40, (int)hero.currHonor);
+
+        // The record (its button) lists the match: the role first with its kill and honour, the robots behind.
+        HKUIHuntKillWindow window = HKUIManager.GetInstance().OpenWindow<HKUIHuntKillWindow>(HKUIDefine.WindowType.HuntKillWindow);
+        UICamera.Tap(window.detailWin.btnRecord.gameObject);
+        RunUntil(() => window.recordWin.m_wrap.GetDataLength() == 4);
+        var rows = window.recordWin.m_wrap.getItemList().Cast<HKHuntKillItem>().ToList();
+        Assert.Equal(("1", "甲", "1", "40"), (rows[0].rankLabel.text, rows[0].labelName.text, rows[0].labelKillNum.text, rows[0].labelHonor.text));
+        Assert.Equal(new[] { "2", "3", "4" }, rows.Skip(1).Select(i => i.rankLabel.text));
+        Assert.True(window.recordWin.dateItem[0].gameObject.activeSelf && !window.recordWin.dateItem[1].gameObject.activeSelf);
+        HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.HuntKillWindow);
         lock (server.World)
         {
             Assert.Equal(1, me.HuntRanks[0]);

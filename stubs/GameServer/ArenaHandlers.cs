@@ -1,5 +1,5 @@
 // Stand-in for the game server's 1v1 arena handlers: the record and vigor, matching against a copy of another role
-// (sent as a robot), the fight's result with its score and honor (a draw at its time limit), cancelling.
+// (sent as a robot), the fight's result with its score and honor (a draw at its time limit), cancelling, the ranking.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +18,8 @@ namespace GameServer
             handlers[101307] = (s, r) => s.Send(new Out(-101307).Byte(1));
             handlers[101303] = Ready;
             handlers[101304] = (s, r) => Result(s, r.Byte() == 2 ? 2 : 0);
+            handlers[101310] = Ranking;
+            handlers[101306] = Rune;
             // Back to the city (from the pause window) leaves the fight: its clock ends nothing.
             Action<Session, In> back = handlers[101105];
             handlers[101105] = (s, r) => { s.Role.FightAt = 0; back(s, r); };
@@ -51,11 +53,26 @@ namespace GameServer
                 .Byte(other.Occupation).Byte(1));
         }
 
+        // 101310 -> -101310: i own score, b n × {b rank, b rank at the last reckoning (none is kept: the same), s name,
+        // b occupation, s level, i score, i wins, i draws, i losses}: the roles the server holds, by score.
+        private static void Ranking(Session s, In r)
+        {
+            List<Role> roles = s.World.Roles.OrderByDescending(o => o.PvpScore).Take(255).ToList();
+            Out reply = new Out(-101310).Int(s.Role.PvpScore).Byte(roles.Count);
+            for (int i = 0; i < roles.Count; i++)
+            {
+                Role o = roles[i];
+                reply.Byte(i + 1).Byte(i + 1).Str(o.Name).Byte(o.Occupation).Short(o.Level).Int(o.PvpScore).Int(o.PvpWins).Int(o.PvpDraws).Int(o.PvpLosses);
+            }
+            s.Send(reply);
+        }
+
         // The latest other role: its copy is the opponent.
         private static Role Opponent(Session s) => s.World.Roles.Where(o => o.Id != s.Role.Id).OrderBy(o => o.CreateTime).LastOrDefault();
 
         // 101303 (the fight's scene loaded, out of the city) -> -101303: b 1 (a robot) and the copy of the role matched: name,
-        // level, hp, avatar, speed, attack ... its place two steps ahead of the hero, its looks and occupation, not turned.
+        // level, hp, avatar, speed, attack ... its place two steps ahead of the hero, its looks and occupation, not turned;
+        // then the rune (神符) up at its place (-101305 b 1).
         private static void Ready(Session s, In r)
         {
             Role o = s.Role.PvpRival;
@@ -64,7 +81,20 @@ namespace GameServer
             s.Send(new Out(-101303).Byte(1).Str(o.Name).Int(o.Level).Int(st.Hp).Str(o.Avatar).Float(st.MoveSpeed).Int(st.Atk).Int(st.Def)
                 .Int(st.Crt).Int(st.CrtResistance).Int(st.CrtMagnification).Int(st.CrtMagnificationReduction).Float(0).Byte(0)
                 .Int(-3).Int(2).Int(33).Str(o.Avatar).Byte(o.Occupation).Byte(0).Byte(0).Str(""));
+            s.Role.PvpRune = true;
+            s.Send(new Out(-101305).Byte(1));
             Clock(s, () => Result(s, 1));
+        }
+
+        // 101306 (the hero reached the rune) -> -101306 b 1 eaten while it is up, then taken down (-101305 b 0); else b 0.
+        private static void Rune(Session s, In r)
+        {
+            s.Send(new Out(-101306).Byte(s.Role.PvpRune ? 1 : 0));
+            if (s.Role.PvpRune)
+            {
+                s.Role.PvpRune = false;
+                s.Send(new Out(-101305).Byte(0));
+            }
         }
 
         // 101304: b result (2 the robot died, 1 the hero died, else left); the clock's draw. -101304: b 2 won, 1 drawn, 0 lost,

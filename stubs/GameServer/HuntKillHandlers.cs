@@ -1,5 +1,6 @@
 // Stand-in for the game server's hunt-kill (巅峰擂台): the activity switched on at login, the role's rank counts and
-// vigor, a match filled with three robots (one a room), the room A scene and the result when its guard falls.
+// vigor, a match filled with three robots (one a room), the room A scene and the result when its guard falls, the
+// role's past matches.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,6 +31,7 @@ namespace GameServer
             handlers[101362] = (s, r) => s.Send(new Out(-101362).Int(s.Role.Id));
             handlers[101363] = (s, r) => s.Send(new Out(-101364));
             handlers[101369] = Settle;
+            handlers[101372] = Records;
         }
 
         // The vigor as -100401 (20 current, 28 limit).
@@ -59,9 +61,11 @@ namespace GameServer
             s.Send(new Out(-101361).Int(0).Byte(1).Int(s.Role.Id).Byte(s.Role.Occupation).Str(s.Role.Name));
             Out others = new Out(-101368).Byte(Robots);
             Out rooms = new Out(-101363).Float(0).Float(0).Float(-1.5f).Byte(Robots + 1).Int(s.Role.Id).Byte(1).Byte(0);
+            s.Role.HuntRobots.Clear();
             for (int i = 0; i < Robots; i++)
             {
-                others.Int(900001 + i).Byte(Jobs[Random.Shared.Next(Jobs.Length)]).Str((Random.Shared.Next(2) == 0 ? Pick(Prefixes) : Pick(Boys)) + Pick(Boys));
+                s.Role.HuntRobots.Add((Jobs[Random.Shared.Next(Jobs.Length)], (Random.Shared.Next(2) == 0 ? Pick(Prefixes) : Pick(Boys)) + Pick(Boys)));
+                others.Int(900001 + i).Byte(s.Role.HuntRobots[i].Job).Str(s.Role.HuntRobots[i].Name);
                 rooms.Int(900001 + i).Byte(i + 2).Byte(1);
             }
             s.Send(others);
@@ -71,7 +75,7 @@ namespace GameServer
 
         // 101369: b 1 the guard fell (first, a kill), 2 the hero died (behind the robots) -> -101366 b all dead, b rank, b kills,
         // i honor, i integral, i hunt integral; the rank counted for the role, the integral added to its title integral and the
-        // honor to its honour (-100401 properties 19, 18).
+        // honor to its honour (-100401 properties 19, 18); the match kept in its records, the robots in the other places.
         private static void Settle(Session s, In r)
         {
             bool won = r.Byte() == 1;
@@ -79,8 +83,30 @@ namespace GameServer
             s.Role.HuntRanks[rank - 1]++;
             s.Role.TitleIntegral += Integral * place;
             s.Role.Honor += Honor * place;
+            var rows = s.Role.HuntRobots.Select((o, i) => (won ? i + 2 : i + 1, o.Job, o.Name, s.Role.Level, 0)).ToList();
+            rows.Insert(0, (rank, s.Role.Occupation, s.Role.Name, s.Role.Level, kills));
+            s.Role.HuntRecords.Add((World.Now, rows));
             s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(2).Int(19).Int(s.Role.TitleIntegral).Int(18).Int(s.Role.Honor));
             s.Send(new Out(-101366).Byte(won ? 0 : 1).Byte(rank).Byte(kills).Int(Honor * place).Int(Integral * place).Int(HuntIntegral * kills));
+        }
+
+        // 101372 -> -101372: the role's matches, b n × {b m × {b rank, b occupation, s name, s level, b kills, i honor,
+        // i integral, i hunt integral, l when (ms since 1970)}}, each place's honor and integral as its result gave them.
+        private static void Records(Session s, In r)
+        {
+            var records = s.Role.HuntRecords.TakeLast(255).ToList();
+            Out o = new Out(-101372).Byte(records.Count);
+            foreach (var record in records)
+            {
+                o.Byte(record.Rows.Count);
+                foreach (var row in record.Rows)
+                {
+                    int place = Robots + 2 - row.Rank;
+                    o.Byte(row.Rank).Byte(row.Job).Str(row.Name).Short(row.Level).Byte(row.Kills).Int(Honor * place).Int(Integral * place)
+                        .Int(HuntIntegral * row.Kills).Long(record.Time);
+                }
+            }
+            s.Send(o);
         }
     }
 }

@@ -182,6 +182,8 @@ namespace GameServer
         // Arena: its pvp vigor (a 1v1 match takes 3), its 1v1 wins, losses and draws, its arena score, the role matched.
         public int PvpVigor = 3, PvpWins, PvpLosses, PvpDraws, PvpScore = 1000;
         public Role PvpRival;
+        // Whether the rune (神符) is up in its arena fight.
+        public bool PvpRune;
         // When its arena or LeiTai fight started (ms since 1970; 0 none on).
         public long FightAt;
         // The mercenaries it has recruited (id, table id, fight place, star, resonance level, resonance exp, level, exp,
@@ -214,9 +216,13 @@ namespace GameServer
         // The dice dungeon: its dice left (40: the six rooms take about 37 throws), the room (1-6), the cell it stands on
         // (0-20) and the number its next throw shows.
         public int QrDice = 40, QrRoom = 1, QrIndex, QrNext = QueRomitHandlers.Die();
-        // Hunt-kill: its vigor (a match takes 20) and how many times it ranked 1st .. 5th.
+        // Hunt-kill: its vigor (a match takes 20) and how many times it ranked 1st .. 5th; its match's robots and its past
+        // matches (when, and each one's rank, occupation, name, level and kills).
         public int HuntVigor = 20;
         public int[] HuntRanks = new int[5];
+        public List<(int Job, string Name)> HuntRobots = new List<(int, string)>();
+        public List<(long Time, List<(int Rank, int Job, string Name, int Level, int Kills)> Rows)> HuntRecords =
+            new List<(long, List<(int, int, string, int, int)>)>();
         // LeiTai: its vigor (joining takes 20), its score, whether it was invited, has joined, is in a fight, and against whom.
         public int LeiTaiVigor = 20, LeiTaiScore;
         public bool LeiTaiInvited, LeiTaiJoined, LeiTaiFight;
