@@ -1,13 +1,14 @@
 using System;
 using System.Linq;
+using System.Net.Sockets;
 using GameServer;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The 1v1 arena from its lobby: the vigor and record come with the window, its ranking lists the roles by score, a
-/// match pays the vigor and finds a copy of another role, and with the vigor spent the next match is not asked for; the
-/// fight against a 裂魔 role's copy, which dashes past the hero and comes back to strike from up to 4 away, hits both ways
+/// match pays the vigor and finds a copy of another role, and with the vigor spent the next match is not asked for; a
+/// duel invited from another role's head display is matched once that role agrees; the fight against a 裂魔 role's copy, which dashes past the hero and comes back to strike from up to 4 away, hits both ways
 /// to its grade, its win's honour given; the rune (神符) up in the fight is eaten where the hero reaches it; a fight that
 /// no death ends is a draw at its time limit, its grade naming the one fought.
 /// </summary>
@@ -49,6 +50,70 @@ public class ArenaTests : TestGame
         lock (server.World)
         {
             Assert.Equal(0, me.PvpVigor);
+        }
+    }
+
+    // A duel (切磋) from another role's head display in the city: the menu's Duel invites it (-101311 to its client), and
+    // its yes matches each with the other's copy, as no match: without vigor, the hero's client off to the fight.
+    [Fact]
+    public void ADuelInvitedFromAnotherRolesHeadIsFoughtOnceItAgrees()
+    {
+        Role me = NewRole(), other = NewRole("b", "乙", 0);
+        try
+        {
+            JoinCity(me);
+            HKJingJiChang1V1Manager arena = HKJingJiChang1V1Manager.GetInstance();
+            arena.EnemyInfo = null;
+            var players = HKSpriteManager.GetInstance().otherPlayers;
+            using (var client = new TcpClient("127.0.0.1", server.Port))
+            {
+                NetworkStream stream = client.GetStream();
+                stream.ReadTimeout = 5000;
+                ChatTests.Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+                ChatTests.Send(stream, new Out(100004).Int(other.Id));
+                ChatTests.Send(stream, new Out(100010).Byte(2));
+                RunUntil(() => players.ContainsKey(other.Id + ""));
+                // The day's sign-in that the city opens first, closed as a user does.
+                UICamera.Tap(GameObject.Find("HKUI Root(2D)/CommonUI(Clone)/SignInWindow(Clone)/Close"));
+                RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity));
+                UICamera.Tap(players[other.Id + ""].ui.PlayerButtn);
+                UICamera.Tap(((HKLockTargetMenuWindow)UnityEngine.Object.FindObjectOfType(typeof(HKLockTargetMenuWindow))).transform.Find("Offset/Grid/Duel").gameObject);
+                In invite = Next(stream, -101311);
+                Assert.Equal((me.Id, "甲"), (invite.Int(), invite.Str()));
+                ChatTests.Send(stream, new Out(101312).Int(me.Id).Byte(0));
+                In matched = Next(stream, -101302);
+                matched.Int(); matched.Int(); matched.Int(); matched.Int();
+                Assert.Equal("甲", matched.Str());
+                RunUntil(() => arena.EnemyInfo != null);
+            }
+            Assert.Equal(("乙", false), (arena.EnemyInfo.Name, arena.isMacth));
+            lock (server.World)
+            {
+                Assert.Equal((3, true), (me.PvpVigor, me.PvpSpar));
+            }
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    // The next message of the id that another client's connection gets (those before it skipped).
+    private static In Next(NetworkStream stream, int id)
+    {
+        while (true)
+        {
+            byte[] header = new byte[5];
+            stream.ReadExactly(header);
+            byte[] body = new byte[(header[0] << 24) | (header[1] << 16) | (header[2] << 8) | header[3]];
+            stream.ReadExactly(body);
+            In message = new In(body);
+            if (message.Cmd == id)
+            {
+                return message;
+            }
         }
     }
 

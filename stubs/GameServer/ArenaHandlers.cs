@@ -1,5 +1,6 @@
 // Stand-in for the game server's 1v1 arena handlers: the record and vigor, matching against a copy of another role
-// (sent as a robot), the fight's result with its score and honor (a draw at its time limit), cancelling, the ranking.
+// (sent as a robot), the fight's result with its score and honor (a draw at its time limit), cancelling, the ranking;
+// a duel (切磋) invited in the city, fought against the other's copy in the same way.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +21,8 @@ namespace GameServer
             handlers[101304] = (s, r) => Result(s, r.Byte() == 2 ? 2 : 0);
             handlers[101310] = Ranking;
             handlers[101306] = Rune;
+            handlers[101311] = Invite;
+            handlers[101312] = Answer;
             // Back to the city (from the pause window) leaves the fight: its clock ends nothing.
             Action<Session, In> back = handlers[101105];
             handlers[101105] = (s, r) => { s.Role.FightAt = 0; back(s, r); };
@@ -46,11 +49,44 @@ namespace GameServer
                 return;
             }
             me.PvpVigor -= Vigor;
-            me.PvpRival = other;
             s.Send(new Out(-100401).Byte(1).Int(me.Id).Short(1).Int(20).Int(me.PvpVigor));
             s.Send(new Out(-101301).Byte(1));
+            Matched(s, other, true);
+        }
+
+        // -101302: the role's match against the other's copy: i map, i x y z, s name, i power, s level, b occupation,
+        // b matched (else a duel, 切磋).
+        private static void Matched(Session s, Role other, bool matched)
+        {
+            s.Role.PvpRival = other;
+            s.Role.PvpSpar = !matched;
             s.Send(new Out(-101302).Int(1).Int(-3).Int(2).Int(35).Str(other.Name).Int(other.Stats.Power).Short(other.Level)
-                .Byte(other.Occupation).Byte(1));
+                .Byte(other.Occupation).Byte(matched ? 1 : 0));
+        }
+
+        // 101311: i role id. A duel's invite to that role in the city (-101311 i inviter, s name); refused when it is not there.
+        private static void Invite(Session s, In r)
+        {
+            int id = r.Int();
+            Session other = s.World.Sessions.FirstOrDefault(x => x.Role?.Id == id && x.InCity);
+            if (!s.Refused(other == null, "对方不在主城，无法切磋"))
+            {
+                other.Send(new Out(-101311).Int(s.Role.Id).Str(s.Role.Name));
+            }
+        }
+
+        // 101312: i inviter, b answer (0 agreed, 1 refused). Agreed: each fights the other's copy as in a match, without vigor
+        // and uncounted; refused: the inviter is told.
+        private static void Answer(Session s, In r)
+        {
+            int id = r.Int();
+            bool agreed = r.Byte() == 0;
+            Session inviter = s.World.Sessions.FirstOrDefault(x => x.Role?.Id == id);
+            if (inviter != null && !inviter.Refused(!agreed, s.Role.Name + "拒绝了您的切磋邀请"))
+            {
+                Matched(inviter, s.Role, false);
+                Matched(s, inviter.Role, false);
+            }
         }
 
         // 101310 -> -101310: i own score, b n × {b rank, b rank at the last reckoning (none is kept: the same), s name,
@@ -98,14 +134,14 @@ namespace GameServer
         }
 
         // 101304: b result (2 the robot died, 1 the hero died, else left); the clock's draw. -101304: b 2 won, 1 drawn, 0 lost,
-        // s the role matched, b 0, i honor, i score won, i score now; a win's honor is given (-100401).
+        // s the role matched, b 0, i honor, i score won, i score now; a win's honor is given (-100401). A duel counts nothing.
         private static void Result(Session s, int result)
         {
             Role me = s.Role;
-            bool won = result == 2;
+            bool won = result == 2 && !me.PvpSpar;
             me.FightAt = 0;
             if (won) { me.PvpWins++; me.PvpScore += WinScore; me.Honor += Honor; s.Send(ShopHandlers.Money(me)); }
-            else if (result == 1) { me.PvpDraws++; } else { me.PvpLosses++; }
+            else if (!me.PvpSpar && result == 1) { me.PvpDraws++; } else if (!me.PvpSpar) { me.PvpLosses++; }
             s.Send(new Out(-101304).Byte(result).Str(me.PvpRival.Name).Byte(0).Int(won ? Honor : 0).Int(won ? WinScore : 0).Int(me.PvpScore));
         }
 

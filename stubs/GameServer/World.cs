@@ -182,8 +182,8 @@ namespace GameServer
         // Arena: its pvp vigor (a 1v1 match takes 3), its 1v1 wins, losses and draws, its arena score, the role matched.
         public int PvpVigor = 3, PvpWins, PvpLosses, PvpDraws, PvpScore = 1000;
         public Role PvpRival;
-        // Whether the rune (神符) is up in its arena fight.
-        public bool PvpRune;
+        // Whether the rune (神符) is up in its arena fight, and whether that fight is a duel (切磋, counting nothing).
+        public bool PvpRune, PvpSpar;
         // When its arena or LeiTai fight started (ms since 1970; 0 none on).
         public long FightAt;
         // The mercenaries it has recruited (id, table id, fight place, star, resonance level, resonance exp, level, exp,
