@@ -8,9 +8,10 @@ using Xunit;
 /// <summary>
 /// The 1v1 arena from its lobby: the vigor and record come with the window, its ranking lists the roles by score, a
 /// match pays the vigor and finds a copy of another role, and with the vigor spent the next match is not asked for; a
-/// duel invited from another role's head display is matched once that role agrees; the fight against a 裂魔 role's copy, which dashes past the hero and comes back to strike from up to 4 away, hits both ways
-/// to its grade, its win's honour given; the rune (神符) up in the fight is eaten where the hero reaches it; a fight that
-/// no death ends is a draw at its time limit, its grade naming the one fought.
+/// duel invited from another role's head display is matched once that role agrees; the fight against a 裂魔 role's copy,
+/// which dashes past the hero and comes back to strike from up to 4 away, hits both ways to its grade, its win's honour
+/// given; the rune (神符) up in the fight is eaten where the hero reaches it; a fight that no death ends is a draw at its
+/// time limit, its grade naming the one fought.
 /// </summary>
 public class ArenaTests : TestGame
 {
