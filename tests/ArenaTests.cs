@@ -1,13 +1,17 @@
 using System;
+using System.Linq;
+using System.Net.Sockets;
 using GameServer;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The 1v1 arena from its lobby: the vigor and record come with the window, a match pays the vigor and finds a copy of
-/// another role, and with the vigor spent the next match is not asked for; the fight against a 裂魔 role's copy, which
-/// dashes past the hero and comes back to strike from up to 4 away, hits both ways to its grade; a fight that no death ends
-/// is a draw at its time limit, its grade naming the one fought.
+/// The 1v1 arena from its lobby: the vigor and record come with the window, its ranking lists the roles by score, a
+/// match pays the vigor and finds a copy of another role, and with the vigor spent the next match is not asked for; a
+/// duel invited from another role's head display is matched once that role agrees; the fight against a 裂魔 role's copy,
+/// which dashes past the hero and comes back to strike from up to 4 away, hits both ways to its grade, its win's honour
+/// given; the rune (神符) up in the fight is eaten where the hero reaches it; a fight that no death ends is a draw at its
+/// time limit, its grade naming the one fought.
 /// </summary>
 public class ArenaTests : TestGame
 {
@@ -25,6 +29,15 @@ public class ArenaTests : TestGame
         RunUntil(() => (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor == 3);
         GameObject begin = window.transform.Find("Menu/Begin").gameObject;
 
+        // The ranking (its button): both roles by score, the role's own score and rank below; back to the menu.
+        UICamera.Tap(window.transform.Find("Menu/Ranking").gameObject);
+        RunUntil(() => window.RokingListRoot.GetDataLength() == 2);
+        var rows = window.RokingListRoot.getItemList().Cast<HKJingJiChangRankingItem>().ToList();
+        Assert.Equal(new[] { ("1", "乙", "1000"), ("2", "甲", "1000") }, rows.Select(i => (i.m_sort.text, i.m_playerName.text, i.m_scoreLabel.text)));
+        Assert.Contains("我的积分 [C7E8EF]1000[-] 我的排名[C7E8EF]2[-]", window.m_myselfScoreRankLabel.text);
+        UICamera.Tap(window.transform.Find("Ranking/Back").gameObject);
+        Assert.Equal(HKJingJiChang1V1Define.HKSingleFightingUIState.Menu, arena.UIState);
+
         UICamera.Tap(begin);
         RunUntil(() => arena.UIState == HKJingJiChang1V1Define.HKSingleFightingUIState.Matched);
         Assert.Equal("乙", window.RoleInfos[1].Key.text);
@@ -38,6 +51,70 @@ public class ArenaTests : TestGame
         lock (server.World)
         {
             Assert.Equal(0, me.PvpVigor);
+        }
+    }
+
+    // A duel (切磋) from another role's head display in the city: the menu's Duel invites it (-101311 to its client), and
+    // its yes matches each with the other's copy, as no match: without vigor, the hero's client off to the fight.
+    [Fact]
+    public void ADuelInvitedFromAnotherRolesHeadIsFoughtOnceItAgrees()
+    {
+        Role me = NewRole(), other = NewRole("b", "乙", 0);
+        try
+        {
+            JoinCity(me);
+            HKJingJiChang1V1Manager arena = HKJingJiChang1V1Manager.GetInstance();
+            arena.EnemyInfo = null;
+            var players = HKSpriteManager.GetInstance().otherPlayers;
+            using (var client = new TcpClient("127.0.0.1", server.Port))
+            {
+                NetworkStream stream = client.GetStream();
+                stream.ReadTimeout = 5000;
+                ChatTests.Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+                ChatTests.Send(stream, new Out(100004).Int(other.Id));
+                ChatTests.Send(stream, new Out(100010).Byte(2));
+                RunUntil(() => players.ContainsKey(other.Id + ""));
+                // The day's sign-in that the city opens first, closed as a user does.
+                UICamera.Tap(GameObject.Find("HKUI Root(2D)/CommonUI(Clone)/SignInWindow(Clone)/Close"));
+                RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity));
+                UICamera.Tap(players[other.Id + ""].ui.PlayerButtn);
+                UICamera.Tap(((HKLockTargetMenuWindow)UnityEngine.Object.FindObjectOfType(typeof(HKLockTargetMenuWindow))).transform.Find("Offset/Grid/Duel").gameObject);
+                In invite = Next(stream, -101311);
+                Assert.Equal((me.Id, "甲"), (invite.Int(), invite.Str()));
+                ChatTests.Send(stream, new Out(101312).Int(me.Id).Byte(0));
+                In matched = Next(stream, -101302);
+                matched.Int(); matched.Int(); matched.Int(); matched.Int();
+                Assert.Equal("甲", matched.Str());
+                RunUntil(() => arena.EnemyInfo != null);
+            }
+            Assert.Equal(("乙", false), (arena.EnemyInfo.Name, arena.isMacth));
+            lock (server.World)
+            {
+                Assert.Equal((3, true), (me.PvpVigor, me.PvpSpar));
+            }
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    // The next message of the id that another client's connection gets (those before it skipped).
+    private static In Next(NetworkStream stream, int id)
+    {
+        while (true)
+        {
+            byte[] header = new byte[5];
+            stream.ReadExactly(header);
+            byte[] body = new byte[(header[0] << 24) | (header[1] << 16) | (header[2] << 8) | header[3]];
+            stream.ReadExactly(body);
+            In message = new In(body);
+            if (message.Cmd == id)
+            {
+                return message;
+            }
         }
     }
 
@@ -81,9 +158,10 @@ public class ArenaTests : TestGame
             attackUntil(() => !fight.isStart);
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow), 15000, true);
             Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow));
+            Assert.Equal(50, (int)HKSpriteManager.GetInstance().Hero.Data.currHonor);
             lock (server.World)
             {
-                Assert.Equal(1, me.PvpWins);
+                Assert.Equal((1, 50), (me.PvpWins, me.Honor));
             }
         }
         finally
@@ -110,6 +188,13 @@ public class ArenaTests : TestGame
             // A role made during the fight is not the one fought, whom the grade names.
             PumpUntil(() => HKScene_1V1Test.targetSprite != null, 20000, true);
             NewRole("c", "丙", 0);
+            // The rune (神符) is up at the fight's start; the hero reaching it eats it: its soul is full, the rune gone.
+            JingJiChang1V1FuBenWindow fight = HKUIManager.GetInstance().GetWindow<JingJiChang1V1FuBenWindow>(HKUIDefine.WindowType.JingJiChang1V1FuBenWindow);
+            PumpUntil(() => fight.isStart && fight.shenfu.activeSelf, 8000, true);
+            HKHeroL hero = HKSpriteManager.GetInstance().Hero;
+            hero.transform.position = fight.shenfu.transform.position;
+            RunUntil(() => !fight.shenfu.activeSelf);
+            Assert.Equal(100, (int)hero.Data.currentSoul);
             // No attack: the stand-in ends the fight at its clock's end (-101304 b 1), graded and counted as a draw.
             HKUIGradeWindow grade = null;
             PumpUntil(() => (grade = HKUIManager.GetInstance().GetWindow<HKUIGradeWindow>(HKUIDefine.WindowType.GradeWindow)) != null

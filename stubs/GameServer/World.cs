@@ -25,6 +25,9 @@ namespace GameServer
         public Dictionary<int, int> BossHurt = new Dictionary<int, int>();
         // The ladder: role ids by rank, the first is rank 1.
         public readonly List<int> Ladder = new List<int>();
+        // The ladder's fights: {ms since 1970, challenger, challenged, result (0 lost, 1 draw, 2 won), the challenger's new rank
+        // (0 unchanged), the challenged role's rank after}.
+        public readonly List<long[]> LadderLog = new List<long[]>();
         // The rifts (id = difficulty, 1 and 2) and the ids of the roles defending each.
         public readonly Dictionary<int, List<int>> Rifts = new Dictionary<int, List<int>> { [1] = new List<int>(), [2] = new List<int>() };
         // Each rift's attackers; the rift whose scene a role is in; when a role began defending (ms).
@@ -129,6 +132,8 @@ namespace GameServer
         // Money, and how many of each limited shop id it has bought.
         public long Gold;
         public int Diamond;
+        // Its honour (property 18): what the arena, ladder and hunt-kill results report, paid in the arena shop.
+        public int Honor;
         // Its guild contribution (property 107), the altar donations it made today (gold, diamonds, more diamonds) and
         // the altar chests it has opened.
         public int Donation;
@@ -192,6 +197,8 @@ namespace GameServer
         // Arena: its pvp vigor (a 1v1 match takes 3), its 1v1 wins, losses and draws, its arena score, the role matched.
         public int PvpVigor = 3, PvpWins, PvpLosses, PvpDraws, PvpScore = 1000;
         public Role PvpRival;
+        // Whether the rune (神符) is up in its arena fight, and whether that fight is a duel (切磋, counting nothing).
+        public bool PvpRune, PvpSpar;
         // When its arena or LeiTai fight started (ms since 1970; 0 none on).
         public long FightAt;
         // The mercenaries it has recruited (id, table id, fight place, star, resonance level, resonance exp, level, exp,
@@ -226,9 +233,13 @@ namespace GameServer
         // The dice dungeon: its dice left (40: the six rooms take about 37 throws), the room (1-6), the cell it stands on
         // (0-20) and the number its next throw shows.
         public int QrDice = 40, QrRoom = 1, QrIndex, QrNext = QueRomitHandlers.Die();
-        // Hunt-kill: its vigor (a match takes 20) and how many times it ranked 1st .. 5th.
+        // Hunt-kill: its vigor (a match takes 20) and how many times it ranked 1st .. 5th; its match's robots and its past
+        // matches (when, and each one's rank, occupation, name, level and kills).
         public int HuntVigor = 20;
         public int[] HuntRanks = new int[5];
+        public List<(int Job, string Name)> HuntRobots = new List<(int, string)>();
+        public List<(long Time, List<(int Rank, int Job, string Name, int Level, int Kills)> Rows)> HuntRecords =
+            new List<(long, List<(int, int, string, int, int)>)>();
         // LeiTai: its vigor (joining takes 20), its score, whether it was invited, has joined, is in a fight, and against whom.
         public int LeiTaiVigor = 20, LeiTaiScore;
         public bool LeiTaiInvited, LeiTaiJoined, LeiTaiFight;
