@@ -53,7 +53,9 @@ public class SettingsTests : TestGame
         Assert.Equal(0.5f, PlayerPrefs.GetFloat("BgmVolume"));
         Assert.Equal("Medium", PlayerPrefs.GetString("GameQuality"));
 
+        // Its close brings back the city's windows, the joystick too.
         UICamera.Tap(window.transform.Find("Close").gameObject);
+        Assert.True(HKJoystickManager.GetInstance().isOpen());
         window = HKUIManager.GetInstance().OpenWindow<HKUIGameSetting_Main>(HKUIDefine.WindowType.GameSettingWindow);
         UICamera.Tap(window.transform.Find("Menu/System").gameObject);
         system = (HKUIGameSetting_SystemWindow)window.Windows[0];
