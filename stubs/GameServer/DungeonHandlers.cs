@@ -44,6 +44,13 @@ namespace GameServer
 
         private static int Gold(long[] m) => (int)Math.Min(Cap, (World.Now - m[5]) / 1000 * Rate);
 
+        // A mercenary's place as the login's mercenary list gives it: b 1, b room, s h, s v, i gold when placed; else b 0.
+        internal static Out Placed(Out o, Role role, int id)
+        {
+            long[] m = role.DungeonModels.Find(x => x[0] == 0 && x[1] == id);
+            return m == null ? o.Byte(0) : o.Byte(1).Byte((int)m[2]).Short((int)m[3]).Short((int)m[4]).Int(Gold(m));
+        }
+
         // 101230 -> -101230 b n × its reports {i id, b 0 attack 1 defence, i other role, b occupation, str name, b 1 won, i gold,
         // i gold to loot, s level, i power, b dungeon level, b label left, b 0, i 0}, then what each placed mercenary earned
         // (-101234 b n × {i id, i gold}).

@@ -62,7 +62,7 @@ namespace GameServer
 
         // At login -101215 (b fight places open), then -101207: b n × {i id, i table id, b star, s level, b halo,
         // b halo level, b fight place, the stats, b read, i power, exp, next exp, s spell points, str spells, i element,
-        // b in the dungeon, i resonance, resonance exp}, s n.
+        // its place in the dungeon (DungeonHandlers.Placed), i resonance, resonance exp}, s n.
         public static void Start(Session s)
         {
             s.Send(new Out(-101215).Byte(s.Role.MercenPlaces));
@@ -70,7 +70,8 @@ namespace GameServer
             foreach (int[] m in s.Role.Mercens)
             {
                 Stats(o.Int(m[0]).Int(m[1]).Byte(m[3]).Short(m[6]).Byte(m[8]).Byte(m[9]).Byte(m[2]), m)
-                    .Byte(1).Int(300 * m[3]).Int(m[7]).Int(100 * m[6]).Short(Spell(s.Role, m[0])[1]).Str(Spells(s.Role, m)).Int(0).Byte(0).Int(m[4]).Int(m[5]);
+                    .Byte(1).Int(300 * m[3]).Int(m[7]).Int(100 * m[6]).Short(Spell(s.Role, m[0])[1]).Str(Spells(s.Role, m)).Int(0);
+                DungeonHandlers.Placed(o, s.Role, m[0]).Int(m[4]).Int(m[5]);
             }
             s.Send(o.Short(s.Role.Mercens.Count));
         }
