@@ -38,6 +38,9 @@ public class DungeonTests : TestGame
             Assert.Equal(new long[] { 3, 4 }, me.DungeonModels[0][3..5]);
 
             UICamera.Tap(deploy.m_backCityButton.gameObject);
+            // Room 1's count opens the room's list: the mercenary placed there.
+            UICamera.Tap(deploy.m_m_deployNumProButtonDic[1]);
+            Assert.Equal("火枪手", window.m_mercenListInfoObject.GetComponent<HKDungeonMercenListInfo>().m_mercenItemList[0].m_mercenNameLabel.text);
             UICamera.Tap(window.m_upgradeButtonObject);
             UICamera.Tap(window.m_upgradeObject.GetComponent<HKDungeonUpgradeLayer>().m_dungeonUpgradeItems[1].m_upgradeButton);
             RunUntil(() => HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonBaseData.m_dungeonLevel == 2);
@@ -73,6 +76,31 @@ public class DungeonTests : TestGame
             UICamera.Tap(deploy.m_removeModeInDungeonButton.gameObject);
             RunUntil(() => HKMercenNetData.GetInstance().GetMercenBaseDataById(1).m_roomId == 0);
             Assert.Empty(me.DungeonModels);
+        }
+        finally
+        {
+            HKDungeonNetData.GetInstance().ClearData();
+            HKMercenNetData.GetInstance().m_mercenNetData.Clear();
+            HKMercenNetData.GetInstance().ClearData();
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    [Fact]
+    public void AMercenaryPlacedBeforeTheLoginIsInItsRoomAfterIt()
+    {
+        Role me = NewRole(occupation: 0);
+        me.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
+        me.DungeonModels.Add(new long[] { 0, 1, 1, 4, 5, World.Now - 1000000 });
+        try
+        {
+            // The login's mercenary list (-101207) brings its place and what it earned.
+            JoinCity(me);
+            HKDungeonModelBaseData placed = HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.GetModelBaseData(0, 1);
+            Assert.Equal(1, HKMercenNetData.GetInstance().GetMercenBaseDataById(1).m_roomId);
+            Assert.Equal((1, 4, 5, 1000), (placed.m_roomId, placed.m_indexH, placed.m_indexV, placed.m_gold));
         }
         finally
         {
