@@ -282,7 +282,7 @@ namespace GameServer
             role.Entries.TryGetValue(id, out int entered);
             role.QuickClears.TryGetValue(id, out int cleared);
             int vip = int.Parse(s.World.Data.GameParams["mrzf_moppingup_vip_level"]);
-            int price = VipHandlers.Prices.TryGetValue(cleared + 1, out JsonElement row) ? row.GetProperty("doom").GetInt32() : -1;
+            int price = VipHandlers.Price("doom", cleared + 1);
             if (!Instances.TryGetValue(id, out var known) || s.Refused(VipHandlers.Level(role) < vip, "Vip" + vip + "开启快速通关功能")
                 || s.Refused(entered + cleared >= VipHandlers.RowOf(role).count_mrzf || price < 0, "副本进入次数已用完！")
                 || s.Refused(role.Diamond < price, "钻石数量不足"))

@@ -156,7 +156,7 @@ namespace GameServer
             var guild = new Out(-101803).Byte(page);
             if (page == 1)
             {
-                int refreshes = VipHandlers.Allowed(role, x => x.count_guild_shop_fresh) - role.GuildShopRefreshes;
+                int refreshes = VipHandlers.RowOf(role).count_guild_shop_fresh - role.GuildShopRefreshes;
                 guild.Long((role.GuildShopDue - World.Now) / 1000).Int(Math.Max(0, refreshes)).Int(VipHandlers.Price("guild_shop", role.GuildShopRefreshes + 1));
             }
             guild.Int(shown.Length);
@@ -177,7 +177,7 @@ namespace GameServer
             if (role.GuildShopDue > World.Now)
             {
                 int price = VipHandlers.Price("guild_shop", role.GuildShopRefreshes + 1);
-                if (s.Refused(role.GuildShopRefreshes >= VipHandlers.Allowed(role, x => x.count_guild_shop_fresh) || price < 0, "今日主动刷新次数已用完")
+                if (s.Refused(role.GuildShopRefreshes >= VipHandlers.RowOf(role).count_guild_shop_fresh || price < 0, "今日主动刷新次数已用完")
                     || s.Refused(role.Diamond < price, "钻石数量不足"))
                 {
                     return;

@@ -44,12 +44,9 @@ namespace GameServer
 
         public static int Level(Role role) => RowOf(role).vip_level;
 
-        // How many of a purchase the role's VIP row allows a day.
-        public static int Allowed(Role role, Func<Row, int> allowance) => allowance(RowOf(role));
-
         // The client's count_diamond table (copied beside the program): the n-th purchase of a kind (id n) -> its price in
         // the kind's column (-1: none).
-        public static readonly Dictionary<int, JsonElement> Prices = World.Table("count_diamond.json").ToDictionary(x => x.GetProperty("id").GetInt32());
+        private static readonly Dictionary<int, JsonElement> Prices = World.Table("count_diamond.json").ToDictionary(x => x.GetProperty("id").GetInt32());
 
         public static int Price(string column, int n) => Prices.TryGetValue(n, out JsonElement row) ? row.GetProperty(column).GetInt32() : -1;
 
