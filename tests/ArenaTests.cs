@@ -10,8 +10,9 @@ using Xunit;
 /// match pays the vigor and finds a copy of another role, and with the vigor spent the next match is not asked for; a
 /// duel invited from another role's head display is matched once that role agrees; the fight against a 裂魔 role's copy,
 /// which dashes past the hero and comes back to strike from up to 4 away, hits both ways to its grade, its win's honour
-/// given; the rune (神符) up in the fight is eaten where the hero reaches it; a fight that no death ends is a draw at its
-/// time limit, its grade naming the one fought.
+/// given, and its way back leads through the arena's window to the city's windows; the rune (神符) up in the fight is
+/// eaten where the hero reaches it; a fight that no death ends is a draw at its time limit, its grade naming the one
+/// fought.
 /// </summary>
 public class ArenaTests : TestGame
 {
@@ -163,6 +164,17 @@ public class ArenaTests : TestGame
             {
                 Assert.Equal((1, 50), (me.PvpWins, me.Honor));
             }
+
+            // The grade's Back: the way back opens the match's window alone, the city's windows closed; its Back opens
+            // the arena's window, whose Return brings the city's windows back.
+            UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKUIGradeWindow>(HKUIDefine.WindowType.GradeWindow).m_backMainCityButton);
+            PumpUntil(() => HKApplicationEvent.InCity() && HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.JingJiChang1V1MathWindow), 20000, true);
+            Assert.False(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MenuWindow));
+            UICamera.Tap(HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.JingJiChang1V1MathWindow).transform.Find("Menu/Back").gameObject);
+            UICamera.Tap(HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.JingJiChangWindow).transform.Find("Return").gameObject);
+            RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MenuWindow));
+            Assert.True(new[] { HKUIDefine.WindowType.MainCity, HKUIDefine.WindowType.MenuWindow, HKUIDefine.WindowType.MainHeroInfo }
+                .All(HKUIManager.GetInstance().IsOpen));
         }
         finally
         {

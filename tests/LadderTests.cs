@@ -45,6 +45,15 @@ public class LadderTests : TestGame
             Assert.Equal((70, 30), (hero.GetAllDiamond(), (int)hero.currHonor));
             UICamera.Tap(grade.m_backMainCityButton);
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);
+            // The way back opens the ladder's window alone, the city's windows closed; its Back opens the arena's
+            // window over it, which closes it, and that one's Return brings the city's windows back.
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.LadderWindow), 5000, true);
+            UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKLadderWindow>(HKUIDefine.WindowType.LadderWindow).backBtn.gameObject);
+            Assert.False(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.LadderWindow));
+            UICamera.Tap(HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.JingJiChangWindow).transform.Find("Return").gameObject);
+            RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MenuWindow));
+            Assert.True(new[] { HKUIDefine.WindowType.MainCity, HKUIDefine.WindowType.MenuWindow, HKUIDefine.WindowType.MainHeroInfo }
+                .All(HKUIManager.GetInstance().IsOpen));
 
             HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
             window = HKUIManager.GetInstance().OpenWindow<HKLadderWindow>(HKUIDefine.WindowType.LadderWindow);
