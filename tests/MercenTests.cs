@@ -8,8 +8,8 @@ using Xunit;
 /// The mercenaries against the server stand-in: the recruit window (the free common recruit brings one mercenary, the
 /// free holy recruit another; the next common one, no longer free, is refused for too little gold; ten holy ones at once), and
 /// the mercenary window over the list pushed at login (star up, resonance, set to fight, the level up with exp stones, the
-/// skill's level, the halo got and raised, the souls merged into mercenaries shown in the get window), and the rift team's
-/// invite by group.
+/// skill's level, a second skill learnt for a reel, the halo got and raised, the souls merged into mercenaries shown in the
+/// get window), and the rift team's invite by group.
 /// </summary>
 public class MercenTests : TestGame
 {
@@ -216,15 +216,16 @@ public class MercenTests : TestGame
     }
 
     // A 漠巫 of level 2 feeds its 火枪手 the five exp stones: level 2 and its spell point, which takes the skill (穿甲射击)
-    // to level 2, the table's last.
+    // to level 2, the table's last. Its second skill (冰霜新星), not learnt, is learnt for a reel.
     [Fact]
-    public void ALevelGainedGivesTheSpellPointThatTakesTheSkillALevelUp()
+    public void ALevelGainedGivesTheSpellPointThatTakesTheSkillALevelUpAndAReelTeachesTheSecondSkill()
     {
         Role me = NewRole(occupation: 101);
         lock (server.World)
         {
             me.Level = 2;
             me.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
+            server.World.AddToBag(me, 9409, 1);
         }
         HKMercenModelManager.GetInstance().LoadAllMercenDatas(null);
         HKMercenSpellManager.GetInstance().LoadAllMercenSpellDatas(null);
@@ -257,6 +258,15 @@ public class MercenTests : TestGame
         {
             Assert.Equal(new[] { 2, 0 }, me.MercenSpells[1]);
         }
+
+        UICamera.Tap(detail.m_mercenSkill.m_btnClose);
+        RunUntil(() => detail.m_skillList[1].gameObject.activeInHierarchy);
+        UICamera.Tap(detail.m_skillList[1].gameObject);
+        Assert.True(detail.m_mercenSkill.m_ShowByNoSkill.activeSelf);
+        UICamera.Tap(detail.m_mercenSkill.m_btnReel.gameObject);
+        RunUntil(() => detail.m_mercenSkill.m_ShowByGetSkill.activeSelf);
+        Assert.Equal("81002", detail.m_skillList[1].gameObject.name);
+        Assert.Equal(0, HKRoleItemManager.GetInstance().getCountByItemModelId(9409));
     }
 
     // The soul view lists a 漠巫's souls (3 火枪手之魂, 22 冰法师之魂): merging the 火枪手's is refused for want of souls and

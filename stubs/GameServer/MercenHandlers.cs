@@ -1,5 +1,6 @@
 // Stand-in for the game server's mercenary handlers: the list at login, the recruits (one or ten), the fight places, the star
-// up, resonance, the level up (exp stones), the skill's level, the halo got and raised and the merge of ten souls.
+// up, resonance, the level up (exp stones), the skill's level, a skill learnt from a reel, the halo got and raised and the
+// merge of ten souls.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,6 +30,8 @@ namespace GameServer
         // A halo stone (9448, HKMercenHaloDetail) gives a mercenary without a halo one of mercen_halo's halos at level 1.
         private const int HaloStone = 9448;
         private static readonly int[] Halos = World.Table("mercen_halo.json").Select(h => h.GetProperty("id").GetInt32()).Distinct().ToArray();
+        // A reel (9409, HKMercenSkill) teaches a mercenary a skill that its table row lists and it has not learnt.
+        private const int Reel = 9409;
         // The spell points a skill's next level takes (mercen_skill: skill, level -> next_level_skill_point).
         private static readonly Dictionary<(int, int), int> SkillPoints = World.Table("mercen_skill.json")
             .ToDictionary(k => (k.GetProperty("id").GetInt32(), k.GetProperty("skill_level").GetInt32()), k => k.GetProperty("next_level_skill_point").GetInt32());
@@ -40,7 +43,7 @@ namespace GameServer
         private const int SureHoly = 10;
 
         public class Rows { public List<Row> Datas; }
-        public class Row { public int Id, Grade, Hp, Attack, Defence; }
+        public class Row { public int Id, Grade, Hp, Attack, Defence; public string Skill; }
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -57,6 +60,7 @@ namespace GameServer
             handlers[101205] = HaloUp;
             handlers[101217] = GetHalo;
             handlers[101204] = UpgradeSpell;
+            handlers[101219] = LearnSkill;
             handlers[103802] = Merge;
         }
 
@@ -235,10 +239,39 @@ namespace GameServer
             s.Send(new Out(-101250).Int(id).Int(mercen[4]).Int(mercen[5]));
         }
 
-        // The spells a mercenary knows, "id|level": its table row's one skill (81001 for 1001, 81002 for 1002) at its level.
+        // The spells a mercenary knows, "id|level#…": its table row's first skill (81001 for 1001, 81002 for 1002) at its
+        // level, then those it learnt from a reel, at level 1.
         private static string Spells(Role role, int[] mercen)
         {
-            return (80000 + mercen[1]) + "|" + Spell(role, mercen[0])[0];
+            return (80000 + mercen[1]) + "|" + Spell(role, mercen[0])[0] + string.Concat(Reels(role, mercen[0]).Select(k => "#" + k + "|1"));
+        }
+
+        // The skills a mercenary learnt from a reel.
+        private static List<int> Reels(Role role, int id)
+        {
+            if (!role.MercenReels.TryGetValue(id, out List<int> reels))
+            {
+                role.MercenReels[id] = reels = new List<int>();
+            }
+            return reels;
+        }
+
+        // 101219: i id, s the reel's bag position, s skill (the request cuts its id to 16 bits) → the reel taken (-100505 /
+        // -100502) and the skill, one its table row lists that it has not learnt, learnt at level 1, answered as a skill's
+        // level up of type 2 (a skill learnt): -101204 b 2, i id, s spell points, the stats, i power, str spells; none
+        // without the reel (the client checks it first).
+        private static void LearnSkill(Session s, In r)
+        {
+            int id = r.Int(), position = r.Short(), skill = r.Short();
+            int[] mercen = s.Role.Mercens.Find(m => m[0] == id);
+            int learn = mercen == null ? 0 : Table.First(t => t.Id == mercen[1]).Skill.Split('#').Select(int.Parse)
+                .FirstOrDefault(k => (short)k == skill && k != 80000 + mercen[1] && !Reels(s.Role, id).Contains(k));
+            if (learn == 0 || !Take(s, Reel, 1, position))
+            {
+                return;
+            }
+            Reels(s.Role, id).Add(learn);
+            s.Send(Stats(new Out(-101204).Byte(2).Int(id).Short(Spell(s.Role, id)[1]), mercen).Int(300 * mercen[3]).Str(Spells(s.Role, mercen)));
         }
 
         // A mercenary's skill level (1 when recruited) and spell points.

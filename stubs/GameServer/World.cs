@@ -209,6 +209,8 @@ namespace GameServer
         public long FreeCommonAt, FreeHolyAt;
         // Its mercenaries' skill level and spell points, by mercenary id (MercenHandlers.Spell).
         public Dictionary<int, int[]> MercenSpells = new Dictionary<int, int[]>();
+        // The skills its mercenaries learnt from a reel (MercenHandlers.LearnSkill), by mercenary id.
+        public Dictionary<int, List<int>> MercenReels = new Dictionary<int, List<int>>();
         // Its soul forms (灵魂双生): form (1 fire, 2 thunder, 3 poison, 4 light, 5 ice, 6 wind) -> { column (1-based, 0 not
         // chosen), level row id, exp }.
         public Dictionary<int, int[]> Forms = Enumerable.Range(1, 6).ToDictionary(f => f, f => new[] { 0, f * 100 + 1, 0 });
