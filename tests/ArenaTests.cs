@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>
 /// The 1v1 arena from its lobby: the vigor and record come with the window, its ranking lists the roles by score, a
-/// match pays the vigor and finds a copy of another role, and with the vigor spent the next match is not asked for; a
+/// match pays the vigor and finds a copy of another role, and with the vigor short the next match is not asked for; a
 /// duel invited from another role's head display is matched once that role agrees; the fight against a 裂魔 role's copy,
 /// which dashes past the hero and comes back to strike from up to 4 away, hits both ways to its grade, its win's honour
 /// given; the rune (神符) up in the fight is eaten where the hero reaches it; a fight that no death ends is a draw at its
@@ -20,13 +20,16 @@ public class ArenaTests : TestGame
     {
         NewRole("b", "乙", 0);
         Role me = NewRole();
+        me.Vigor = 5;
         HKSpriteManager.heroId = me.Id;
         HKJingJiChang1V1Manager arena = HKJingJiChang1V1Manager.GetInstance();
         arena.EnemyInfo = null;
         JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+        // The role's vigor and its limit come at login.
+        HKSpriteData hero = HKSpriteManager.GetInstance().Hero.Data;
+        Assert.Equal((5, 28), ((int)hero.currPVPVigor, (int)hero.maxPVPVigor));
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
         HKUIJingJiChang1V1Window window = HKUIManager.GetInstance().OpenWindow<HKUIJingJiChang1V1Window>(HKUIDefine.WindowType.JingJiChang1V1MathWindow);
-        RunUntil(() => (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor == 3);
         GameObject begin = window.transform.Find("Menu/Begin").gameObject;
 
         // The ranking (its button): both roles by score, the role's own score and rank below; back to the menu.
@@ -41,7 +44,7 @@ public class ArenaTests : TestGame
         UICamera.Tap(begin);
         RunUntil(() => arena.UIState == HKJingJiChang1V1Define.HKSingleFightingUIState.Matched);
         Assert.Equal("乙", window.RoleInfos[1].Key.text);
-        Assert.Equal(0, (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor);
+        Assert.Equal((2, 28), ((int)hero.currPVPVigor, (int)hero.maxPVPVigor));
 
         HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.JingJiChang1V1MathWindow);
         HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.JingJiChang1V1MathWindow);
@@ -50,7 +53,7 @@ public class ArenaTests : TestGame
         Assert.Equal(HKJingJiChang1V1Define.HKSingleFightingUIState.Menu, arena.UIState);
         lock (server.World)
         {
-            Assert.Equal(0, me.PvpVigor);
+            Assert.Equal(2, me.Vigor);
         }
     }
 
@@ -90,7 +93,7 @@ public class ArenaTests : TestGame
             Assert.Equal(("乙", false), (arena.EnemyInfo.Name, arena.isMacth));
             lock (server.World)
             {
-                Assert.Equal((3, true), (me.PvpVigor, me.PvpSpar));
+                Assert.Equal((28, true), (me.Vigor, me.PvpSpar));
             }
         }
         finally
@@ -129,7 +132,7 @@ public class ArenaTests : TestGame
             HKJingJiChang1V1Manager.GetInstance().EnemyInfo = null;
             HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
             HKUIJingJiChang1V1Window window = HKUIManager.GetInstance().OpenWindow<HKUIJingJiChang1V1Window>(HKUIDefine.WindowType.JingJiChang1V1MathWindow);
-            RunUntil(() => (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor == 3);
+            RunUntil(() => (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor == 28);
             UICamera.Tap(window.transform.Find("Menu/Begin").gameObject);
             PumpUntil(() => HKScene_1V1Test.targetSprite != null, 20000, true);
             JingJiChang1V1FuBenWindow fight = HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.JingJiChang1V1FuBenWindow, false).GetComponent<JingJiChang1V1FuBenWindow>();
@@ -183,7 +186,7 @@ public class ArenaTests : TestGame
             JoinCity(me);
             HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
             HKUIJingJiChang1V1Window window = HKUIManager.GetInstance().OpenWindow<HKUIJingJiChang1V1Window>(HKUIDefine.WindowType.JingJiChang1V1MathWindow);
-            RunUntil(() => (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor == 3);
+            RunUntil(() => (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor == 28);
             UICamera.Tap(window.transform.Find("Menu/Begin").gameObject);
             // A role made during the fight is not the one fought, whom the grade names.
             PumpUntil(() => HKScene_1V1Test.targetSprite != null, 20000, true);

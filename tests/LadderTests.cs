@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>
 /// The ladder from its window: the ranks show the role above, a challenge pays the vigor, the hero's copy sent into the
 /// ladder scene beats the rival's and breaks its core, the win takes its rank and leads back to the city, and with the
-/// vigor spent the next challenge is not asked for.
+/// vigor short the next challenge is not asked for.
 /// </summary>
 public class LadderTests : TestGame
 {
@@ -16,6 +16,7 @@ public class LadderTests : TestGame
     {
         NewRole("b", "乙", 0);
         Role me = NewRole();
+        me.Vigor = 10;
         try
         {
             JoinCity(me);
@@ -60,7 +61,7 @@ public class LadderTests : TestGame
             lock (server.World)
             {
                 Assert.Equal(new[] { me.Id }, server.World.Ladder.Take(1));
-                Assert.Equal(0, me.LadderVigor);
+                Assert.Equal(0, me.Vigor);
                 Assert.Equal(0, me.LadderRival);
             }
         }

@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// 擂台赛 from its invite: accepting pays the vigor and brings a copy of another role to fight, the hero's attacks end the
-/// fight in a win that adds to the score, and with the vigor spent the next invite's acceptance is refused; a fight that no
+/// fight in a win that adds to the score, and with the vigor short the next invite's acceptance is refused; a fight that no
 /// death ends is a draw at its time limit.
 /// </summary>
 public class LeiTaiTests : TestGame
@@ -23,6 +23,7 @@ public class LeiTaiTests : TestGame
             PumpUntil(() => HKScene_LaiTaiSai.targetSprite != null, 20000, true);
             HKLeiTaiSaiFuBenWindow fight = HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.LeiTaiSaiFunBenWindow, false).GetComponent<HKLeiTaiSaiFuBenWindow>();
             Assert.Equal("乙", fight.role2Name.text);
+            Assert.Equal(8, (int)HKSpriteManager.GetInstance().Hero.Data.currPVPVigor);
 
             PumpUntil(() => fight.isStart, 8000, true);
             // The hero's attacks and the copy's answer until the copy hits back; near its end, the attacks take the rest and
@@ -75,7 +76,7 @@ public class LeiTaiTests : TestGame
             Assert.False(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.JingJiChang1V1MathWindow));
             lock (server.World)
             {
-                Assert.Equal(0, me.LeiTaiVigor);
+                Assert.Equal(8, me.Vigor);
             }
         }
         finally

@@ -27,7 +27,7 @@ public class RiftTests : TestGame
         HKHuntKillManager hunt = HKHuntKillManager.GetInstance();
 
         HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HuntKillWindow);
-        RunUntil(() => hero.currPVPVigor == 20);
+        RunUntil(() => hero.currPVPVigor == 28);
         Assert.Equal("每天 12:00-14:00", HKUIManager.GetInstance().GetWindow<HKUIHuntKillWindow>(HKUIDefine.WindowType.HuntKillWindow).detailWin.labelOpenTime.text);
         hunt.RequestHuntKillMatch();
         RunUntil(() => hunt.huntKillMatchState == HKHuntKillDefine.HuntKillMatchState.MatchSuccess);
@@ -35,7 +35,7 @@ public class RiftTests : TestGame
         HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.HuntKillWindow);
         Assert.Equal(4, hunt.heroList.Count);
         Assert.Equal(HKHuntKillDefine.HuntKillRoom.A, hunt.GetMyHuntKillRoleModel().room);
-        Assert.Equal(0, (int)hero.currPVPVigor);
+        Assert.Equal(8, (int)hero.currPVPVigor);
 
         hunt.RoomABossDead();
         RunUntil(() => hunt.gradeInfo != null);

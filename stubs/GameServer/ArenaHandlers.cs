@@ -28,11 +28,14 @@ namespace GameServer
             handlers[101105] = (s, r) => { s.Role.FightAt = 0; back(s, r); };
         }
 
-        // 101308 -> -101308 (i wins, i losses, i draws) and the vigor (-100401: 20 current, 28 limit).
+        // The role's PvP vigor, which the arena, the ladder, hunt-kill and LeiTai take: -100401 (20 current, 28 limit).
+        public static Out PvpVigor(Role role) => new Out(-100401).Byte(1).Int(role.Id).Short(2).Int(20).Int(role.Vigor).Int(28).Int(role.MaxVigor);
+
+        // 101308 -> -101308 (i wins, i losses, i draws) and the vigor.
         private static void Data(Session s, In r)
         {
             Role me = s.Role;
-            s.Send(new Out(-100401).Byte(1).Int(me.Id).Short(2).Int(20).Int(me.PvpVigor).Int(28).Int(Vigor));
+            s.Send(PvpVigor(me));
             s.Send(new Out(-101308).Int(me.PvpWins).Int(me.PvpLosses).Int(me.PvpDraws));
         }
 
@@ -41,15 +44,15 @@ namespace GameServer
         private static void Match(Session s, In r)
         {
             Role me = s.Role, other = Opponent(s);
-            string refused = me.PvpVigor < Vigor ? "精力值不足" : other == null ? "没有可匹配的对手" : null;
+            string refused = me.Vigor < Vigor ? "精力值不足，无法进行匹配。" : other == null ? "没有可匹配的对手" : null;
             if (refused != null)
             {
                 s.Refused(true, refused);
                 s.Send(new Out(-101301).Byte(0));
                 return;
             }
-            me.PvpVigor -= Vigor;
-            s.Send(new Out(-100401).Byte(1).Int(me.Id).Short(1).Int(20).Int(me.PvpVigor));
+            me.Vigor -= Vigor;
+            s.Send(PvpVigor(me));
             s.Send(new Out(-101301).Byte(1));
             Matched(s, other, true);
         }

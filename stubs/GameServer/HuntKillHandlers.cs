@@ -9,9 +9,9 @@ namespace GameServer
 {
     public static class HuntKillHandlers
     {
-        // The vigor a match takes and its limit; the robots in rooms B-D; the result's honor and integral for each place
-        // from the last (the first of four takes 4 ×), the hunt integral a kill.
-        private const int Vigor = 20, VigorLimit = 28, Robots = 3, Honor = 10, Integral = 3, HuntIntegral = 15;
+        // The vigor a match takes; the robots in rooms B-D; the result's honor and integral for each place from the last (the
+        // first of four takes 4 ×), the hunt integral a kill.
+        private const int Vigor = 20, Robots = 3, Honor = 10, Integral = 3, HuntIntegral = 15;
         // A robot's occupation is one of the client's occupation_level table, its name made as the client makes a random
         // name (RandomHeroNameManager: a prefix or a name, then a name; name_prefix, name_boy), the tables copied beside the program.
         private static readonly int[] Jobs = World.Table("occupation_level.json").Select(r => r.GetProperty("occupation_id").GetInt32()).Distinct().ToArray();
@@ -34,16 +34,10 @@ namespace GameServer
             handlers[101372] = Records;
         }
 
-        // The vigor as -100401 (20 current, 28 limit).
-        private static void SendVigor(Session s)
-        {
-            s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(2).Int(20).Int(s.Role.HuntVigor).Int(28).Int(VigorLimit));
-        }
-
         // 101373 -> the vigor, then -101373: i × 5 (times ranked 1st .. 5th).
         private static void MyRanking(Session s, In r)
         {
-            SendVigor(s);
+            s.Send(ArenaHandlers.PvpVigor(s.Role));
             Out o = new Out(-101373);
             foreach (int n in s.Role.HuntRanks)
             {
@@ -52,12 +46,16 @@ namespace GameServer
             s.Send(o);
         }
 
-        // 101361 (the client checks the vigor first): the vigor is taken -> -101361 i seconds waited, b 1 × (i id, b occ, s name) the role; -101368 the robots
+        // 101361 (the client checks the vigor first; refused without it): the vigor is taken -> -101361 i seconds waited, b 1 × (i id, b occ, s name) the role; -101368 the robots
         // (b n × the same); -101363 f x, y, z where the hero starts, b n × (i id, b room, b robot): the role in room A.
         private static void Join(Session s, In r)
         {
-            s.Role.HuntVigor -= Vigor;
-            SendVigor(s);
+            if (s.Refused(s.Role.Vigor < Vigor, "精力值不足" + Vigor + "点无法参加活动"))
+            {
+                return;
+            }
+            s.Role.Vigor -= Vigor;
+            s.Send(ArenaHandlers.PvpVigor(s.Role));
             s.Send(new Out(-101361).Int(0).Byte(1).Int(s.Role.Id).Byte(s.Role.Occupation).Str(s.Role.Name));
             Out others = new Out(-101368).Byte(Robots);
             Out rooms = new Out(-101363).Float(0).Float(0).Float(-1.5f).Byte(Robots + 1).Int(s.Role.Id).Byte(1).Byte(0);

@@ -57,13 +57,13 @@ namespace GameServer
 
         private static Role At(Session s, int rank) => rank < 1 || rank > s.World.Ladder.Count ? null : s.World.Roles.FirstOrDefault(o => o.Id == s.World.Ladder[rank - 1]);
 
-        // 102701 / 102705 (b page) -> the vigor (-100401: 20 current, 28 limit), then -102701: b page, i own rank, i n ×
+        // 102701 / 102705 (b page) -> the vigor (-100401), then -102701: b page, i own rank, i n ×
         // {i id, i rank, s name, b occupation, s level, i power, s avatar}: page 0 the five ranks up to its own, page p
         // ranks 5p-4 .. 5p.
         private static void List(Session s, int page)
         {
             int mine = Rank(s), first = page == 0 ? Math.Max(1, mine - 4) : page * 5 - 4;
-            s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(2).Int(20).Int(s.Role.LadderVigor).Int(28).Int(Vigor));
+            s.Send(ArenaHandlers.PvpVigor(s.Role));
             List<Role> shown = Enumerable.Range(first, 5).Select(rank => At(s, rank)).Where(o => o != null).ToList();
             Out reply = new Out(-102701).Byte(page).Int(mine).Int(shown.Count);
             foreach (Role o in shown)
@@ -97,14 +97,14 @@ namespace GameServer
         private static void Ready(Session s, In r)
         {
             s.Role.LadderRival = At(s, r.Int())?.Id ?? 0;
-            if (s.Role.LadderVigor < Vigor || s.Role.LadderRival == 0)
+            if (s.Role.Vigor < Vigor || s.Role.LadderRival == 0)
             {
                 s.Refused(true, "精力值不足无法挑战其他玩家");
                 return;
             }
-            s.Role.LadderVigor -= Vigor;
+            s.Role.Vigor -= Vigor;
             CityHandlers.Leave(s);
-            s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(20).Int(s.Role.LadderVigor));
+            s.Send(ArenaHandlers.PvpVigor(s.Role));
             s.Send(new Out(-102708));
         }
 

@@ -36,13 +36,14 @@ namespace GameServer
         private static void Join(Session s, In r)
         {
             Role me = s.Role;
-            if (me.LeiTaiVigor < Vigor)
+            if (me.Vigor < Vigor)
             {
                 s.Refused(true, "精力值不足");
                 s.Send(new Out(-101326).Byte(0));
                 return;
             }
-            me.LeiTaiVigor -= Vigor;
+            me.Vigor -= Vigor;
+            s.Send(ArenaHandlers.PvpVigor(me));
             me.LeiTaiJoined = me.LeiTaiFight = true;
             Role o = me.LeiTaiRival = Opponent(s);
             s.Send(new Out(-101326).Byte(1));

@@ -116,6 +116,7 @@ namespace GameServer
             }
             s.Send(mail);
             s.Send(ShopHandlers.Money(role));
+            s.Send(ArenaHandlers.PvpVigor(role));
             s.Send(SignHandlers.Data(role));
             RankHandlers.Titles(s);
             FriendHandlers.Start(s);

@@ -142,7 +142,8 @@ namespace GameServer
                     role.GuildBossFights--;
                     break;
                 case 5:
-                    s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(1).Int(20).Int(role.PvpVigor += 50));
+                    role.Vigor += 50;
+                    s.Send(ArenaHandlers.PvpVigor(role));
                     break;
                 case 7:
                     role.Gold += 50000;

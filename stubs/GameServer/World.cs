@@ -71,6 +71,7 @@ namespace GameServer
             {
                 Id = nextRole++, Name = name, Occupation = occupation, Icon = icon, Level = start.Level, Stats = start,
                 CreateTime = Now, Position = (float[])Data.StartPosition.Clone(), Gold = Data.Gold, Diamond = Data.Diamond, TitleIntegral = Data.TitleIntegral,
+                Vigor = Data.Vigor, MaxVigor = Data.MaxVigor,
                 Skills = start.Skills.Select(s => (int[])s.Clone()).ToList(), Tasks = Data.Tasks.Select(t => (int[])t.Clone()).ToList(),
                 Titles = new List<int>(Data.Titles)
             };
@@ -194,8 +195,8 @@ namespace GameServer
         public int Target;
         // Its novice tasks past to do: id → 2 (done, its reward waiting) or 3 (taken).
         public Dictionary<int, int> Novice = new Dictionary<int, int>();
-        // Arena: its pvp vigor (a 1v1 match takes 3), its 1v1 wins, losses and draws, its arena score, the role matched.
-        public int PvpVigor = 3, PvpWins, PvpLosses, PvpDraws, PvpScore = 1000;
+        // Arena: its 1v1 wins, losses and draws, its arena score, the role matched.
+        public int PvpWins, PvpLosses, PvpDraws, PvpScore = 1000;
         public Role PvpRival;
         // Whether the rune (神符) is up in its arena fight, and whether that fight is a duel (切磋, counting nothing).
         public bool PvpRune, PvpSpar;
@@ -226,22 +227,21 @@ namespace GameServer
         public long BossDay;
         public int BossEntries;
         public bool InWorldBoss;
-        // Ladder: its vigor (a challenge takes 10) and the role it is challenging.
-        public int LadderVigor = 10, LadderRival;
+        // Ladder: the role it is challenging.
+        public int LadderRival;
         // Its ladder layout: {place 1-5, mercenary id} a mercenary placed.
         public List<int[]> Layout = new List<int[]>();
         // The dice dungeon: its dice left (40: the six rooms take about 37 throws), the room (1-6), the cell it stands on
         // (0-20) and the number its next throw shows.
         public int QrDice = 40, QrRoom = 1, QrIndex, QrNext = QueRomitHandlers.Die();
-        // Hunt-kill: its vigor (a match takes 20) and how many times it ranked 1st .. 5th; its match's robots and its past
-        // matches (when, and each one's rank, occupation, name, level and kills).
-        public int HuntVigor = 20;
+        // Hunt-kill: how many times it ranked 1st .. 5th; its match's robots and its past matches (when, and each one's rank,
+        // occupation, name, level and kills).
         public int[] HuntRanks = new int[5];
         public List<(int Job, string Name)> HuntRobots = new List<(int, string)>();
         public List<(long Time, List<(int Rank, int Job, string Name, int Level, int Kills)> Rows)> HuntRecords =
             new List<(long, List<(int, int, string, int, int)>)>();
-        // LeiTai: its vigor (joining takes 20), its score, whether it was invited, has joined, is in a fight, and against whom.
-        public int LeiTaiVigor = 20, LeiTaiScore;
+        // LeiTai: its score, whether it was invited, has joined, is in a fight, and against whom.
+        public int LeiTaiScore;
         public bool LeiTaiInvited, LeiTaiJoined, LeiTaiFight;
         public Role LeiTaiRival;
         // The mercenary dungeon: its level, its matches today, what it placed ({type, id, room, h, v, placed since (ms since
@@ -266,6 +266,9 @@ namespace GameServer
         public int GuildShopRefreshes;
         // Its energy (体力) and the most it holds; a trial entry takes 5.
         public int Energy = 100, MaxEnergy = 100;
+        // Its PvP vigor (精力) and the most it holds, from data.json: a 1v1 match takes 3, a ladder challenge 10, a hunt-kill
+        // match and LeiTai 20 each.
+        public int Vigor, MaxVigor;
 
         // Positions 1-11 are worn, 12 on are the bag.
         public IEnumerable<Item> Body => Items.Where(i => i.Position <= 11);
@@ -332,7 +335,7 @@ namespace GameServer
     {
         public string[] Servers;
         public float[] StartPosition;
-        public int BagSize, NameTaken, NameEmpty, NoSuchRole, Gold, Diamond, TitleIntegral;
+        public int BagSize, NameTaken, NameEmpty, NoSuchRole, Gold, Diamond, TitleIntegral, Vigor, MaxVigor;
         public Dictionary<string, Occupation> Occupations;
         public List<int[]> Tasks;
         public int[] Titles;
