@@ -57,8 +57,9 @@ public class FightTests : TestGame
         }
     }
 
-    // The easy card 4101 timed out (its level's 300 s, maintain_minute) opens the time-out window with its 5 energy; Again
-    // leaves the level (101102) and asks for it again (101108 → the energy taken, -101108), which loads it afresh.
+    // The easy card 4101 entered for its 5 energy (cost_physical, -100401) and timed out (its level's 300 s, maintain_minute)
+    // opens the time-out window with the 5; Again leaves the level (101102) and asks for it again (101108 → the energy taken,
+    // -101108), which loads it afresh.
     [Fact]
     public void ATimedOutInstanceIsTriedAgainForItsEnergy()
     {
@@ -68,6 +69,7 @@ public class FightTests : TestGame
             JoinCity(me);
             HKRequestManager.getInstance().reqInstanceEnter(4101, 1101);
             PumpUntil(() => HKSpriteManager.GetInstance().monsters.Count == 2, 20000, true);
+            Assert.Equal(95, (int)HKSpriteManager.GetInstance().Hero.Data.energy);
             HKGuanQiaPlay.Instance.data.PassTime = 299;
             Func<HKTimeOutWindow> timeOut = () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.TimeOutWindow)
                 ? HKUIManager.GetInstance().GetWindow<HKTimeOutWindow>(HKUIDefine.WindowType.TimeOutWindow) : null;
@@ -78,9 +80,9 @@ public class FightTests : TestGame
             int frame = Time.frameCount;
             RunUntil(() => Time.frameCount > frame + 1);
             UICamera.Tap(timeOut().againBtn.gameObject);
-            PumpUntil(() => me.Energy == 95 && HKSpriteManager.GetInstance().monsters.Count == 2
+            PumpUntil(() => me.Energy == 90 && HKSpriteManager.GetInstance().monsters.Count == 2
                 && !HKSpriteManager.GetInstance().monsters.Values.Intersect(wolves).Any(), 20000, true);
-            Assert.Equal(95, (int)HKSpriteManager.GetInstance().Hero.Data.energy);
+            Assert.Equal(90, (int)HKSpriteManager.GetInstance().Hero.Data.energy);
             Assert.Equal(2, HKSpriteManager.GetInstance().monsters.Count);
             Assert.True(HKGuanQiaPlay.Instance.data.PassTime < 299);
             Assert.Equal(4101, me.Instance);

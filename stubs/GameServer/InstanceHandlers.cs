@@ -100,14 +100,18 @@ namespace GameServer
             s.Send(new Out(-101115).Int(id));
         }
 
-        // 101101: s instanceId, s configId -> s mapId, s stageId, str scene, 5 empty drop groups; an unknown instance gets
-        // an empty scene name, which the client refuses.
+        // 101101: s instanceId, s configId -> its energy taken (-100401), then s mapId, s stageId, str scene, 5 empty drop
+        // groups; refused for want of energy. An unknown instance gets an empty scene name, which the client refuses.
         private static void Enter(Session s, In r)
         {
             short map = r.Short();
             r.Short();
             (short stage, string scene, int coin, int exp) known;
             Instances.TryGetValue(map, out known);
+            if (known.scene != null && !PayEnergy(s, map))
+            {
+                return;
+            }
             s.Role.Instance = known.scene == null ? (short)0 : map;
             s.Role.Deaths = 0;
             CityHandlers.Leave(s);
@@ -219,15 +223,26 @@ namespace GameServer
         private static void TryAgain(Session s, In r)
         {
             Role role = s.Role;
-            int cost = Models.TryGetValue(role.Instance, out JsonElement model) ? model.GetProperty("cost_physical").GetInt32() : 0;
-            if (role.Instance == 0 || s.Refused(role.Energy < cost, "体力值不足" + cost + "，无法进入"))
+            if (role.Instance == 0 || !PayEnergy(s, role.Instance))
             {
                 return;
             }
-            role.Energy -= cost;
             role.Deaths = 0;
-            s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(1).Int(6).Int(role.Energy));
             s.Send(new Out(-101108));
+        }
+
+        // An instance's energy (cost_physical) taken and sent (-100401); false, with the client's tip, for want of it.
+        private static bool PayEnergy(Session s, int instance)
+        {
+            Role role = s.Role;
+            int cost = Models.TryGetValue(instance, out JsonElement model) ? model.GetProperty("cost_physical").GetInt32() : 0;
+            if (s.Refused(role.Energy < cost, "体力值不足" + cost + "，无法进入"))
+            {
+                return false;
+            }
+            role.Energy -= cost;
+            s.Send(new Out(-100401).Byte(1).Int(role.Id).Short(1).Int(6).Int(role.Energy));
+            return true;
         }
 
         // 101110: s instance, s config, b runs -> for each run its energy (-100401) and a 扫荡卷 used, the win's coin
