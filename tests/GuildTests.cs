@@ -329,7 +329,7 @@ public class GuildTests : TestGame
     [Fact]
     public void TheGuildBossShowsItsStagesAndMakesItsTeamAndOpensTheResetOnlyAfterTheFirstStage()
     {
-        Role me = NewRole();
+        Role me = NewRole(), other = NewRole("b", "乙");
         if (HKSpriteBaseModelManager.GetInstance().monsterDatas.Count == 0)
         {
             HKSpriteBaseModelManager.GetInstance().LoadAllMonsterData(null);
@@ -356,8 +356,20 @@ public class GuildTests : TestGame
         UICamera.Tap(boss.btnGoTeam.gameObject);
         HKTeamListWindow list = HKUIManager.GetInstance().GetWindow<HKTeamListWindow>(HKUIDefine.WindowType.TeamListWindow);
         EngineLoop.RunFrame(0.033f);
-        UICamera.Tap(list.btnCreate.gameObject);
-        RunUntil(() => team.myTeamID.Length > 0);
+        // Another role's 泰坦远征 team (type 1), made while the list is open, is not listed: the guild's team is its one row, -1.
+        using (var client = new TcpClient("127.0.0.1", server.Port))
+        {
+            NetworkStream stream = client.GetStream();
+            ChatTests.Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+            ChatTests.Send(stream, new Out(100004).Int(other.Id));
+            ChatTests.Send(stream, new Out(102801).Byte(1));
+            RunUntil(() => { lock (server.World) { return server.World.Teams.Count == 1; } });
+            UICamera.Tap(list.btnCreate.gameObject);
+            RunUntil(() => list.table.GetComponentsInChildren<HKTeamItem>().Any(i => i.teamID == team.myTeamID));
+            Assert.Equal(new[] { "-1" }, list.table.GetComponentsInChildren<HKTeamItem>().Select(i => i.name));
+            ChatTests.Send(stream, new Out(102804));
+            RunUntil(() => { lock (server.World) { return server.World.Teams.Count == 1; } });
+        }
         lock (server.World)
         {
             Assert.Equal(2, server.World.Teams.Single().Type);

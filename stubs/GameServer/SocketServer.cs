@@ -94,6 +94,8 @@ namespace GameServer
         public int ServerId;
         public Role Role;
         public bool InCity;
+        // The team type whose list the client shows (102806), 0 when none.
+        public int TeamList;
         private readonly TcpClient client;
         private readonly NetworkStream stream;
         private readonly SocketServer server;

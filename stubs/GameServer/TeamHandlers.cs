@@ -1,6 +1,6 @@
 // Stand-in for the game server's team handlers: the team list of a type, making, joining (chosen or quick), leaving
-// and removing a member, each change pushed to every client on line; the leader's invite (from all on line or by group:
-// friends, guild) and its answer.
+// and removing a member, each change pushed to the team's members and the clients listing it; the leader's invite
+// (from all on line or by group: friends, guild) and its answer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,11 +29,10 @@ namespace GameServer
         private static void Show(Session s, In r)
         {
             int shown = r.Byte(), type = r.Byte();
+            s.TeamList = shown == 1 ? type : 0;
             if (shown == 1)
             {
-                // A guild boss team (type 2) is listed to its leader's guild only.
-                List<Team> teams = s.World.Teams.Where(t => t.Type == type
-                    && (type != 2 || s.World.Guilds.Any(g => g.Places.ContainsKey(t.Members[0]) && g.Places.ContainsKey(s.Role.Id)))).ToList();
+                List<Team> teams = s.World.Teams.Where(t => Lists(s, t)).ToList();
                 var reply = new Out(-102801).Str(Mine(s)?.Id ?? "").Int(teams.Count);
                 teams.ForEach(t => Block(reply, s.World, t));
                 s.Send(reply);
@@ -51,7 +50,7 @@ namespace GameServer
             team.Members.Add(s.Role.Id);
             s.World.Teams.Add(team);
             s.Send(new Out(-102804).Str(team.Id));
-            PushAll(s.World, Block(new Out(-102802).Byte(1), s.World, team));
+            Push(s.World, team, Block(new Out(-102802).Byte(1), s.World, team));
         }
 
         // 102802: str team id, b type, b join mode.
@@ -76,7 +75,7 @@ namespace GameServer
             }
             team.Members.Add(s.Role.Id);
             s.Send(new Out(-102804).Str(team.Id));
-            PushAll(s.World, Block(new Out(-102802).Byte(2), s.World, team));
+            Push(s.World, team, Block(new Out(-102802).Byte(2), s.World, team));
             return true;
         }
 
@@ -175,7 +174,7 @@ namespace GameServer
             }
             else
             {
-                PushAll(w, Block(new Out(-102802).Byte(2), w, team));
+                Push(w, team, Block(new Out(-102802).Byte(2), w, team));
             }
         }
 
@@ -197,6 +196,23 @@ namespace GameServer
             return s.World.Teams.FirstOrDefault(t => t.Members.Contains(s.Role.Id));
         }
 
+
+        // Whether the session's list (102806) shows the team: one of its type, a guild boss team (type 2) to its leader's
+        // guild only.
+        private static bool Lists(Session s, Team team)
+        {
+            return team.Type == s.TeamList
+                && (team.Type != 2 || s.World.Guilds.Any(g => g.Places.ContainsKey(team.Members[0]) && g.Places.ContainsKey(s.Role.Id)));
+        }
+
+        // A team's change to its members and to the sessions whose list shows it.
+        private static void Push(World w, Team team, Out message)
+        {
+            foreach (Session x in w.Sessions.Where(x => x.Role != null && (team.Members.Contains(x.Role.Id) || Lists(x, team))))
+            {
+                x.Send(message);
+            }
+        }
 
         private static void PushAll(World w, Out message)
         {
