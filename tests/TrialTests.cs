@@ -277,7 +277,11 @@ public class TrialTests : TestGame
     public void TheSoulFormWindowUnlocksAFormAndLevelsItUntilTheRoleLevelStopsIt()
     {
         Role me = NewRole(occupation: 0);
+        me.Level = 2;
         HKSpriteBaseModelManager.GetInstance().LoadAllTurnedData(null);
+        HKSpellDataManager.GetInstance().LoadAllSpellData(null);
+        HKSkillUpgradeDataManager.GetInstance().LoadAllSkillUpgradeData();
+        HKSpellLocalDataManager.GetInstance().LoadAllSpellAllLocalData(null);
         HKItemDataManager.GetInstance().LoadAllItemData(null);
         HKModuleOpenManager.GetInstance().LoadAllData(null);
         HKSpriteManager.heroId = me.Id;
@@ -296,6 +300,11 @@ public class TrialTests : TestGame
             Assert.NotEqual(0, window.LockWindow.PowerItemsRoot.transform.childCount);
         }
         Assert.Equal(6, names.Count);
+        while (!window.ModelName.text.StartsWith("炎魔"))
+        {
+            UICamera.Tap(window.SetStateButton.transform.parent.Find("Next").gameObject);
+            EngineLoop.RunFrame(0.02f);
+        }
         UICamera.Tap(window.SetStateButton);
         UICamera.Tap(((HKCommonDialogWindow)UnityEngine.Object.FindObjectOfType(typeof(HKCommonDialogWindow))).confirmBtn.transform.parent.gameObject);
         RunUntil(() => HKTurnManager.GetInstance().data.UnLockState == 1);
@@ -312,5 +321,10 @@ public class TrialTests : TestGame
         System.Func<bool> refused = () => UnityEngine.Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("需要到3级才能升级"));
         RunUntil(refused);
         Assert.True(refused());
+        // The fire form's skill from its panel: a level (105005) for its next skill_upgrade row's 400 gold.
+        UICamera.Tap(window.SkillButtons[3].gameObject);
+        UICamera.Tap(window.SkillUpgradeWindows[2].transform.Find("Upgrade").gameObject);
+        RunUntil(() => window.SkillUpgradelaLabels[1].text == "Lv.2");
+        Assert.Equal(("Lv.2", 600L), (window.SkillUpgradelaLabels[1].text, me.Gold));
     }
 }

@@ -114,7 +114,8 @@ namespace GameServer
             s.Send(new Out(-101101).Short(map).Short(known.stage).Str(known.scene ?? "").Byte(0).Byte(0).Byte(0).Byte(0).Byte(0));
         }
 
-        // 100902: i spellId, sb targetType, i targetId, f yAngle -> -100902 from the hero, at the skill's level.
+        // 100902: i spellId, sb targetType, i targetId, f yAngle -> -100902 from the hero, at the skill's level (a form's skill's
+        // as TurnedHandlers keeps it).
         private static void PlaySkill(Session s, In r)
         {
             int spell = r.Int();
@@ -122,7 +123,7 @@ namespace GameServer
             int target = r.Int();
             float angle = r.Float();
             int[] learnt = s.Role.Skills.Find(k => k[0] == spell);
-            s.Send(new Out(-100902).Byte(1).Int(s.Role.Id).Int(spell).Byte(targetType).Int(target).Float(angle).Int(learnt == null ? 1 : learnt[1]));
+            s.Send(new Out(-100902).Byte(1).Int(s.Role.Id).Int(spell).Byte(targetType).Int(target).Float(angle).Int(learnt == null ? TurnedHandlers.Level(s.Role, spell) : learnt[1]));
         }
 
         // 101102: s seed, b passed, [s time, i injured, b deaths, s combo, b n x (i id, i num)], i spellId, i interval ->

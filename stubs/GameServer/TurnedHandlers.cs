@@ -1,4 +1,5 @@
-// Stand-in for the game server's soul form (灵魂双生, 变身) handlers: the forms at login, choosing a form for a column, its upgrade, an open form's skills.
+// Stand-in for the game server's soul form (灵魂双生, 变身) handlers: the forms at login, choosing a form for a column, its upgrade, an open form's skills
+// and their upgrade.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,10 +21,14 @@ namespace GameServer
         public class Rows { public List<Row> Datas; }
         public class Row { public int Id, OccupationId, SkillKey; }
 
+        // The client's skill_upgrade table (copied beside the program): a skill's row for each level, with what that level asks.
+        private static readonly JsonElement[] UpgradeRows = World.Table("skill_upgrade.json").ToArray();
+
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
             handlers[105002] = Upgrade;
             handlers[105003] = SetColumn;
+            handlers[105005] = SkillUpgrade;
         }
 
         // At login: -105001 b n x {b form, s row id, i exp, b column, i power added}, b n x {b column, str its condition};
@@ -55,7 +60,7 @@ namespace GameServer
             if (rows.Count > 0)
             {
                 var o = new Out(-100301).Byte(rows.Count);
-                rows.ForEach(x => o.Short(x.Id).Byte(1).Byte(x.SkillKey));
+                rows.ForEach(x => o.Short(x.Id).Byte(Level(s.Role, x.Id)).Byte(x.SkillKey));
                 s.Send(o);
             }
         }
@@ -89,6 +94,37 @@ namespace GameServer
                 f[2] = 0;
             }
             s.Send(new Out(-105002).Byte(0).Byte(f[1] / 100).Short(f[1]).Int(f[2]).Int(Power(f)));
+        }
+
+        // A form's skill's level: 1 until it is raised.
+        public static int Level(Role role, int skill) => role.FormSkills.TryGetValue(skill, out int level) ? level : 1;
+
+        // 105005: i skill id. A chosen form's skill goes up a level by its next skill_upgrade row, which asks the form's star
+        // (study_level), gold (study_mondy) and the form's material (study_turned_item_num of 9415 for forms 1-3, 9414 for 4-6),
+        // and the hero's level above the skill's, as the client's skill panel reads them: they are taken, -100401 (gold) and
+        // -105005 (s id, b level). Below the hero's level or short of gold or material refused with the client's tips; at the
+        // top level or below the star ignored (the panel shows the star it asks).
+        private static void SkillUpgrade(Session s, In r)
+        {
+            int id = r.Int();
+            Row skill = Skill.FirstOrDefault(x => x.Id == id);
+            if (skill == null || !s.Role.Forms.TryGetValue(skill.OccupationId, out int[] f) || f[0] == 0)
+            {
+                return;
+            }
+            int level = Level(s.Role, id), material = skill.OccupationId > 3 ? 9414 : 9415;
+            JsonElement next = UpgradeRows.FirstOrDefault(u => u.GetProperty("id").GetInt32() == id && u.GetProperty("level").GetInt32() == level + 1);
+            int Of(string column) => next.GetProperty(column).GetInt32();
+            if (next.ValueKind == JsonValueKind.Undefined || f[1] % 100 < Of("study_level")
+                || s.Refused(level >= s.Role.Level, "技能等级不能超过主角等级") || s.Refused(s.Role.Gold < Of("study_mondy"), "金币不足")
+                || s.Refused(!EquipHandlers.Pay(s, material, Of("study_turned_item_num")), material == 9414 ? "圣灵精华不足" : "恶灵遗物不足"))
+            {
+                return;
+            }
+            s.Role.Gold -= Of("study_mondy");
+            s.Role.FormSkills[id] = level + 1;
+            s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(102).Long(s.Role.Gold));
+            s.Send(new Out(-105005).Short(id).Byte(level + 1));
         }
 
         // The power a chosen form adds: 100 a level.

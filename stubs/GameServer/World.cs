@@ -212,6 +212,8 @@ namespace GameServer
         // Its soul forms (灵魂双生): form (1 fire, 2 thunder, 3 poison, 4 light, 5 ice, 6 wind) -> { column (1-based, 0 not
         // chosen), level row id, exp }.
         public Dictionary<int, int[]> Forms = Enumerable.Range(1, 6).ToDictionary(f => f, f => new[] { 0, f * 100 + 1, 0 });
+        // Its forms' skills raised past level 1 (skill id -> level; TurnedHandlers.SkillUpgrade).
+        public Dictionary<int, int> FormSkills = new Dictionary<int, int>();
         // Whether the worn fashion weapon, coat and wing are hidden (1) or shown (0).
         public byte[] FashionHidden = new byte[3];
         // The peerage rank, whether its gift is taken, and the title integral that pays a rise.
