@@ -28,6 +28,8 @@ public class HKScene_Rift : HKSceneStateBaseModel
     public override void EnterScene(string _nextName = null, Action _loadEndEvent = null)
     {
         base.EnterScene(_nextName, _loadEndEvent);
+        // Navigation stops on entry, as in an instance, so the old target and NPC do not block the menu's walk later.
+        HKEventSystem.getInstance().broadcastEvent(1086, null);
         // Once the lord scene has timed out, entry only closes the process UI and broadcasts event
         // 1123; no hero placement, camera, windows or ready message follow.
         if (isLordSceneTimeOut)

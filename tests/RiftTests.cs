@@ -8,8 +8,8 @@ using Xunit;
 /// The rift: its window lists the server's rifts, a rift's details open from its row, and attacking one that nobody
 /// defends is refused. Attacking one whose defender is away (the window opened by the menu's walk to NPC 27): the rift's
 /// scene with its crystals, the win that makes the role its defender, the defenders' profit and the buffs bought in the
-/// scene. Defending with others: an applicant agreed in the leader's scene joins the defenders; a team's leader brings
-/// its team, whose members the loading window lists.
+/// scene, and the menu's walk opening the window again after the way back. Defending with others: an applicant agreed
+/// in the leader's scene joins the defenders; a team's leader brings its team, whose members the loading window lists.
 /// Hunt-kill against the server stand-in: the window brings the vigor, a match takes it and fills the rooms with
 /// robots (the role in room A), room A's guard falling ranks the role first with its honour, and its record lists the
 /// match; a second match is refused for want of vigor.
@@ -173,6 +173,14 @@ public class RiftTests : TestGame
             {
                 Assert.Equal(20, me.Diamond);
             }
+
+            // Back to the city through the pause (101105), the menu's rift entry walks the hero to NPC 27 again.
+            UICamera.Tap(GameObject.Find("HKUI Root(2D)/CommonUI(Clone)/MainHeroInfo(Clone)/TopRight/Pause"));
+            UICamera.Tap(GameObject.Find("HKUI Root(2D)/GuanQiaUI(Clone)/PauseWindow(Clone)/ToCity"));
+            PumpUntil(() => Application.loadedLevelName != "HKScene_ShiKongLieXi" && HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);
+            HKEventSystem.getInstance().OnMenuBtnClick((int)HKModuleDefine.moduleType.Rift);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.RiftWindow), 20000, true);
+            Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.RiftWindow));
         }
         finally
         {
