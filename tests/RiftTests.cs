@@ -5,11 +5,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rift: its window lists the server's rifts, a rift's details open from its row, and attacking one that nobody
-/// defends is refused. Attacking one whose defender is away (the window opened by the menu's walk to NPC 27): the rift's
-/// scene with its crystals, the win that makes the role its defender, the defenders' profit and the buffs bought in the
-/// scene, and the menu's walk opening the window again after the way back. Defending with others: an applicant agreed
-/// in the leader's scene joins the defenders; a team's leader brings its team, whose members the loading window lists.
+/// The rift: its window lists the server's rifts with the time left from their opening, a rift's details open from its
+/// row, and attacking one that nobody defends is refused. Attacking one whose defender is away (the window opened by
+/// the menu's walk to NPC 27): the rift's scene with its crystals, the win that makes the role its defender, the
+/// defenders' profit and the buffs bought in the scene, and the menu's walk opening the window again after the way
+/// back. Defending with others: an applicant agreed in the leader's scene joins the defenders; a team's leader brings
+/// its team, whose members the loading window lists.
 /// Hunt-kill against the server stand-in: the window brings the vigor, a match takes it and fills the rooms with
 /// robots (the role in room A), room A's guard falling ranks the role first with its honour, and its record lists the
 /// match; a second match is refused for want of vigor.
@@ -65,9 +66,16 @@ public class RiftTests : TestGame
     public void TheRiftsAreListedAndAnUndefendedOneCannotBeAttacked()
     {
         HKSpaceCracksModelManager.GetInstance().LoadAllData();
+        lock (server.World)
+        {
+            server.World.RiftOpened -= 10 * 60 * 1000;
+        }
         HKUIRiftWindow window = OpenRifts(NewRole(occupation: 0));
         Transform table = window.riftlistWin.table.transform;
         Assert.Equal("二阶裂隙", table.Find("1/Difficulty").GetComponent<UILabel>().text);
+        // Opened 10 minutes ago, the rifts have about 20 of their 30 left.
+        string left = table.Find("0").GetComponent<HKRiftListItem>().labelLastTime.text;
+        Assert.InRange(System.TimeSpan.ParseExact(left, @"mm\:ss", null).TotalSeconds, 1140, 1200);
 
         UICamera.Tap(table.Find("0").gameObject);
         HKRiftDetailsTips details = window.riftlistWin.riftDetailsTips;

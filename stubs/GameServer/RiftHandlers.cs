@@ -1,8 +1,8 @@
-// Stand-in for the game server's rift (时空裂隙): the list of rifts with their defenders and attackers, a rift's players,
-// defending one or attacking a defended one (into its scene; a team's leader brings its team, whose loading states each
-// member's loading window lists), applying to join a rift's defenders (their leader agrees or refuses), the scene's time,
-// crystals and buffs bought, the defenders' profit, and the fight's result when one side has left the scene (the side
-// still in it wins; winning attackers become its defenders).
+// Stand-in for the game server's rift (时空裂隙): the list of rifts with their defenders, attackers and time left, a rift's
+// players, defending one or attacking a defended one (into its scene; a team's leader brings its team, whose loading
+// states each member's loading window lists), applying to join a rift's defenders (their leader agrees or refuses), the
+// scene's time, crystals and buffs bought, the defenders' profit, and the fight's result when one side has left the
+// scene (the side still in it wins; winning attackers become its defenders).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -55,9 +55,15 @@ namespace GameServer
             Out o = new Out(-104001).Byte(s.World.Rifts.Count);
             foreach (var rift in s.World.Rifts)
             {
-                o.Int(rift.Key).Byte(rift.Key).Byte(rift.Value.Count).Byte(s.World.RiftAttackers[rift.Key].Count).Long(Open);
+                o.Int(rift.Key).Byte(rift.Key).Byte(rift.Value.Count).Byte(s.World.RiftAttackers[rift.Key].Count).Long(Left(s.World));
             }
             s.Send(o);
+        }
+
+        // The ms left of the rifts' time, counted from their opening; when it ends they open again.
+        private static long Left(World w)
+        {
+            return Open - (World.Now - w.RiftOpened) % Open;
         }
 
         // 104007: i rift -> -104007 i rift, b n × (b occ, h level, s name, i power, i id) the defenders, the same for the attackers.
@@ -148,7 +154,7 @@ namespace GameServer
             {
                 s.World.Sessions.Where(o => o.Role != null && group.Ids.Contains(o.Role.Id)).ToList().ForEach(o => o.Send(Loading(group)));
             }
-            s.Send(new Out(-104017).Long(Open / 1000).Byte(2).Int(Crystal).Int(Crystal * 10 + 1).Int(CrystalHp).Float(-3).Float(0).Float(3)
+            s.Send(new Out(-104017).Long(Left(s.World) / 1000).Byte(2).Int(Crystal).Int(Crystal * 10 + 1).Int(CrystalHp).Float(-3).Float(0).Float(3)
                 .Int(Crystal).Int(Crystal * 10 + 2).Int(CrystalHp).Float(3).Float(0).Float(3));
             if (s.World.RiftAttackers[id].Count > 0)
             {

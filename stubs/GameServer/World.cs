@@ -28,7 +28,9 @@ namespace GameServer
         // The ladder's fights: {ms since 1970, challenger, challenged, result (0 lost, 1 draw, 2 won), the challenger's new rank
         // (0 unchanged), the challenged role's rank after}.
         public readonly List<long[]> LadderLog = new List<long[]>();
-        // The rifts (id = difficulty, 1 and 2) and the ids of the roles defending each.
+        // The rifts (id = difficulty, 1 and 2) and the ids of the roles defending each; when they opened (ms, the server's
+        // start; each time they end they open again).
+        public long RiftOpened = Now;
         public readonly Dictionary<int, List<int>> Rifts = new Dictionary<int, List<int>> { [1] = new List<int>(), [2] = new List<int>() };
         // Each rift's attackers; the rift whose scene a role is in; when a role began defending (ms).
         public readonly Dictionary<int, List<int>> RiftAttackers = new Dictionary<int, List<int>> { [1] = new List<int>(), [2] = new List<int>() };
