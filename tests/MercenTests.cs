@@ -309,7 +309,7 @@ public class MercenTests : TestGame
 
     // The rift window's team tab (the team list made there for the rift): a team made, its empty place opens the invite
     // list by group; the friends group lists the two friends on line, both invited; the guild group, without a guild, is
-    // refused without a request.
+    // refused without a request; the recent contacts group lists the one the role has written to.
     [Fact]
     public void TheRiftTeamInvitesTwoFriendsByGroupAndTheGuildGroupWithoutAGuildIsRefused()
     {
@@ -332,6 +332,7 @@ public class MercenTests : TestGame
                 }
             }
             JoinGame(me, () => HKRoleItemManager.GetInstance().getItems().Count > 0);
+            HKRequestManager.getInstance().SendChatMessage(HKSocialDefine.ChatChannel.Private, c.Id, HKSocialDefine.ChatType.NormalChat, "你好");
             HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
             HKUIRiftWindow rift = HKUIManager.GetInstance().OpenWindow<HKUIRiftWindow>(HKUIDefine.WindowType.RiftWindow);
             RunUntil(() => rift.riftlistWin.btnTeam.onClick.Count > 0);
@@ -355,6 +356,9 @@ public class MercenTests : TestGame
             Assert.True(cb.Available > 0 && cc.Available > 0);
             UICamera.Tap(groups.callssifyTable.transform.Find("1").gameObject);
             Assert.Equal("您还没有公会", groups.labelNoHero.text);
+            UICamera.Tap(groups.callssifyTable.transform.Find("2").gameObject);
+            RunUntil(() => groups.m_wrap.GetDataLength() == 1);
+            Assert.Equal("丙", ((HKHeroItem)groups.m_wrap.getItemList()[0]).model.heroName);
         }
     }
 

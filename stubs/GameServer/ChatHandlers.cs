@@ -21,7 +21,7 @@ namespace GameServer
         // 101011: b channel, [private (5): i receiver], b type, then str text (type 0) or s item position (type 1).
         // -101011 (b channel, i sender, str name, s level, b occupation, b vip, i receiver, b type, then the text or the item)
         // goes back to the sender and to the channel's others: world (3) everyone playing, guild (4) its guild's members,
-        // private the receiver, team (6) its team's members.
+        // private the receiver (each then the other's recent contact), team (6) its team's members.
         private static void Chat(Session s, In r)
         {
             int channel = r.Byte();
@@ -39,6 +39,12 @@ namespace GameServer
                 int position = r.Short();
                 Item item = role.Items.First(i => i.Position == position);
                 EquipHandlers.Magic(message.Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(item.Strengthen).Str(""), item);
+            }
+            Role to = channel == 5 ? s.World.Roles.FirstOrDefault(x => x.Id == receiver) : null;
+            if (to != null)
+            {
+                role.Contacts.Add(to.Id);
+                to.Contacts.Add(role.Id);
             }
             Guild guild = channel == 4 ? s.World.Guilds.FirstOrDefault(g => g.Places.ContainsKey(role.Id)) : null;
             Team team = channel == 6 ? s.World.Teams.FirstOrDefault(t => t.Members.Contains(role.Id)) : null;

@@ -1,6 +1,6 @@
 // Stand-in for the game server's team handlers: the team list of a type, making, joining (chosen or quick), leaving
 // and removing a member, each change pushed to every client on line; the leader's invite (from all on line or by group:
-// friends, guild) and its answer.
+// friends, guild, recent contacts) and its answer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -89,14 +89,15 @@ namespace GameServer
             s.Send(reply);
         }
 
-        // 104006: b group (1 friends, 2 guild members, 3 recent contacts: none are kept) → -104006 b group, i n × the group's
-        // roles on line, as in -102807.
+        // 104006: b group (1 friends, 2 guild members, 3 recent contacts: the roles it has written to or been written by in
+        // private) → -104006 b group, i n × the group's roles on line, as in -102807.
         private static void GroupInviteList(Session s, In r)
         {
             int group = r.Byte();
             Guild guild = s.World.Guilds.FirstOrDefault(g => g.Places.ContainsKey(s.Role.Id));
             List<Role> roles = s.World.Sessions.Where(x => x.Role != null && x.Role.Id != s.Role.Id).Select(x => x.Role).Distinct()
-                .Where(x => group == 1 ? s.Role.Friends.Contains(x.Id) : group == 2 && guild != null && guild.Places.ContainsKey(x.Id)).ToList();
+                .Where(x => group == 1 ? s.Role.Friends.Contains(x.Id) : group == 3 ? s.Role.Contacts.Contains(x.Id)
+                    : group == 2 && guild != null && guild.Places.ContainsKey(x.Id)).ToList();
             var reply = new Out(-104006).Byte(group).Int(roles.Count);
             roles.ForEach(x => reply.Int(x.Id).Str(x.Name).Byte(x.Occupation).Short(x.Level).Int(x.Stats.Power).Byte(0).Byte(0));
             s.Send(reply);

@@ -159,6 +159,8 @@ namespace GameServer
         // Friends: the friends' ids, who asked to be its friend, whom it blocks; when it last went off line.
         public List<int> Friends = new List<int>(), FriendRequests = new List<int>(), Forbidden = new List<int>();
         public long LastSeen;
+        // Its recent contacts: the roles it has written to or been written by in private chat.
+        public HashSet<int> Contacts = new HashSet<int>();
         // Stamina between friends: the day (days since 1970) of its counts, the friends it gave stamina that day and the
         // gifts it took that day; the givers whose gift waits for it (one id a gift).
         public long SpDay;
