@@ -57,32 +57,33 @@ public class DungeonTests : TestGame
         Assert.Equal(2, me.DungeonLevel);
         Assert.Equal(700, me.Gold);
 
-        me.DungeonModels[0][5] -= 10000;
+        // Placed 90 s ago, it earned its row's 300 a quarter hour (the 1200 / 小时 its windows show) for 90 s: 30 gold.
+        me.DungeonModels[0][5] = World.Now - 90000;
         UICamera.Tap(window.m_closeUpgradeLayer);
         UICamera.Tap(window.m_gatherButton);
-        RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 750);
-        Assert.Equal(750, me.Gold);
+        RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 730);
+        Assert.Equal(730, me.Gold);
 
         // What it earned (its 1000 at most) comes with the reports (101230): room 1's gather button pays the room (101240).
         HKDungeonModelBaseData placed = HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.GetModelBaseData(0, 1);
-        me.DungeonModels[0][5] -= 1000000;
+        me.DungeonModels[0][5] -= 10000000;
         UICamera.Tap(window.m_battleInfoButton.gameObject);
         RunUntil(() => deploy.m_gatherButtonOfRoomDic[1].activeSelf);
         UICamera.Tap(deploy.m_gatherButtonOfRoomDic[1]);
-        RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 1750);
-        Assert.Equal(1750, me.Gold);
+        RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 1730);
+        Assert.Equal(1730, me.Gold);
 
         // In the room, where the drag left it, a touch chooses it and pays what it earned (101223; a first touch clears the
         // choice the drag left); taken out (101238), it is free again.
-        me.DungeonModels[0][5] -= 1000000;
+        me.DungeonModels[0][5] -= 10000000;
         UICamera.Tap(window.m_battleInfoButton.gameObject);
         RunUntil(() => placed.m_gold == 1000);
         UICamera.Tap(deploy.m_roomIconButtonParent.transform.Find("RoomButton_1").gameObject);
         Touch("DragCells/Room1/DragCell_31", 3);
         RunUntil(() => deploy.m_dragCellItemManager.m_dragModelObject == null);
         Touch("DragCells/Room1/DragCell_31", 3);
-        RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 2750 && deploy.m_checkObject.activeSelf);
-        Assert.Equal(2750, me.Gold);
+        RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 2730 && deploy.m_checkObject.activeSelf);
+        Assert.Equal(2730, me.Gold);
         UICamera.Tap(deploy.m_removeModeInDungeonButton.gameObject);
         RunUntil(() => HKMercenNetData.GetInstance().GetMercenBaseDataById(1).m_roomId == 0);
         Assert.Empty(me.DungeonModels);
@@ -93,7 +94,7 @@ public class DungeonTests : TestGame
     {
         Role me = NewRole(occupation: 0);
         me.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
-        me.DungeonModels.Add(new long[] { 0, 1, 1, 4, 5, World.Now - 1000000 });
+        me.DungeonModels.Add(new long[] { 0, 1, 1, 4, 5, World.Now - 10000000 });
         // The login's mercenary list (-101207) brings its place and what it earned.
         JoinCity(me);
         HKDungeonModelBaseData placed = HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.GetModelBaseData(0, 1);
@@ -106,6 +107,7 @@ public class DungeonTests : TestGame
     {
         Role me = NewRole(occupation: 0);
         Role other = NewRole("b", "乙", 0);
+        other.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
         other.DungeonModels.Add(new long[] { 0, 1, 1, 4, 4, 0 });
         NewRole("c", "丙", 0).DungeonLevel = 2;
         JoinCity(me);

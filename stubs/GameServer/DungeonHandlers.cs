@@ -8,9 +8,14 @@ namespace GameServer
 {
     public static class DungeonHandlers
     {
-        // A placed model earns 5 gold a second up to 1000 (dungeon_mercen_output's row); a level costs Cost[level] gold;
-        // two free matches a day (count_diamond's dungeon_match_diamond).
-        private const int Rate = 5, Cap = 1000, FreeMatches = 2;
+        // A placed mercenary earns its row's output1 a quarter hour up to its output1_max, as the client reads
+        // dungeon_mercen_output (the windows show output1 × 4 / 小时): the row whose min_power..max_power holds its power
+        // (300 × its star, as the mercenary list gives it). A level costs Cost[level] gold; two free matches a day
+        // (count_diamond's dungeon_match_diamond).
+        private const int FreeMatches = 2;
+        private static readonly (int Min, int Max, int Output, int Cap)[] Outputs = World.Table("dungeon_mercen_output.json")
+            .Select(o => (o.GetProperty("min_power").GetInt32(), o.GetProperty("max_power").GetInt32(),
+                o.GetProperty("output1").GetInt32(), o.GetProperty("output1_max").GetInt32())).ToArray();
         private static readonly int[] Cost = { 0, 0, 300, 300, 5000 };
         private static int battles;
 
@@ -42,13 +47,25 @@ namespace GameServer
             s.Send(new Out(-101224).Byte(2).Int(1).Byte(1).Byte(1).Short(0).Short(0).Int(0).Int(2).Byte(1).Byte(2).Short(0).Short(0).Int(0));
         }
 
-        private static int Gold(long[] m) => (int)Math.Min(Cap, (World.Now - m[5]) / 1000 * Rate);
+        // A model's output row: a mercenary's by its power; none (no gold) for a trap.
+        private static (int Min, int Max, int Output, int Cap) Row(Role role, long[] m)
+        {
+            int[] mercen = m[0] == 0 ? role.Mercens.Find(x => x[0] == m[1]) : null;
+            return mercen == null ? default : Outputs.FirstOrDefault(o => o.Min <= 300 * mercen[3] && 300 * mercen[3] <= o.Max);
+        }
+
+        // What a model earned since m[5]: its row's output1 a quarter hour (900000 ms), up to its output1_max.
+        private static int Gold(Role role, long[] m)
+        {
+            var row = Row(role, m);
+            return (int)Math.Min(row.Cap, (World.Now - m[5]) * row.Output / 900000);
+        }
 
         // A mercenary's place as the login's mercenary list gives it: b 1, b room, s h, s v, i gold when placed; else b 0.
         internal static Out Placed(Out o, Role role, int id)
         {
             long[] m = role.DungeonModels.Find(x => x[0] == 0 && x[1] == id);
-            return m == null ? o.Byte(0) : o.Byte(1).Byte((int)m[2]).Short((int)m[3]).Short((int)m[4]).Int(Gold(m));
+            return m == null ? o.Byte(0) : o.Byte(1).Byte((int)m[2]).Short((int)m[3]).Short((int)m[4]).Int(Gold(role, m));
         }
 
         // 101230 -> -101230 b n × its reports {i id, b 0 attack 1 defence, i other role, b occupation, str name, b 1 won, i gold,
@@ -61,7 +78,7 @@ namespace GameServer
             {
                 Role other = s.World.Roles.First(x => x.Id == b[2]);
                 o.Int(b[0]).Byte(b[1]).Int(other.Id).Byte(other.Occupation).Str(other.Name).Byte(b[3]).Int(b[4])
-                    .Int(other.DungeonModels.Sum(Gold)).Short(other.Level).Int(other.Stats.Power).Byte(other.DungeonLevel).Byte(b[5]).Byte(0).Int(0);
+                    .Int(other.DungeonModels.Sum(m => Gold(other, m))).Short(other.Level).Int(other.Stats.Power).Byte(other.DungeonLevel).Byte(b[5]).Byte(0).Int(0);
             }
             s.Send(o);
             Output(s);
@@ -71,7 +88,7 @@ namespace GameServer
         {
             var mercens = s.Role.DungeonModels.Where(m => m[0] == 0).ToList();
             var o = new Out(-101234).Byte(mercens.Count);
-            mercens.ForEach(m => o.Int((int)m[1]).Int(Gold(m)));
+            mercens.ForEach(m => o.Int((int)m[1]).Int(Gold(s.Role, m)));
             s.Send(o);
         }
 
@@ -142,7 +159,7 @@ namespace GameServer
         // What the models earned paid (-100401), their output started again; false (refused) when they earned nothing.
         private static bool Gather(Session s, List<long[]> models)
         {
-            int gold = models.Sum(Gold);
+            int gold = models.Sum(m => Gold(s.Role, m));
             if (s.Refused(gold == 0, "暂无可收获的金币"))
             {
                 return false;
@@ -199,7 +216,7 @@ namespace GameServer
         private static Out Rival(Out o, Role other)
         {
             return o.Int(other.Id).Str(other.Name).Short(other.Level).Byte(other.DungeonLevel).Int(other.Stats.Power)
-                .Int(other.DungeonModels.Sum(Gold)).Byte(other.Occupation).Byte(0).Int(0);
+                .Int(other.DungeonModels.Sum(m => Gold(other, m))).Byte(other.Occupation).Byte(0).Int(0);
         }
 
         // 101235: str name -> -101235 the other role of that name as a match gives it (without the matches); refused when no
@@ -220,7 +237,7 @@ namespace GameServer
         private static void OutputSort(Session s, In r)
         {
             int level = r.Byte();
-            var ranked = s.World.Roles.Where(x => x.DungeonLevel == level).Select(x => (Role: x, Gold: x.DungeonModels.Sum(Gold)))
+            var ranked = s.World.Roles.Where(x => x.DungeonLevel == level).Select(x => (Role: x, Gold: x.DungeonModels.Sum(m => Gold(x, m))))
                 .OrderByDescending(x => x.Gold).ToList();
             var o = new Out(-101231).Byte(level).Short(ranked.Count);
             for (int i = 0; i < ranked.Count; i++)
@@ -250,7 +267,7 @@ namespace GameServer
             {
                 Role x = roles[i];
                 o.Int(x.Id).Byte(x.Occupation).Int(x.Stats.Power).Short(x.Level).Str(x.Name).Byte(x.DungeonLevel).Short(i + 1).Short(i + 1)
-                    .Int(Score(x)).Int(x.DungeonModels.Sum(Gold)).Byte(0).Int(0);
+                    .Int(Score(x)).Int(x.DungeonModels.Sum(m => Gold(x, m))).Byte(0).Int(0);
             }
             s.Send(o);
         }
@@ -276,7 +293,7 @@ namespace GameServer
             var o = new Out(-101225).Int(other.Id).Byte(other.DungeonLevel).Byte(other.DungeonModels.Count + 2);
             foreach (long[] m in other.DungeonModels)
             {
-                o.Byte((int)m[0]).Int((int)m[1]).Byte((int)m[2]).Short((int)m[3]).Short((int)m[4]).Int(Gold(m));
+                o.Byte((int)m[0]).Int((int)m[1]).Byte((int)m[2]).Short((int)m[3]).Short((int)m[4]).Int(Gold(other, m));
                 int[] mercen = other.Mercens.Find(x => x[0] == m[1]);
                 if (m[0] == 0)
                 {
@@ -303,7 +320,7 @@ namespace GameServer
                 return;
             }
             long[] m = other.DungeonModels.Find(x => x[0] == type && x[1] == id);
-            int gold = m != null ? Gold(m) : type == 1 ? (int)(other.Gold / 10) : 0;
+            int gold = m != null ? Gold(other, m) : type == 1 ? (int)(other.Gold / 10) : 0;
             if (m != null)
             {
                 m[5] = World.Now;
