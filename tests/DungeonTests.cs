@@ -7,7 +7,8 @@ using Xunit;
 /// <summary>
 /// The mercenary dungeon against the server stand-in: opened from the menu at the dungeon level the login brings, a
 /// mercenary placed in the first room (101237), dragged to another cell (101229), the dungeon upgraded for 300 gold (101222),
-/// the gold it earned gathered (101241, by its room 101240, by touching it 101223) and the mercenary taken out (101238); the
+/// the gold it earned gathered (101241, by its room 101240, by touching it 101223), a diamond chest it brought taken (101245)
+/// and the mercenary taken out (101238); the
 /// output ranking (101231), the score list (101244), a role found by name (101235) for a 定位令 bought from its shop row
 /// (101807); and another role's dungeon attacked (101225) from the own one: its level (GuanQiaConfig_10000) brings
 /// each room's mercenaries in turn (a room with none falls at once), the turned hero kills them (101227), the gold boxes are
@@ -72,6 +73,17 @@ public class DungeonTests : TestGame
         UICamera.Tap(deploy.m_gatherButtonOfRoomDic[1]);
         RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 1730);
         Assert.Equal(1730, me.Gold);
+
+        // While it earns, a heartbeat brings a diamond chest (-101246) 10 s after the last; a tap takes it (101245): its 10
+        // diamonds, and it is gone.
+        me.DungeonChestAt -= 10000;
+        PumpUntil(() => deploy.m_getDiamondSurpriseButtons.Any(b => b.activeSelf), 10000, true);
+        GameObject chest = Assert.Single(deploy.m_getDiamondSurpriseButtons);
+        int diamonds = me.Diamond;
+        UICamera.Tap(chest);
+        RunUntil(() => !chest.activeSelf);
+        Assert.Equal(diamonds + 10, me.Diamond);
+        Assert.Equal(diamonds + 10, HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond());
 
         // In the room, where the drag left it, a touch chooses it and pays what it earned (101223; a first touch clears the
         // choice the drag left); taken out (101238), it is free again.

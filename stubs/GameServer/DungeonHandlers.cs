@@ -16,6 +16,10 @@ namespace GameServer
         private static readonly (int Min, int Max, int Output, int Cap)[] Outputs = World.Table("dungeon_mercen_output.json")
             .Select(o => (o.GetProperty("min_power").GetInt32(), o.GetProperty("max_power").GetInt32(),
                 o.GetProperty("output1").GetInt32(), o.GetProperty("output1_max").GetInt32())).ToArray();
+        // The diamond chests (佣兵地牢-产出随机钻石; no table gives them): while the dungeon earns (a placed mercenary short of
+        // its output1_max) and no chest waits, the heartbeat brings one ChestEvery ms after the last and pushes the count
+        // (-101246); a chest holds ChestDiamonds diamonds.
+        private const int ChestEvery = 10000, ChestDiamonds = 10;
         private static readonly int[] Cost = { 0, 0, 300, 300, 5000 };
         private static int battles;
 
@@ -37,14 +41,69 @@ namespace GameServer
             handlers[101240] = GatherRoom;
             handlers[101241] = GatherAll;
             handlers[101244] = ScoreList;
+            handlers[101245] = TakeChest;
+            // The heartbeat brings the chests; the own dungeon's load (100010 b 1, sent by it alone) clears the client's taken ones.
+            Action<Session, In> heartbeat = handlers[102000], view = handlers[100010];
+            handlers[102000] = (s, r) => { heartbeat(s, r); Chest(s); };
+            handlers[100010] = (s, r) => { view(s, r); if (!s.InCity) { s.Send(Chests(s.Role)); } };
         }
 
         // At login: -101232 b dungeon level, i power, i idle coins; then each open room's gold box (-101224 b n × {i trap id, b type
-        // 1 Coin, b room, s h, s v, i gold}) in its corner (rooms 1 and 2: dungeon_model.open_room_count).
+        // 1 Coin, b room, s h, s v, i gold}) in its corner (rooms 1 and 2: dungeon_model.open_room_count); then the chests
+        // waiting, if any.
         public static void Start(Session s)
         {
             s.Send(new Out(-101232).Byte(s.Role.DungeonLevel).Int(s.Role.Stats.Power).Int(0));
             s.Send(new Out(-101224).Byte(2).Int(1).Byte(1).Byte(1).Short(0).Short(0).Int(0).Int(2).Byte(1).Byte(2).Short(0).Short(0).Int(0));
+            Out chests = Chests(s.Role);
+            if (s.Role.DungeonChests > 0)
+            {
+                s.Send(chests);
+            }
+        }
+
+        // The chests as the client holds them once it has cleared its taken ones (at login, at its dungeon's load): those
+        // waiting, -101246 b their count.
+        private static Out Chests(Role role)
+        {
+            role.DungeonChests -= role.DungeonChestsTaken;
+            role.DungeonChestsTaken = 0;
+            return new Out(-101246).Byte(role.DungeonChests);
+        }
+
+        // At a heartbeat while the dungeon earns and no chest waits, a chest ChestEvery ms after the last (or after the dungeon
+        // began to earn, or the last chest was taken): -101246 b the count the client holds (those taken since its dungeon's
+        // load stay in it).
+        private static void Chest(Session s)
+        {
+            Role role = s.Role;
+            if (role == null)
+            {
+                return;
+            }
+            if (!role.DungeonModels.Any(m => Gold(role, m) < Row(role, m).Cap) || role.DungeonChests > role.DungeonChestsTaken)
+            {
+                role.DungeonChestAt = World.Now;
+            }
+            else if (World.Now - role.DungeonChestAt >= ChestEvery)
+            {
+                role.DungeonChestAt = World.Now;
+                s.Send(new Out(-101246).Byte(++role.DungeonChests));
+            }
+        }
+
+        // 101245 (a chest tapped) -> its diamonds (-100401), -101245; refused when none waits.
+        private static void TakeChest(Session s, In r)
+        {
+            Role role = s.Role;
+            if (s.Refused(role.DungeonChestsTaken >= role.DungeonChests, "暂无钻石宝箱"))
+            {
+                return;
+            }
+            role.DungeonChestsTaken++;
+            role.Diamond += ChestDiamonds;
+            s.Send(ShopHandlers.Money(role));
+            s.Send(new Out(-101245));
         }
 
         // A model's output row: a mercenary's by its power; none (no gold) for a trap.

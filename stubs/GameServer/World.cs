@@ -248,6 +248,10 @@ namespace GameServer
         // 1970)}: type 0 a mercenary, 1 a trap).
         public int DungeonLevel = 1, DungeonMatches;
         public List<long[]> DungeonModels = new List<long[]>();
+        // Its diamond chests: the count the client holds (those waiting and those taken since its dungeon last loaded), how
+        // many of them were taken, and since when the next is counted.
+        public int DungeonChests, DungeonChestsTaken;
+        public long DungeonChestAt = World.Now;
         // Its dungeon attack: the role attacked and the gold looted so far; its reports ({battle id, 0 attack 1 defence, other
         // role, 1 won, gold, message id}).
         public int DungeonRival, DungeonLoot;
