@@ -7,7 +7,8 @@ using Xunit;
 /// <summary>
 /// The mercenary dungeon against the server stand-in: opened from the menu at the dungeon level the login brings, a
 /// mercenary placed in the first room (101237), dragged to another cell (101229), the dungeon upgraded for 300 gold (101222),
-/// the gold it earned gathered (101241, by its room 101240, by touching it 101223) and the mercenary taken out (101238); the
+/// the gold it earned gathered (101241, by its room 101240, by touching it 101223), a diamond chest it brought taken (101245)
+/// and the mercenary taken out (101238); the
 /// output ranking (101231), the score list (101244), a role found by name (101235) for a 定位令 bought from its shop row
 /// (101807); and another role's dungeon attacked (101225) from the own one: its level (GuanQiaConfig_10000) brings
 /// each room's mercenaries in turn (a room with none falls at once), the turned hero kills them (101227), the gold boxes are
@@ -57,32 +58,44 @@ public class DungeonTests : TestGame
         Assert.Equal(2, me.DungeonLevel);
         Assert.Equal(700, me.Gold);
 
-        me.DungeonModels[0][5] -= 10000;
+        // Placed 90 s ago, it earned its row's 300 a quarter hour (the 1200 / 小时 its windows show) for 90 s: 30 gold.
+        me.DungeonModels[0][5] = World.Now - 90000;
         UICamera.Tap(window.m_closeUpgradeLayer);
         UICamera.Tap(window.m_gatherButton);
-        RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 750);
-        Assert.Equal(750, me.Gold);
+        RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 730);
+        Assert.Equal(730, me.Gold);
 
         // What it earned (its 1000 at most) comes with the reports (101230): room 1's gather button pays the room (101240).
         HKDungeonModelBaseData placed = HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.GetModelBaseData(0, 1);
-        me.DungeonModels[0][5] -= 1000000;
+        me.DungeonModels[0][5] -= 10000000;
         UICamera.Tap(window.m_battleInfoButton.gameObject);
         RunUntil(() => deploy.m_gatherButtonOfRoomDic[1].activeSelf);
         UICamera.Tap(deploy.m_gatherButtonOfRoomDic[1]);
-        RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 1750);
-        Assert.Equal(1750, me.Gold);
+        RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 1730);
+        Assert.Equal(1730, me.Gold);
+
+        // While it earns, a heartbeat brings a diamond chest (-101246) 10 s after the last; a tap takes it (101245): its 10
+        // diamonds, and it is gone.
+        me.DungeonChestAt -= 10000;
+        PumpUntil(() => deploy.m_getDiamondSurpriseButtons.Any(b => b.activeSelf), 10000, true);
+        GameObject chest = Assert.Single(deploy.m_getDiamondSurpriseButtons);
+        int diamonds = me.Diamond;
+        UICamera.Tap(chest);
+        RunUntil(() => !chest.activeSelf);
+        Assert.Equal(diamonds + 10, me.Diamond);
+        Assert.Equal(diamonds + 10, HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond());
 
         // In the room, where the drag left it, a touch chooses it and pays what it earned (101223; a first touch clears the
         // choice the drag left); taken out (101238), it is free again.
-        me.DungeonModels[0][5] -= 1000000;
+        me.DungeonModels[0][5] -= 10000000;
         UICamera.Tap(window.m_battleInfoButton.gameObject);
         RunUntil(() => placed.m_gold == 1000);
         UICamera.Tap(deploy.m_roomIconButtonParent.transform.Find("RoomButton_1").gameObject);
         Touch("DragCells/Room1/DragCell_31", 3);
         RunUntil(() => deploy.m_dragCellItemManager.m_dragModelObject == null);
         Touch("DragCells/Room1/DragCell_31", 3);
-        RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 2750 && deploy.m_checkObject.activeSelf);
-        Assert.Equal(2750, me.Gold);
+        RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.gold == 2730 && deploy.m_checkObject.activeSelf);
+        Assert.Equal(2730, me.Gold);
         UICamera.Tap(deploy.m_removeModeInDungeonButton.gameObject);
         RunUntil(() => HKMercenNetData.GetInstance().GetMercenBaseDataById(1).m_roomId == 0);
         Assert.Empty(me.DungeonModels);
@@ -93,7 +106,7 @@ public class DungeonTests : TestGame
     {
         Role me = NewRole(occupation: 0);
         me.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
-        me.DungeonModels.Add(new long[] { 0, 1, 1, 4, 5, World.Now - 1000000 });
+        me.DungeonModels.Add(new long[] { 0, 1, 1, 4, 5, World.Now - 10000000 });
         // The login's mercenary list (-101207) brings its place and what it earned.
         JoinCity(me);
         HKDungeonModelBaseData placed = HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.GetModelBaseData(0, 1);
@@ -106,6 +119,7 @@ public class DungeonTests : TestGame
     {
         Role me = NewRole(occupation: 0);
         Role other = NewRole("b", "乙", 0);
+        other.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
         other.DungeonModels.Add(new long[] { 0, 1, 1, 4, 4, 0 });
         NewRole("c", "丙", 0).DungeonLevel = 2;
         JoinCity(me);
