@@ -321,7 +321,9 @@ public class TrialTests : TestGame
         System.Func<bool> refused = () => UnityEngine.Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("需要到3级才能升级"));
         RunUntil(refused);
         Assert.True(refused());
-        // The fire form's skill from its panel: a level (105005) for its next skill_upgrade row's 400 gold.
+        // The fire form's skill from its panel, once shown unlocked (at once, or by the unlock show when the panel held it
+        // locked: the form drawn first): a level (105005) for its next skill_upgrade row's 400 gold.
+        RunUntil(() => window.SkillButtons[3].Lv.enabled);
         UICamera.Tap(window.SkillButtons[3].gameObject);
         UICamera.Tap(window.SkillUpgradeWindows[2].transform.Find("Upgrade").gameObject);
         RunUntil(() => window.SkillUpgradelaLabels[1].text == "Lv.2");

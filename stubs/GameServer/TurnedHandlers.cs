@@ -65,8 +65,10 @@ namespace GameServer
             }
         }
 
-        // 105003 b column (1-based), b form -> -105004 b column, b form, s row id, i exp, i power; a taken column, a chosen
-        // form or a column not open is ignored.
+        // 105003 b column (1-based), b form -> -105004 b column, b form, s row id, i exp, i power, then -100302 (s id, b level,
+        // b key) for each of the form's skills: the push by which the client unlocks a form's skill in its soul form window
+        // (SkillUnLock), the only one that unlocks a skill the window's panel already holds locked (the form it drew first).
+        // A taken column, a chosen form or a column not open is ignored.
         private static void SetColumn(Session s, In r)
         {
             int column = r.Byte(), form = r.Byte();
@@ -77,7 +79,10 @@ namespace GameServer
             }
             f[0] = column;
             s.Send(new Out(-105004).Byte(column).Byte(form).Short(f[1]).Int(f[2]).Int(Power(f)));
-            Skills(s, form);
+            foreach (Row x in Skill.Where(x => x.OccupationId == form))
+            {
+                s.Send(new Out(-100302).Short(x.Id).Byte(Level(s.Role, x.Id)).Byte(x.SkillKey));
+            }
         }
 
         // 105002 b form, b auto -> -105002 b 0, b form, s row id, i exp, i power: the exp grows, a full bar is the next level.
