@@ -11,8 +11,8 @@ public class HKShopManager : HKSingletonMonoBehaviour<HKShopManager>
     {
         Equip = 1,
         Fashion = 2,
-        ArenaShop = 3,
-        ArenaRuneShop = 4,
+        ArenaShop = 6,
+        ArenaRuneShop = 7,
         GuildShop = 5,
         EvaryDayLimitShop = 6,
         MyWelfareShop = 7,

@@ -166,8 +166,8 @@ public class ShopTests : TestGame
         }
     }
 
-    // The arena's shop (its window's shop button) is the honour shop: the role's honour comes with the login, a buy pays
-    // it, and a price past the honour left is refused with the tip that names it.
+    // The arena's shop (its window's shop button) is the honour shop: the role's honour comes with the login, a price past
+    // it shows red, a buy pays it, and a price past the honour left is refused with the tip that names it.
     [Fact]
     public void TheArenaShopSellsForTheHonourAndRefusesPastIt()
     {
@@ -185,6 +185,7 @@ public class ShopTests : TestGame
         HKJingJiChangShopWindow shop = HKUIManager.GetInstance().GetWindow<HKJingJiChangShopWindow>(HKUIDefine.WindowType.JingJiChangShopWindow);
         HKGuildShopItem[] items = null;
         RunUntil(() => (items = shop.table.GetComponentsInChildren<HKGuildShopItem>()).Length == 3);
+        Assert.Equal(new[] { "[C7E8EF]10", "[C7E8EF]15", "[ff0000]100" }, items.Select(i => i.m_LabelGoldNum.text));
 
         UICamera.Tap(items[0].m_BtnBuy.gameObject);
         HKShopBuyItemTips tips = HKUIManager.GetInstance().GetWindow<HKShopBuyItemTips>(HKUIDefine.WindowType.ShopBuyItemTips);
