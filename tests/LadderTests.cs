@@ -40,10 +40,10 @@ public class LadderTests : TestGame
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GradeWindow), 20000, true);
             var grade = HKUIManager.GetInstance().GetWindow<HKUIGradeWindow>(HKUIDefine.WindowType.GradeWindow);
             Assert.Equal(1, HKLadderDataManager.GetInstance().myRank);
-            // The win's diamonds and honour, as its grade reports them, are the role's.
+            // The win's diamonds, honour and integral, as its grade reports them, are the role's.
             HKSpriteData hero = HKSpriteManager.GetInstance().Hero.Data;
             RunUntil(() => hero.GetAllDiamond() == 70);
-            Assert.Equal((70, 30), (hero.GetAllDiamond(), (int)hero.currHonor));
+            Assert.Equal((70, 30, 160), (hero.GetAllDiamond(), (int)hero.currHonor, (int)hero.currTitleIntegral));
             UICamera.Tap(grade.m_backMainCityButton);
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);
             // The way back opens the ladder's window alone, the city's windows closed; its Back opens the arena's

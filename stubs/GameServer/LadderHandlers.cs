@@ -129,7 +129,8 @@ namespace GameServer
         }
 
         // 102706: s seed, b result (0 lost, 1 draw, 2 won) -> -102706: b result, i rank, i rank change, i diamonds, i honor,
-        // i integral. A win over a better rank takes that rank; a win's diamonds and honor are given (-100401).
+        // i integral. A win over a better rank takes that rank; a win's integral is added to the title integral (-100401
+        // property 19), its diamonds and honor are given (-100401).
         private static void Result(Session s, In r)
         {
             r.Short();
@@ -148,6 +149,8 @@ namespace GameServer
             {
                 s.Role.Diamond += Diamond;
                 s.Role.Honor += Honor;
+                s.Role.TitleIntegral += Integral;
+                s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(19).Int(s.Role.TitleIntegral));
                 s.Send(ShopHandlers.Money(s.Role));
             }
             s.Send(new Out(-102706).Byte(result).Int(after).Int(before - after).Int(result == 2 ? Diamond : 0).Int(result == 2 ? Honor : 0)
