@@ -1,15 +1,16 @@
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The team against the server stand-in: another role's team of the world boss type is joined from the list and left,
-/// or by accepting its leader's invite.
+/// or by accepting its leader's invite; another guild's boss team is refused to the quick join.
 /// </summary>
 public class TeamTests : TestGame
 {
     [Fact]
-    public void ATeamJoinedFromTheListHoldsBothMembersUntilLeft()
+    public void ATeamJoinedFromTheListHoldsBothMembersUntilLeftAndAnotherGuildsBossTeamIsRefused()
     {
         Role me = NewRole();
         Role leader = NewRole("b", "乙");
@@ -42,6 +43,26 @@ public class TeamTests : TestGame
         {
             Assert.Equal(new[] { leader.Id }, server.World.Teams[0].Members);
         }
+
+        // The role's guild has no boss team, another guild has one: the quick join finds none to join (the refusal's tip is
+        // read against the tips table).
+        Role other = NewRole("c", "丙");
+        lock (server.World)
+        {
+            server.World.Guilds.Add(new Guild { Id = 1, Name = "星辰", Places = { [me.Id] = 0 } });
+            server.World.Guilds.Add(new Guild { Id = 2, Name = "星海", Places = { [other.Id] = 0 } });
+            server.World.Teams.Add(new Team { Id = other.Id.ToString(), Type = 2, Members = { other.Id } });
+        }
+        HKTipMsgDataManager.GetInstance().LoadAllData(null);
+        // The tips' tools up and a tip's spacing (0.6 s) past, as in a city the user has stood in: a tip sooner waits, and
+        // the tools' first frame drops what waits.
+        HKMsgTipsTools.GetInstance();
+        RunUntil(() => Time.time > 0.6f);
+        HKRequestManager.getInstance().TeamQuickJoin(2);
+        System.Func<bool> refused = () => Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("没有可加入的队伍"));
+        RunUntil(refused);
+        Assert.True(refused());
+        Assert.False(team.IsHaveTeam());
     }
 
     [Fact]

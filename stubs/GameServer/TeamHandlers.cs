@@ -57,14 +57,14 @@ namespace GameServer
         private static void Join(Session s, In r)
         {
             string id = r.Str();
-            Enter(s, s.World.Teams.FirstOrDefault(t => t.Id == id), "队伍不存在");
+            Enter(s, s.World.Teams.FirstOrDefault(t => t.Id == id && Takes(s, t)), "队伍不存在");
         }
 
-        // 102803: b type. The first team of the type with room.
+        // 102803: b type. The first team of the type with room that the role may join.
         private static void QuickJoin(Session s, In r)
         {
             int type = r.Byte();
-            Enter(s, s.World.Teams.FirstOrDefault(t => t.Type == type && t.Members.Count < Full), "没有可加入的队伍");
+            Enter(s, s.World.Teams.FirstOrDefault(t => t.Type == type && t.Members.Count < Full && Takes(s, t)), "没有可加入的队伍");
         }
 
         private static bool Enter(Session s, Team team, string missing)
@@ -198,12 +198,16 @@ namespace GameServer
         }
 
 
-        // Whether the session's list (102806) shows the team: one of its type, a guild boss team (type 2) to its leader's
-        // guild only.
+        // Whether the session's list (102806) shows the team: one of its type that the role may join.
         private static bool Lists(Session s, Team team)
         {
-            return team.Type == s.TeamList
-                && (team.Type != 2 || s.World.Guilds.Any(g => g.Places.ContainsKey(team.Members[0]) && g.Places.ContainsKey(s.Role.Id)));
+            return team.Type == s.TeamList && Takes(s, team);
+        }
+
+        // Whether the role may join the team (102802, 102803): a guild boss team (type 2) takes its leader's guild only.
+        private static bool Takes(Session s, Team team)
+        {
+            return team.Type != 2 || s.World.Guilds.Any(g => g.Places.ContainsKey(team.Members[0]) && g.Places.ContainsKey(s.Role.Id));
         }
 
         // A team's change to its members and to the sessions whose list shows it.
