@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>
 /// The chapter's star boxes against the server stand-in: the three stars won in instance 4001 come at login (-101103),
 /// the box they reach is taken once (101115 → -101115) with its gold, and the box needing six stays out of reach; a
-/// three-star stage is swept.
+/// three-star stage is swept, and the chapter's title is shown from the world map.
 /// </summary>
 public class StarsTests : TestGame
 {
@@ -36,8 +36,8 @@ public class StarsTests : TestGame
         }
     }
 
-    // A level-10 role's three-star stage swept from its description on the world map: one run (101110 → -101110) uses a
-    // 扫荡卷 and gives the win's 100 gold and 50 exp, shown as the layer's first row.
+    // The chapter's title layer on the world map; a level-10 role's three-star stage swept from its description there: one
+    // run (101110 → -101110) uses a 扫荡卷 and gives the win's 100 gold and 50 exp, shown as the layer's first row.
     [Fact]
     public void AThreeStarStageIsSweptForATicket()
     {
@@ -52,6 +52,14 @@ public class StarsTests : TestGame
             UICamera.Tap(HKUIManager.GetInstance().OpenWindow<HKCityMainWindowLayer>(HKUIDefine.WindowType.MainCity).m_worldMapButton);
             HKInstanceItem stage = null;
             RunUntil(() => (stage = Object.FindObjectsOfType<HKInstanceItem>().FirstOrDefault(i => i.m_instanceID == 4001)) != null);
+            // The chapter's title button opens its title layer (1144), closed by the layer's background.
+            HKChapterWindowManager chapter = HKUIManager.GetInstance().GetWindow<HKWorldWindowManager>(HKUIDefine.WindowType.WorldMap).m_chapterWindowManager;
+            UICamera.Tap(chapter.m_showTitleInfoButton.gameObject);
+            HKTitleItemInstance title = chapter.m_titleItemInstanceObject.GetComponent<HKTitleItemInstance>();
+            Assert.Equal(("林间行者", "第1章满星", "+100"), (title.m_titleNameLabel.text, title.m_conditions.Value.text, title.m_grid.GetComponentInChildren<HKUIKeyValueUnit>().Value.text));
+            EngineLoop.RunFrame(0.02f);
+            UICamera.Tap(title.m_backGround.gameObject);
+            Assert.False(title.gameObject.activeSelf);
             UICamera.Tap(stage.m_instanceButton.gameObject);
             var describe = HKUIManager.GetInstance().GetWindow<HKIntanceDescribe>(HKUIDefine.WindowType.Instance_DefaultDiscribe);
             UICamera.Tap(describe.m_quickAttackButton.gameObject);
