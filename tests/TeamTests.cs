@@ -5,7 +5,7 @@ using Xunit;
 
 /// <summary>
 /// The team against the server stand-in: another role's team of the world boss type is joined from the list and left,
-/// or by accepting its leader's invite; another guild's boss team is refused to the quick join.
+/// or by accepting its leader's invite; another guild's boss team is refused to the quick join and to the invite's answer.
 /// </summary>
 public class TeamTests : TestGame
 {
@@ -62,6 +62,13 @@ public class TeamTests : TestGame
         System.Func<bool> refused = () => Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("没有可加入的队伍"));
         RunUntil(refused);
         Assert.True(refused());
+        Assert.False(team.IsHaveTeam());
+
+        // Nor does an accepted invite of that team put the role in it.
+        HKRequestManager.getInstance().TeamSendInvite(1, other.Id.ToString(), 2, other.Id);
+        System.Func<bool> missing = () => Object.FindObjectsOfType<HKMsgTipsWindow>().SelectMany(w => w.GetComponentsInChildren<UILabel>()).Any(l => (l.text ?? "").Contains("队伍不存在"));
+        RunUntil(missing);
+        Assert.True(missing());
         Assert.False(team.IsHaveTeam());
     }
 

@@ -79,10 +79,13 @@ namespace GameServer
             return true;
         }
 
-        // 102807: the roles on line besides oneself: -102807 i n × {i id, str name, b job, s level, i power, bo invited, b vip}.
+        // 102807: the roles on line besides oneself that the own team takes: -102807 i n × {i id, str name, b job, s level,
+        // i power, bo invited, b vip}.
         private static void InviteList(Session s, In r)
         {
-            List<Role> roles = s.World.Sessions.Where(x => x.Role != null && x.Role.Id != s.Role.Id).Select(x => x.Role).Distinct().ToList();
+            Team team = Mine(s);
+            List<Role> roles = s.World.Sessions.Where(x => x.Role != null && x.Role.Id != s.Role.Id && (team == null || Takes(x, team)))
+                .Select(x => x.Role).Distinct().ToList();
             var reply = new Out(-102807).Int(roles.Count);
             roles.ForEach(x => reply.Int(x.Id).Str(x.Name).Byte(x.Occupation).Short(x.Level).Int(x.Stats.Power).Byte(0).Byte(0));
             s.Send(reply);
@@ -118,13 +121,14 @@ namespace GameServer
             }
         }
 
-        // 102809: b agreed, str team id, b type, i leader id. Agreed: the role joins, and -102809 b type tells it so.
+        // 102809: b agreed, str team id, b type, i leader id. Agreed: the role joins a team that takes it, and -102809 b type
+        // tells it so.
         private static void Answer(Session s, In r)
         {
             int agreed = r.Byte();
             string id = r.Str();
             int type = r.Byte();
-            if (agreed == 1 && Enter(s, s.World.Teams.FirstOrDefault(t => t.Id == id), "队伍不存在"))
+            if (agreed == 1 && Enter(s, s.World.Teams.FirstOrDefault(t => t.Id == id && Takes(s, t)), "队伍不存在"))
             {
                 s.Send(new Out(-102809).Byte(type));
             }
@@ -204,7 +208,8 @@ namespace GameServer
             return team.Type == s.TeamList && Takes(s, team);
         }
 
-        // Whether the role may join the team (102802, 102803): a guild boss team (type 2) takes its leader's guild only.
+        // Whether the role may join the team (102802, 102803, 102809) and is offered to it (102807): a guild boss team
+        // (type 2) takes its leader's guild only.
         private static bool Takes(Session s, Team team)
         {
             return team.Type != 2 || s.World.Guilds.Any(g => g.Places.ContainsKey(team.Members[0]) && g.Places.ContainsKey(s.Role.Id));
