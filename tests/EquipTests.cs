@@ -205,6 +205,10 @@ public class EquipTests : TestGame
         // The forge's own close brings back the city's windows that its opening closed.
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow).closeBtn.gameObject);
         Assert.True(CityBack());
+        // The weapon's own details show the ruby in their first stone row.
+        HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow).wuqi.gameObject);
+        Assert.Contains("红宝石", HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).stones[0].transform.Find("baosi_property").GetComponent<UILabel>().text);
         lock (server.World)
         {
             Assert.Equal(new[] { 40101 }, me.Items.Single(i => i.Position == 1).Stones);
