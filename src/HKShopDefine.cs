@@ -19,13 +19,13 @@ public class HKShopDefine
     }
 
     /// <summary>
-    /// 购买等级限制 (ShopItemModel.type)
+    /// 购买等级限制 (ShopItemModel.type, 即行的 HKShopManager.ShopType: 公会商店 5, 竞技场商店 6 和 7)
     /// </summary>
     public enum LIMIT_TYPE
     {
-        GUILDLEVEL = 1,
-        VIPLEVEL = 2,
-        HEROLEVEL = 3,
+        GUILDLEVEL = 5,
+        VIPLEVEL = 6,
+        HEROLEVEL = 7,
     }
 
     /// <summary>

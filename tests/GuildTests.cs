@@ -7,7 +7,8 @@ using Xunit;
 /// <summary>
 /// The guild against the server stand-in: a name typed in the create window makes the guild (an empty one is refused
 /// there); the manage window lists its member and, in the guild list tab, the guild; its check tab refuses every applicant
-/// and sets how roles join; an invitation agreed in the chat window joins the guild; the guild shop's refresh.
+/// and sets how roles join; an invitation agreed in the chat window joins the guild; the guild shop's refresh and its
+/// row locked to a guild level.
 /// </summary>
 public class GuildTests : TestGame
 {
@@ -187,6 +188,43 @@ public class GuildTests : TestGame
             Assert.Equal((40, 1), (me.Diamond, me.GuildShopRefreshes));
         }
         HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.GuildShopWindow);
+    }
+
+    [Fact]
+    public void AGuildShopRowOfGuildLevelTwoIsLockedUntilTheGuildIsRaisedThenBought()
+    {
+        Role me = NewRole();
+        HKGuildUpManager.GetInstance().LoadAllData();
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() > 0);
+        HKGuildNetData guild = HKGuildNetData.GetInstance();
+        HKRequestManager.getInstance().GuildCreate("星辰", 0);
+        RunUntil(() => guild.guildId > 0);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKGuildShopWindow shop = HKUIManager.GetInstance().OpenWindow<HKGuildShopWindow>(HKUIDefine.WindowType.GuildShopWindow);
+        HKGuildShopItem row = null;
+        RunUntil(() => (row = shop.table.GetComponentsInChildren<HKGuildShopItem>().FirstOrDefault(i => i.currModel.id == 502)) != null);
+        Assert.Equal("公会2级解锁", row.m_BuyOver.text);
+        Assert.False(row.m_BtnBuy.gameObject.activeSelf);
+        HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.GuildShopWindow);
+
+        HKRequestManager.getInstance().GuildDonation(1);
+        HKRequestManager.getInstance().GuildDonation(2);
+        RunUntil(() => guild.currExp == 1000);
+        HKRequestManager.getInstance().GuildUpGrade();
+        RunUntil(() => guild.grade == 2);
+        HKUIManager.GetInstance().OpenWindow<HKGuildShopWindow>(HKUIDefine.WindowType.GuildShopWindow);
+        RunUntil(() => row.m_BtnBuy.gameObject.activeSelf);
+        UICamera.Tap(row.m_BtnBuy.gameObject);
+        HKShopBuyItemTips tips = HKUIManager.GetInstance().GetWindow<HKShopBuyItemTips>(HKUIDefine.WindowType.ShopBuyItemTips);
+        EngineLoop.RunFrame(0.033f);
+        Assert.True(tips.m_BtnBuy.gameObject.activeSelf);
+        UICamera.Tap(tips.m_BtnBuy.gameObject);
+        RunUntil(() => HKRoleItemManager.GetInstance().getCountByItemModelId(30003) == 1);
+        Assert.Equal(1, HKRoleItemManager.GetInstance().getCountByItemModelId(30003));
+        HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.GuildShopWindow);
+        guild.ResetGuildInfo();
     }
 
     [Fact]

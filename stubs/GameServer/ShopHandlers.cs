@@ -20,10 +20,11 @@ namespace GameServer
             [9] = new[] { new[] { 901, 9406, 100, 2, 0 }, new[] { 902, 9407, 100, 2, 0 } },
         };
 
-        // The guild shop (type 2, page 1): {shop id, item model, gold price, pay type, limit, discount, contribution price}.
+        // The guild shop (type 2, page 1): {shop id, item model, gold price, pay type, limit, discount, contribution price,
+        // guild level}.
         private static readonly int[][] GuildGoods =
         {
-            new[] { 501, 30001, 50, 2, 0, 0, 0 }, new[] { 502, 30003, 100, 2, 0, 0, 0 }, new[] { 503, 30002, 100, 2, 5, 0, 50 }
+            new[] { 501, 30001, 50, 2, 0, 0, 0, 0 }, new[] { 502, 30003, 100, 2, 0, 0, 0, 2 }, new[] { 503, 30002, 100, 2, 5, 0, 50, 0 }
         };
 
         // The arena shop (type 3, the page being the occupation): the boots, gloves and helmet of the occupation's suit
@@ -163,7 +164,7 @@ namespace GameServer
             for (int i = 0; i < shown.Length; i++)
             {
                 int[] g = shown[i];
-                guild.Int(g[0]).Int(g[1]).Byte(i).Byte(g[4] == 0 ? 0 : 1).Int(g[4]).Int(g[2]).Int(g[6]).Byte(0).Int(Left(role, g));
+                guild.Int(g[0]).Int(g[1]).Byte(i).Byte(g[4] == 0 ? 0 : 1).Int(g[4]).Int(g[2]).Int(g[6]).Byte(g[7]).Int(Left(role, g));
             }
             return guild;
         }
