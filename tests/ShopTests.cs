@@ -167,11 +167,13 @@ public class ShopTests : TestGame
     }
 
     // The arena's shop (its window's shop button) is the honour shop: the role's honour comes with the login, a price past
-    // it shows red, a buy pays it, and a price past the honour left is refused with the tip that names it.
+    // it shows red, a buy pays it, and a price past the honour left is refused with the tip that names it. The boots bought
+    // twice are two bag rows (equipment stacks by 1), and the bag's places used follow each buy, counting what the bag's
+    // tabs list (a 裂魔's 10 rows, not its 3 fashion pieces).
     [Fact]
     public void TheArenaShopSellsForTheHonourAndRefusesPastIt()
     {
-        Role me = NewRole();
+        Role me = NewRole(occupation: 0);
         lock (server.World)
         {
             me.Honor = 40;
@@ -200,9 +202,15 @@ public class ShopTests : TestGame
         GameObject tip = null;
         RunUntil(() => (tip = GameObject.Find("HKDialogUI Root(2D)/MsgTipsWindow(Clone)/itemMsg(Clone)/bg/msg_lab")) != null);
         Assert.Contains("【荣誉值数量不足】", tip.GetComponent<UILabel>().text);
+
+        UICamera.Tap(items[0].m_BtnBuy.gameObject);
+        UICamera.Tap(tips.m_BtnBuy.gameObject);
+        RunUntil(() => hero.currHonor == 20);
+        Assert.Equal(new[] { 1, 1 }, HKRoleItemManager.GetInstance().getItems().Values.Where(d => d.itemModelId == items[0].currModel.item_id).Select(d => d.num));
+        Assert.Equal(12, HKRoleItemManager.GetInstance().canUseNum);
         lock (server.World)
         {
-            Assert.Equal(30, me.Honor);
+            Assert.Equal(20, me.Honor);
         }
     }
 

@@ -85,18 +85,22 @@ namespace GameServer
                 need -= taken;
             }
             Give(s, into, times);
-            Size(s);
             s.Send(new Out(-100517).Int(into).Int(times));
         }
 
-        // Into the bag (World.AddToBag), the client told by -100505 (s position, s count) onto a stack, else by -100508
-        // (i id, i model, s position, s count, b strengthen, str stones, the magic and strengthen-added properties).
+        // Into the bag (World.AddToBag) by stacks of the model's num, the client told of each by -100505 (s position, s count)
+        // onto a stack, else by -100508 (i id, i model, s position, s count, b strengthen, str stones, the magic and
+        // strengthen-added properties); then the places used (Size).
         public static void Give(Session s, int model, int count)
         {
-            int items = s.Role.Items.Count;
-            Item item = s.World.AddToBag(s.Role, model, count);
-            s.Send(s.Role.Items.Count == items ? new Out(-100505).Short(item.Position).Short(item.Count)
-                : EquipHandlers.Magic(new Out(-100508).Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(0).Str(""), item));
+            for (int stack = Models[model].GetProperty("num").GetInt32(); count > 0; count -= stack)
+            {
+                int items = s.Role.Items.Count;
+                Item item = s.World.AddToBag(s.Role, model, Math.Min(count, stack));
+                s.Send(s.Role.Items.Count == items ? new Out(-100505).Short(item.Position).Short(item.Count)
+                    : EquipHandlers.Magic(new Out(-100508).Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(0).Str(""), item));
+            }
+            Size(s);
         }
 
         private static Item Find(Session s, int position)
@@ -123,10 +127,10 @@ namespace GameServer
             return true;
         }
 
-        // -100513: b 2 (the bag), s places used, s places in all.
-        private static void Size(Session s)
+        // -100513: b 2 (the bag), s places used (what the bag's tabs list: not the fashion pieces, kind 18), s places in all.
+        public static void Size(Session s)
         {
-            s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count()).Short(s.World.Data.BagSize));
+            s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count(i => Models[i.Model].GetProperty("kind").GetInt32() != 18)).Short(s.World.Data.BagSize));
         }
     }
 }

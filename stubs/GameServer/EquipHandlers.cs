@@ -64,7 +64,7 @@ namespace GameServer
                 }
             }
             Swap(s, item, to);
-            s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count()).Short(s.World.Data.BagSize));
+            BagHandlers.Size(s);
         }
 
         // The item to place `to`, what is worn there to the item's place: -100506.
@@ -98,7 +98,7 @@ namespace GameServer
             {
                 Swap(s, best, Of(best, "equipment_position"));
             }
-            s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count()).Short(s.World.Data.BagSize));
+            BagHandlers.Size(s);
             s.Send(new Out(-100509));
         }
 
@@ -145,7 +145,7 @@ namespace GameServer
             main.Strengthen = Math.Min(main.Strengthen + materials.Count, MaxLevel);
             s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(102).Long(s.Role.Gold));
             Send(s, main);
-            s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count()).Short(s.World.Data.BagSize));
+            BagHandlers.Size(s);
             s.Send(new Out(-101701));
         }
 
@@ -236,7 +236,7 @@ namespace GameServer
             {
                 BagHandlers.Give(s, got.Key, got.Sum());
             }
-            s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count()).Short(s.World.Data.BagSize));
+            BagHandlers.Size(s);
         }
 
         // 100515: i item id, b n, n × b index of a property to roll again (the others are locked). The refine stones and

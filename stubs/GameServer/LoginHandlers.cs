@@ -99,7 +99,7 @@ namespace GameServer
             s.Send(TaskHandlers.Properties(role));
             s.Send(Items(new Out(-100501), role.Bag));
             s.Send(Items(new Out(-100500), role.Body).Byte(role.FashionHidden[0]).Byte(role.FashionHidden[1]).Byte(role.FashionHidden[2]));
-            s.Send(new Out(-100513).Byte(2).Short(role.Bag.Count()).Short(s.World.Data.BagSize));
+            BagHandlers.Size(s);
             var skills = new Out(-100301).Byte(role.Skills.Count);
             role.Skills.ForEach(k => skills.Short(k[0]).Byte(k[1]).Byte(k[2]));
             s.Send(skills);

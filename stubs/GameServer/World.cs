@@ -93,10 +93,11 @@ namespace GameServer
             return role;
         }
 
-        // Into the bag: onto a stack of the same model that has room (99 a stack), else at the first free place.
+        // Into the bag: onto a stack of the same model that has room (the model's num a stack: 1 for equipment), else at the
+        // first free place.
         public Item AddToBag(Role role, int model, int count)
         {
-            Item item = role.Bag.FirstOrDefault(i => i.Model == model && i.Count + count <= 99);
+            Item item = role.Bag.FirstOrDefault(i => i.Model == model && i.Count + count <= BagHandlers.Models[model].GetProperty("num").GetInt32());
             if (item == null)
             {
                 int position = 12;
