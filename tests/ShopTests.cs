@@ -167,7 +167,8 @@ public class ShopTests : TestGame
     }
 
     // The arena's shop (its window's shop button) is the honour shop: the role's honour comes with the login, a price past
-    // it shows red, a buy pays it, and a price past the honour left is refused with the tip that names it.
+    // it shows red, a buy pays it, and a price past the honour left is refused with the tip that names it. The piece bought,
+    // sold from its details in the bag, gives back 30% of its price in honour.
     [Fact]
     public void TheArenaShopSellsForTheHonourAndRefusesPastIt()
     {
@@ -204,6 +205,17 @@ public class ShopTests : TestGame
         {
             Assert.Equal(30, me.Honor);
         }
+
+        HKEventSystem.getInstance().broadcastEvent(1066, HKPackDefine.Style.Equip);
+        HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
+        UICamera.Tap(bag.fangjuTab);
+        UICamera.Tap(bag.scrollContent.getItemList().Cast<HKItemViewL>().Single(v => v.data?.itemModelId == items[0].currModel.item_id).gameObject);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).saleBtn.gameObject);
+        HKCommonDialogWindow dialog = HKDialogTools.GetInstance().dialogWindow;
+        Assert.Contains("出售价格[77e8ef]3[-]荣誉", dialog.txt.text);
+        UICamera.Tap(new[] { dialog.cancelBtn, dialog.confirmBtn }.Single(b => b.text == "确   认").transform.parent.gameObject);
+        RunUntil(() => hero.currHonor == 33);
+        Assert.Equal(33, (int)hero.currHonor);
     }
 
     [Fact]

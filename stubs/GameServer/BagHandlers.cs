@@ -54,12 +54,14 @@ namespace GameServer
             }
         }
 
-        // 100505: s position, s count. The count of an item on sale is sold for the model's price in gold.
+        // 100505: s position, s count. The count of an item on sale is sold for the model's price in gold, an arena item's in
+        // honour (ShopHandlers.GiveBack).
         private static void Sell(Session s, In r)
         {
             Item item = Find(s, r.Short());
             int count = r.Short();
-            if (item != null && Models.TryGetValue(item.Model, out var model) && model.GetProperty("is_sale").GetInt32() == 1 && Take(s, item, count))
+            if (item != null && Models.TryGetValue(item.Model, out var model) && model.GetProperty("is_sale").GetInt32() == 1 && Take(s, item, count)
+                && !ShopHandlers.GiveBack(s, model, count))
             {
                 s.Role.Gold += (long)model.GetProperty("sale_price").GetInt32() * count;
                 s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(102).Long(s.Role.Gold));

@@ -129,8 +129,8 @@ namespace GameServer
             }
         }
 
-        // 101701: as 101700. The materials are used up and their gold paid (-100401), the equipment rises
-        // (-100508 with its level); -101701.
+        // 101701: as 101700. The materials are used up (an arena item's honour given back, ShopHandlers.GiveBack) and their
+        // gold paid (-100401), the equipment rises (-100508 with its level); -101701.
         private static void Strengthen(Session s, In r)
         {
             int position = r.Short();
@@ -141,6 +141,7 @@ namespace GameServer
                 return;
             }
             s.Role.Gold -= LevelGold * materials.Count;
+            materials.ForEach(m => ShopHandlers.GiveBack(s, BagHandlers.Models[m.Model], m.Count));
             materials.ForEach(m => Take(s, m, m.Count));
             main.Strengthen = Math.Min(main.Strengthen + materials.Count, MaxLevel);
             s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(102).Long(s.Role.Gold));

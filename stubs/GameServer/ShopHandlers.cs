@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 
 namespace GameServer
 {
@@ -262,6 +263,19 @@ namespace GameServer
             BagHandlers.Give(s, goods[1], count);
             s.Send(Money(s.Role));
             s.Send(new Out(-101802).Byte(3).Int(goods[0]).Byte(3).Int(0));
+        }
+
+        // An arena item (item_model's resource 1: its sale price in honour, 30% of its price here, as the arena shop's tip says)
+        // sold or strengthened into another gives that honour back, pushed as its buy pushes it; false for any other item.
+        public static bool GiveBack(Session s, JsonElement model, int count)
+        {
+            if (!model.TryGetProperty("resource", out var resource) || resource.GetInt32() != 1)
+            {
+                return false;
+            }
+            s.Role.Honor += model.GetProperty("sale_price").GetInt32() * count;
+            s.Send(Money(s.Role));
+            return true;
         }
 
         // 103201: i n × {str id, f price, str price shown, str icon, str name, str description, str SDK name}.
