@@ -169,7 +169,8 @@ public class ShopTests : TestGame
     // The arena's shop (its window's shop button) is the honour shop: the role's honour comes with the login, a price past
     // it shows red, a buy pays it, and a price past the honour left is refused with the tip that names it. The boots bought
     // twice are two bag rows (equipment stacks by 1), and the bag's places used follow each buy, counting what the bag's
-    // tabs list (a 裂魔's 10 rows, not its 3 fashion pieces).
+    // tabs list (a 裂魔's 10 rows, not its 3 fashion pieces). A piece bought, sold from its details in the bag, gives back
+    // 30% of its price in honour.
     [Fact]
     public void TheArenaShopSellsForTheHonourAndRefusesPastIt()
     {
@@ -212,6 +213,17 @@ public class ShopTests : TestGame
         {
             Assert.Equal(20, me.Honor);
         }
+
+        HKEventSystem.getInstance().broadcastEvent(1066, HKPackDefine.Style.Equip);
+        HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
+        UICamera.Tap(bag.fangjuTab);
+        UICamera.Tap(bag.scrollContent.getItemList().Cast<HKItemViewL>().First(v => v.data?.itemModelId == items[0].currModel.item_id).gameObject);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).saleBtn.gameObject);
+        HKCommonDialogWindow dialog = HKDialogTools.GetInstance().dialogWindow;
+        Assert.Contains("出售价格[77e8ef]3[-]荣誉", dialog.txt.text);
+        UICamera.Tap(new[] { dialog.cancelBtn, dialog.confirmBtn }.Single(b => b.text == "确   认").transform.parent.gameObject);
+        RunUntil(() => hero.currHonor == 23);
+        Assert.Equal(23, (int)hero.currHonor);
     }
 
     [Fact]
