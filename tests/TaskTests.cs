@@ -117,6 +117,35 @@ public class TaskTests : TestGame
         Assert.Contains(HKModuleDefine.moduleType.LiveNess, modules.waitShowEffectList);
     }
 
+    // The task's exp raises a 暗影 to level 2, which opens 暗刃风暴 and 幽影突刺: the role learns them and the skill window's
+    // rows show them at Lv.1, no longer 「Lv.2解锁」.
+    [Fact]
+    public void ALevelATaskReachesOpensItsSkills()
+    {
+        HKSpellNetData spells = HKSpellNetData.GetInstance();
+        spells.ClearData();
+        HKSpellDataManager.GetInstance().LoadAllSpellData(null);
+        HKSpellLocalDataManager.GetInstance().LoadAllSpellAllLocalData(null);
+        HKTaskDataManager.GetInstance().LoadAllTaskData(null);
+        Role me = NewRole();
+        JoinGame(me, () => spells.m_spellData.ContainsKey(2010) && State(1001) != null);
+
+        HKRequestManager.getInstance().TaskAccept(1001);
+        HKRequestManager.getInstance().TaskProgressSubmit(1001);
+        HKRequestManager.getInstance().TaskFinishSubmit(1001);
+        RunUntil(() => me.Level == 2 && spells.m_spellData.ContainsKey(2012));
+        lock (server.World)
+        {
+            Assert.Equal(new[] { 2011, 2012 }, me.Skills.Select(k => k[0]).Where(id => id > 2010));
+        }
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKSpellLayer layer = HKUIManager.GetInstance().OpenWindow<HKSkillLayerWindowManager>(HKUIDefine.WindowType.SkillWindow)
+            .m_SpellLayer.GetComponent<HKSpellLayer>();
+        Assert.Equal("[C7E8EF]暗刃风暴[-][5E7479]Lv.[-][C7E8EF]1[-]", layer.m_spellItemDic[2011].m_nameLabel.text);
+        Assert.Equal("[C7E8EF]幽影突刺[-][5E7479]Lv.[-][C7E8EF]1[-]", layer.m_spellItemDic[2012].m_nameLabel.text);
+        spells.ClearData();
+    }
+
     // A finished task adds its liveness; the box those points reach is taken once.
     [Fact]
     public void AFinishedTasksLivenessOpensABoxTakenOnce()

@@ -27,8 +27,8 @@ namespace GameServer
         }
 
         // 100503: s position, s count. A usable item in the bag is used up by that many: a gift bag's contents go into the
-        // bag and are shown by -100514 (b n × {i model, s count}); experience raises the level (TaskHandlers.AddExp), then the
-        // skills the level opens (SkillHandlers.Open).
+        // bag and are shown by -100514 (b n × {i model, s count}); experience raises the level and opens its skills
+        // (TaskHandlers.AddExp).
         private static void Use(Session s, In r)
         {
             Item item = Find(s, r.Short());
@@ -50,7 +50,6 @@ namespace GameServer
             if (model.GetProperty("kind").GetInt32() == 3)
             {
                 TaskHandlers.AddExp(s, model.GetProperty("num").GetInt32() * count);
-                SkillHandlers.Open(s);
             }
         }
 

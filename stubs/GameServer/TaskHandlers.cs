@@ -115,8 +115,8 @@ namespace GameServer
         }
 
         // Exp raises the level while it reaches 100 × level², and the stats to the level's row: the level-up (-100601), the
-        // hero's stats, level and exp (-100401, Properties), each held module opening at the new level (-100607) and the task
-        // target its level may have reached (-100851).
+        // skills the level opens (SkillHandlers.Open), the hero's stats, level and exp (-100401, Properties), each held module
+        // opening at the new level (-100607) and the task target its level may have reached (-100851).
         public static void AddExp(Session s, int exp)
         {
             Role role = s.Role;
@@ -131,6 +131,7 @@ namespace GameServer
                     role.Stats = row;
                 }
                 s.Send(new Out(-100601).Int(role.Id).Int(role.Level).Long(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()).Long(0));
+                SkillHandlers.Open(s);
                 foreach (KeyValuePair<int, int> module in HeldModules.Where(m => m.Value == role.Level))
                 {
                     s.Send(new Out(-100607).Int(module.Key));
