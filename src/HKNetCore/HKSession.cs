@@ -243,6 +243,8 @@ namespace HKNetCore
         {
             lock (this)
             {
+                //先离开 Established：关 socket 引起的旧收发线程异常不再报告，免得它们的 Close 关掉随后 Open 的新连接
+                currentState = State.Closing;
                 if (socket != null)
                 {
                     HKDebug.Error("=========receiver message error00000 : ", "HKDEBUG");
