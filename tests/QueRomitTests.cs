@@ -70,6 +70,37 @@ public class QueRomitTests : TestGame
     }
 
     [Fact]
+    public void ADieBoughtBeforeALoginLeavesTheNextPriceAfterIt()
+    {
+        Role me = NewRole(occupation: 0);
+        lock (server.World)
+        {
+            me.DiamondBought[1] = 1;
+        }
+        HKModuleOpenManager.GetInstance().LoadAllData(null);
+        HKVipDataManager.GetInstance().LoadAllData(null);
+        HKCountDiamondModelManager.GetInstance().LoadAllData();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKEventSystem.getInstance().OnMenuBtnClick(HKModuleDefine.moduleType.TanXian);
+        var group = HKUIManager.GetInstance().GetWindow<JingJiChangWindow>(HKUIDefine.WindowType.JingJiChangWindow);
+        UICamera.Tap(group.CardRoot.transform.FindChild("45").gameObject);
+        var city = HKUIManager.GetInstance().GetWindow<HKUIQueRomitCityWindow>(HKUIDefine.WindowType.QueromitCityWindow);
+        RunUntil(() => city.DiceNum.Value.text == "40");
+
+        // The second die of the day: count_diamond's 20, two of the VIP 0 row's three left, and 20 taken.
+        city.OnBuyDice();
+        HKBuySpConfirmUI buy = HKDialogTools.GetInstance().buySpConfirmUI;
+        Assert.Contains("是否花费[77e8ef]20[-]钻石购买1个骰子", buy.msgLabel.text);
+        Assert.Contains("今日还有[77e8ef]2[-]次", buy.msgLabel.text);
+        EngineLoop.RunFrame(0.033f);
+        UICamera.Tap(buy.buyBtn.gameObject);
+        RunUntil(() => city.DiceNum.Value.text == "41" && HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() == 30);
+        Assert.Equal(30, HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond());
+    }
+
+    [Fact]
     public void Room5sLastCellLeadsToRoom6WhoseLastCellOpensTheFinishWindow()
     {
         Role me = NewRole(occupation: 0);

@@ -48,8 +48,9 @@ namespace GameServer
             n => new[] { n.GetProperty("add_gold").GetInt32(), n.GetProperty("add_diamond").GetInt32() });
         private const int NoviceToDo = 1, NoviceReward = 2, NoviceTaken = 3;
 
-        // In the starting state: the task target (-100851); -100604: buy counts, the open modules, the liveness boxes taken
-        // and points, the role's element and the rest at 0; the liveness rows' counts (-100841 b n, n × {s id, b count}); the
+        // In the starting state: the task target (-100851); -100604: the day's buy counts (stamina, dice, vigor, gold: the
+        // kinds of VipHandlers.DiamondBuy), the open modules, the liveness boxes taken and points, the role's element and the
+        // rest at 0; the liveness rows' counts (-100841 b n, n × {s id, b count}); the
         // novice tasks' states (-100831 b n, n × {i id, b state}).
         public static void Start(Session s)
         {
@@ -61,8 +62,10 @@ namespace GameServer
             s.Send(novice);
             string open = string.Join(",", Enumerable.Range(1, 99).Where(id => !HeldModules.TryGetValue(id, out int level) || level <= s.Role.Level));
             s.Send(Target(s.Role));
-            s.Send(new Out(-100604).Byte(0).Byte(0).Str(open).Str(string.Join("#", s.Role.LivenessBoxes)).Int(s.Role.Liveness)
-                .Byte(0).Byte(s.Role.Element).Byte(0).Byte(0).Int(0));
+            Dictionary<int, int> bought = s.Role.DiamondBought;
+            s.Send(new Out(-100604).Byte(bought.GetValueOrDefault(3)).Byte(bought.GetValueOrDefault(1)).Str(open)
+                .Str(string.Join("#", s.Role.LivenessBoxes)).Int(s.Role.Liveness).Byte(bought.GetValueOrDefault(5))
+                .Byte(s.Role.Element).Byte(0).Byte(bought.GetValueOrDefault(7)).Int(0));
             var rows = new Out(-100841).Byte(s.Role.LivenessDone.Count);
             foreach (KeyValuePair<int, int> row in s.Role.LivenessDone)
             {
