@@ -107,6 +107,7 @@ public class JingJiChang1V1MathWindow : HKUIWindowBase
 
     public float findOtherPlayer(string name, int power, int randomValue, short level)
     {
+        mathRoleAnimation.SetActive(true);
         roleName1.text = name;
         rolePower1.text = power + (string.Empty);
         roleLevel1.text = "[5e7479]Lv.[-][77e8ef]" + level + "[-]";
