@@ -128,8 +128,10 @@ public class MercenTests : TestGame
         UICamera.Tap(row(1));
         UICamera.Tap(detail.jinjieBtn.gameObject);
         Assert.Contains("火", window.upStarWin.mainMercen.nameLabel.text);
+        Assert.StartsWith("+ 1000\n+ 100\n+ 40\n", window.upStarWin.attrValueAdd_Label.text);
         UICamera.Tap(window.upStarWin.startBtn.gameObject);
         RunUntil(() => detail.currData.starServer == 2);
+        Assert.Equal(1500, detail.currData.hp);
         Assert.Equal(1, HKMercenNetData.GetInstance().GetMercenBaseDataById(2).starServer);
 
         UICamera.Tap(window.m_backButton.gameObject);

@@ -36,14 +36,14 @@ namespace GameServer
         private static readonly Dictionary<(int, int), int> SkillPoints = World.Table("mercen_skill.json")
             .ToDictionary(k => (k.GetProperty("id").GetInt32(), k.GetProperty("skill_level").GetInt32()), k => k.GetProperty("next_level_skill_point").GetInt32());
         private static readonly Dictionary<int, int[]> SoulMerge = new Dictionary<int, int[]> { { 9601, new[] { 1001, 10 } }, { 9602, new[] { 1002, 10 } } };
-        // The client's mercenary table (mercen.json, copied beside the program): each mercenary's grade and base stats. A
+        // The client's mercenary table (mercen.json, copied beside the program): each mercenary's grade and stats by star. A
         // recruit draws one of its rows; every SureHoly-th holy recruit one of the best grade (再招 n 次必得S级).
         private static readonly List<Row> Table = JsonSerializer.Deserialize<Rows>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "mercen.json")),
             new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = true }).Datas;
         private const int SureHoly = 10;
 
         public class Rows { public List<Row> Datas; }
-        public class Row { public int Id, Grade, Hp, Attack, Defence; public string Skill; }
+        public class Row { public int Id, Grade, Star, Hp, Attack, Defence, Add_hp, Add_attack, Add_defence; public string Skill; }
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -80,13 +80,13 @@ namespace GameServer
             s.Send(o.Short(s.Role.Mercens.Count));
         }
 
-        // hp, attack, defence, crit, crit resist, crit rate, crit rate resist: its table row's, growing with the stars, the
-        // level and the halo.
+        // hp, attack, defence, crit, crit resist, crit rate, crit rate resist: the table row of its star's, growing by the
+        // row's add_* with the level and the halo.
         internal static Out Stats(Out o, int[] m)
         {
-            int grow = m[3] + m[6] - 1 + m[9];
-            Row row = Table.First(t => t.Id == m[1]);
-            return o.Int(row.Hp * grow).Int(row.Attack * grow).Int(row.Defence * grow).Int(0).Int(0).Int(0).Int(0);
+            int grow = m[6] - 1 + m[9];
+            Row row = Table.First(t => t.Id == m[1] && t.Star == m[3]);
+            return o.Int(row.Hp + row.Add_hp * grow).Int(row.Attack + row.Add_attack * grow).Int(row.Defence + row.Add_defence * grow).Int(0).Int(0).Int(0).Int(0);
         }
 
         // Takes count of the model from a bag stack (the one at the position, if given; -100505 with what is left, -100502
