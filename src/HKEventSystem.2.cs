@@ -369,7 +369,13 @@ public partial class HKEventSystem
     {
         if (HKSingletonMonoBehaviour<HKUIManager>.GetInstance().IsOpen(HKUIDefine.WindowType.MercenWindow))
         {
-            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.MercenWindow, false).GetComponent<HKMercenWindowManager>().detailInfo.SetData(_obj as HKMercenBaseData);
+            HKMercenWindowManager window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.MercenWindow, false).GetComponent<HKMercenWindowManager>();
+            // 佣兵之魂界面中选中佣兵: 先离开魂界面, 再显示该佣兵
+            if (window.detailInfo.IsShowMercenHun)
+            {
+                window.ShowMercenHunUI(false);
+            }
+            window.detailInfo.SetData(_obj as HKMercenBaseData);
         }
     }
 

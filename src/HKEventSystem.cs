@@ -181,6 +181,7 @@ public partial class HKEventSystem
         handlers[CMD_CLOSE_CZ_DIALOG] = DiamondMissing;
         handlers[(int)EVENT_ENUM.mercenGuildShowAll] = ShowMercenHunList;
         handlers[HKEventDefine.MercenSub_HunNum] = ShowMercenHunList;
+        handlers[HKEventDefine.MercenWindow_TabType] = CloseMercenHunList;
         handlers[(int)HotFixKeyType.HKTaskQuickAutoWayFinding] = QuickTask;
         handlers[(int)EventKeyWord.UpdateAlertSH] = RefreshQuickTaskDes;
         handlers[HKGlobleEventDefine.sprite_bloodchange] = InjuredDam;
@@ -229,6 +230,23 @@ public partial class HKEventSystem
     private void ShowMercenHunList(object obj)
     {
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.MercenHunListWindow);
+    }
+
+    //佣兵界面回到佣兵标签(参数 { MercenTabType, RefreshMode }): 关闭佣兵之魂列表, 要求刷新时详情重新显示当前佣兵
+    private void CloseMercenHunList(object obj)
+    {
+        HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.MercenHunListWindow);
+        object[] args = obj as object[];
+        if (args == null || System.Convert.ToInt32(args[1]) == (int)HKEventDefine.RefreshMode.None
+            || !HKSingletonMonoBehaviour<HKUIManager>.GetInstance().IsOpen(HKUIDefine.WindowType.MercenWindow))
+        {
+            return;
+        }
+        HKMercenDetailInfo detail = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.MercenWindow, false).GetComponent<HKMercenWindowManager>().detailInfo;
+        if (detail.currData != null && detail.gameObject.activeInHierarchy)
+        {
+            detail.SetData(detail.currData);
+        }
     }
 
     //物品提示窗口关闭动画结束

@@ -284,6 +284,8 @@ public class MercenTests : TestGame
         HKMercenModelManager.GetInstance().LoadAllMercenDatas(null);
         HKMercenSpellManager.GetInstance().LoadAllMercenSpellDatas(null);
         HKMercenModelUpgradeManager.GetInstance().LoadAllData(null);
+        HKMercenStarUpgradeManager.GetInstance().LoadAllData(null);
+        HKMercenResonanceManager.GetInstance().LoadAllData(null);
         HKPowerConfigModelDataManager.GetInstance().LoadAllData(null);
         HKItemDataManager.GetInstance().LoadAllItemData(null);
         HKSpriteManager.heroId = me.Id;
@@ -312,6 +314,10 @@ public class MercenTests : TestGame
             RunUntil(() => HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.MercenGetWindow) == null);
         }
         Assert.Equal(2, souls.GetMercenHunNumForItemId(9602));
+        // Back leaves the soul view: its list closed, the detail shows the mercenary again (the 火枪手) with its functions.
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKMercenWindowManager>(HKUIDefine.WindowType.MercenWindow).m_backButton.gameObject);
+        Assert.Contains("火", detail.labelMercenName.text);
+        Assert.True(detail.mercenFunctionsObj.activeSelf && !HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MercenHunListWindow));
         lock (server.World)
         {
             Assert.Equal(new[] { 1001, 1002, 1002 }, me.Mercens.Select(m => m[1]));
