@@ -102,6 +102,28 @@ public class DungeonTests : TestGame
     }
 
     [Fact]
+    public void ATrapChosenFromTheRoomsTrapRowIsPlacedWithItsOwnId()
+    {
+        Role me = NewRole(occupation: 0);
+        JoinCity(me);
+        var window = OpenDungeon();
+        var deploy = window.m_modelDeployObject.GetComponent<HKDragObjectManager>();
+        // Room 1's trap row (dungeon_trap's rows but the gold box), open beside the room's gold box: 齿轮 chosen and placed
+        // (101237) with an id of its own after the boxes' 1 and 2.
+        UICamera.Tap(deploy.m_roomIconButtonParent.transform.Find("RoomButton_1").gameObject);
+        Assert.Equal(new[] { "ChiLun", "DiCi", "JiGuan" }, deploy.m_trapButtonGrid.GetComponentsInChildren<BoxCollider2D>().Select(b => b.name));
+        Assert.True(deploy.m_trapButtonGrid.transform.Find("ChiLun").GetComponent<BoxCollider2D>().enabled);
+        UICamera.Tap(deploy.m_trapButtonGrid.transform.Find("ChiLun").gameObject);
+        RunUntil(() => deploy.m_deployObject.activeSelf);
+        UICamera.Tap(deploy.m_deployButton.gameObject);
+        var models = HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData;
+        RunUntil(() => models.GetModelBaseDataByTrapType(1, HKDungeonNetData.TrapType.ChiLun) != null);
+        Assert.Equal(new long[] { 1, 3, 1 }, me.DungeonModels.Single()[..3]);
+        Assert.Equal(2, me.DungeonModels.Single()[6]);
+        Assert.NotNull(models.GetModelBaseData(1, 3).m_modelObject);
+    }
+
+    [Fact]
     public void AMercenaryPlacedBeforeTheLoginIsInItsRoomAfterIt()
     {
         Role me = NewRole(occupation: 0);

@@ -48,13 +48,16 @@ namespace GameServer
             handlers[100010] = (s, r) => { view(s, r); if (!s.InCity) { s.Send(Chests(s.Role)); } };
         }
 
-        // At login: -101232 b dungeon level, i power, i idle coins; then each open room's gold box (-101224 b n × {i trap id, b type
-        // 1 Coin, b room, s h, s v, i gold}) in its corner (rooms 1 and 2: dungeon_model.open_room_count); then the chests
-        // waiting, if any.
+        // At login: -101232 b dungeon level, i power, i idle coins; then each open room's gold box and the traps placed (-101224
+        // b n × {i trap id, b type (1 Coin), b room, s h, s v, i gold}), a box in its room's corner (rooms 1 and 2:
+        // dungeon_model.open_room_count); then the chests waiting, if any.
         public static void Start(Session s)
         {
             s.Send(new Out(-101232).Byte(s.Role.DungeonLevel).Int(s.Role.Stats.Power).Int(0));
-            s.Send(new Out(-101224).Byte(2).Int(1).Byte(1).Byte(1).Short(0).Short(0).Int(0).Int(2).Byte(1).Byte(2).Short(0).Short(0).Int(0));
+            var traps = s.Role.DungeonModels.Where(m => m[0] == 1).ToList();
+            var o = new Out(-101224).Byte(2 + traps.Count).Int(1).Byte(1).Byte(1).Short(0).Short(0).Int(0).Int(2).Byte(1).Byte(2).Short(0).Short(0).Int(0);
+            traps.ForEach(m => o.Int((int)m[1]).Byte((int)m[6]).Byte((int)m[2]).Short((int)m[3]).Short((int)m[4]).Int(0));
+            s.Send(o);
             Out chests = Chests(s.Role);
             if (s.Role.DungeonChests > 0)
             {
@@ -164,19 +167,23 @@ namespace GameServer
             s.Send(new Out(-101222).Byte(role.DungeonLevel));
         }
 
-        // 101237: b type, b room, s h, s v, then a mercenary's i id (a trap's b type) -> -101237 the same, a trap's type
-        // after its id; refused for a mercenary it does not have or has placed.
+        // 101237: b type, b room, s h, s v, then a mercenary's i id (a trap's b type) -> -101237 the same, a trap with its own id
+        // (after the gold boxes' 1 and 2) and its type after it; refused for a mercenary it does not have or has placed.
         private static void Deploy(Session s, In r)
         {
             int type = r.Byte(), room = r.Byte(), h = r.Short(), v = r.Short();
-            int id = type == 0 ? r.Int() : r.Byte();
+            int id = type == 0 ? r.Int() : r.Byte(), trap = id;
             if (s.Refused(type == 0 && (!s.Role.Mercens.Any(m => m[0] == id) || s.Role.DungeonModels.Any(m => m[0] == 0 && m[1] == id)), "该佣兵无法布置"))
             {
                 return;
             }
-            s.Role.DungeonModels.Add(new long[] { type, id, room, h, v, World.Now });
+            if (type == 1)
+            {
+                id = (int)s.Role.DungeonModels.Where(m => m[0] == 1).Select(m => m[1]).DefaultIfEmpty(2).Max() + 1;
+            }
+            s.Role.DungeonModels.Add(type == 0 ? new long[] { type, id, room, h, v, World.Now } : new long[] { type, id, room, h, v, World.Now, trap });
             var o = new Out(-101237).Byte(type).Byte(room).Short(h).Short(v).Int(id);
-            s.Send(type == 0 ? o : o.Byte(id));
+            s.Send(type == 0 ? o : o.Byte(trap));
         }
 
         // 101241 -> what every placed model earned paid (-100401), their gold back to 0 (-101234), -101241 b n × b room;
@@ -361,7 +368,7 @@ namespace GameServer
                 }
                 else
                 {
-                    o.Byte((int)m[1]);
+                    o.Byte((int)m[6]);
                 }
             }
             // Each open room's gold box (trap id = room), as the defender's login sends them.

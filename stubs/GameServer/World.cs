@@ -254,7 +254,7 @@ namespace GameServer
         public bool LeiTaiInvited, LeiTaiJoined, LeiTaiFight;
         public Role LeiTaiRival;
         // The mercenary dungeon: its level, its matches today, what it placed ({type, id, room, h, v, placed since (ms since
-        // 1970)}: type 0 a mercenary, 1 a trap).
+        // 1970)}: type 0 a mercenary, 1 a trap, which adds its trap type).
         public int DungeonLevel = 1, DungeonMatches;
         public List<long[]> DungeonModels = new List<long[]>();
         // Its diamond chests: the count the client holds (those waiting and those taken since its dungeon last loaded), how
