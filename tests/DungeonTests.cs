@@ -225,6 +225,29 @@ public class DungeonTests : TestGame
     }
 
     [Fact]
+    public void TheMatchShowsTheLabelMostGivenToTheRoleAndTheGoldItsBoxesGive()
+    {
+        Role me = NewRole(occupation: 0);
+        Role other = NewRole("b", "乙", 0);
+        other.Gold = 1000;
+        // Three defences lost by 乙: two labelled 承让承让 (2), one 不堪一击 (1).
+        other.DungeonReports.Add(new[] { 1, 1, me.Id, 1, 0, 2 });
+        other.DungeonReports.Add(new[] { 2, 1, me.Id, 1, 0, 1 });
+        other.DungeonReports.Add(new[] { 3, 1, me.Id, 1, 0, 2 });
+        JoinCity(me);
+        HKDungeonLabelDataManager.GetInstance().LoadAllData();
+        var window = OpenDungeon();
+        UICamera.Tap(window.m_matchButton.gameObject);
+        var dialog = (HKCommonDialogWindow)Object.FindObjectOfType(typeof(HKCommonDialogWindow));
+        UICamera.Tap(dialog.confirmBtn.transform.parent.gameObject);
+        RunUntil(() => window.m_matchPlayerObject.activeSelf);
+        // 乙's impression (101228): 承让承让, twice; its gold to loot: its two gold boxes, 100 of its 1000, then 90 of the 900 left.
+        var match = window.m_matchPlayerObject.GetComponent<HKDungeonAttackLayer>();
+        Assert.Equal(("[ff8948]承让承让[-]", "[C7E8EF]x2[-]"), (match.m_messageLabel.text, match.m_messageNumLabel.text));
+        Assert.Equal("190", match.m_coinCountLabel.text);
+    }
+
+    [Fact]
     public void TheAttackKillsTheDefendersMercenariesRoomByRoomAndLootsItsGold()
     {
         Role me = NewRole(occupation: 0);

@@ -277,12 +277,22 @@ namespace GameServer
             s.Send(o.Byte(role.DungeonMatches));
         }
 
-        // A role as a match gives it: i id, str name, s level, b dungeon level, i power, i gold to loot, b occupation, b message
-        // id, i messages.
+        // A role as a match gives it: i id, str name, s level, b dungeon level, i power, i gold to loot (what its mercenaries
+        // earned and what its two rooms' gold boxes give, each a tenth of the gold the one before left, as Kill takes them),
+        // b occupation, b message id, i messages (its impression).
         private static Out Rival(Out o, Role other)
         {
-            return o.Int(other.Id).Str(other.Name).Short(other.Level).Byte(other.DungeonLevel).Int(other.Stats.Power)
-                .Int(other.DungeonModels.Sum(m => Gold(other, m))).Byte(other.Occupation).Byte(0).Int(0);
+            long box1 = other.Gold / 10, box2 = (other.Gold - box1) / 10;
+            return Impression(o.Int(other.Id).Str(other.Name).Short(other.Level).Byte(other.DungeonLevel).Int(other.Stats.Power)
+                .Int(other.DungeonModels.Sum(m => Gold(other, m)) + (int)(box1 + box2)).Byte(other.Occupation), other);
+        }
+
+        // A role's impression: the label given to it most (the labels on its defences' reports) and how many times, b label
+        // (0 none), i count.
+        private static Out Impression(Out o, Role role)
+        {
+            var most = role.DungeonReports.Where(b => b[1] == 1 && b[5] != 0).GroupBy(b => b[5]).OrderByDescending(g => g.Count()).FirstOrDefault();
+            return o.Byte(most?.Key ?? 0).Int(most?.Count() ?? 0);
         }
 
         // 101235: str name -> -101235 the other role of that name as a match gives it (without the matches); refused when no
@@ -299,7 +309,7 @@ namespace GameServer
 
         // 101231: b dungeon level -> -101231 b level, s n × the roles at that level by the gold their dungeons hold, each {i id,
         // b occupation, i power, s level, str name, str guild, b dungeon level, s yesterday's place (as today's: none is kept),
-        // s place, i output (that gold), i gold to loot, b message id, i messages}.
+        // s place, i output (that gold), i gold to loot, b message id, i messages (its impression)}.
         private static void OutputSort(Session s, In r)
         {
             int level = r.Byte();
@@ -311,7 +321,8 @@ namespace GameServer
                 Role x = ranked[i].Role;
                 o.Int(x.Id).Byte(x.Occupation).Int(x.Stats.Power).Short(x.Level).Str(x.Name)
                     .Str(s.World.Guilds.FirstOrDefault(g => g.Places.ContainsKey(x.Id))?.Name ?? "").Byte(level).Short(i + 1).Short(i + 1)
-                    .Int(ranked[i].Gold).Int(ranked[i].Gold).Byte(0).Int(0);
+                    .Int(ranked[i].Gold).Int(ranked[i].Gold);
+                Impression(o, x);
             }
             s.Send(o);
         }
@@ -324,7 +335,7 @@ namespace GameServer
 
         // 101244 -> -101244 i its score, s n × the roles that fought in a dungeon by score, each {i id, b occupation, i power,
         // s level, str name, b dungeon level, s yesterday's place (as today's), s place, i score, i gold to loot, b message id,
-        // i messages}.
+        // i messages (its impression)}.
         private static void ScoreList(Session s, In r)
         {
             var roles = s.World.Roles.Where(x => x.DungeonReports.Count > 0).OrderByDescending(Score).ToList();
@@ -332,8 +343,8 @@ namespace GameServer
             for (int i = 0; i < roles.Count; i++)
             {
                 Role x = roles[i];
-                o.Int(x.Id).Byte(x.Occupation).Int(x.Stats.Power).Short(x.Level).Str(x.Name).Byte(x.DungeonLevel).Short(i + 1).Short(i + 1)
-                    .Int(Score(x)).Int(x.DungeonModels.Sum(m => Gold(x, m))).Byte(0).Int(0);
+                Impression(o.Int(x.Id).Byte(x.Occupation).Int(x.Stats.Power).Short(x.Level).Str(x.Name).Byte(x.DungeonLevel).Short(i + 1).Short(i + 1)
+                    .Int(Score(x)).Int(x.DungeonModels.Sum(m => Gold(x, m))), x);
             }
             s.Send(o);
         }
