@@ -8,9 +8,9 @@ using Xunit;
 /// The mercenary dungeon against the server stand-in: opened from the menu at the dungeon level the login brings, a
 /// mercenary placed in the first room (101237), dragged to another cell (101229), the dungeon upgraded for 300 gold (101222),
 /// the gold it earned gathered (101241, by its room 101240, by touching it 101223), a diamond chest it brought taken (101245)
-/// and the mercenary taken out (101238); the
+/// and the mercenary taken out (101238); a trap placed from the room's row (101237) and brought back by the login (-101224); the
 /// output ranking (101231), the score list (101244), a role found by name (101235) for a 定位令 bought from its shop row
-/// (101807); and another role's dungeon attacked (101225) from the own one: its level (GuanQiaConfig_10000) brings
+/// (101807); a match offering a role with the label most given to it and its gold boxes' loot (101228); and another role's dungeon attacked (101225) from the own one: its level (GuanQiaConfig_10000) brings
 /// each room's mercenaries in turn (a room with none falls at once), the turned hero kills them (101227), the gold boxes are
 /// looted and the result paid (101226), the label left on the defender's report (101242) after an empty choice is refused.
 /// </summary>
@@ -121,6 +121,17 @@ public class DungeonTests : TestGame
         Assert.Equal(new long[] { 1, 3, 1 }, me.DungeonModels.Single()[..3]);
         Assert.Equal(2, me.DungeonModels.Single()[6]);
         Assert.NotNull(models.GetModelBaseData(1, 3).m_modelObject);
+    }
+
+    [Fact]
+    public void ATrapPlacedBeforeTheLoginIsInItsRoomAfterIt()
+    {
+        Role me = NewRole(occupation: 0);
+        me.DungeonModels.Add(new long[] { 1, 3, 2, 4, 4, World.Now, 3 });
+        // The login's traps (-101224) bring it with the rooms' gold boxes.
+        JoinCity(me);
+        HKDungeonModelBaseData trap = HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.GetModelBaseData(1, 3);
+        Assert.Equal((2, 4, 4, HKDungeonNetData.TrapType.DiCi), (trap.m_roomId, trap.m_indexH, trap.m_indexV, trap.m_trapType));
     }
 
     [Fact]
