@@ -8,9 +8,9 @@ using Xunit;
 /// The mercenary dungeon against the server stand-in: opened from the menu at the dungeon level the login brings, a
 /// mercenary placed in the first room (101237), dragged to another cell (101229), the dungeon upgraded for 300 gold (101222),
 /// the gold it earned gathered (101241, by its room 101240, by touching it 101223), a diamond chest it brought taken (101245)
-/// and the mercenary taken out (101238); the
+/// and the mercenary taken out (101238); a trap placed from the room's row (101237) and brought back by the login (-101224); the
 /// output ranking (101231), the score list (101244), a role found by name (101235) for a 定位令 bought from its shop row
-/// (101807); and another role's dungeon attacked (101225) from the own one: its level (GuanQiaConfig_10000) brings
+/// (101807); a match offering a role with the label most given to it and its gold boxes' loot (101228); and another role's dungeon attacked (101225) from the own one: its level (GuanQiaConfig_10000) brings
 /// each room's mercenaries in turn (a room with none falls at once), the turned hero kills them (101227), the gold boxes are
 /// looted and the result paid (101226), the label left on the defender's report (101242) after an empty choice is refused.
 /// </summary>
@@ -99,6 +99,39 @@ public class DungeonTests : TestGame
         UICamera.Tap(deploy.m_removeModeInDungeonButton.gameObject);
         RunUntil(() => HKMercenNetData.GetInstance().GetMercenBaseDataById(1).m_roomId == 0);
         Assert.Empty(me.DungeonModels);
+    }
+
+    [Fact]
+    public void ATrapChosenFromTheRoomsTrapRowIsPlacedWithItsOwnId()
+    {
+        Role me = NewRole(occupation: 0);
+        JoinCity(me);
+        var window = OpenDungeon();
+        var deploy = window.m_modelDeployObject.GetComponent<HKDragObjectManager>();
+        // Room 1's trap row (dungeon_trap's rows but the gold box), open beside the room's gold box: 齿轮 chosen and placed
+        // (101237) with an id of its own after the boxes' 1 and 2.
+        UICamera.Tap(deploy.m_roomIconButtonParent.transform.Find("RoomButton_1").gameObject);
+        Assert.Equal(new[] { "ChiLun", "DiCi", "JiGuan" }, deploy.m_trapButtonGrid.GetComponentsInChildren<BoxCollider2D>().Select(b => b.name));
+        Assert.True(deploy.m_trapButtonGrid.transform.Find("ChiLun").GetComponent<BoxCollider2D>().enabled);
+        UICamera.Tap(deploy.m_trapButtonGrid.transform.Find("ChiLun").gameObject);
+        RunUntil(() => deploy.m_deployObject.activeSelf);
+        UICamera.Tap(deploy.m_deployButton.gameObject);
+        var models = HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData;
+        RunUntil(() => models.GetModelBaseDataByTrapType(1, HKDungeonNetData.TrapType.ChiLun) != null);
+        Assert.Equal(new long[] { 1, 3, 1 }, me.DungeonModels.Single()[..3]);
+        Assert.Equal(2, me.DungeonModels.Single()[6]);
+        Assert.NotNull(models.GetModelBaseData(1, 3).m_modelObject);
+    }
+
+    [Fact]
+    public void ATrapPlacedBeforeTheLoginIsInItsRoomAfterIt()
+    {
+        Role me = NewRole(occupation: 0);
+        me.DungeonModels.Add(new long[] { 1, 3, 2, 4, 4, World.Now, 3 });
+        // The login's traps (-101224) bring it with the rooms' gold boxes.
+        JoinCity(me);
+        HKDungeonModelBaseData trap = HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.GetModelBaseData(1, 3);
+        Assert.Equal((2, 4, 4, HKDungeonNetData.TrapType.DiCi), (trap.m_roomId, trap.m_indexH, trap.m_indexV, trap.m_trapType));
     }
 
     [Fact]
@@ -200,6 +233,29 @@ public class DungeonTests : TestGame
             rows.Select(row => (row.m_playerName.text, row.m_scoreLabel.text, row.m_attackButton.gameObject.activeSelf)));
         Assert.Contains("当前积分[C7E8EF]5[-]", score.m_myselfScoreRankLabel.text);
         Assert.Contains("我的排名[C7E8EF]1[-]", score.m_myselfScoreRankLabel.text);
+    }
+
+    [Fact]
+    public void TheMatchShowsTheLabelMostGivenToTheRoleAndTheGoldItsBoxesGive()
+    {
+        Role me = NewRole(occupation: 0);
+        Role other = NewRole("b", "乙", 0);
+        other.Gold = 1000;
+        // Three defences lost by 乙: two labelled 承让承让 (2), one 不堪一击 (1).
+        other.DungeonReports.Add(new[] { 1, 1, me.Id, 1, 0, 2 });
+        other.DungeonReports.Add(new[] { 2, 1, me.Id, 1, 0, 1 });
+        other.DungeonReports.Add(new[] { 3, 1, me.Id, 1, 0, 2 });
+        JoinCity(me);
+        HKDungeonLabelDataManager.GetInstance().LoadAllData();
+        var window = OpenDungeon();
+        UICamera.Tap(window.m_matchButton.gameObject);
+        var dialog = (HKCommonDialogWindow)Object.FindObjectOfType(typeof(HKCommonDialogWindow));
+        UICamera.Tap(dialog.confirmBtn.transform.parent.gameObject);
+        RunUntil(() => window.m_matchPlayerObject.activeSelf);
+        // 乙's impression (101228): 承让承让, twice; its gold to loot: its two gold boxes, 100 of its 1000, then 90 of the 900 left.
+        var match = window.m_matchPlayerObject.GetComponent<HKDungeonAttackLayer>();
+        Assert.Equal(("[ff8948]承让承让[-]", "[C7E8EF]x2[-]"), (match.m_messageLabel.text, match.m_messageNumLabel.text));
+        Assert.Equal("190", match.m_coinCountLabel.text);
     }
 
     [Fact]

@@ -48,13 +48,16 @@ namespace GameServer
             handlers[100010] = (s, r) => { view(s, r); if (!s.InCity) { s.Send(Chests(s.Role)); } };
         }
 
-        // At login: -101232 b dungeon level, i power, i idle coins; then each open room's gold box (-101224 b n × {i trap id, b type
-        // 1 Coin, b room, s h, s v, i gold}) in its corner (rooms 1 and 2: dungeon_model.open_room_count); then the chests
-        // waiting, if any.
+        // At login: -101232 b dungeon level, i power, i idle coins; then each open room's gold box and the traps placed (-101224
+        // b n × {i trap id, b type (1 Coin), b room, s h, s v, i gold}), a box in its room's corner (rooms 1 and 2:
+        // dungeon_model.open_room_count); then the chests waiting, if any.
         public static void Start(Session s)
         {
             s.Send(new Out(-101232).Byte(s.Role.DungeonLevel).Int(s.Role.Stats.Power).Int(0));
-            s.Send(new Out(-101224).Byte(2).Int(1).Byte(1).Byte(1).Short(0).Short(0).Int(0).Int(2).Byte(1).Byte(2).Short(0).Short(0).Int(0));
+            var traps = s.Role.DungeonModels.Where(m => m[0] == 1).ToList();
+            var o = new Out(-101224).Byte(2 + traps.Count).Int(1).Byte(1).Byte(1).Short(0).Short(0).Int(0).Int(2).Byte(1).Byte(2).Short(0).Short(0).Int(0);
+            traps.ForEach(m => o.Int((int)m[1]).Byte((int)m[6]).Byte((int)m[2]).Short((int)m[3]).Short((int)m[4]).Int(0));
+            s.Send(o);
             Out chests = Chests(s.Role);
             if (s.Role.DungeonChests > 0)
             {
@@ -164,19 +167,23 @@ namespace GameServer
             s.Send(new Out(-101222).Byte(role.DungeonLevel));
         }
 
-        // 101237: b type, b room, s h, s v, then a mercenary's i id (a trap's b type) -> -101237 the same, a trap's type
-        // after its id; refused for a mercenary it does not have or has placed.
+        // 101237: b type, b room, s h, s v, then a mercenary's i id (a trap's b type) -> -101237 the same, a trap with its own id
+        // (after the gold boxes' 1 and 2) and its type after it; refused for a mercenary it does not have or has placed.
         private static void Deploy(Session s, In r)
         {
             int type = r.Byte(), room = r.Byte(), h = r.Short(), v = r.Short();
-            int id = type == 0 ? r.Int() : r.Byte();
+            int id = type == 0 ? r.Int() : r.Byte(), trap = id;
             if (s.Refused(type == 0 && (!s.Role.Mercens.Any(m => m[0] == id) || s.Role.DungeonModels.Any(m => m[0] == 0 && m[1] == id)), "该佣兵无法布置"))
             {
                 return;
             }
-            s.Role.DungeonModels.Add(new long[] { type, id, room, h, v, World.Now });
+            if (type == 1)
+            {
+                id = (int)s.Role.DungeonModels.Where(m => m[0] == 1).Select(m => m[1]).DefaultIfEmpty(2).Max() + 1;
+            }
+            s.Role.DungeonModels.Add(type == 0 ? new long[] { type, id, room, h, v, World.Now } : new long[] { type, id, room, h, v, World.Now, trap });
             var o = new Out(-101237).Byte(type).Byte(room).Short(h).Short(v).Int(id);
-            s.Send(type == 0 ? o : o.Byte(id));
+            s.Send(type == 0 ? o : o.Byte(trap));
         }
 
         // 101241 -> what every placed model earned paid (-100401), their gold back to 0 (-101234), -101241 b n × b room;
@@ -270,12 +277,22 @@ namespace GameServer
             s.Send(o.Byte(role.DungeonMatches));
         }
 
-        // A role as a match gives it: i id, str name, s level, b dungeon level, i power, i gold to loot, b occupation, b message
-        // id, i messages.
+        // A role as a match gives it: i id, str name, s level, b dungeon level, i power, i gold to loot (what its mercenaries
+        // earned and what its two rooms' gold boxes give, each a tenth of the gold the one before left, as Kill takes them),
+        // b occupation, b message id, i messages (its impression).
         private static Out Rival(Out o, Role other)
         {
-            return o.Int(other.Id).Str(other.Name).Short(other.Level).Byte(other.DungeonLevel).Int(other.Stats.Power)
-                .Int(other.DungeonModels.Sum(m => Gold(other, m))).Byte(other.Occupation).Byte(0).Int(0);
+            long box1 = other.Gold / 10, box2 = (other.Gold - box1) / 10;
+            return Impression(o.Int(other.Id).Str(other.Name).Short(other.Level).Byte(other.DungeonLevel).Int(other.Stats.Power)
+                .Int(other.DungeonModels.Sum(m => Gold(other, m)) + (int)(box1 + box2)).Byte(other.Occupation), other);
+        }
+
+        // A role's impression: the label given to it most (the labels on its defences' reports) and how many times, b label
+        // (0 none), i count.
+        private static Out Impression(Out o, Role role)
+        {
+            var most = role.DungeonReports.Where(b => b[1] == 1 && b[5] != 0).GroupBy(b => b[5]).OrderByDescending(g => g.Count()).FirstOrDefault();
+            return o.Byte(most?.Key ?? 0).Int(most?.Count() ?? 0);
         }
 
         // 101235: str name -> -101235 the other role of that name as a match gives it (without the matches); refused when no
@@ -292,7 +309,7 @@ namespace GameServer
 
         // 101231: b dungeon level -> -101231 b level, s n × the roles at that level by the gold their dungeons hold, each {i id,
         // b occupation, i power, s level, str name, str guild, b dungeon level, s yesterday's place (as today's: none is kept),
-        // s place, i output (that gold), i gold to loot, b message id, i messages}.
+        // s place, i output (that gold), i gold to loot, b message id, i messages (its impression)}.
         private static void OutputSort(Session s, In r)
         {
             int level = r.Byte();
@@ -304,7 +321,8 @@ namespace GameServer
                 Role x = ranked[i].Role;
                 o.Int(x.Id).Byte(x.Occupation).Int(x.Stats.Power).Short(x.Level).Str(x.Name)
                     .Str(s.World.Guilds.FirstOrDefault(g => g.Places.ContainsKey(x.Id))?.Name ?? "").Byte(level).Short(i + 1).Short(i + 1)
-                    .Int(ranked[i].Gold).Int(ranked[i].Gold).Byte(0).Int(0);
+                    .Int(ranked[i].Gold).Int(ranked[i].Gold);
+                Impression(o, x);
             }
             s.Send(o);
         }
@@ -317,7 +335,7 @@ namespace GameServer
 
         // 101244 -> -101244 i its score, s n × the roles that fought in a dungeon by score, each {i id, b occupation, i power,
         // s level, str name, b dungeon level, s yesterday's place (as today's), s place, i score, i gold to loot, b message id,
-        // i messages}.
+        // i messages (its impression)}.
         private static void ScoreList(Session s, In r)
         {
             var roles = s.World.Roles.Where(x => x.DungeonReports.Count > 0).OrderByDescending(Score).ToList();
@@ -325,8 +343,8 @@ namespace GameServer
             for (int i = 0; i < roles.Count; i++)
             {
                 Role x = roles[i];
-                o.Int(x.Id).Byte(x.Occupation).Int(x.Stats.Power).Short(x.Level).Str(x.Name).Byte(x.DungeonLevel).Short(i + 1).Short(i + 1)
-                    .Int(Score(x)).Int(x.DungeonModels.Sum(m => Gold(x, m))).Byte(0).Int(0);
+                Impression(o.Int(x.Id).Byte(x.Occupation).Int(x.Stats.Power).Short(x.Level).Str(x.Name).Byte(x.DungeonLevel).Short(i + 1).Short(i + 1)
+                    .Int(Score(x)).Int(x.DungeonModels.Sum(m => Gold(x, m))), x);
             }
             s.Send(o);
         }
@@ -361,7 +379,7 @@ namespace GameServer
                 }
                 else
                 {
-                    o.Byte((int)m[1]);
+                    o.Byte((int)m[6]);
                 }
             }
             // Each open room's gold box (trap id = room), as the defender's login sends them.
