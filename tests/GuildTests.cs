@@ -46,6 +46,40 @@ public class GuildTests : TestGame
     }
 
     [Fact]
+    public void TheLeaderRaisesAMembersPlaceFromItsRow()
+    {
+        Role me = NewRole(), member = NewRole("b", "乙");
+        var mine = new Guild { Id = 1, Name = "星辰", Places = { [me.Id] = 0, [member.Id] = 5 } };
+        lock (server.World)
+        {
+            server.World.Guilds.Add(mine);
+        }
+        HKGuildUpManager.GetInstance().LoadAllData();
+        HKGuildFuliUpManager.GetInstance().LoadAllData();
+        HKSpriteManager.heroId = me.Id;
+        HKGuildNetData guild = HKGuildNetData.GetInstance();
+        JoinGame(me, () => guild.guildId == 1);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKGuildManageWindow manage = HKUIManager.GetInstance().OpenWindow<HKGuildManageWindow>(HKUIDefine.WindowType.GuildManageWindow);
+        HKGuildDetailsWindow details = manage.m_GuildDetailsWin;
+        HKGuildDetailItem row = null;
+        RunUntil(() => (row = details.table.GetComponentsInChildren<HKGuildDetailItem>().FirstOrDefault(i => i.currModel.id == member.Id)) != null);
+        UICamera.Tap(row.btnChangePlace.gameObject);
+        HKGuildChangePlaceTips tips = details.guildChangeTipsObj;
+        EngineLoop.RunFrame(0.033f);
+        UICamera.Tap(tips.table.GetComponentsInChildren<HKGuildChangePlaceItem>().Single(i => i.label_PlaceName.text == "副会长").gameObject);
+        UICamera.Tap(tips.btnConfirm.gameObject);
+        RunUntil(() => row.labelPlace.text == "副会长");
+        Assert.Equal("副会长", row.labelPlace.text);
+        Assert.False(tips.gameObject.activeSelf);
+        lock (server.World)
+        {
+            Assert.Equal(1, mine.Places[member.Id]);
+        }
+        guild.ResetGuildInfo();
+    }
+
+    [Fact]
     public void AnyGuildOfTheJoinListCanBeAppliedTo()
     {
         Role me = NewRole(), first = NewRole("b", "乙"), second = NewRole("c", "丙");
