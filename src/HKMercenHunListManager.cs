@@ -56,15 +56,14 @@ public class HKMercenHunListManager : HKSingletonMonoBehaviour<HKMercenHunListMa
     }
 
     /// <summary>
-    /// 自己的捐献请求已发出: 重新拉取列表
+    /// 公会成员的捐献请求已发出 (自己的请求另有提示): 重新拉取列表
     /// </summary>
     public void RequestDonationBack(int _roleId, int _mercenHunId)
     {
-        if (_roleId != HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.id)
+        if (_roleId == HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.id)
         {
-            return;
+            HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(string.Format("已请求捐献 {0}", GetHunName(_mercenHunId)));
         }
-        HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(string.Format("已请求捐献 {0}", GetHunName(_mercenHunId)));
         HKRequestManager.getInstance().RequestGuildMercenHunList();
     }
 

@@ -399,6 +399,46 @@ public class GuildTests : TestGame
     }
 
     [Fact]
+    public void AnotherMembersSoulRequestReachesTheOpenDonationWindow()
+    {
+        Role me = NewRole(), other = NewRole("b", "乙");
+        var mine = new Guild { Id = 1, Name = "星辰", Places = { [other.Id] = 0, [me.Id] = 5 } };
+        lock (server.World)
+        {
+            server.World.Guilds.Add(mine);
+        }
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        HKGuildUpManager.GetInstance().LoadAllData();
+        HKGuildFuliUpManager.GetInstance().LoadAllData();
+        HKSpriteManager.heroId = me.Id;
+        HKGuildNetData guild = HKGuildNetData.GetInstance();
+        JoinGame(me, () => guild.guildId == 1);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKGuildMercenDonationWindow window = HKUIManager.GetInstance().OpenWindow<HKGuildMercenDonationWindow>(HKUIDefine.WindowType.GuildMercenDonationWindow);
+        EngineLoop.RunFrame(0.033f);
+        try
+        {
+            // The other member (a socket here) asks for a soul while the window is open.
+            using (var client = new TcpClient("127.0.0.1", server.Port))
+            {
+                NetworkStream stream = client.GetStream();
+                ChatTests.Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+                ChatTests.Send(stream, new Out(100004).Int(other.Id));
+                ChatTests.Send(stream, new Out(104303).Int(9601));
+                RunUntil(() => window.m_wrap.GetDataLength() == 1);
+            }
+            var item = (HKGuildMercenDonationItem)window.m_wrap.getItemList()[0];
+            Assert.Equal(other.Id, item.currData.roleId);
+            Assert.False(window.labelDonationCD.gameObject.activeSelf);
+        }
+        finally
+        {
+            HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.GuildMercenDonationWindow);
+            guild.ResetGuildInfo();
+        }
+    }
+
+    [Fact]
     public void TheGuildBossShowsItsStagesAndMakesItsTeamAndOpensTheResetOnlyAfterTheFirstStage()
     {
         Role me = NewRole(), other = NewRole("b", "乙");

@@ -491,8 +491,7 @@ namespace GameServer
         private static Out Requests(World w, Guild g, Role role)
         {
             int now = (int)(World.Now / 1000);
-            int[] mine = g.MercenRequests.LastOrDefault(q => q[1] == role.Id);
-            var o = new Out(-104301).Int(mine == null ? 0 : Math.Max(0, mine[4] + RequestCd - now)).Int(g.MercenDonated.GetValueOrDefault(role.Id))
+            var o = new Out(-104301).Int(Cooldown(g, role.Id, now)).Int(g.MercenDonated.GetValueOrDefault(role.Id))
                 .Int(g.MercenRequests.Count);
             foreach (int[] q in g.MercenRequests)
             {
@@ -503,7 +502,15 @@ namespace GameServer
             return o;
         }
 
-        // 104303: i soul, by a member whose last request has cooled down → -104303 i role, i soul, i cool-down (s).
+        // What is left of the role's last request's cool-down (s).
+        private static int Cooldown(Guild g, int roleId, int now)
+        {
+            int[] mine = g.MercenRequests.LastOrDefault(q => q[1] == roleId);
+            return mine == null ? 0 : Math.Max(0, mine[4] + RequestCd - now);
+        }
+
+        // 104303: i soul, by a member whose last request has cooled down → -104303 i role, i soul, i cool-down (s) to the
+        // members on line, each with its own cool-down.
         private static void RequestSoul(Session s, In r)
         {
             Guild guild = Of(s.World, s.Role.Id);
@@ -511,7 +518,10 @@ namespace GameServer
             if (guild != null && Souls.Contains(soul) && !guild.MercenRequests.Any(q => q[1] == s.Role.Id && q[4] + RequestCd > now))
             {
                 guild.MercenRequests.Add(new[] { guild.MercenRequests.Select(q => q[0]).DefaultIfEmpty().Max() + 1, s.Role.Id, soul, 0, now });
-                s.Send(new Out(-104303).Int(s.Role.Id).Int(soul).Int(RequestCd));
+                foreach (int id in guild.Places.Keys)
+                {
+                    Push(s.World, id, new Out(-104303).Int(s.Role.Id).Int(soul).Int(Cooldown(guild, id, now)));
+                }
             }
         }
 
