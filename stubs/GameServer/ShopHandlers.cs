@@ -28,6 +28,12 @@ namespace GameServer
             new[] { 501, 30001, 50, 2, 0, 0, 0, 0 }, new[] { 502, 30003, 100, 2, 0, 0, 0, 2 }, new[] { 503, 30002, 100, 2, 5, 0, 50, 0 }
         };
 
+        // Its level shop (page 2, not refreshed), in the same form: a row for each guild level.
+        private static readonly int[][] GuildLevelGoods =
+        {
+            new[] { 511, 30001, 20, 2, 0, 0, 10, 1 }, new[] { 512, 30002, 40, 2, 0, 0, 20, 2 }, new[] { 513, 30003, 80, 2, 0, 0, 40, 3 }
+        };
+
         // The arena shop (type 3, the page being the occupation): the boots, gloves and helmet of the occupation's suit
         // {shop id, item model, price}, paid in honour (currency 4), which its window (pay type 3, the honour shop) shows.
         private static int[][] Arena(int occupation)
@@ -154,7 +160,7 @@ namespace GameServer
                 role.GuildShopDue = World.Now + 3600000;
                 Array.ForEach(GuildGoods, g => role.ShopBought.Remove(g[0]));
             }
-            int[][] shown = page == 1 ? GuildGoods : new int[0][];
+            int[][] shown = page == 1 ? GuildGoods : page == 2 ? GuildLevelGoods : new int[0][];
             var guild = new Out(-101803).Byte(page);
             if (page == 1)
             {
@@ -200,7 +206,7 @@ namespace GameServer
             r.Byte();
             int id = r.Int(), count = r.Int();
             int page = Pages.Keys.FirstOrDefault(p => Pages[p].Any(g => g[0] == id));
-            int[] guildGoods = GuildGoods.FirstOrDefault(g => g[0] == id);
+            int[] guildGoods = GuildGoods.Concat(GuildLevelGoods).FirstOrDefault(g => g[0] == id);
             int[] arena = Arena(s.Role.Occupation).FirstOrDefault(g => g[0] == id);
             if (arena != null)
             {
