@@ -18,6 +18,7 @@ public class FriendTests : TestGame
             me.FriendRequests.Add(asker.Id);
         }
         HKFriendsListDataManager friends = HKFriendsListDataManager.GetInstance();
+        HKPeerageDataManager.GetInstance().LoadAllData();
         JoinGame(me, () => friends.makingFriendsDict.Count > 0);
         Assert.Equal(50, HKGameParam.social_friend_limit);
         Assert.Equal("乙", friends.makingFriendsDict[asker.Id].player_name);
@@ -35,6 +36,8 @@ public class FriendTests : TestGame
         RunUntil(() => window.scrollContent.getItemList().Count == 1 && window.tabStyle == HKFriendVo.Tab_Style.Friend);
         row = (HKFriendItem)window.scrollContent.getItemList()[0];
         Assert.Equal("乙", row.nameLabel.text);
+        // The row's 爵位 is the role's own rank (roles start at 1, 勋士).
+        Assert.Equal("勋士", row.peerageLabel.text);
         Assert.False(row.voData.onLine);
         Assert.Empty(friends.makingFriendsDict);
         lock (server.World)
