@@ -1,11 +1,13 @@
 using System.Linq;
+using System.Net.Sockets;
 using GameServer;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The team against the server stand-in: another role's team of the world boss type is joined from the list and left,
-/// or by accepting its leader's invite; another guild's boss team is refused to the quick join and to the invite's answer.
+/// or by accepting its leader's invite, or by the 立即加入 link of its leader's world invite; another guild's boss team is
+/// refused to the quick join and to the invite's answer.
 /// </summary>
 public class TeamTests : TestGame
 {
@@ -94,6 +96,43 @@ public class TeamTests : TestGame
             Assert.Equal(new[] { leader.Id, me.Id }, server.World.Teams[0].Members);
         }
         // Where an earlier test left the city loaded, the join opened the world boss team window.
+        HKUIManager.GetInstance().closeAllWindow();
+    }
+
+    [Fact]
+    public void AWorldInvitesLinkPutsTheRoleInTheSendersTeam()
+    {
+        Role me = NewRole();
+        Role leader = NewRole("b", "乙");
+        HKSpriteManager.heroId = me.Id;
+        HKChatDataManager.GetInstance().ClearData();
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.id == me.Id);
+        HKTeamListNetData team = HKTeamListNetData.GetInstance();
+        // The world boss's data, which the city asks for and the link reads (the day's entries).
+        HKWorldBossManager.GetInstance().ReqNewInfo();
+        RunUntil(() => HKWorldBossManager.GetInstance().IsInit && HKWorldBossManager.GetInstance().Data.EnterTimes > 0);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKChatAreaUI area = HKUIManager.GetInstance().OpenWindow<HKChatWindow>(HKUIDefine.WindowType.ChatWindow).contactsUI.chatAreaUI;
+
+        using (var client = new TcpClient("127.0.0.1", server.Port))
+        {
+            NetworkStream stream = client.GetStream();
+            ChatTests.Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+            ChatTests.Send(stream, new Out(100004).Int(leader.Id));
+            ChatTests.Send(stream, new Out(102801).Byte(1));
+            ChatTests.Send(stream, new Out(101011).Byte((int)HKSocialDefine.ChatChannel.WorldChat).Byte((int)HKSocialDefine.ChatType.TeamInvite));
+            RunUntil(() => area.cacheItemList.Count == 1);
+            Assert.Contains("泰坦远征[-] 活动 [url=2|1|" + leader.Id + "]", area.cacheItemList[0].contentLabel.text);
+
+            UICamera.Tap(area.cacheItemList[0].contentLabel.gameObject);
+            RunUntil(() => team.guildTeamHeroList.Count == 2);
+            Assert.Equal(leader.Id.ToString(), team.myTeamID);
+            lock (server.World)
+            {
+                Assert.Equal(new[] { leader.Id, me.Id }, server.World.Teams[0].Members);
+            }
+        }
+        HKChatDataManager.GetInstance().ClearData();
         HKUIManager.GetInstance().closeAllWindow();
     }
 }

@@ -18,8 +18,9 @@ namespace GameServer
             handlers[100706] = ClearMail;
         }
 
-        // 101011: b channel, [private (5): i receiver], b type, then str text (type 0) or s item position (type 1).
-        // -101011 (b channel, i sender, str name, s level, b occupation, b vip, i receiver, b type, then the text or the item)
+        // 101011: b channel, [private (5): i receiver], b type, then str text (type 0), s item position (type 1) or nothing (type
+        // 2, a team invite). -101011 (b channel, i sender, str name, s level, b occupation, b vip, i receiver, b type, then the
+        // text, the item, or the sender's team: str id, b type)
         // goes back to the sender and to the channel's others: world (3) everyone playing, guild (4) its guild's members,
         // private the receiver (each then the other's recent contact), team (6) its team's members.
         private static void Chat(Session s, In r)
@@ -33,6 +34,11 @@ namespace GameServer
             if (type == 0)
             {
                 message.Str(r.Str());
+            }
+            else if (type == 2)
+            {
+                Team own = s.World.Teams.First(t => t.Members.Contains(role.Id));
+                message.Str(own.Id).Byte(own.Type);
             }
             else
             {
