@@ -8,7 +8,8 @@ using Xunit;
 /// <summary>
 /// The world boss against the server stand-in: the client ready brings the day's boss in; the hero's hurt batches
 /// (100920) take its health down, and the batch that fells it brings the result: the role ranked with the whole hurt, shown
-/// in the result window, whose Back leads to the city; when another fighter fells it, the role gets the end as well.
+/// in the result window, whose Back leads to the city; when another fighter fells it, the role gets the end as well; a
+/// leader's entry brings its team in, and the reward is paid times the team's multiplier.
 /// </summary>
 public class WorldBossTests : TestGame
 {
@@ -104,6 +105,45 @@ public class WorldBossTests : TestGame
             Assert.True(bossManager.Gradedata.IsSuncess);
             Assert.Equal(0, (int)boss.Data.hp);
             Assert.Equal(new[] { (me.Name, false), ("乙", true) }, bossManager.Gradedata.GradeItems.Select(g => (g.Name, g.IsEndKiller)).OrderBy(g => g.Item2));
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    // The role is in another's team: the leader's entry (102901) brings the role's client into the boss's scene too, and
+    // the boss felled pays the role 500 gold times the two's multiplier (world_boss_add_radion_two, 1.2).
+    [Fact]
+    public void ALeadersEntryBringsItsTeamInAndTheTeamsMultiplierIsPaid()
+    {
+        Role me = NewRole(occupation: 0), leader = NewRole("b", "乙", 0);
+        lock (server.World)
+        {
+            server.World.Teams.Add(new Team { Id = leader.Id.ToString(), Type = 1, Members = { leader.Id, me.Id } });
+        }
+        try
+        {
+            JoinCity(me);
+            HKWorldBossManager bossManager = HKWorldBossManager.GetInstance();
+            bossManager.ReqNewInfo();
+            RunUntil(() => bossManager.IsInit);
+            string bossId = bossManager.Data.TodayBossId.ToString();
+            using (var client = new TcpClient("127.0.0.1", server.Port))
+            {
+                NetworkStream stream = client.GetStream();
+                ChatTests.Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+                ChatTests.Send(stream, new Out(100004).Int(leader.Id));
+                ChatTests.Send(stream, new Out(102901));
+                PumpUntil(() => Application.loadedLevelName == "HKScene_WorldBoss02" && HKSpriteManager.GetInstance().FindSpriteByLocalId(bossId) != null, 20000, true);
+                HKSpriteL boss = HKSpriteManager.GetInstance().FindSpriteByLocalId(bossId);
+                Assert.NotNull(boss);
+                Hit(boss, (int)boss.Data.hp / me.Stats.Atk + 1);
+                RunUntil(() => bossManager.Gradedata != null);
+            }
+            Assert.Equal(600, bossManager.Gradedata.GradeItems.Single().Coin);
         }
         finally
         {

@@ -39,8 +39,8 @@ namespace GameServer
             s.Send(new Out(-102902).Int(Boss).Int(Boss).Int(Left(s.Role)).Int(0).Str("30001:1").Int(0));
         }
 
-        // 102901 -> f x, y, z where the hero is born in the boss scene, and the entry (a challenge) counts liveness row 2;
-        // refused when the day's entries are used.
+        // 102901 -> f x, y, z where the hero is born in the boss scene, to the role and to the team it leads, as the rift's
+        // leader brings its team; each one's entry (a challenge) counts liveness row 2. Refused when the day's entries are used.
         private static void Enter(Session s, In r)
         {
             if (Left(s.Role) <= 0)
@@ -48,11 +48,25 @@ namespace GameServer
                 s.Refused(true, "今日进入次数已用完");
                 return;
             }
-            s.Role.BossEntries++;
-            CityHandlers.Leave(s);
-            s.Send(new Out(-102901).Float(Born[0]).Float(Born[1]).Float(Born[2]));
-            Info(s, r);
-            TaskHandlers.Liveness(s, 2);
+            Team team = s.World.Teams.FirstOrDefault(t => t.Members[0] == s.Role.Id);
+            List<int> ids = team == null ? new List<int> { s.Role.Id } : team.Members;
+            foreach (Session o in s.World.Sessions.Where(o => o.Role != null && ids.Contains(o.Role.Id)).ToList())
+            {
+                Left(o.Role);
+                o.Role.BossEntries++;
+                CityHandlers.Leave(o);
+                o.Send(new Out(-102901).Float(Born[0]).Float(Born[1]).Float(Born[2]));
+                Info(o, r);
+                TaskHandlers.Liveness(o, 2);
+            }
+        }
+
+        // The gold for taking part, times the multiplier of the role's team's size (world_boss_add_radion_one .. three).
+        private static int Reward(World w, Role role)
+        {
+            int size = w.Teams.FirstOrDefault(t => t.Members.Contains(role.Id))?.Members.Count ?? 1;
+            string[] names = { "world_boss_add_radion_one", "world_boss_add_radion_two", "world_boss_add_radion_three" };
+            return (int)Math.Round(Gold * float.Parse(w.Data.GameParams[names[Math.Min(size, 3) - 1]], System.Globalization.CultureInfo.InvariantCulture));
         }
 
         // 100904: i instance (1 the world boss) -> -102601 the boss, up again at full health if it had fallen: i id,
@@ -76,7 +90,7 @@ namespace GameServer
         // the boss takes the role's attack off its health -> -100920 b 1 x (i id, b type, i hp), -101340 the ranking:
         // i total, b n x (i hurt, str name, s rank), both to each role in the boss's scene; when it falls, -102904 the result:
         // bo won, i n x (str name, b occ, i level, i hurt, f hurt %, bo last blow, i exp, i gold, i n items), each role that
-        // hurt it paid its gold and sent the result.
+        // hurt it paid its gold (times its team's multiplier) and sent the result.
         private static void Hurt(Session s, In r)
         {
             int hurt = 0;
@@ -115,9 +129,10 @@ namespace GameServer
                 var result = new Out(-102904).Byte(1).Int(ranking.Count);
                 foreach (var (role, done) in ranking)
                 {
-                    role.Gold += Gold;
+                    int gold = Reward(w, role);
+                    role.Gold += gold;
                     result.Str(role.Name).Byte(role.Occupation).Int(role.Level).Int(done).Float(done * 100f / total)
-                        .Byte(role == s.Role ? 1 : 0).Int(0).Int(Gold).Int(0);
+                        .Byte(role == s.Role ? 1 : 0).Int(0).Int(gold).Int(0);
                 }
                 w.Sessions.Where(o => o.Role != null && w.BossHurt.ContainsKey(o.Role.Id)).ToList().ForEach(o => o.Send(result));
             }
