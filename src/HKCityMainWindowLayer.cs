@@ -345,7 +345,7 @@ public class HKCityMainWindowLayer : HKUIWindowBase, HKGuideCommpant
     /// <summary>
     /// 关闭聊天界面
     /// </summary>
-    private void CloseChatWindow()
+    public void CloseChatWindow()
     {
         HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.ChatWindow);
     }
