@@ -109,4 +109,23 @@ public class RankTests : TestGame
         Assert.True(HKSignInDataManager.GetInstance().GetCurrDayState());
         Assert.Equal((int)HKDataDefine.HKSignInState.HasSinIn, HKSignInDataManager.GetInstance().SignInDayDict[today.day].state);
     }
+
+    // Today's sign-in gives its sign.json row's gold.
+    [Fact]
+    public void TodaysSignInGivesItsRowsGold()
+    {
+        if (HKSigninManager.GetInstance().IdData.Count == 0)
+        {
+            HKSigninManager.GetInstance().LoadAllData(null);
+        }
+        Table_SignInModel today = HKSigninManager.GetInstance().GetSignInDataByMonthAndDay(DateTime.Now.Month, DateTime.Now.Day);
+        Role me = NewRole();
+        EnterGame(me);
+        var hero = HKSpriteManager.GetInstance().Hero.Data;
+        RunUntil(() => hero.gold == me.Gold);
+        int gold = hero.gold;
+        HKRequestManager.getInstance().reqDoSign((short)today.id);
+        RunUntil(() => hero.gold != gold);
+        Assert.Equal(gold + today.reward_gold, (int)hero.gold);
+    }
 }

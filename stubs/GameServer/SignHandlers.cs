@@ -9,12 +9,13 @@ namespace GameServer
 {
     public static class SignHandlers
     {
-        // The client's sign table (sign.json, copied beside the program): each row's id, type (1 a day, 2 a total) and month.
+        // The client's sign table (sign.json, copied beside the program): each row's id, type (1 a day, 2 a total), month
+        // and reward (gold, diamonds, items "model|count#…").
         private static readonly List<Row> Table = JsonSerializer.Deserialize<Rows>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "sign.json")),
-            new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = true }).Datas;
+            new JsonSerializerOptions { IncludeFields = true, PropertyNamingPolicy = JsonNamingPolicy.SnakeCaseLower, PropertyNameCaseInsensitive = true }).Datas;
 
         public class Rows { public List<Row> Datas; }
-        public class Row { public int Id, Type, Month; }
+        public class Row { public int Id, Type, Month, RewardGold, RewardDiamod; public string RewardItem; }
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
         {
@@ -35,7 +36,8 @@ namespace GameServer
             return o;
         }
 
-        // 102402: s sign id. A second claim of the same id is not answered.
+        // 102402: s sign id -> -102402 (s id) and the row's gold, diamonds (-100401) and items. A second claim of the same id
+        // is not answered.
         private static void Sign(Session s, In r)
         {
             short id = r.Short();
@@ -46,6 +48,14 @@ namespace GameServer
             }
             s.Role.Signed.Add(id);
             s.Send(new Out(-102402).Short(id));
+            Row row = Table.Find(x => x.Id == id);
+            if (row != null)
+            {
+                s.Role.Gold += row.RewardGold;
+                s.Role.Diamond += row.RewardDiamod;
+                s.Send(ShopHandlers.Money(s.Role));
+                VipHandlers.Items(row.RewardItem).ForEach(i => BagHandlers.Give(s, i[0], i[1]));
+            }
         }
     }
 }

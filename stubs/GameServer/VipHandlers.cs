@@ -61,7 +61,7 @@ namespace GameServer
         // -100401: the VIP level (property 108).
         private static Out LevelOut(Role role) => new Out(-100401).Byte(1).Int(role.Id).Short(1).Int(108).Int(Level(role));
 
-        private static List<int[]> Items(string items) => (items ?? "").Split('#', StringSplitOptions.RemoveEmptyEntries)
+        public static List<int[]> Items(string items) => (items ?? "").Split('#', StringSplitOptions.RemoveEmptyEntries)
             .Select(i => i.Split('|').Select(int.Parse).ToArray()).ToList();
 
         // -104101: i recharged, b n × {b level, str text, b n × (i model, i count) the gift, the same for the pack, i price
