@@ -146,12 +146,13 @@ public class TaskTests : TestGame
         spells.ClearData();
     }
 
-    // A finished task adds its liveness; the box those points reach is taken once.
+    // A finished task adds its liveness; the box those points reach is taken once, with its goods (liveness_box.json).
     [Fact]
     public void AFinishedTasksLivenessOpensABoxTakenOnce()
     {
         HKTaskDataManager.GetInstance().LoadAllTaskData(null);
         HKLiveNessBoxDataManager.GetInstance().LoadAllData(null);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
         HKLiveNessNetData liveness = HKLiveNessNetData.GetInstance();
         JoinGame(NewRole(), () => State(1001) != null);
         Assert.Equal(-1, liveness.WhetherGetRewardById(1));
@@ -161,9 +162,11 @@ public class TaskTests : TestGame
         HKRequestManager.getInstance().TaskFinishSubmit(1001);
         RunUntil(() => liveness.m_currentLiveNessValue == 20);
         Assert.Equal(1, liveness.WhetherGetRewardById(1));
+        int potions = HKRoleItemManager.GetInstance().getCountByItemModelId(30001);
         HKRequestManager.getInstance().LiveNessGetReward(1);
         RunUntil(() => liveness.WhetherGetRewardById(1) == 0);
         Assert.Equal(0, liveness.WhetherGetRewardById(1));
+        Assert.Equal(potions + 1, HKRoleItemManager.GetInstance().getCountByItemModelId(30001));
         Assert.Equal(-1, liveness.WhetherGetRewardById(2));
     }
 

@@ -33,10 +33,10 @@ namespace GameServer
         private static readonly Dictionary<int, int> HeldModules = new Dictionary<int, int> { [37] = 2, [4] = 5 };
 
         // The liveness rows (the client's liveness.json): id → {done count, points}, and the boxes (as liveness_box.json):
-        // box id → {points asked, gold}.
+        // box id → {points asked, gold, goods model, goods count}.
         private static readonly Dictionary<int, int[]> LivenessRows = World.Table("liveness.json").ToDictionary(l => l.GetProperty("id").GetInt32(),
             l => new[] { l.GetProperty("done_count").GetInt32(), l.GetProperty("add_activity").GetInt32() });
-        private static readonly Dictionary<int, int[]> Boxes = new Dictionary<int, int[]> { [1] = new[] { 20, 500 }, [2] = new[] { 60, 2000 } };
+        private static readonly Dictionary<int, int[]> Boxes = new Dictionary<int, int[]> { [1] = new[] { 20, 500, 30001, 1 }, [2] = new[] { 60, 2000, 30001, 3 } };
 
         // The task targets, one after another: text, level asked, gold, goods model, goods count.
         private static readonly (string Text, int Level, int Gold, int Goods, int Count)[] Targets =
@@ -101,7 +101,7 @@ namespace GameServer
             s.Send(Target(role));
         }
 
-        // 100843: b box id -> -100843 (b box id) and its gold, once, when the points reach it; else no answer.
+        // 100843: b box id -> -100843 (b box id) and its gold and goods, once, when the points reach it; else no answer.
         private static void TakeBox(Session s, int id)
         {
             if (!Boxes.TryGetValue(id, out int[] box) || s.Role.Liveness < box[0] || s.Role.LivenessBoxes.Contains(id))
@@ -111,6 +111,7 @@ namespace GameServer
             s.Role.LivenessBoxes.Add(id);
             s.Role.Gold += box[1];
             s.Send(ShopHandlers.Money(s.Role));
+            BagHandlers.Give(s, box[2], box[3]);
             s.Send(new Out(-100843).Byte(id));
         }
 
