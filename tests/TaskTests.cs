@@ -224,6 +224,30 @@ public class TaskTests : TestGame
         HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.CarnivalWindow, true);
     }
 
+    // The daily task (task_daily.json's 商城购物, listed for the task window's 日常 tab) is counted by a mall buy; its reward
+    // taken gives its 500 gold, and no daily task is left listed.
+    [Fact]
+    public void AMallBuyCountsTheDailyTaskWhoseRewardIsTaken()
+    {
+        HKTaskDailyManager.GetInstance().LoadAllData(null);
+        HKTaskDailyDataManager daily = HKTaskDailyDataManager.GetInstance();
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKTaskManager.GetInstance().m_taskDic.Count > 0);
+        HKRequestManager.getInstance().reqOpenOrCloseView(true);
+        RunUntil(() => daily.taskDailyData != null && daily.GetTaskDailyList(0, 0).Count == 1);
+        Assert.Equal("商城购物", daily.GetTaskDailyList(0, 0)[0].name);
+
+        HKRequestManager.getInstance().BuyShopItem(101, 1);
+        RunUntil(() => daily.HasFinished(0));
+        var hero = HKSpriteManager.GetInstance().Hero.Data;
+        int gold = hero.gold;
+        HKRequestManager.getInstance().reqGetTaskDailyReward(9101);
+        RunUntil(() => daily.GetTaskDailyList(0, 0).Count == 0);
+        Assert.Equal(gold + 500, (int)hero.gold);
+        Assert.Empty(daily.GetTaskDailyList(0, 0));
+    }
+
     // The task target reached is taken from its window, the next one is shown; its button, before its level, closes the window.
     [Fact]
     public void ATaskTargetIsTakenAndTheNextOneWaitsForItsLevel()
@@ -270,8 +294,9 @@ public class TaskTests : TestGame
         Assert.DoesNotContain("-100852", errors.ToString());
     }
 
-    // A task's step (-100802) lets the client mark the novice task 18 done (100833) while no daily task is listed; the city's
-    // guide entry opens the guide window, whose row's 领取 (100832) gives the row's 500 gold and 10 diamonds and ends the list.
+    // A task's step (-100802) lets the client mark the novice task 18 done (100833) once no daily task is listed (the day's
+    // one done and taken); the city's guide entry opens the guide window, whose row's 领取 (100832) gives the row's 500 gold
+    // and 10 diamonds and ends the list.
     [Fact]
     public void ANoviceTaskMarkedDoneIsClaimedFromTheGuideWindow()
     {
@@ -284,6 +309,11 @@ public class TaskTests : TestGame
             HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.SignInWindow);
             Table_TaskNovice task = HKTaskNoviceDataManager.GetInstance().GeTaskNoviceModelById(18);
             Assert.Equal(Table_TaskNovice.TaskNoviceState.ToDo, task.m_taskState);
+            // The day's daily task done (a mall buy) and its reward taken: none is left listed.
+            HKRequestManager.getInstance().BuyShopItem(101, 1);
+            RunUntil(() => HKTaskDailyDataManager.GetInstance().HasFinished(0));
+            HKRequestManager.getInstance().reqGetTaskDailyReward(9101);
+            RunUntil(() => HKTaskDailyDataManager.GetInstance().GetTaskDailyList(0, 0).Count == 0);
             HKRequestManager.getInstance().TaskAccept(1001);
             RunUntil(() => task.m_taskState == Table_TaskNovice.TaskNoviceState.NoGetReward);
 

@@ -234,6 +234,7 @@ namespace GameServer
             if (page != 0)
             {
                 TaskHandlers.Liveness(s, 3);
+                CarnivalHandlers.Count(s, CarnivalHandlers.MallBuy);
             }
         }
 

@@ -16,6 +16,7 @@ namespace GameServer
         {
             [1001] = new[] { 1002, 0, 200, 1000, 30001, 2 },
             [1002] = new[] { 0, 3, 500, 2000, 0, 0 },
+            [2001] = new[] { 0, 0, 0, 500, 0, 0 },
         };
 
         private const int CanAccept = 0, Unfinished = 1, NoSubmit = 2, Finished = 3;
@@ -202,8 +203,8 @@ namespace GameServer
         }
 
         // The role's task {id, kind, state, progress} moves from one state to the next; one in another state, or a level
-        // task below its level, stays as it is and is sent back unchanged. A finished task gives its gold, goods, exp and
-        // liveness (row 1, Liveness), and the next one.
+        // task below its level, stays as it is and is sent back unchanged. A finished task gives its gold, goods, exp, a main
+        // task (kind 1) its liveness (row 1, Liveness), and the next one.
         private static void Step(Session s, int id, int from, int to)
         {
             int[] task = s.Role.Tasks.Find(t => t[0] == id);
@@ -228,7 +229,10 @@ namespace GameServer
                 BagHandlers.Give(s, row[4], row[5]);
             }
             AddExp(s, row[2]);
-            Liveness(s, 1);
+            if (task[1] == 1)
+            {
+                Liveness(s, 1);
+            }
             if (row[0] != 0)
             {
                 s.Role.Tasks.Add(new[] { row[0], task[1], CanAccept, 0 });

@@ -194,8 +194,9 @@ namespace GameServer
         public int Liveness;
         public List<int> LivenessBoxes = new List<int>();
         public Dictionary<int, int> LivenessDone = new Dictionary<int, int>();
-        // The carnival tasks whose reward was taken.
+        // The daily and carnival tasks whose reward was taken; how often it did each daily task (id -> count).
         public HashSet<int> CarnivalTaken = new HashSet<int>();
+        public Dictionary<int, int> Daily = new Dictionary<int, int>();
         // How many task targets it has taken (the next one is shown).
         public int Target;
         // Its novice tasks past to do: id → 2 (done, its reward waiting) or 3 (taken).
