@@ -16,6 +16,7 @@ namespace GameServer
         {
             [1001] = new[] { 1002, 0, 200, 1000, 30001, 2 },
             [1002] = new[] { 0, 3, 500, 2000, 0, 0 },
+            [2001] = new[] { 0, 0, 0, 500, 0, 0 },
         };
 
         private const int CanAccept = 0, Unfinished = 1, NoSubmit = 2, Finished = 3;
@@ -33,10 +34,10 @@ namespace GameServer
         private static readonly Dictionary<int, int> HeldModules = new Dictionary<int, int> { [37] = 2, [4] = 5 };
 
         // The liveness rows (the client's liveness.json): id → {done count, points}, and the boxes (as liveness_box.json):
-        // box id → {points asked, gold}.
+        // box id → {points asked, gold, goods model, goods count}.
         private static readonly Dictionary<int, int[]> LivenessRows = World.Table("liveness.json").ToDictionary(l => l.GetProperty("id").GetInt32(),
             l => new[] { l.GetProperty("done_count").GetInt32(), l.GetProperty("add_activity").GetInt32() });
-        private static readonly Dictionary<int, int[]> Boxes = new Dictionary<int, int[]> { [1] = new[] { 20, 500 }, [2] = new[] { 60, 2000 } };
+        private static readonly Dictionary<int, int[]> Boxes = new Dictionary<int, int[]> { [1] = new[] { 20, 500, 30001, 1 }, [2] = new[] { 60, 2000, 30001, 3 } };
 
         // The task targets, one after another: text, level asked, gold, goods model, goods count.
         private static readonly (string Text, int Level, int Gold, int Goods, int Count)[] Targets =
@@ -104,7 +105,7 @@ namespace GameServer
             s.Send(Target(role));
         }
 
-        // 100843: b box id -> -100843 (b box id) and its gold, once, when the points reach it; else no answer.
+        // 100843: b box id -> -100843 (b box id) and its gold and goods, once, when the points reach it; else no answer.
         private static void TakeBox(Session s, int id)
         {
             if (!Boxes.TryGetValue(id, out int[] box) || s.Role.Liveness < box[0] || s.Role.LivenessBoxes.Contains(id))
@@ -114,6 +115,7 @@ namespace GameServer
             s.Role.LivenessBoxes.Add(id);
             s.Role.Gold += box[1];
             s.Send(ShopHandlers.Money(s.Role));
+            BagHandlers.Give(s, box[2], box[3]);
             s.Send(new Out(-100843).Byte(id));
         }
 
@@ -204,8 +206,8 @@ namespace GameServer
         }
 
         // The role's task {id, kind, state, progress} moves from one state to the next; one in another state, or a level
-        // task below its level, stays as it is and is sent back unchanged. A finished task gives its gold, goods, exp and
-        // liveness (row 1, Liveness), and the next one.
+        // task below its level, stays as it is and is sent back unchanged. A finished task gives its gold, goods, exp, a main
+        // task (kind 1) its liveness (row 1, Liveness), and the next one.
         private static void Step(Session s, int id, int from, int to)
         {
             int[] task = s.Role.Tasks.Find(t => t[0] == id);
@@ -230,7 +232,10 @@ namespace GameServer
                 BagHandlers.Give(s, row[4], row[5]);
             }
             AddExp(s, row[2]);
-            Liveness(s, 1);
+            if (task[1] == 1)
+            {
+                Liveness(s, 1);
+            }
             if (row[0] != 0)
             {
                 s.Role.Tasks.Add(new[] { row[0], task[1], CanAccept, 0 });
