@@ -25,6 +25,8 @@ public class BattleTests : TestGame
             Assert.Equal("HKInstance_C1S1", Application.loadedLevelName);
             Assert.Equal(new[] { 50001, 50001 }, wolves.Select(w => w.Data.id));
             int hp = wolves.Sum(w => (int)w.Data.hp);
+            // The header shows the stage's stars, read from its instance_stars row.
+            Assert.True(HKUIManager.GetInstance().GetWindow<HKHeroInfoWindow>(HKUIDefine.WindowType.MainHeroInfo).Fuben_StarGo.activeSelf);
 
             var buttons = HKUIManager.GetInstance().GetWindow<HKUISkillControlWindow>(HKUIDefine.WindowType.FightButton);
             // The normal attack's button: the hero charges at a wolf (100902, played on -100902) and strikes at its key frame.
@@ -47,6 +49,8 @@ public class BattleTests : TestGame
             UILabel coin = grade.attrList[0].transform.FindChild("Label-count").GetComponent<UILabel>();
             PumpUntil(() => coin.text != "", 10000, true);
             Assert.Equal(3, me.Grades[4001]);
+            // The server's time for the time star (-101102) is the row's time_3.
+            Assert.Equal(HKInstanceStartDataManager.GetInstance().GetInstanceStar(4001).time_3, HKGuanQiaPlay.Instance.data.threeStarsTime);
             Assert.Equal((1, 50), (me.Level, me.Exp));
             Assert.Equal("100", coin.text);
             // The win's gold is sent when given (-100401): the hero holds it at once.

@@ -26,8 +26,12 @@ namespace GameServer
         // The sweep's ticket (扫荡卷), one a run.
         private const int Ticket = 9411;
 
-        // The pass time (s) and damage taken within which a win earns its second and third star.
-        private const int StarTime = 120, StarHurt = 1000;
+        // The pass time (s) within which a win earns its time star: time_3 of the client's instance_stars rows (copied beside
+        // the program), by instance.
+        private static readonly Dictionary<int, int> StarTimes = World.Table("instance_stars.json").ToDictionary(t => t.GetProperty("id").GetInt32(), t => t.GetProperty("time_3").GetInt32());
+
+        // The damage taken within which a win earns its third star.
+        private const int StarHurt = 1000;
 
         // The chapter star boxes (instance_stars_box.json): box id -> the instances of its chapter, the stars it needs, its gold
         // and its item.
@@ -149,7 +153,7 @@ namespace GameServer
                 {
                     s.World.AddToBag(s.Role, r.Int(), r.Int());
                 }
-                grade = 1 + (time <= StarTime ? 1 : 0) + (injured <= StarHurt ? 1 : 0);
+                grade = 1 + (time <= StarTimes[s.Role.Instance] ? 1 : 0) + (injured <= StarHurt ? 1 : 0);
                 coin = known.coin;
                 exp = known.exp;
                 s.Role.Gold += coin;
@@ -160,7 +164,7 @@ namespace GameServer
             }
             s.Role.Entries.TryGetValue(s.Role.Instance, out int entered);
             s.Role.Entries[s.Role.Instance] = ++entered;
-            s.Send(new Out(-101102).Short(s.Role.Instance).Byte(grade).Byte(entered).Int(coin).Int(exp).Int(StarTime)
+            s.Send(new Out(-101102).Short(s.Role.Instance).Byte(grade).Byte(entered).Int(coin).Int(exp).Int(StarTimes.GetValueOrDefault(s.Role.Instance))
                 .Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0));
             if (grade > 0)
             {
