@@ -70,6 +70,10 @@ public class FightTests : TestGame
             HKRequestManager.getInstance().reqInstanceEnter(4101, 1101);
             PumpUntil(() => HKSpriteManager.GetInstance().monsters.Count == 2, 20000, true);
             Assert.Equal(95, (int)HKSpriteManager.GetInstance().Hero.Data.energy);
+            // Its own stage 1101, whose name the header shows.
+            UILabel sceneName = HKUIManager.GetInstance().GetWindow<HKHeroInfoWindow>(HKUIDefine.WindowType.MainHeroInfo).sceneNameLabel;
+            RunUntil(() => sceneName.text != "");
+            Assert.Equal("荒野狼穴", sceneName.text);
             HKGuanQiaPlay.Instance.data.PassTime = 299;
             Func<HKTimeOutWindow> timeOut = () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.TimeOutWindow)
                 ? HKUIManager.GetInstance().GetWindow<HKTimeOutWindow>(HKUIDefine.WindowType.TimeOutWindow) : null;

@@ -15,7 +15,7 @@ namespace GameServer
         private static readonly Dictionary<int, (short stage, string scene, int coin, int exp)> Instances = new Dictionary<int, (short, string, int, int)>
         {
             [4001] = (1001, "HKInstance_C1S1", 100, 50),
-            [4101] = (1001, "HKInstance_C1S1", 200, 80),
+            [4101] = (1101, "HKInstance_C1S1", 200, 80),
             [4102] = (1102, "HKInstance_C1S1", 400, 160),
         };
 
