@@ -25,8 +25,10 @@ public class BattleTests : TestGame
             Assert.Equal("HKInstance_C1S1", Application.loadedLevelName);
             Assert.Equal(new[] { 50001, 50001 }, wolves.Select(w => w.Data.id));
             int hp = wolves.Sum(w => (int)w.Data.hp);
-            // The header shows the stage's stars, read from its instance_stars row.
-            Assert.True(HKUIManager.GetInstance().GetWindow<HKHeroInfoWindow>(HKUIDefine.WindowType.MainHeroInfo).Fuben_StarGo.activeSelf);
+            // The header, restyled for the stage half a second after its load, shows its stars, read from its instance_stars row.
+            GameObject stars = HKUIManager.GetInstance().GetWindow<HKHeroInfoWindow>(HKUIDefine.WindowType.MainHeroInfo).Fuben_StarGo;
+            RunUntil(() => stars.activeSelf);
+            Assert.True(stars.activeSelf);
 
             var buttons = HKUIManager.GetInstance().GetWindow<HKUISkillControlWindow>(HKUIDefine.WindowType.FightButton);
             // The normal attack's button: the hero charges at a wolf (100902, played on -100902) and strikes at its key frame.
