@@ -46,6 +46,8 @@ public class BagTests : TestGame
         Assert.Contains("出售价格[77e8ef]100[-]金币", dialog.txt.text);
         Answer("确   认");
         RunUntil(() => Row(bag, 30001) == null);
+        // The places used came before the row left, so the redrawn bag shows them at once.
+        Assert.Equal("[7eadb8]6[2fdcd6] / [-]100[-]", bag.soltLabel.text);
 
         // Two belts from their tips at their price: 取消 keeps the first, 确认 sells the second.
         UICamera.Tap(bag.fangjuTab);

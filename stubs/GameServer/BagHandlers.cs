@@ -89,19 +89,19 @@ namespace GameServer
             s.Send(new Out(-100517).Int(into).Int(times));
         }
 
-        // Into the bag (World.AddToBag) by stacks of the model's num, the client told of each by -100505 (s position, s count)
-        // onto a stack, else by -100508 (i id, i model, s position, s count, b strengthen, str stones, the magic and
-        // strengthen-added properties); then the places used (Size).
+        // Into the bag (World.AddToBag) by stacks of the model's num, the client told of each by the places used (Size), then
+        // -100505 (s position, s count) onto a stack, else -100508 (i id, i model, s position, s count, b strengthen, str
+        // stones, the magic and strengthen-added properties).
         public static void Give(Session s, int model, int count)
         {
             for (int stack = Models[model].GetProperty("num").GetInt32(); count > 0; count -= stack)
             {
                 int items = s.Role.Items.Count;
                 Item item = s.World.AddToBag(s.Role, model, Math.Min(count, stack));
+                Size(s);
                 s.Send(s.Role.Items.Count == items ? new Out(-100505).Short(item.Position).Short(item.Count)
                     : EquipHandlers.Magic(new Out(-100508).Int(item.Id).Int(item.Model).Short(item.Position).Short(item.Count).Byte(0).Str(""), item));
             }
-            Size(s);
         }
 
         private static Item Find(Session s, int position)
@@ -109,7 +109,7 @@ namespace GameServer
             return s.Role.Bag.FirstOrDefault(i => i.Position == position);
         }
 
-        // Takes count from the stack: -100505 with what is left, or -100502 when none is.
+        // Takes count from the stack: -100505 with what is left, or the places used (Size) and -100502 when none is.
         public static bool Take(Session s, Item item, int count)
         {
             if (count < 1 || count > item.Count)
@@ -123,12 +123,13 @@ namespace GameServer
                 return true;
             }
             s.Role.Items.Remove(item);
-            s.Send(new Out(-100502).Short(item.Position));
             Size(s);
+            s.Send(new Out(-100502).Short(item.Position));
             return true;
         }
 
         // -100513: b 2 (the bag), s places used (what the bag's tabs list: not the fashion pieces, kind 18), s places in all.
+        // Sent before the item messages, which redraw the open bag with the count.
         public static void Size(Session s)
         {
             s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count(i => Models[i.Model].GetProperty("kind").GetInt32() != 18)).Short(s.World.Data.BagSize));

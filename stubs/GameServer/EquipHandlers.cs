@@ -45,8 +45,8 @@ namespace GameServer
         }
 
         // 100506: s from, s to. From the bag to worn place `to` (1-11), swapping what is worn there; or, with to 0, a worn
-        // item to the first free place of the bag. -100506: i model A, s A from, s A to, s 0, i model B, s B from, s B to,
-        // s 0 (A 0 when only B moves); then -100513 the bag's size.
+        // item to the first free place of the bag. -100513 the bag's size, then -100506: i model A, s A from, s A to, s 0,
+        // i model B, s B from, s B to, s 0 (A 0 when only B moves).
         private static void Move(Session s, In r)
         {
             int from = r.Short(), to = r.Short();
@@ -63,12 +63,13 @@ namespace GameServer
                     return;
                 }
             }
-            Swap(s, item, to);
+            Out moved = Swap(s, item, to);
             BagHandlers.Size(s);
+            s.Send(moved);
         }
 
-        // The item to place `to`, what is worn there to the item's place: -100506.
-        private static void Swap(Session s, Item item, int to)
+        // The item to place `to`, what is worn there to the item's place: -100506, to be sent.
+        private static Out Swap(Session s, Item item, int to)
         {
             int from = item.Position;
             Item worn = s.Role.Body.FirstOrDefault(i => i.Position == to);
@@ -83,22 +84,24 @@ namespace GameServer
                 reply.Int(0).Short(0).Short(0).Short(0);
             }
             item.Position = to;
-            s.Send(reply.Int(item.Model).Short(from).Short(to).Short(0));
+            return reply.Int(item.Model).Short(from).Short(to).Short(0);
         }
 
         // 100508. Each place gets the bag's strongest equipment (kind 10, a fashion 18) of the role's occupation and within its
         // level (grade_limit) whose power (item_model's) passes the worn one's, as the client finds a better one
-        // (HKRoleItemManager.IsBetter): -100506 each, -100513; then -100509, the end.
+        // (HKRoleItemManager.IsBetter): -100513, -100506 each; then -100509, the end.
         private static void AutoPutOn(Session s, In r)
         {
+            var moved = new List<Out>();
             foreach (Item best in s.Role.Bag.Where(i => (Of(i, "kind") is 10 or 18) && Of(i, "occupation_limit") == s.Role.Occupation
                     && Of(i, "grade_limit") <= s.Role.Level)
                 .GroupBy(i => Of(i, "equipment_position")).Select(g => g.OrderByDescending(i => Of(i, "power")).First())
                 .Where(i => s.Role.Body.All(w => w.Position != Of(i, "equipment_position") || Of(w, "power") < Of(i, "power"))).ToList())
             {
-                Swap(s, best, Of(best, "equipment_position"));
+                moved.Add(Swap(s, best, Of(best, "equipment_position")));
             }
             BagHandlers.Size(s);
+            moved.ForEach(s.Send);
             s.Send(new Out(-100509));
         }
 
@@ -343,7 +346,7 @@ namespace GameServer
             return true;
         }
 
-        // Takes count from the stack: -100505 with what is left, or -100502 when none is.
+        // Takes count from the stack: -100505 with what is left, or the places used (-100513) and -100502 when none is.
         private static void Take(Session s, Item stack, int count)
         {
             if ((stack.Count -= count) > 0)
@@ -352,6 +355,7 @@ namespace GameServer
                 return;
             }
             s.Role.Items.Remove(stack);
+            BagHandlers.Size(s);
             s.Send(new Out(-100502).Short(stack.Position));
         }
 

@@ -516,7 +516,8 @@ namespace GameServer
         }
 
         // 104304: i request, another member's not yet given, by one owning that soul under gmc_tired_value donations → the
-        // soul leaves its bag (-100505/-100502, -103801), -104304 i request, i donations; the requester on line gets its list.
+        // soul leaves its bag (-100505, or -100513 and -100502; -103801), -104304 i request, i donations; the requester on
+        // line gets its list.
         private static void DonateSoul(Session s, In r)
         {
             Guild guild = Of(s.World, s.Role.Id);
@@ -537,6 +538,7 @@ namespace GameServer
             else
             {
                 s.Role.Items.Remove(item);
+                BagHandlers.Size(s);
                 s.Send(new Out(-100502).Short(item.Position));
             }
             s.Send(SoulCounts(s.Role));

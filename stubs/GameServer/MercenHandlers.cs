@@ -89,8 +89,8 @@ namespace GameServer
             return o.Int(row.Hp * grow).Int(row.Attack * grow).Int(row.Defence * grow).Int(0).Int(0).Int(0).Int(0);
         }
 
-        // Takes count of the model from a bag stack (the one at the position, if given; -100505 with what is left, -100502
-        // when none is); false without it.
+        // Takes count of the model from a bag stack (the one at the position, if given; -100505 with what is left, the places
+        // used (-100513) and -100502 when none is); false without it.
         private static bool Take(Session s, int model, int count, int position = 0)
         {
             Item item = s.Role.Bag.FirstOrDefault(i => i.Model == model && i.Count >= count && (position == 0 || i.Position == position));
@@ -102,6 +102,7 @@ namespace GameServer
             if (item.Count == 0)
             {
                 s.Role.Items.Remove(item);
+                BagHandlers.Size(s);
             }
             s.Send(item.Count == 0 ? new Out(-100502).Short(item.Position) : new Out(-100505).Short(item.Position).Short(item.Count));
             return true;
