@@ -93,6 +93,7 @@ public class EquipTests : TestGame
         HKFashionEquipWindow fashion = HKUIManager.GetInstance().GetWindow<HKFashionEquipWindow>(HKUIDefine.WindowType.FashionEquipWindow);
         HKItemViewL row = fashion.scrollContent.getItemList().Cast<HKItemViewL>().First(v => v.data != null && v.data.itemModelId == 19001);
         Assert.Equal("10", row.zhanli.text);
+        Assert.Equal("[7eadb8]3[2fdcd6] / [-]100[-]", fashion.soltLabel.text); // the three fashion pieces in the bag
         UICamera.Tap(row.gameObject);
         UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).dressBtn.gameObject);
         RunUntil(() => equip.fashionWeapon.data != null);

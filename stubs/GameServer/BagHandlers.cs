@@ -128,11 +128,13 @@ namespace GameServer
             return true;
         }
 
-        // -100513: b 2 (the bag), s places used (what the bag's tabs list: not the fashion pieces, kind 18), s places in all.
-        // Sent before the item messages, which redraw the open bag with the count.
+        // -100513: b 2 (the bag), s places used (what the bag's tabs list: not the fashion pieces, kind 18), s places in all;
+        // then b 3 (the fashion tab), s the fashion pieces in the bag, s places in all. Sent before the item messages, which
+        // redraw the open bag with the count.
         public static void Size(Session s)
         {
             s.Send(new Out(-100513).Byte(2).Short(s.Role.Bag.Count(i => Models[i.Model].GetProperty("kind").GetInt32() != 18)).Short(s.World.Data.BagSize));
+            s.Send(new Out(-100513).Byte(3).Short(s.Role.Bag.Count(i => Models[i.Model].GetProperty("kind").GetInt32() == 18)).Short(s.World.Data.BagSize));
         }
     }
 }
