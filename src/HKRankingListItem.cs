@@ -61,7 +61,7 @@ public class HKRankingListItem : BaseListItem
         mercenNameLabel.text = "[5e7479]" + mercenModel.m_name_i18n + "[-]";
         mercenLevelLabel.text = " [5e7479]Lv.[-][c7e8ef]" + data.mercenLevel + "[-]";
         mercenOwnerNameLabel.text = data.name;
-        mercenGsLabel.text = data.rankingValue.ToString();
+        mercenGsLabel.text = data.mercenFightValue.ToString();
         HKIconManager.SetImage(mercenHeadIco, HKAtlasDefine.MERCEN_ICON, mercenModel.icon, false);
 
         HKIconManager.SetImage(mercenQualitySp, HKAtlasDefine.COMMON_ICON, HKItemDefine.getGradeImg((byte)mercenModel.grade), false);

@@ -36,6 +36,34 @@ public class RankTests : TestGame
         Assert.True(window.noDataLabel.gameObject.activeSelf);
     }
 
+    /// <summary>The mercenary list holds the roles' mercenaries, each under its owner; the guild list the guilds, each under
+    /// its leader, with the role's place by its guild.</summary>
+    [Fact]
+    public void TheMercenaryAndGuildListsHoldTheRolesMercenariesAndTheirGuilds()
+    {
+        HKMercenModelManager.GetInstance().LoadAllMercenDatas(null);
+        Role other = NewRole("b", "乙");
+        Role me = NewRole();
+        lock (server.World)
+        {
+            other.Mercens.Add(new[] { 1, 1002, 0, 1, 0, 0, 3, 0, 0, 0 });
+            server.World.Guilds.Add(new Guild { Id = 1, Name = "星辰", Grade = 2, Places = { [other.Id] = 0, [me.Id] = 5 } });
+        }
+        EnterGame(me);
+        HKRankingListWindow window = HKUIManager.GetInstance().OpenWindow<HKRankingListWindow>(HKUIDefine.WindowType.RankingListWindow);
+        UICamera.Tap(window.rankMercen);
+        RunUntil(() => window.currRankType == HKRankingListDefine.Type.Mercen);
+        HKRankingListItem row = window.scrollContent.getItemList().Cast<HKRankingListItem>().Single();
+        Assert.Equal(("[5e7479]冰法师[-]", "乙", "300"), (row.mercenNameLabel.text, row.mercenOwnerNameLabel.text, row.mercenGsLabel.text));
+        Assert.Equal("暂未上榜", window.myRankLabel.text);
+
+        UICamera.Tap(window.rankGroup);
+        RunUntil(() => window.currRankType == HKRankingListDefine.Type.Group);
+        row = window.scrollContent.getItemList().Cast<HKRankingListItem>().Single();
+        Assert.Equal(("星辰", "2", "乙"), (row.guildNameLabel.text, row.guildLevelLabel.text, row.guildLeaderNameLabel.text));
+        Assert.Equal("1", window.myRankLabel.text);
+    }
+
     /// <summary>Another role's details (101900): its soul time, its chest in the chest slot, its weapon's tip with the base and
     /// magic properties, its chest's tip with no magic rows.</summary>
     [Fact]

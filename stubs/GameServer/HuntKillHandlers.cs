@@ -11,7 +11,7 @@ namespace GameServer
     {
         // The vigor a match takes; the robots in rooms B-D; the result's honor and integral for each place from the last (the
         // first of four takes 4 ×), the hunt integral a kill.
-        private const int Vigor = 20, Robots = 3, Honor = 10, Integral = 3, HuntIntegral = 15;
+        internal const int Vigor = 20, Robots = 3, Honor = 10, Integral = 3, HuntIntegral = 15;
         // A robot's occupation is one of the client's occupation_level table, its name made as the client makes a random
         // name (RandomHeroNameManager: a prefix or a name, then a name; name_prefix, name_boy), the tables copied beside the program.
         private static readonly int[] Jobs = World.Table("occupation_level.json").Select(r => r.GetProperty("occupation_id").GetInt32()).Distinct().ToArray();

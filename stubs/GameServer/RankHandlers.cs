@@ -1,4 +1,5 @@
-// Stand-in for the game server's ranking lists (the roles it holds, by level or power) and the role's titles.
+// Stand-in for the game server's ranking lists (the roles it holds by level or power, their mercenaries, the guilds, the
+// trial's levels and the hunt kill) and the role's titles.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,17 +15,37 @@ namespace GameServer
             handlers[103503] = (s, r) => s.Send(new Out(-103503).Int(0));
         }
 
-        // 102301: b type. -102301: b type, i own rank (0 none), b n × {i id, b occupation, b rank, str name, i value}; the
-        // level (1) and power (2) lists hold every role, the others none.
+        // 102301: b type. -102301: b type, i own rank (0 none), b n × {i role id, b occupation, b rank, str name, the type's
+        // fields}: level (1) and power (2) i value, every role; mercenary (3) i table id, i star, i power, i level, every
+        // role's mercenaries by power; guild (4) i icon, str guild, i grade, str leader, the guilds by grade and exp, each under
+        // its leader; the trial's three levels (5-7) s best wave, the roles that cleared one there; hunt kill (8) s level,
+        // i kills, i hunt integral, the roles that played it. The own rank is the role's first row (its guild's for 4).
         private static void Ranking(Session s, In r)
         {
             byte type = r.Byte();
-            List<Role> roles = (type == 1 ? s.World.Roles.OrderByDescending(o => o.Level) : type == 2 ? s.World.Roles.OrderByDescending(o => o.Stats.Power)
-                : Enumerable.Empty<Role>()).Take(255).ToList();
-            Out reply = new Out(-102301).Byte(type).Int(roles.IndexOf(s.Role) + 1).Byte(roles.Count);
+            IEnumerable<Role> all = s.World.Roles;
+            int Kills(Role o) => o.HuntRecords.Sum(h => h.Rows[0].Kills);
+            (Role, Action<Out>, bool) Row(Role o, Action<Out> fields) => (o, fields, o == s.Role);
+            List<(Role Role, Action<Out> Fields, bool Own)> roles = (type switch
+            {
+                1 => all.OrderByDescending(o => o.Level).Select(o => Row(o, x => x.Int(o.Level))),
+                2 => all.OrderByDescending(o => o.Stats.Power).Select(o => Row(o, x => x.Int(o.Stats.Power))),
+                3 => all.SelectMany(o => o.Mercens.Select(m => (o, m))).OrderByDescending(x => x.m[3]).ThenByDescending(x => x.m[6])
+                    .Select(x => Row(x.o, o => o.Int(x.m[1]).Int(x.m[3]).Int(300 * x.m[3]).Int(x.m[6]))),
+                4 => s.World.Guilds.OrderByDescending(g => g.Grade).ThenByDescending(g => g.Exp)
+                    .Select(g => (g, leader: all.First(o => o.Id == g.Places.OrderBy(p => p.Value).First().Key)))
+                    .Select(x => (x.leader, (Action<Out>)(o => o.Int(x.g.Icon).Str(x.g.Name).Int(x.g.Grade).Str(x.leader.Name)),
+                        x.g.Places.ContainsKey(s.Role.Id))),
+                >= 5 and <= 7 => all.Where(o => o.TrialBest[type - 5] > 0).OrderByDescending(o => o.TrialBest[type - 5])
+                    .Select(o => Row(o, x => x.Short(o.TrialBest[type - 5]))),
+                8 => all.Where(o => o.HuntRecords.Count > 0).OrderByDescending(Kills)
+                    .Select(o => Row(o, x => x.Short(o.Level).Int(Kills(o)).Int(HuntKillHandlers.HuntIntegral * Kills(o)))),
+                _ => Enumerable.Empty<(Role, Action<Out>, bool)>()
+            }).Take(255).ToList();
+            Out reply = new Out(-102301).Byte(type).Int(roles.FindIndex(o => o.Own) + 1).Byte(roles.Count);
             for (int i = 0; i < roles.Count; i++)
             {
-                reply.Int(roles[i].Id).Byte(roles[i].Occupation).Byte(i + 1).Str(roles[i].Name).Int(type == 1 ? roles[i].Level : roles[i].Stats.Power);
+                roles[i].Fields(reply.Int(roles[i].Role.Id).Byte(roles[i].Role.Occupation).Byte(i + 1).Str(roles[i].Role.Name));
             }
             s.Send(reply);
         }
