@@ -219,6 +219,7 @@ public class DungeonTests : TestGame
     {
         Role me = NewRole(occupation: 0);
         Role other = NewRole("b", "乙", 0);
+        other.Gold = 1000;
         NewRole("c", "丙", 0);
         // The own attack on 乙 won: 5 to the attacker, -3 to the defender; 丙 never fought.
         me.DungeonReports.Add(new[] { 1, 0, other.Id, 1, 100, 0 });
@@ -233,6 +234,8 @@ public class DungeonTests : TestGame
             rows.Select(row => (row.m_playerName.text, row.m_scoreLabel.text, row.m_attackButton.gameObject.activeSelf)));
         Assert.Contains("当前积分[C7E8EF]5[-]", score.m_myselfScoreRankLabel.text);
         Assert.Contains("我的排名[C7E8EF]1[-]", score.m_myselfScoreRankLabel.text);
+        // 乙's gold to loot, which its row's attack shows: its two gold boxes, as a match gives it.
+        Assert.Equal(190, HKDungeonNetData.GetInstance().GetScoreDataByPlayerId(other.Id).CanLootGoldCont);
     }
 
     [Fact]

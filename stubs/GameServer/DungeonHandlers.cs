@@ -140,7 +140,7 @@ namespace GameServer
             {
                 Role other = s.World.Roles.First(x => x.Id == b[2]);
                 o.Int(b[0]).Byte(b[1]).Int(other.Id).Byte(other.Occupation).Str(other.Name).Byte(b[3]).Int(b[4])
-                    .Int(other.DungeonModels.Sum(m => Gold(other, m))).Short(other.Level).Int(other.Stats.Power).Byte(other.DungeonLevel).Byte(b[5]).Byte(0).Int(0);
+                    .Int(Loot(other)).Short(other.Level).Int(other.Stats.Power).Byte(other.DungeonLevel).Byte(b[5]).Byte(0).Int(0);
             }
             s.Send(o);
             Output(s);
@@ -282,9 +282,15 @@ namespace GameServer
         // b occupation, b message id, i messages (its impression).
         private static Out Rival(Out o, Role other)
         {
-            long box1 = other.Gold / 10, box2 = (other.Gold - box1) / 10;
             return Impression(o.Int(other.Id).Str(other.Name).Short(other.Level).Byte(other.DungeonLevel).Int(other.Stats.Power)
-                .Int(other.DungeonModels.Sum(m => Gold(other, m)) + (int)(box1 + box2)).Byte(other.Occupation), other);
+                .Int(Loot(other)).Byte(other.Occupation), other);
+        }
+
+        // A role's gold to loot, as a match, the rankings and the reports give it: what its mercenaries earned and its two gold boxes.
+        private static int Loot(Role other)
+        {
+            long box1 = other.Gold / 10, box2 = (other.Gold - box1) / 10;
+            return other.DungeonModels.Sum(m => Gold(other, m)) + (int)(box1 + box2);
         }
 
         // A role's impression: the label given to it most (the labels on its defences' reports) and how many times, b label
@@ -321,7 +327,7 @@ namespace GameServer
                 Role x = ranked[i].Role;
                 o.Int(x.Id).Byte(x.Occupation).Int(x.Stats.Power).Short(x.Level).Str(x.Name)
                     .Str(s.World.Guilds.FirstOrDefault(g => g.Places.ContainsKey(x.Id))?.Name ?? "").Byte(level).Short(i + 1).Short(i + 1)
-                    .Int(ranked[i].Gold).Int(ranked[i].Gold);
+                    .Int(ranked[i].Gold).Int(Loot(x));
                 Impression(o, x);
             }
             s.Send(o);
@@ -344,7 +350,7 @@ namespace GameServer
             {
                 Role x = roles[i];
                 Impression(o.Int(x.Id).Byte(x.Occupation).Int(x.Stats.Power).Short(x.Level).Str(x.Name).Byte(x.DungeonLevel).Short(i + 1).Short(i + 1)
-                    .Int(Score(x)).Int(x.DungeonModels.Sum(m => Gold(x, m))), x);
+                    .Int(Score(x)).Int(Loot(x)), x);
             }
             s.Send(o);
         }
