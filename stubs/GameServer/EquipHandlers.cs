@@ -149,7 +149,6 @@ namespace GameServer
             main.Strengthen = Math.Min(main.Strengthen + materials.Count, MaxLevel);
             s.Send(new Out(-100401).Byte(1).Int(s.Role.Id).Short(1).Int(102).Long(s.Role.Gold));
             Send(s, main);
-            BagHandlers.Size(s);
             s.Send(new Out(-101701));
         }
 
@@ -224,7 +223,7 @@ namespace GameServer
 
         // 101715: b n, n × s position: equipment in the bag that smelts (kind 10, grade 4 up, as HKItemDataL.CanSmelting). Each
         // is taken and what its model's decompose_items ("model#count|…") names is given (BagHandlers.Give), as the client's
-        // smelting panel previews it; -100513.
+        // smelting panel previews it.
         private static void Smelt(Session s, In r)
         {
             List<Item> equips = Enumerable.Range(0, r.Byte()).Select(_ => r.Short()).Distinct()
@@ -240,7 +239,6 @@ namespace GameServer
             {
                 BagHandlers.Give(s, got.Key, got.Sum());
             }
-            BagHandlers.Size(s);
         }
 
         // 100515: i item id, b n, n × b index of a property to roll again (the others are locked). The refine stones and
