@@ -36,8 +36,8 @@ public class RankTests : TestGame
         Assert.True(window.noDataLabel.gameObject.activeSelf);
     }
 
-    /// <summary>The mercenary list holds the roles' mercenaries, each under its owner; the guild list the guilds, each under
-    /// its leader, with the role's place by its guild.</summary>
+    /// <summary>The mercenary list holds the roles' mercenaries, each under its owner, by their stats' power (a level counts, not
+    /// the star alone); the guild list the guilds, each under its leader, with the role's place by its guild.</summary>
     [Fact]
     public void TheMercenaryAndGuildListsHoldTheRolesMercenariesAndTheirGuilds()
     {
@@ -46,20 +46,21 @@ public class RankTests : TestGame
         Role me = NewRole();
         lock (server.World)
         {
-            other.Mercens.Add(new[] { 1, 1002, 0, 1, 0, 0, 3, 0, 0, 0 });
+            other.Mercens.Add(new[] { 1, 1001, 0, 2, 0, 0, 1, 0, 0, 0 });
+            other.Mercens.Add(new[] { 2, 1002, 0, 1, 0, 0, 4, 0, 0, 0 });
             server.World.Guilds.Add(new Guild { Id = 1, Name = "星辰", Grade = 2, Places = { [other.Id] = 0, [me.Id] = 5 } });
         }
         EnterGame(me);
         HKRankingListWindow window = HKUIManager.GetInstance().OpenWindow<HKRankingListWindow>(HKUIDefine.WindowType.RankingListWindow);
         UICamera.Tap(window.rankMercen);
         RunUntil(() => window.currRankType == HKRankingListDefine.Type.Mercen);
-        HKRankingListItem row = window.scrollContent.getItemList().Cast<HKRankingListItem>().Single();
-        Assert.Equal(("[5e7479]冰法师[-]", "乙", "300"), (row.mercenNameLabel.text, row.mercenOwnerNameLabel.text, row.mercenGsLabel.text));
+        Assert.Equal(new[] { ("[5e7479]冰法师[-]", "乙", "720"), ("[5e7479]火枪手[-]", "乙", "540") }, window.scrollContent.getItemList()
+            .Cast<HKRankingListItem>().Select(i => (i.mercenNameLabel.text, i.mercenOwnerNameLabel.text, i.mercenGsLabel.text)));
         Assert.Equal("暂未上榜", window.myRankLabel.text);
 
         UICamera.Tap(window.rankGroup);
         RunUntil(() => window.currRankType == HKRankingListDefine.Type.Group);
-        row = window.scrollContent.getItemList().Cast<HKRankingListItem>().Single();
+        HKRankingListItem row = window.scrollContent.getItemList().Cast<HKRankingListItem>().Single();
         Assert.Equal(("星辰", "2", "乙"), (row.guildNameLabel.text, row.guildLevelLabel.text, row.guildLeaderNameLabel.text));
         Assert.Equal("1", window.myRankLabel.text);
     }

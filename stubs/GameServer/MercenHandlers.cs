@@ -74,7 +74,7 @@ namespace GameServer
             foreach (int[] m in s.Role.Mercens)
             {
                 Stats(o.Int(m[0]).Int(m[1]).Byte(m[3]).Short(m[6]).Byte(m[8]).Byte(m[9]).Byte(m[2]), m)
-                    .Byte(1).Int(300 * m[3]).Int(m[7]).Int(100 * m[6]).Short(Spell(s.Role, m[0])[1]).Str(Spells(s.Role, m)).Int(0);
+                    .Byte(1).Int(Power(m)).Int(m[7]).Int(100 * m[6]).Short(Spell(s.Role, m[0])[1]).Str(Spells(s.Role, m)).Int(0);
                 DungeonHandlers.Placed(o, s.Role, m[0]).Int(m[4]).Int(m[5]);
             }
             s.Send(o.Short(s.Role.Mercens.Count));
@@ -84,9 +84,19 @@ namespace GameServer
         // row's add_* with the level and the halo.
         internal static Out Stats(Out o, int[] m)
         {
+            Occupation st = Grown(m);
+            return o.Int(st.Hp).Int(st.Atk).Int(st.Def).Int(0).Int(0).Int(0).Int(0);
+        }
+
+        // The power: its stats weighed by power_config as the hero's (Occupation.Power).
+        public static int Power(int[] m) => Grown(m).Power;
+
+        // Its hp, attack and defence, held as an occupation's stats.
+        private static Occupation Grown(int[] m)
+        {
             int grow = m[6] - 1 + m[9];
             Row row = Table.First(t => t.Id == m[1] && t.Star == m[3]);
-            return o.Int(row.Hp + row.Add_hp * grow).Int(row.Attack + row.Add_attack * grow).Int(row.Defence + row.Add_defence * grow).Int(0).Int(0).Int(0).Int(0);
+            return new Occupation { Hp = row.Hp + row.Add_hp * grow, Atk = row.Attack + row.Add_attack * grow, Def = row.Defence + row.Add_defence * grow };
         }
 
         // Takes count of the model from a bag stack (the one at the position, if given; -100505 with what is left, the places
@@ -143,7 +153,7 @@ namespace GameServer
             Spell(s.Role, id)[1] += level - mercen[6];
             mercen[6] = level;
             mercen[7] = exp;
-            s.Send(Stats(new Out(-101202).Int(id).Short(level), mercen).Int(300 * mercen[3]).Int(exp).Int(100 * level).Str(Spells(s.Role, mercen)).Int(0)
+            s.Send(Stats(new Out(-101202).Int(id).Short(level), mercen).Int(Power(mercen)).Int(exp).Int(100 * level).Str(Spells(s.Role, mercen)).Int(0)
                 .Short(Spell(s.Role, id)[1]));
         }
 
@@ -158,7 +168,7 @@ namespace GameServer
                 return;
             }
             mercen[9]++;
-            s.Send(Stats(new Out(-101205).Int(mercen[0]).Byte(mercen[8]).Byte(mercen[9]), mercen).Int(300 * mercen[3]));
+            s.Send(Stats(new Out(-101205).Int(mercen[0]).Byte(mercen[8]).Byte(mercen[9]), mercen).Int(Power(mercen)));
         }
 
         // 101217: i id, s the halo stone's bag position → the stone taken, a halo drawn at level 1, answered as its raise
@@ -173,7 +183,7 @@ namespace GameServer
             }
             mercen[8] = Halos[Random.Shared.Next(Halos.Length)];
             mercen[9] = 1;
-            s.Send(Stats(new Out(-101205).Int(id).Byte(mercen[8]).Byte(mercen[9]), mercen).Int(300 * mercen[3]));
+            s.Send(Stats(new Out(-101205).Int(id).Byte(mercen[8]).Byte(mercen[9]), mercen).Int(Power(mercen)));
         }
 
         // 101204: i id, i skill → the spell points of the skill's next level taken, the skill a level up: -101204 b 1 (a
@@ -189,7 +199,7 @@ namespace GameServer
                 return;
             }
             spell[1] -= SkillPoints[(skill, spell[0]++)];
-            s.Send(Stats(new Out(-101204).Byte(1).Int(id).Short(spell[1]), mercen).Int(300 * mercen[3]).Str(Spells(s.Role, mercen)));
+            s.Send(Stats(new Out(-101204).Byte(1).Int(id).Short(spell[1]), mercen).Int(Power(mercen)).Str(Spells(s.Role, mercen)));
         }
 
         // 101203: i id, b n × i material mercenaries (none asked) → the stones taken (-100505 / -100502), the star up:
@@ -204,7 +214,7 @@ namespace GameServer
                 return;
             }
             mercen[3]++;
-            s.Send(Stats(new Out(-101203).Int(id).Byte(mercen[3]), mercen).Int(0).Int(300 * mercen[3]).Short(Spell(s.Role, id)[1]));
+            s.Send(Stats(new Out(-101203).Int(id).Byte(mercen[3]), mercen).Int(0).Int(Power(mercen)).Short(Spell(s.Role, id)[1]));
         }
 
         // 101215: the next fight place for diamonds → -101215 b places open, the money; none past the third or without
@@ -272,7 +282,7 @@ namespace GameServer
                 return;
             }
             Reels(s.Role, id).Add(learn);
-            s.Send(Stats(new Out(-101204).Byte(2).Int(id).Short(Spell(s.Role, id)[1]), mercen).Int(300 * mercen[3]).Str(Spells(s.Role, mercen)));
+            s.Send(Stats(new Out(-101204).Byte(2).Int(id).Short(Spell(s.Role, id)[1]), mercen).Int(Power(mercen)).Str(Spells(s.Role, mercen)));
         }
 
         // A mercenary's skill level (1 when recruited) and spell points.
@@ -369,7 +379,7 @@ namespace GameServer
                 var mercen = new[] { s.Role.Mercens.Count + 1, table, 0, 1, 0, 0, 1, 0, halo, halo };
                 s.Role.Mercens.Add(mercen);
                 Stats(o.Int(mercen[0]).Int(mercen[1]).Byte(1).Short(1).Byte(mercen[8]).Byte(mercen[9]), mercen)
-                    .Int(300).Int(100).Str(Spells(s.Role, mercen)).Int(0).Int(0).Int(0);
+                    .Int(Power(mercen)).Int(100).Str(Spells(s.Role, mercen)).Int(0).Int(0).Int(0);
             }
             s.Send(o.Byte(0).Int(0));
         }

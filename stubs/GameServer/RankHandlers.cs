@@ -30,8 +30,8 @@ namespace GameServer
             {
                 1 => all.OrderByDescending(o => o.Level).Select(o => Row(o, x => x.Int(o.Level))),
                 2 => all.OrderByDescending(o => o.Stats.Power).Select(o => Row(o, x => x.Int(o.Stats.Power))),
-                3 => all.SelectMany(o => o.Mercens.Select(m => (o, m))).OrderByDescending(x => x.m[3]).ThenByDescending(x => x.m[6])
-                    .Select(x => Row(x.o, o => o.Int(x.m[1]).Int(x.m[3]).Int(300 * x.m[3]).Int(x.m[6]))),
+                3 => all.SelectMany(o => o.Mercens.Select(m => (o, m))).OrderByDescending(x => MercenHandlers.Power(x.m))
+                    .Select(x => Row(x.o, o => o.Int(x.m[1]).Int(x.m[3]).Int(MercenHandlers.Power(x.m)).Int(x.m[6]))),
                 4 => s.World.Guilds.OrderByDescending(g => g.Grade).ThenByDescending(g => g.Exp)
                     .Select(g => (g, leader: all.First(o => o.Id == g.Places.OrderBy(p => p.Value).First().Key)))
                     .Select(x => (x.leader, (Action<Out>)(o => o.Int(x.g.Icon).Str(x.g.Name).Int(x.g.Grade).Str(x.leader.Name)),
