@@ -15,6 +15,7 @@ namespace GameServer
             ["LUCKY"] = new[] { 30002, 10 },
             ["FORGE"] = new[] { 10302, 1 },
             ["REEL"] = new[] { 9409, 1 },
+            ["STAR"] = new[] { 40001, 20 },
         };
         // The items' names: the client's item_model table (copied beside the program), by model.
         private static readonly Dictionary<int, string> Names = World.Table("item_model.json")
