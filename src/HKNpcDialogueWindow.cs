@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// NPC对话窗口: 显示npc名字、对白和功能列表(npc的 jobs), 点击功能交给 HKEventSystem.clickNpcJobsButton
+/// NPC对话窗口: 显示npc名字、对白和功能列表(npc的 jobs 和任务对话), 点击功能交给 HKEventSystem.clickNpcJobsButton
 /// </summary>
 public class HKNpcDialogueWindow : HKUIWindowBase
 {
@@ -26,14 +26,16 @@ public class HKNpcDialogueWindow : HKUIWindowBase
 
     public void setNpcData(HKNpcL _npc)
     {
-        // The list is rebuilt only for another npc or after a reset request.
+        // The jobs are rebuilt only for another npc or after a reset request; the task options each time.
         if (currNpc == _npc && !nextOpenResetData)
         {
+            ResetTaskFunctions();
             return;
         }
         currNpc = _npc;
         nextOpenResetData = false;
         ResetFunctionList();
+        ResetTaskFunctions();
     }
 
     public void showDialogue()
@@ -75,15 +77,44 @@ public class HKNpcDialogueWindow : HKUIWindowBase
         }
         foreach (int job in npcModel.local_jobs)
         {
-            int jobId = job;
-            GameObject item = NGUITools.AddChild(functionGrid.gameObject, functionItem);
-            item.SetActive(true);
-            HKIconManager.SetImage(item.transform.Find("Icon").GetComponent<UISprite>(), HKAtlasDefine.COMMON_ICON, CommonTools.GetNpcJobIcon(jobId));
-            item.transform.Find("Name").GetComponent<UILabel>().text = CommonTools.GetNpcJobName(jobId);
-            item.transform.Find("Tip").gameObject.SetActive(false);
-            UIEventListener.Get(item).onClick = go => HKEventSystem.getInstance().clickNpcJobsButton(jobId.ToString());
-            functionItems[jobId] = item;
+            AddFunction(job, CommonTools.GetNpcJobName(job));
         }
         functionGrid.Reposition();
+    }
+
+    /// <summary>
+    /// 任务对话: 101 npc的主线任务, 102 npc的非主线任务(与 clickNpcJobsButton 同样查找), 以任务名显示; 任务随时变化, 每次设置npc时重建
+    /// </summary>
+    private void ResetTaskFunctions()
+    {
+        int[] jobs = { 101, 102 };
+        int[] taskTypes = { HKTaskTypeDefine.NpcTaskType.TaskBegin, HKTaskTypeDefine.NpcTaskType.TaskIng };
+        for (int i = 0; i < jobs.Length; i++)
+        {
+            GameObject item;
+            if (functionItems.TryGetValue(jobs[i], out item))
+            {
+                Object.Destroy(item);
+                functionItems.Remove(jobs[i]);
+            }
+            HKTaskObjective task = HKTaskManager.GetInstance().GetTaskObjectiveByNpcId(currNpc.Data.id, taskTypes[i]);
+            if (task != null)
+            {
+                AddFunction(jobs[i], task.m_taskJsonData.name_i18n);
+            }
+        }
+        functionGrid.Reposition();
+    }
+
+    private void AddFunction(int jobId, string _name)
+    {
+        GameObject item = NGUITools.AddChild(functionGrid.gameObject, functionItem);
+        item.name = jobId.ToString();
+        item.SetActive(true);
+        HKIconManager.SetImage(item.transform.Find("Icon").GetComponent<UISprite>(), HKAtlasDefine.COMMON_ICON, CommonTools.GetNpcJobIcon(jobId));
+        item.transform.Find("Name").GetComponent<UILabel>().text = _name;
+        item.transform.Find("Tip").gameObject.SetActive(false);
+        UIEventListener.Get(item).onClick = go => HKEventSystem.getInstance().clickNpcJobsButton(jobId.ToString());
+        functionItems[jobId] = item;
     }
 }

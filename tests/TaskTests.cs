@@ -95,6 +95,30 @@ public class TaskTests : TestGame
         HKSpriteManager.GetInstance().npcL = null;
     }
 
+    // Tapped, the NPC a task starts at lists it among his options by its name; the option plays the task's dialogue.
+    [Fact]
+    public void TheNpcDialogueListsTheTaskThatStartsThere()
+    {
+        HKTaskDataManager.GetInstance().LoadAllTaskData(null);
+        HKNpcDataManager.GetInstance().LoadAllData(null);
+        HKPlotDialogManager.GetInstance().LoadPlotDialogAllModel(null);
+        JoinGame(NewRole(), () => State(1001) == HKTaskDefine.HKTaskState.CanAccept);
+        HKNpcL npc = new GameObject("军需商").AddComponent<HKNpcL>();
+        npc.Data = HKNpcDataManager.GetInstance().GetNpcDataById(1001);
+        HKSpriteManager.GetInstance().npcL = npc;
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKNpcDialogueWindow dialogue = HKUIManager.GetInstance().OpenWindow<HKNpcDialogueWindow>(HKUIDefine.WindowType.NpcDialogueWindow);
+        dialogue.setNpcData(npc);
+
+        Transform option = dialogue.functionGrid.transform.Find("101");
+        Assert.Equal("初到主城", option.Find("Name").GetComponent<UILabel>().text);
+        UICamera.Tap(option.gameObject);
+        Func<HKPlotDialogWindow> plot = () => HKUIManager.GetInstance().GetWindow<HKPlotDialogWindow>(HKUIDefine.WindowType.PlotDialogWindow);
+        RunUntil(() => plot() != null && plot().TextUiLabel.text == "勇士，欢迎来到新迦德城。");
+        Assert.Equal("勇士，欢迎来到新迦德城。", plot().TextUiLabel.text);
+        HKSpriteManager.GetInstance().npcL = null;
+    }
+
     // The module held back below level 2 is locked at the start, the menu's other entries named; the task's exp raises
     // the level and the server opens it.
     [Fact]
