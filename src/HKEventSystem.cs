@@ -142,6 +142,7 @@ public partial class HKEventSystem
         handlers[1082] = PlayerLevelUpgradeUIClose;
         handlers[1085] = StarBoxGetReward;
         handlers[1086] = StopNavigate;
+        handlers[(int)HKEventSystemType.RUNNING_DESTROY_EVENT] = StopNavigate;
         handlers[HKGameEvent.OpenTaskRunButton] = OpenTaskAwardWindow;
         handlers[1087] = CloseTaskAwardWindow;
         handlers[1089] = GuideOfConstraint;
