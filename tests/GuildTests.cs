@@ -515,6 +515,52 @@ public class GuildTests : TestGame
         team.ClearData();
         guild.ResetGuildInfo();
     }
+    // Right after the login (the boss window never opened), a member's tap on its leader's 公会邀请 link joins the guild boss
+    // team: the login's fights left let it in.
+    [Fact]
+    public void AGuildBossInvitesLinkJoinsRightAfterTheLogin()
+    {
+        Role me = NewRole(), leader = NewRole("b", "乙");
+        lock (server.World)
+        {
+            server.World.Guilds.Add(new Guild { Id = 1, Name = "星辰", Places = { [leader.Id] = 0, [me.Id] = 5 } });
+        }
+        HKSpriteManager.heroId = me.Id;
+        HKTeamListNetData team = HKTeamListNetData.GetInstance();
+        JoinGame(me, () => team.GuildTeamIsStart && HKGuildNetData.GetInstance().guildId == 1);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKChatWindow window = HKUIManager.GetInstance().OpenWindow<HKChatWindow>(HKUIDefine.WindowType.ChatWindow);
+        window.contactsUI.AnchorChannel(HKSocialDefine.ChatChannel.GuildChat);
+        HKChatAreaUI area = window.contactsUI.chatAreaUI;
+        try
+        {
+            using (var client = new TcpClient("127.0.0.1", server.Port))
+            {
+                NetworkStream stream = client.GetStream();
+                ChatTests.Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+                ChatTests.Send(stream, new Out(100004).Int(leader.Id));
+                ChatTests.Send(stream, new Out(102801).Byte(2));
+                ChatTests.Send(stream, new Out(101011).Byte((int)HKSocialDefine.ChatChannel.GuildChat).Byte((int)HKSocialDefine.ChatType.TeamInvite));
+                RunUntil(() => area.cacheItemList.Count == 1);
+                UICamera.Tap(area.cacheItemList[0].contentLabel.gameObject);
+                RunUntil(() => team.guildTeamHeroList.Count == 2);
+                Assert.Equal(leader.Id.ToString(), team.myTeamID);
+                lock (server.World)
+                {
+                    Assert.Equal(new[] { leader.Id, me.Id }, server.World.Teams.Single().Members);
+                }
+            }
+        }
+        finally
+        {
+            team.teamType = 0;
+            team.ClearData();
+            HKGuildNetData.GetInstance().ResetGuildInfo();
+            HKChatDataManager.GetInstance().ClearData();
+            HKUIManager.GetInstance().closeAllWindow();
+        }
+    }
+
     // The day's last fight of the guild boss over (none left), the way back from its scene (101105 with the guild team window ->
     // -100005) opens the guild team window on its boss tab in the city, and its Back brings the city's menu again.
     [Fact]

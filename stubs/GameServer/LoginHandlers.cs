@@ -95,7 +95,7 @@ namespace GameServer
                 role.Position = new[] { r.Float(), r.Float(), r.Float() };
             }
             s.Send(new Out(-100006).Int(role.Id).Int(s.ServerId).Str(role.Name).Short(role.Level).Float(role.Stats.MoveSpeed).Byte(role.Occupation)
-                .Str(role.Avatar).Long(role.CreateTime).Byte(0).Long(new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeMilliseconds()));
+                .Str(role.Avatar).Long(role.CreateTime).Byte(GuildHandlers.BossFightsLeft(role)).Long(new DateTimeOffset(DateTime.Today.AddDays(1)).ToUnixTimeMilliseconds()));
             s.Send(TaskHandlers.Properties(role));
             s.Send(Items(new Out(-100501), role.Bag));
             s.Send(Items(new Out(-100500), role.Body).Byte(role.FashionHidden[0]).Byte(role.FashionHidden[1]).Byte(role.FashionHidden[2]));
