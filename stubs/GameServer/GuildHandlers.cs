@@ -734,7 +734,7 @@ namespace GameServer
             {
                 Role role = Find(s.World, m.Key);
                 reply.Int(role.Id).Byte(0).Byte(s.World.Sessions.Any(x => x.Role == role) ? 1 : 0).Int(role.Donation).Byte(role.Occupation)
-                    .Byte(m.Value).Str(role.Name).Short(role.Level).Int(role.Stats.Power).Byte(0).Int(0).Int(role.OfflineTaken);
+                    .Byte(m.Value).Str(role.Name).Short(role.Level).Int(role.Stats.Power).Byte(role.Peerage).Int(0).Int(role.OfflineTaken);
             }
             s.Send(reply);
         }
@@ -751,7 +751,7 @@ namespace GameServer
             foreach (var a in guild.Applicants)
             {
                 Role role = Find(s.World, a.Key);
-                reply.Int(role.Id).Long(a.Value).Byte(role.Occupation).Str(role.Name).Short(role.Level).Int(role.Stats.Power).Byte(0).Byte(0);
+                reply.Int(role.Id).Long(a.Value).Byte(role.Occupation).Str(role.Name).Short(role.Level).Int(role.Stats.Power).Byte(0).Byte(role.Peerage);
             }
             s.Send(reply);
         }
