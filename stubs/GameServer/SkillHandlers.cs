@@ -42,11 +42,12 @@ namespace GameServer
             string magic = string.Join(",", role.Body.Select(i => string.Join("#", EquipHandlers.MagicOf(i).Select(p => p[0] + "|" + p[1]))));
             string bases = string.Join(",", role.Body.Select(i => string.Join("#", BaseKeys.Where(b => BagHandlers.Models[i.Model].TryGetProperty(b.Column, out _))
                 .Select(b => b.Key + "|" + BagHandlers.Models[i.Model].GetProperty(b.Column).GetRawText()))));
-            Out o = new Out(-101900).Byte(type).Byte(s.World.Sessions.Any(x => x.Role == role) ? 1 : 0).Int(role.Id).Str(role.Name)
+            bool online = s.World.Sessions.Any(x => x.Role == role);
+            Out o = new Out(-101900).Byte(type).Byte(online ? 1 : 0).Int(role.Id).Str(role.Name)
                 .Byte(role.Occupation).Int(st.Power).Short(role.Level).Int(st.Hp).Int(st.Atk).Int(st.Def).Float(st.TurnedTime).Int(st.Crt)
                 .Int(st.CrtResistance).Int(st.CrtMagnification).Int(st.CrtMagnificationReduction).Int(0).Int(0).Int(0).Int(0).Int(0).Int(0)
                 .Str(role.Avatar).Str(role.Stones).Str(role.Strengthen).Str(magic).Str(bases).Str("");
-            s.Send(type == 1 ? o.Int(0).Int(role.Donation) : o);
+            s.Send(type == 1 ? o.Int(online ? 0 : (int)((World.Now - role.LastSeen) / 60000)).Int(role.Donation) : o);
         }
 
         // What a skill's next level asks (skill_upgrade: study_level, study_mondy), by that level.
