@@ -1,12 +1,13 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// 聊天数据: 私聊联系人(按玩家ID), 世界聊天, 队伍聊天, 邮件, 组队与公会邀请, 最近发言
+/// 聊天数据: 私聊联系人(按玩家ID), 世界聊天, 公会聊天, 队伍聊天, 邮件, 组队与公会邀请, 最近发言
 /// </summary>
 public class HKChatDataManager : HKSingletonMonoBehaviour<HKChatDataManager>
 {
     public Dictionary<int, HKContactsData> privateChatData = new Dictionary<int, HKContactsData>();
     public HKContactsData worldChatData = new HKContactsData(HKSocialDefine.ChatChannel.WorldChat);
+    public HKContactsData guildChatData = new HKContactsData(HKSocialDefine.ChatChannel.GuildChat);
     public HKContactsData teamChatData = new HKContactsData(HKSocialDefine.ChatChannel.TeamChat);
     public HKContactsData mailData = new HKContactsData(HKSocialDefine.ChatChannel.SysEmail);
     public HKContactsData teamInviteData = new HKContactsData(HKSocialDefine.ChatChannel.TeamInvite);
@@ -75,6 +76,10 @@ public class HKChatDataManager : HKSingletonMonoBehaviour<HKChatDataManager>
         {
             worldChatData.ChatList.Add(chat);
         }
+        else if (chat.channel == HKSocialDefine.ChatChannel.GuildChat)
+        {
+            guildChatData.ChatList.Add(chat);
+        }
         else if (chat.channel == HKSocialDefine.ChatChannel.TeamChat)
         {
             teamChatData.ChatList.Add(chat);
@@ -141,6 +146,7 @@ public class HKChatDataManager : HKSingletonMonoBehaviour<HKChatDataManager>
     {
         privateChatData.Clear();
         worldChatData.ChatList.Clear();
+        guildChatData.ChatList.Clear();
         teamChatData.ChatList.Clear();
         mailData.MailList.Clear();
         mailData.mailIdList.Clear();

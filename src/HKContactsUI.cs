@@ -189,12 +189,12 @@ public class HKContactsUI : MonoBehaviour
 
     private bool IsManagerData(HKSocialDefine.ChatChannel _channel)
     {
-        return _channel == HKSocialDefine.ChatChannel.WorldChat || _channel == HKSocialDefine.ChatChannel.TeamChat || _channel == HKSocialDefine.ChatChannel.SysEmail
+        return _channel == HKSocialDefine.ChatChannel.WorldChat || _channel == HKSocialDefine.ChatChannel.GuildChat || _channel == HKSocialDefine.ChatChannel.TeamChat || _channel == HKSocialDefine.ChatChannel.SysEmail
             || _channel == HKSocialDefine.ChatChannel.TeamInvite || _channel == HKSocialDefine.ChatChannel.GuildInvite;
     }
 
     /// <summary>
-    /// 频道的消息记录：世界、队伍、邮件与邀请用聊天数据管理器中的，其他频道记录在列表中
+    /// 频道的消息记录：世界、公会、队伍、邮件与邀请用聊天数据管理器中的，其他频道记录在列表中
     /// </summary>
     private HKContactsData GetChannelData(HKSocialDefine.ChatChannel _channel)
     {
@@ -203,6 +203,8 @@ public class HKContactsUI : MonoBehaviour
         {
             case HKSocialDefine.ChatChannel.WorldChat:
                 return manager.worldChatData;
+            case HKSocialDefine.ChatChannel.GuildChat:
+                return manager.guildChatData;
             case HKSocialDefine.ChatChannel.TeamChat:
                 return manager.teamChatData;
             case HKSocialDefine.ChatChannel.SysEmail:

@@ -156,4 +156,35 @@ public class ChatTests : TestGame
         Assert.Contains("乙", area.cacheItemList[1].playerNameLabel.text);
         Assert.Contains("来了", area.cacheItemList[1].contentLabel.text);
     }
+
+    [Fact]
+    public void AGuildLineSentWhileTheChatIsClosedShowsWhenItOpens()
+    {
+        Role me = NewRole(), other = NewRole("b", "乙", 0);
+        var guild = new Guild { Id = 1, Name = "星辰" };
+        guild.Places[me.Id] = 0;
+        guild.Places[other.Id] = 5;
+        lock (server.World)
+        {
+            server.World.Guilds.Add(guild);
+        }
+        JoinGame(me, () => HKChatDataManager.GetInstance().mailData.MailList.Count == me.Mail.Count);
+        using (var client = new TcpClient("127.0.0.1", server.Port))
+        {
+            NetworkStream stream = client.GetStream();
+            Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+            Send(stream, new Out(100004).Int(other.Id));
+            Send(stream, new Out(101011).Byte((int)HKSocialDefine.ChatChannel.GuildChat).Byte(0).Str("来了"));
+            // A world line after it: once it is in, the guild line came before.
+            Send(stream, new Out(101011).Byte((int)HKSocialDefine.ChatChannel.WorldChat).Byte(0).Str("你好"));
+            RunUntil(() => HKChatDataManager.GetInstance().worldChatData.ChatList.Count == 1);
+        }
+
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKChatWindow window = HKUIManager.GetInstance().OpenWindow<HKChatWindow>(HKUIDefine.WindowType.ChatWindow);
+        window.contactsUI.AnchorChannel(HKSocialDefine.ChatChannel.GuildChat);
+        HKChatAreaUI area = window.contactsUI.chatAreaUI;
+        Assert.Equal(1, area.cacheItemList.Count(b => b.gameObject.activeSelf));
+        Assert.Contains("来了", area.cacheItemList[0].contentLabel.text);
+    }
 }
