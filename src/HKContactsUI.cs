@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 聊天窗口的联系人列表：每个频道或私聊玩家一项，选中项(currItem)的消息显示在聊天区，公会邀请显示在邀请列表(可同意或拒绝)
+/// 聊天窗口的联系人列表：每个频道或私聊玩家一项，选中项(currItem)的消息显示在聊天区，公会邀请显示在邀请列表(可同意或拒绝)；
+/// 窗口打开时显示的消息与邀请记为已读
 /// </summary>
 public class HKContactsUI : MonoBehaviour
 {
@@ -164,7 +165,7 @@ public class HKContactsUI : MonoBehaviour
     }
 
     /// <summary>
-    /// 邮件频道显示邮件列表，公会邀请频道显示邀请列表，其他显示聊天区
+    /// 邮件频道显示邮件列表，公会邀请频道显示邀请列表，其他显示聊天区；窗口打开时显示的记为已读并刷新主城红点
     /// </summary>
     private void ShowArea(HKContactsData _data)
     {
@@ -184,6 +185,17 @@ public class HKContactsUI : MonoBehaviour
         else
         {
             chatAreaUI.Refresh(_data);
+        }
+        if (gameObject.activeInHierarchy)
+        {
+            _data.ChatList.ForEach(l => l.isRead = true);
+            _data.TeamIntaiveList.ForEach(l => l.isRead = true);
+            _data.GuildIntaiveList.ForEach(l => l.isRead = true);
+            HKCityMainWindowLayer city = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKCityMainWindowLayer>(HKUIDefine.WindowType.MainCity, false);
+            if (city != null)
+            {
+                city.tipManager.ShowDotTip();
+            }
         }
     }
 

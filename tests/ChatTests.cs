@@ -187,4 +187,29 @@ public class ChatTests : TestGame
         Assert.Equal(1, area.cacheItemList.Count(b => b.gameObject.activeSelf));
         Assert.Contains("来了", area.cacheItemList[0].contentLabel.text);
     }
+
+    [Fact]
+    public void APrivateLineIsReadOnceTheChatWindowShowsIt()
+    {
+        Role me = NewRole(), other = NewRole("b", "乙", 0);
+        lock (server.World)
+        {
+            me.Mail.Clear();
+        }
+        HKChatWindow window = EnterAndOpenChat(me);
+        HKChatDataManager chat = HKChatDataManager.GetInstance();
+        using (var client = new TcpClient("127.0.0.1", server.Port))
+        {
+            NetworkStream stream = client.GetStream();
+            Send(stream, new Out(100001).Byte(0).Int(1).Str("b").Str("secret"));
+            Send(stream, new Out(100004).Int(other.Id));
+            Send(stream, new Out(101011).Byte((int)HKSocialDefine.ChatChannel.Private).Int(me.Id).Byte(0).Str("在吗"));
+            RunUntil(() => chat.privateChatData.ContainsKey(other.Id));
+        }
+        // The window shows the world channel: the line is not read yet.
+        Assert.True(chat.HasUnRead());
+
+        UICamera.Tap(window.GetComponentsInChildren<HKContactItem>().Single(i => i.data.player_id == other.Id).gameObject);
+        Assert.False(chat.HasUnRead());
+    }
 }

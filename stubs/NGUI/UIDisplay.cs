@@ -13,7 +13,8 @@ public static class UIDisplay
         return string.IsNullOrEmpty(path) ? null : GameObject.Find("/" + path);
     }
 
-    // One line an active object, depth first: its path, a label's text, an input's value, a toggle's [on]/[off], [click] where a tap reaches a handler.
+    // One line an active object, depth first: its path, a label's text, an input's value, a toggle's [on]/[off], [click] where a tap reaches a handler,
+    // [not drawn] on a widget that is off.
     public static string Show(string path)
     {
         GameObject go = Find(path);
@@ -47,6 +48,11 @@ public static class UIDisplay
         if (TakesClicks(t.gameObject))
         {
             sb.Append("  [click]");
+        }
+        UIWidget widget = t.GetComponent<UIWidget>();
+        if (widget != null && !widget.enabled)
+        {
+            sb.Append("  [not drawn]");
         }
         sb.Append('\n');
         for (int i = 0; i < t.childCount; i++)
