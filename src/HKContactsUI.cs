@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 聊天窗口的联系人列表：每个频道或私聊玩家一项，选中项(currItem)的消息显示在聊天区，公会邀请显示在邀请列表(可同意或拒绝)；
+/// 聊天窗口的联系人列表：每个频道或私聊玩家一项，选中项(currItem)的消息显示在聊天区，组队与公会邀请显示在邀请列表(可同意或拒绝)；
 /// 窗口打开时显示的消息与邀请记为已读
 /// </summary>
 public class HKContactsUI : MonoBehaviour
@@ -11,6 +11,8 @@ public class HKContactsUI : MonoBehaviour
     public HKMailAreaUI mailAreaUI;
     //公会邀请列表(HKGuildNoticeItem)
     public AdvenceListContent guildInviteList;
+    //组队邀请列表(HKTeamNoticeItem)
+    public AdvenceListContent teamInviteList;
     //固定显示的频道(世界、公会、组队、邮件...)
     public List<HKSocialDefine.ChatChannel> channels = new List<HKSocialDefine.ChatChannel>();
     public UIGrid grid;
@@ -134,7 +136,11 @@ public class HKContactsUI : MonoBehaviour
         {
             GetOrCreateItem(data);
         }
-        //收到过公会邀请则显示该频道
+        //收到过组队或公会邀请则显示该频道
+        if (HKSingletonMonoBehaviour<HKChatDataManager>.GetInstance().teamInviteData.TeamIntaiveList.Count > 0)
+        {
+            GetOrCreateItem(GetChannelData(HKSocialDefine.ChatChannel.TeamInvite));
+        }
         if (HKSingletonMonoBehaviour<HKChatDataManager>.GetInstance().guildInviteData.GuildIntaiveList.Count > 0)
         {
             GetOrCreateItem(GetChannelData(HKSocialDefine.ChatChannel.GuildInvite));
@@ -165,18 +171,24 @@ public class HKContactsUI : MonoBehaviour
     }
 
     /// <summary>
-    /// 邮件频道显示邮件列表，公会邀请频道显示邀请列表，其他显示聊天区；窗口打开时显示的记为已读并刷新主城红点
+    /// 邮件频道显示邮件列表，组队与公会邀请频道显示邀请列表，其他显示聊天区；窗口打开时显示的记为已读并刷新主城红点
     /// </summary>
     private void ShowArea(HKContactsData _data)
     {
         bool isMail = _data.channel == HKSocialDefine.ChatChannel.SysEmail;
+        bool isTeamInvite = _data.channel == HKSocialDefine.ChatChannel.TeamInvite;
         bool isGuildInvite = _data.channel == HKSocialDefine.ChatChannel.GuildInvite;
-        chatAreaUI.gameObject.SetActive(!isMail && !isGuildInvite);
+        chatAreaUI.gameObject.SetActive(!isMail && !isTeamInvite && !isGuildInvite);
         mailAreaUI.gameObject.SetActive(isMail);
+        teamInviteList.gameObject.SetActive(isTeamInvite);
         guildInviteList.gameObject.SetActive(isGuildInvite);
         if (isMail)
         {
             mailAreaUI.Refresh(_data);
+        }
+        else if (isTeamInvite)
+        {
+            teamInviteList.setData(_data.TeamIntaiveList.ConvertAll(l => (object)l));
         }
         else if (isGuildInvite)
         {
