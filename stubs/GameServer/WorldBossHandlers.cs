@@ -9,8 +9,9 @@ namespace GameServer
     public static class WorldBossHandlers
     {
         // The boss (monster id, also its id in the scene), its health, where the hero and the boss stand, the entries a
-        // day, and the gold for taking part.
+        // day, and the gold and the drops ("id:n#...") for taking part.
         private const int Boss = 7004, BossHp = 300, Entries = 1, Gold = 500;
+        private const string Drops = "30001:1";
         private static readonly float[] Born = { 0, 0, 0 }, BossAt = { 0, 0, 1.5f };
 
         public static void Register(Dictionary<int, Action<Session, In>> handlers)
@@ -36,7 +37,7 @@ namespace GameServer
         // 102902 -> i today's boss, i tomorrow's, i entries left, i buys left, str drops "id:n#...", i diamonds for a buy.
         private static void Info(Session s, In r)
         {
-            s.Send(new Out(-102902).Int(Boss).Int(Boss).Int(Left(s.Role)).Int(0).Str("30001:1").Int(0));
+            s.Send(new Out(-102902).Int(Boss).Int(Boss).Int(Left(s.Role)).Int(0).Str(Drops).Int(0));
         }
 
         // 102901 -> f x, y, z where the hero is born in the boss scene, to the role and to the team it leads, as the rift's
@@ -89,8 +90,9 @@ namespace GameServer
         // 100920 (the hero's) / 100921 (its mercenary's): b n x (i spell, b targets x (b type, i target, b hits)). Each hit on
         // the boss takes the role's attack off its health -> -100920 b 1 x (i id, b type, i hp), -101340 the ranking:
         // i total, b n x (i hurt, str name, s rank), both to each role in the boss's scene; when it falls, -102904 the result:
-        // bo won, i n x (str name, b occ, i level, i hurt, f hurt %, bo last blow, i exp, i gold, i n items), each role that
-        // hurt it paid its gold (times its team's multiplier) and sent the result.
+        // bo won, i n x (str name, b occ, i level, i hurt, f hurt %, bo last blow, i exp, i gold, i n x
+        // (i item, i count)), each role that hurt it paid its gold (times its team's multiplier) and given the drops, and
+        // sent the result.
         private static void Hurt(Session s, In r)
         {
             int hurt = 0;
@@ -127,14 +129,17 @@ namespace GameServer
             if (w.BossHp == 0)
             {
                 var result = new Out(-102904).Byte(1).Int(ranking.Count);
+                List<int[]> drops = VipHandlers.Items(Drops.Replace(':', '|'));
                 foreach (var (role, done) in ranking)
                 {
                     int gold = Reward(w, role);
                     role.Gold += gold;
                     result.Str(role.Name).Byte(role.Occupation).Int(role.Level).Int(done).Float(done * 100f / total)
-                        .Byte(role == s.Role ? 1 : 0).Int(0).Int(gold).Int(0);
+                        .Byte(role == s.Role ? 1 : 0).Int(0).Int(gold).Int(drops.Count);
+                    drops.ForEach(d => result.Int(d[0]).Int(d[1]));
                 }
-                w.Sessions.Where(o => o.Role != null && w.BossHurt.ContainsKey(o.Role.Id)).ToList().ForEach(o => o.Send(result));
+                w.Sessions.Where(o => o.Role != null && w.BossHurt.ContainsKey(o.Role.Id)).ToList()
+                    .ForEach(o => { drops.ForEach(d => BagHandlers.Give(o, d[0], d[1])); o.Send(result); });
             }
         }
     }
