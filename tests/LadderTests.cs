@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -78,6 +79,40 @@ public class LadderTests : TestGame
         {
             // The core's fall turns the monsters' AI off for the game.
             HKAi_Behavior.MonsterAi = true;
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    [Fact]
+    public void TheRivalsLayoutMercenariesShowInTheFightInfoAndJoinItsGroup()
+    {
+        Role other = NewRole("b", "乙", 0);
+        other.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 2, 0, 0, 0 });
+        other.Mercens.Add(new[] { 2, 1002, 0, 1, 0, 0, 1, 0, 1, 1 });
+        // Its layout: {place, mercenary id}.
+        other.Layout = new List<int[]> { new[] { 1, 2 }, new[] { 2, 1 } };
+        Role me = NewRole();
+        try
+        {
+            JoinCity(me);
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+            HKLadderWindow window = HKUIManager.GetInstance().OpenWindow<HKLadderWindow>(HKUIDefine.WindowType.LadderWindow);
+            HKLadderItem first = window.rankingList[0];
+            RunUntil(() => first.data != null && first.nameLabel.text == "乙");
+            UICamera.Tap(first.lookBtn.gameObject);
+            RunUntil(() => window.fightInfo.employeeCountLabel2.text != "");
+            Assert.Equal("[c7e8ef]对手阵容   2  [2fdcd6]/[-]  5[-]", window.fightInfo.employeeCountLabel2.text);
+            Assert.Equal(new[] { ("冰法师", "[c7e8ef]1[-]"), ("火枪手", "[c7e8ef]2[-]") },
+                window.fightInfo.employeeItemList2.Take(2).Select(i => (i.nameLabel.text, i.levelLabel.text)));
+            // Their stats (the table's, grown once by the halo or the level) in the rival's group.
+            var mercens = HKLadderDataManager.GetInstance().rivalEmployeeLayoutList.Where(v => v.type == EmployeeType.Mercen).ToList();
+            Assert.Equal(new[] { (1002, 1000, 100, 40), (1001, 1000, 100, 40) },
+                mercens.Select(v => (v.mercenData.configId, v.mercenData.hp, v.mercenData.attack, v.mercenData.defense)).OrderByDescending(v => v.Item1));
+        }
+        finally
+        {
             EngineLoop.levelLoaded = null;
             Resources.UnloadUnusedAssets();
             HKSpritePropertyDefine.PropertyType.Clear();

@@ -75,7 +75,8 @@ namespace GameServer
 
         // 102704 (i rank) -> -102704: the copy of the role at that rank: i id, s name, b occupation, s level, s avatar,
         // s strengthen, s stones, b n × {b key, i value} (1 hp max, 2 hp, 9 attack, 10 defence), b element, b n × {i skill,
-        // s level}, b stones, b turned forms, b mercenaries.
+        // s level}, b stones, b turned forms, b n × {i table id, b star, s level, b halo, b halo level, str spells, b n ×
+        // {b key, i value} (2 hp, 9 attack, 10 defence)} the mercenaries of its layout.
         private static void Rival(Session s, In r)
         {
             Role o = At(s, r.Int());
@@ -90,7 +91,18 @@ namespace GameServer
                 .Byte(4).Byte(1).Int(st.Hp).Byte(2).Int(st.Hp).Byte(9).Int(st.Atk).Byte(10).Int(st.Def).Byte(o.Element);
             reply.Byte(o.Skills.Count);
             o.Skills.ForEach(k => reply.Int(k[0]).Short(k[1]));
-            s.Send(reply.Byte(0).Byte(0).Byte(0));
+            List<int[]> mercens = o.Layout.Select(m => o.Mercens.Find(x => x[0] == m[1])).ToList();
+            reply.Byte(0).Byte(0).Byte(mercens.Count);
+            foreach (int[] m in mercens)
+            {
+                // Its stats as MercenHandlers.Stats writes them (hp, attack, defence first).
+                In stats = new In(MercenHandlers.Stats(new Out(0), m).ToArray());
+                int[] spell = o.MercenSpells.GetValueOrDefault(m[0]) ?? new[] { 1, 0 };
+                string reels = string.Concat((o.MercenReels.GetValueOrDefault(m[0]) ?? new List<int>()).Select(k => "#" + k + "|1"));
+                reply.Int(m[1]).Byte(m[3]).Short(m[6]).Byte(m[8]).Byte(m[9]).Str((80000 + m[1]) + "|" + spell[0] + reels)
+                    .Byte(3).Byte(2).Int(stats.Int()).Byte(9).Int(stats.Int()).Byte(10).Int(stats.Int());
+            }
+            s.Send(reply);
         }
 
         // 102708 (i rank): the challenge takes the vigor (-100401), -102708 lets the scene load (out of the city); refused without it.
