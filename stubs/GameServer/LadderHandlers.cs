@@ -95,12 +95,9 @@ namespace GameServer
             reply.Byte(0).Byte(0).Byte(mercens.Count);
             foreach (int[] m in mercens)
             {
-                // Its stats as MercenHandlers.Stats writes them (hp, attack, defence first).
-                In stats = new In(MercenHandlers.Stats(new Out(0), m).ToArray());
-                int[] spell = o.MercenSpells.GetValueOrDefault(m[0]) ?? new[] { 1, 0 };
-                string reels = string.Concat((o.MercenReels.GetValueOrDefault(m[0]) ?? new List<int>()).Select(k => "#" + k + "|1"));
-                reply.Int(m[1]).Byte(m[3]).Short(m[6]).Byte(m[8]).Byte(m[9]).Str((80000 + m[1]) + "|" + spell[0] + reels)
-                    .Byte(3).Byte(2).Int(stats.Int()).Byte(9).Int(stats.Int()).Byte(10).Int(stats.Int());
+                Occupation grown = MercenHandlers.Grown(m);
+                reply.Int(m[1]).Byte(m[3]).Short(m[6]).Byte(m[8]).Byte(m[9]).Str(MercenHandlers.Spells(o, m))
+                    .Byte(3).Byte(2).Int(grown.Hp).Byte(9).Int(grown.Atk).Byte(10).Int(grown.Def);
             }
             s.Send(reply);
         }

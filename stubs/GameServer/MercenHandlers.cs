@@ -92,7 +92,7 @@ namespace GameServer
         public static int Power(int[] m) => Grown(m).Power;
 
         // Its hp, attack and defence, held as an occupation's stats.
-        private static Occupation Grown(int[] m)
+        internal static Occupation Grown(int[] m)
         {
             int grow = m[6] - 1 + m[9];
             Row row = Table.First(t => t.Id == m[1] && t.Star == m[3]);
@@ -252,7 +252,7 @@ namespace GameServer
 
         // The spells a mercenary knows, "id|level#…": its table row's first skill (81001 for 1001, 81002 for 1002) at its
         // level, then those it learnt from a reel, at level 1.
-        private static string Spells(Role role, int[] mercen)
+        internal static string Spells(Role role, int[] mercen)
         {
             return (80000 + mercen[1]) + "|" + Spell(role, mercen[0])[0] + string.Concat(Reels(role, mercen[0]).Select(k => "#" + k + "|1"));
         }
