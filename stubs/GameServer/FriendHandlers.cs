@@ -277,7 +277,8 @@ namespace GameServer
         private static Out Entry(Out o, World w, Role role, Role viewer)
         {
             int gives = !viewer.Friends.Contains(role.Id) ? -1 : Today(viewer).SpGiven.Contains(role.Id) ? 0 : 1;
-            return o.Int(role.Id).Byte(role.Occupation).Str(role.Name).Short(role.Level).Byte(0).Int(role.Stats.Power).Str("").Byte(role.Peerage)
+            return o.Int(role.Id).Byte(role.Occupation).Str(role.Name).Short(role.Level).Byte(0).Int(role.Stats.Power)
+                .Str(w.Guilds.FirstOrDefault(g => g.Places.ContainsKey(role.Id))?.Name ?? "").Byte(role.Peerage)
                 .Byte(gives).Byte(viewer.SpWaiting.Count(x => x == role.Id)).Long(role.LastSeen != 0 ? role.LastSeen : role.CreateTime)
                 .Byte(w.Sessions.Any(x => x.Role == role) ? 1 : 0);
         }
