@@ -52,8 +52,8 @@ namespace GameServer
             }
             foreach (Session other in Others(s))
             {
-                other.Send(Sight(s.Role));
-                s.Send(Sight(other.Role));
+                other.Send(Sight(s.World, s.Role));
+                s.Send(Sight(s.World, other.Role));
             }
             s.InCity = true;
         }
@@ -79,11 +79,12 @@ namespace GameServer
 
         // -100101: i id, str name, s level, b occupation, f x, y, z, i hp max, i hp, f speed, str avatar, b vip, str stones,
         // str strengthen, b in an instance, b has a mercenary, i title, str guild, sb element
-        private static Out Sight(Role role)
+        private static Out Sight(World w, Role role)
         {
             return new Out(-100101).Int(role.Id).Str(role.Name).Short(role.Level).Byte(role.Occupation).Float(role.Position[0])
                 .Float(role.Position[1]).Float(role.Position[2]).Int(role.Stats.Hp).Int(role.Stats.Hp).Float(role.Stats.MoveSpeed)
-                .Str(role.Avatar).Byte(0).Str(role.Stones).Str(role.Strengthen).Byte(0).Byte(0).Int(0).Str("").Byte(0);
+                .Str(role.Avatar).Byte(0).Str(role.Stones).Str(role.Strengthen).Byte(0).Byte(0).Int(role.ShownTitle)
+                .Str(w.Guilds.FirstOrDefault(g => g.Places.ContainsKey(role.Id))?.Name ?? "").Byte(role.Element);
         }
     }
 }
