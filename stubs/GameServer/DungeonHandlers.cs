@@ -131,16 +131,16 @@ namespace GameServer
         }
 
         // 101230 -> -101230 b n × its reports {i id, b 0 attack 1 defence, i other role, b occupation, str name, b 1 won, i gold,
-        // i gold to loot, s level, i power, b dungeon level, b label left, b 0, i 0}, then what each placed mercenary earned
-        // (-101234 b n × {i id, i gold}).
+        // i gold to loot, s level, i power, b dungeon level, b label left, b message id, i messages (its impression)}, then what
+        // each placed mercenary earned (-101234 b n × {i id, i gold}).
         private static void BattleData(Session s, In r)
         {
             var o = new Out(-101230).Byte(s.Role.DungeonReports.Count);
             foreach (int[] b in s.Role.DungeonReports)
             {
                 Role other = s.World.Roles.First(x => x.Id == b[2]);
-                o.Int(b[0]).Byte(b[1]).Int(other.Id).Byte(other.Occupation).Str(other.Name).Byte(b[3]).Int(b[4])
-                    .Int(Loot(other)).Short(other.Level).Int(other.Stats.Power).Byte(other.DungeonLevel).Byte(b[5]).Byte(0).Int(0);
+                Impression(o.Int(b[0]).Byte(b[1]).Int(other.Id).Byte(other.Occupation).Str(other.Name).Byte(b[3]).Int(b[4])
+                    .Int(Loot(other)).Short(other.Level).Int(other.Stats.Power).Byte(other.DungeonLevel).Byte(b[5]), other);
             }
             s.Send(o);
             Output(s);
