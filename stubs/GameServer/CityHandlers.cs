@@ -84,7 +84,7 @@ namespace GameServer
             return new Out(-100101).Int(role.Id).Str(role.Name).Short(role.Level).Byte(role.Occupation).Float(role.Position[0])
                 .Float(role.Position[1]).Float(role.Position[2]).Int(role.Stats.Hp).Int(role.Stats.Hp).Float(role.Stats.MoveSpeed)
                 .Str(role.Avatar).Byte(0).Str(role.Stones).Str(role.Strengthen).Byte(0).Byte(0).Int(role.ShownTitle)
-                .Str(w.Guilds.FirstOrDefault(g => g.Places.ContainsKey(role.Id))?.Name ?? "").Byte(role.Element);
+                .Str(GuildHandlers.Of(w, role.Id)?.Name ?? "").Byte(role.Element);
         }
     }
 }

@@ -278,7 +278,7 @@ namespace GameServer
         {
             int gives = !viewer.Friends.Contains(role.Id) ? -1 : Today(viewer).SpGiven.Contains(role.Id) ? 0 : 1;
             return o.Int(role.Id).Byte(role.Occupation).Str(role.Name).Short(role.Level).Byte(0).Int(role.Stats.Power)
-                .Str(w.Guilds.FirstOrDefault(g => g.Places.ContainsKey(role.Id))?.Name ?? "").Byte(role.Peerage)
+                .Str(GuildHandlers.Of(w, role.Id)?.Name ?? "").Byte(role.Peerage)
                 .Byte(gives).Byte(viewer.SpWaiting.Count(x => x == role.Id)).Long(role.LastSeen != 0 ? role.LastSeen : role.CreateTime)
                 .Byte(w.Sessions.Any(x => x.Role == role) ? 1 : 0);
         }

@@ -787,7 +787,7 @@ namespace GameServer
             guild.Log.Add(new KeyValuePair<long, string>(World.Now, id + "," + string.Join(",", values)));
         }
 
-        private static Guild Of(World w, int roleId)
+        internal static Guild Of(World w, int roleId)
         {
             return w.Guilds.FirstOrDefault(g => g.Places.ContainsKey(roleId));
         }
