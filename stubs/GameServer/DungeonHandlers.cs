@@ -10,7 +10,7 @@ namespace GameServer
     {
         // A placed mercenary earns its row's output1 a quarter hour up to its output1_max, as the client reads
         // dungeon_mercen_output (the windows show output1 × 4 / 小时): the row whose min_power..max_power holds its power
-        // (300 × its star, as the mercenary list gives it). A level costs Cost[level] gold; two free matches a day
+        // (MercenHandlers.Power, as the mercenary list gives it). A level costs Cost[level] gold; two free matches a day
         // (count_diamond's dungeon_match_diamond).
         private const int FreeMatches = 2;
         private static readonly (int Min, int Max, int Output, int Cap)[] Outputs = World.Table("dungeon_mercen_output.json")
@@ -113,7 +113,7 @@ namespace GameServer
         private static (int Min, int Max, int Output, int Cap) Row(Role role, long[] m)
         {
             int[] mercen = m[0] == 0 ? role.Mercens.Find(x => x[0] == m[1]) : null;
-            return mercen == null ? default : Outputs.FirstOrDefault(o => o.Min <= 300 * mercen[3] && 300 * mercen[3] <= o.Max);
+            return mercen == null ? default : Outputs.FirstOrDefault(o => o.Min <= MercenHandlers.Power(mercen) && MercenHandlers.Power(mercen) <= o.Max);
         }
 
         // What a model earned since m[5]: its row's output1 a quarter hour (900000 ms), up to its output1_max.
