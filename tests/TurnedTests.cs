@@ -7,7 +7,7 @@ using Xunit;
 /// Turning in instance 4001 with the fire and thunder forms in the columns: the hero walks onto the level's rage jade
 /// (Trap_Com_HPGPAdd), its soul fills and the control window reaches Max; its button opens the element choice, the thunder
 /// element turns the hero into the form, whose normal attack (the form's skill, its row of the skill table pushed with the
-/// form) hurts a wolf.
+/// form) hurts a wolf. In the rift's scene the turn goes through the server (100906 -> -100906).
 /// </summary>
 public class TurnedTests : TestGame
 {
@@ -54,6 +54,35 @@ public class TurnedTests : TestGame
         finally
         {
             EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    // In the rift's scene the gauge fills 8 s after entry; the fire element sends the turn to the server, whose answer
+    // turns the hero.
+    [Fact]
+    public void TheServersAnswerTurnsTheHeroInTheRift()
+    {
+        Role me = NewRole(occupation: 0);
+        me.Forms[1][0] = 1;
+        me.Forms[2][0] = 2;
+        try
+        {
+            JoinCity(me);
+            HKRequestManager.getInstance().RiftEnterForDefense(1);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.BianShenControlWindow), 20000, true);
+            var win = HKUIManager.GetInstance().GetWindow<HKUIBianShenControlWindow>(HKUIDefine.WindowType.BianShenControlWindow);
+            PumpUntil(() => { UICamera.Tap(win.bianShengButton); return win.SelectElmentWindow.activeSelf; }, 15000, true);
+
+            UICamera.Tap(win.SelectElmentWindow.transform.Find("Fire").gameObject);
+            PumpUntil(() => HKSpriteManager.GetInstance().Hero is HKHeroTurnedL, 3000, true);
+            Assert.Equal(HKSpriteDefine.HKPlayerState.Fire, HKSpriteManager.GetInstance().Hero.playerState);
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            HKScene_Rift.crystalDic.Clear();
             Resources.UnloadUnusedAssets();
             HKSpritePropertyDefine.PropertyType.Clear();
         }

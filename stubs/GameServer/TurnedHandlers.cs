@@ -1,5 +1,5 @@
 // Stand-in for the game server's soul form (灵魂双生, 变身) handlers: the forms at login, choosing a form for a column, its upgrade, an open form's skills
-// and their upgrade.
+// and their upgrade, and turning in the scenes whose turns go through the server.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,6 +29,15 @@ namespace GameServer
             handlers[105002] = Upgrade;
             handlers[105003] = SetColumn;
             handlers[105005] = SkillUpgrade;
+            handlers[100906] = Turn;
+        }
+
+        // 100906 i state: the hero turns into a form, or back (PvP, world boss, guild boss and rift scenes) -> -100906 bo isMe,
+        // i sprite id, i state, b start type, to the sender alone (no other role's hero is shown in those scenes): its own hero
+        // turns into the state it sent, at start type 1 as a turn on the client's own.
+        private static void Turn(Session s, In r)
+        {
+            s.Send(new Out(-100906).Byte(1).Int(s.Role.Id).Int(r.Int()).Byte(1));
         }
 
         // At login: -105001 b n x {b form, s row id, i exp, b column, i power added}, b n x {b column, str its condition};
