@@ -16,6 +16,7 @@ public class BattleTests : TestGame
     public void TheStartTrapBringsTwoWolvesWhoseDeathGradesTheWinAndLeadsBack()
     {
         Role me = NewRole(occupation: 100);
+        NewRole("b", "乙").PassTimes[4001] = 300;
         try
         {
             JoinCity(me);
@@ -57,6 +58,10 @@ public class BattleTests : TestGame
             Assert.Equal("100", coin.text);
             // The win's gold is sent when given (-100401): the hero holds it at once.
             Assert.Equal(server.World.Data.Gold + 100, (int)HKSpriteManager.GetInstance().Hero.Data.gold);
+            // Faster than the other role's 5 minutes: a new record (新纪录), and the stage's fastest pass is the hero's.
+            PumpUntil(() => grade.newRecordObj.activeSelf, 10000, true);
+            Assert.Equal((true, "[c7e8ef]甲[-] ", $"00 : {me.PassTimes[4001]:D2}"),
+                (grade.newRecordObj.activeSelf, grade.labelBestRecordName.text, grade.labelBestRecordTime.text));
             UICamera.Tap(grade.m_backMainCityButton);
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), 20000, true);
             Assert.True(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity));

@@ -135,12 +135,14 @@ namespace GameServer
         }
 
         // 101102: s seed, b passed, [s time, i injured, b deaths, s combo, b n x (i id, i num)], i spellId, i interval ->
-        // the grade (a star for the win, one for the time, one for little damage taken; 0 when lost), the rewards added.
+        // the grade (a star for the win, one for the time, one for little damage taken; 0 when lost), the rewards added, b 1
+        // when the pass is the stage's new fastest, and the fastest pass as 101118 gives it (b 1, str role, str guild, s time).
         private static void Leave(Session s, In r)
         {
             r.Short();
             bool passed = r.Byte() == 1;
             int grade = 0, coin = 0, exp = 0;
+            bool record = false;
             (short stage, string scene, int coin, int exp) known;
             if (passed && Instances.TryGetValue(s.Role.Instance, out known))
             {
@@ -160,12 +162,20 @@ namespace GameServer
                 s.Send(ShopHandlers.Money(s.Role));
                 s.Role.Grades.TryGetValue(s.Role.Instance, out int best);
                 s.Role.Grades[s.Role.Instance] = Math.Max(best, grade);
+                record = !(Fastest(s.World, s.Role.Instance) is Role held) || time < held.PassTimes[s.Role.Instance];
                 s.Role.PassTimes[s.Role.Instance] = s.Role.PassTimes.TryGetValue(s.Role.Instance, out int fastest) ? Math.Min(fastest, time) : time;
             }
             s.Role.Entries.TryGetValue(s.Role.Instance, out int entered);
             s.Role.Entries[s.Role.Instance] = ++entered;
-            s.Send(new Out(-101102).Short(s.Role.Instance).Byte(grade).Byte(entered).Int(coin).Int(exp).Int(StarTimes.GetValueOrDefault(s.Role.Instance))
-                .Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0));
+            Role holder = Fastest(s.World, s.Role.Instance);
+            Guild guild = s.World.Guilds.FirstOrDefault(g => holder != null && g.Places.ContainsKey(holder.Id));
+            var reply = new Out(-101102).Short(s.Role.Instance).Byte(grade).Byte(entered).Int(coin).Int(exp).Int(StarTimes.GetValueOrDefault(s.Role.Instance))
+                .Byte(record ? 1 : 0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(holder == null ? 0 : 1);
+            if (holder != null)
+            {
+                reply.Str(holder.Name).Str(guild?.Name ?? "").Short(holder.PassTimes[s.Role.Instance]);
+            }
+            s.Send(reply);
             if (grade > 0)
             {
                 TaskHandlers.AddExp(s, exp);
