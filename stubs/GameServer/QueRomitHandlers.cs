@@ -106,9 +106,9 @@ namespace GameServer
             }
         }
 
-        // 101604: s seed, i event id, str its result -> its room's gold and potions paid (-100401 gold, the potions into the
-        // bag), and the dice an AddDiceNum event gives (logic_value), then -101604: i event id, i coin, i exp, str items (on
-        // room 6's cell 20 after -101608).
+        // 101604: s seed, i event id, str its result -> its room's gold, exp and potions paid (-100401 gold, the potions into
+        // the bag, TaskHandlers.AddExp), and the dice an AddDiceNum event gives (logic_value), then -101604: i event id, i coin,
+        // i exp, str items (on room 6's cell 20 after -101608).
         private static void TriggerFinish(Session s, In r)
         {
             r.Short();
@@ -122,7 +122,8 @@ namespace GameServer
             s.Send(ShopHandlers.Money(s.Role));
             BagHandlers.Give(s, Potion, room);
             s.Send(Passed(s.Role));
-            s.Send(new Out(-101604).Int(id).Int(Coin * room).Int(0).Str(Potion + "|" + room));
+            s.Send(new Out(-101604).Int(id).Int(Coin * room).Int(50 * room).Str(Potion + "|" + room));
+            TaskHandlers.AddExp(s, 50 * room);
         }
 
         // 101606, asked on cell 20 of rooms 1-5: the role goes up a room to its cell 0 -> -101606 b room, str its 20 cells.
