@@ -168,7 +168,7 @@ namespace GameServer
             s.Role.Entries.TryGetValue(s.Role.Instance, out int entered);
             s.Role.Entries[s.Role.Instance] = ++entered;
             Role holder = Fastest(s.World, s.Role.Instance);
-            Guild guild = s.World.Guilds.FirstOrDefault(g => holder != null && g.Places.ContainsKey(holder.Id));
+            Guild guild = holder == null ? null : GuildHandlers.Of(s.World, holder.Id);
             var reply = new Out(-101102).Short(s.Role.Instance).Byte(grade).Byte(entered).Int(coin).Int(exp).Int(StarTimes.GetValueOrDefault(s.Role.Instance))
                 .Byte(record ? 1 : 0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(holder == null ? 0 : 1);
             if (holder != null)
