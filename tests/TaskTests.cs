@@ -67,10 +67,8 @@ public class TaskTests : TestGame
         Assert.Equal(HKTaskDefine.HKTaskState.UNFINISHED, State(1002));
     }
 
-    // At the task's NPC the dialogue loads the task's plot level: its lines play, the second one's trap accepts the task;
-    // the next dialogue's line reports its progress.
-    [Fact]
-    public void TheNpcDialogueAcceptsATaskAndReportsItsProgress()
+    // A new role joined before task 1001, at the NPC it starts at (军需商).
+    private HKNpcL JoinAtTheQuartermaster()
     {
         HKTaskDataManager.GetInstance().LoadAllTaskData(null);
         HKNpcDataManager.GetInstance().LoadAllData(null);
@@ -79,6 +77,15 @@ public class TaskTests : TestGame
         HKNpcL npc = new GameObject("军需商").AddComponent<HKNpcL>();
         npc.Data = HKNpcDataManager.GetInstance().GetNpcDataById(1001);
         HKSpriteManager.GetInstance().npcL = npc;
+        return npc;
+    }
+
+    // At the task's NPC the dialogue loads the task's plot level: its lines play, the second one's trap accepts the task;
+    // the next dialogue's line reports its progress.
+    [Fact]
+    public void TheNpcDialogueAcceptsATaskAndReportsItsProgress()
+    {
+        HKNpcL npc = JoinAtTheQuartermaster();
         HKTaskManager.GetInstance().m_currentTaskId = 1001;
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
 
@@ -99,13 +106,7 @@ public class TaskTests : TestGame
     [Fact]
     public void TheNpcDialogueListsTheTaskThatStartsThere()
     {
-        HKTaskDataManager.GetInstance().LoadAllTaskData(null);
-        HKNpcDataManager.GetInstance().LoadAllData(null);
-        HKPlotDialogManager.GetInstance().LoadPlotDialogAllModel(null);
-        JoinGame(NewRole(), () => State(1001) == HKTaskDefine.HKTaskState.CanAccept);
-        HKNpcL npc = new GameObject("军需商").AddComponent<HKNpcL>();
-        npc.Data = HKNpcDataManager.GetInstance().GetNpcDataById(1001);
-        HKSpriteManager.GetInstance().npcL = npc;
+        HKNpcL npc = JoinAtTheQuartermaster();
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
         HKNpcDialogueWindow dialogue = HKUIManager.GetInstance().OpenWindow<HKNpcDialogueWindow>(HKUIDefine.WindowType.NpcDialogueWindow);
         dialogue.setNpcData(npc);
