@@ -365,6 +365,47 @@ public class TaskTests : TestGame
         }
     }
 
+    // In the city the 初到主城 hand-in's popups (the award, the level-up window, the module level 2 opens, then its skills,
+    // which close themselves) come one at a time; once the last is closed the joystick is back, and the hero walks under it.
+    [Fact]
+    public void TheJoystickIsBackOnceTheAwardsWindowsAreClosed()
+    {
+        Role me = NewRole();
+        HKUIManager ui = HKUIManager.GetInstance();
+        try
+        {
+            JoinCity(me);
+            RunUntil(() => ui.IsOpen(HKUIDefine.WindowType.SignInWindow));
+            ui.CloseWindow(HKUIDefine.WindowType.SignInWindow);
+            HKRequestManager.getInstance().TaskAccept(1001);
+            HKRequestManager.getInstance().TaskProgressSubmit(1001);
+            // Each popup tapped as a user taps it, until it closes (the award's button once its window has started, the
+            // level-up window's once its bar has filled).
+            Action<HKUIDefine.WindowType, Func<GameObject>> tapUntilClosed = (type, button) =>
+            {
+                RunUntil(() => ui.IsOpen(type));
+                PumpUntil(() => { UICamera.Tap(button()); return !ui.IsOpen(type); }, 10000, true);
+            };
+            tapUntilClosed(HKUIDefine.WindowType.TaskAwardWindow, () => ui.GetWindow<HKTaskAwardWindow>(HKUIDefine.WindowType.TaskAwardWindow).m_getAwardButton);
+            tapUntilClosed(HKUIDefine.WindowType.PlayerLevelUpgrade, () => ui.GetWindow<HkPlayerLevelUpgradeWindow>(HKUIDefine.WindowType.PlayerLevelUpgrade).m_bgSp.gameObject);
+            tapUntilClosed(HKUIDefine.WindowType.ModuleOpenWindow, () => ui.GetWindow<HKModuleOpenWindow>(HKUIDefine.WindowType.ModuleOpenWindow).mask_sp.gameObject);
+            PumpUntil(() => HKJoystickManager.GetInstance().isOpen(), 10000, true);
+            Assert.True(HKJoystickManager.GetInstance().isOpen());
+
+            Transform hero = HKSpriteManager.GetInstance().Hero.HKTransform;
+            float z = hero.position.z;
+            ((EasyJoystick)UnityEngine.Object.FindObjectOfType(typeof(EasyJoystick))).Drag(new Vector2(0, -1), 10);
+            PumpUntil(() => false, 400, true);
+            Assert.True(hero.position.z < z - 1f);
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
     // The role joined and the task target's window opened over the common root.
     private HKTaskTargetWindow OpenTaskTarget(Role me)
     {
