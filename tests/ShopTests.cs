@@ -143,6 +143,9 @@ public class ShopTests : TestGame
     {
         Role me = EnterGame();
         HKShopWindow shop = HKUIManager.GetInstance().OpenWindow<HKShopWindow>(HKUIDefine.WindowType.ShopWindow);
+        // The window's Start (which hides the tabs until a list comes) runs in the frame after its opening, before any
+        // reply is read, as in the engine.
+        EngineLoop.RunFrame(0.02f);
         RunUntil(() => shop.sourceList != null);
         UICamera.Tap(shop.transform.Find("LeftMenu/Tab4").gameObject);
         HKShopItem item = null;
