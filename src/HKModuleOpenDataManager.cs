@@ -36,7 +36,8 @@ public class HKModuleOpenDataManager : HKSingletonMonoBehaviour<HKModuleOpenData
         }
         lockModuleList.Clear();
         invisibleList.Clear();
-        waitShowEffectList.Clear();
+        //已开启但还在等待播放开启效果的模块保留
+        waitShowEffectList.RemoveAll(type => !openIds.Contains((int)type));
         foreach (var pair in HKSingletonMonoBehaviour<HKModuleOpenManager>.GetInstance().Data)
         {
             if (pair.Value.unlock_level >= 100)

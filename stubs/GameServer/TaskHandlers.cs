@@ -61,18 +61,25 @@ namespace GameServer
                 novice.Int(id).Byte(s.Role.Novice.GetValueOrDefault(id, NoviceToDo));
             }
             s.Send(novice);
-            string open = string.Join(",", Enumerable.Range(1, 99).Where(id => !HeldModules.TryGetValue(id, out int level) || level <= s.Role.Level));
             s.Send(Target(s.Role));
-            Dictionary<int, int> bought = s.Role.DiamondBought;
-            s.Send(new Out(-100604).Byte(bought.GetValueOrDefault(3)).Byte(bought.GetValueOrDefault(1)).Str(open)
-                .Str(string.Join("#", s.Role.LivenessBoxes)).Int(s.Role.Liveness).Byte(bought.GetValueOrDefault(5))
-                .Byte(s.Role.Element).Byte(0).Byte(bought.GetValueOrDefault(7)).Int(0));
+            s.Send(OtherData(s.Role));
             var rows = new Out(-100841).Byte(s.Role.LivenessDone.Count);
             foreach (KeyValuePair<int, int> row in s.Role.LivenessDone)
             {
                 rows.Short(row.Key).Byte(row.Value);
             }
             s.Send(rows);
+        }
+
+        // -100604 as it stands now (at login, and again before a level-up's held module opens: the client shows a module's
+        // unlock window only after one).
+        private static Out OtherData(Role role)
+        {
+            string open = string.Join(",", Enumerable.Range(1, 99).Where(id => !HeldModules.TryGetValue(id, out int level) || level <= role.Level));
+            Dictionary<int, int> bought = role.DiamondBought;
+            return new Out(-100604).Byte(bought.GetValueOrDefault(3)).Byte(bought.GetValueOrDefault(1)).Str(open)
+                .Str(string.Join("#", role.LivenessBoxes)).Int(role.Liveness).Byte(bought.GetValueOrDefault(5))
+                .Byte(role.Element).Byte(0).Byte(bought.GetValueOrDefault(7)).Int(0);
         }
 
         // -100851: b 1 shown (0 when all are taken), str goods "model#count#-1;…", str short text, str text, b reward ready,
@@ -120,11 +127,13 @@ namespace GameServer
         }
 
         // Exp raises the level while it reaches 100 × level², and the stats to the level's row: the level-up (-100601), the
-        // skills the level opens (SkillHandlers.Open), the hero's stats, level and exp (-100401, Properties), each held module
-        // opening at the new level (-100607) and the task target its level may have reached (-100851).
+        // skills the level opens (SkillHandlers.Open), each held module opening at the new level (-100604 first, then -100607),
+        // the hero's stats, level and exp after a level-up (-100401, Properties), else the exp alone, and the task target its
+        // level may have reached (-100851).
         public static void AddExp(Session s, int exp)
         {
             Role role = s.Role;
+            int before = role.Level;
             role.Exp += exp;
             while (role.Exp >= 100 * role.Level * role.Level)
             {
@@ -137,12 +146,16 @@ namespace GameServer
                 }
                 s.Send(new Out(-100601).Int(role.Id).Int(role.Level).Long(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()).Long(0));
                 SkillHandlers.Open(s);
+                if (HeldModules.ContainsValue(role.Level))
+                {
+                    s.Send(OtherData(role));
+                }
                 foreach (KeyValuePair<int, int> module in HeldModules.Where(m => m.Value == role.Level))
                 {
                     s.Send(new Out(-100607).Int(module.Key));
                 }
             }
-            s.Send(Properties(role));
+            s.Send(role.Level > before ? Properties(role) : new Out(-100401).Byte(1).Int(role.Id).Short(1).Int(101).Int(role.Exp));
             s.Send(Target(role));
         }
 
