@@ -379,16 +379,9 @@ public class TaskTests : TestGame
             ui.CloseWindow(HKUIDefine.WindowType.SignInWindow);
             HKRequestManager.getInstance().TaskAccept(1001);
             HKRequestManager.getInstance().TaskProgressSubmit(1001);
-            // Each popup tapped as a user taps it, until it closes (the award's button once its window has started, the
-            // level-up window's once its bar has filled).
-            Action<HKUIDefine.WindowType, Func<GameObject>> tapUntilClosed = (type, button) =>
-            {
-                RunUntil(() => ui.IsOpen(type));
-                PumpUntil(() => { UICamera.Tap(button()); return !ui.IsOpen(type); }, 10000, true);
-            };
-            tapUntilClosed(HKUIDefine.WindowType.TaskAwardWindow, () => ui.GetWindow<HKTaskAwardWindow>(HKUIDefine.WindowType.TaskAwardWindow).m_getAwardButton);
-            tapUntilClosed(HKUIDefine.WindowType.PlayerLevelUpgrade, () => ui.GetWindow<HkPlayerLevelUpgradeWindow>(HKUIDefine.WindowType.PlayerLevelUpgrade).m_bgSp.gameObject);
-            tapUntilClosed(HKUIDefine.WindowType.ModuleOpenWindow, () => ui.GetWindow<HKModuleOpenWindow>(HKUIDefine.WindowType.ModuleOpenWindow).mask_sp.gameObject);
+            TapUntilClosed(HKUIDefine.WindowType.TaskAwardWindow, () => ui.GetWindow<HKTaskAwardWindow>(HKUIDefine.WindowType.TaskAwardWindow).m_getAwardButton);
+            TapUntilClosed(HKUIDefine.WindowType.PlayerLevelUpgrade, () => ui.GetWindow<HkPlayerLevelUpgradeWindow>(HKUIDefine.WindowType.PlayerLevelUpgrade).m_bgSp.gameObject);
+            TapUntilClosed(HKUIDefine.WindowType.ModuleOpenWindow, () => ui.GetWindow<HKModuleOpenWindow>(HKUIDefine.WindowType.ModuleOpenWindow).mask_sp.gameObject);
             PumpUntil(() => HKJoystickManager.GetInstance().isOpen(), 10000, true);
             Assert.True(HKJoystickManager.GetInstance().isOpen());
 
@@ -404,6 +397,48 @@ public class TaskTests : TestGame
             Resources.UnloadUnusedAssets();
             HKSpritePropertyDefine.PropertyType.Clear();
         }
+    }
+
+    // A 漠巫's 经验丹 (150 exp each) raise it to level 2, then in the same session to level 5: its 自动战斗 unlock window
+    // shows first, as 活跃度's did at level 2; once it and the level-up window are closed, the joystick is back.
+    [Fact]
+    public void ALaterLevelsModuleWindowShowsAndTheJoystickIsBackAfterIt()
+    {
+        Role me = NewRole(occupation: 101);
+        HKUIManager ui = HKUIManager.GetInstance();
+        try
+        {
+            JoinCity(me);
+            RunUntil(() => ui.IsOpen(HKUIDefine.WindowType.SignInWindow));
+            ui.CloseWindow(HKUIDefine.WindowType.SignInWindow);
+            short pills = HKRoleItemManager.GetInstance().getItemDataLById(30201)[0].postion;
+            foreach (var (count, module) in new[] { ((short)1, "活跃度"), ((short)19, "自动战斗") })
+            {
+                HKRoleItemManager.GetInstance().reqUseItem(pills, count);
+                RunUntil(() => ui.IsOpen(HKUIDefine.WindowType.ModuleOpenWindow));
+                Assert.True(ui.IsOpen(HKUIDefine.WindowType.ModuleOpenWindow));
+                HKModuleOpenWindow open = ui.GetWindow<HKModuleOpenWindow>(HKUIDefine.WindowType.ModuleOpenWindow);
+                Assert.Equal("[5e7479]恭喜您,开启了[77e8ef]" + module + "[-][-]", open.funLabel1.text);
+                TapUntilClosed(HKUIDefine.WindowType.ModuleOpenWindow, () => open.mask_sp.gameObject);
+                TapUntilClosed(HKUIDefine.WindowType.PlayerLevelUpgrade, () => ui.GetWindow<HkPlayerLevelUpgradeWindow>(HKUIDefine.WindowType.PlayerLevelUpgrade).m_bgSp.gameObject);
+                PumpUntil(() => HKJoystickManager.GetInstance().isOpen(), 10000, true);
+                Assert.True(HKJoystickManager.GetInstance().isOpen());
+            }
+        }
+        finally
+        {
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
+    // The popup tapped as a user taps it, until it closes (the award's button once its window has started, the level-up
+    // window's once its bar has filled).
+    private static void TapUntilClosed(HKUIDefine.WindowType type, Func<GameObject> button)
+    {
+        RunUntil(() => HKUIManager.GetInstance().IsOpen(type));
+        PumpUntil(() => { UICamera.Tap(button()); return !HKUIManager.GetInstance().IsOpen(type); }, 10000, true);
     }
 
     // The role joined and the task target's window opened over the common root.
