@@ -157,4 +157,51 @@ public class QueRomitTests : TestGame
             HKSpritePropertyDefine.PropertyType.Clear();
         }
     }
+
+    /// <summary>A level-up in the dice scene is shown back in the city: room 2's events give 100 exp each (level 2, then 100
+    /// of 400 more), and the level-up window there runs from level 1 to 2 with its stats, its bar ending on the hero's exp.</summary>
+    [Fact]
+    public void ALevelUpInTheDiceSceneIsShownBackInTheCity()
+    {
+        Role me = NewRole(occupation: 0);
+        lock (server.World)
+        {
+            me.QrRoom = 2;
+        }
+        QueRomitManager dungeon = QueRomitManager.GetInstance();
+        try
+        {
+            JoinCity(me);
+            HKSpriteManager.GetInstance().Hero.Behavior = new HKAi_Behavior(HKSpriteManager.GetInstance().Hero);
+            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+            dungeon.OnOpenCityWindow();
+            RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.QueromitCityWindow));
+            HKUIManager.GetInstance().GetWindow<HKUIQueRomitCityWindow>(HKUIDefine.WindowType.QueromitCityWindow).OnEnterButton();
+            // The scene, its piece and its window (up to 40 s of the game).
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.QueRomitWindow), 60000, true);
+            // Two cells' events done, as their triggers tell the server (101604).
+            HKSpriteData hero = HKSpriteManager.GetInstance().Hero.Data;
+            HKRequestManager.getInstance().reqQueRomitTriggerFinish(dungeon.Map.Nodes[0].TriggerId, "");
+            RunUntil(() => hero.level == 2);
+            HKRequestManager.getInstance().reqQueRomitTriggerFinish(dungeon.Map.Nodes[1].TriggerId, "");
+            RunUntil(() => hero.curr_exp == 100);
+            Assert.Equal((2, 100L), ((int)hero.level, (long)hero.curr_exp));
+
+            dungeon.QuitScene();
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.PlayerLevelUpgrade), 20000, true);
+            var window = HKUIManager.GetInstance().GetWindow<HkPlayerLevelUpgradeWindow>(HKUIDefine.WindowType.PlayerLevelUpgrade);
+            // Its bar run through (the tip to click shown).
+            PumpUntil(() => window.clickTipLabel.alpha == 1f, 20000, true);
+            Assert.Equal(("[5e7479]Lv.[-][77e8ef]2[-]", "经验 100/400"), (window.m_level_now.text, window.expLabel.text));
+            Assert.NotEqual("", window.m_Attack.text);
+            Assert.NotEqual("", window.m_addAttack.text);
+        }
+        finally
+        {
+            dungeon.Map = null;
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
 }
