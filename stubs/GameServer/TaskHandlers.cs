@@ -79,7 +79,7 @@ namespace GameServer
             Dictionary<int, int> bought = role.DiamondBought;
             return new Out(-100604).Byte(bought.GetValueOrDefault(3)).Byte(bought.GetValueOrDefault(1)).Str(open)
                 .Str(string.Join("#", role.LivenessBoxes)).Int(role.Liveness).Byte(bought.GetValueOrDefault(5))
-                .Byte(role.Element).Byte(0).Byte(bought.GetValueOrDefault(7)).Int(0);
+                .Byte(role.Element).Byte(TurnedHandlers.Columns).Byte(bought.GetValueOrDefault(7)).Int(0);
         }
 
         // -100851: b 1 shown (0 when all are taken), str goods "model#count#-1;…", str short text, str text, b reward ready,

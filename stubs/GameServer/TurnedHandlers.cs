@@ -11,7 +11,8 @@ namespace GameServer
     public static class TurnedHandlers
     {
         // Columns open to a form, and the exp one upgrade adds (a level row takes 100, the last row is level 3).
-        private const int Columns = 2, ExpPerTry = 50, ExpPerLevel = 100, TopLevel = 3;
+        public const int Columns = 2;
+        private const int ExpPerTry = 50, ExpPerLevel = 100, TopLevel = 3;
 
         // The client's skill table (skill.json, copied beside the program): a form's skills are the rows of its occupation_id,
         // each on its skill_key, once the form has a column.
