@@ -50,8 +50,8 @@ namespace GameServer
         private const int NoviceToDo = 1, NoviceReward = 2, NoviceTaken = 3;
 
         // In the starting state: the task target (-100851); -100604: the day's buy counts (stamina, dice, vigor, gold: the
-        // kinds of VipHandlers.DiamondBuy), the open modules, the liveness boxes taken and points, the role's element and the
-        // rest at 0; the liveness rows' counts (-100841 b n, n × {s id, b count}); the
+        // kinds of VipHandlers.DiamondBuy), the open modules, the liveness boxes taken and points, the role's element, the soul
+        // forms' open columns and the guild's soul donations made (OtherData); the liveness rows' counts (-100841 b n, n × {s id, b count}); the
         // novice tasks' states (-100831 b n, n × {i id, b state}).
         public static void Start(Session s)
         {
@@ -62,7 +62,7 @@ namespace GameServer
             }
             s.Send(novice);
             s.Send(Target(s.Role));
-            s.Send(OtherData(s.Role));
+            s.Send(OtherData(s));
             var rows = new Out(-100841).Byte(s.Role.LivenessDone.Count);
             foreach (KeyValuePair<int, int> row in s.Role.LivenessDone)
             {
@@ -73,13 +73,15 @@ namespace GameServer
 
         // -100604 as it stands now (at login, and again before a level-up's held module opens: the client shows a module's
         // unlock window only after one).
-        private static Out OtherData(Role role)
+        private static Out OtherData(Session s)
         {
+            Role role = s.Role;
             string open = string.Join(",", Enumerable.Range(1, 99).Where(id => !HeldModules.TryGetValue(id, out int level) || level <= role.Level));
             Dictionary<int, int> bought = role.DiamondBought;
             return new Out(-100604).Byte(bought.GetValueOrDefault(3)).Byte(bought.GetValueOrDefault(1)).Str(open)
                 .Str(string.Join("#", role.LivenessBoxes)).Int(role.Liveness).Byte(bought.GetValueOrDefault(5))
-                .Byte(role.Element).Byte(TurnedHandlers.Columns).Byte(bought.GetValueOrDefault(7)).Int(0);
+                .Byte(role.Element).Byte(TurnedHandlers.Columns).Byte(bought.GetValueOrDefault(7))
+                .Int(GuildHandlers.Of(s.World, role.Id)?.MercenDonated.GetValueOrDefault(role.Id) ?? 0);
         }
 
         // -100851: b 1 shown (0 when all are taken), str goods "model#count#-1;…", str short text, str text, b reward ready,
@@ -148,7 +150,7 @@ namespace GameServer
                 SkillHandlers.Open(s);
                 if (HeldModules.ContainsValue(role.Level))
                 {
-                    s.Send(OtherData(role));
+                    s.Send(OtherData(s));
                 }
                 foreach (KeyValuePair<int, int> module in HeldModules.Where(m => m.Value == role.Level))
                 {
