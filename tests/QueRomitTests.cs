@@ -112,14 +112,7 @@ public class QueRomitTests : TestGame
         QueRomitManager dungeon = QueRomitManager.GetInstance();
         try
         {
-            JoinCity(me);
-            // The behaviour the experience level's guide gives a new role's hero (HKGuideExperienceHelper.GuideExperience), which
-            // the cells' fights read.
-            HKSpriteManager.GetInstance().Hero.Behavior = new HKAi_Behavior(HKSpriteManager.GetInstance().Hero);
-            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
-            dungeon.OnOpenCityWindow();
-            RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.QueromitCityWindow));
-            HKUIManager.GetInstance().GetWindow<HKUIQueRomitCityWindow>(HKUIDefine.WindowType.QueromitCityWindow).OnEnterButton();
+            Enter(me, dungeon);
             // Each die struck (the attack button) once it stands, each cell's grade closed, until the finish window (at most 600 s
             // of the game: the cells' fights run up to 30 s).
             var dice = typeof(QueRomitManager).GetField("currentDice", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -171,12 +164,7 @@ public class QueRomitTests : TestGame
         QueRomitManager dungeon = QueRomitManager.GetInstance();
         try
         {
-            JoinCity(me);
-            HKSpriteManager.GetInstance().Hero.Behavior = new HKAi_Behavior(HKSpriteManager.GetInstance().Hero);
-            HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
-            dungeon.OnOpenCityWindow();
-            RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.QueromitCityWindow));
-            HKUIManager.GetInstance().GetWindow<HKUIQueRomitCityWindow>(HKUIDefine.WindowType.QueromitCityWindow).OnEnterButton();
+            Enter(me, dungeon);
             // The scene, its piece and its window (up to 40 s of the game).
             PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.QueRomitWindow), 60000, true);
             // Two cells' events done, as their triggers tell the server (101604).
@@ -203,5 +191,18 @@ public class QueRomitTests : TestGame
             Resources.UnloadUnusedAssets();
             HKSpritePropertyDefine.PropertyType.Clear();
         }
+    }
+
+    // The role joined and the dungeon entered from its city window.
+    private void Enter(Role me, QueRomitManager dungeon)
+    {
+        JoinCity(me);
+        // The behaviour the experience level's guide gives a new role's hero (HKGuideExperienceHelper.GuideExperience), which
+        // the cells' fights read.
+        HKSpriteManager.GetInstance().Hero.Behavior = new HKAi_Behavior(HKSpriteManager.GetInstance().Hero);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        dungeon.OnOpenCityWindow();
+        RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.QueromitCityWindow));
+        HKUIManager.GetInstance().GetWindow<HKUIQueRomitCityWindow>(HKUIDefine.WindowType.QueromitCityWindow).OnEnterButton();
     }
 }
