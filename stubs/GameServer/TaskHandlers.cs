@@ -51,8 +51,8 @@ namespace GameServer
 
         // In the starting state: the task target (-100851); -100604: the day's buy counts (stamina, dice, vigor, gold: the
         // kinds of VipHandlers.DiamondBuy), the open modules, the liveness boxes taken and points, the role's element, the soul
-        // forms' open columns and the guild's soul donations made (OtherData); the liveness rows' counts (-100841 b n, n × {s id, b count}); the
-        // novice tasks' states (-100831 b n, n × {i id, b state}).
+        // forms' open columns and the guild's soul donations made (OtherData); the liveness rows' counts (-100841 b n,
+        // n × {s id, b count}); the novice tasks' states (-100831 b n, n × {i id, b state}).
         public static void Start(Session s)
         {
             var novice = new Out(-100831).Byte(NoviceRows.Count);
@@ -161,7 +161,7 @@ namespace GameServer
             s.Send(Target(role));
         }
 
-        // The hero's properties (at login and after exp): -100401 b 1, i id, s n × {i property, value}, the value as C100401
+        // The hero's properties (at login and after a level-up): -100401 b 1, i id, s n × {i property, value}, the value as C100401
         // reads it, crit (11) a float, the others ints: hp (1 the most, 2 now), 9 attack, 10 defence, 11-14 the crits, 8 the
         // soul time, 17 power, 100 level, 101 exp, 105 the next level's exp.
         public static Out Properties(Role role)
