@@ -4,19 +4,19 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Turning in instance 4001 with the fire and thunder forms in the columns: the hero walks onto the level's rage jade
-/// (Trap_Com_HPGPAdd), its soul fills and the control window reaches Max; its button opens the element choice, the thunder
+/// Turning in instance 4001 with the fire and ice forms in the columns: the hero walks onto the level's rage jade
+/// (Trap_Com_HPGPAdd), its soul fills and the control window reaches Max; its button opens the element choice, the ice
 /// element turns the hero into the form, whose normal attack (the form's skill, its row of the skill table pushed with the
 /// form) hurts a wolf. In the rift's scene the turn goes through the server (100906 -> -100906).
 /// </summary>
 public class TurnedTests : TestGame
 {
     [Fact]
-    public void TheRageJadeFillsTheSoulAndTheThunderFormFights()
+    public void TheRageJadeFillsTheSoulAndTheIceFormFights()
     {
         Role me = NewRole(occupation: 0);
         me.Forms[1][0] = 1;
-        me.Forms[2][0] = 2;
+        me.Forms[5][0] = 2;
         try
         {
             JoinCity(me);
@@ -33,10 +33,10 @@ public class TurnedTests : TestGame
             PumpUntil(() => { UICamera.Tap(win.bianShengButton); return win.SelectElmentWindow.activeSelf; }, 3000, true);
             Assert.Equal(100f, (float)hero.Data.currentSoul);
 
-            UICamera.Tap(win.SelectElmentWindow.transform.Find("Thunder").gameObject);
+            UICamera.Tap(win.SelectElmentWindow.transform.Find("Ice").gameObject);
             PumpUntil(() => HKSpriteManager.GetInstance().Hero is HKHeroTurnedL, 3000, true);
             var form = (HKHeroTurnedL)HKSpriteManager.GetInstance().Hero;
-            Assert.Equal(HKSpriteDefine.HKPlayerState.Thunder, form.playerState);
+            Assert.Equal(HKSpriteDefine.HKPlayerState.Ice, form.playerState);
             Assert.True(win.IsTurned);
             // The choice closes and the form's time runs (the turn went through to its end).
             Assert.False(win.SelectElmentWindow.activeSelf);
