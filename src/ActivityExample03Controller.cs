@@ -56,9 +56,9 @@ public class ActivityExample03Controller : MonoBehaviour
                 this.m_list[i] = (float)r.NextDouble();
             }
 
-            // m_processed++ is a plain increment run from several forks at once, and OnGUI
+            // m_processed is incremented atomically from several forks at once, and OnGUI
             // compares its count with MaxThread.
-            m_processed++;
+            System.Threading.Interlocked.Increment(ref m_processed);
 
             // Returning false from the fork callback ends it after a single pass.
             return false;
