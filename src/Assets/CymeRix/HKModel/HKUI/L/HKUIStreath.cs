@@ -112,10 +112,10 @@ namespace Assets.CymeRix.HKModel.HKUI.L
 
         void RadiobyHeight()
         {
-            // The int division truncates. For example, a height of 1440 gives a scale of 1.
-            int scale = screenSize.y / 1080;
-            widget.width = widget.width * scale;
-            widget.height = widget.height * scale;
+            // Scale is the height relative to 1080. For example, a height of 1440 gives a scale of 1.333.
+            float scale = screenSize.y / 1080f;
+            widget.width = Mathf.RoundToInt(widget.width * scale);
+            widget.height = Mathf.RoundToInt(widget.height * scale);
         }
         public class ScreenSize
         {
