@@ -25,7 +25,8 @@ public class Trigger_T_SetTimeScale : NewTriggerBase
 		//暂停
 		if (Speed < 1)
 		{
-			LastState = HKGuanQiaPlay.Instance.data.currentState;
+			if (HKGuanQiaPlay.Instance.data.currentState != GuanQiaState.Paurse)
+				LastState = HKGuanQiaPlay.Instance.data.currentState;
 			HKGuanQiaPlay.Instance.ToState(GuanQiaState.Paurse);
 		}
 		else
