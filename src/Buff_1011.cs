@@ -53,7 +53,7 @@ public class Buff_1011 : HKBuffL
     /// </summary>
     public override void Delete(HKSpriteL _spriteL) {
         base.Delete(_spriteL);
-        if( null != _spriteL)
+        if( null != _spriteL && null != _spriteL.HKAnimator)
         {
             _spriteL.HKAnimator.SetBool("P_STUN_END",true);
         }
