@@ -106,8 +106,8 @@ public class C100506_UpdateItemPostion
                 items.Remove(postionB);
                equipItemB.postion = newPostionB;
             }
-            items.Add(equipItemB.postion, equipItemB);
-            items.Add(equipItemA.postion, equipItemA);
+            if (equipItemB != null) items.Add(equipItemB.postion, equipItemB);
+            if (equipItemA != null) items.Add(equipItemA.postion, equipItemA);
             // Old positions go with the items so listeners can tell where each came from.
             HKEventSystem.getInstance().broadcastEvent(1047, equipItemA, postionA, equipItemB, postionB);
         }
