@@ -16,8 +16,9 @@ public class C101006_AddLinkMan_Back
         personData.player_level = HKNetWorkMessageBack.ReadShort();
         personData.onLine = HKNetWorkMessageBack.ReadByte()==1;
         personData.vipLevel = HKNetWorkMessageBack.ReadByte();
-        // The contact is inserted before the window checks below, so the ContainsKey test sees the
-        // data after the insert.
+        // The contact is inserted before the window checks below, so the ContainsKey test is taken
+        // before the insert and its result is kept.
+        bool isNewContact = !HKSingletonMonoBehaviour<HKChatDataManager>.GetInstance().privateChatData.ContainsKey(personData.player_id);
         HKSingletonMonoBehaviour<HKChatDataManager>.GetInstance().InsertContact(personData);
         if (recevice_id == HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.id)
         {
@@ -26,7 +27,7 @@ public class C101006_AddLinkMan_Back
             HKChatWindow window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow<HKChatWindow>(HKUIDefine.WindowType.ChatWindow, false);
             if (window != null && window.gameObject.activeInHierarchy)
             {
-                if (!HKSingletonMonoBehaviour<HKChatDataManager>.GetInstance().privateChatData.ContainsKey(personData.player_id))
+                if (isNewContact)
                 {
                     window.contactsUI.Realign();
                 }
