@@ -30,10 +30,10 @@ public class C101103_InstanceInfoSync
             HKSingletonMonoBehaviour<HKChapterDataManager>.GetInstance().UpdateFunBenData(id, hasOpen, grade, enterTimes);
             HKSingletonMonoBehaviour<HKChapterDataManager>.GetInstance().UpdateShowState(id, state);
             HKInstanceModel instanceModel = HKSingletonMonoBehaviour<HKInstanceModelManager>.GetInstance().GetInstanceModelById(id);
-            // An unknown dungeon id stops the whole loop and the rest of the records stay unread.
+            // An unknown dungeon id skips only its own side-dungeon handling; the rest of the records are still read.
             if (instanceModel == null)
             {
-                return;
+                continue;
             }
             // Type 2 are side dungeons, which also keep entry and sweep counts.
             if (instanceModel.instance_type == 2)  //支线副本
