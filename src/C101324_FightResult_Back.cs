@@ -12,6 +12,10 @@ public class C101324_FightResult_Back
         int myscore = HKNetCore.HKNetWorkMessageBack.ReadInt();
         string name = HKNetCore.HKNetWorkMessageBack.ReadString();
         GameObject window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.LeiTaiSaiFunBenWindow, false);
+        if (window == null)
+        {
+            return;
+        }
         HKLeiTaiSaiFuBenWindow temp = window.GetComponent<HKLeiTaiSaiFuBenWindow>();
 
         if (result == 0)// 战平
