@@ -21,12 +21,15 @@ public class C103302_Activity_GetReward_Back
         {
             _welfareData.isComplete = true;
             // For type 3 the data is removed and the menu refreshed, and the method returns
-            // without showing the reward popup. The menu window is used here without a null check.
+            // without showing the reward popup. The menu is refreshed only if its window exists.
             if(_welfareData.type==3)//限时活动领取完之后移除本地数据
             {
                 HKSingletonMonoBehaviour<HKActivityDataManager>.GetInstance().RemoveData(_welfareData.welfare_type);
                 HKMenuWindow _menuWind = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKMenuWindow>(HKUIDefine.WindowType.MenuWindow,false);
-                _menuWind.ShowFunctionButton();
+                if(_menuWind!=null)
+                {
+                    _menuWind.ShowFunctionButton();
+                }
                 return;
             }
             HKSingletonMonoBehaviour<HKCityMainManager>.GetInstance().CheckActivityShowTip();
