@@ -11,6 +11,9 @@ public class C40001_SessionClose
 
         HKSingletonMonoBehaviour<HKNetReconnection>.GetInstance().setNetCutresReason(tipsID);
         // show tips   [服务器主动断开连接。连接关闭，code：%{code}]  
-        HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(tipMsg.value,false);    
+        if (tipMsg != null)
+        {
+            HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(tipMsg.value,false);    
+        }
     }
 }
