@@ -20,9 +20,9 @@ public class C_100920_HurtBack : MonoBehaviour
             if (null == sprite_person_1)
             {
                 HKDebug.Log("找不到精灵 = " + id);
-                // Returns rather than continues, so entries after an unknown sprite are not
+                // Continues to the next entry, so entries after an unknown sprite are still
                 // applied in this message.
-                return;
+                continue;
             }
             
             // Negative hp is clamped to 0 before it is stored, so the death checks below see 0.
