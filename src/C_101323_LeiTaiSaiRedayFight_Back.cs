@@ -51,13 +51,14 @@ public class C_101323_LeiTaiSaiRedayFight_Back
             int targetId = HKNetCore.HKNetWorkMessageBack.ReadInt();
 
             // Only looked up; if the player is not found, targetSprite is null and setRole2Data
-            // below reads its Data.
+            // below is skipped.
             HKSpriteL targetSprite = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindPlayrById(targetId + "");
 			HKScene_LaiTaiSai.targetSprite = targetSprite;
         }
 		HKHeroL heroInfo = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero;
 		temp.setRole1Data(heroInfo.Data.m_name_i18n, heroInfo.Data.level, heroInfo.Data.hp_max, heroInfo.Data.occupation);
-		temp.setRole2Data(HKScene_LaiTaiSai.targetSprite.Data.m_name_i18n, HKScene_LaiTaiSai.targetSprite.Data.level, HKScene_LaiTaiSai.targetSprite.Data.hp_max, HKScene_LaiTaiSai.targetSprite.Data.occupation);
+		if (HKScene_LaiTaiSai.targetSprite != null)
+			temp.setRole2Data(HKScene_LaiTaiSai.targetSprite.Data.m_name_i18n, HKScene_LaiTaiSai.targetSprite.Data.level, HKScene_LaiTaiSai.targetSprite.Data.hp_max, HKScene_LaiTaiSai.targetSprite.Data.occupation);
 		temp.countDownStartFight();
 
 	}
