@@ -26,14 +26,14 @@ public class C_101334_WorldBoss_Back
         if(goodsId >= 0 && goodsCount > 0) info.goodsList.Add(goodsId, goodsCount);
         info.worldBossRankingCount = HKNetCore.HKNetWorkMessageBack.ReadByte();
         
-        // Every field of an entry is read before the hurt check, so breaking leaves no half-read
-        // entry, but later entries stay unread before the kill reward count.
+        // Every field of an entry is read before the hurt check, so skipping leaves no half-read
+        // entry, and later entries are still read before the kill reward count.
         for (int i = 0; i < info.worldBossRankingCount; i++)
         {
             int hurt = HKNetCore.HKNetWorkMessageBack.ReadInt();
             string name = HKNetCore.HKNetWorkMessageBack.ReadString();
             int ranking = HKNetCore.HKNetWorkMessageBack.ReadShort();
-            if (hurt <= 0) break;//没人打就退出
+            if (hurt <= 0) continue;//没人打就跳过
             info.worldBossRankingList.Add(ranking.ToString());
             info.worldBossRankingList.Add(hurt.ToString());
             info.worldBossRankingList.Add(name);
