@@ -48,7 +48,7 @@ public class C_101803_GuildShop_Back
         }
 
         UnityEngine.GameObject uiWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildShopWindow, false);
-        HKGuildShopWindow window = uiWindow.GetComponent<HKGuildShopWindow>();
+        HKGuildShopWindow window = uiWindow != null ? uiWindow.GetComponent<HKGuildShopWindow>() : null;
         if (window != null && window.gameObject.activeInHierarchy)
         {
             window.SetData(isOpen,list,openDay,openWeek,openTime);
