@@ -152,6 +152,7 @@ public class CommonItemTipsWindow : HKItemTipWindow
 
             itemDes_pos = itemNumObj.transform.localPosition;
             itemDes_pos.y = itemDes_pos.y - itemDes_diff_height * 2;
+            itemNumObj.transform.localPosition = itemDes_pos;
          
             
         }
