@@ -667,12 +667,12 @@ public class CommonTools : MonoBehaviour
     /// <returns></returns>
     public static List<T> RandomSortList<T>(List<T> ListT)
     {
-        // Each item goes in at a random index before the last existing element, so every insert
-        // lands before the current tail. The final step moves that tail to a random earlier slot.
+        // Each item goes in at a random index anywhere in the list, the end included. The final
+        // step moves the tail to a random slot, which may be the end again.
         System.Random random = new System.Random();
         List<T> newList = new List<T>();
         foreach (T item in ListT)
-            newList.Insert(random.Next(newList.Count), item);
+            newList.Insert(random.Next(newList.Count + 1), item);
 
         // An empty input returns an empty list; without this check, the code below would index
         // past the end.
@@ -683,7 +683,7 @@ public class CommonTools : MonoBehaviour
 
         T temp = newList[newList.Count - 1];
         newList.RemoveAt(newList.Count - 1);
-        newList.Insert(random.Next(newList.Count), temp);
+        newList.Insert(random.Next(newList.Count + 1), temp);
 
         return newList;
     }
