@@ -17,7 +17,9 @@ public class GameViewGizmo : MonoBehaviour
 	[System.Serializable]
 	internal class Handler
 	{
+		[SerializeField]
 		internal UnityEngine.Object Target;
+		[SerializeField]
 		internal string Method;
 	}
 
