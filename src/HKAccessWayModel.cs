@@ -166,7 +166,7 @@ public class  HKAccessWayModelData : HKDataModelInterface
 	/// <returns></returns>
 	public bool CompatibleLocalFiled(string _filedName, object _fieldValue)
 	{
-		// Unlike GetInstanceIdList, int.Parse throws on a bad piece, and "0" adds 0 to the list.
+		// Unlike GetInstanceIdList, a bad piece is skipped without logging, and "0" adds 0 to the list.
 		if (_filedName == "guanqia")
 		{
             guanqia = (string)_fieldValue;
@@ -174,7 +174,9 @@ public class  HKAccessWayModelData : HKDataModelInterface
             
             foreach (string a in teamArr)
             {
-                M_instanceIdList.Add(int.Parse(a));
+                int parsed;
+                if (int.TryParse(a, out parsed))
+                    M_instanceIdList.Add(parsed);
             }
         }
 
