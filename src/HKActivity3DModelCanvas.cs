@@ -209,7 +209,7 @@ public class HKActivity3DModelCanvas : MonoBehaviour
 		List<HKItemDataBase> list = new List<HKItemDataBase>();
 		// Equipment is taken per occupation; wings are applied separately and a fashion robe
 		// expands into its component items.
-		List<HKItemDataBase> wingData = dataVo.equipDict[pData.occupation];
+		List<HKItemDataBase> wingData = dataVo.equipDict.ContainsKey(pData.occupation) ? dataVo.equipDict[pData.occupation] : new List<HKItemDataBase>();
 		HKItemDataBase winItem = null;
 		for (int i = 0; i < wingData.Count; i++)
 		{
@@ -230,7 +230,10 @@ public class HKActivity3DModelCanvas : MonoBehaviour
 		}
 
 		HKClothManager.ChangeCloth(result.gameObject, list.ToArray(), (HKSpriteDefine.HKPlayerState)result.Data.occupation);
-		HKPlayerL.WingShowOrHide(result.transform, winItem.id, true, true);
+		if (winItem != null)
+		{
+			HKPlayerL.WingShowOrHide(result.transform, winItem.id, true, true);
+		}
 		return result;
 	}
 }
