@@ -127,8 +127,8 @@ public class HKActivityDataManager : HKSingletonMonoBehaviour<HKActivityDataMana
                 }
                 downloadResourceDict.Add((int)tempData.welfare_type, tempData);
             }
-            // Add throws when two rows share a welfare_type, even across types.
-            allDataDict.Add((int)tempData.welfare_type, tempData);
+            // A later row with the same welfare_type replaces the earlier one, even across types.
+            allDataDict[(int)tempData.welfare_type] = tempData;
         }
 
         // Only an open, visible window is re-initialised; a closed one picks up the data when it
