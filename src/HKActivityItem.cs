@@ -85,7 +85,7 @@ public class HKActivityItem : MonoBehaviour
 				getBtn.gameObject.SetActive(false);
 				stateLabel.gameObject.SetActive(true);
 				stateLabel.color = new Color(126f / 255.0f, 173f / 255.0f, 184f / 255.0f);
-				stateLabel.text = vo.isComplete ? "已领取" : "领取";
+				stateLabel.text = vo.isComplete ? "已领取" : "未完成";
 				nameLabel.text = vo.show_time;
 			}
 			else
@@ -94,6 +94,10 @@ public class HKActivityItem : MonoBehaviour
 				nameLabel.text = vo.show_time;
 			}
 			pic.mainTexture = HKResLoad.GetInstance().Load(vo.pic2, false, AssetBundleType.Texture, "HKAtlas/UITexture_4", false) as Texture;
+			for (int i = 0; i < cacheItemList.Count; i++)
+			{
+				cacheItemList[i].gameObject.SetActive(false);
+			}
 		}
 		else
 		{
