@@ -108,9 +108,11 @@ public class HKActivityWindow : HKUIWindowBase {
         lastTab = null;
 
         Init();
-        // Init must have set lastTab by now; if the current style has no campaigns, lastTab is
-        // still null and this line throws.
-        HKRequestManager.getInstance().ReqActivitySingleTabData(lastTab.vo.welfare_type);
+        // Init sets lastTab when the current style has campaigns; with none, lastTab stays null
+        // and no tab data is asked for.
+        if (lastTab != null) {
+            HKRequestManager.getInstance().ReqActivitySingleTabData(lastTab.vo.welfare_type);
+        }
     }
 
     public override void OnClose() {
@@ -197,10 +199,12 @@ public class HKActivityWindow : HKUIWindowBase {
 
         tabGrid.repositionNow = true;
 
-        // pic1 is shown only with three or fewer tabs, but its texture is always loaded from the
-        // selected tab, which must not be null here.
+        // pic1 is shown only with three or fewer tabs, but its texture is loaded from the
+        // selected tab whenever there is one.
         pic1.enabled = tabDataList.Count <= 3;
-        pic1.mainTexture = HKResLoad.GetInstance().Load(lastTab.vo.pic1, false, AssetBundleType.Texture, "HKAtlas/UITexture_4") as Texture;
+        if (lastTab != null) {
+            pic1.mainTexture = HKResLoad.GetInstance().Load(lastTab.vo.pic1, false, AssetBundleType.Texture, "HKAtlas/UITexture_4") as Texture;
+        }
     }
 
     public void CheckTip() {
@@ -233,14 +237,15 @@ public class HKActivityWindow : HKUIWindowBase {
 
         List<HKWelfareData> list = HKSingletonMonoBehaviour<HKActivityDataManager>.GetInstance().GetSingleData();
         // OrderBy is a stable sort and false comes before true, so unfinished rows come first in
-        // their original order. list[0] then decides the layout, and an empty list throws here.
+        // their original order. list[0] then decides the layout; an empty list shows the plain
+        // list layout with no rows.
         list = list.OrderBy(l => l.isComplete).ToList();
-        firstData = list[0];
+        firstData = list.Count > 0 ? list[0] : null;
 
         // Style 1 shows one card instead of the list: welfare types 3 and 28 use singleItem, 15
         // uses specialItemA and 30 uses specialItemB. Any other type leaves the cards as they
         // were.
-        if (firstData.style == 1) {
+        if (firstData != null && firstData.style == 1) {
             if (rightContainer.activeSelf) {
                 rightContainer.SetActive(false);
             }
@@ -324,7 +329,7 @@ public class HKActivityWindow : HKUIWindowBase {
             // Style 4 is the growth-fund layout: the fund panel takes about 80 units off the top.
             // The panel clip, grid, description and background are moved and shrunk together, and
             // the two branches must be changed as a pair.
-            if (firstData.style == 4) {
+            if (firstData != null && firstData.style == 4) {
                 fundGo.SetActive(true);
                 rightPanel.transform.localPosition = new Vector3(rightPanel.transform.localPosition.x, -204, rightPanel.transform.localPosition.z);
                 rightPanel.clipOffset = new Vector2(0, 0);
@@ -358,14 +363,13 @@ public class HKActivityWindow : HKUIWindowBase {
                 if (firstData.time_type == 1) {
                     timeLabel.text = list[0].show_time;
                 } else {
+                    UpdatePassTime();
                     InvokeRepeating("UpdatePassTime", 0, 1);
                 }
-                // These visibility checks read the label text before the code below changes it.
-                // When the timer is used, timeLabel is already filled, because InvokeRepeating
-                // with delay 0 ticks at once only on the next frame's update; until then the text
-                // left from the last refresh decides visibility.
+                // These visibility checks read the label text after it is set. When the timer is
+                // used, timeLabel is filled by the direct call above, because InvokeRepeating
+                // with delay 0 ticks only on the next frame's update.
                 timeLabel.gameObject.SetActive(!string.IsNullOrEmpty(timeLabel.text));
-                descLabel.gameObject.SetActive(!string.IsNullOrEmpty(descLabel.text));
 
                 // The fund description replaces the row description set at the style-4 layout
                 // step.
@@ -374,6 +378,10 @@ public class HKActivityWindow : HKUIWindowBase {
                 } else {
                     descLabel.text = list[0].activity_desc;
                 }
+                descLabel.gameObject.SetActive(!string.IsNullOrEmpty(descLabel.text));
+            } else {
+                timeLabel.gameObject.SetActive(false);
+                descLabel.gameObject.SetActive(false);
             }
         }
 
