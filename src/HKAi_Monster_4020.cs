@@ -80,6 +80,11 @@ public class HKAi_Monster_4020 : HKAiGroupNode
 			}
 			return this.currentNodeState;
 		}
+		if (this.ProcIndex >= 2)
+		{
+			this.Proc2();
+			return HKAiNode.NodeState.Active;
+		}
 		if (!this.ownerL.IsRunOrIdle())
 		{
 			return HKAiNode.NodeState.Active;
