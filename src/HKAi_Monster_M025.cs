@@ -71,6 +71,11 @@ public class HKAi_Monster_M025:HKAiGroupNode
 
 
         ownerL.Behavior.GetPerceptionNode(HKAiPerceptionNode.PerceptionType.雷达).Process();
+        // Wait until the radar has left a target before attacking or turning towards it.
+        if (ownerL.Behavior.targetSpriteL == null)
+        {
+            return NodeState.Active;
+        }
         // 当玩家在2技能的攻击距离内时，释放2技能
         if (ownerL.Behavior.toTargetDostamce < Spell_5048.Data.spell_attack_distance)
         {
@@ -78,7 +83,6 @@ public class HKAi_Monster_M025:HKAiGroupNode
             return NodeState.Active;
         }
 
-        // Assumes the radar left a target; targetSpriteL is read here without a null check.
         ownerL.Behavior.Rotate(ownerL.Behavior.targetSpriteL.HKTransform, 0.1f);
         ownerL.Behavior.CastSpell(Spell_5047, () =>
         {
