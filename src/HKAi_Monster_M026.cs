@@ -111,7 +111,7 @@ public class HKAi_Monster_M026:HKAiGroupNode
                 ownerL.Behavior.CastSpell(Spell_5054, delegate { Lv2state = Lv2State.Shoot1; });
             }
             // 当距离 > 15m时，跑台到玩家附近
-            else
+            else if (ownerL.Behavior.targetSpriteL != null)
             {
                 ownerL.Behavior.Rotate(ownerL.Behavior.targetSpriteL.HKTransform, 1);
                 ownerL.Run();
