@@ -11,8 +11,8 @@ using UnityEngine;
 public class HKAi_StaticBattle : HKAiNode
 {
     /// <summary>
-    /// Both choices persist across calls and are never reset, so later ticks compare against
-    /// earlier picks.
+    /// skillId persists across calls and is never reset, so later ticks compare against
+    /// earlier picks; maxId is chosen afresh on every tick.
     /// </summary>
     HKSpellDataL skillId;
     HKSpellDataL maxId;
@@ -38,6 +38,7 @@ public class HKAi_StaticBattle : HKAiNode
     /// </summary>
     public override NodeState Process()
     {
+        maxId = null;
         foreach (var pair in ownerL.InstalledWithActionNameHashSpells.Values)
         {
             var _seelData = pair.Data;
