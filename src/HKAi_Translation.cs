@@ -56,7 +56,7 @@ public class HKAi_Translation : HKAiNode
         spanTime = 0;
         if (runTime > 1.0f)
         {
-
+            runTime = 0;
             return NodeState.Completion;
         }
 
