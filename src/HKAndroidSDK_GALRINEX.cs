@@ -72,7 +72,7 @@ public class HKAndroidSDK_GALRINEX : HKSingletonMonoBehaviour<HKAndroidSDK_GALRI
         // gamePayInfo must hold at least ten comma-separated fields, and the first must parse as a
         // float. Only level, server, product id, price and name are sent on; the rest are only
         // logged.
-        float money = float.Parse(tmpArr[0]);
+        float money = float.Parse(tmpArr[0], System.Globalization.CultureInfo.InvariantCulture);
         string productName = tmpArr[1];
         string productId = tmpArr[2];
         string appName = tmpArr[3];
@@ -85,7 +85,7 @@ public class HKAndroidSDK_GALRINEX : HKSingletonMonoBehaviour<HKAndroidSDK_GALRI
         Debug.Log(money + "money " + productName + "productId " + productId + "productName " + appName + "appName " + serverId + "userId " + userId + " userName" + userName + " cpInfo" + cpInfo + " userLevel" + userLevel + " serverId" + level_serverId + "serverId");
         // The order of the argument array must match the Java OnGooglePay parameters; the order id
         // is generated on the client and the last slot is a single space.
-        ExecAndroidMethod("OnGooglePay", new string[] { userLevel, serverId, productId, money.ToString(), CreateOrderIDByClient(), productName, " " });
+        ExecAndroidMethod("OnGooglePay", new string[] { userLevel, serverId, productId, money.ToString(System.Globalization.CultureInfo.InvariantCulture), CreateOrderIDByClient(), productName, " " });
 
     }
     //这里生成一个客户端的随机订单号
