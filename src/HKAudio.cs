@@ -349,7 +349,7 @@ public class HKAudio
 
         if (0 == result)
         {
-            Play(_musicName, _vol);
+            PlayMusic(_musicName, _vol);
         }
     }
 
