@@ -171,13 +171,13 @@ public class HKAutoGrowupTip : MonoBehaviour
                     effectItem.progress_End = 1;
                 }
                 // At the item's strengthen cap the preview repeats maxLv; otherwise it shows maxLv
-                // - 1.
+                // + 1.
                 if (effectItem.lv_Now == mMainItem.maxStrengthenLevel)
                 {
                     effectItem.lv_Preview = maxLv;
                 }
                 else
-                    effectItem.lv_Preview = maxLv - 1;
+                    effectItem.lv_Preview = maxLv + 1;
                 autoGrowupEffectList.Add(effectItem);
             }
             else if (autoGrowupEffectList.Count < 3)
