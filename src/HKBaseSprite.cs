@@ -70,7 +70,7 @@ public abstract class HKBaseSprite : IBaseActionInterface, IDynamicPropertiesInt
                 {
                     // The change check compares against the value before Set, so this read must
                     // come before property.Set below.
-                    var oldValue = property.Get<T>();
+                    var oldValue = property.Value == null ? default(T) : property.Get<T>();
                     if (!object.Equals(_value, oldValue))
                     {
                         if (ListenerFieldList.Contains(_key))
