@@ -47,10 +47,10 @@ public class HKBreatheEffect : MonoBehaviour
             }
 
             regWidget.alpha = maxAlpha - 0.01f;
-            // The callback is registered on the widget's TweenAlpha before Begin runs. Begin
-            // reuses that component, so the callback drives the ping-pong.
+            // Begin reuses the widget's TweenAlpha and clears its finish callbacks, so the callback
+            // is registered after each Begin, here and in PingPongAlpha.
+            tweenAlpha = TweenAlpha.Begin(regWidget.gameObject, durationAlpha, 0f);
             tweenAlpha.SetOnFinished(PingPongAlpha);
-            TweenAlpha.Begin(regWidget.gameObject, durationAlpha, 0f);
         }
     }
 
@@ -92,6 +92,7 @@ public class HKBreatheEffect : MonoBehaviour
                     regWidget = widgetList[i];
                     tweenAlpha = TweenAlpha.Begin(regWidget.gameObject, durationAlpha, 0f);
                     tweenAlpha.delay = delay_Zero_Alpha;
+                    tweenAlpha.SetOnFinished(PingPongAlpha);
                 }
             }
             else if (regWidget.alpha == 0f)
@@ -101,6 +102,7 @@ public class HKBreatheEffect : MonoBehaviour
                     regWidget = widgetList[i];
                     tweenAlpha = TweenAlpha.Begin(regWidget.gameObject, durationAlpha, maxAlpha);
                     tweenAlpha.delay = delay_Fill_Alpha;
+                    tweenAlpha.SetOnFinished(PingPongAlpha);
                 }
             }
         }
