@@ -69,6 +69,7 @@ public class HKBuffDataManager : HKSingletonMonoBehaviour<HKBuffDataManager>
             }
         }
 
+        if (_loadBuffDataFinish != null) _loadBuffDataFinish();
     }
     #endregion
 
