@@ -16,6 +16,7 @@ public class HKBuffL
     //是否为强制消除buff（如18-1技能的消除buff）
     protected bool isForceStopBuff = false;
     public Dictionary<HKBuffDefine.HKBuffStage, GameObject> effectsGameobjects = new Dictionary<HKBuffDefine.HKBuffStage, GameObject>();
+    private List<GameObject> extraEffects = new List<GameObject>();
     public int dam;
 
     public HKBuffL(HKBuffData _buffData)
@@ -35,6 +36,7 @@ public class HKBuffL
         caster = _caster;
         // Cleared before effects are spawned, because each stage key can be added only once.
         effectsGameobjects.Clear();
+        extraEffects.Clear();
         PlayBuffBirthInfo(_spriteL, _caster);
         lastUpdateTime = Time.time;
         startTime = lastUpdateTime;
@@ -98,6 +100,11 @@ public class HKBuffL
         {
             HKEffectManager.GetInstance().SafeDespawnEffect(effectsGameobjects[HKBuffDefine.HKBuffStage.Duration]);
         }
+        foreach (GameObject extra in extraEffects)
+        {
+            HKEffectManager.GetInstance().SafeDespawnEffect(extra);
+        }
+        extraEffects.Clear();
     }
 
     public virtual void ForceStopBuff()
@@ -125,9 +132,16 @@ public class HKBuffL
                     GameObject effect = HKEffectManager.GetInstance().HKExecuteEffect(effectData, _spriteL.gameObject);
                     if (null != effect)
                     {
-                        // Only one effect per stage fits; a second birth effect throws on the
-                        // duplicate key.
-                        effectsGameobjects.Add(HKBuffDefine.HKBuffStage.Birth, effect);
+                        // Only one effect per stage fits the dictionary; further birth effects
+                        // are kept in the extra list.
+                        if (effectsGameobjects.ContainsKey(HKBuffDefine.HKBuffStage.Birth))
+                        {
+                            extraEffects.Add(effect);
+                        }
+                        else
+                        {
+                            effectsGameobjects.Add(HKBuffDefine.HKBuffStage.Birth, effect);
+                        }
                     }
                 }
             }
@@ -170,7 +184,14 @@ public class HKBuffL
                         if (null != effect)
                         {
                             effect.AddComponent<HKBuffSetWordPostion>();
-                            effectsGameobjects.Add(HKBuffDefine.HKBuffStage.Duration, effect);
+                            if (effectsGameobjects.ContainsKey(HKBuffDefine.HKBuffStage.Duration))
+                            {
+                                extraEffects.Add(effect);
+                            }
+                            else
+                            {
+                                effectsGameobjects.Add(HKBuffDefine.HKBuffStage.Duration, effect);
+                            }
                         }
                     }
                 }
