@@ -26,7 +26,7 @@ public class HKBuffProperty : HKBuffL {
         valueOrPercent = System.Convert.ToInt32(value[1]);
         addOrReduction = System.Convert.ToInt32(value[2]);
         // The amount is fixed when the buff is built, from attack at that time.
-        this.value = changeValue(float.Parse(value[3]));
+        this.value = changeValue(float.Parse(value[3], System.Globalization.CultureInfo.InvariantCulture));
     }
 
     public override void Execute(HKSpriteL _spriteL, HKSpriteL _caster) {
