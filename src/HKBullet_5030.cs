@@ -19,9 +19,9 @@ public class HKBullet_5030 : HKBulletL
         attackSprites.Clear();
         if (bulletOwnerSpellL!=null)
         {
-            // An explicit cast, which throws if the owning spell is not HKSpell_1018. The
+            // A safe cast, which yields null if the owning spell is not HKSpell_1018. The
             // knockback below reads this field.
-            spell_1018Owner=(HKSpell_1018)bulletOwnerSpellL;
+            spell_1018Owner=bulletOwnerSpellL as HKSpell_1018;
         }
         base.Execute(_attackParamsBullet);
     }
@@ -60,12 +60,12 @@ public class HKBullet_5030 : HKBulletL
                     hkAtkParams.hitDirection = owner.HKTransform.forward;
                     // Frame 1 knocks back at 5 for 0.2 s and frame 2 at 10 for 0.3 s. Any other
                     // frame keeps what PackageAttackParams set.
-                    if (spell_1018Owner.frameIndex == 1)
+                    if (spell_1018Owner != null && spell_1018Owner.frameIndex == 1)
                     {
                         hkAtkParams.hitBackSpeed = 5;
                         hkAtkParams.hitBackDuration=0.2f;
                     }
-                    else if (spell_1018Owner.frameIndex == 2)
+                    else if (spell_1018Owner != null && spell_1018Owner.frameIndex == 2)
                     {
                         hkAtkParams.hitBackSpeed = 10;
                         hkAtkParams.hitBackDuration=0.3f;
