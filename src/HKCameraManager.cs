@@ -151,7 +151,7 @@ public class HKCameraManager : HKSingletonMonoBehaviour<HKCameraManager>
         tween.steeperCurves = false;
         tween.animationCurve = new AnimationCurve();
         tween.animationCurve.AddKey(new Keyframe(0, 0));
-        tween.animationCurve.AddKey(new Keyframe(_flyTime, 1));
+        tween.animationCurve.AddKey(new Keyframe(1, 1));
         EventDelegate.Add(tween.onFinished, delegate()
         {
             GameObject.Destroy(to);
