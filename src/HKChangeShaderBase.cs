@@ -5,7 +5,7 @@ using UnityEngine;
 using System.Linq;
 
 /// <summary>
-/// Base for every effect component: it records each renderer's full material array by object name
+/// Base for every effect component: it records each renderer's full material array by renderer instance
 /// and swaps every slot for a fresh effect material.
 /// </summary>
 public class HKChangeShaderBase : MonoBehaviour
@@ -70,12 +70,12 @@ public class HKChangeShaderBase : MonoBehaviour
                 {
                     Material tmpMaterial = sharedMaterial[i];
                     List<Material> tmpMaterials = null;
-                    // Children that share a name append to one list, so the restored array for
-                    // that name mixes both renderers' materials.
-                    if (!oldMaterials.TryGetValue(renderer.gameObject.name, out tmpMaterials))
+                    // Each renderer has its own list keyed by its instance id, so children that
+                    // share a name keep separate materials.
+                    if (!oldMaterials.TryGetValue(renderer.GetInstanceID().ToString(), out tmpMaterials))
                     {
                         tmpMaterials = new List<Material>();
-                        oldMaterials.Add(renderer.gameObject.name, tmpMaterials);
+                        oldMaterials.Add(renderer.GetInstanceID().ToString(), tmpMaterials);
                     }
                     // Null slots are recorded too, so the restored array keeps the same length and
                     // order.
@@ -114,10 +114,10 @@ public class HKChangeShaderBase : MonoBehaviour
                 {
                     Material tmpMaterial = mshSharedMaterial[i];
                     List<Material> tmpMaterials = null;
-                    if (!oldMaterials.TryGetValue(renderer.gameObject.name, out tmpMaterials))
+                    if (!oldMaterials.TryGetValue(renderer.GetInstanceID().ToString(), out tmpMaterials))
                     {
                         tmpMaterials = new List<Material>();
-                        oldMaterials.Add(renderer.gameObject.name, tmpMaterials);
+                        oldMaterials.Add(renderer.GetInstanceID().ToString(), tmpMaterials);
                     }
                     tmpMaterials.Add(tmpMaterial);
                     if (null == tmpMaterial)
@@ -174,7 +174,7 @@ public class HKChangeShaderBase : MonoBehaviour
                 continue;
             }
             List<Material> oldMaterial;
-            if (oldMaterials.TryGetValue(renderer.gameObject.name, out oldMaterial))
+            if (oldMaterials.TryGetValue(renderer.GetInstanceID().ToString(), out oldMaterial))
             {
                 renderer.sharedMaterials = oldMaterial.ToArray();
             }
@@ -191,7 +191,7 @@ public class HKChangeShaderBase : MonoBehaviour
                 continue;
             }
             List<Material> oldMaterial;
-            if (oldMaterials.TryGetValue(renderer.gameObject.name, out oldMaterial))
+            if (oldMaterials.TryGetValue(renderer.GetInstanceID().ToString(), out oldMaterial))
             {
                 renderer.sharedMaterials = oldMaterial.ToArray();
             }
