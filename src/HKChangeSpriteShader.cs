@@ -16,9 +16,9 @@ public class HKChangeSpriteShader : MonoBehaviour
     /// </summary>
     public void Execute(HKShaderDefine.HKShaderType _type, float _duraction)
     {
-        // Only the latest call's originals are kept, so calling Execute twice before Resume loses
-        // the first set.
-        oldMaterials.Clear();
+        // Any effect still active is undone first, so the originals recorded below are the real
+        // materials.
+        Resume();
         if (_duraction != -1)
         {
             // -1 means no time limit; otherwise the component removes itself, and OnDestroy
@@ -38,8 +38,8 @@ public class HKChangeSpriteShader : MonoBehaviour
             Material sharedMaterial = renderer.sharedMaterial;
             if (null != sharedMaterial)
             {
-                // Keyed by child object name, so two children with the same name make Add throw.
-                oldMaterials.Add(renderer.gameObject.name, sharedMaterial);
+                // Keyed by renderer instance, so children that share a name are each recorded.
+                oldMaterials.Add(renderer.GetInstanceID().ToString(), sharedMaterial);
                 HKDebug.Log("skinMeshRenderShareMaterial Share Material Name = " + sharedMaterial.name, "g", "HKDEBUG");
                 Material beChangedNewMaterial = null;
                 if (!beChangedOldMaterial.TryGetValue(sharedMaterial.name, out beChangedNewMaterial))
@@ -72,9 +72,7 @@ public class HKChangeSpriteShader : MonoBehaviour
             Material mshSharedMaterial = renderer.sharedMaterial;
             if (null != mshSharedMaterial)
             {
-                // Mesh renderers share the same name keys as skinned ones, so a mesh child named
-                // like a skinned child also throws here.
-                oldMaterials.Add(renderer.gameObject.name, mshSharedMaterial);
+                oldMaterials.Add(renderer.GetInstanceID().ToString(), mshSharedMaterial);
             }
             if (null != mshSharedMaterial)
             {
@@ -104,8 +102,8 @@ public class HKChangeSpriteShader : MonoBehaviour
     /// </summary>
     public void Resume()
     {
-        // Renderers are matched by name, so children renamed or added since Execute are left as
-        // they are.
+        // Renderers are matched by instance, so children added since Execute are left as they
+        // are.
         SkinnedMeshRenderer[] meshRenderers = gameObject.transform.GetComponentsInChildren<SkinnedMeshRenderer>();
         foreach (SkinnedMeshRenderer renderer in meshRenderers)
         {
@@ -114,7 +112,7 @@ public class HKChangeSpriteShader : MonoBehaviour
                 continue;
             }
             Material oldMaterial;
-            if (oldMaterials.TryGetValue(renderer.gameObject.name, out oldMaterial))
+            if (oldMaterials.TryGetValue(renderer.GetInstanceID().ToString(), out oldMaterial))
             {
                 renderer.sharedMaterial = oldMaterial;
             }
@@ -128,7 +126,7 @@ public class HKChangeSpriteShader : MonoBehaviour
                 continue;
             }
             Material oldMaterial;
-            if (oldMaterials.TryGetValue(renderer.gameObject.name, out oldMaterial))
+            if (oldMaterials.TryGetValue(renderer.GetInstanceID().ToString(), out oldMaterial))
             {
                 renderer.sharedMaterial = oldMaterial;
             }
