@@ -58,16 +58,16 @@ public class HKChapterItem : MonoBehaviour
             //解锁
             color = "L";
             newBg = "UI_Map_ST_shine";
-            // The colour tag wraps the current text, so each call adds another layer of tags
-            // around the name.
-            m_chapterName.text = "[ffebb6]" + m_chapterName.text + "[-]";
+            // The colour tag wraps the current text after any colour tag from an earlier call
+            // has been removed.
+            m_chapterName.text = "[ffebb6]" + StripColour(m_chapterName.text) + "[-]";
         }
         else
         {
             //未解锁
             color = "G";
             newBg = "UI_Map_ST_grey";
-            m_chapterName.text = "[6e6e6e]" + m_chapterName.text + "[-]";
+            m_chapterName.text = "[6e6e6e]" + StripColour(m_chapterName.text) + "[-]";
         }
         HKUILableNumberUtil.LatinToLabel(m_chapterIndex, m_chapterNum, color);
         if (m_button != null)
@@ -79,6 +79,16 @@ public class HKChapterItem : MonoBehaviour
         {
             HKDebug.Log("按钮找不到。。。什么鬼", "g");
         }
+    }
+
+    private static string StripColour(string _text)
+    {
+        while (_text != null && _text.Length >= 11
+            && (_text.StartsWith("[ffebb6]") || _text.StartsWith("[6e6e6e]")) && _text.EndsWith("[-]"))
+        {
+            _text = _text.Substring(8, _text.Length - 11);
+        }
+        return _text;
     }
 
     void OnClick()
