@@ -281,13 +281,14 @@ public partial class HKChapterWindowManager : HKUIWindowBase,HKGuideCommpant
 	/// </summary>
 	public void ClearItems()
 	{
-		// Pooled items are only hidden in normal play. In show-all mode they are destroyed while
-		// the pool list still holds the references.
+		// Pooled items are only hidden in normal play. In show-all mode they are destroyed and
+		// taken out of the pool list.
 		foreach (KeyValuePair<int, HKInstanceItem> _pair in m_instanceDic)
 		{
 
 			if (m_showAll)
 			{
+				m_cacheItemList.Remove(_pair.Value);
 				GameObject.DestroyImmediate(_pair.Value.gameObject);
 
 			}
