@@ -257,7 +257,7 @@ public class HKChatBubbleItem : MonoBehaviour
 						if(type_fuck == 1 && HKSingletonMonoBehaviour<HKUIManager>.GetInstance().IsOpen(HKUIDefine.WindowType.WorldBossWindow)) {
 							inGame_Building_Type=1;
 						}else if(type_fuck == 2 && HKSingletonMonoBehaviour<HKUIManager>.GetInstance().IsOpen(HKUIDefine.WindowType.GuildTeamWindow)) {
-							type_fuck=1;
+							inGame_Building_Type=1;
 						}
 					}
                     HKRequestManager.getInstance().TeamJoin(int.Parse(urlParam[1]), urlParam[2], inGame_Building_Type);
