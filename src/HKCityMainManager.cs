@@ -520,11 +520,12 @@ public class HKCityMainManager : HKSingletonMonoBehaviour<HKCityMainManager>
         {
             return;
         }
-        // While hunt-kill is not running the dot is forced off. This early return skips
-        // CheckJingJiChang, so the arena parent is not recomputed in this case.
+        // While hunt-kill is not running the dot is forced off. The arena parent is still
+        // recomputed before this early return.
         if (!HKSingletonMonoBehaviour<HKHuntKillManager>.GetInstance().HuntKillIsStart)
         {
             ChangeShowTip(HKModuleDefine.moduleType.HuntKill, false);
+            CheckJingJiChang();
             return;
         }
         // Unlike ladder and 1v1, the threshold is the hunt-kill cost. For example, a cost of 5
