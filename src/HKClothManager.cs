@@ -326,9 +326,12 @@ public class HKClothManager : MonoBehaviour
                 }
                 else
                 {
-                    // Without a main texture, mainTexture.name throws here.
+                    // Without a main texture the new material is used but not cached.
                     Material newMaterial = HKClothManager.GetNewMaterial(material);
-                    HKClothManager.gameMaterials.Add(mainTexture.name, newMaterial);
+                    if (null != mainTexture)
+                    {
+                        HKClothManager.gameMaterials.Add(mainTexture.name, newMaterial);
+                    }
                     HKClothManager.materialses.Add(newMaterial);
                 }
             }
@@ -419,10 +422,10 @@ public class HKClothManager : MonoBehaviour
                 }
             }
             // Unlike ChangeCloth, there is no _Diffuse fallback here. A material with no main
-            // texture throws.
+            // texture is copied but not cached.
             foreach (var mat in skinnedMeshRenderer2.materials)
             {
-                if (HKClothManager.gameMaterials.ContainsKey(mat.mainTexture.name))
+                if (null != mat.mainTexture && HKClothManager.gameMaterials.ContainsKey(mat.mainTexture.name))
                 {
                     HKDebug.Log("从本地获取了材质球 = " + mat.mainTexture.name, "g", HKDebug.HKProjectDebugDefine.HKDebug);
                     materialses.Add(HKClothManager.gameMaterials[mat.mainTexture.name]);
@@ -433,7 +436,10 @@ public class HKClothManager : MonoBehaviour
                     m.mainTexture = mat.mainTexture;
                     m.mainTextureOffset = mat.mainTextureOffset;
                     m.mainTextureScale = mat.mainTextureScale;
-                    HKClothManager.gameMaterials.Add(mat.mainTexture.name, m);
+                    if (null != mat.mainTexture)
+                    {
+                        HKClothManager.gameMaterials.Add(mat.mainTexture.name, m);
+                    }
                     materialses.Add(m);
                 }
             }
