@@ -33,7 +33,10 @@ public class HKCountDiamondModelManager : HKSingletonMonoBehaviour<HKCountDiamon
             // Add throws if the table has a duplicate id.
             this.countDiamondModes.Add(item.id, item);
         }
-
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
     /// <summary>
     /// Returns -1 when the id is missing, and for PVPVigor and unmapped types.
