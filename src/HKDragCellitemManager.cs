@@ -259,8 +259,9 @@ public partial class HKDragCellitemManager : HKSingletonMonoBehaviour<HKDragCell
         int temp_centerX = (m_cellNum_H + 1) / 2;
         int temp_centerY = (m_cellNum_V + 1) / 2;
         HKDragObjectItem temp_dragObject = null;
-        // The loop exits only by returning a cell that the model data accepts for this trap type.
-        while (true)
+        // The loop returns a cell that the model data accepts for this trap type, or ends once the
+        // ring has grown past the whole grid; the centre is tried last, then null.
+        while (temp_extend <= m_cellNum_H + m_cellNum_V)
         {
             for (int x = 0; x < m_cellNum_H; x++)
             {
@@ -268,10 +269,9 @@ public partial class HKDragCellitemManager : HKSingletonMonoBehaviour<HKDragCell
                 {
                     var temp_dx = x - temp_centerX;
                     var temp_dy = y - temp_centerY;
-                    // Visits a ring where dx + dy = ±extend inside the square of half-size extend;
-                    // for extend 1 that is (6,5), (5,6), (4,5) and (5,4). The centre (5,5) itself
-                    // is never tested because extend starts at 1.
-                    if (Mathf.Abs(temp_dx) <= temp_extend && Mathf.Abs(temp_dy) <= temp_extend && Mathf.Abs(temp_dx + temp_dy) == temp_extend)
+                    // Visits the ring where |dx| + |dy| = extend; for extend 1 that is (6,5), (5,6),
+                    // (4,5) and (5,4).
+                    if (Mathf.Abs(temp_dx) + Mathf.Abs(temp_dy) == temp_extend)
                     {
                         temp_dragObject = temp_cellGrid[x, y];
                         bool temp_deploy = HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.CanDeployModelObjectInCell(_roomId, temp_dragObject.m_cellItemIndex_H, temp_dragObject.m_cellItemIndex_V, _trapType);
@@ -285,6 +285,12 @@ public partial class HKDragCellitemManager : HKSingletonMonoBehaviour<HKDragCell
 
             temp_extend++;
         }
+        temp_dragObject = temp_cellGrid[temp_centerX, temp_centerY];
+        if (HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.CanDeployModelObjectInCell(_roomId, temp_dragObject.m_cellItemIndex_H, temp_dragObject.m_cellItemIndex_V, _trapType))
+        {
+            return temp_dragObject;
+        }
+        return null;
     }
 
     /// <summary>
