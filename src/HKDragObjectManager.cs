@@ -249,9 +249,12 @@ public class HKDragObjectManager : MonoBehaviour
 		m_checkObject.SetActive(false);
 		m_deployObject.SetActive(false);
 
-		// A free cell is fetched before the model is created; its position is used without a null
-		// check, so a full room would throw here.
+		// A free cell is fetched before the model is created; a full room has none and adds nothing.
 		HKDragObjectItem _dragCellItem = m_dragCellItemManager.GetCellItemUnoccupiedObject(m_RoomId,(int)HKDungeonNetData.SelectType.Trap,_trapType);
+		if(_dragCellItem==null)
+		{
+			return;
+		}
 		
 		GameObject _gameObject1=HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().CreateTrapModelObject(_trapType);
 
@@ -573,6 +576,10 @@ public class HKDragObjectManager : MonoBehaviour
 		
 		
 		HKDragObjectItem _dragCellItem = m_dragCellItemManager.GetCellItemUnoccupiedObject(m_RoomId,(int)HKDungeonNetData.SelectType.Mercen, HKDungeonNetData.TrapType.None);
+		if(_dragCellItem==null)
+		{
+			return;
+		}
 		
 		GameObject _gameObject=HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().CreateMercenModelObject(_employeeItem.data.mercenData.configId);
 		
@@ -934,6 +941,11 @@ public class HKDragObjectManager : MonoBehaviour
 		int _indexV = _objectItem.m_cellItemIndex_V;
 
 		HKDungeonModelBaseData _dungeonModelBase = HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.GetModelBaseData(_roomId,_indexH,_indexV);
+
+		if(_dungeonModelBase==null)
+		{
+			return;
+		}
 
 		HKRequestManager.getInstance().DungeonRemoveModel(_dungeonModelBase.m_modelType,_dungeonModelBase.m_modelId);
 
