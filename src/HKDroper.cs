@@ -143,8 +143,8 @@ public class HKDroper : MonoBehaviour
 
         // 掉落锁定座位置，根据怪的地点，和对应的数字，然后生成一个圆圈用的那种。  这里取消了掉落堆叠
         List<HKDroper> dropers = new List<HKDroper>();
-        // flyPos is copied before _fromPos may be moved to the hero, so both the spawn point and
-        // the landing ring stay at the monster position even when the wall check fires.
+        // flyPos starts at the monster position and moves to the hero when the wall check fires,
+        // so both the spawn point and the landing ring follow it.
         Vector3 flyPos = _fromPos;
 
         // 先判断 下 是否怪物会被墙壁给遮挡住，然后原地掉落
@@ -169,6 +169,7 @@ public class HKDroper : MonoBehaviour
             if (Physics.Raycast(tmpTotPos2, noramlVector3.normalized, useDistancce, 1 << LayerMask.NameToLayer("HKWall") | 1 << LayerMask.NameToLayer("HKAirWall") | 1 << LayerMask.NameToLayer("HKFxWall")))
             {
                 _fromPos = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.HKTransform.position;
+                flyPos = _fromPos;
             }
         }
 
