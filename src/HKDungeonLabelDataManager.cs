@@ -29,6 +29,8 @@ public class HKDungeonLabelDataManager : HKSingletonMonoBehaviour<HKDungeonLabel
         {
             DungeonLabelDic.Add(itemDB.label_id, itemDB);
         }
+        if (null != _loadFinishEvent)
+            _loadFinishEvent();
     }
 
     /// <summary>
