@@ -29,6 +29,8 @@ public class HKDungeonMercenOutputModelManager : HKSingletonMonoBehaviour<HKDung
         {
             DungeonModes.Add(itemDB.id, itemDB);
         }
+        if (_loadFinishEvent != null)
+            _loadFinishEvent();
     }
     /// <summary>
     /// 根据当前战斗力获取
