@@ -49,7 +49,7 @@ public class HKDungeonMessageWindowManager:HKUIWindowBase
 	                                                                                              .Where(dungeonLabel=>dungeonLabel.label_type ==result))
 	    {
 		    // Existing slots are relabelled in place and extra labels are appended. Slots left
-		    // over from a longer earlier list are neither hidden nor cleared.
+		    // over from a longer earlier list are hidden after the loop.
 		    if (count<this.m_toggleLabelList.Count )
 		    {
 			    var tempLabel = this.m_toggleLabelList[count] ;
@@ -58,6 +58,7 @@ public class HKDungeonMessageWindowManager:HKUIWindowBase
 				    // The GameObject name holds the label id, because SelectMessageLabel reads the
 				    // id back from it with int.Parse.
 				    tempLabel.name = labelItem.label_id.ToString() ;
+				    tempLabel.SetActive(true) ;
 				    var tempTableLabel = tempLabel.transform.GetComponentInChildren<UILabel>() ;
 				    if (tempTableLabel!=null)
 				    {
@@ -78,6 +79,13 @@ public class HKDungeonMessageWindowManager:HKUIWindowBase
 		    count++ ;
 	    }
        
+	    for (var i = count; i < this.m_toggleLabelList.Count; i++)
+	    {
+		    if (this.m_toggleLabelList[i]!=null)
+		    {
+			    this.m_toggleLabelList[i].SetActive(false) ;
+		    }
+	    }
         this.m_table.Reposition() ;
     }
 
