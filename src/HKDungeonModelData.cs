@@ -304,7 +304,7 @@ public class HKDungeonModelData
     {
         // Returns the cells a model covers from its anchor cell. ChiLun spans five cells in its
         // row, e.g. anchor (4, 1) covers (2,1) through (6,1); any other type covers one cell.
-        // JiGuan is not listed and yields an empty list, so it occupies no cell here.
+        // JiGuan covers its anchor cell only; an unlisted type yields an empty list.
         List<KeyValuePair<int, int>> cellList = new List<KeyValuePair<int, int>>();
         
         if (_trapType == HKDungeonNetData.TrapType.None)
@@ -324,6 +324,10 @@ public class HKDungeonModelData
             cellList.Add(new KeyValuePair<int, int>(_cellIndexH, _cellIndexV));
         }
         else if (_trapType == HKDungeonNetData.TrapType.Coin)
+        {
+            cellList.Add(new KeyValuePair<int, int>(_cellIndexH, _cellIndexV));
+        }
+        else if (_trapType == HKDungeonNetData.TrapType.JiGuan)
         {
             cellList.Add(new KeyValuePair<int, int>(_cellIndexH, _cellIndexV));
         }
