@@ -28,6 +28,8 @@ public class HKDungeonModelManager : HKSingletonMonoBehaviour<HKDungeonModelMana
         {
             DungeonModes.Add(itemDB.level, itemDB);
         }
+        if (_loadFinishEvent != null)
+            _loadFinishEvent();
     }
 
     public Table_DungeonModel GetDungeOnModelByLevel(int _level)
