@@ -82,8 +82,8 @@ public class HKDungeonUpgradeItem : MonoBehaviour {
 
 		//升级到下一级的Label
 		string[] studyDescList = studyLecvelDesc.Split('|');
-		// StudyDesc may return an empty list (for example, at or above the player's level but
-		// neither level 2 nor the max level), leaving no labels and no arrows for this row.
+		// StudyDesc may return an empty list (for example, an unreached level whose study
+		// description is not two segments), leaving no labels and no arrows for this row.
 		List<string> labelList = StudyDesc(studyDescList);
 		List<UILabel> studyLevelLabel = new List<UILabel>();
 		for (int i = 0; i < labelList.Count; i++) 
@@ -143,7 +143,7 @@ public class HKDungeonUpgradeItem : MonoBehaviour {
 			// Reached levels show a status message instead of requirements.
 			if(tUserLevel >= m_dungeonLevel)
 			{
-				if(m_dungeonLevel == 2)
+				if(m_dungeonLevel == 2 || m_dungeonLevel != HKDungeonModelManager.GetInstance().MaxDungeonLevel())
 				{
 					string label = string.Format("[7eadb8]{0}[-]",HKI18NDefine.Translate_16);
 					labelList.Add(label);
