@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Attach to an object that particle collisions reach; each collision point gets a new empty object
-/// with a random size.
+/// Attach to an object that particle collisions reach; each collision point gets a temporary empty
+/// object with a random size, released at the end of the frame.
 /// </summary>
 public class HKDuyuCollider : MonoBehaviour
 {
@@ -34,6 +34,7 @@ public class HKDuyuCollider : MonoBehaviour
             float dom1 = (float)Random.Range(2.5f, 4.0f);
             float dom2 = (float)Random.Range(2.5f, 4.0f);
             r.transform.localScale = new Vector3(dom, dom1, dom2);
+            Destroy(r);
 
             if (spelldataL != null)
             {
