@@ -18,6 +18,7 @@ public class HKDynamicTrapManager : HKSingletonMonoBehaviour<HKDynamicTrapManage
         GameObject go= GameObject.Find("动态机关组");
         if (go!=null)
         {
+            go.SetActive(false);
             GameObject.Destroy(go);
         }
         traps.Clear();
