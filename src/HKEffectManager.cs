@@ -18,8 +18,8 @@ public class HKEffectManager : HKSingletonMonoBehaviour<HKEffectManager>
     private const string EffectResPathByResourceFolder = "";
 
     /// <summary>
-    /// Set only when Start has to load the pool prefab; if a scene object named HKEffectPool
-    /// already exists, this stays null and pools and recovered effects get a null parent.
+    /// Set in Start from an existing scene object named HKEffectPool, or from the loaded pool
+    /// prefab when none exists.
     /// </summary>
     private Transform effectPool;
 
@@ -43,6 +43,10 @@ public class HKEffectManager : HKSingletonMonoBehaviour<HKEffectManager>
                 effectPoolGo.name = "HKEffectPool";
                 effectPool = effectPoolGo.transform;
             }
+        }
+        if (null != effectPoolGo)
+        {
+            effectPool = effectPoolGo.transform;
         }
     }
 
