@@ -462,7 +462,7 @@ public class HKEmployeeItem : BaseListItem
         switch (_type)
         {
             case EmployeeType.Mercen:
-                if (nameLabel != null)
+                if (nameLabel != null && data.mercenData != null)
                 {
                     nameLabel.color = HKItemDefine.getGradeFontColor((byte)data.mercenData.model.grade);
                     nameLabel.text = data.mercenData.model.m_name_i18n;
@@ -646,8 +646,8 @@ public class HKEmployeeItem : BaseListItem
             if (widget is UISprite)
             {
                 // Sprites go black or white and keep their alpha, so white restores the normal
-                // tint.
-                widget.color = _isBlackAndWhite ?
+                // tint; the death overlay stays black.
+                widget.color = (_isBlackAndWhite || widget == deathSp) ?
                     new Color(0, 0, 0, allWidgetList[i].color.a) : new Color(1, 1, 1, allWidgetList[i].color.a);
             }
             else if (widget is UILabel)
