@@ -628,6 +628,10 @@ public class HKEquipEffectDataManager : HKSingletonMonoBehaviour<HKEquipEffectDa
         effectList029.Add(effect029);
         fashionEffectDic.Add("CH_H003_VIP_Suit07_Weapon01", effectList029);
         #endregion
+        if (_onLoad != null)
+        {
+            _onLoad();
+        }
     }
     /// <summary>
     /// 初始化
