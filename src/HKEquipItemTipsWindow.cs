@@ -756,7 +756,7 @@ public class HKEquipItemTipsWindow : HKItemTipWindow, HKGuideCommpant
             baoshiIcon = temp.GetComponent<UISprite>();
             // Slots past the length of StoneIds are shown as locked. A slot with id 0 is shown as
             // empty.
-            if (i < data.StoneIds.Length)
+            if (data.StoneIds != null && i < data.StoneIds.Length)
             {
                 itemModelId = data.StoneIds[i];
                 if (itemModelId == 0)
