@@ -281,7 +281,7 @@ public class HKEquipWindow : HKItemUpdateOrDelWindow, HKGuideCommpant
 
 	public override void exchangeItem(HKItemDataL srcItem, short srcOldPostion, HKItemDataL destItem, short destOldPostion)
 	{
-		// Only one side of the swap is handled. When srcItem is present, destItem is ignored.
+		// Both sides of the swap are handled; a slot that srcItem now fills is not cleared again.
 		if (srcItem != null)
 		{
 			if (HKItemDefine.IsInBody(srcOldPostion))
@@ -293,9 +293,9 @@ public class HKEquipWindow : HKItemUpdateOrDelWindow, HKGuideCommpant
 				this.addItem(srcItem);
 			}
 		}
-		else if (destItem != null)
+		if (destItem != null)
 		{
-			if (HKItemDefine.IsInBody(destOldPostion))
+			if (HKItemDefine.IsInBody(destOldPostion) && (srcItem == null || srcItem.postion != destOldPostion))
 			{
 				this.removeItem(destOldPostion);
 			}
