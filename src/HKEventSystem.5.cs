@@ -43,7 +43,7 @@ public partial class HKEventSystem
                     break;
                 case HKTaskDefine.HKTaskState.NoSubmit:
                     {
-                        int[] param = { _beginNpcId, 1 };
+                        int[] param = { _endNpcId, 1 };
                         getInstance().broadcastEvent((int)HKGlobleEventDefine.NPC_CLICKED, param);
                     }
                     break;
@@ -789,9 +789,8 @@ public partial class HKEventSystem
         {
             return;
         }
-        // This runs SetActive(true) only when the window is already active, so an inactive window
-        // stays hidden.
-        if (go.activeInHierarchy)
+        // An inactive window is activated before the team list is shown.
+        if (!go.activeInHierarchy)
         {
             go.SetActive(true);
         }
