@@ -126,8 +126,8 @@ public class HKFindPosRobot : MonoBehaviour {
         Init( _soucePos,   _range,   _span,   _num,   _action);
         character = base.gameObject.GetComponent<CharacterController>();
       
-        // This parameter sets the controller radius, not its height.
-        character.radius = _charactorHeight;
+        // This parameter sets the controller height.
+        character.height = _charactorHeight;
     }
 
 
