@@ -308,12 +308,16 @@ public class HKFindTools
     ref Dictionary<int, List<Vector3>> _hasPos)
     {
         bool _firstInto = false;
-        // Only the outermost call starts with an empty dictionary, so only it runs the expanding
-        // loop below; nested calls just add their neighbours.
-        if (_hasPos.Count == 0)
-            _firstInto = true;
         if (_num == 0)
             return;
+        // Only the outermost call starts with an empty dictionary, so only it runs the expanding
+        // loop below; nested calls just add their neighbours. The source is kept under key 0
+        // while they compare against it, and taken out before the outer call returns.
+        if (_hasPos.Count == 0)
+        {
+            _firstInto = true;
+            _hasPos.Add(0, new List<Vector3>() { _sourcePos });
+        }
 
         _index++;
         if (!_hasPos.ContainsKey(_index))
@@ -339,7 +343,7 @@ public class HKFindTools
         {
             if (_num == 0)
             {
-                return;
+                break;
             }
 
             Vector3 _nowPos = _marPos[i];
@@ -393,10 +397,12 @@ public class HKFindTools
                 {
                     _hasPos[_index].Add(_hasPos[_index - 1][UnityEngine.Random.Range(0, (_hasPos[_index - 1].Count))]);
                 }
-                return;
+                break;
             }
             _index++;
         }
+        if (_firstInto)
+            _hasPos.Remove(0);
     }
 
     public static List<Vector3> GetPosInRange(Vector3 _soucePos, float _range, float _span, int _num)
@@ -474,7 +480,7 @@ public class HKFindTools
                 float _distance = Vector3.Distance(_hit1.point, _soucePos);
 
                 RaycastHit _hit;
-                if (Physics.Raycast(res, direction.normalized, out _hit, _distance, (1 << LayerMask.NameToLayer("HKWall")|1 << LayerMask.NameToLayer("HKAirWall") | 1 << LayerMask.NameToLayer("HKFxWall"))))
+                if (Physics.Raycast(_soucePos, direction.normalized, out _hit, _distance, (1 << LayerMask.NameToLayer("HKWall")|1 << LayerMask.NameToLayer("HKAirWall") | 1 << LayerMask.NameToLayer("HKFxWall"))))
                 {
                     HKDebug.LogOrange("出墙了");
                 }
