@@ -172,6 +172,7 @@ public class HKGQBranchTaskTriggerBase {
             return;
         }
 
+        hasDown = true;
         //委托通知外部任务的结束
         if (onFinish != null)
         {
