@@ -162,9 +162,6 @@ public class HKGrowup : MonoBehaviour
 	{
 		if (isOk)
 		{
-			normalGrowupContainer.gameObject.SetActive(false);
-			autoGrowupContainer.gameObject.SetActive(true);
-
 			if (mainItem.data == null)
 			{
 				//请先选择要强化的装备
@@ -181,9 +178,14 @@ public class HKGrowup : MonoBehaviour
 			if (HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.gold < HKSingletonMonoBehaviour<HKForgeDataManager>.GetInstance().p_gold)
 			{
 				HKTipsMsg tipMsg = HKSingletonMonoBehaviour<HKTipMsgDataManager>.GetInstance().getTipMsg(16114);
-				HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(tipMsg.value, false);
+				if (tipMsg != null)
+				{
+					HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(tipMsg.value, false);
+				}
 				return;
 			}
+			normalGrowupContainer.gameObject.SetActive(false);
+			autoGrowupContainer.gameObject.SetActive(true);
 			this.autoFillAllBtn.gameObject.SetActive(false);
 			this.startBtn.gameObject.SetActive(false);
 
@@ -559,7 +561,10 @@ public class HKGrowup : MonoBehaviour
 			if (HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.gold < HKSingletonMonoBehaviour<HKForgeDataManager>.GetInstance().p_gold)
 			{
 				HKTipsMsg tipMsg = HKSingletonMonoBehaviour<HKTipMsgDataManager>.GetInstance().getTipMsg(16114);
-				HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(tipMsg.value, false);
+				if (tipMsg != null)
+				{
+					HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(tipMsg.value, false);
+				}
 				return;
 			}
 
@@ -1184,8 +1189,8 @@ public class HKGrowup : MonoBehaviour
 		{
 			breathEffect.StopEffect();
 		}
-		StopCoroutine("SetEquipPreview");
-		StopCoroutine("DelayMaterialInto");
+		StopAllCoroutines();
+		showMaterialIntoEffect = false;
 	}
 
 	public List<Vector3> GetBezierPath(float duration, Vector3 beginPos, Vector3 endPos, Vector3 point1, Vector3 point2)
