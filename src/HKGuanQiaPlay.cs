@@ -924,9 +924,8 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
         bool flag = false;
         foreach (HKMercenL value2 in hero.mercenLs.Values)
         {
-            // The first loop skips null entries but this one does not. A null value in mercenLs
-            // would throw here.
-            if (value2.serverID != _mercenId && value2.gameObject.activeSelf)
+            // Null entries are skipped here, as in the first loop.
+            if (value2 != null && value2.serverID != _mercenId && value2.gameObject.activeSelf)
             {
                 value2.gameObject.SetActive(false);
                 value2.ui.gameObject.SetActive(false);
@@ -935,7 +934,7 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
         }
         foreach (HKMercenL value3 in hero.mercenLs.Values)
         {
-            if (value3.serverID == _mercenId && !value3.gameObject.activeSelf)
+            if (value3 != null && value3.serverID == _mercenId && !value3.gameObject.activeSelf)
             {
                 value3.gameObject.SetActive(true);
                 value3.ui.gameObject.SetActive(true);
