@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Holds guide_function_details rows by id and turns each row's position text into a Vector3 when
@@ -67,9 +68,9 @@ public class HKGuideFunctionDetailsDataManager : HKSingletonMonoBehaviour<HKGuid
         {
             return;
         }
-        // float.Parse follows the current culture and throws on non-numeric parts, which aborts
+        // float.Parse uses the invariant culture and throws on non-numeric parts, which aborts
         // the whole load.
-        _detailsModel.positionVector3 = new Vector3(float.Parse(tempStr[0]), float.Parse(tempStr[1]), float.Parse(tempStr[2]));
+        _detailsModel.positionVector3 = new Vector3(float.Parse(tempStr[0], CultureInfo.InvariantCulture), float.Parse(tempStr[1], CultureInfo.InvariantCulture), float.Parse(tempStr[2], CultureInfo.InvariantCulture));
     }
     public GuideFunctionDetailsModel GetGuideFunctionDetailById(int _id)
     {
