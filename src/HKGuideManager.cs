@@ -56,6 +56,10 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 	{
 		HKGuideInstanceHelper.GetInstance();
 		HKGuideMainCityHelper.GetInstance();
+		if (_action != null)
+		{
+			_action();
+		}
 	}
 
 	public void SetUp()
@@ -692,16 +696,20 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 						if (invocationList != null)
 						{
 							Delegate[] array = invocationList;
+							bool hasFinishClick = false;
 							for (int i = 0; i < array.Length; i++)
 							{
 								Delegate @delegate = array[i];
-								// The handler is added once for each existing delegate whose name
-								// differs, so a listener with several other handlers receives
-								// several copies.
-								if (@delegate.Method.Name != "FinishLightEvent_Click")
+								// The handler is added only once, and only when no existing
+								// delegate already has its name.
+								if (@delegate.Method.Name == "FinishLightEvent_Click")
 								{
-									UIEventListener.Get(_gameObject).onClick += new UIEventListener.VoidDelegate(this.FinishLightEvent_Click);
+									hasFinishClick = true;
 								}
+							}
+							if (!hasFinishClick)
+							{
+								UIEventListener.Get(_gameObject).onClick += new UIEventListener.VoidDelegate(this.FinishLightEvent_Click);
 							}
 						}
 					}
