@@ -98,6 +98,7 @@ public class HKGuildHallItem : MonoBehaviour
         {
             if (currNum > i)
             {
+                labelList[i].transform.SetParent(currGradeTable.transform, false);
                 labelList[i].text = currModel.currGradeStr[i];
             }
             labelList[i].gameObject.SetActive(currNum > i);
@@ -135,6 +136,7 @@ public class HKGuildHallItem : MonoBehaviour
         {
             if (nextNum + currNum > i)
             {
+                labelList[i].transform.SetParent(nextGradeTable.transform, false);
                 labelList[i].text = currModel.nextGradeStr[i - currNum];
             }
             labelList[i].gameObject.SetActive(nextNum + currNum > i);
