@@ -74,8 +74,7 @@ public class HKGuildResetLevelTips : MonoBehaviour
         // Asks the server for the current reset state. The reply arrives later through
         // GuildBossResetLevelBack, which refreshes this panel.
         HKRequestManager.getInstance().GuildBossResetTeamLevel(1, 0);
-        // Must run before SetSelect: SetSelect only adjusts btnYes when the button is already
-        // active, and this call sets that from rank.
+        // Must run before SetSelect: this call sets btnYes and the option colliders from rank.
         ChangeStateByRoot();
         SetSelect(CommonTools.GuildBossResetLevelType.None);
         SetResetType();
@@ -139,7 +138,7 @@ public class HKGuildResetLevelTips : MonoBehaviour
         }
         // Only narrows the button for leaders. For non-leaders it stays hidden, since
         // ChangeStateByRoot turned it off.
-        if (btnYes.gameObject.activeInHierarchy)
+        if (HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().IsGuildResetTeamLevel())
         {
             btnYes.gameObject.SetActive(HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().VerifyCurrResetType(_selectType));//判断该关卡是否已经重置
         }
