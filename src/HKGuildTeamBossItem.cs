@@ -174,7 +174,7 @@ public class HKGuildTeamBossItem : MonoBehaviour
         }
 
         boss3dModelObj = HKPoolsManager.GetInstance().Take(itemPrefab, null, 3, 5);
-        boss3dModelObj.transform.parent = boss3dModelObj.transform;
+        boss3dModelObj.transform.parent = bossParent.transform;
 
         if (boss3dModelObj.GetComponent<HKSpriteMonsterL>() != null)
         {
