@@ -26,8 +26,8 @@ public class HKHatred {
     }
 
     public void Init(HKSpriteL _owner) {
-        // Drops one null entry before registering; each instance is added only once.
-        AllHatredList.Remove(null);
+        // Drops entries whose owner is gone before registering; each instance is added only once.
+        AllHatredList.RemoveAll(item => item == null || item.owner == null);
         if (!AllHatredList.Contains(this)) { 
             AllHatredList.Add(this);
         }
