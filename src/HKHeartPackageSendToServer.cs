@@ -17,7 +17,6 @@ public class HKHeartPackageSendToServer : HKSingletonMonoBehaviour<HKHeartPackag
         {
             PingValueUtil.Instance.start();
         }
-        this.waitingHeart = false;
         this.isCloseJoyWindow = false;
     }
 
