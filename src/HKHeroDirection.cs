@@ -36,13 +36,13 @@ public class HKHeroDirection : HKSingletonMonoBehaviour<HKHeroDirection>
         if (null != directionFx)
         {
             // While a target is set the arrow tracks it; otherwise it copies the hero's rotation.
-            // This needs a hero whenever the arrow exists and no target is set.
+            // With no target and no hero the rotation is left as it is.
             if (null != target)
             {
                 directionFx.transform.LookAt(target);
 
             }
-            else
+            else if (null != HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero)
             {
                 directionFx.transform.localEulerAngles = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.HKTransform.localEulerAngles;
 
