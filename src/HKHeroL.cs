@@ -1022,7 +1022,7 @@ public void SendAttackMessage(int _id, bool _force = false, float _delay = 0.1f)
 // direction differs from the current facing.
 if ((_id == lastSendSpellId) && lastSendSpellId != -1 && !_force)
 {
-if ((HKJoystickListener.JoystickByCurrentCameraRotation() != HKTransform.localEulerAngles.y))
+if ((HKJoystickListener.JoystickByCurrentCameraRotation() == HKTransform.localEulerAngles.y))
 {
 return;
 }
