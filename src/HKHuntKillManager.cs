@@ -76,6 +76,8 @@ public class HKHuntKillManager : HKSingletonMonoBehaviour<HKHuntKillManager> {
 
     public bool isAddRandomRobots;
 
+    private int randomAddMatchSerial;
+
     public List<HuntKillMsgItemModel> killMsgList = new List<HuntKillMsgItemModel>();
     #region 预选赛相关
 
@@ -103,6 +105,7 @@ public class HKHuntKillManager : HKSingletonMonoBehaviour<HKHuntKillManager> {
             killMsgList.Clear();
             gradeInfo = null;
             isAddRandomRobots = false;
+            randomAddMatchSerial++;
             huntKillMatchState = HKHuntKillDefine.HuntKillMatchState.None;
             isGuiding = HKSingletonMonoBehaviour<HKGuideMainCityHelper>.GetInstance().GuideOfLieSha();
             // Guide mode skips both the open time check and the vigor check.
@@ -150,10 +153,12 @@ public class HKHuntKillManager : HKSingletonMonoBehaviour<HKHuntKillManager> {
         }
 
         public void RequestHuntKillCancelMatch() {
+            randomAddMatchSerial++;
             HKRequestManager.getInstance().HuntKillCancelMatch();
         }
 
         public void HuntKillMyCancelMatch() {
+            randomAddMatchSerial++;
             heroList.Clear();
             huntKillMatchState = HKHuntKillDefine.HuntKillMatchState.None;
             //队列等待页面是否在显示
@@ -213,7 +218,10 @@ public class HKHuntKillManager : HKSingletonMonoBehaviour<HKHuntKillManager> {
         }
 
         public void RandomAddMatch(HKHuntKillRoleModel _model, float f, bool _lastOne = false) {
+            int serial = randomAddMatchSerial;
             vp_Timer.In(f, new vp_Timer.Callback(() => {
+                if (serial != randomAddMatchSerial)
+                    return;
                 HuntKillOtherAddMatch(_model);
                 if (_lastOne) {
                     isAddRandomRobots = false;
