@@ -2440,16 +2440,15 @@ public class HKI18NDefine
 	}
 
 	/// <summary>
-	/// Returns true only when the last character of the text lies in the CJK range tested below;
-	/// characters earlier in the text do not affect the result.
+	/// Returns true when any character of the text lies in the CJK range tested below, wherever it
+	/// appears in the text.
 	/// </summary>
 	public static bool isHasChineseWorld(string text)
 	{
-		// Regex.IsMatch searches anywhere in the text, but the trailing $ anchors the match to the
-		// end, so this is true only when the text ends with at least one character in
-		// U+4E00..U+9FBB. For example, "abc中" gives true and "中abc" gives false. Empty text gives
-		// false. Null text makes Regex.IsMatch throw ArgumentNullException.
-		if (System.Text.RegularExpressions.Regex.IsMatch(text, "[\\u4e00-\\u9fbb]+$"))
+		// Regex.IsMatch searches anywhere in the text, so this is true when the text contains at
+		// least one character in U+4E00..U+9FBB. For example, "abc中" and "中abc" both give true.
+		// Empty text gives false. Null text makes Regex.IsMatch throw ArgumentNullException.
+		if (System.Text.RegularExpressions.Regex.IsMatch(text, "[\\u4e00-\\u9fbb]"))
 		{
 			return true;
 		}
