@@ -491,6 +491,7 @@ public class HKInlay : MonoBehaviour
                 if (countDic[tempItem.itemModelId] == tempItem.num)
                 {
                     resultList.RemoveAt(0);
+                    countDic.Remove(tempItem.itemModelId);
                 }
             }
             else
