@@ -83,13 +83,28 @@ public class HKInstanceModelManager : HKSingletonMonoBehaviour<HKInstanceModelMa
         result = new List<HKInstanceModel>();
         foreach (HKInstanceModel hkinstanceModel in this.instanceModels.Values)
         {
-            // A plain substring test, so id 1 also matches a string holding 12 or 21.
-            if (hkinstanceModel.unlock_instance_model_ids != null && hkinstanceModel.unlock_instance_model_ids.Contains(_id.ToString()))
+            // Matches the id only as a whole number, so id 1 does not match a string holding 12 or 21.
+            if (hkinstanceModel.unlock_instance_model_ids != null && HKInstanceModelManager.ContainsWholeId(hkinstanceModel.unlock_instance_model_ids, _id.ToString()))
             {
                 result.Add(hkinstanceModel);
             }
         }
         return result;
+    }
+
+    private static bool ContainsWholeId(string _ids, string _id)
+    {
+        int index = _ids.IndexOf(_id, StringComparison.Ordinal);
+        while (index >= 0)
+        {
+            int end = index + _id.Length;
+            if ((index == 0 || !char.IsDigit(_ids[index - 1])) && (end == _ids.Length || !char.IsDigit(_ids[end])))
+            {
+                return true;
+            }
+            index = _ids.IndexOf(_id, index + 1, StringComparison.Ordinal);
+        }
+        return false;
     }
 
     public List<HKInstanceModel> GetInstanceModelListById(int _chapterId, int _difficulty)
