@@ -147,9 +147,9 @@ public class HKInstancePool : HKSingletonMonoBehaviour<HKInstancePool>
         //
         foreach (var kvp in commondEffects)
         {
-            // No common path may also appear among the monster or hero effects, because Add throws
-            // on a path already present.
-            allSpell.Add(kvp.Key, kvp.Value);
+            // A common path already present among the monster or hero effects keeps its first count.
+            if (!allSpell.ContainsKey(kvp.Key))
+                allSpell.Add(kvp.Key, kvp.Value);
         }
         return allSpell;
     }
@@ -250,14 +250,18 @@ public class HKInstancePool : HKSingletonMonoBehaviour<HKInstancePool>
             {
                 // The controller is set on the loaded object before its pool is created at the
                 // next step, so the instances cloned from it carry the controller.
-                preLoadGameObj.GetComponent<Animator>().runtimeAnimatorController = (RuntimeAnimatorController)controlpool.controller;
+                if (null != preLoadGameObj)
+                    preLoadGameObj.GetComponent<Animator>().runtimeAnimatorController = (RuntimeAnimatorController)controlpool.controller;
                 // Only controllers that actually loaded are recorded.
                 commondAniController.Add(controlpool);
             }
 
             // CreatePool reuses the pool keyed by this object's instance id, so loading the same
             // object again adds no new preloads.
-            var _pool = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().CreatePool(preLoadGameObj, HKApplicationEvent.commonPoolTransform, spritePreloadNumber, 5);
+            if (null != preLoadGameObj)
+            {
+                var _pool = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().CreatePool(preLoadGameObj, HKApplicationEvent.commonPoolTransform, spritePreloadNumber, 5);
+            }
             //
             foreach (var kvp in commondSprite)
             {
