@@ -276,9 +276,10 @@ public class HKIntanceDescribe : HKUIWindowBase,HKGuideCommpant {
                 return;
             }
             int i_enterNum =  HKSingletonMonoBehaviour<HKChapterDataManager>.GetInstance().GetFuBenDatById(m_instanceId).enterNum;
-            // This check uses the stage's daily limit even for elite stages and even when it is
-            // -1, so an unlimited stage fails here.
-            if (instanceModel.GetDailyLimit()-i_enterNum > 0)
+            // A daily limit of -1 always passes; elite stages are checked against the VIP cap,
+            // the same cap the entry label shows.
+            int i_limit = instanceModel.difficulty == 2 ? HKSingletonMonoBehaviour<HKVIPDataController>.GetInstance().CurrentModel.count_ins_elite : instanceModel.GetDailyLimit();
+            if (instanceModel.GetDailyLimit() == -1 || i_limit - i_enterNum > 0)
             {
                 
                 if (fuBenData.star == 3)
