@@ -131,8 +131,10 @@ public class HKItemMergeWindow : HKUIWindowBase
             previewItem.NumUiLabel.text = autoMergeCount + string.Empty;
             // Waits one second before the bulk request; autoMergeCount is read when the delay
             // ends, not when the button was clicked.
+            int mergeMaterialId = materialData.itemModelId;
+            int mergePreviewId = previewItem.data.itemModelId;
             HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(1, () => {
-                HKRequestManager.getInstance().ReqItemMerge(materialData.itemModelId, previewItem.data.itemModelId, autoMergeCount);
+                HKRequestManager.getInstance().ReqItemMerge(mergeMaterialId, mergePreviewId, autoMergeCount);
             });
         }else if(tempButton==closeBtn)
         {
