@@ -13,7 +13,7 @@ public class HKItemRunneRandomDataManager : HKSingletonMonoBehaviour<HKItemRunne
 
     /// <summary>
     /// Loads the rune random table, first from HKResLoad and otherwise from Resources; the callback
-    /// is never invoked.
+    /// is invoked once loading is done.
     /// </summary>
     public void LoadData(Action _action)
     {
@@ -52,6 +52,11 @@ public class HKItemRunneRandomDataManager : HKSingletonMonoBehaviour<HKItemRunne
                     }
                 }
             }
+        }
+
+        if (_action != null)
+        {
+            _action();
         }
     }
 
