@@ -157,12 +157,15 @@ public class HKJingJiChang1V1Manager : HKSingletonMonoBehaviour<HKJingJiChang1V1
     public Dictionary<int, HKJingJiChang1V1Define.RankingData> RankingDataDict = new Dictionary<int, HKJingJiChang1V1Define.RankingData>();
 
     /// <summary>
-    /// window is fetched without creating it, so this assumes the duel window is still open when
-    /// the ranking reply arrives.
+    /// window is fetched without creating it, so the reply is only applied if the duel window is
+    /// still open when the ranking reply arrives.
     /// </summary>
     public void RankingList_Back()
     {
-        window.OnOpenRankingWindow_Back();
+        if (window != null)
+        {
+            window.OnOpenRankingWindow_Back();
+        }
     }
 
     /// <summary>
