@@ -11,6 +11,8 @@ public class HKJoyStickFinger : MonoBehaviour
     public Vector2 m_fingerCenter = Vector2.zero;
     //X轴缓冲距离
     private float m_moveX = 200.0f;
+    //未缩放的X轴缓冲距离
+    private float m_baseMoveX = 200.0f;
     // X轴移动速度
     private float m_moveSpeedX = 100.0f;
     private float m_positionX = 0.0f;
@@ -20,9 +22,8 @@ public class HKJoyStickFinger : MonoBehaviour
     void OnEnable()
     {
         m_scaleY = Screen.height / 1080f;
-        // Scales the sway width again on every enable, so enabling it twice leaves it scaled
-        // twice.
-        m_moveX = m_moveX * m_scaleY;
+        // Scales the sway width from its unscaled base on every enable.
+        m_moveX = m_baseMoveX * m_scaleY;
     }
 
     void OnGUI()
