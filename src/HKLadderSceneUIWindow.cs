@@ -107,8 +107,15 @@ public partial class HKLadderSceneUIWindow : HKUIWindowBase
 		LiveTime = HKGameParam.tianti_limit_time+1;//加1秒延迟
 		// This calls UpdatePassTime directly, so LiveTime is decremented here once, before
 		// countDownStart schedules the repeating ticks.
-		UpdatePassTime();//试试便于1秒内同步时间显示，影响不大
-		// A limit of zero leaves LiveTime at 0 only if the addition above is also zero. Otherwise
+		if (HKGameParam.tianti_limit_time > 0)
+		{
+			UpdatePassTime();//试试便于1秒内同步时间显示，影响不大
+		}
+		else
+		{
+			LiveTime = 0;
+		}
+		// A limit of zero leaves LiveTime at 0 and hides the label's parent. Otherwise
 		// the label's parent stays visible.
 		sceneTimeLabel.transform.parent.gameObject.SetActive(LiveTime==0?false:true);
 		bottomOffset.localPosition = Vector3.zero;
@@ -363,7 +370,7 @@ public partial class HKLadderSceneUIWindow : HKUIWindowBase
 			}
 			else
 			{//只剩C组的情况，调到C组开始操作
-				HKSingletonMonoBehaviour<HKLadderDataManager>.GetInstance().CurrFightGroup = 1;
+				HKSingletonMonoBehaviour<HKLadderDataManager>.GetInstance().CurrFightGroup = HKSingletonMonoBehaviour<HKLadderDataManager>.GetInstance().RivalGroupA.Count != 0 ? 1 : 3;
 				RivalBorn();
 				return;
 			}
