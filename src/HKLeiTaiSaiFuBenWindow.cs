@@ -50,6 +50,8 @@ public class HKLeiTaiSaiFuBenWindow : HKUIWindowBase
 
     float lastIime;
 
+    GameObject robotObject;
+
     public void setRole1Data(string name, int level, int maxHp,int occ)
     {
         role1Name.text = name;
@@ -106,7 +108,8 @@ public class HKLeiTaiSaiFuBenWindow : HKUIWindowBase
         if (!HKScene_LaiTaiSai.isRobot)
         {
             HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.SetSpriteRootMotion(true);
-            HKScene_LaiTaiSai.targetSprite.SetSpriteRootMotion(true);
+            if (HKScene_LaiTaiSai.targetSprite != null)
+                HKScene_LaiTaiSai.targetSprite.SetSpriteRootMotion(true);
         }
         //关门
         HKGuanQiaPlay.LordTrap(0);
@@ -202,6 +205,8 @@ public class HKLeiTaiSaiFuBenWindow : HKUIWindowBase
     public void releaseResouse()
     {
         HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.SetSpriteRootMotion(true);
+        if (HKScene_LaiTaiSai.isRobot && HKScene_LaiTaiSai.targetSprite != null)
+            robotObject = HKScene_LaiTaiSai.targetSprite.gameObject;
         HKScene_LaiTaiSai.targetSprite = null;
         //重置战斗状态
         isStart = false;
@@ -376,6 +381,11 @@ public class HKLeiTaiSaiFuBenWindow : HKUIWindowBase
             // Only a robot opponent is destroyed here. Real players are removed through
             // RemoveAllOtherPlayer.
             GameObject.Destroy(HKScene_LaiTaiSai.targetSprite.gameObject);
+        }
+        if (robotObject != null)
+        {
+            GameObject.Destroy(robotObject);
+            robotObject = null;
         }
 
         HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().RemoveAllOtherPlayer();
