@@ -46,7 +46,18 @@ public class HKLifeWithTarget : MonoBehaviour {
 			}
 			else if(target != null &&  ActiveWithTarget && this.gameObject.activeSelf != target.gameObject.activeSelf	){	//绑定active
 				this.gameObject.SetActive(target.gameObject.activeSelf);
+				if(!target.gameObject.activeSelf)
+					target.gameObject.AddComponent<ActiveRelay>().owner = this;
 			}
+		}
+	}
+
+	private class ActiveRelay : MonoBehaviour {
+		public HKLifeWithTarget owner;
+		void OnEnable(){
+			if(owner != null && owner.isSet && owner.ActiveWithTarget && owner.target == transform)
+				owner.gameObject.SetActive(true);
+			Destroy(this);
 		}
 	}
 
