@@ -36,10 +36,9 @@ public class HKLiveNessRewardLayer : MonoBehaviour
         {
             HKLiveNessRewardModelItem _item = null;
             var _rewardModel = _newItemList[i];
-            // Reuse pooled views when the pool is large enough; otherwise instantiate. Once the
-            // pool is too small, every index instantiates, so the pool can grow past the list
-            // length.
-            if (_newItemList.Count <= m_rewardModelItems.Count)
+            // Reuse pooled views where one exists at this index; otherwise instantiate, so the
+            // pool grows only to the list length.
+            if (i < m_rewardModelItems.Count)
             {
                 _item = m_rewardModelItems[i];
             }
