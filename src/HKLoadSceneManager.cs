@@ -187,6 +187,11 @@ public class HKLoadSceneManager : HKSingletonMonoBehaviour<HKLoadSceneManager>
         }
         HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().HidePowerMsg();
         nextSceneName = _loadSceneName;
+        UpdateLoadingProgress(0f);
+        if (null != loadWindow)
+        {
+            loadWindow.progressBar.value = 0f;
+        }
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenRoot(HKUIDefine.RootType.ProcessUI);
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.Lord, false);
 
