@@ -38,6 +38,10 @@ public class HKLoadderDataManager : HKSingletonMonoBehaviour<HKLoadderDataManage
                 Datas.Add(item.id, item);
             }
         }
+        if (_action != null)
+        {
+            _action();
+        }
     }
 
     public HKTiantiRewardItem GetTiantiItem(int _id)
