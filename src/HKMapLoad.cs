@@ -136,6 +136,10 @@ public class HKMapLoad
        needLoadLevelNum++;
        if (needLoadLevelNum == level)
        {
+           if (needLoadMaterialNum == 0)
+           {
+               startReduction();
+           }
            foreach (string url in materialListUrl)
            {
                HKSingletonMonoBehaviour<HKWWWResouseLoad>.GetInstance().StartAssetBundleDownload(url, materialLoadOver);
@@ -203,7 +207,11 @@ public class HKMapLoad
         foreach (Transform child in obj.transform)
         {
             if (child.gameObject.renderer == null)
+            {
+                if (child.childCount > 0)
+                    ReductionMaterial(child.gameObject, diction);
                 continue;
+            }
             string key = child.gameObject.name;
             StringBuilder strB = new StringBuilder();
             strB.Append(child.gameObject.name + "|");
