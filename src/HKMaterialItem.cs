@@ -52,14 +52,14 @@ public class HKMaterialItem : MonoBehaviour {
 	}
 
 	List<UIWidget> allWidget;
+	List<Color> oldWidgetColors;
 	Color oldLbColor;
 
 	void Awake()
 	{
 				if(NumUiLabel != null)
 				{
-					// Keeps the label color from the editor so SetBlackAndWhite(false) can put it
-					// back.
+					// Keeps the label color from the editor.
 					oldLbColor = NumUiLabel.color;
 				}
 	}
@@ -215,12 +215,14 @@ public class HKMaterialItem : MonoBehaviour {
 			// Collects the child widgets once, on the first call. Widgets added later are not
 			// recolored.
 			allWidget = NGUITools.FindInChildren<UIWidget>(gameObject);
+			oldWidgetColors = new List<Color>();
+			for(int i = 0 ;i<allWidget.Count ;i++) oldWidgetColors.Add(allWidget[i].color);
 		}
 		
 		Color color = (isBlackAndWhite?Color.black :Color.white );
-		// Greyed labels use a mid gray (127/255 for each channel); otherwise they go back to the
-		// color saved in Awake.
-		Color color2 = (isBlackAndWhite?new Color(127/255f,127/255f,127/255f) :oldLbColor);
+		// Greyed labels use a mid gray (127/255 for each channel); otherwise each goes back to its
+		// own color saved on the first call.
+		Color color2 = new Color(127/255f,127/255f,127/255f);
 
 		for(int i = 0 ;i<allWidget.Count ;i++)
 		{
@@ -231,7 +233,7 @@ public class HKMaterialItem : MonoBehaviour {
 			}
 			else if(childWidget is UILabel)
 			{
-				childWidget.color =color2;
+				childWidget.color =(isBlackAndWhite?color2 :oldWidgetColors[i]);
 			}
 		}
 
