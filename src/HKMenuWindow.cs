@@ -401,9 +401,9 @@ public class HKMenuWindow : HKUIWindowBase, HKGuideCommpant
         }
 
         HKModuleOpenWindow ModuleOpenWnd = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKModuleOpenWindow>(HKUIDefine.WindowType.ModuleOpenWindow);
-        if (ModuleOpenWnd != null)
+        if (ModuleOpenWnd != null && openType.Count > 0)
         {
-            // Reads openType[0] with no count check, so an empty pending list throws here.
+            // Reads openType[0] only when at least one module is pending.
             ModuleOpenWnd.ShowTipData(openType[0], openType.Count > 1 ? openType[1] : HKModuleDefine.moduleType.None);
         }
         for (int i = 0; i < openType.Count; i++)
