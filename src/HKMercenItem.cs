@@ -76,6 +76,7 @@ public class HKMercenItem : BaseListItem
 
         m_joinWarLabel.text = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetFightStrForList(m_mercenId);
 
+        m_joinDungeon = false;
         if (_baseData.MercenInDungeon())//佣兵在副本中
         {
             m_joinDungeon = true;
@@ -89,7 +90,7 @@ public class HKMercenItem : BaseListItem
         {
             // The gain shown is the base exp plus the accumulated exp. For example, model.exp 100
             // with expAll 50 shows "+150".
-            label_UpGradeAddExp.text = string.Format("+{0}", _baseData.model.exp + _baseData.expAll);
+            label_UpGradeAddExp.text = string.Format("+{0}", (model != null ? model.exp : 0) + _baseData.expAll);
             // The icon sits 10 px past the label's current width so it follows the text length.
             sprite_UpGradeAddExp.transform.localPosition = new Vector3(label_UpGradeAddExp.width + 10, sprite_UpGradeAddExp.transform.localPosition.y);
         }
