@@ -163,11 +163,10 @@ public class HKMercenL : HKSpriteL
         {
             HKMercenBaseData mercenData = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(mercenTmp);
 
-            // Missing base data returns from DeadActionEnd itself, which skips all the removal and
-            // destroy steps below.
+            // An entry with missing base data is skipped and the next entry is tried.
             if (mercenData == null)
             {
-                return;
+                continue;
             }
 
             if (HKGuanQiaPlay.Instance.DeadMercenIds.Contains(mercenData.id))
