@@ -41,10 +41,11 @@ public class HKMercenRecruitTenItem : MonoBehaviour {
 	/// </summary>
 	/// <param name="isShow">If set to <c>true</c> is show.</param>
 	public void ShowItemParticle(bool isShow = true){
-		if(currData.type != HKMercenAndItemModel.recruityType.mercen)
+		if(currData.type != HKMercenAndItemModel.recruityType.mercen){
+			sParticle.gameObject.SetActive(false);
 			return;
-		// The grade effect only shows for mercenaries of grade 5; items return early above and
-		// keep whatever state the effect already had.
+		}
+		// The grade effect only shows for mercenaries of grade 5; items hide it and return early above.
 		sParticle.gameObject.SetActive(isShow && currData.mercenBaseData.model.grade == 5);
 	}
 	
