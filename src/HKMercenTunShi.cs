@@ -316,8 +316,8 @@ public class HKMercenTunShi : MonoBehaviour
     public void SetPreviewData(int _id,int _level, int _expNow, int _expMax)
     {
         if (data.id != _id) return;
-        lvNowLabel.text = "[5F7477]Lv.[C6E7EC]" + _level;
-        lvPreviewLabel.text = "[5F7477]Lv.[C6E7EC]" + (_level + 1);
+        lvNowLabel.text = "[5F7477]Lv.[C6E7EC]" + data.level;
+        lvPreviewLabel.text = "[5F7477]Lv.[C6E7EC]" + _level;
         lvPreview = _level;
         //计算经验条
         if (data.level < _level)
