@@ -117,13 +117,13 @@ public class HKMiJingTanXianWindow : HKUIWindowBase,HKGuideCommpant
         UIButton tempButton = UIButton.current;
         if (tempButton == btn_Shop)
         {
-            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.JingJiChangWindow, false);
-            // The shop pay type is set before the shop opens, and the arena window is registered
+            HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.TanXianWindow, false);
+            // The shop pay type is set before the shop opens, and this adventure window is registered
             // to reopen when the shop closes.
             HKSingletonMonoBehaviour<HKShopManager>.GetInstance().PvpShop_PayType = 3;
             HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.JingJiChangShopWindow, false);
             List<HKUIDefine.WindowType> before_openWindowTypes = new List<HKUIDefine.WindowType>();
-            before_openWindowTypes.Add(HKUIDefine.WindowType.JingJiChangWindow);
+            before_openWindowTypes.Add(HKUIDefine.WindowType.TanXianWindow);
             HKSingletonMonoBehaviour<HKUIManager>.GetInstance().AddReopenWindow(HKUIDefine.WindowType.JingJiChangShopWindow, before_openWindowTypes, false);
         }
     }
