@@ -220,13 +220,13 @@ public class HKMonsterQunPlay : MonoBehaviour {
                     NewTriggerBase con = NewTriggerManage.GetConditionInstance(config.Triggers[j].Condition);
                     con.Params = config.Triggers[j].ConditionParams;
                     int index2 = j;
-                    con.Executed(monster.gameObject, (result) =>
+                    con.Executed(m.gameObject, (result) =>
                     {
                         if (result)
                         {
                             NewTriggerBase eve = NewTriggerManage.GetEventInstance(config.Triggers[index2].EventType, config.Triggers[index2].EventIndex);
                             eve.Params = config.Triggers[index2].EventParams;
-                            eve.Executed(monster.gameObject, (isOk) =>
+                            eve.Executed(m.gameObject, (isOk) =>
                            {
 
                            });
