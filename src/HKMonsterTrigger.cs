@@ -24,7 +24,7 @@ public class HKMonsterTrigger {
     private Vector3 toPos= new Vector3();
     /// <summary>
     /// TriggerManage stays null when the monster, its GameObject or the trigger list is missing,
-    /// and Update then throws in StateUpdate.
+    /// and Update then finds no event in StateUpdate.
     /// </summary>
     public HKMonsterTrigger(HKMonsterQunPlay _qun ,HKSpriteMonsterL _monsterL, List<TriggerConfigBase> _Triggers) { 
         Qun = _qun;
@@ -94,7 +94,7 @@ public class HKMonsterTrigger {
     private void StateUpdate() {
         // Cleared on every tick, so an event fires only on the tick where the manager reports it.
         hasEvent = false;
-        if (TriggerManage.hasEvent()) { 
+        if (TriggerManage != null && TriggerManage.hasEvent()) { 
             hasEvent = true;
         }
 
