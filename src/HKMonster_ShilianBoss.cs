@@ -11,8 +11,8 @@ public class HKMonster_ShilianBoss : HKSpriteMonsterL
     {
         if (IsDisableAction(HKSpriteDefine.HKDisableAction.NOT_CUT_BLOOD))
             return true;
-        // Damage is only applied while hp, truncated to int, is not negative.
-        if (data != null && (int)data.hp >= 0)
+        // Damage is only applied while hp, truncated to int, is positive.
+        if (data != null && (int)data.hp > 0)
         {
             // Listeners get the hp data and damage before it is applied, so they see the pre-hit
             // value.
