@@ -194,11 +194,11 @@ public class HKMoveControl
             return;
         }
 
-        // Flag 1 is sent with the forward vector in the position slot and the last stored heading.
+        // Flag 1 is sent with the current position and the last stored heading.
         // _speed is not used.
         HKRequestManager.getInstance().reqPointInfoForSkill(
             1,
-            spriteL.HKTransform.forward,
+            spriteL.HKTransform.position,
             angle_y,
             false,
             Vector3.zero);
