@@ -404,7 +404,7 @@ public class HKMsgPressDefine {
 		cmmdMap.AddOrReplace(-100013, new HKHixFixPressHandler(C100013_TokyoHot.parseData));  //东京热-明天再来 
 		cmmdMap.AddOrReplace(-100104, new HKHixFixPressHandler(C100104_MercenEnterEyes.parseData));  //佣兵进入 
 		cmmdMap.AddOrReplace(-100911, new HKHixFixPressHandler(C100911_MercenPlaySpellMultiPlayer_Back.parseData));  //佣兵施法（多人）_100911 
-		cmmdMap.AddOrReplace(100910, new HKHixFixPressHandler(C100910_MercenFloow_Back.parseData));  //跟随100910 
+		cmmdMap.AddOrReplace(-100910, new HKHixFixPressHandler(C100910_MercenFloow_Back.parseData));  //跟随100910 
 		cmmdMap.AddOrReplace(-103101, new HKHixFixPressHandler(C103101_FashionState_Back.parseData));  //开启外观系统面板_103101 
 		cmmdMap.AddOrReplace(-103201, new HKHixFixPressHandler(C103201_RechargeInfoBack.parseData));  //请求充值界面信息返回-103201 
 		cmmdMap.AddOrReplace(-103202, new HKHixFixPressHandler(C103202_RechargeItemBack.parseData));  //每日充值物品界面信息返回-103202 
