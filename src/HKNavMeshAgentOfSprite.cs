@@ -5,7 +5,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Wraps a NavMeshAgent that stays disabled except while computing a path.
+/// Wraps a NavMeshAgent that stays disabled except while computing a path or navigating.
 /// </summary>
 public class HKNavMeshAgentOfSprite : MonoBehaviour
 {
@@ -136,7 +136,10 @@ public class HKNavMeshAgentOfSprite : MonoBehaviour
 	{
 		NavMeshPath path = new NavMeshPath ();
 		
+		bool _wasEnabled = m_navMeshAgent.enabled;
+		m_navMeshAgent.enabled = true;
 		m_navMeshAgent.CalculatePath (_targetPosition, path);
+		m_navMeshAgent.enabled = _wasEnabled;
 		if (path.status == NavMeshPathStatus.PathComplete) {
 			Vector3[] m_pathCorners = path.corners;
 			for (int i = 0; i < m_pathCorners.Length; i++) {
@@ -172,6 +175,7 @@ public class HKNavMeshAgentOfSprite : MonoBehaviour
 		if (_hasPath) {
 			tempVector3 = _targetPosition;
 			m_navigating = true;
+			m_navMeshAgent.enabled = true;
 			m_navMeshAgent.SetDestination (tempVector3);
 		} else {
 
@@ -224,7 +228,10 @@ public class HKNavMeshAgentOfSprite : MonoBehaviour
 	public Vector3[] GetPathPositions (Vector3 _targetPosition)
 	{
 		NavMeshPath path = new NavMeshPath ();
+		bool _wasEnabled = m_navMeshAgent.enabled;
+		m_navMeshAgent.enabled = true;
 		m_navMeshAgent.CalculatePath (_targetPosition, path);
+		m_navMeshAgent.enabled = _wasEnabled;
 		
 		if (path.status == NavMeshPathStatus.PathComplete) {
 			Vector3[] m_pathCorners = path.corners;
