@@ -164,8 +164,8 @@ namespace HKNetCore
             _packageSize = 0;
         }
         /// <summary>
-        /// This rewinds the stream without truncating it. Shorter data written afterwards leaves
-        /// old bytes past its end, and Length does not shrink.
+        /// This rewinds and truncates the stream, so data written afterwards starts from an empty
+        /// buffer.
         /// </summary>
         public virtual void removeData()
         {
@@ -174,6 +174,7 @@ namespace HKNetCore
             if (_stream != null)
             {
                 _stream.Seek(0, System.IO.SeekOrigin.Begin);
+                _stream.SetLength(0);
             }
         }
 
@@ -226,9 +227,9 @@ namespace HKNetCore
             }
             else
             {
-                // An empty payload replaces the writer with one on a new stream, but _stream still
-                // refers to the old one, which getbuff returns.
+                // An empty payload replaces the stream and its writer with new ones.
                 System.IO.MemoryStream ms = new System.IO.MemoryStream();
+                this._stream = ms;
                 this._buffer = new System.IO.BinaryWriter(ms, System.Text.Encoding.UTF8);
             }
             this._packageSize = streamSize;
