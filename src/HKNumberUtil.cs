@@ -63,14 +63,13 @@ public class HKNumberUtil
             if (IsCeilToInt)
             {
                 // For rounding up, the value is first raised to the next whole 万, for example
-                // 100000001 becomes 100010000, giving "2亿1万" because the 亿 part is also rounded
-                // up.
+                // 100000001 becomes 100010000, giving "1亿1万".
                 int remainder = itemValue % 10000;
                 if(remainder>0)
                 {
                     itemValue = Mathf.FloorToInt(itemValue * 0.0001f + 1.0f) * 10000; 
                 }
-                _yi = Mathf.CeilToInt(itemValue / 100000000f);
+                _yi = itemValue / 100000000;
                 _wan = Mathf.CeilToInt((itemValue % 100000000f) / 10000f);
             }
             else
@@ -117,7 +116,7 @@ public class HKNumberUtil
                 {
                     itemValue = Mathf.FloorToInt(itemValue * 0.0001f + 1.0f) * 10000; 
                 }
-                _yi = Mathf.CeilToInt(itemValue / 100000000f);
+                _yi = itemValue / 100000000;
                 _wan = Mathf.CeilToInt((itemValue % 100000000f) / 10000f);
             }
             else
