@@ -49,6 +49,7 @@ public class HKOccupationLevellManager : HKSingletonMonoBehaviour<HKOccupationLe
                 occupationLevelList.Add(dt.occupation_id, levelList);
             }
         }
+        if (_loadFinishEvent != null) _loadFinishEvent();
     }
 
     public Table_OccupationLevel GetOccupationLevelByLevel(int _occupationId, int _level)
