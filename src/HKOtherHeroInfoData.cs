@@ -153,6 +153,8 @@ public class HKOtherHeroInfoData
         {
             if (string.IsNullOrEmpty(tempList[i]))
             {
+                // Keeps the position so equipIds stays parallel to the other equipment strings.
+                equipIds.Add(0);
                 continue;
             }
 
@@ -184,9 +186,8 @@ public class HKOtherHeroInfoData
         }
 
         string[] allStoneList = str.Split(',');
-        // The counts must match exactly. Empty entries in the avatar string are skipped, so the
-        // avatar string may hold more entries than equipIds, and any mismatch discards all stone
-        // data.
+        // The counts must match exactly. Empty entries in the avatar string keep their position in
+        // equipIds as 0, and any mismatch discards all stone data.
         if (allStoneList.Length != this.equipIds.Count)
         {
             HKDebug.Error("宝石信息跟装备不匹配:" + str);
