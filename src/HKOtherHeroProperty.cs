@@ -90,7 +90,7 @@ public class HKOtherHeroProperty : MonoBehaviour
 		level_now.text = "[7eadb8]Lv.[-][c7e8ef]" + data.level + "[-]";
 		string headStrByOcc = HKIconDefine.getHeadIconByOcc(data.occupation);
 		HKIconManager.SetImage(headIco, HKAtlasDefine.COMMON_ICON, headStrByOcc);
-		job.text = HKSpriteDefine.GetOccName(data.state);
+		job.text = HKSpriteDefine.GetOccName((HKSpriteDefine.HKPlayerState)data.occupation);
 		max_hp.text = data.hp_max + string.Empty;
 		attack.text = data.attack + string.Empty;
 		defence.text = data.defence + string.Empty;
