@@ -98,11 +98,12 @@ public class HKPeerageManager : HKSingletonMonoBehaviour<HKPeerageManager>
     }
 
     /// <summary>
-    /// Dereferences window without a null check, so this path expects the peerage window to exist.
+    /// Refreshes the current model only when the peerage window exists, then rechecks the city tip.
     /// </summary>
     public void OnReceive_back()
     {
-        this.window.UpdateCurrentModel();
+        if (null != this.window)
+            this.window.UpdateCurrentModel();
         HKSingletonMonoBehaviour<HKCityMainManager>.GetInstance().CheckPeerage();
     }
 
