@@ -603,7 +603,10 @@ public class HKPlayerL : HKSpriteL, HKISpellByNet {
 		
 		//克隆角色模型
 		HKPlayerL turnPlayer = TurnCloneSprite(turnElement);
-		// The clone is read without a null check, so a failed clone throws here.
+		// A failed clone ends the turn here.
+		if(null == turnPlayer) {
+			return null;
+		}
 		turnPlayer.oldOcc = (HKSpriteDefine.HKPlayerState)this.Data.occupation;
 		
 		// A turned logic class takes the new state as its occupation; other classes record it as
