@@ -136,7 +136,7 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
         // the particle. int.Parse throws on a decimal value such as "+0.5", so the fields shown
         // here need whole-number text.
         string[] hpArr = m_add_hp.text.Split(new char[] { '+' });
-        int num = 0;
+        float num = 0;
         if (hpArr.Length == 2)
         {
             num = int.Parse(hpArr[1]);
@@ -199,9 +199,8 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
         string[] comboArr = m_add_soul.text.Split(new char[] { '+' });
         if (comboArr.Length == 2)
         {
-            // The soul text can hold decimals, such as "+0.25", so this parse throws for any gain
-            // that is not a whole number.
-            num = int.Parse(comboArr[1]);
+            // The soul text can hold decimals, such as "+0.25", so it is read as a float.
+            num = float.Parse(comboArr[1]);
             if (num > 0)
             {
                 m_soul_par.transform.localPosition = new Vector3(m_add_soul.width * 0.5f, m_soul_par.transform.localPosition.y, m_soul_par.transform.localPosition.z);
@@ -252,8 +251,8 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
         totalDelayTime += alphaDuration;
         string[] add_crit_magnification_Arr = m_add_crit_magnification.text.Split(new char[] { '+' });
         if (add_crit_magnification_Arr.Length == 2) {
-            // The crit multiplier gains are floats, so a fractional gain makes this parse throw.
-            num = int.Parse(add_crit_magnification_Arr[1]);
+            // The crit multiplier gains are floats, so they are read as floats.
+            num = float.Parse(add_crit_magnification_Arr[1]);
             if (num > 0) {
                 m_crit_magnification_par.transform.localPosition = new Vector3(m_add_crit_magnification.width * 0.5f, m_crit_magnification_par.transform.localPosition.y, m_crit_magnification_par.transform.localPosition.z);
                 HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(tween.delay, () => {
@@ -269,7 +268,7 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
         totalDelayTime += alphaDuration;
         string[] add_crit_magnification_reduction_Arr = m_add_crit_magnification_reduction.text.Split(new char[] { '+' });
         if (add_crit_magnification_reduction_Arr.Length == 2) {
-            num = int.Parse(add_crit_magnification_reduction_Arr[1]);
+            num = float.Parse(add_crit_magnification_reduction_Arr[1]);
             if (num > 0) {
                 m_crit_magnification_reduction_par.transform.localPosition = new Vector3(m_add_crit_magnification_reduction.width * 0.5f, m_crit_magnification_reduction_par.transform.localPosition.y, m_crit_magnification_reduction_par.transform.localPosition.z);
                 HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(tween.delay, () => {
