@@ -62,6 +62,8 @@ public class HKPlotDialogWindow :HKUIWindowBase
 
     MyState myState = MyState.Idle;
 
+    bool waitingCamera = false;
+
     /// <summary>
     /// Shows the Boss (index 1) or Monster (index 0) banner plus the name banner at index 2; any
     /// other type shows only the name banner.
@@ -175,6 +177,7 @@ public class HKPlotDialogWindow :HKUIWindowBase
     {
         EndId = _endId;
         EndTrap = _endTrap;
+        EndAction = null;
         if (Background.Length == 2)
         {
             Background[0].SetActive(true);
@@ -467,6 +470,7 @@ public class HKPlotDialogWindow :HKUIWindowBase
         if (data.m_FocusPlotId != -1)
         {
 
+            waitingCamera = true;
             HKGuanQiaPlay.CameraLookAt(data.m_FocusPlotId, (b) =>
             {
                 PlayOne(data);
@@ -481,6 +485,7 @@ public class HKPlotDialogWindow :HKUIWindowBase
     void PlayOne(HKPlotDialogData _data)
     {
         CanOnClick = true;
+        waitingCamera = false;
         LastShowTime = Time.time;
         currentData = _data;
         // Spreads textShowTime over the characters, e.g. 1 s over 20 characters gives 0.05 s each;
@@ -640,7 +645,7 @@ public class HKPlotDialogWindow :HKUIWindowBase
             NextButton.SetActive(CanOnClick);
         }
         // Auto mode advances once the line has been shown for AutoPlaySpan seconds.
-        if (myState == MyState.AutoPlaying)
+        if (myState == MyState.AutoPlaying && !waitingCamera)
         {
             if (Time.time - LastShowTime >= AutoPlaySpan)
             {
