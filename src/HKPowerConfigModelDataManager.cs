@@ -10,7 +10,7 @@ public class HKPowerConfigModelDataManager : HKSingletonMonoBehaviour<HKPowerCon
 
     /// <summary>
     /// Appends to the list without clearing it, so calling this again duplicates entries; _onLoad
-    /// is never invoked.
+    /// is invoked once loading finishes, whether or not the table was found.
     /// </summary>
     public void LoadAllData(System.Action _onLoad)
     {
@@ -31,6 +31,8 @@ public class HKPowerConfigModelDataManager : HKSingletonMonoBehaviour<HKPowerCon
                     this.m_PowerConfigModelList.Add(enumerator.Current);
             }
         }
+        if (_onLoad != null)
+            _onLoad();
     }
 
     public Table_PowerConfigModel GeTablePowerConfigModel(int _id)
