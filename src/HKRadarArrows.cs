@@ -105,7 +105,7 @@ public class HKRadarArrows : MonoBehaviour
 
                 // Behind-camera points inside the central blind spot (blindSpot wide around 0.5)
                 // get no arrow.
-                if (pointOnScreen.z > 0f || (pointOnScreen.z<0 && (pointOnScreen.x > 0.5 + blindSpot / 2 || pointOnScreen.x < 0.5 - blindSpot / 2) && (pointOnScreen.y < 0.5 - blindSpot / 2 || pointOnScreen.y > 0.5 + blindSpot / 2)))
+                if (pointOnScreen.z > 0f || (pointOnScreen.z<0 && ((pointOnScreen.x > 0.5 + blindSpot / 2 || pointOnScreen.x < 0.5 - blindSpot / 2) || (pointOnScreen.y < 0.5 - blindSpot / 2 || pointOnScreen.y > 0.5 + blindSpot / 2))))
                 {
                     float actX = pointOnScreen.x * screenPoint.x;
                     float actY = pointOnScreen.y * screenPoint.y;
