@@ -88,7 +88,16 @@ public class HKRankingListWindow : HKUIWindowBase
     public void SetDefaultRankType(HKRankingListDefine.Type rankType)
     {
         // The next OnOpen opens this tab.
-        currTab = shilianPuTong;
+        switch (rankType)
+        {
+            case HKRankingListDefine.Type.Level: currTab = rankLevel; break;
+            case HKRankingListDefine.Type.FightValue: currTab = rankFight; break;
+            case HKRankingListDefine.Type.Mercen: currTab = rankMercen; break;
+            case HKRankingListDefine.Type.Group: currTab = rankGroup; break;
+            case HKRankingListDefine.Type.ShiLianJingYing: currTab = ShiLianJingYing; break;
+            case HKRankingListDefine.Type.ShiLianYingXiong: currTab = ShiLianYingXiong; break;
+            default: currTab = shilianPuTong; break;
+        }
         currRankType = rankType;
     }
 
