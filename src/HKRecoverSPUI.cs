@@ -91,6 +91,7 @@ public class HKRecoverSPUI : MonoBehaviour
         float intervalTime = Time.time - LastUpdateTime_QueromitDice;
         HKSpriteData _Data = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data;
         _Data.QueromitDice_Recover_time -= intervalTime;
+        LastUpdateTime_QueromitDice = Time.time;
 
         //时间递减...
         float time = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.QueromitDice_Recover_time;
@@ -119,6 +120,7 @@ public class HKRecoverSPUI : MonoBehaviour
             float intervalTime = Time.time - LastUpdateTime_Sp;
             HKSpriteData _Data = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data;
             _Data.Sp_Recover_Time -= intervalTime;
+            LastUpdateTime_Sp = Time.time;
 
             //时间递减...
             float time = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.Sp_Recover_Time;
