@@ -51,14 +51,14 @@ public class HKRemindManage : HKSingletonMonoBehaviour<HKRemindManage>
             return;
         }
         //过滤掉初始化刷新数据
-        if (remindGuildFirst)
+        if (!remindGuildFirst)
         {
+            remindGuildFirst = true;
             return;
         }
 
-        // The flag is set before the reward check, so only the first call after the module opens
-        // can send. Every later call returns early.
-        remindGuildFirst = true;
+        // The flag is set on the first call after the module opens, which returns without sending.
+        // Every later call goes on to the reward check.
 
         // The message is sent only when _value is at least guildLineRewardNum.
         if (_value < HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().guildLineRewardNum)
