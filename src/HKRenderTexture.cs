@@ -31,6 +31,10 @@ public class HKRenderTexture : MonoBehaviour {
 		mat.SetFloat("_Alpha", alpha);
 		mat.SetPass(0);
 		GL.Begin(GL.QUADS);
+		GL.Vertex3(0, 0, 0.1f);
+		GL.Vertex3(1, 0, 0.1f);
+		GL.Vertex3(1, 1, 0.1f);
+		GL.Vertex3(0, 1, 0.1f);
 		GL.End();
 		GL.PopMatrix();
 	}

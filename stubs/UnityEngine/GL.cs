@@ -24,5 +24,9 @@ namespace UnityEngine
         public static void End()
         {
         }
+
+        public static void Vertex3(float x, float y, float z)
+        {
+        }
     }
 }
