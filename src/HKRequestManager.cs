@@ -415,12 +415,10 @@ public class HKRequestManager : IHKRequestManager
     }
 
     /// <summary>
-    /// A waiting window opens before building the message.
+    /// A waiting window opens once the list is known to be non-empty, before it is written.
     /// </summary>
     public void reqStrengthenItem(short postion, List<short> otherPostions)
     {
-        HKSingletonMonoBehaviour<HKWaittingWindowTools>.GetInstance().openWaittingWindow(string.Empty);
-
         HKNetCore.HKMessageBean message = HKNetCore.HKMessageBean.Instance(101701);
         message.add(101701);
         message.add(postion);
@@ -430,6 +428,7 @@ public class HKRequestManager : IHKRequestManager
             message.add((byte)0);
             return;
         }
+        HKSingletonMonoBehaviour<HKWaittingWindowTools>.GetInstance().openWaittingWindow(string.Empty);
         message.add((short)otherPostions.Count);
         foreach (short post in otherPostions)
         {
@@ -2013,7 +2012,7 @@ public class HKRequestManager : IHKRequestManager
 			message.add(100921);
 		}
 
-		message.add ((byte)_attackParamsDic.Count);
+		message.add ((byte)countSentSkills(_attackParamsDic));
 
 		HKDebug.Log("write skill count = "+_attackParamsDic.Count);
 
@@ -2028,7 +2027,7 @@ public class HKRequestManager : IHKRequestManager
 			HKDebug.Log("skill id = "+pair.Key );
 			message.add(pair.Key);
 
-			message.add ((byte)pair.Value.Count);
+			message.add ((byte)countSentTargets(pair.Value));
 			HKDebug.Log("write skill id & target count = "+pair.Key+","+pair.Value.Count);
 
 			foreach (KeyValuePair<int, List<HKAttackParams>> paramsPair in pair.Value)
@@ -2095,6 +2094,34 @@ public class HKRequestManager : IHKRequestManager
         }
         send(message);
     }
+
+	private static int countSentSkills(Dictionary<int, Dictionary<int, List<HKAttackParams>>> skills)
+	{
+		int count = 0;
+		foreach (KeyValuePair<int, Dictionary<int, List<HKAttackParams>>> pair in skills)
+		{
+			if (null != pair.Value && pair.Value.Count > 0)
+				count++;
+		}
+		return count;
+	}
+
+	private static int countSentTargets(Dictionary<int, List<HKAttackParams>> targets)
+	{
+		int count = 0;
+		foreach (KeyValuePair<int, List<HKAttackParams>> paramsPair in targets)
+		{
+			HKAttackParams temt = paramsPair.Value[0];
+			if (temt == null)
+				continue;
+			int targetId = -1;
+			int.TryParse(temt.target.LocalId, out targetId);
+			if (-1 == targetId)
+				continue;
+			count++;
+		}
+		return count;
+	}
 
 	/// <summary>
 	/// 请求副本中攻击伤害
@@ -3567,7 +3594,7 @@ public class HKRequestManager : IHKRequestManager
             message.add(robotPair.Key);
             //写入技能
             Dictionary<int, Dictionary<int, List<HKAttackParams>>> skill = robotPair.Value;
-            message.add((byte)skill.Count);
+            message.add((byte)countSentSkills(skill));
             HKDebug.Log("write skill count = "+skill.Count);
             foreach (KeyValuePair<int, Dictionary<int, List<HKAttackParams>>> skillPair in skill)
             {
@@ -3579,7 +3606,7 @@ public class HKRequestManager : IHKRequestManager
                 HKDebug.Log("skill id = "+skillPair.Key );
                 message.add(skillPair.Key);
                 
-                message.add ((byte)skillPair.Value.Count);
+                message.add ((byte)countSentTargets(skillPair.Value));
                 HKDebug.Log("write skill id & target count = "+skillPair.Key+","+skillPair.Value.Count);
                 //写入目标
                 foreach (KeyValuePair<int, List<HKAttackParams>> paramsPair in skillPair.Value)
