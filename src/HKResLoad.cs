@@ -57,8 +57,9 @@ public class HKResLoad
         {
             return null;
         }
-        // The hot-fix text is set only when the bundle holds a Script sub item; otherwise the
-        // value from an earlier load, or null, is returned.
+        // The hot-fix text is set only when the bundle holds a Script sub item; otherwise
+        // null is returned.
+        hotFixTextAsset = null;
         LoadAssetBunble(_dllName, () => { }, AssetBundleType.Prefab);
         return hotFixTextAsset;
     }
@@ -109,12 +110,12 @@ public class HKResLoad
     {
         List<ScriptableObject> resultT = new List<ScriptableObject>();
         List<string> configList = new List<string>(configDic.Keys);
-        bool isHaveLocalSpellConfigInList = false;
-        for (int i = 0; i < configList.Count; i++)
+        bool isHaveLocalSpellConfigInList = true;
+        foreach (string bundleKey in assetContentItemDic.Keys)
         {
-            if (configList[i].ToString().IndexOf("HKSpell_Local_") >= 0)
+            if (bundleKey.Contains("HKSpell_Local_") && !configDic.ContainsKey(bundleKey))
             {
-                isHaveLocalSpellConfigInList = true;
+                isHaveLocalSpellConfigInList = false;
                 break;
             }
         }
