@@ -101,6 +101,8 @@ public class HKResouseVersionCheck
     public int stepFlag;
     private int targetFileList = 0;
     private int targetFileDownloaded = 0;
+    private bool versionChecked = false;
+    private bool downloadFailed = false;
     private List<string> updateRes = new List<string>();
     private List<WWW> downLoadingList = new List<WWW>();
     private Dictionary<string, float> localFileMap = new Dictionary<string, float>();
@@ -110,6 +112,8 @@ public class HKResouseVersionCheck
     public void Start()
     {
         stepFlag = 1;
+        versionChecked = false;
+        downloadFailed = false;
         HKSingletonMonoBehaviour<HKLoadFile>.GetInstance().LoadFileByte(resServerUrl + resVersionFile, NetOverLoad);
     }
 
@@ -126,6 +130,7 @@ public class HKResouseVersionCheck
         if (_result == null || _result.Length <= 0)
         {
             HKDebug.Error("资源更新文件读取失败");
+            versionChecked = true;
             return;
         }
         string str = Encoding.Default.GetString(_result);
@@ -176,6 +181,7 @@ public class HKResouseVersionCheck
         }
         localFileMap.Clear();
         serverFileMap.Clear();
+        versionChecked = true;
         if (updateRes.Count > 0)
         {
             targetFileList++;
@@ -189,10 +195,11 @@ public class HKResouseVersionCheck
 
     public void Update()
     {
-        if (updateRes.Count > 0)
+        if (updateRes.Count > 0 && !(updateRes[0] == resVersionFile && downLoadingList.Count > 0))
         {
             string file = updateRes[0];
-            downLoadingList.Add(new WWW(resServerUrl + file));
+            if (!(file == resVersionFile && downloadFailed))
+                downLoadingList.Add(new WWW(resServerUrl + file));
             updateRes.RemoveAt(0);         
         }
         for (int i = 0; i < downLoadingList.Count; i++)
@@ -236,6 +243,7 @@ public class HKResouseVersionCheck
                     else
                     {
                         Debug.LogError(url + " download faild");
+                        downloadFailed = true;
                     }
                 }
                 else
@@ -243,13 +251,14 @@ public class HKResouseVersionCheck
                     string error = downLoadingList[i].url + " download faild" + downLoadingList[i].error;
                     downLoadingList[i].threadPriority = ThreadPriority.Low;
                     HKDebug.Log("下载不到 : " + error);
+                    downloadFailed = true;
                 }
                 targetFileDownloaded++;
                 downLoadingList[i].Dispose();
                 downLoadingList.RemoveAt(i);
             }
         }
-        if (updateRes.Count < 1 && downLoadingList.Count < 1)
+        if (versionChecked && updateRes.Count < 1 && downLoadingList.Count < 1)
         {
             stepFlag = 2;
             Clear();
