@@ -69,7 +69,9 @@ public class HKRiftListItem : MonoBehaviour
         labelLastTime.text = CommonTools.GetMinTypeBySecond(lastTime);
         if (lastTime <= 0)
         {
+            currModel.lastTime = 0;
             StopTime();
+            return;
         }
         // Decrement follows the display, so zero is shown once before the timer stops.
         lastTime--;
