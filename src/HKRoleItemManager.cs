@@ -955,6 +955,8 @@ public class HKStrengthenModelDataManager : HKSingletonMonoBehaviour<HKStrengthe
 
 
         HKDebug.Log("temp models = " + Datas.Count, "g", "HKDEBUG");
+        if (_loadEndEvent != null)
+            _loadEndEvent();
 
     }
 
