@@ -9,7 +9,7 @@ public class HKRoomTaskManager : HKSingletonMonoBehaviour<HKRoomTaskManager>
     private Dictionary<int, Table_RoomTaskModel> roomTaskModes = new Dictionary<int, Table_RoomTaskModel>();
 
     /// <summary>
-    /// _loadFinishEvent is never invoked. A duplicate id in the table throws in Add.
+    /// _loadFinishEvent is invoked once loading ends. A duplicate id in the table throws in Add.
     /// </summary>
     public void LoadAllData(System.Action _loadFinishEvent = null)
     {
@@ -34,6 +34,8 @@ public class HKRoomTaskManager : HKSingletonMonoBehaviour<HKRoomTaskManager>
                 }
             }
         }
+        if (_loadFinishEvent != null)
+            _loadFinishEvent();
     }
 
     public Table_RoomTaskModel GetQueromitModelById(int _id)
