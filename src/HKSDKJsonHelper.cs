@@ -37,7 +37,7 @@ public class HKSDKJsonHelper
 
 		using (FileStream fs = File.Create(path))
 		{
-			Byte[] info = Encoding.Default.GetBytes(JsonFormatter.PrettyPrint(_jsonData));
+			Byte[] info = Encoding.UTF8.GetBytes(JsonFormatter.PrettyPrint(_jsonData));
 			fs.Write(info, 0, info.Length);
             fs.Dispose();
 		}
