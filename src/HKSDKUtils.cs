@@ -980,6 +980,7 @@ public class HKSDKUtils : HKSingletonMonoBehaviour<HKSDKUtils>
 			{
 				HKDebug.Log("五星好评活动 大于15s  id : " + HKSDKUtils.SDK_FBActivityID, "g", "HKDEBUG");
 				HKRequestManager.getInstance().ReqActivityProgressUpdate(HKSDKUtils.SDK_FBActivityID, 1);
+				PlayerPrefs.DeleteKey(this.getFiveStartsActivityKeyAddRoleID());
 			}
 			else
 			{
