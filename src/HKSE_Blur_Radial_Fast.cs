@@ -52,11 +52,12 @@ public class HKSE_Blur_Radial_Fast : HKScreenEffectBase
 
             // The filter is disabled, not destroyed, when the timer fires. UnloadScreenEffect is
             // still needed to remove the component.
+            CameraFilterPack_Blur_Radial_Fast _blur = gaussianBlur;
             vp_Timer.In(_during, () =>
             {
-                if (null != gaussianBlur)
+                if (null != _blur)
                 {
-                    gaussianBlur.enabled = false;
+                    _blur.enabled = false;
                 } },
                 null);
         }
