@@ -10,14 +10,19 @@ public class HKSampleHeartSendManager : HKSingletonMonoBehaviour<HKSampleHeartSe
     private float sendHeartInterval = 5f;
 
     /// <summary>
-    /// Set from Time.time when the field is initialised, so the first packet waits a full interval
-    /// after the object is created.
+    /// Set from Time.time in Start, so the first packet waits a full interval
+    /// after the object starts.
     /// </summary>
-    private float lastSendTime = Time.time;
+    private float lastSendTime;
 
     private int maxSend;
 
     private int maxRec;
+
+    private void Start()
+    {
+        this.lastSendTime = Time.time;
+    }
 
     private void Update()
     {
