@@ -120,6 +120,8 @@ public class HKSceneTrap_Elevator : HKSceneTrapTrigger {
                             item.transform.parent = null;
                         }
                     }
+                    Heros.RemoveAll(h => h != Sprite);
+                    LastHeroObj = Sprite.gameObject;
                 }
                 
             } else {
@@ -142,11 +144,14 @@ public class HKSceneTrap_Elevator : HKSceneTrapTrigger {
         if (Sprite != null &&Sprite.HKTransform !=null) {
 
             if (Sprite.gameObject.layer == LayerMask.NameToLayer("HKHeroLayer")) {
-                HeroCounts--;
                 var tools = Sprite.GetComponent<HKSceneTrapTools_ElevatorPlus>();
                 if (tools != null) {
                     Destroy(tools);
                 }
+                if (!Heros.Contains(Sprite)) {
+                    return;
+                }
+                HeroCounts--;
 
                 // A hero other than the last one to enter leaving, while the count is nonzero,
                 // drops every hero from the lift.
