@@ -10,8 +10,8 @@ using UnityEngine;
 public class HKSceneTrap_LineDam : HKSceneTrapBase
 {
     /// <summary>
-    /// Filled from the OtherParam JSON; the times are in seconds and the Delay calls use them as
-    /// offsets from the cycle start.
+    /// Filled from the OtherParam JSON; the times are in seconds, DamStart counted from the cycle
+    /// start and DamEnd from DamStart.
     /// </summary>
     [Serializable]
     private class MyParam
@@ -63,6 +63,7 @@ public class HKSceneTrap_LineDam : HKSceneTrapBase
                     // from the beam origin would never be picked.
                     float minDistance = 999;
                     GameObject target = null;
+                    one.Value.RemoveAll(g => g == null);
                     foreach(var go in one.Value)
                     {
                         // Distance is measured to each body's pivot, not to the point where the
@@ -115,6 +116,7 @@ public class HKSceneTrap_LineDam : HKSceneTrapBase
                             if (Physics.Raycast(one.Key.transform.position, dire.normalized, out hit, collider.size.z, 1 << LayerMask.NameToLayer("HKHeroLayer")|1 <<  LayerMask.NameToLayer("HKMeshGround")))
                             {
                                 float distance = Vector3.Distance(one.Key.transform.position, hit.point);
+                                one.Key.SetPosition(1, new Vector3(0, 0, distance));
                                 // The effect is spawned once per beam and then only moved, so
                                 // there is no new Instantiate every frame.
                                 if(lineMeshEffects[one.Key] == null)
@@ -203,9 +205,8 @@ public class HKSceneTrap_LineDam : HKSceneTrapBase
         {
             PlayUnit(one);
         }
-        // Both delays start at the same moment, so damage is open from DamStart to DamEnd after
-        // the cycle; with the defaults of 0 and 0.5 that is half a second. A DamEnd below DamStart
-        // means damage opens and then stays open until the next cycle.
+        // Both delays start at the same moment, so damage is open from DamStart to DamStart +
+        // DamEnd after the cycle; with the defaults of 0 and 0.5 that is half a second.
         Delay(() =>
         {
             CanDam = true;
@@ -216,7 +217,7 @@ public class HKSceneTrap_LineDam : HKSceneTrapBase
         Delay(() =>
         {
             CanDam = false;
-        }, (float)mParam.DamEnd);
+        }, (float)(mParam.DamStart + mParam.DamEnd));
     }
 
     public override void OnHKTriggerEnter(GameObject _from, Collider _collider = null)
