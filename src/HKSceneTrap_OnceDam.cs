@@ -25,8 +25,8 @@ public class HKSceneTrap_OnceDam : HKSceneTrapBase
     public override void Play()
     {
         mParam = LitJson.JsonMapper.ToObject<MyParam>(OtherParam);
-        // DamStart and DamEnd both count from this Play call, so the damage window is DamStart to
-        // DamEnd; with the defaults of 0 and 0.5 that is 0 to 0.5 s.
+        // DamStart counts from this Play call and DamEnd from DamStart, so the damage window is
+        // DamStart to DamStart + DamEnd; with the defaults of 0 and 0.5 that is 0 to 0.5 s.
         LastAttackTime = Time.time;
 
         foreach (var one in MSceneTrapParamUnits)
@@ -43,7 +43,7 @@ public class HKSceneTrap_OnceDam : HKSceneTrapBase
         Delay(() =>
         {
             Enable = false;
-        }, (float)mParam.DamEnd);
+        }, (float)(mParam.DamStart + mParam.DamEnd));
     }
 
     public override void OnHKTriggerEnter(GameObject from, Collider _collider = null)
