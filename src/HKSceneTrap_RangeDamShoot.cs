@@ -112,9 +112,9 @@ public class HKSceneTrap_RangeDamShoot : HKSceneTrapBase
         // 还未检测到欲攻击的目标的时候，设为空闲状态
         if (spriteL == null)
         {
-            // Flying and Boom carry on even if the enemy is lost, so the shell in flight still
-            // lands and explodes.
-            if (mState != MyState.Flying && mState != MyState.Boom)
+            // Flying, Boom and the damage after it carry on even if the enemy is lost, so the shell
+            // in flight still lands, explodes and deals its damage.
+            if (mState != MyState.Flying && mState != MyState.Boom && mState != MyState.WaitingDam && mState != MyState.Daming)
             {
                 mState = MyState.Idle;
             }
@@ -334,7 +334,7 @@ public class HKSceneTrap_RangeDamShoot : HKSceneTrapBase
         ef.effectBindPosType = EffectBindPosType.None;
         GameObject effect = HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(ef, target);
 
-        // Both delays are timed from the blast: damage starts after DamStartTime and ends after
+        // Both delays are timed from the blast: damage starts after DamStartTime and lasts
         // DamEndTime, and the aim object is destroyed 0.5 s after that.
         Delay(() =>
         {
@@ -353,7 +353,7 @@ public class HKSceneTrap_RangeDamShoot : HKSceneTrapBase
                 }
             }, 0.5f);
 
-        }, (float)myParam.DamEndTime);
+        }, (float)(myParam.DamStartTime + myParam.DamEndTime));
 
         mState = MyState.WaitingDam;
     }
@@ -361,7 +361,10 @@ public class HKSceneTrap_RangeDamShoot : HKSceneTrapBase
     private void WaitingDam()
     {
         // 动画
-        mState = MyState.Daming;
+        if (myParam.DamStartTime <= 0)
+        {
+            mState = MyState.Daming;
+        }
     }
 
     private void Daming()
