@@ -39,6 +39,7 @@ public class HKSceneTrap_RectStay : HKSceneTrapBase
         LastAttackTime = Time.time;
         if (mAction != null)
         {
+            sprites.RemoveAll(s => s == null);
             foreach (GameObject go in sprites)
             {
                 mAction(go.gameObject, () =>
@@ -52,8 +53,11 @@ public class HKSceneTrap_RectStay : HKSceneTrapBase
     public override void OnHKTriggerEnter(GameObject from, Collider _collider = null)
     {
         GameObject target = GetGameObject(_collider);
-        // Unlike exit, this does not check for null, so a null result from GetGameObject is added
-        // to the list.
+        // Like exit, a null result from GetGameObject is ignored.
+        if (target == null)
+        {
+            return;
+        }
         if (!sprites.Contains(target))
         {
             sprites.Add(target);
