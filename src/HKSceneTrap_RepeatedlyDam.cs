@@ -77,6 +77,7 @@ public class HKSceneTrap_RepeatedlyDam : HKSceneTrapBase
         }
         if (Enable && CanDam)
         {
+            sprites.RemoveAll(s => s == null);
             foreach (var sprite in sprites)
             {
                 // Each object is hit once on entering the damage window, then again each time more
