@@ -43,8 +43,8 @@ public class HKScene_Ladder : HKSceneStateBaseModel
         //打开UI
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenRoot(HKUIDefine.RootType.GuanQiaUI);
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().closeAllWindow();
-        // Banned windows stay hidden for the whole ladder visit; ExitScene removes the
-        // BossNameHPWinow, JoyPanel and MainHeroInfo bans.
+        // Banned windows stay hidden for the whole ladder visit; ExitScene removes every ban
+        // added here.
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().AddBanWindow(HKUIDefine.WindowType.BossNameHPWinow);
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().AddBanWindow(HKUIDefine.WindowType.JoyPanel);
 
@@ -182,6 +182,8 @@ public class HKScene_Ladder : HKSceneStateBaseModel
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().RemoveBanWindow(HKUIDefine.WindowType.BossNameHPWinow);
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().RemoveBanWindow(HKUIDefine.WindowType.JoyPanel);
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().RemoveBanWindow(HKUIDefine.WindowType.MainHeroInfo);
+        HKSingletonMonoBehaviour<HKUIManager>.GetInstance().RemoveBanWindow(HKUIDefine.WindowType.FightButton);
+        HKSingletonMonoBehaviour<HKUIManager>.GetInstance().RemoveBanWindow(HKUIDefine.WindowType.BianShenControlWindow);
 
         HKSingletonMonoBehaviour<HKGuanQiaPlay>.GetInstance().ClearGuanQia();
         base.ExitScene();
