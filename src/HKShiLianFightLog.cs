@@ -356,7 +356,17 @@ public class HKShiLianFightLog : MonoBehaviour
             showTime += alphaDuration;
         }
 
-        ChangeCloseObjClick(showTime);
+        if (widgetItemList.Count > 0)
+        {
+            HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(showTime, () =>
+            {
+                RewardTween();
+            });
+        }
+        else
+        {
+            ChangeCloseObjClick(showTime);
+        }
     }
     
     void ChangeCloseObjClick(float showTime)
