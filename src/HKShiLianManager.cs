@@ -314,9 +314,8 @@ public class HKShiLianManager : HKSingletonMonoBehaviour<HKShiLianManager> {
         int stage = _round / jieDuanNum;
         // Stage bonus is an arithmetic series: each stage pays stage_reward plus stage_add_reward
         // times its index from zero. With stage_reward 10, stage_add_reward 4 and round 7 (stage
-        // 2): 10*2 + 4*(1*2/2) = 24. This reads the backing field, not the property, so it relies
-        // on CurrTable_ShilianModel having been read earlier in the same call chain.
-        return currTable_ShilianModel.stage_reward * stage + CurrTable_ShilianModel.stage_add_reward * ((stage - 1) * stage / 2);
+        // 2): 10*2 + 4*(1*2/2) = 24.
+        return CurrTable_ShilianModel.stage_reward * stage + CurrTable_ShilianModel.stage_add_reward * ((stage - 1) * stage / 2);
     }
     /// <summary>
     /// 根据波数获得总奖励
@@ -411,11 +410,13 @@ public class HKShiLianManager : HKSingletonMonoBehaviour<HKShiLianManager> {
                 return;
             CloseTimingLastTimeWin();
             bool isShenfuClear = false;
-            // Always reads element 0, relying on DeadForce removing the child from the list; a
-            // dead or null entry at index 0 that is not removed keeps this loop spinning.
-            while (HKScene_ShiLianZhiDi.shenfu.Children.Count > 0) {
-                HKSpriteL monster = HKScene_ShiLianZhiDi.shenfu.Children[0];
+            // Reads element i, relying on DeadForce removing the child from the list; dead or
+            // null entries are stepped past.
+            int i = 0;
+            while (HKScene_ShiLianZhiDi.shenfu.Children.Count > i) {
+                HKSpriteL monster = HKScene_ShiLianZhiDi.shenfu.Children[i];
                 if (monster == null || monster.IsDead()) {
+                    i++;
                     continue;
                 }
                 isShenfuClear = true;
@@ -583,11 +584,11 @@ public class HKShiLianManager : HKSingletonMonoBehaviour<HKShiLianManager> {
     public void RequestSkipGroup(HKUIShilianSkillAttack _skillAttack) {
         int maxNum = HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().GetMaxGroupByType();
 
-        if (maxNum <= currTable_ShilianModel.jump_group_limit) {
-            HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(string.Format("[7eadb5]最高波数没超过[2fdcd6]{0}[-]波，无法跳过[-]", currTable_ShilianModel.jump_group_limit));
+        if (maxNum <= CurrTable_ShilianModel.jump_group_limit) {
+            HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(string.Format("[7eadb5]最高波数没超过[2fdcd6]{0}[-]波，无法跳过[-]", CurrTable_ShilianModel.jump_group_limit));
             return;
         }
-        if (round >= maxNum - currTable_ShilianModel.jump_reduce_group) {
+        if (round >= maxNum - CurrTable_ShilianModel.jump_reduce_group) {
             HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(string.Format("已超过可跳过波数，无法跳过"));
             return;
         }
@@ -604,7 +605,7 @@ public class HKShiLianManager : HKSingletonMonoBehaviour<HKShiLianManager> {
     /// <returns></returns>
     public bool IsHaveSkip() {
         int maxNum = HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().GetMaxGroupByType();
-        if (maxNum <= currTable_ShilianModel.jump_group_limit) {
+        if (maxNum <= CurrTable_ShilianModel.jump_group_limit) {
             return false;
         } else {
             return true;
@@ -712,9 +713,11 @@ public class HKShiLianManager : HKSingletonMonoBehaviour<HKShiLianManager> {
         }
         HKUIShilianSkillAttack skillAttack;
         // The result is ignored; this only finds the button. If the skill window is closed or the
-        // id has no button, skillAttack is null and press throws.
+        // id has no button, skillAttack is null and no button is pressed.
         IsCDOverBySkillId(_skillId, out skillAttack);
-        skillAttack.press(true);
+        if (skillAttack != null) {
+            skillAttack.press(true);
+        }
         HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(currSkillModel.skill_tips_i18n);
         switch (_skillId) {
             case 1://召唤傀儡
@@ -790,11 +793,13 @@ public class HKShiLianManager : HKSingletonMonoBehaviour<HKShiLianManager> {
     public void SkillDead() {
         PlaySkillAudio("Sound_at_ShiLian_Skill_04");
 
-        // Reads element 0 each time, relying on Dead removing the monster from Children; a dead
-        // monster left at index 0 is never skipped past and the loop does not end.
-        while (HKScene_ShiLianZhiDi.shenfu.Children.Count > 0) {
-            HKSpriteL monster = HKScene_ShiLianZhiDi.shenfu.Children[0];
+        // Reads element i each time, relying on Dead removing the monster from Children; a dead
+        // monster left in the list is skipped past.
+        int i = 0;
+        while (HKScene_ShiLianZhiDi.shenfu.Children.Count > i) {
+            HKSpriteL monster = HKScene_ShiLianZhiDi.shenfu.Children[i];
             if (monster.IsDead()) {
+                i++;
                 continue;
             }
             HKEffectDataBase effectData = new HKEffectDataBase();
