@@ -239,9 +239,9 @@ public class HKShiLianZhiDiNetData : HKSingletonMonoBehaviour<HKShiLianZhiDiNetD
             // Stages completed; with jieDuanNum 3, round 7 gives r = 2.
             int r = _round / jieDuanNum;
             // Base per stage plus an arithmetic bonus 0+1+...+(r-1), e.g. base 100, add 20, r 3
-            // gives 300 + 20*3 = 360. The first term reads the field directly, so it relies on the
-            // cached row already being loaded.
-            return currTable_ShilianModel.stage_reward * r + CurrTable_ShilianModel.stage_add_reward * ((r - 1) * r / 2);
+            // gives 300 + 20*3 = 360. Both terms read the row through the property, so it is loaded
+            // for the current model.
+            return CurrTable_ShilianModel.stage_reward * r + CurrTable_ShilianModel.stage_add_reward * ((r - 1) * r / 2);
         }
     }
 
@@ -321,13 +321,15 @@ public class HKShiLianZhiDiNetData : HKSingletonMonoBehaviour<HKShiLianZhiDiNetD
                 return;
             }
 
-            // Only index 0 is read; the loop relies on DeadForce removing the child from Children,
-            // and a null or dead entry there is never removed.
-            while (HKScene_ShiLianZhiDi.shenfu.Children.Count > 0)
+            // The loop relies on DeadForce removing the child from Children; null or dead entries
+            // are stepped over.
+            int idx = 0;
+            while (HKScene_ShiLianZhiDi.shenfu.Children.Count > idx)
             {
-                HKSpriteL child = HKScene_ShiLianZhiDi.shenfu.Children[0];
+                HKSpriteL child = HKScene_ShiLianZhiDi.shenfu.Children[idx];
                 if (child == null || child.IsDead())
                 {
+                    idx++;
                     continue;
                 }
                 child.DeadForce();
@@ -373,11 +375,13 @@ public class HKShiLianZhiDiNetData : HKSingletonMonoBehaviour<HKShiLianZhiDiNetD
     {
         PlaySkillAudio("Sound_at_ShiLian_Skill_04");
         // Like TimingClear, this relies on Dead removing the child from Children.
-        while (HKScene_ShiLianZhiDi.shenfu.Children.Count > 0)
+        int idx = 0;
+        while (HKScene_ShiLianZhiDi.shenfu.Children.Count > idx)
         {
-            HKSpriteL child = HKScene_ShiLianZhiDi.shenfu.Children[0];
+            HKSpriteL child = HKScene_ShiLianZhiDi.shenfu.Children[idx];
             if (child.IsDead())
             {
+                idx++;
                 continue;
             }
             HKEffectDataBase effectdata = new HKEffectDataBase();
@@ -445,8 +449,8 @@ public class HKShiLianZhiDiNetData : HKSingletonMonoBehaviour<HKShiLianZhiDiNetD
     {
         if (skillEffectDic.ContainsKey(type))
         {
-            skillEffectDic[type].Clear();
             HideEffectObj(type);
+            skillEffectDic[type].Clear();
         }
     }
 
