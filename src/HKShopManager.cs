@@ -209,9 +209,9 @@ public class HKShopManager : HKSingletonMonoBehaviour<HKShopManager>
                 //是否为VIP商店打折商品
                 if (HKSingletonMonoBehaviour<HKShopManager>.GetInstance().ShopModelByVIP != _model)
                 {
-                    // A limited item that is not the current VIP item is charged a flat price,
-                    // whatever _buyNum is.
-                    return _model.price;
+                    // A limited item that is not the current VIP item is charged its unit price
+                    // for each unit bought.
+                    return _buyNum * _model.price;
                 }
                 //读取价格
                 Dictionary<int, int> tempPriceDic = HKSingletonMonoBehaviour<HKShopManager>.GetInstance().ShopPriceByVIP;
