@@ -148,7 +148,7 @@ public class HKSigninManager : HKSingletonMonoBehaviour<HKSigninManager>
         {
             return _list;
         }
-        return _list;
+        return new List<Table_SignInModel>();
     }
 }
 
