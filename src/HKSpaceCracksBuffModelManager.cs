@@ -31,6 +31,7 @@ public class HKSpaceCracksBuffModelManager : HKSingletonMonoBehaviour<HKSpaceCra
             // it kept.
             spaceCracksBuffModes.Add(temp.buff_id, temp);
         }
+        _loadFinishEvent?.Invoke();
     }
 
     public Table_SpaceCracksBuffModel GetSpaceCracksBuffModelById(int _id)
