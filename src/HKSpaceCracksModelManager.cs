@@ -30,6 +30,7 @@ public class HKSpaceCracksModelManager : HKSingletonMonoBehaviour<HKSpaceCracksM
             // A repeated difficulty makes Add throw and stops the load partway.
             spaceCracksModes.Add(temp.difficulty, temp);
         }
+        _loadFinishEvent?.Invoke();
     }
 
     public Table_SpaceCracksModel GetSpaceCracksModelById(int _id)
