@@ -28,8 +28,8 @@ public class HKSpellMother : HKSpellAttackBaseLogic {
 
         //设置父体
         if(_parent != null && parent.Owner as HKSpriteMonsterL != null) {
-            // Stays null when the owner is not a monster; the child-info loop below still
-            // dereferences it, so this logic needs a monster owner whenever child params exist.
+            // Stays null when the owner is not a monster; the child-info loop below then
+            // skips registration.
             monsterMother = (HKSpriteMonsterL) _parent.Owner;
         }
         //设置子体信息
@@ -39,7 +39,9 @@ public class HKSpellMother : HKSpellAttackBaseLogic {
             _childInfo.max = _attackParams.subMaxNumber;
             // Registers each child id with its cap; the spawn step later reads these back through
             // GetChildInfo.
-            monsterMother.childFixItem.ExecuteMethodWithParams("AddChildInfo", new Type[] {typeof(HKChildInfo)}, _childInfo);
+            if (monsterMother != null && monsterMother.childFixItem != null) {
+                monsterMother.childFixItem.ExecuteMethodWithParams("AddChildInfo", new Type[] {typeof(HKChildInfo)}, _childInfo);
+            }
         }
     }
     public override void KeyFrameNode() {
