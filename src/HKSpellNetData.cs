@@ -47,8 +47,8 @@ public class HKSpellNetData : HKSingletonMonoBehaviour<HKSpellNetData>
                 bUpgrade = true;
             }
             // The incoming object replaces the stored one, so unlockLevel is only copied from the
-            // spell table on first insert; a replacement keeps whatever unlockLevel the incoming
-            // object carries.
+            // spell table on first insert; a replacement carries over the stored unlockLevel.
+            _data.unlockLevel = localData.unlockLevel;
             m_spellData[_data.id] = _data;
         }
         else
@@ -412,7 +412,7 @@ public class HKSpellNetData : HKSingletonMonoBehaviour<HKSpellNetData>
             // false.
             int itemNum = upgradeLevel != null ? HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(upgradeLevel.study_item_id) : 0;
             if (upgradeLevel != null && goldNum >= upgradeLevel.study_mondy && itemNum >= upgradeLevel.study_item_num
-                && roleLevel >= _spellDataXml.unlock_level && roleLevel < maxLevelOfspell && roleLevel >= upgradeLevel.study_level)
+                && roleLevel >= _spellDataXml.unlock_level && curlevel < maxLevelOfspell && roleLevel >= upgradeLevel.study_level)
             {
                 result = true;
             }
