@@ -44,11 +44,11 @@ public class HKSpell_1018 : HKSpellDataL
         }
 
         
-        // The first key frame fires bullets 0 to 2, which needs at least three entries; the second
+        // The first key frame fires bullets 0 to 2, as many of them as the list holds; the second
         // key frame fires every entry from index 3 on.
         if (frameIndex == 0)
         {
-            for (int i = 0; i < 3; i ++)
+            for (int i = 0; i < 3 && i < bulletAttackParams.Count; i ++)
             {
                 AttackParamsBullet paramsBullet = bulletAttackParams[i];
 
