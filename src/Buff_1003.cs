@@ -29,7 +29,7 @@ public class Buff_1003 : HKBuffL
         }
 
         //记录
-        value = float.Parse(data.parmams);
+        value = float.Parse(data.parmams, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     void doit()
