@@ -26,7 +26,7 @@ public class Buff_1005 : HKBuffL
         }
         // Parses as a float, so fractional percentages work. The same amount is subtracted again
         // on Delete.
-        value = (int)(currentAtk* (float.Parse(data.parmams) / 100f));
+        value = (int)(currentAtk* (float.Parse(data.parmams, System.Globalization.CultureInfo.InvariantCulture) / 100f));
         owner.Data.attack += value;
     }
 
