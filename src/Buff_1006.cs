@@ -25,7 +25,7 @@ public class Buff_1006 : HKBuffL
                 currentDef = table.def;
             }
         }
-        value = (int)(currentDef* (float.Parse(data.parmams) / 100f));
+        value = (int)(currentDef* (float.Parse(data.parmams, System.Globalization.CultureInfo.InvariantCulture) / 100f));
         owner.Data.defence += value;
     }
 
