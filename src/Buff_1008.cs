@@ -42,8 +42,8 @@ public class Buff_1008 : HKBuffL{
         } 
 
         // Example: def 200 and "25#10" gives defence 50; att 300 gives attack 30.
-        defence = (int)(def * (float.Parse(value[0]) / 100.0f));
-        attack = (int)( att * (float.Parse(value[1]) / 100.0f));
+        defence = (int)(def * (float.Parse(value[0], System.Globalization.CultureInfo.InvariantCulture) / 100.0f));
+        attack = (int)( att * (float.Parse(value[1], System.Globalization.CultureInfo.InvariantCulture) / 100.0f));
 
         owner.Data.defence -= defence;
         owner.Data.attack += attack;
