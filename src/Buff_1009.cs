@@ -22,7 +22,7 @@ public class Buff_1009 : HKBuffL {
         }
 
         // Example: base 40 with params "50" adds 20; the result is truncated to an int.
-        value = (int)(critical * (float.Parse(data.parmams) / 100.0f));
+        value = (int)(critical * (float.Parse(data.parmams, System.Globalization.CultureInfo.InvariantCulture) / 100.0f));
         owner.Data.critical += value;
     }
 
