@@ -21,7 +21,7 @@ public class Buff_1010 : HKBuffL{
         }
 
         // Example: base 6.5 with params "20" gives 1.3, stored as 1.
-        value = (int)(ms * (float.Parse(data.parmams)/100.0f));
+        value = (int)(ms * (float.Parse(data.parmams, System.Globalization.CultureInfo.InvariantCulture)/100.0f));
         owner.Data.move_speed += value;
     }
 
