@@ -10,7 +10,7 @@ public class HKBuff_XiXue : HKBuffL
         {
             HKDebug.Log(_buffData.name_i18n+"参数配置错误");
         }
-        percentage = float.Parse(_buffData.parmams);
+        percentage = float.Parse(_buffData.parmams, System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public override void Execute(HKSpriteL _spriteL,HKSpriteL _caster) {
