@@ -78,11 +78,10 @@ public class Trigger_T_FirstMonster : NewTriggerBase
 		tween.style = UITweener.Style.Once;
 		tween.duration = float.Parse(Params[0]);
 		tween.steeperCurves = false;
-		// Curve runs from 0 at time 0 to 1 at the duration, e.g. duration 2 gives 0.5 at one
-		// second.
+		// The tween samples the curve over 0..1 whatever the duration, so it ends at 1.
 		tween.animationCurve = new AnimationCurve();
 		tween.animationCurve.AddKey(new Keyframe(0,0));
-		tween.animationCurve.AddKey(new Keyframe(float.Parse(Params[0]),1));
+		tween.animationCurve.AddKey(new Keyframe(1,1));
 
         EventDelegate.Add(tween.onFinished, new EventDelegate.Callback(delegate()
         {
