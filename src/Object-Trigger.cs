@@ -539,11 +539,10 @@ public class Trigger_O_MoveCamera : ObjectTriggerBase
 
         TweenTransform tween = mainCamera.gameObject.AddComponent<TweenTransform>();
         tween.style = UITweener.Style.Once;
-        // The curve runs from 0 to 1 over the duration in Params[2]; for example, with 2 it
-        // reaches 1 at t=2.
+        // The tween samples the curve over 0..1 whatever the duration in Params[2].
         tween.animationCurve = new AnimationCurve(new List<Keyframe> {
             new Keyframe(0,0),
-            new Keyframe(float.Parse(Params[2]),1)
+            new Keyframe(1,1)
         }.ToArray());
         tween.from = mainCamera.transform;
         tween.to = obj.transform;
