@@ -52,9 +52,8 @@ public class Trigger_P_MoveCamera : NewTriggerBase
         tween.style = UITweener.Style.Once;
         List<Keyframe> kfl = new List<Keyframe>();
         kfl.Add(new Keyframe(0, 0));
-        // The curve runs from 0 to 1 across Params[3] seconds, matching the duration. For example,
-        // 2 gives keys (0,0) and (2,1).
-        kfl.Add(new Keyframe(float.Parse(Params[3]), 1));
+        // The tween samples the curve over 0..1 whatever the duration in Params[3].
+        kfl.Add(new Keyframe(1, 1));
         tween.animationCurve = new AnimationCurve(kfl.ToArray());
         tween.from = camera.transform;
         tween.to = tempGo.transform;
