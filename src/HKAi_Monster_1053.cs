@@ -64,7 +64,11 @@ public class HKAi_Monster_1053 : HKAiNode
             return NodeState.Active;
         }
 
-        // Assumes the radar has already set a target; a null target throws here.
+        // Wait until the radar has left a target before turning towards it.
+        if (ownerL.Behavior.targetSpriteL == null)
+        {
+            return NodeState.Active;
+        }
         ownerL.Behavior.Rotate(ownerL.Behavior.targetSpriteL.HKTransform, 0.1f);
         ownerL.Behavior.toTargetDostamce = Vector3.Distance(ownerL.HKTransform.position, ownerL.Behavior.targetSpriteL.HKTransform.position);
         if (践踏 != null)
