@@ -11,10 +11,10 @@ public class ServerBackBaseBuff
 {
     public HKBuffData data;
     /// <summary>
-    /// At most one object per stage is kept, because Dictionary.Add throws if a second effect for
-    /// the same stage is added.
+    /// One object per stage is kept here; further effects of a stage go to extraEffects.
     /// </summary>
     public Dictionary<HKBuffStage, GameObject> effectsGameobjects = new Dictionary<HKBuffStage, GameObject>();
+    private List<GameObject> extraEffects = new List<GameObject>();
     public HKSpriteL owner;
 
     //客战回合制引入
@@ -48,6 +48,7 @@ public class ServerBackBaseBuff
         // Cleared before the birth effects are spawned, so a reused instance starts with no stage
         // entries and the Add calls below do not collide with old keys.
         effectsGameobjects.Clear();
+        extraEffects.Clear();
         PlayBuffBirthInfo(_spriteL);
         if (owner.ui != null)
         {
@@ -75,6 +76,11 @@ public class ServerBackBaseBuff
         {
             GameObject.Destroy(results1);
         }
+        foreach (GameObject extra in extraEffects)
+        {
+            GameObject.Destroy(extra);
+        }
+        extraEffects.Clear();
     }
     /// <summary>
     /// 执行特效和颜色变化
@@ -95,9 +101,9 @@ public class ServerBackBaseBuff
                     GameObject results =  HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(effect, _spriteL.gameObject);
                     if (null != results)
                     {
-                        // A second non-null Birth effect for the same buff throws here, since the
-                        // key already exists.
-                        effectsGameobjects.Add(HKBuffStage.Birth, results);
+                        // A second non-null Birth effect for the same buff goes to extraEffects.
+                        if (effectsGameobjects.ContainsKey(HKBuffStage.Birth)) extraEffects.Add(results);
+                        else effectsGameobjects.Add(HKBuffStage.Birth, results);
                     }
                 }
             }
@@ -131,9 +137,10 @@ public class ServerBackBaseBuff
                         if (null != results)
                         {
                             // HKBuffSetWordPostion is attached to each duration effect before it
-                            // is stored under the Duration key.
+                            // is stored.
                             results.AddComponent<HKBuffSetWordPostion>();
-                            effectsGameobjects.Add(HKBuffStage.Duration, results);
+                            if (effectsGameobjects.ContainsKey(HKBuffStage.Duration)) extraEffects.Add(results);
+                            else effectsGameobjects.Add(HKBuffStage.Duration, results);
                         }
                     }
                 }
