@@ -185,4 +185,18 @@ public class ActivityTests : TestGame
         ui.CloseWindow(HKUIDefine.WindowType.WorldBossWindow);
         Assert.True(window.gameObject.activeSelf);
     }
+
+    // The welfare window's growth fund shows the fund's description on its first refresh.
+    [Fact]
+    public void TheGrowthFundShowsItsDescription()
+    {
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKActivityDataManager.GetInstance().welfareDict.Count > 0);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKActivityWindow window = HKUIManager.GetInstance().OpenWindow<HKActivityWindow>(HKUIDefine.WindowType.ActivityWindow);
+        RunUntil(() => window.cacheItemList.Count == 2);
+        Assert.True(window.descLabel.gameObject.activeSelf);
+        Assert.Equal("购买成长基金, 等级达到即可领取钻石", window.descLabel.text);
+    }
 }
