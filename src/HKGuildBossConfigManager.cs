@@ -27,6 +27,7 @@ public class HKGuildBossConfigManager : HKSingletonMonoBehaviour<HKGuildBossConf
             t_model.parseParam();
             guildBossConfigModes.Add(t_model.id, t_model);
         }
+        _loadFinishEvent?.Invoke();
     }
 
     public Table_GuildBossConfigModel GetGuildBossConfigModelById(int _id)
