@@ -26,6 +26,7 @@ public class HKGuildBossLevelRewardManager : HKSingletonMonoBehaviour<HKGuildBos
         {
             GuildBossLevelRewardModes.Add(t_model.level, t_model);
         }
+        _loadFinishEvent?.Invoke();
     }
 
     /// <summary>
