@@ -11,8 +11,8 @@ public class HKGuildBossRankRewardManager : HKSingletonMonoBehaviour<HKGuildBoss
     private readonly Dictionary<int, Table_GuildBossRankRewardModel> GuildBossRankRewardModes = new Dictionary<int, Table_GuildBossRankRewardModel>();
 
     /// <summary>
-    /// The callback is never invoked here. Rows with a duplicate rank make Dictionary.Add throw and
-    /// stop loading partway.
+    /// The callback is invoked once every row is loaded. Rows with a duplicate rank make
+    /// Dictionary.Add throw and stop loading partway.
     /// </summary>
     public void LoadAllData(Action _loadFinishEvent = null)
     {
@@ -38,6 +38,7 @@ public class HKGuildBossRankRewardManager : HKSingletonMonoBehaviour<HKGuildBoss
             // Keyed by rank, so GetGuildBossRankRewardModelById expects a rank, not a row id.
             this.GuildBossRankRewardModes.Add(table_GuildBossRankRewardModel.rank, table_GuildBossRankRewardModel);
         }
+        _loadFinishEvent?.Invoke();
     }
 
     public Table_GuildBossRankRewardModel GetGuildBossRankRewardModelById(int _id)
