@@ -26,6 +26,7 @@ public class HKGuildExpGiftManager : HKSingletonMonoBehaviour<HKGuildExpGiftMana
         {
             guildExpGiftModes.Add(t_model.id, t_model);
         }
+        _loadFinishEvent?.Invoke();
     }
 
     /// <summary>
