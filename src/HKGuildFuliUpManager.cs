@@ -26,6 +26,7 @@ public class HKGuildFuliUpManager : HKSingletonMonoBehaviour<HKGuildFuliUpManage
         {
             guildFuliUpModes.Add(t_model.level, t_model);
         }
+        _loadFinishEvent?.Invoke();
     }
 
     /// <summary>
