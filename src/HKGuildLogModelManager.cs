@@ -26,6 +26,7 @@ public class HKGuildLogModelManager : HKSingletonMonoBehaviour<HKGuildLogModelMa
         {
             guildLogModes.Add(t_model.id, t_model);
         }
+        _loadFinishEvent?.Invoke();
     }
 
     /// <summary>
