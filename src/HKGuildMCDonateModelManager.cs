@@ -26,6 +26,7 @@ public class HKGuildMCDonateModelManager : HKSingletonMonoBehaviour<HKGuildMCDon
         {
             guildMCDonateModes.Add(t_model.mercen_chip_id, t_model);
         }
+        _loadFinishEvent?.Invoke();
     }
 
     /// <summary>
