@@ -10,8 +10,8 @@ public class HKGuildUpManager : HKSingletonMonoBehaviour<HKGuildUpManager>
     private readonly Dictionary<int, Table_GuildUpModel> guildUpModes = new Dictionary<int, Table_GuildUpModel>();
 
     /// <summary>
-    /// The callback is never invoked. Clear runs before loading, so a failed load leaves the table
-    /// empty, not stale.
+    /// The callback is invoked once every row is loaded. Clear runs before loading, so a failed
+    /// load leaves the table empty, not stale.
     /// </summary>
     public void LoadAllData(Action _loadFinishEvent = null)
     {
@@ -34,6 +34,7 @@ public class HKGuildUpManager : HKSingletonMonoBehaviour<HKGuildUpManager>
         {
             this.SetPlaceMaxNumDic(tempModel);
         }
+        _loadFinishEvent?.Invoke();
     }
 
     /// <summary>
