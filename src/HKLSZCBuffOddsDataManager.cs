@@ -39,6 +39,7 @@ public class HKLSZCBuffOddsDataManager : HKSingletonMonoBehaviour<HKLSZCBuffOdds
             // A duplicate (group, buff, level) row throws here, because Add rejects existing keys.
             lszcBuffOaddsModes.Add(key, model);
         }
+        _loadFinishEvent?.Invoke();
     }
     /// <summary>
     /// 通过组ID、buffID、buff等级 获取 HKLSZCBuffOddsModel
