@@ -7,7 +7,7 @@ public class HKShiLianModelManager : HKSingletonMonoBehaviour<HKShiLianModelMana
 
     /// <summary>
     /// Each load clears the table first, so calling this again rebuilds it rather than adding to
-    /// it; _loadFinishEvent is never invoked.
+    /// it; _loadFinishEvent is invoked once every row is loaded.
     /// </summary>
     public void LoadAllData(System.Action _loadFinishEvent = null)
     {
@@ -32,7 +32,7 @@ public class HKShiLianModelManager : HKSingletonMonoBehaviour<HKShiLianModelMana
             // Dictionary.Add throws on a duplicate id, which stops the load partway through.
             shilianModes.Add(tempModel.id, tempModel);
         }
-
+        _loadFinishEvent?.Invoke();
     }
     /// <summary>
     /// 根据ID查找数据值
