@@ -4,7 +4,7 @@ public class HKShiLianMonsterUpManager : HKSingletonMonoBehaviour<HKShiLianMonst
     readonly Dictionary<int, Table_ShilianMonsterUpModel> shiLianMonsterUpModes = new Dictionary<int, Table_ShilianMonsterUpModel>();
 
     /// <summary>
-    /// Only the Resources table is used here; _loadFinishEvent is never invoked.
+    /// Only the Resources table is used here; _loadFinishEvent is invoked once every row is loaded.
     /// </summary>
     public void LoadAllData(System.Action _loadFinishEvent = null)
     {
@@ -26,7 +26,7 @@ public class HKShiLianMonsterUpManager : HKSingletonMonoBehaviour<HKShiLianMonst
             // Keyed by monster_id, so two rows with the same monster throw on Add.
             shiLianMonsterUpModes.Add(tempModel.monster_id, tempModel);
         }
-
+        _loadFinishEvent?.Invoke();
     }
     /// <summary>
     /// 根据ID查找数据值
