@@ -30,7 +30,7 @@ public class HKShilianSkillModelManager : HKSingletonMonoBehaviour<HKShilianSkil
             SetSkillClearCDDiamonds(tempModel);
             shilianModes.Add(tempModel.id, tempModel);
         }
-
+        _loadFinishEvent?.Invoke();
     }
 
 
