@@ -197,6 +197,7 @@ public class HKSpriteBaseModelManager : HKSingletonMonoBehaviour<HKSpriteBaseMod
 				}
 			}
 		}
+		_action?.Invoke();
 	}
 
 	/// <summary>
