@@ -25,8 +25,7 @@ public class HKSpriteLocalDataManager : HKSingletonMonoBehaviour<HKSpriteLocalDa
         {
 
             HKDebug.Error("无法加载到精灵本地数据", "HKDEBUG");
-            // Returns without calling the callback; the callback is never called on success
-            // either.
+            // Returns without calling the callback, which is called only on success.
             return;
         }
 
@@ -43,7 +42,7 @@ public class HKSpriteLocalDataManager : HKSingletonMonoBehaviour<HKSpriteLocalDa
         }
 
         HKDebug.Log("精灵本地数据加载完成", "g", "HKDEBUG");
-
+        _action?.Invoke();
     }
 
 
