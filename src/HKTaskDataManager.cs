@@ -66,6 +66,7 @@ public class HKTaskDataManager : HKSingletonMonoBehaviour<HKTaskDataManager>
         }
 
         SortTaskDic();
+        _loadSpellFinish?.Invoke();
     }
 
 
