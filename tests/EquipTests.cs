@@ -316,4 +316,39 @@ public class EquipTests : TestGame
             Assert.DoesNotContain(me.Items, i => i.Model == 9565);
         }
     }
+
+    [Fact]
+    public void AWornBeltIsSwappedForOneFromTheBag()
+    {
+        Role me = NewRole(occupation: 0);
+        lock (server.World)
+        {
+            server.World.AddToBag(me, 10301, 1);
+        }
+        HKSpriteManager.heroId = me.Id;
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        JoinGame(me, () => HKRoleItemManager.GetInstance().getCountByItemModelId(10301) == 2);
+
+        // One belt is put on from its tips, then the other from the bag takes its place: the slot shows the new one.
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
+        HKEquipWindow equip = HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow);
+        HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
+        UICamera.Tap(bag.fangjuTab);
+        for (int worn = 1; worn <= 2; worn++)
+        {
+            HKItemViewL row = null;
+            RunUntil(() => (row = bag.scrollContent.getItemList().Cast<HKItemViewL>().FirstOrDefault(v => v.data != null && v.data.itemModelId == 10301)) != null);
+            HKItemDataL belt = row.data;
+            UICamera.Tap(row.gameObject);
+            UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).dressBtn.gameObject);
+            RunUntil(() => HKRoleItemManager.GetInstance().getItemByPostion(3) == belt);
+            Assert.Same(belt, equip.yaodai.data);
+        }
+        lock (server.World)
+        {
+            Assert.Single(me.Items, i => i.Model == 10301 && i.Position == 3);
+            Assert.Single(me.Items, i => i.Model == 10301 && i.Position >= 12);
+        }
+    }
 }
