@@ -422,4 +422,33 @@ public class MercenTests : TestGame
         // The config button left the ladder window's static refresh switch off; the game's start has it on.
         HKLadderWindow.IsRefresh = true;
     }
+
+    // The exp stones the auto place picks for a 漠巫 of level 2's 火枪手 bring the preview (-101210) of level 2: the level
+    // labels show the mercenary's level 1 now and the 2 it reaches.
+    [Fact]
+    public void TheFeedPreviewShowsTheLevelNowAndTheLevelReached()
+    {
+        Role me = NewRole(occupation: 101);
+        lock (server.World)
+        {
+            me.Level = 2;
+            me.Mercens.Add(new[] { 1, 1001, 0, 1, 0, 0, 1, 0, 0, 0 });
+        }
+        HKMercenModelManager.GetInstance().LoadAllMercenDatas(null);
+        HKMercenModelUpgradeManager.GetInstance().LoadAllData(null);
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKMercenNetData.GetInstance().m_mercenNetData.Count == 1 && HKRoleItemManager.GetInstance().getCountByItemModelId(9441) == 5);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKEventSystem.getInstance().broadcastEvent((int)HKEventSystem.HKEventID.OpenMenu, HKModuleDefine.moduleType.Mercen);
+        HKMercenWindowManager window = HKUIManager.GetInstance().GetWindow<HKMercenWindowManager>(HKUIDefine.WindowType.MercenWindow);
+        RunUntil(() => window.detailInfo.currData != null);
+
+        UICamera.Tap(window.detailInfo.tunshiBtn.gameObject);
+        RunUntil(() => window.tunshiWin.autoInlayBtn.onClick.Count > 0);
+        UICamera.Tap(window.tunshiWin.autoInlayBtn.gameObject);
+        RunUntil(() => window.tunshiWin.lvPreview == 2);
+        Assert.Equal("[5F7477]Lv.[C6E7EC]1", window.tunshiWin.lvNowLabel.text);
+        Assert.Equal("[5F7477]Lv.[C6E7EC]2", window.tunshiWin.lvPreviewLabel.text);
+    }
 }
