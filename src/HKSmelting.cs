@@ -171,7 +171,7 @@ public class HKSmelting : MonoBehaviour
             dotParList2[index].gameObject.SetActive(false);
             equipDestroyParList[index].gameObject.SetActive(false);
         }
-        StopCoroutine("DelayMaterialInto");
+        StopAllCoroutines();
     }
 
     void OnBtnClick()
