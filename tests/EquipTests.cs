@@ -351,4 +351,37 @@ public class EquipTests : TestGame
             Assert.Single(me.Items, i => i.Model == 10301 && i.Position >= 12);
         }
     }
+
+    [Fact]
+    public void AnAutoStrengthenShortOfGoldLeavesTheForgeAsItWas()
+    {
+        Role me = NewRole(occupation: 0);
+        lock (server.World)
+        {
+            me.Gold = 100;
+        }
+        HKItemDataManager.GetInstance().LoadAllItemData(null);
+        HKItemStrengthenGradeLimitDataManager.GetInstance().LoadAllData(null);
+        HKItemStrengthenUpGradeDataManager.GetInstance().LoadAllData(null);
+        HKStrengthenModelDataManager.GetInstance().LoadData(null);
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKSpriteManager.GetInstance().Hero.Data.gold > 0, true);
+
+        // The weapon's forge fills all the belts in (200 gold); confirmed with 100 gold, it is refused and the forge's
+        // own view stays, nothing strengthened.
+        OpenCity();
+        HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroDetailedInfoWindow);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipWindow>(HKUIDefine.WindowType.EquipWindow).wuqi.gameObject);
+        UICamera.Tap(HKUIManager.GetInstance().GetWindow<HKEquipItemTipsWindow>(HKUIDefine.WindowType.EquIpItemTipsWindow).growupBtn.gameObject);
+        HKGrowup growup = HKUIManager.GetInstance().GetWindow<HKForgeWindow>(HKUIDefine.WindowType.ForgeWindow).growup;
+        UICamera.Tap(growup.autoFillAllBtn.gameObject);
+        RunUntil(() => growup.autoGrowupTip.gameObject.activeSelf);
+        UICamera.Tap(growup.autoGrowupTip.okBtn.gameObject);
+        Assert.True(growup.normalGrowupContainer.gameObject.activeSelf);
+        Assert.False(growup.autoGrowupContainer.gameObject.activeSelf);
+        lock (server.World)
+        {
+            Assert.Equal(100, me.Gold);
+        }
+    }
 }
