@@ -311,4 +311,24 @@ public class RiftTests : TestGame
         client.GetStream().Write(new byte[] { (byte)(body.Length >> 24), (byte)(body.Length >> 16), (byte)(body.Length >> 8), (byte)body.Length, 0 });
         client.GetStream().Write(body);
     }
+
+    [Fact]
+    public void AHuntKillMatchWhoseWindowClosedIsCancelledAndItsRobotsFinishNoMatch()
+    {
+        Role me = NewRole(occupation: 0);
+        HKSpriteManager.heroId = me.Id;
+        JoinGame(me, () => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.MainCity), true);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKHuntKillManager hunt = HKHuntKillManager.GetInstance();
+
+        // The window closed before the match's reply: the match is cancelled (101362), and the robots' last timer (3 s)
+        // neither reopens the window nor finishes the match.
+        HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.HuntKillWindow);
+        RunUntil(() => HKSpriteManager.GetInstance().Hero.Data.currPVPVigor == 28);
+        hunt.RequestHuntKillMatch();
+        HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.HuntKillWindow);
+        PumpUntil(() => false, 4000, true);
+        Assert.False(HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.HuntKillWindow));
+        Assert.Equal(HKHuntKillDefine.HuntKillMatchState.None, hunt.huntKillMatchState);
+    }
 }
