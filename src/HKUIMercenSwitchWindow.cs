@@ -171,7 +171,7 @@ public class HKUIMercenSwitchWindow : HKUIWindowBase
                 // full colour and becomes current.
                 foreach (var val in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.mercenLs.Values)
                 {
-                    if (val.Data.id == data.model.id && val.gameObject.activeSelf)
+                    if (val != null && val.Data.id == data.model.id && val.gameObject.activeSelf)
                     {
                         Mercenls[i].SetIconColor(Color.white);
                         current = Mercenls[i];
@@ -220,7 +220,7 @@ public class HKUIMercenSwitchWindow : HKUIWindowBase
 
         foreach (var mercen in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.mercenLs.Values)
         {
-            if (mercen.gameObject.activeSelf)
+            if (mercen != null && mercen.gameObject.activeSelf)
             {  
                 // HP is truncated to an int before dividing, e.g. 45.7 of 100 gives 0.45.
                 current.SetProc((int)mercen.Data.hp/(float)mercen.Data.hp_max);
