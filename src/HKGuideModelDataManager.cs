@@ -102,7 +102,7 @@ public class HKGuideModelDataManager : HKSingletonMonoBehaviour<HKGuideModelData
             string[] t_params = _baseModel.highlight_offeset.Split(',');
             if (t_params.Length == 3)
             {
-                _baseModel.highlight_offeset_v3 = new Vector3(float.Parse(t_params[0]), float.Parse(t_params[1]), float.Parse(t_params[2]));
+                _baseModel.highlight_offeset_v3 = new Vector3(float.Parse(t_params[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(t_params[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(t_params[2], System.Globalization.CultureInfo.InvariantCulture));
             }
             else
             {
@@ -114,7 +114,7 @@ public class HKGuideModelDataManager : HKSingletonMonoBehaviour<HKGuideModelData
             string[] t_params = _baseModel.offset.Split(',');
             if (t_params.Length == 3)
             {
-                _baseModel.offset_v3 = new Vector3(float.Parse(t_params[0]), float.Parse(t_params[1]), float.Parse(t_params[2]));
+                _baseModel.offset_v3 = new Vector3(float.Parse(t_params[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(t_params[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(t_params[2], System.Globalization.CultureInfo.InvariantCulture));
             }
             else
             {
