@@ -115,7 +115,7 @@ public class HKInstancePositionManager : HKSingletonMonoBehaviour<HKInstancePosi
         }
 
         Vector3 vec = Vector3.zero;
-        vec = new Vector3(float.Parse(strArr[0]), float.Parse(strArr[1]), 0);
+        vec = new Vector3(float.Parse(strArr[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(strArr[1], System.Globalization.CultureInfo.InvariantCulture), 0);
         return vec;
     }
 }
