@@ -51,7 +51,7 @@ public class Buff_1502 : HKBuffL
     }
     public override void Delete(HKSpriteL _spriteL) {
         base.Delete(_spriteL);
-        if( null != _spriteL)
+        if( null != _spriteL && null != _spriteL.HKAnimator)
         {
             _spriteL.HKAnimator.SetBool("P_STUN_END",true);
         }
