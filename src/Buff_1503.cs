@@ -47,7 +47,7 @@ public class Buff_1503 : HKBuffL {
     /// </summary>
     public override void Delete(HKSpriteL _spriteL) {
         base.Delete(_spriteL);
-        if (null != _spriteL) {
+        if (null != _spriteL && null != _spriteL.HKAnimator) {
             _spriteL.HKAnimator.SetBool("P_STUN_END", true);
         }
     }
