@@ -23,7 +23,7 @@ public class C_101802_BuyShopItem_Back
         {
             //公会商店
             UnityEngine.GameObject uiWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildShopWindow, false);
-            HKGuildShopWindow window = uiWindow.GetComponent<HKGuildShopWindow>();
+            HKGuildShopWindow window = uiWindow != null ? uiWindow.GetComponent<HKGuildShopWindow>() : null;
             if (window != null && window.enabled)
             {
                 window.ChangeItemByBuy(shopType, shopId, buyTime);
