@@ -140,4 +140,21 @@ public class HandlerTests : IDisposable
         Assert.Equal(2, calls);
         values.Clear();
     }
+
+    // A full instance sync whose first record is an instance the client has no model of: the records after it are applied.
+    [Fact]
+    public void InstanceSyncAppliesTheRecordsAfterAnUnknownInstance()
+    {
+        var chapters = HKSingletonMonoBehaviour<HKChapterDataManager>.GetInstance();
+        TestGame.Offline(() =>
+        {
+            HKSingletonMonoBehaviour<HKInstanceModelManager>.GetInstance().ReLoadAllData();
+            var b = new Body().S(2).S(9999).B(1).B(0).B(0).B(0).B(0).S(4001).B(1).B(0).B(0).B(2).B(0);
+            Reply(-101103, b, () => chapters.GetFuBenDatById(4001) != null);
+        });
+
+        Assert.True(chapters.GetFuBenDatById(4001).isPass);
+        Assert.Equal(2, chapters.GetFuBenDatById(4001).enterNum);
+        chapters.ClearData();
+    }
 }
