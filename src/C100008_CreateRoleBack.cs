@@ -39,8 +39,10 @@ public class C100008_CreateRoleBack
         {
             int t = HKNetWorkMessageBack.ReadInt();
             HKTipsMsg errorMsg = HKSingletonMonoBehaviour<HKTipMsgDataManager>.GetInstance().getTipMsg(t);
-            // There is no null check on the tip lookup in this branch.
-            HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(errorMsg.value, false);
+            if (errorMsg != null)
+            {
+                HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(errorMsg.value, false);
+            }
 
             HKDebug.Log("msg errorcode is" + t);
         }
