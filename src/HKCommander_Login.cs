@@ -258,9 +258,11 @@ public class C100004_JoinGameBack
             HKSingletonMonoBehaviour<HKWaittingWindowTools>.GetInstance().closeWaittingWindow();
             int eCode = HKNetWorkMessageBack.ReadInt();
             HKTipsMsg tips = HKSingletonMonoBehaviour<HKTipMsgDataManager>.GetInstance().getTipMsg(eCode);
-            // getTipMsg may return null for an unknown code. Unlike the delete handler, this path
-            // doesn't check for that.
-            HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(tips.value, false);
+            // getTipMsg may return null for an unknown code, as the delete handler checks too.
+            if (tips != null)
+            {
+                HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(tips.value, false);
+            }
 
             HKDebug.Log("msg errorcode is" + eCode);
         }
