@@ -21,9 +21,9 @@ public class C100206_RobotMoveBack
         // to the robot move handler.
         HKPlayerL targetPlayer = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindPlayrById(target) as HKPlayerL;
 
-        HKDebug.Log(string.Format("{0}",
+        HKDebug.Log(
                 string.Format("100206角色：{0}，目标：{1}，位置：{2}-{3}-{4}", player.Data.m_name_i18n, targetPlayer != null ? targetPlayer.Data.m_name_i18n : target,
-                targetx, targety, targetz)));
+                targetx, targety, targetz));
 
         HKPlayerMoveCmdHandler.execForRobot(player, new Vector3( targetx, targety, targetz), type, targetPlayer);
     }

@@ -41,7 +41,6 @@ public class HKEffectManager : HKSingletonMonoBehaviour<HKEffectManager>
             if (null != effectPoolGo)
             {
                 effectPoolGo.name = "HKEffectPool";
-                effectPool = effectPoolGo.transform;
             }
         }
         if (null != effectPoolGo)

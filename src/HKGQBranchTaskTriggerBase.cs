@@ -200,7 +200,6 @@ public class HKGQBranchTaskTriggerBase {
                 }
                 break;
         }
-        hasDown = true;
     }
 
     /// <summary>

@@ -27,7 +27,10 @@ public class HKGuildBossConfigManager : HKSingletonMonoBehaviour<HKGuildBossConf
             t_model.parseParam();
             guildBossConfigModes.Add(t_model.id, t_model);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
 
     public Table_GuildBossConfigModel GetGuildBossConfigModelById(int _id)

@@ -26,7 +26,10 @@ public class HKGuildBossLevelRewardManager : HKSingletonMonoBehaviour<HKGuildBos
         {
             GuildBossLevelRewardModes.Add(t_model.level, t_model);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
 
     /// <summary>

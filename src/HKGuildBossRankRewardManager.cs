@@ -38,7 +38,10 @@ public class HKGuildBossRankRewardManager : HKSingletonMonoBehaviour<HKGuildBoss
             // Keyed by rank, so GetGuildBossRankRewardModelById expects a rank, not a row id.
             this.GuildBossRankRewardModes.Add(table_GuildBossRankRewardModel.rank, table_GuildBossRankRewardModel);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
 
     public Table_GuildBossRankRewardModel GetGuildBossRankRewardModelById(int _id)

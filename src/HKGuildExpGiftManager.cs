@@ -26,7 +26,10 @@ public class HKGuildExpGiftManager : HKSingletonMonoBehaviour<HKGuildExpGiftMana
         {
             guildExpGiftModes.Add(t_model.id, t_model);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
 
     /// <summary>

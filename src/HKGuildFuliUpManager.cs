@@ -26,7 +26,10 @@ public class HKGuildFuliUpManager : HKSingletonMonoBehaviour<HKGuildFuliUpManage
         {
             guildFuliUpModes.Add(t_model.level, t_model);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
 
     /// <summary>

@@ -26,7 +26,10 @@ public class HKGuildMCDonateModelManager : HKSingletonMonoBehaviour<HKGuildMCDon
         {
             guildMCDonateModes.Add(t_model.mercen_chip_id, t_model);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
 
     /// <summary>

@@ -34,7 +34,10 @@ public class HKGuildUpManager : HKSingletonMonoBehaviour<HKGuildUpManager>
         {
             this.SetPlaceMaxNumDic(tempModel);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
 
     /// <summary>

@@ -39,7 +39,10 @@ public class HKLSZCBuffOddsDataManager : HKSingletonMonoBehaviour<HKLSZCBuffOdds
             // A duplicate (group, buff, level) row throws here, because Add rejects existing keys.
             lszcBuffOaddsModes.Add(key, model);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
     /// <summary>
     /// 通过组ID、buffID、buff等级 获取 HKLSZCBuffOddsModel

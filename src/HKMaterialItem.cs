@@ -53,16 +53,7 @@ public class HKMaterialItem : MonoBehaviour {
 
 	List<UIWidget> allWidget;
 	List<Color> oldWidgetColors;
-	Color oldLbColor;
 
-	void Awake()
-	{
-				if(NumUiLabel != null)
-				{
-					// Keeps the label color from the editor.
-					oldLbColor = NumUiLabel.color;
-				}
-	}
 	/// <summary> 设置物品数据
 	/// 
 	///</summary>

@@ -133,8 +133,8 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
         tween.delay = totalDelayTime;
         totalDelayTime += alphaDuration;
         // The number is read back from the label text, after the '+', to decide whether to play
-        // the particle. int.Parse throws on a decimal value such as "+0.5", so the fields shown
-        // here need whole-number text.
+        // the particle. int.Parse throws on a decimal value such as "+0.5", so only whole-number
+        // fields are read with it; the soul and crit multiplier gains are read as floats.
         string[] hpArr = m_add_hp.text.Split(new char[] { '+' });
         float num = 0;
         if (hpArr.Length == 2)

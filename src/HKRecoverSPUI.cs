@@ -101,7 +101,6 @@ public class HKRecoverSPUI : MonoBehaviour
         float m = time / 60;
         float s = time % 60;
 
-        LastUpdateTime_QueromitDice = Time.time;
         timeLabel.text = string.Format("[c7e8ef]骰子次数每[77e8ef]{0}[-]分钟恢复[77e8ef]{1}[-]点\n距下次恢复还剩[77e8ef]{2}[-][-]",
             (int)HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.QueromitDice_Recover_Unit_Time / 60,
             HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.QueromitDice_Recover_Unit_Value,
@@ -130,7 +129,6 @@ public class HKRecoverSPUI : MonoBehaviour
             float m = time / 60;
             float s = time % 60;
 
-            LastUpdateTime_Sp = Time.time;
             timeLabel.text = string.Format("[c7e8ef]体力值每[77e8ef]{0}[-]分钟恢复[77e8ef]{1}[-]点\n距下次恢复还剩[77e8ef]{2}[-][-]",
                 (int)HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.Sp_Recover_Unit_Time / 60,
                 HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.Sp_Recover_Unit_Value,

@@ -32,7 +32,10 @@ public class HKShiLianModelManager : HKSingletonMonoBehaviour<HKShiLianModelMana
             // Dictionary.Add throws on a duplicate id, which stops the load partway through.
             shilianModes.Add(tempModel.id, tempModel);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
     /// <summary>
     /// 根据ID查找数据值

@@ -26,7 +26,10 @@ public class HKShiLianMonsterUpManager : HKSingletonMonoBehaviour<HKShiLianMonst
             // Keyed by monster_id, so two rows with the same monster throw on Add.
             shiLianMonsterUpModes.Add(tempModel.monster_id, tempModel);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
     /// <summary>
     /// 根据ID查找数据值

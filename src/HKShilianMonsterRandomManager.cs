@@ -34,7 +34,10 @@ public class HKShilianMonsterRandomManager : HKSingletonMonoBehaviour<HKShilianM
             // A repeated monster_group within the same model id throws here.
             dic.Add(tempModel.monster_group, tempModel);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
     /// <summary>
     /// 根据ID查找数据值

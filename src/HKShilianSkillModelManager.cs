@@ -30,7 +30,10 @@ public class HKShilianSkillModelManager : HKSingletonMonoBehaviour<HKShilianSkil
             SetSkillClearCDDiamonds(tempModel);
             shilianModes.Add(tempModel.id, tempModel);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
 
 

@@ -31,7 +31,10 @@ public class HKSpaceCracksBuffModelManager : HKSingletonMonoBehaviour<HKSpaceCra
             // it kept.
             spaceCracksBuffModes.Add(temp.buff_id, temp);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
 
     public Table_SpaceCracksBuffModel GetSpaceCracksBuffModelById(int _id)

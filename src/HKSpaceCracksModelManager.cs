@@ -30,7 +30,10 @@ public class HKSpaceCracksModelManager : HKSingletonMonoBehaviour<HKSpaceCracksM
             // A repeated difficulty makes Add throw and stops the load partway.
             spaceCracksModes.Add(temp.difficulty, temp);
         }
-        _loadFinishEvent?.Invoke();
+        if (_loadFinishEvent != null)
+        {
+            _loadFinishEvent();
+        }
     }
 
     public Table_SpaceCracksModel GetSpaceCracksModelById(int _id)

@@ -197,7 +197,10 @@ public class HKSpriteBaseModelManager : HKSingletonMonoBehaviour<HKSpriteBaseMod
 				}
 			}
 		}
-		_action?.Invoke();
+		if (_action != null)
+		{
+			_action();
+		}
 	}
 
 	/// <summary>

@@ -42,7 +42,10 @@ public class HKSpriteLocalDataManager : HKSingletonMonoBehaviour<HKSpriteLocalDa
         }
 
         HKDebug.Log("精灵本地数据加载完成", "g", "HKDEBUG");
-        _action?.Invoke();
+        if (_action != null)
+        {
+            _action();
+        }
     }
 
 

@@ -66,7 +66,10 @@ public class HKTaskDataManager : HKSingletonMonoBehaviour<HKTaskDataManager>
         }
 
         SortTaskDic();
-        _loadSpellFinish?.Invoke();
+        if (_loadSpellFinish != null)
+        {
+            _loadSpellFinish();
+        }
     }
 
 
