@@ -108,12 +108,20 @@ public class HKSpell_1102 : HKSpellDataL {
                             
                             HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().ScreenShake(1f, 3f,1f,0.5f);
 
-                            // These removals sit outside the owner null check, so they run on
-                            // every landing.
-                            owner.RemoveDisableAction(HKSpriteStateDisableActionDefine.disableSpell);
-                            owner.RemoveDisableAction(HKSpriteStateDisableActionDefine.Banlock);
+                            // These removals have their own owner null check, so they run on
+                            // every landing where the owner still exists.
+                            if (owner != null) {
+                                owner.RemoveDisableAction(HKSpriteStateDisableActionDefine.disableSpell);
+                                owner.RemoveDisableAction(HKSpriteStateDisableActionDefine.Banlock);
+                            }
                         }, null);
+                    } else {
+                        owner.RemoveDisableAction(HKSpriteStateDisableActionDefine.disableSpell);
+                        owner.RemoveDisableAction(HKSpriteStateDisableActionDefine.Banlock);
                     }
+                } else if (owner != null) {
+                    owner.RemoveDisableAction(HKSpriteStateDisableActionDefine.disableSpell);
+                    owner.RemoveDisableAction(HKSpriteStateDisableActionDefine.Banlock);
                 }
             },null);
         }
