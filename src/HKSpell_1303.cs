@@ -44,7 +44,11 @@ public class HKSpell_1303 : HKSpellDataL
             if (targets.Count > 0)
             {
                 HKSpriteL target = targets[currentTargetIndex];
-                if (null != target)
+                if (null == target)
+                {
+                    currentTargetIndex = (currentTargetIndex + 1) % targets.Count;
+                }
+                else
                 {
                     var tmpEffectParams = new HKEffectDataBase()
                     {
