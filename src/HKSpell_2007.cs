@@ -151,6 +151,10 @@ public class HKSpell_2007 : HKSpellDataL
         }
         Time.timeScale = (1f);
         HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCamera().fieldOfView = (60f);
+        if (this.keyFrameIndex == 1)
+        {
+            Physics.IgnoreLayerCollision(LayerMask.NameToLayer("HKHeroLayer"), LayerMask.NameToLayer("HKSpriteLayer"), false);
+        }
     }
     public override HKSpriteL AutoFindTarget()
     {
