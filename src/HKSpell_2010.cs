@@ -51,14 +51,14 @@ public class HKSpell_2010 : HKSpellDataL
         List<HKSpriteL> list = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().
             GetSpriteByParams(owner.HKTransform, HKSpellDefine.AttackRangeType.Line, new float[] { 5f, 6f }, owner, HKSpriteDefine.HKSpritePower.Enemy);
 
+        this.targetSprite = null;
         if (null != list && list.Count > 0)
         {
             // Only the nearest enemy in the 5 by 6 line area is hit on each tick.
             this.targetSprite = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteWithMinDistanceByList(list, owner.HKTransform);
         }
 
-        // If nothing is found this tick, the target from an earlier tick of this cast is kept. It
-        // is null only when nothing has been found since SpellStart.
+        // If nothing is found this tick, no target is hit on this tick.
         if (null == this.targetSprite)
         {
             return;
