@@ -89,6 +89,13 @@ public class HKSpell_2016 : HKSpellDataL
                         continue;
                     }
 
+                    string targetKey = item.gameObject.GetInstanceID().ToString();
+                    if (attackTargets.ContainsKey(targetKey))
+                    {
+                        continue;
+                    }
+                    attackTargets.Add(targetKey, item);
+
                     HKAttackParams myAttackParams = PackageAttackParams(owner, item);
 
                     myAttackParams.spellHitInfo = new HitForceInfo() { hitForce = 10.0f, hitBackForce = 10.0f, hitDownForce = 10.0f };
