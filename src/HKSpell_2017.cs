@@ -55,7 +55,7 @@ public class HKSpell_2017 : HKSpellDataL
                     }
 
                     intervalAttack(3, "Bip01 Prop3");
-                }, 0.3f, 5);
+                }, null, 5, 0.3f);
                 break;
         }
 
