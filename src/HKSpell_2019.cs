@@ -87,6 +87,7 @@ public class HKSpell_2019 : HKSpellDataL
             }
 
         }
+        owner.HKTransform.localEulerAngles = heroRotationValue;
 
         // Shadows spawn 0.1 s apart. j and k copy i so that each closure keeps its own index.
         for (int i = 0; i < 5; i++)
