@@ -60,7 +60,7 @@ public class HKSpell_3006 : HKSpellDataL
             }
             // The wall is pulled 3 units back from the nearest enemy's edge. Example: dis 10 and
             // enemy radius 1 give a radius of 9, so the wall sits 6 units ahead.
-            CreateEffect(targetTransform.position + targetTransform.rotation * new Vector3(0, 0, GetTargetRadius(minPointSprite, minPointDis) - 3),
+            CreateEffect(targetTransform.position + targetTransform.rotation * new Vector3(0, 0, Mathf.Max(GetTargetRadius(minPointSprite, minPointDis) - 3, Owner.modelRadius + qiangColliderDepth / 2)),
                 targetTransform.rotation);
         }
         else
