@@ -26,10 +26,10 @@ public class HKSpell_3012 : HKSpellDataL
         //已召唤的雪睛犬
         HKSpriteL bornMonster = null;
         RaycastHit hitInfor;
-        // The ground mask is built from NameToLayer's index, not from a bitmask. A hit within 3
+        // The ground mask is a bitmask built from NameToLayer's index. A hit within 3
         // units puts the monster on that spot; otherwise it appears 3 units ahead.
         if (Physics.Raycast(Owner.HKTransform.position + Owner.HKTransform.up,
-            Owner.HKTransform.forward, out hitInfor, 3, LayerMask.NameToLayer("HKMeshGround")))
+            Owner.HKTransform.forward, out hitInfor, 3, 1 << LayerMask.NameToLayer("HKMeshGround")))
         {
             bornMonster = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().AddMonsterEnterMap(1450,
              new Vector3(hitInfor.point.x, hitInfor.point.y,hitInfor.point.z),
