@@ -56,7 +56,7 @@ public class HKSpell_5026: HKSpellDataL {
             HKAttackParams hkAttackParams = PackageAttackParams(owner, hurtSpriteL);
             // When these lists are empty, the hit goes out with the packaged params only, with no
             // movement or force info.
-            if (LocalData.hitMoveParamses.Count > 0)
+            if (null != LocalData && LocalData.hitMoveParamses.Count > 0)
                 hkAttackParams = AttackHitAboutExecute(LocalData.hitMoveParamses[0], hkAttackParams);
             if (null != LocalData) {
                 if (LocalData.hitForceInfo.Count > 0)
