@@ -48,10 +48,11 @@ public class HKSpell_5032: HKSpellDataL {
                 HKAttackParams hkAttackParams = PackageAttackParams(owner, target);
                 CallInjuredFunction(hkAttackParams);
                 if (null != target) {
-                    target.Stun();
+                    HKSpriteL stunnedTarget = target;
+                    stunnedTarget.Stun();
                     // StunEnd is skipped if the target died during the 5 s.
                     vp_Timer.In(5, () => {
-                        if (null != target && !target.IsDead()) target.StunEnd();
+                        if (null != stunnedTarget && !stunnedTarget.IsDead()) stunnedTarget.StunEnd();
                     });
                 }
                 isHitTarget = true;
