@@ -22,14 +22,14 @@ public class HKSpell_5045: HKSpellDataL {
     public override void AttackKeyFrame() {
         base.AttackKeyFrame();
         HKSpriteL spriteL = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByTransformWithOne(owner.HKTransform, 8, 180, owner, HKSpriteDefine.HKSpritePower.Enemy);
-        if (null != spriteL) {
+        if (null != spriteL && !owner.IsDisableRotate()) {
             // If an enemy is within 8 units, the caster turns toward it over 0.1 s before the
-            // hide.
+            // hide. Under a turn ban (each cast sets one) the turn would skip its callback, so the
+            // caster hides at once instead.
             owner.RotateToTargetByTransform(spriteL.HKTransform, 0.1f, () => {
                 // 隐身动作
                 HideAndExecute();
             });
-            HideAndExecute();
         } else {
             HideAndExecute();
         }
