@@ -50,6 +50,11 @@ public class HKSpell_5053: HKSpellDataL {
         }
     }
 
+    public override void SpellEnd() {
+        base.SpellEnd();
+        timeHandle.Cancel();
+    }
+
     public override void AttackEndEvent() {
         base.AttackEndEvent();
         if (!isAttackStartMark) return;
@@ -79,10 +84,11 @@ public class HKSpell_5053: HKSpellDataL {
             HKAttackParams hkAttackParams = PackageAttackParams(owner, targetSpriteL);
             CallInjuredFunction(hkAttackParams);
             if (null != targetSpriteL) {
-                targetSpriteL.Stun();
+                HKSpriteL stunnedSprite = targetSpriteL;
+                stunnedSprite.Stun();
                 // The stun ends after 3 s.
                 vp_Timer.In(3, () => {
-                    if (null != targetSpriteL) targetSpriteL.StunEnd();
+                    if (null != stunnedSprite) stunnedSprite.StunEnd();
                 });
             }
         }
