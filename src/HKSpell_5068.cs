@@ -51,6 +51,7 @@ public class HKSpell_5068 : HKSpellDataL
     public override void SpellEnd()
     {
         base.SpellEnd();
+        handle.Cancel();
     }
 
     public void CalHurt()
