@@ -174,7 +174,8 @@ public class HKSpell_6005 : HKSpellDataL
 
                             HKAudio.Play("Sound_at_Spell_5111_2");
                             List<HKSpriteL> sprites1 = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpritesByTransform(owner.HKTransform, 8, 180, owner, HKSpriteDefine.HKSpritePower.Enemy);
-                            HKDebug.Log("距离：" + Vector3.Distance(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.HKTransform.position, owner.HKTransform.position),"g");
+                            if (HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero != null)
+                                HKDebug.Log("距离：" + Vector3.Distance(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.HKTransform.position, owner.HKTransform.position),"g");
                             foreach(HKSpriteL s in sprites1)
                             {
                                 HKAttackParams attack_ = PackageAttackParams(owner, s);
@@ -183,7 +184,7 @@ public class HKSpell_6005 : HKSpellDataL
                                 attack_.actionName = "STATE_INJURED.hitdown";
                                 attack_.hitBackDuration = 0.5f;
                                 attack_.hitBackSpeed = 8;
-                                attack_.hitDirection = s.HKTransform.TransformDirection((s.HKTransform.position - owner.HKTransform.position));
+                                attack_.hitDirection = s.HKTransform.position - owner.HKTransform.position;
                                 CallInjuredFunction(attack_);
                             }
                             owner.RemoveDisableAction(HKSpriteStateDisableActionDefine.Banlock);
