@@ -343,7 +343,7 @@ public class HKSpriteBaseModelManager : HKSingletonMonoBehaviour<HKSpriteBaseMod
 					HKSkillUpgradeBaseData skillData = HKSingletonMonoBehaviour<HKSkillUpgradeDataManager>.GetInstance().GetKHkSkillUpgradeInfoById(i,_level);
 					HKSpellDataBase curSkillData = HKSingletonMonoBehaviour<HKSpellDataManager>.GetInstance().GetSpellDataById(skillData.id);
 					// Skills already at max level are skipped.
-					if (skillData.study_level >= HKSingletonMonoBehaviour<HKSkillUpgradeDataManager>.GetInstance().GetSkillMaxLevel(skillData.id))
+					if (skillData.level >= HKSingletonMonoBehaviour<HKSkillUpgradeDataManager>.GetInstance().GetSkillMaxLevel(skillData.id))
 					{
 						continue;
 					}
