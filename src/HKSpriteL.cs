@@ -681,9 +681,9 @@ public class HKSpriteL : MonoBehaviour
         string tempActions = _installedSpellDataL.LocalData.actionName;
         if (!string.IsNullOrEmpty(tempActions))
         {
-            // This splits on '|' while install splits on '#', so the hash removed here matches the
-            // installed one only when the name has no '#'.
-            string[] acitons = tempActions.Split('|');
+            // This splits on '#' like install does, so the hash removed here matches the
+            // installed one.
+            string[] acitons = tempActions.Split('#');
             if (acitons.Length > 0)
             {
                 string firstAction = acitons[0];
@@ -1399,8 +1399,8 @@ public class HKSpriteL : MonoBehaviour
             if (ActionPlayAction != null)
             {
                 // Sprites other than the hero with down resistance 10 or less get a knockdown and
-                // a backward slide of speed 20 for 0.3 seconds first. This assumes Hero is set.
-                if (Data.local_sprite_resistance.ResistanceDown <= 10 && Data.id != HKSpriteManager.GetInstance().Hero.data.id)//击倒抗性低的话走默认死亡应为可能是被击飞导致的死亡
+                // a backward slide of speed 20 for 0.3 seconds first.
+                if (Data.local_sprite_resistance.ResistanceDown <= 10 && (HKSpriteManager.GetInstance().Hero == null || Data.id != HKSpriteManager.GetInstance().Hero.data.id))//击倒抗性低的话走默认死亡应为可能是被击飞导致的死亡
                 {
                     ActionPlayAction.PlayActionByName("STATE_INJURED.hitdown", 0f);//默认使用击飞死亡
                     HKToolsUtil.MoveByTime(HKTransform.gameObject, 0.3f, 20f, -HKTransform.forward);
@@ -2247,10 +2247,13 @@ public class HKSpriteL : MonoBehaviour
         if (action != null && !disableActions.Contains(action))
         {
             // The first ANIMATOR lock saves the speed and freezes the animator; a second ANIMATOR
-            // lock would overwrite the saved speed with 0.
+            // lock keeps the speed saved by the first.
             if (action.Contains(HKSpriteDefine.HKDisableAction.ANIMATOR))
             {
-                oldAnimatorSpeed = animator.speed;
+                if (!disableActions.Exists(a => a.Contains(HKSpriteDefine.HKDisableAction.ANIMATOR)))
+                {
+                    oldAnimatorSpeed = animator.speed;
+                }
                 animator.speed = 0f;
             }
             disableActions.Add(action);
