@@ -407,6 +407,7 @@ public class HKSpriteUI : MonoBehaviour
         GameObject resUi = HKResLoad.GetInstance().Load("SpriteUI",false, AssetBundleType.Prefab, "HKUI/Sprite")  as GameObject;
 	    GameObject obj = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(resUi, SpriteUIRoot.transform,  6, 10);
 	    HKSpriteUI _spriteUI = obj.gameObject.GetComponent<HKSpriteUI>();
+	    _spriteUI._isSet = true;
 	    _spriteUI.SafeDestory();
     }
 
