@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 [Serializable]
 public class HKTableGuildBossConfigModel : HKScriptableObject<Table_GuildBossConfigModel>
@@ -70,7 +71,7 @@ public  class Table_GuildBossConfigModel :HKDataModelInterface
 		float f3;
 		// All three parts must parse, or none are used, so a half-valid string never gives a mixed
 		// vector.
-		if (float.TryParse(arr[0], out f1) && float.TryParse(arr[1], out f2) && float.TryParse(arr[2], out f3))
+		if (float.TryParse(arr[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out f1) && float.TryParse(arr[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out f2) && float.TryParse(arr[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out f3))
 		{
 			vector = new UnityEngine.Vector3(f1,f2,f3);
 		}
