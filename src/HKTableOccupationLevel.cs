@@ -7,7 +7,7 @@ public class HKTableOccupationLevel : HKScriptableObject<Table_OccupationLevel> 
     /// <summary>
     /// Server columns synced into each level row; rows are keyed by class id and level together.
     /// </summary>
-    public static string[] OccupationLevelSyncFields = new string[] { "occupation_id", "level", "study_level" ,"next_level_exp", "hp", "sp", "def", "atk", "crt", "crt_resistance", "crt_magnification", "crt_magnification_reduction", "skill_point", "move_speed", "turned_time" };
+    public static string[] OccupationLevelSyncFields = new string[] { "occupation_id", "level", "next_level_exp", "hp", "sp", "def", "atk", "crt", "crt_resistance", "crt_magnification", "crt_magnification_reduction", "skill_point", "move_speed", "turned_time" };
     public override string GetPrimaryNameByServer()
     {
         return "occupation_id";
