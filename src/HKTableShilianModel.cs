@@ -36,6 +36,7 @@ public class Table_ShilianModel : HKDataModelInterface
 	public int cost_sp;
 	public int open_level;
 	public int max_level;
+	public int monster_group;
 	public int monster_init_level;
 	public int monster_add_level;
 	public int interval_group;
