@@ -12,7 +12,7 @@ public class HKTableSpellModel : HKScriptableObject<HKSpellDataBase>
 	/// Column names fetched for spells.
 	/// </summary>
 	public static string[] spellSyncFields = new string[]{
-	"isactive_skills","id","skill_name_i18n","occupation_id","create_learn","skill_key","skill_icon","attack_sound","attack_role_sound","hit_sound","attack_effects","hit_effects","unlock_level","operation_style","target","attack_type","attack_param","attack_move","ready_time","continued_time","cool_time","special_skill_cool_time","option_prioritylevel","consum_mp","consum_hp","shake_id","attackBack_type","attackBack_distance","die_attack_fly","ratio","plus","des_i18n","combo_index","next_spells","request_state_id","animationInfo","spell_attack_distance","skill_type","priority","runes","attackParam1","tips_i18n"
+	"isactive_skills","id","skill_name_i18n","occupation_id","create_learn","skill_key","skill_icon","attack_sound","attack_role_sound","hit_sound","attack_effects","hit_effects","unlock_level","operation_style","target","attack_type","attack_param","attack_move","ready_time","continued_time","cool_time","special_skill_cool_time","option_prioritylevel","consum_mp","consum_hp","shake_id","attack_back_type","attack_back_distance","die_attack_fly","ratio","plus","des_i18n","combo_index","next_spells","request_state_id","animation_info","spell_attack_distance","skill_type","priority","runes","attackParam1","tips_i18n"
 	};
 
 	/// <summary>
