@@ -65,11 +65,12 @@ public class HKTaskGuideLayer : MonoBehaviour
             }
             else
             {
-                // A new id reuses the cached row at the same index when one exists, otherwise a
+                // A new id reuses a cached row not bound to another id when one exists, otherwise a
                 // fresh copy of the prefab is made.
-                if (m_cacheListItem.Count > i)
+                HKTaskGuideListItem cached = m_cacheListItem.FirstOrDefault(c => !m_taskGuideListItemDic.ContainsValue(c));
+                if (cached != null)
                 {
-                    go = m_cacheListItem[i].gameObject;
+                    go = cached.gameObject;
                 }
                 else { go = (GameObject)Instantiate(m_itemObject); }
                 go.SetActive(true);
