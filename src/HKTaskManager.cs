@@ -855,7 +855,7 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
 					if (submitNpcId > 0)
 					{
 						//需要走非连续性任务寻路
-						int[] npcParam = { npcId, 1 };
+						int[] npcParam = { submitNpcId, 1 };
 						HKEventSystem.getInstance().broadcastEvent((int)HKEventSystem.HotFixKeyType.HKTaskQuickSpritePath, npcParam);
 					}
 
@@ -972,10 +972,9 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
 
                     HKDebug.Log("立新配置回调 index = "+index,"g","HKDEBUG");
 
-					// Looks up m_currentTaskId when the callback fires, not the task captured at
-					// dialogue start, so changing the current task mid-dialogue redirects accept
-					// and submit.
-					HKTaskObjective fixedTaskObjective = GetTaskById(m_currentTaskId);
+					// Looks up the task captured at dialogue start when the callback fires, so
+					// accept and submit go to the dialogue's own task.
+					HKTaskObjective fixedTaskObjective = GetTaskById(tempObjective.m_taskId);
 					switch (index)
 					{
 						case 0:
@@ -984,8 +983,8 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
 								{
 									if (fixedTaskObjective.m_taskState == HKTaskDefine.HKTaskState.CanAccept)
 									{
-										HKDebug.Log("Npc任务接取 " + m_currentTaskId,"g","HKDEBUG");
-										HKRequestManager.getInstance().TaskAccept(m_currentTaskId);
+										HKDebug.Log("Npc任务接取 " + tempObjective.m_taskId,"g","HKDEBUG");
+										HKRequestManager.getInstance().TaskAccept(tempObjective.m_taskId);
 									}
 								}
 								break;
@@ -1029,12 +1028,12 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
 								{
 									if (fixedTaskObjective.m_taskState == HKTaskDefine.HKTaskState.UNFINISHED)
 									{
-										HKDebug.Log("Npc任务接取任务进度提交。。。" + m_currentTaskId,"g","HKDEBUG");
+										HKDebug.Log("Npc任务接取任务进度提交。。。" + tempObjective.m_taskId,"g","HKDEBUG");
 										// Cleared before submitting so the next NPC dialogue picks
 										// up its own task id; it is only reset when a progress
 										// submit is actually sent.
 										m_taskIdWithNpc = 0;
-										HKRequestManager.getInstance().TaskProgressSubmit(m_currentTaskId);
+										HKRequestManager.getInstance().TaskProgressSubmit(tempObjective.m_taskId);
 									}
 								}
 
@@ -1132,6 +1131,7 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
 			// the alert event below is still broadcast.
 			if (HKTaskManager.GetInstance().m_taskDic.Count == 0 || taskNotifyMessage == null)
 			{
+				HKEventSystem.getInstance().broadcastEvent((int)HKEventSystem.EventKeyWord.UpdateAlertSH, 1);
 				return;
 			}
 
