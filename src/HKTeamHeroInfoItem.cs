@@ -43,8 +43,9 @@ public class HKTeamHeroInfoItem : MonoBehaviour
         HKSpriteL hero = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(teamHeroItem.heroId + string.Empty);
         if (hero == null)
         {
-            // Buffs update only when the hero's sprite exists locally; otherwise the grid keeps
-            // its earlier buffs.
+            // Buffs update only when the hero's sprite exists locally; otherwise the grid is
+            // cleared.
+            gridBuff.UpdateBuff(buffList);
             return;
         }
 
