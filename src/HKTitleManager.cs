@@ -91,12 +91,11 @@ public class HKTitleManager : HKSingletonMonoBehaviour<HKTitleManager>
     public void UnInstallTitle(int _id)
     {
         HKDebug.Log((object)("卸载了称号" + this.data.getUnit(_id).model.title_name_i18n), "g", "HKDEBUG");
-        // When _id is the shown title, this branch clears the property title's unit and id, not
-        // the shown one, and throws if no property title is set.
+        // When _id is the shown title, this branch clears the shown title's unit and id.
         if (this.data.CurrentShowTitleID == _id)
         {
-            TitleUnit currentPropertyTitleUnit = this.data.CurrentPropertyTitleUnit;
-            this.data.CurrentPropertyID = 0;
+            TitleUnit currentPropertyTitleUnit = this.data.CurrentShowTitleUnit;
+            this.data.CurrentShowTitleID = 0;
             currentPropertyTitleUnit.IsGet = false;
             if (null != (Object)currentPropertyTitleUnit.UiUnit)
                 currentPropertyTitleUnit.UiUnit.OnUpdate();
