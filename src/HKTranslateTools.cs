@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public class HKTranslateTools
@@ -88,9 +89,8 @@ public class HKTranslateTools
         string[] vector3 = str.Replace(")", string.Empty).Replace("(", string.Empty).Split(new char[1] { ','});
         if (vector3.Length == 3)
         {
-            // float.Parse follows the current culture, so where ',' is the decimal separator the
-            // part count or the parsed values come out differently.
-            return new Vector3(float.Parse(vector3[0]), float.Parse(vector3[1]), float.Parse(vector3[2]));
+            // float.Parse uses the invariant culture, so '.' is the decimal separator on every device.
+            return new Vector3(float.Parse(vector3[0], CultureInfo.InvariantCulture), float.Parse(vector3[1], CultureInfo.InvariantCulture), float.Parse(vector3[2], CultureInfo.InvariantCulture));
         }
         else
         {
@@ -110,7 +110,7 @@ public class HKTranslateTools
         string[] quaternion = str.Replace(")", string.Empty).Replace("(", string.Empty).Split(new char[1] { ',' });
         if (quaternion.Length == 4)
         {
-            return new Quaternion(float.Parse(quaternion[0]), float.Parse(quaternion[1]), float.Parse(quaternion[2]), float.Parse(quaternion[3]));
+            return new Quaternion(float.Parse(quaternion[0], CultureInfo.InvariantCulture), float.Parse(quaternion[1], CultureInfo.InvariantCulture), float.Parse(quaternion[2], CultureInfo.InvariantCulture), float.Parse(quaternion[3], CultureInfo.InvariantCulture));
         }
         else
         {
@@ -127,10 +127,20 @@ public class HKTranslateTools
     {
         return new HKDalroDexTransform()
         {
-            Position = target.position.ToString(),
-            Rotation = target.rotation.ToString(),
-            Scale = target.localScale.ToString()
+            Position = Vector3ToString(target.position),
+            Rotation = QuaternionToString(target.rotation),
+            Scale = Vector3ToString(target.localScale)
         };
+    }
+
+    private static string Vector3ToString(Vector3 v)
+    {
+        return string.Format(CultureInfo.InvariantCulture, "({0:R}, {1:R}, {2:R})", v.x, v.y, v.z);
+    }
+
+    private static string QuaternionToString(Quaternion q)
+    {
+        return string.Format(CultureInfo.InvariantCulture, "({0:R}, {1:R}, {2:R}, {3:R})", q.x, q.y, q.z, q.w);
     }
     /// <summary>
     /// 反序列化Transform
