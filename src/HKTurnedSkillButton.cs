@@ -58,9 +58,9 @@ public class HKTurnedSkillButton : HKUIWindowBase
                     {
                         level = 10;
                     }
-                    // Only the first four characters of the stage name are shown, so a name
-                    // shorter than four characters throws here.
-                    UnLockLv.text = string.Format("[5e7479]{0}[c7e8ef]{1}[5e7479]星解锁", nextTurnedBase.name_i18n.Substring(0, 4), level);
+                    // Only the first four characters of the stage name are shown; a shorter
+                    // name is shown whole.
+                    UnLockLv.text = string.Format("[5e7479]{0}[c7e8ef]{1}[5e7479]星解锁", nextTurnedBase.name_i18n.Substring(0, Mathf.Min(4, nextTurnedBase.name_i18n.Length)), level);
                 }
                 else
                 {
@@ -126,7 +126,7 @@ public class HKTurnedSkillButton : HKUIWindowBase
                 int maxLevel = HKSingletonMonoBehaviour<HKSkillUpgradeDataManager>.GetInstance().GetSkillMaxLevel(data.id);
                 // The upgrade marker is hidden at max level or while the skill upgrade module is
                 // closed.
-                if (data.study_level >= maxLevel || !HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.BianShenSkillUpgrade))
+                if (data.level >= maxLevel || !HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.BianShenSkillUpgrade))
                 {
                     UpgradeUiSprite.gameObject.SetActive(false);
                 }
