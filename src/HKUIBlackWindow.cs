@@ -153,6 +153,10 @@ public class HKUIBlackWindow : HKUIWindowBase
         }
         instance.RemainderTime = _time;
         instance.startTime = Time.time;
+        if (!Locking)
+        {
+            LockIndex++;
+        }
         int currentLock = LockIndex;
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().ShowOrHideWindow(HKUIDefine.WindowType.BianShenControlWindow, false);
         instance.tween.ResetToBeginning();
