@@ -49,6 +49,7 @@ public class HKUIBuffGrid : MonoBehaviour {
             // Removing the handler before adding it keeps one subscription per pooled icon across
             // repeated updates.
             UIEventListener.Get(icon.gameObject).onPress -= OnPressClick;
+            UIEventListener.Get(icon.gameObject).onPress += OnPressClick;
 		}
 		
 		if (bufflist.Count > _buffls.Count) {
@@ -107,11 +108,11 @@ public class HKUIBuffGrid : MonoBehaviour {
             
         }
 
-        // Because of the six-icon cap, icons from index 6 onward stay as they were when the input
+        // Because of the six-icon cap, icons from index 6 onward are hidden when the input
         // has more than six entries.
-        if (bufflist.Count > _buffls.Count)
+        if (bufflist.Count > buffList.Count)
         {
-            for (int i = _buffls.Count; i < bufflist.Count; i++)
+            for (int i = buffList.Count; i < bufflist.Count; i++)
             {
                 
 				bufflist[i].gameObject.SetActive(false);
