@@ -115,24 +115,18 @@ public class HKUIGameSetting_SystemWindow : HKUIWindowBase
     public void BanOtherPlayer()
     {
         if (!Enable) return;
-        if (!UIToggle.current.value)
-            return;
         HKCommondSetting.BanOtherPlayer = UIToggle.current.value;
     }
     
 	public void BanXuetiao()
 	{
 		if (!Enable) return;
-		if (!UIToggle.current.value)
-			return;
         HKCommondSetting.IsHideXueTiao = UIToggle.current.value;
 	}
 
     public void BanAttackNum()
     {
         if (!Enable) return;
-        if (!UIToggle.current.value)
-            return;
         HKCommondSetting.IsHideBloodNum = UIToggle.current.value;
     }
 
