@@ -1718,8 +1718,11 @@ public class HKUIGradeWindow : HKUIWindowBase
                     }
                     else
                     {
-                        // Dictionary.Add throws when the same item id is picked up twice.
-                        info.goodsList.Add(item.id, item.num);
+                        // Repeated pickups of the same item id are summed into one entry.
+                        if (info.goodsList.ContainsKey(item.id))
+                            info.goodsList[item.id] += item.num;
+                        else
+                            info.goodsList.Add(item.id, item.num);
                     }
                 }
             }
