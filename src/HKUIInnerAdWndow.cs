@@ -228,9 +228,10 @@ public class HKUIInnerAdWndow : HKUIWindowBase {
         }
 
         HKClothManager.ChangeCloth(playerL.gameObject, list.ToArray(), (HKSpriteDefine.HKPlayerState)playerL.Data.occupation);
-        // The wings id is read without a check, so the params must include a wings item for the
-        // hero's occupation.
-        HKPlayerL.WingShowOrHide(playerL.transform, wingsItem.id, true, true);
+        // Wings are shown only when the params include a wings item for the hero's occupation.
+        if (wingsItem != null) {
+            HKPlayerL.WingShowOrHide(playerL.transform, wingsItem.id, true, true);
+        }
         return playerL;
     }
 }
