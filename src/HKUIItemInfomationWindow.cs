@@ -343,7 +343,7 @@ public class HKUIItemInfomationWindow : HKUIWindowBase
             magic_items.Reposition();
         }
 
-        // This adds the rune label heights again rather than the height of the magic grid.
-        totalHeight += runeTitleLabel.height + runeDescLabel.height + 40;
+        // The block height is one grid cell per shown magic row.
+        totalHeight += magic_items.cellHeight * Mathf.Min(listPro.Count, Magic_title.Length) + 40;
     }
 }
