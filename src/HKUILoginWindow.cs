@@ -200,6 +200,10 @@ public class HKUILoginWindow : HKUIWindowBase
             {
                 selectServerWindow.SetActive(false);
                 HKMsgTipsTools.GetInstance().sendRoleMsg("暂时无法获取服务器列表，请稍后再试", false);
+                if (_fail != null)
+                {
+                    _fail();
+                }
                 return;
             }
 
@@ -489,7 +493,7 @@ public class HKUILoginWindow : HKUIWindowBase
         HKWaittingWindowTools.GetInstance().openWaittingWindow("正在进入游戏 ...");
 
         PlayerPrefs.SetString("LastUsername", uiInputs[0].value);
-        PlayerPrefs.SetString("LastPassword", uiInputs[1].value);
+        PlayerPrefs.DeleteKey("LastPassword");
         HKDebug.LogOrange("输入的帐号是:" + uiInputs[0].value, "HKDEBUG");
         HKDebug.LogOrange("输入的密码是:******", "HKDEBUG");
 
@@ -597,7 +601,7 @@ public class HKUILoginWindow : HKUIWindowBase
             UpdateLoginButton();
         }, () =>
         {
-
+            HKWaittingWindowTools.GetInstance().closeWaittingWindow();
         });
     }
 
