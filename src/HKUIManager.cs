@@ -1075,6 +1075,10 @@ public class HKUIManager : HKSingletonMonoBehaviour<HKUIManager>
         if (_hkWidnows.ContainsKey(_type))
         {
             WindowItem item = _hkWidnows[_type];
+            if (item == null || item.win == null)
+            {
+                return;
+            }
             HKUIWindowBase win = item.win.GetComponent<HKUIWindowBase>();
             foreach (var reOpen in _reOpenList)
             {
