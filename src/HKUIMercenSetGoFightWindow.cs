@@ -305,6 +305,7 @@ public class MercenGoFightItem : MonoBehaviour
                 m_3dMercenLModel.projectShadowEffect.gameObject.SetActive(true);
             }
             HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().RecoverMercenl(m_3dMercenLModel);
+            m_3dMercenLModel = null;
         }
 
         if(null != xuanzhuan3D.model_3d) {
@@ -822,7 +823,7 @@ public class HKMercenSetGoFightWindow : HKUIWindowBase, HKGuideCommpant
         {
             tempItem = itemList[i];
             // Empty slots have no model, so they are skipped.
-            if (tempItem.m_CurrMercenId == 0)
+            if (tempItem.m_CurrMercenId == 0 || tempItem.m_3dMercenLModel == null)
                 continue;
 
             tempItem.m_3dMercenLModel.gameObject.SetActive(b);
