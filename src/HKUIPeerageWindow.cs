@@ -98,6 +98,7 @@ public class HKUIPeerageWindow : HKUIWindowBase, HKGuideCommpant
         }
         hasInit = true;
         HKFindTools.DestoryAllChildren(PeerageListRoot.transform);
+        rightDict.Clear();
         HKUIPeerageUnit unit = null;
         GameObject obj = null;
         foreach (var item in HKSingletonMonoBehaviour<HKPeerageDataManager>.GetInstance().Datas)
