@@ -68,6 +68,8 @@ public class HKUIRebornWindow : HKUIWindowBase
     /// </summary>
     private void GuanQiaUpdateInfo()
     {
+        coinLabel.gameObject.SetActive(true);
+        expLabel.gameObject.SetActive(true);
         treasureData.Clear();
         if (HKGuanQiaPlay.Instance != null && HKGuanQiaPlay.Instance.data != null)
         {
@@ -100,9 +102,9 @@ public class HKUIRebornWindow : HKUIWindowBase
                             itemList.Add(item);
                         }
 
-                        // The row takes the id and num from the item database entry, not obj.num
-                        // from the pickup.
-                        item.SetShowInfo(itemDB.id, itemDB.num, false, true, true);
+                        // The row takes the id and num from the pickup, not from the item
+                        // database entry.
+                        item.SetShowInfo(obj.id, obj.num, false, true, true);
                         item.gameObject.SetActive(true);
 
                         index++;
