@@ -74,7 +74,7 @@ public class HKUISelectRoleItem : MonoBehaviour
 
         float percent = data.curr_exp / (float)data.LvMaxExp;
         expMid = expMax + (expMin - expMax) * percent;
-        spriteExp.fillAmount = 0.0f;
+        spriteExp.fillAmount = expMid;
     }
 
     public delegate void OnSpriteHeroClickDelegate(HKHeroData data);
