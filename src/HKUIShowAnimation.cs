@@ -67,6 +67,7 @@ public class HKUIShowAnimation : MonoBehaviour {
         }
         else
         {
+            isHide = false;
             this.gameObject.transform.localPosition = offset;
         }
         
