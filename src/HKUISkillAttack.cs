@@ -61,6 +61,7 @@ public class HKUISkillAttack : MonoBehaviour
             }
             else if (_stage == HKSpellDefine.SpellStageType.Spell_End)
             {
+                isChangeIconIng = false;
                 HKIconManager.SetImage(icon, HKAtlasDefine.SKILL_ICON, this.skillGroup[0].Data.skill_icon);
                 this.ShowOrHideCDRing(true);
             }
@@ -69,6 +70,7 @@ public class HKUISkillAttack : MonoBehaviour
         {
             if (_stage == HKSpellDefine.SpellStageType.Spell_CD)
             {
+                isChangeIconIng = false;
                 HKIconManager.SetImage(icon, HKAtlasDefine.SKILL_ICON, this.skillGroup[0].Data.skill_icon);
                 this.ShowOrHideCDRing(true);
             }
