@@ -128,9 +128,10 @@ public class HKUITrunedLockInfo : MonoBehaviour {
         int CurrentGetIndex = 3;
         foreach(var dic in AllNeedSkillsDic)
         {
-            // A button already holding this skill keeps its data and only moves the index on, so
-            // it is not refreshed.
-            if (dic.Key.id == SkillButtons[CurrentGetIndex].data.id)
+            // A button already holding this skill while it stays locked keeps its data and only
+            // moves the index on, so it is not refreshed.
+            if (dic.Key.id == SkillButtons[CurrentGetIndex].data.id && !SkillButtons[CurrentGetIndex].isUnlock
+                && !HKSingletonMonoBehaviour<HKSpellNetData>.GetInstance().m_spellData.ContainsKey(dic.Key.id))
             {
                 CurrentGetIndex -= 1;
                 continue;
