@@ -339,9 +339,8 @@ public class HKUITurnedWindow : HKUIWindowBase, HKGuideCommpant
         {
             return string.Empty;
         }
-		// Only the first four characters of the stage name are shown; a name shorter than four
-		// characters throws here.
-		return stateData.name_i18n.Substring(0,4) + string.Format("[2fd2d6]{0}[-]星", star);
+		// Only the first four characters of the stage name are shown; a shorter name is shown whole.
+		return stateData.name_i18n.Substring(0, Mathf.Min(4, stateData.name_i18n.Length)) + string.Format("[2fd2d6]{0}[-]星", star);
 	}
     #endregion
 
@@ -653,7 +652,7 @@ public class HKUITurnedWindow : HKUIWindowBase, HKGuideCommpant
             var pre1data = HKSingletonMonoBehaviour<HKSpriteBaseModelManager>.GetInstance().GetTurnedData((int)ViewItem.turnedType * 100 + (currentLv + 1) * 10 + 1);
             if (pre1data != null)
             {
-                HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().ChangeButtonLabel(PreButton, "预览" + pre1data.name_i18n.Substring(0, 4));
+                HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().ChangeButtonLabel(PreButton, "预览" + pre1data.name_i18n.Substring(0, Mathf.Min(4, pre1data.name_i18n.Length)));
             }
         }
         else
@@ -1304,6 +1303,11 @@ public class HKUITurnedWindow : HKUIWindowBase, HKGuideCommpant
                     zhufuProgressBar.value = rate;
                 }
             }
+            else
+            {
+                ExpProcIndex++;
+                zhufuProgressBar.value = rate;
+            }
         }
         else
         {
@@ -1395,7 +1399,7 @@ public class HKUITurnedWindow : HKUIWindowBase, HKGuideCommpant
 						if (pre1data != null)
 						{
 							PreButton.gameObject.SetActive(true);
-							HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().ChangeButtonLabel(PreButton, "预览" + pre1data.name_i18n.Substring(0, 4));
+							HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().ChangeButtonLabel(PreButton, "预览" + pre1data.name_i18n.Substring(0, Mathf.Min(4, pre1data.name_i18n.Length)));
 						}
 						else
 						{
