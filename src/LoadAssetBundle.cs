@@ -4,6 +4,8 @@ using System.Collections;
 
 public class LoadAssetBundle : MonoBehaviour
 {
+	private AssetBundle _sceneBundle;
+
 	/// <summary>
 	/// Logs the progress of the resource check and marks when the rebuild stage finishes.
 	/// </summary>
@@ -24,6 +26,14 @@ public class LoadAssetBundle : MonoBehaviour
 	void Update()
 	{
 		
+	}
+
+	void OnLevelWasLoaded(int level)
+	{
+		if (_sceneBundle != null) {
+			_sceneBundle.Unload (false);
+			_sceneBundle = null;
+		}
 	}
 
 	/// <summary>
@@ -98,7 +108,7 @@ public class LoadAssetBundle : MonoBehaviour
 					// bundle to be found.
 					AssetBundle ab = AssetBundle.CreateFromFile (_assetBundleFilePath);
 					Application.LoadLevel ("HKInstance_C1S1_AB");
-					ab.Unload (false);
+					_sceneBundle = ab;
 				}
 			}
 
