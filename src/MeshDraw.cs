@@ -10,7 +10,7 @@ using System.Collections.Generic;
 [RequireComponent(typeof(MeshRenderer))]
 public class MeshDraw : MonoBehaviour
 {
-    public static Color COLOR_GREEN = new Color(1.0f, 0.0f, 0.0f, 0.2f);
+    public static Color COLOR_GREEN = new Color(0.0f, 1.0f, 0.0f, 0.2f);
     public static Color COLOR_RED = new Color(1.0f, 0.0f, 0.0f, 0.2f);
 
     private Mesh mesh;
