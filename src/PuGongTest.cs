@@ -92,7 +92,6 @@ public class PuGongTest : MonoBehaviour {
             oldindex=frame;
         }
 
-				starttime+=Time.deltaTime;
 	}
 	
 	
