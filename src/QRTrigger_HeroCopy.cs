@@ -56,6 +56,8 @@ public class QRTrigger_HeroCopy : QueRomitTriggerBase {
             playerL.Behavior.DeadActions.Add(() =>
             {
                 Quit(true);
+                HKSingletonMonoBehaviour<HKUIManager>.GetInstance()
+                    .RemoveBanWindow(HKUIDefine.WindowType.RebornWindow);
             });
             // Hero death fails the duel and revives the hero at full health after 2 seconds, then
             // lifts the revive ban.
@@ -82,6 +84,8 @@ public class QRTrigger_HeroCopy : QueRomitTriggerBase {
     {
         base.TimeEnd();
         Quit(false);
+        HKSingletonMonoBehaviour<HKUIManager>.GetInstance()
+            .RemoveBanWindow(HKUIDefine.WindowType.RebornWindow);
     }
 
     /// <summary>
