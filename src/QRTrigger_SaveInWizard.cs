@@ -95,8 +95,8 @@ public class QRTrigger_SaveInWizard : QueRomitTriggerBase
         poses.Add(new Vector3(centerPos.x + 4, centerPos.y, centerPos.z + 12));
         poses.Add(new Vector3(centerPos.x - 4, centerPos.y, centerPos.z + 12));
 
-        // The reborn window is banned while the challenge runs; only the three-hit failure path
-        // lifts the ban.
+        // The reborn window is banned while the challenge runs; the three-hit failure path and a
+        // successful quit lift the ban.
         HKUIManager.GetInstance().AddBanWindow(HKUIDefine.WindowType.RebornWindow);
 
         HKToolsUtil.GetInstance().DelayExecute(1, () =>
@@ -149,6 +149,9 @@ public class QRTrigger_SaveInWizard : QueRomitTriggerBase
         // The guard makes Quit run once; _isProcess is cleared before the delayed base.Quit.
         if (!_isProcess)
             return;
+
+        if (isOk)
+            HKUIManager.GetInstance().RemoveBanWindow(HKUIDefine.WindowType.RebornWindow);
         
         HKToolsUtil.GetInstance().DelayExecute(1, () =>
         {
