@@ -110,7 +110,7 @@ public class QueRomitManager : HKSingletonMonoBehaviour<QueRomitManager>
         }
         if (currentDice != null)
         {
-            GameObject.Destroy(currentDice);
+            GameObject.Destroy(currentDice.gameObject);
         }
 
         // Only the event reference is cleared here; the piece and dice fields keep their values.
@@ -212,7 +212,7 @@ public class QueRomitManager : HKSingletonMonoBehaviour<QueRomitManager>
         if (TaskInfoWindow == null)
         {
             GameObject obj = HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.TaskProgressWindow);
-            TaskInfoWindow = obj.GetComponent<HKTaskProgressWindow>();
+            TaskInfoWindow = obj != null ? obj.GetComponent<HKTaskProgressWindow>() : null;
         }
         // Checked again because the window may fail to open or may lack the component.
         if (TaskInfoWindow == null)
@@ -606,6 +606,9 @@ public class QueRomitManager : HKSingletonMonoBehaviour<QueRomitManager>
                 {
                     HKDebug.Error("发生了奇怪的错误.当前索引：" + Map.CurrentIndex, "HKDEBUG");
                     HKDebug.Error("当前本地棋子索引：" + PiceIndex, "HKDEBUG");
+                    PiceIndex = Map.CurrentIndex;
+                    _action();
+                    return;
                 }
                 MovePice(list, _action);
             });
@@ -714,6 +717,12 @@ public class QueRomitManager : HKSingletonMonoBehaviour<QueRomitManager>
         if (model == null)
         {
             HKDebug.Error("获取的事件错了，事件ID:" + Map.Nodes[Map.CurrentIndex - 1].TriggerId, "HKDEBUG");
+            HKToolsUtil.CameraFllowToTarget(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.HKTransform, 0.5f);
+            HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(1, () =>
+            {
+                HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.PlotDialogWindow);
+            });
+            return;
         }
         if (currentDice != null)
         {
