@@ -244,22 +244,23 @@ public class HKScene_MainCity : HKSceneStateBaseModel
             {
                 HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenCityMainUI(1.5f);
                 // The instance-return window waits half a second behind the city UI. The
-                // branch-instance page jumps only when lastInstanceId is not -1, and that value is
-                // reset below straight after scheduling.
+                // branch-instance page jumps only when lastInstanceId is not -1; its value is taken
+                // here, as the field is reset below straight after scheduling.
+                int lastInstanceId = HKSingletonMonoBehaviour<HKBranchInstanceManager>.GetInstance().lastInstanceId;
                 HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(0.5f, () =>
                    {
                        HKSingletonMonoBehaviour<HKInstanceToCityManager>.GetInstance().InstanceToCityOpenWin();
                        // open branchinstance
                        HKBranchInstanceWindow branchInstanceWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKBranchInstanceWindow>(HKUIDefine.WindowType.BranchInstanceWindow, false);
-                       if (branchInstanceWindow != null && HKSingletonMonoBehaviour<HKBranchInstanceManager>.GetInstance().lastInstanceId != -1)
+                       if (branchInstanceWindow != null && lastInstanceId != -1)
                        {
-                           branchInstanceWindow.JumpPageByInstanceId(HKSingletonMonoBehaviour<HKBranchInstanceManager>.GetInstance().lastInstanceId);
+                           branchInstanceWindow.JumpPageByInstanceId(lastInstanceId);
                        }
                    });
             }
         }
-        // This reset runs before the half-second delay fires; the delayed jump works only if that
-        // delay reads lastInstanceId from somewhere other than this field.
+        // This reset runs before the half-second delay fires; the delayed jump uses the value
+        // taken before it.
         HKSingletonMonoBehaviour<HKBranchInstanceManager>.GetInstance().lastInstanceId = -1;
         // Heroes and mercenaries do not collide with each other or with their own kind in the
         // city.
