@@ -6,6 +6,7 @@ using static HKSpriteDefine;
 /// </summary>
 public class ServerBuff_1007 : ServerBackBaseBuff
 {
+    private bool m_Removed;
     public ServerBuff_1007(HKBuffData _buffData) : base(_buffData)
     {
 
@@ -21,10 +22,12 @@ public class ServerBuff_1007 : ServerBackBaseBuff
         {
             _spriteL.ActionPlayAction.PlayActionByName("STATE_INJURED.hit_01", 0.0f);
         }
-        // The callback captures _spriteL and runs even if Delete has already reset the speed
+        // The callback captures _spriteL and does nothing if Delete has already reset the speed
         // within those 0.3 s.
+        m_Removed = false;
         vp_Timer.In(0.3f, () => {
-            _spriteL.HKAnimator.speed = 0;
+            if (!m_Removed)
+                _spriteL.HKAnimator.speed = 0;
         });
         _spriteL.ForceUpdateRunSpeed(0);
         base.Execute(_spriteL);
@@ -50,6 +53,7 @@ public class ServerBuff_1007 : ServerBackBaseBuff
     public override void Delete(HKSpriteL _spriteL)
     {
         base.Delete(_spriteL);
+        m_Removed = true;
         // Restores the normal animator speed that the frozen state set to 0.
         _spriteL.HKAnimator.speed = 1;
         HKDebug.Log("服务器通知冰冻BUFF解除","g","HKDEBUG");
