@@ -20,9 +20,9 @@ public class Trigger_T_ActiveObject : NewTriggerBase
             HKDebug.LogOrange("空间触发器设置错误。请赋予物体名称。");
             return;
         }
-        // GameObject.Find only finds active objects, so this can hide an object but cannot
-        // reactivate one that is already inactive.
+        // GameObject.Find only finds active objects, so inactive objects under an active root are looked up separately.
         GameObject go = GameObject.Find(Params[0]);
+        if (null == go) go = FindInactive(Params[0]);
         if (null == go)
         {
             HKDebug.LogOrange("当前场景没有发现物体：" + Params[0]);
@@ -30,5 +30,19 @@ public class Trigger_T_ActiveObject : NewTriggerBase
         }
         go.SetActive(bool.Parse(Params[1]));
         base.Executed(target, callback);
+    }
+
+    private static GameObject FindInactive(string name)
+    {
+        foreach (Transform root in GameObject.FindObjectsOfType(typeof(Transform)))
+        {
+            if (null != root.parent) continue;
+            foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
+            {
+                if (t.name == name)
+                    return t.gameObject;
+            }
+        }
+        return null;
     }
 }
