@@ -67,7 +67,7 @@ public class UTest_SpriteDataManager : HKDataManagerInterface
             {
                 if (data != null)
                 {
-                    this.Datas.Add(data.id + "", data);
+                    this.Datas[data.id + ""] = data;
                     HKDebug.Log("     [" + data.id + "]    model = " + data, "g", "HKDEBUG");
                 }
             }
