@@ -21,7 +21,7 @@ public class WWWRequest
     {
         // Counts every attempt, including the first, so a retry limit can compare against it.
         triedTimes++;
-        if (HKWWWResouseLoad.configf.useCache)
+        if (HKWWWResouseLoad.configf.useCache && loadType == HKWWWResouseLoad.TYPE_ASSETBUNDLE)
         {
             // Cached downloads are keyed by URL and version, so raising the configured version
             // forces a fresh download.
