@@ -112,10 +112,18 @@ namespace jaldatec.motion {
 					events.RemoveAt(i--);
 				}
 			}
+			if(events.Count == 0) m_cache.Remove(p_target);
 		}
 
 		public static void Kill(object p_target) {
 			Kill(p_target, string.Empty);
+		}
+
+		private static void Uncache(Frame p_frame) {
+			if(!m_cache.ContainsKey(p_frame.target)) return;
+			var frames = m_cache[p_frame.target];
+			frames.Remove(p_frame);
+			if(frames.Count == 0) m_cache.Remove(p_frame.target);
 		}
 
 		/// <summary>
@@ -229,7 +237,7 @@ namespace jaldatec.motion {
 				// The exact end value is written on completion, so the last eased step never
 				// leaves the property short of the target.
 				Reflection<object>.Set(target, property, _to);
-				if(tween.m_cache.ContainsKey(target)) tween.m_cache[target].Remove(this);
+				tween.Uncache(this);
 			}
 		}
 		/// <summary>
@@ -274,7 +282,7 @@ namespace jaldatec.motion {
 				} else {
 					Reflection<object>.Set(target, property, _to);
 				}
-				if(tween.m_cache.ContainsKey(target)) tween.m_cache[target].Remove(this);
+				tween.Uncache(this);
 			}
 		}
 
@@ -336,6 +344,7 @@ namespace jaldatec.motion {
 					m_position = _from.position;
 					m_scale = _from.localScale;
 					m_rotation = _from.rotation;
+					tween.KillDuplicate(this);
 				}
 			}
 
@@ -360,8 +369,8 @@ namespace jaldatec.motion {
 
 			protected override void OnComplete () {
 				if(_isDestroyed) return;
-				if(tween.m_cache.ContainsKey(target)) tween.m_cache[target].Remove(this);
-				var _transform = (target as Transform);
+				tween.Uncache(this);
+				var _transform = _from;
 				_transform.position = _to.position;
 				_transform.localScale = _to.localScale;
 				_transform.rotation = _to.rotation;
