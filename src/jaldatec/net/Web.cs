@@ -78,6 +78,7 @@ namespace jaldatec.net {
 			cache.Add(c);
 
 			Activity.Run(a=>{
+				if(!m_loaders.ContainsKey(p_url) || m_loaders[p_url] != loader) return false;
 				var progress = loader.progress;
 				var uplProgress = loader.uploadProgress;
 				// Download progress is preferred; upload progress is used only while download
@@ -115,7 +116,13 @@ namespace jaldatec.net {
 						// Setting XmlResolver to null stops the document from resolving external
 						// entities or DTDs.
 						doc.XmlResolver = null;
-						doc.LoadXml(loader.text);
+						try { doc.LoadXml(loader.text); }
+						catch(XmlException ex) {
+							c.error = "Error: "+ex.Message;
+							c.progress = 0;
+							p_callback(default(T), 0, ex.Message);
+							return false;
+						}
 						resut = (T) (object) doc;
 					}
 					if(typeof(T) == typeof(byte[])) resut = (T) (object) loader.bytes;
