@@ -314,22 +314,22 @@ namespace jaldatec.system
 
         public short ReadInt16(uint p_offset = 0)
         {
-            return BitConverter.ToInt16(m_data, (int)(position + p_offset));
+            return (short)((m_data[position + p_offset] << 8) | m_data[position + p_offset + 1]);
         }
 
         public ushort ReadUInt16(uint p_offset = 0)
         {
-            return BitConverter.ToUInt16(m_data, (int)(position + p_offset));
+            return (ushort)((m_data[position + p_offset] << 8) | m_data[position + p_offset + 1]);
         }
 
         public int ReadInt32(uint p_offset = 0)
         {
-            return BitConverter.ToInt32(m_data, (int)(position + p_offset));
+            return (m_data[position + p_offset] << 24) | (m_data[position + p_offset + 1] << 16) | (m_data[position + p_offset + 2] << 8) | m_data[position + p_offset + 3];
         }
 
         public uint ReadUInt32(uint p_offset = 0)
         {
-            return BitConverter.ToUInt32(m_data, (int)(position + p_offset));
+            return (uint)ReadInt32(p_offset);
         }
 
         /// <summary>
@@ -401,7 +401,7 @@ namespace jaldatec.system
 
         public Color ReadARGB(uint p_offset = 0)
         {
-            uint _value = this.ReadUInt32(p_offset);
+            uint _value = BitConverter.ToUInt32(m_data, (int)(position + p_offset));
             float a = ((_value >> 24) & 0xFF) / 255.0f;
             float r = ((_value >> 16) & 0xFF) / 255.0f;
             float g = ((_value >> 8) & 0xFF) / 255.0f;
@@ -411,7 +411,7 @@ namespace jaldatec.system
 
         public Color ReadRGBA(uint p_offset = 0)
         {
-            uint _value = this.ReadUInt32(p_offset);
+            uint _value = BitConverter.ToUInt32(m_data, (int)(position + p_offset));
             float r = ((_value >> 24) & 0xFF) / 255.0f;
             float g = ((_value >> 16) & 0xFF) / 255.0f;
             float b = ((_value >> 8) & 0xFF) / 255.0f;
