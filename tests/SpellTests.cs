@@ -74,4 +74,23 @@ public class SpellTests
         Assert.Null(factory.CreateSepllDataL(5009, owner));
         Assert.Null(factory.CreateSepllDataL(1004, null));
     }
+
+    [Fact]
+    public void ShadowStarLeavesTheHeroFacingAsBefore()
+    {
+        HKSpriteL owner = new GameObject("hero").AddComponent<HKSpriteL>();
+        owner.HKTransform = owner.transform;
+        owner.HKTransform.localEulerAngles = new Vector3(0f, 30f, 0f);
+        try
+        {
+            new HKSpell_2019(null, owner).AttackKeyFrame();
+
+            Assert.Equal(30f, owner.HKTransform.localEulerAngles.y, 3);
+        }
+        finally
+        {
+            // The shadows' timers go with the scene.
+            EngineLoop.Reset();
+        }
+    }
 }
