@@ -29,8 +29,7 @@ public class Trigger_T_FirstMonster : NewTriggerBase
             Params.Add(false.ToString());
         }
 
-        // Temporary pose holder for the tween target; destroyed in the delayed restore unless the
-        // sequence was skipped.
+        // Temporary pose holder for the tween target; destroyed in the delayed restore.
         GameObject targetTransform = null;
         targetTransform = new GameObject();
         targetTransform.transform.position = HKTranslateTools.StringToVector3(Params[4]);
@@ -109,11 +108,19 @@ public class Trigger_T_FirstMonster : NewTriggerBase
         }, -1, 0.5f, timer);
 
         // Restore fires after glide time plus hold time, e.g. Params[0]=2 and Params[1]=3 give 5
-        // s; a skip suppresses it.
+        // s; after a skip it only releases the pose holder, the mercenaries and the UI ban.
         HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(float.Parse(Params[0])+ float.Parse(Params[1]), delegate()
         {
             if (isSkip)
+            {
+                foreach (HKMercenL item in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.mercenLs.Values)
+                {
+                    item.Behavior.Enable = true;
+                }
+                HKSingletonMonoBehaviour<HKUIManager>.GetInstance().SpriteUIBan = false;
+                GameObject.Destroy(targetTransform);
                 return;
+            }
             camera.GetComponent<HKSmoothFollow>().enabled = true;
             bool keepFocus = bool.Parse(Params[7]);
             // When the focus is kept, controls stay hidden and only the title is cleared.
