@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
@@ -92,5 +93,23 @@ public class SpellTests
             // The shadows' timers go with the scene.
             EngineLoop.Reset();
         }
+    }
+
+    // 5068's hits, every 0.2 s from its attack start, stop when its caster is forced to idle, which ends the spell with
+    // no attack end; else they go on while the caster lives.
+    [Fact]
+    public void The5068HitsStopWhenItsCasterIsForcedToIdle()
+    {
+        HKSpellDataManager spells = LoadTable();
+        HKSpriteL owner = new GameObject("monster").AddComponent<HKSpriteL>();
+        HKSpell_5068 spell = new HKSpell_5068(spells.GetSpellDataById(1004), owner);
+        var hits = (vp_Timer.Handle)typeof(HKSpell_5068).GetField("handle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(spell);
+        owner.CurrentSpellDataL = spell;
+
+        spell.AttackStartEvent();
+        Assert.True(hits.Active);
+        owner.IdleForce();
+        Assert.Null(owner.CurrentSpellDataL);
+        Assert.False(hits.Active);
     }
 }
