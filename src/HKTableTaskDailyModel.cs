@@ -77,7 +77,7 @@ public class Table_TaskDailyModel:HKDataModelInterface
     /// <summary>
     /// Parses position written as "x|y|z#x|y|z". For example, "1|0|2.5#3|0|4" adds two points.
     /// Entries that do not have exactly three parts are skipped. Points are appended, so a second
-    /// call duplicates them. float.Parse follows the current culture's decimal sign.
+    /// call duplicates them. Numbers are read with the invariant culture's decimal point.
     /// </summary>
     public void AnalysisPostionData()
     {
@@ -89,7 +89,7 @@ public class Table_TaskDailyModel:HKDataModelInterface
 				string[] posArray = posData.Split('|');
 				if (posArray.Length == 3)
 				{
-					Vector3 pos = new Vector3(float.Parse(posArray[0]), float.Parse(posArray[1]), float.Parse(posArray[2]));
+					Vector3 pos = new Vector3(float.Parse(posArray[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(posArray[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(posArray[2], System.Globalization.CultureInfo.InvariantCulture));
 					m_positionList.Add(pos);
 				}
 			}
