@@ -102,6 +102,25 @@ public class TaskTests : TestGame
         HKSpriteManager.GetInstance().npcL = null;
     }
 
+    // The dialogue's trap accepts the task the dialogue began with, even when the current task changes while it plays
+    // (as entering the main city clears it).
+    [Fact]
+    public void TheNpcDialogueAcceptsItsOwnTaskWhenTheCurrentOneChanges()
+    {
+        HKNpcL npc = JoinAtTheQuartermaster();
+        HKTaskManager.GetInstance().m_currentTaskId = 1001;
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+
+        HKTaskManager.GetInstance().NpcDialogue(1);
+        Func<HKPlotDialogWindow> plot = () => HKUIManager.GetInstance().GetWindow<HKPlotDialogWindow>(HKUIDefine.WindowType.PlotDialogWindow);
+        RunUntil(() => plot() != null && plot().TextUiLabel.text == "勇士，欢迎来到新迦德城。");
+        HKTaskManager.GetInstance().m_currentTaskId = 0;
+        plot().NextLine();
+        RunUntil(() => State(1001) == HKTaskDefine.HKTaskState.UNFINISHED);
+        Assert.Equal(HKTaskDefine.HKTaskState.UNFINISHED, State(1001));
+        HKSpriteManager.GetInstance().npcL = null;
+    }
+
     // Tapped, the NPC a task starts at lists it among his options by its name; the option plays the task's dialogue.
     [Fact]
     public void TheNpcDialogueListsTheTaskThatStartsThere()
