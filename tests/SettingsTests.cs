@@ -85,4 +85,33 @@ public class SettingsTests : TestGame
             HKSpritePropertyDefine.PropertyType.Clear();
         }
     }
+
+    [Fact]
+    public void AHidingSwitchOnTheSystemPageTurnsOffAgain()
+    {
+        try
+        {
+            PlayerPrefs.DeleteKey("isHideXueTiao");
+            JoinCity(NewRole());
+            RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.SignInWindow));
+            HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.SignInWindow);
+            UICamera.Tap(HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.MainHeroInfo).transform.Find("TopRight/Pause").gameObject);
+            RunUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GameSettingWindow));
+            var system = (HKUIGameSetting_SystemWindow)HKUIManager.GetInstance().GetWindow<HKUIGameSetting_Main>(HKUIDefine.WindowType.GameSettingWindow).Windows[0];
+            RunUntil(() => system.gameObject.activeSelf);
+
+            // Checking the health-bar switch hides the bars; unchecking it shows them again.
+            UICamera.Tap(system.Toggles[1].gameObject);
+            Assert.True(HKCommondSetting.IsHideXueTiao);
+            UICamera.Tap(system.Toggles[1].gameObject);
+            Assert.False(HKCommondSetting.IsHideXueTiao);
+        }
+        finally
+        {
+            PlayerPrefs.DeleteKey("isHideXueTiao");
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
 }
