@@ -1,3 +1,4 @@
+using System.Linq;
 using GameServer;
 using Xunit;
 
@@ -36,5 +37,30 @@ public class PeerageTests : TestGame
         {
             Assert.Equal((2, 1100L), (me.Peerage, me.Gold));
         }
+    }
+
+    // A new login clears the window's data (HKPeerageManager.ClearData); its next opening builds the ranks' list again.
+    [Fact]
+    public void TheRanksListIsBuiltAgainAfterTheDataIsCleared()
+    {
+        if (HKPeerageDataManager.GetInstance().Datas.Count == 0)
+        {
+            // From a fresh copy of the table, which the last load's rows would otherwise be filled again from.
+            UnityEngine.Resources.UnloadUnusedAssets();
+            HKPeerageDataManager.GetInstance().LoadAllData();
+        }
+        Role me = NewRole();
+        HKSpriteManager.heroId = me.Id;
+        HKPeerageManager peerage = HKPeerageManager.GetInstance();
+        peerage.ClearData();
+        JoinGame(me, () => peerage.Data.currentLevel == 1 && peerage.HeroInteral == 150);
+        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
+        HKUIPeerageWindow window = HKUIManager.GetInstance().OpenWindow<HKUIPeerageWindow>(HKUIDefine.WindowType.PeerageWindow);
+        HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.PeerageWindow);
+        window.ClearData();
+
+        window = HKUIManager.GetInstance().OpenWindow<HKUIPeerageWindow>(HKUIDefine.WindowType.PeerageWindow);
+        int first = HKPeerageDataManager.GetInstance().Datas.Keys.First();
+        Assert.NotNull(window.GetRightUnit(first));
     }
 }
