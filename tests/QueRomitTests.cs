@@ -193,6 +193,37 @@ public class QueRomitTests : TestGame
         }
     }
 
+    /// <summary>The hero's copy (HeroImage) bans the revive window while it fights; when its time runs out the ban is lifted, so
+    /// a later death in the dungeon offers the revive window again.</summary>
+    [Fact]
+    public void TheCopysTimeRunningOutLiftsTheReviveWindowsBan()
+    {
+        Role me = NewRole(occupation: 0);
+        QueRomitManager dungeon = QueRomitManager.GetInstance();
+        try
+        {
+            Enter(me, dungeon);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.QueRomitWindow), 60000, true);
+            HKRoomTaskManager.GetInstance().LoadAllData();
+            var row = Resources.Load<HKTableRoomTaskModel>("DataBaseTables/room_task").Datas
+                .First(r => r.logic_type == (int)QueRomitDefine.QRLogicTriggerType.HeroImage);
+            QueRomitTriggerBase copy = QueRomitFactory.GetQrTrigger(QueRomitDefine.QRLogicTriggerType.HeroImage);
+            Assert.True(copy.Init(row));
+            copy.Enter();
+            Assert.True(HKUIManager.GetInstance().IsBan(HKUIDefine.WindowType.RebornWindow));
+
+            copy.TimeEnd();
+            Assert.False(HKUIManager.GetInstance().IsBan(HKUIDefine.WindowType.RebornWindow));
+        }
+        finally
+        {
+            dungeon.Map = null;
+            EngineLoop.levelLoaded = null;
+            Resources.UnloadUnusedAssets();
+            HKSpritePropertyDefine.PropertyType.Clear();
+        }
+    }
+
     // The role joined and the dungeon entered from its city window.
     private void Enter(Role me, QueRomitManager dungeon)
     {
