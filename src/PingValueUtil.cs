@@ -110,7 +110,7 @@ public class PingValueUtil
     public bool isNeedSend()
     {
         // Sends only when the interval has passed and no reply is still pending.
-        return this.init && (DateTime.Now.Ticks - this.lastSendTime > (long)PingValueUtil.InterValTime && this.reviceTime != 0L);
+        return this.init && (DateTime.UtcNow.Ticks - this.lastSendTime > (long)PingValueUtil.InterValTime && this.reviceTime != 0L);
     }
 
     /// <summary>
