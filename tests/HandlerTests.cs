@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>
 /// Replies that used to be only logged (issue 20), each sent by a server on 127.0.0.1 and read by its
-/// registered handler; and the two level events.
+/// registered handler; and the level events.
 /// </summary>
 public class HandlerTests : IDisposable
 {
@@ -139,6 +139,24 @@ public class HandlerTests : IDisposable
         Assert.Equal(0, tasks.m_currentTaskId);
         Assert.Equal(2, calls);
         values.Clear();
+    }
+
+    // A level event hides a scene object by name; a later one shows it again.
+    [Fact]
+    public void LevelEventsHideASceneObjectAndShowItAgain()
+    {
+        var level = new UnityEngine.GameObject("Level");
+        var door = new UnityEngine.GameObject("机关门");
+        door.transform.parent = level.transform;
+        int calls = 0;
+
+        new Trigger_T_ActiveObject { Params = new List<string> { "机关门", "false" } }.Executed(null, ok => calls += ok ? 1 : 0);
+        Assert.False(door.activeSelf);
+        new Trigger_T_ActiveObject { Params = new List<string> { "机关门", "true" } }.Executed(null, ok => calls += ok ? 1 : 0);
+
+        Assert.True(door.activeSelf);
+        Assert.Equal(2, calls);
+        UnityEngine.Object.DestroyImmediate(level);
     }
 
     // A full instance sync whose first record is an instance the client has no model of: the records after it are applied.
