@@ -52,8 +52,8 @@ public class QRTrigger_PieceBack : QueRomitTriggerBase
             }
 
             // Collects trap positions from the target index up to the square before the current
-            // one, so the path is walked in increasing index order; if the target is not behind
-            // the piece, the list stays empty.
+            // one; MovePice walks the list from its end, so the piece steps back square by square.
+            // If the target is not behind the piece, the list stays empty.
             for (var i = index; i < map.CurrentIndex; i++)
             {
                 QueRomitTrap trap = QueRomitManager.GetInstance().GetTrap(i);
