@@ -91,8 +91,8 @@ public class HKUITurnedModelUnLockWindow : HKUIWindowBase
             NameUiLabel.enabled = true;
         });
 
-        // Every item is hidden and each filled item is then shown again in turn, 0.2 seconds apart starting at 1.5
-        // seconds; item 3 appears at 2.1 seconds.
+        // Every item is hidden and each filled item is then shown again in turn, 0.2 seconds
+        // apart starting at 1.5 seconds; item 3 appears at 2.1 seconds.
         int filledCount = i;
         for(i = 0;i < PropertyItems.Length; i++)
         {

@@ -20,7 +20,8 @@ public class Trigger_T_ActiveObject : NewTriggerBase
             HKDebug.LogOrange("空间触发器设置错误。请赋予物体名称。");
             return;
         }
-        // GameObject.Find only finds active objects, so inactive objects under an active root are looked up separately.
+        // GameObject.Find only finds active objects, so inactive objects under an active root are
+        // looked up separately.
         GameObject go = GameObject.Find(Params[0]);
         if (null == go) go = FindInactive(Params[0]);
         if (null == go)
@@ -37,11 +38,9 @@ public class Trigger_T_ActiveObject : NewTriggerBase
         foreach (Transform root in GameObject.FindObjectsOfType(typeof(Transform)))
         {
             if (null != root.parent) continue;
-            foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
-            {
-                if (t.name == name)
-                    return t.gameObject;
-            }
+            Transform t = HKFindTools.GetControlInChildren(root, name);
+            if (null != t)
+                return t.gameObject;
         }
         return null;
     }
