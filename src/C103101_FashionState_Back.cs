@@ -15,9 +15,9 @@ public class C103101_FashionState_Back
         HKRoleItemManager items = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance();
         HKHeroL hero = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero;
         // The fashion items sit at positions 9, 10 and 11; a hidden slot shows no fashion.
-        hero.FashionWeapon = fashion_weapon_state ? items.getItemByPostion(9) : null;
-        hero.FashionCoat = fashion_coat_state ? items.getItemByPostion(10) : null;
-        hero.FashionWing = fashion_wing_state ? items.getItemByPostion(11) : null;
+        hero.FashionWeapon = fashion_weapon_state ? items.getItemByPostion((int)HKItemDefine.ItemPostion.FASHION_WEAPON) : null;
+        hero.FashionCoat = fashion_coat_state ? items.getItemByPostion((int)HKItemDefine.ItemPostion.FASHION_COAT) : null;
+        hero.FashionWing = fashion_wing_state ? items.getItemByPostion((int)HKItemDefine.ItemPostion.FASHION_WING) : null;
         hero.RefershEquipmentFX();
     }
 }
