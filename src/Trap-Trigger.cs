@@ -83,11 +83,11 @@ public class Triiger_E_LoopTrap : NewTriggerBase
     public override void Executed(GameObject target, Action<bool> callback)
     {
         int trapId = int.Parse(Params[0]);
-        float spin = float.Parse(Params[1]);
+        float interval = float.Parse(Params[1]);
         float lastTime = Time.time;
         HKGuanQiaPlay.Instance.AddAction(trapId, () =>
         {
-            if (Time.time - lastTime >= spin)
+            if (Time.time - lastTime >= interval)
             {
                 lastTime = Time.time;
                 HKGuanQiaPlay.LordTrap(trapId);
