@@ -439,16 +439,16 @@ public class Trigger_E_PlayEffectInWorld : NewTriggerBase
     public override void Executed(GameObject target, Action<bool> callback)
     {
         HKEffectDataBase data = new HKEffectDataBase { path = Params[0], effectBindPosType = EffectBindPosType.None };
-        GameObject obj = HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(data, null);
-        if (obj == null)
+        GameObject effect = HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(data, null);
+        if (effect == null)
         {
             HKDebug.LogOrange("特效播放失败：" + Params[0]);
             return;
         }
-        obj.transform.position = HKTranslateTools.StringToVector3(Params[1]);
+        effect.transform.position = HKTranslateTools.StringToVector3(Params[1]);
         if (Params.Count > 2 && !string.IsNullOrEmpty(Params[2]))
         {
-            obj.transform.eulerAngles = HKTranslateTools.StringToVector3(Params[2]);
+            effect.transform.eulerAngles = HKTranslateTools.StringToVector3(Params[2]);
         }
     }
 }
