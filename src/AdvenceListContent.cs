@@ -140,7 +140,7 @@ public class AdvenceListContent : MonoBehaviour
             HKDebug.Error("列表没有设置子项模板:" + name, "UI");
             return null;
         }
-        GameObject go = (GameObject)Instantiate(itemPrefab);
+        GameObject go = Instantiate(itemPrefab);
         go.transform.parent = transform;
         go.transform.localScale = Vector3.one;
         go.name = itemList.Count.ToString();
