@@ -254,7 +254,7 @@ public class HKContactsUI : MonoBehaviour
         {
             return item;
         }
-        GameObject go = (GameObject)Instantiate(contactItemPrefab);
+        GameObject go = Instantiate(contactItemPrefab);
         go.name = _data.channel == HKSocialDefine.ChatChannel.Private ? _data.player_id.ToString() : _data.channel.ToString();
         go.transform.parent = grid != null ? grid.transform : transform;
         go.transform.localScale = Vector3.one;
