@@ -1,5 +1,5 @@
 /// <summary>
-/// Boss CH_M042 Ai. Its own phases are not known: it fights with the plain battle behaviour, the
+/// Boss CH_M042 Ai: it fights with the plain battle behaviour, the
 /// same routine HKAi_Behavior gives a boss that has no script.
 /// </summary>
 public class HKAi_Monster_M042 : HKAiGroupNode
