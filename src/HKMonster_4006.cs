@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class HKMonster_4006 : HKSpriteMonsterL
 {
     /// <summary>
-    /// 三阶段技能 id: 代码和数据里都找不到, 不可考, 暂空. 空时变身后沿用原有技能
+    /// 三阶段技能 id, 为空: 空时变身后沿用原有技能
     /// </summary>
     private static readonly int[] lv3SpellIds = { };
 
