@@ -3,7 +3,7 @@ using System;
 namespace jaldatec.system
 {
     /// <summary>
-    /// The data a MethodInvoker component carries. Nothing in the project reads it yet, so it has
+    /// The data a MethodInvoker component carries. Nothing in the project reads it, so it has
     /// no fields.
     /// </summary>
     [Serializable]
