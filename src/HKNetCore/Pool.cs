@@ -27,22 +27,22 @@ namespace HKNetCore
         /// <summary>借出一个对象：有空闲的先用空闲的，否则由工厂新建</summary>
         public IPooledObject Borrow()
         {
-            IPooledObject obj = idleObjects.Count > 0 ? idleObjects.Pop() : factory.CreateMessageBean(cmdID);
+            IPooledObject pooledObject = idleObjects.Count > 0 ? idleObjects.Pop() : factory.CreateMessageBean(cmdID);
             ActivePooledObjectTrace trace = new ActivePooledObjectTrace();
             trace.Touch();
-            activeObjects[obj] = trace;
-            return obj;
+            activeObjects[pooledObject] = trace;
+            return pooledObject;
         }
 
         /// <summary>归还对象：清掉数据后放回空闲栈；不是从本池借出的（或已归还过的）对象不收</summary>
-        public void Return(IPooledObject obj)
+        public void Return(IPooledObject pooledObject)
         {
-            if (!activeObjects.Remove(obj))
+            if (!activeObjects.Remove(pooledObject))
             {
                 return;
             }
-            obj.removeData();
-            idleObjects.Push(obj);
+            pooledObject.removeData();
+            idleObjects.Push(pooledObject);
         }
 
         /// <summary>按命令ID排序，HKObjectPool.ToString 用</summary>
