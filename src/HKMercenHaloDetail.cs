@@ -104,7 +104,7 @@ public class HKMercenHaloDetail : MonoBehaviour
             m_btnUpGrade.gameObject.SetActive(false);
             return;
         }
-        int num = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(_model.halo_debris_id);
-        m_costLabel.text = string.Format("[{2}]{0}[-][2fdcd6]/[-][C7E8ED]{1}[-]", num, _model.next_level_debris, num >= _model.next_level_debris ? "C7E8ED" : "FF0000");
+        int debrisCount = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(_model.halo_debris_id);
+        m_costLabel.text = string.Format("[{2}]{0}[-][2fdcd6]/[-][C7E8ED]{1}[-]", debrisCount, _model.next_level_debris, debrisCount >= _model.next_level_debris ? "C7E8ED" : "FF0000");
     }
 }
