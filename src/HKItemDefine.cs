@@ -207,26 +207,26 @@ public class HKItemDefine
         List<string> list = new List<string>();
         switch (equipment_position)
         {
-            case 1:
-            case 8:
-            case 9:
+            case (int)ItemPostion.WEAPON:
+            case (int)ItemPostion.FINGER:
+            case (int)ItemPostion.FASHION_WEAPON:
                 list.Add(gemNames[1]);
                 list.Add(gemNames[2]);
                 break;
-            case 2:
-            case 3:
+            case (int)ItemPostion.CHEST_ARMOR:
+            case (int)ItemPostion.WAIST:
                 list.Add(gemNames[5]);
                 list.Add(gemNames[6]);
                 break;
-            case 4:
-            case 5:
-            case 11:
+            case (int)ItemPostion.LEGS_ARMOR:
+            case (int)ItemPostion.BRACER:
+            case (int)ItemPostion.FASHION_WING:
                 list.Add(gemNames[3]);
                 list.Add(gemNames[4]);
                 break;
-            case 6:
-            case 7:
-            case 10:
+            case (int)ItemPostion.HEAD:
+            case (int)ItemPostion.AMULET:
+            case (int)ItemPostion.FASHION_COAT:
                 list.Add(gemNames[7]);
                 list.Add(gemNames[8]);
                 break;
