@@ -30,10 +30,10 @@ public class HKDungeonScoresRewardManager : HKSingletonMonoBehaviour<HKDungeonSc
                     {
                         foreach (string goods in _model.reward_goods.Split('#'))
                         {
-                            string[] ary = goods.Split('|');
-                            if (ary.Length >= 2)
+                            string[] idAndCount = goods.Split('|');
+                            if (idAndCount.Length >= 2)
                             {
-                                _model.rewardItemDic[int.Parse(ary[0])] = int.Parse(ary[1]);
+                                _model.rewardItemDic[int.Parse(idAndCount[0])] = int.Parse(idAndCount[1]);
                             }
                         }
                     }
