@@ -959,7 +959,7 @@ public class HKSpriteManager : HKSingletonMonoBehaviour<HKSpriteManager>
     }
 
     /// <summary>
-    /// 以 _transform 为中心，在 [_minRange, _maxRange] 距离、前方 _angle 角度内查找
+    /// 以 tansform 为中心，在 [minRange, range] 距离、前方 angle 角度内查找
     /// </summary>
     public List<HKSpriteL> FindSpritesByTransform(Transform tansform, float minRange, float range, float angle, HKSpriteL owner, HKSpriteDefine.HKSpritePower powerOwner)
     {
