@@ -6,7 +6,7 @@ public class C_102203_GuildReplyJoin
     public static void parseData()
     {
         int heroId = HKNetCore.HKNetWorkMessageBack.ReadInt();
-        int typeId = HKNetCore.HKNetWorkMessageBack.ReadByte();
+        int answer = HKNetCore.HKNetWorkMessageBack.ReadByte();
 
         // The answered applicant leaves the check panel's list either way.
         GameObject guildManageWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildManageWindow, false);
