@@ -60,12 +60,12 @@ public class HKAi_Monster_QRGoblin : HKAiGroupNode
             {
                 continue;
             }
-            Vector3 p = trap.transform.position;
-            float distance = (hero == null || hero.HKTransform == null) ? 0f : Vector3.Distance(hero.HKTransform.position, p);
+            Vector3 tilePos = trap.transform.position;
+            float distance = (hero == null || hero.HKTransform == null) ? 0f : Vector3.Distance(hero.HKTransform.position, tilePos);
             if (distance > best)
             {
                 best = distance;
-                _pos = p;
+                _pos = tilePos;
                 found = true;
             }
         }
