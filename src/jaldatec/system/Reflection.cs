@@ -79,11 +79,11 @@ namespace jaldatec.system
             MethodInfo method = type.GetMethod(p_method, Flags, null, types, null);
             if (method == null)
             {
-                foreach (MethodInfo m in type.GetMethods(Flags))
+                foreach (MethodInfo candidate in type.GetMethods(Flags))
                 {
-                    if (m.Name == p_method && m.GetParameters().Length == p_args.Length)
+                    if (candidate.Name == p_method && candidate.GetParameters().Length == p_args.Length)
                     {
-                        method = m;
+                        method = candidate;
                         break;
                     }
                 }
