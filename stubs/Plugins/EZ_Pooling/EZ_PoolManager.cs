@@ -22,7 +22,7 @@ namespace EZ_Pooling
             }
             if (spawned == null)
             {
-                spawned = ((GameObject)Object.Instantiate(prefab.gameObject)).transform;
+                spawned = Object.Instantiate(prefab.gameObject).transform;
                 prefabOf[spawned] = prefab;
             }
             spawned.position = position;
