@@ -24,7 +24,7 @@ public class BagTests : TestGame
 
         // What the equipment window sends when the hero's details open, over the city's roots.
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
-        HKEventSystem.getInstance().broadcastEvent(1066, HKPackDefine.Style.Equip);
+        HKEventSystem.getInstance().broadcastEvent(HKEventDefine.GameEvent_SelectASutableEquip, HKPackDefine.Style.Equip);
         HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
         UICamera.Tap(bag.otherTab);
         Assert.Equal("[7eadb8]7[2fdcd6] / [-]100[-]", bag.soltLabel.text);
@@ -84,7 +84,7 @@ public class BagTests : TestGame
         HKItemDataManager.GetInstance().LoadAllItemData(null);
         JoinGame(me, () => HKRoleItemManager.GetInstance().getCountByItemModelId(30201) > 0);
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
-        HKEventSystem.getInstance().broadcastEvent(1066, HKPackDefine.Style.Equip);
+        HKEventSystem.getInstance().broadcastEvent(HKEventDefine.GameEvent_SelectASutableEquip, HKPackDefine.Style.Equip);
         HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
         UICamera.Tap(bag.otherTab);
         return bag;
@@ -174,7 +174,7 @@ public class BagTests : TestGame
         Application.LoadLevel("HKScene_MainCity");
         EngineLoop.RunFrame(0.05f);
         ui.OpenRoot(HKUIDefine.RootType.CommonUI);
-        HKEventSystem.getInstance().broadcastEvent(1066, HKPackDefine.Style.Equip);
+        HKEventSystem.getInstance().broadcastEvent(HKEventDefine.GameEvent_SelectASutableEquip, HKPackDefine.Style.Equip);
         HKPackWindow bag = ui.GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
         UICamera.Tap(bag.otherTab);
         Use(bag, 30201);

@@ -217,7 +217,7 @@ public class ShopTests : TestGame
             Assert.Equal(20, me.Honor);
         }
 
-        HKEventSystem.getInstance().broadcastEvent(1066, HKPackDefine.Style.Equip);
+        HKEventSystem.getInstance().broadcastEvent(HKEventDefine.GameEvent_SelectASutableEquip, HKPackDefine.Style.Equip);
         HKPackWindow bag = HKUIManager.GetInstance().GetWindow<HKPackWindow>(HKUIDefine.WindowType.BagWindow);
         UICamera.Tap(bag.fangjuTab);
         UICamera.Tap(bag.scrollContent.getItemList().Cast<HKItemViewL>().First(v => v.data?.itemModelId == items[0].currModel.item_id).gameObject);
