@@ -7,7 +7,7 @@ using System.Text;
 using Xunit;
 
 /// <summary>
-/// Replies that used to be only logged, each sent by a server on 127.0.0.1 and read by its
+/// Replies, each sent by a server on 127.0.0.1 and read by its
 /// registered handler; and the level events.
 /// </summary>
 public class HandlerTests : IDisposable
