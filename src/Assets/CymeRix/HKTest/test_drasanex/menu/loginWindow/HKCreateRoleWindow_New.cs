@@ -453,28 +453,28 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 	/// </summary>
 	public static List<int> GetRandomNoRepeat(int[] _array, int catchCount)
 	{
-		int num = _array.Length;
+		int length = _array.Length;
 		// Returns null rather than a short list when more items are requested than exist. Callers
 		// that read Count will throw on that null.
-		if (catchCount > num)
+		if (catchCount > length)
 		{
 			HKDebug.LogBlue("取出来的数比实际数组打，怎么搞？", "HKDEBUG");
 			return null;
 		}
 		List<int> list = new List<int>();
-		int num2 = 0;
-		int num3 = num;
+		int pickIndex = 0;
+		int remaining = length;
 		for (int i = 0; i < catchCount; i++)
 		{
-			num2 = UnityEngine.Random.Range(0, num3);
-			list.Add(_array[num2]);
-			if (num2 != num3 - 1)
+			pickIndex = UnityEngine.Random.Range(0, remaining);
+			list.Add(_array[pickIndex]);
+			if (pickIndex != remaining - 1)
 			{
-				int num4 = _array[num2];
-				_array[num2] = _array[num3 - 1];
-				_array[num3 - 1] = num4;
+				int swapped = _array[pickIndex];
+				_array[pickIndex] = _array[remaining - 1];
+				_array[remaining - 1] = swapped;
 			}
-			num3--;
+			remaining--;
 		}
 		return list;
 	}
