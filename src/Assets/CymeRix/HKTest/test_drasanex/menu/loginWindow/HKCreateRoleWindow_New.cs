@@ -372,11 +372,11 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 
 		// The result is cached per class in dicSpellOcc, so the spell table is filtered only once
 		// per class.
-		int[] array = (from l in spellDatas
+		int[] spellIds = (from l in spellDatas
 		where l.Value.occupation_id == (int)_occ && !listDel.Contains(l.Key)
 		select l.Key).ToArray<int>();
-		this.dicSpellOcc.Add(_occ, array);
-		return array;
+		this.dicSpellOcc.Add(_occ, spellIds);
+		return spellIds;
 	}
 
 	private Dictionary<HKPlayerState, int[]> dicSpellOcc = new Dictionary<HKPlayerState, int[]>();
