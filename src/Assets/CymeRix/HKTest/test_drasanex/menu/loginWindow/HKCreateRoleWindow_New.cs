@@ -608,18 +608,17 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 			return;
 		}
 		List<HKItemDataBase> list = new List<HKItemDataBase>();
-		string[] array = avatarids.Split(new char[]
+		string[] idTexts = avatarids.Split(new char[]
 		{
 			','
 		});
-		string[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		for (int i = 0; i < idTexts.Length; i++)
 		{
-			string text = array2[i];
+			string idText = idTexts[i];
 			// Ids are comma-separated integers. Convert.ToInt32 throws on any non-numeric or blank
 			// entry, such as a trailing comma.
-			int num = Convert.ToInt32(text);
-			list.Add(HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(num));
+			int itemId = Convert.ToInt32(idText);
+			list.Add(HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(itemId));
 		}
 		HKClothManager.ChangeCloth(model, list.ToArray(), occupation);
         if (model.GetComponent<Animator>() != null)
