@@ -636,7 +636,7 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 	public void click_create_btn(GameObject obj)
 	{
 		HKAudioCommon.playSelected();
-		GameObject gameObject = null;
+		GameObject clickedButton = null;
 		// Clicking the already selected button does nothing, which avoids respawning the same
 		// preview.
 		if (obj == this.currSelectButton)
@@ -646,17 +646,17 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 		GameObject[] array = this.createHeroButton;
 		for (int i = 0; i < array.Length; i++)
 		{
-			GameObject gameObject2 = array[i];
-			if (gameObject2 == obj)
+			GameObject button = array[i];
+			if (button == obj)
 			{
-				gameObject = gameObject2;
+				clickedButton = button;
 			}
 		}
 		if (this.currSelectButton != null)
 		{
 			this.SelectButtonToNormal();
 		}
-		this.currSelectButton = gameObject;
+		this.currSelectButton = clickedButton;
 		this.SelectButtonToSelected();
 		HKPlayerState occ = HKPlayerState.Human;
 		// The class is chosen by the button's GameObject name. A button named anything other than
