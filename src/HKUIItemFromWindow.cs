@@ -136,21 +136,21 @@ public class HKUIItemFromWindow : HKUIWindowBase
         this.item.itemModelId = _item.id;
 
 
-        int num = 0;
+        int ownedCount = 0;
         // Items of kind 23 are counted from HKMercenNetData. All other kinds are counted from the
         // role's inventory.
         if (_item.kind == 23)
         {
-            num = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenHunNumForItemId(_item.id);
+            ownedCount = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenHunNumForItemId(_item.id);
         }
         else
         {
-           num = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(this.item.itemModel.id);
+           ownedCount = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(this.item.itemModel.id);
         }
         
         // The cast wraps values above 32767; for example 40000 becomes -25536. The labels below
-        // use the int num, so they show the full count.
-        this.item.num = (short)num;
+        // use the int ownedCount, so they show the full count.
+        this.item.num = (short)ownedCount;
         this.ItemShow.SetData(item);
         this.jobLabel.gameObject.SetActive(false);
 
@@ -159,12 +159,12 @@ public class HKUIItemFromWindow : HKUIWindowBase
         if (_type == FromType.Normal)
         {
             ItemUILabels[0].text = "[5e7479]当前拥有：";
-            ItemUILabels[1].text = "[77e8ef]" + num.ToString();
+            ItemUILabels[1].text = "[77e8ef]" + ownedCount.ToString();
         }
         else if (_type == FromType.Lack)
         {
             ItemUILabels[0].text = "[5e7479]当前拥有：";
-            ItemUILabels[1].text = "[77e8ef]" + num.ToString() + "（数量不足）";
+            ItemUILabels[1].text = "[77e8ef]" + ownedCount.ToString() + "（数量不足）";
         }
 
         // Kind 4 always shows level 1. Equipment also shows its occupation limit, and the job
