@@ -361,12 +361,12 @@ public class HKUIRebornWindow : HKUIWindowBase
     public void ShowRift()
     {
         int diamond = HKSingletonMonoBehaviour<HKRiftNetData>.GetInstance().GetRebornNeedDiamond();
-        bool flag = diamond > -1;
-        rebornBtn.gameObject.SetActive(flag);
-        expendGo.gameObject.SetActive(flag);
+        bool canReborn = diamond > -1;
+        rebornBtn.gameObject.SetActive(canReborn);
+        expendGo.gameObject.SetActive(canReborn);
         expenDiamondLabel.text = diamond.ToString();
 
-        btnBack.transform.localPosition = flag ? new Vector3(-187f, btnBack.transform.localPosition.y, btnBack.transform.localPosition.z) : new Vector3(0f, btnBack.transform.localPosition.y, btnBack.transform.localPosition.z);
+        btnBack.transform.localPosition = canReborn ? new Vector3(-187f, btnBack.transform.localPosition.y, btnBack.transform.localPosition.z) : new Vector3(0f, btnBack.transform.localPosition.y, btnBack.transform.localPosition.z);
 
         int totalTime = 10;
         labelCloseTime.text = string.Format("[2fdcd6]{0}[-] [7eadb8]秒后自动返回主城[-]", totalTime);
