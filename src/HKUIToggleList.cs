@@ -38,8 +38,8 @@ public class HKUIToggleList : MonoBehaviour
 
     public void OnHKToggleChange()
     {
-        // num stays 0 when no entry matches, so the first action list runs by default.
-        int num = 0;
+        // selectedIndex stays 0 when no entry matches, so the first action list runs by default.
+        int selectedIndex = 0;
         for (int i = 0; i < UIToggles.Length; i++)
         {
             HKUIToggle toggle = UIToggles[i];
@@ -48,12 +48,12 @@ public class HKUIToggleList : MonoBehaviour
                 toggle.SetData(toggle == currToggle);
                 if (toggle == currToggle)
                 {
-                    num = i;
+                    selectedIndex = i;
                 }
             }
         }
 
-        switch (num)
+        switch (selectedIndex)
         {
             case 0:
                 ExecuteMeath(Function1Action);
