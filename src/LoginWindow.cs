@@ -17,7 +17,7 @@ public class LoginWindow : HKUIWindowBase {
 
     public GameObject progress;
 
-    int flag;
+    int rescouseWindowShown;
     /// <summary>
     /// Registers itself as the static instance and as the UI manager's callParam, then starts the
     /// resource version check.
@@ -43,7 +43,7 @@ public class LoginWindow : HKUIWindowBase {
 	void Update () 
     {
         // stepFlag 1 means resources are downloading. The progress window opens once, guarded by
-        // flag, and the login panel is shown when progress reaches 100. stepFlag 2 goes straight
+        // rescouseWindowShown, and the login panel is shown when progress reaches 100. stepFlag 2 goes straight
         // to login.
         if (versionCheck.stepFlag == 1)
         {
@@ -52,9 +52,9 @@ public class LoginWindow : HKUIWindowBase {
                 return;
             }
 
-            if (flag == 0)
+            if (rescouseWindowShown == 0)
             {
-                flag = 1;
+                rescouseWindowShown = 1;
 
                 showRescouseWindow();
             }
