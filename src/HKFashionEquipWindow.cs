@@ -116,8 +116,7 @@ public class HKFashionEquipWindow : HKItemUpdateOrDelWindow
         }
         else if (currSelectTab == wingTab)
         {
-            var list1 = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getInBagEquipByEquipPostions(11);
-            equips = list1;
+            equips = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getInBagEquipByEquipPostions(11);
         }
 
         this.SetDataList(equips);
