@@ -158,7 +158,7 @@ public class HKUITrunedLockInfo : MonoBehaviour {
                 SkillButtons[CurrentGetIndex].isUnlock = false;
                 HKDebug.LogOrange("显示:" + baseData.skill_name_i18n + ":" + baseData.study_level + "未解锁.id:" + baseData.id);
             }
-            SkillButtons[CurrentGetIndex].window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKUITurnedWindow>(HKUIDefine.WindowType.TrunedWindow, false);;
+            SkillButtons[CurrentGetIndex].window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKUITurnedWindow>(HKUIDefine.WindowType.TrunedWindow, false);
             SkillButtons[CurrentGetIndex].UpdaeInfo();
             // When the skill being shown is still in view, the reference is swapped for the
             // refreshed data so it points to the current level.
