@@ -233,12 +233,12 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
         if (!indat)
         {
             this.loginSence = new List<GameObject>();
-            GameObject item = GameObject.Find("Login_Scene");
-            if(item != null)
-                this.loginSence.Add(item);
-            GameObject item2 = GameObject.Find("Login_FX");
-            if (item2 != null)
-                this.loginSence.Add(item2);
+            GameObject sceneObject = GameObject.Find("Login_Scene");
+            if(sceneObject != null)
+                this.loginSence.Add(sceneObject);
+            GameObject fxObject = GameObject.Find("Login_FX");
+            if (fxObject != null)
+                this.loginSence.Add(fxObject);
         }
         for (int i = 0; i < this.loginSence.Count; i++)
 		{
@@ -543,36 +543,36 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 		if (this.currHKPlayerState == HKPlayerState.Human)
 		{
 			this.skillAudioList.Add(HKAudio.Play("Sound_Choose_Man", 1f));
-			HKEffectDataBase item = new HKEffectDataBase
+			HKEffectDataBase manShowEffect = new HKEffectDataBase
 			{
 				path = "FX/CH/CH_H001_Man_FX/FX_CH_H001_Man_Show",
 				effectBindPosType = EffectBindPosType.None
 			};
-			this.skillEffectList.Add(HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(item, currentShowSpriteL.gameObject));
+			this.skillEffectList.Add(HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(manShowEffect, currentShowSpriteL.gameObject));
 		}
 		else if (this.currHKPlayerState == HKPlayerState.Assassin)
 		{
 			this.skillAudioList.Add(HKAudio.Play("Sound_Choose_Woman", 1f));
-			HKEffectDataBase item2 = new HKEffectDataBase
+			HKEffectDataBase startEffectProp1 = new HKEffectDataBase
 			{
 				path = "FX/CH/CH_H002_Woman/CH_H002_Woman_Show_Start",
 				effectBindPosType = EffectBindPosType.BindName,
 				bindName = "Bip01 Prop1"
 			};
-			this.skillEffectList.Add(HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(item2, currentShowSpriteL.gameObject));
-			HKEffectDataBase item3 = new HKEffectDataBase
+			this.skillEffectList.Add(HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(startEffectProp1, currentShowSpriteL.gameObject));
+			HKEffectDataBase startEffectProp3 = new HKEffectDataBase
 			{
 				path = "FX/CH/CH_H002_Woman/CH_H002_Woman_Show_Start",
 				effectBindPosType = EffectBindPosType.BindName,
 				bindName = "Bip01 Prop3"
 			};
-			this.skillEffectList.Add(HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(item3, currentShowSpriteL.gameObject));
-			HKEffectDataBase item4 = new HKEffectDataBase
+			this.skillEffectList.Add(HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(startEffectProp3, currentShowSpriteL.gameObject));
+			HKEffectDataBase endEffect = new HKEffectDataBase
 			{
 				path = "FX/CH/CH_H002_Woman/CH_H002_Woman_Show_End",
 				effectBindPosType = EffectBindPosType.None
 			};
-			this.skillEffectList.Add(HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(item4, currentShowSpriteL.gameObject));
+			this.skillEffectList.Add(HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(endEffect, currentShowSpriteL.gameObject));
 		}
 		else if (this.currHKPlayerState == HKPlayerState.MoWu)
 		{
