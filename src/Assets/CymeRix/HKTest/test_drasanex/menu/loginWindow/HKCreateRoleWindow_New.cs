@@ -803,16 +803,16 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 		{
 			return;
 		}
-		foreach (KeyValuePair<string, List<GameObject>> current in _currentShowPlayerL.EquipmentFxDictionary)
+		foreach (KeyValuePair<string, List<GameObject>> fxEntry in _currentShowPlayerL.EquipmentFxDictionary)
 		{
 			// Only equipment effects under the keys 50_1, 50_2 and 50_5 are switched on. Other
 			// keys are left as they are.
-			if (current.Key == "50_1" || current.Key == "50_2" || current.Key == "50_5")
+			if (fxEntry.Key == "50_1" || fxEntry.Key == "50_2" || fxEntry.Key == "50_5")
 			{
-				for (int i = 0; i < current.Value.Count; i++)
+				for (int i = 0; i < fxEntry.Value.Count; i++)
 				{
-					GameObject gameObject = current.Value[i];
-					if (null != gameObject)
+					GameObject fx = fxEntry.Value[i];
+					if (null != fx)
 					{
 						gameObject.SetActive(true);
 					}
