@@ -730,14 +730,14 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
                 // Bar width is ratio times arrowSpriteMaxWidth, truncated. For example, 0.58 × 233
                 // = 135.14, which gives 135. On first open the width is set directly and the tween
                 // is disabled, so nothing animates.
-                uISprite.width = (int)(this.attrSilderValueList[_index][i] * (float)this.arrowSpriteMaxWidth);
+                uISprite.width = (int)(this.attrSilderValueList[_index][i] * this.arrowSpriteMaxWidth);
             }
             else
             {
                 // On a class switch the tween runs from the current width to the new target, so
                 // the bars slide instead of jumping.
                 component.from = uISprite.width;
-                component.to = (int)(this.attrSilderValueList[_index][i] * (float)this.arrowSpriteMaxWidth);
+                component.to = (int)(this.attrSilderValueList[_index][i] * this.arrowSpriteMaxWidth);
                 component.enabled = true;
                 component.ResetToBeginning();
             }
@@ -814,7 +814,7 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 					GameObject fx = fxEntry.Value[i];
 					if (null != fx)
 					{
-						gameObject.SetActive(true);
+						fx.SetActive(true);
 					}
 				}
 			}
