@@ -48,7 +48,7 @@ namespace Assets.CymeRix.HKModel.HKUI.L
                 return;
 
             //先算目前手机屏幕偏差值
-            float radio = 1f - (float)Screen.height / 1080f;
+            float radio = 1f - Screen.height / 1080f;
 
             // Width stays at 1920, and height is 1920 divided by (16:9 / orthographicSize). For
             // example, size 1 gives a height of 1080, and size 1.333 gives 1440.
