@@ -359,7 +359,7 @@ public class CommonItemTipsWindow : HKItemTipWindow
             }
 
             
-            HKEventSystem.getInstance().broadcastEvent((int)HKEventCodeDefine.CODE_1140, this.itemdata);
+            HKEventSystem.getInstance().broadcastEvent(HKEventCodeDefine.CODE_1140, this.itemdata);
 
 
         }
