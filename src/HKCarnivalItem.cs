@@ -201,7 +201,7 @@ public class HKCarnivalItem : MonoBehaviour
             }
             else
             {
-                GameObject goTemp = Instantiate(taskRewardItemPrefab) as GameObject;
+                GameObject goTemp = Instantiate(taskRewardItemPrefab);
                 goTemp.transform.parent = this.grid.transform;
                 goTemp.transform.localPosition = Vector3.zero;
                 goTemp.transform.localScale = Vector3.one;
