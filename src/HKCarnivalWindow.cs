@@ -83,7 +83,7 @@ public class HKCarnivalWindow : HKUIWindowBase
             }
             else
             {
-                tabGo = Instantiate(this.tabPrefab) as GameObject;
+                tabGo = Instantiate(this.tabPrefab);
 				tabGo.transform.parent = this.tabGrid.transform;
 				tabGo.transform.localPosition = Vector3.zero;
 				tabGo.transform.localScale = Vector3.one;
