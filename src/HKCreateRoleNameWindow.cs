@@ -52,7 +52,7 @@ public class HKCreateRoleNameWindow  : HKUIWindowBase {
             // Tests a single character against the CJK range U+4E00 to U+9FBB.
             var isChinese = System.Text.RegularExpressions.Regex.IsMatch(chi.ToString(), "[\u4e00-\u9fbb]+$");
             var isOtherLan = false;
-            int c = (int)chi;
+            int c = chi;
             if (!isChinese) {
                 // Accepted when the code is 20 to 126 in decimal. The check runs only on
                 // characters outside the Chinese range, so each character needs only one of the
