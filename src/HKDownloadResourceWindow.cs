@@ -31,7 +31,7 @@ public class HKDownloadResourceWindow : HKUIWindowBase {
     }
 
     private void OkBtnClick() {
-        UIButton btn = UIButton.current as UIButton;
+        UIButton btn = UIButton.current;
         if (btn == OkBtn) {
             // If a scene download has already been set off, this moves it on; otherwise it starts
             // the check for scene bundles.
