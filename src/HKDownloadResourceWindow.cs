@@ -78,7 +78,7 @@ public class HKDownloadResourceWindow : HKUIWindowBase {
         HKFindTools.DestoryAllChildren(grid.transform);
         for (int i=0; i<_itemListData.Count; i++) {
             KeyValuePair<int, int> kv = _itemListData[i];
-            GameObject itemObj = Instantiate(rewardItemPrefab) as GameObject;
+            GameObject itemObj = Instantiate(rewardItemPrefab);
             itemObj.transform.parent = grid.transform;
             itemObj.transform.localPosition = Vector3.zero;
             itemObj.transform.localScale = Vector3.one;
