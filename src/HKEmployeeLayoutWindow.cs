@@ -71,7 +71,7 @@ public partial class HKEmployeeLayoutWindow : HKUIWindowBase, HKGuideCommpant
             // one, so stored positions must run 1 to 5.
             for (int i = 0; i < 5; i++)
             {
-                GameObject itemGo = Instantiate(layoutPrefab) as GameObject;
+                GameObject itemGo = Instantiate(layoutPrefab);
                 itemGo.transform.parent = layout_Grid.transform; itemGo.transform.localPosition = Vector3.zero; itemGo.transform.localScale = Vector3.one;
                 itemGo.SetActive(true);
                 HKEmployeeItem item = itemGo.GetComponent<HKEmployeeItem>();
@@ -177,7 +177,7 @@ public partial class HKEmployeeLayoutWindow : HKUIWindowBase, HKGuideCommpant
             }
             else
             {
-                GameObject itemGo = Instantiate(employeePrefab_Turned) as GameObject;
+                GameObject itemGo = Instantiate(employeePrefab_Turned);
                 itemGo.transform.parent = turned_Grid.transform; itemGo.transform.localPosition = Vector3.zero; itemGo.transform.localScale = Vector3.one;
                 item = itemGo.GetComponent<HKEmployeeItem>();
                 item.onItemClick = OnEmployeeItemClick;
@@ -319,7 +319,7 @@ public partial class HKEmployeeLayoutWindow : HKUIWindowBase, HKGuideCommpant
                 advenceContent.index = index;
                 HKEmployeeItem endItem = advenceContent.GetItem(index) as HKEmployeeItem;
                 Vector3 endPos = endItem.headIcon.transform.position;
-                GameObject iconGo = Instantiate(endItem.headIcon.gameObject) as GameObject;
+                GameObject iconGo = Instantiate(endItem.headIcon.gameObject);
                 // The slot is cleared before the icon flies, so a second click on it returns early
                 // on the null data check.
                 _item.SetData(null);
@@ -348,7 +348,7 @@ public partial class HKEmployeeLayoutWindow : HKUIWindowBase, HKGuideCommpant
                         EventDelegate.Add(turnedSlider.onChange, () =>
                         {
                             endPos = endItem.headIcon.transform.position;
-                            GameObject iconGo = Instantiate(endItem.headIcon.gameObject) as GameObject;
+                            GameObject iconGo = Instantiate(endItem.headIcon.gameObject);
                             _item.SetData(null);
                             ShowFlyEffect(iconGo, beginPos, endPos, _item, null);
                             HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(flyTime, () =>
@@ -411,7 +411,7 @@ public partial class HKEmployeeLayoutWindow : HKUIWindowBase, HKGuideCommpant
 
             Vector3 beginPos = _item.headIcon.transform.position;
             Vector3 endPos = itemC.transform.position;
-            GameObject iconGo = Instantiate(_item.headIcon.gameObject) as GameObject;
+            GameObject iconGo = Instantiate(_item.headIcon.gameObject);
             ShowFlyEffect(iconGo, beginPos, endPos, itemC);
         }
         else if (turnedEmployeeList.Contains(_item))
@@ -450,7 +450,7 @@ public partial class HKEmployeeLayoutWindow : HKUIWindowBase, HKGuideCommpant
 
             Vector3 beginPos = _item.headIcon.transform.position;
             Vector3 endPos = itemC.transform.position;
-            GameObject iconGo = Instantiate(_item.headIcon.gameObject) as GameObject;
+            GameObject iconGo = Instantiate(_item.headIcon.gameObject);
             // turnedCount already counts placed transformations; reaching two after this one greys
             // out the rest.
             ShowFlyEffect(iconGo, beginPos, endPos, itemC, () =>
