@@ -510,11 +510,11 @@ public class HKEquipItemTipsWindow : HKItemTipWindow, HKGuideCommpant
         if (!data.CanSmelting())
         {
             smeltingLine.gameObject.SetActive(false);
-            smeltingInfo.gameObject.gameObject.SetActive(false);
+            smeltingInfo.SetActive(false);
             return;
         }
         smeltingLine.gameObject.SetActive(true);
-        smeltingInfo.gameObject.gameObject.SetActive(true);
+        smeltingInfo.SetActive(true);
         totalHeight += 18;
         smeltingInfo.transform.localPosition = new Vector3(0, totalHeight * -1, 0);
 
