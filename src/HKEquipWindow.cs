@@ -658,10 +658,10 @@ public class HKEquipWindow : HKItemUpdateOrDelWindow, HKGuideCommpant
 	public void CheckTip()
 	{
 		this.autoEquipBtn.GetComponent<HKUIButton>().IsShowTips = (HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.AutoEquip) && HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().CheckBetterEquip_All_Tip());
-		Dictionary<int, HKItemDataL> dictionary = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().betterEquipDict;
+		Dictionary<int, HKItemDataL> betterEquips = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().betterEquipDict;
 		// The fashion button badge is shown when a better item exists for any fashion slot (9, 10
 		// or 11).
-		bool isShowTips = dictionary.ContainsKey(9) || dictionary.ContainsKey(11) || dictionary.ContainsKey(10);
+		bool isShowTips = betterEquips.ContainsKey(9) || betterEquips.ContainsKey(11) || betterEquips.ContainsKey(10);
 		this.fashionBtn.GetComponent<HKUIButton>().IsShowTips = isShowTips;
 	}
 
