@@ -248,7 +248,7 @@ public class HKMaterialItem : MonoBehaviour {
 				{
 					// The prefab is made only once; the instance is kept in intoPar and used again
 					// on later calls.
-					GameObject par= GameObject.Instantiate(parPrefab) as GameObject;
+					GameObject par= GameObject.Instantiate(parPrefab);
 					par.transform.parent = transform;
 					par.transform.localScale = Vector3.one;
 					par.transform.localPosition = Vector3.zero;
