@@ -33,7 +33,7 @@ public class HKUIAttackNum : MonoBehaviour
 		// Integer Random.Range excludes the upper bound, so with BloodWight 30 the offset is -30
 		// to 29 along trans.right.
 		int sideOffset = UnityEngine.Random.Range(-this.BloodWight, this.BloodWight);
-		localPosition += (float)sideOffset * trans.right;
+		localPosition += sideOffset * trans.right;
 		gameObject.GetComponent<TweenPosition>().to = localPosition;
 		// Copying the main camera's rotation keeps the number facing the camera.
 		gameObject.transform.rotation = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCameraGameObject().transform.rotation;
