@@ -96,7 +96,7 @@ public class HKUIBuffGrid : MonoBehaviour {
             }
             icon.name = i.ToString();
 
-            ServerBackBaseBuff buff = _buffls[i] as ServerBackBaseBuff;
+            ServerBackBaseBuff buff = _buffls[i];
             buffList.Add(buff);
 
             // An empty icon name keeps whatever sprite the pooled icon showed before.
