@@ -1260,7 +1260,7 @@ public class HKUIGradeWindow : HKUIWindowBase
             // sprite in the scene.
             if (index > attrList.Count)
             {
-                tempObj = UnityEngine.Object.Instantiate(attrList[0].gameObject) as GameObject;
+                tempObj = UnityEngine.Object.Instantiate(attrList[0].gameObject);
                 sprite = tempObj.GetComponent<UISprite>();
                 sprite.transform.parent = treasureGrid.transform;
                 sprite.transform.localScale = Vector3.one;
@@ -1319,7 +1319,7 @@ public class HKUIGradeWindow : HKUIWindowBase
             index++;
             if (index > rewardItemList.Count)
             {
-                tempObj = UnityEngine.Object.Instantiate(rewardItemPrefab) as GameObject;
+                tempObj = UnityEngine.Object.Instantiate(rewardItemPrefab);
                 tempObj.transform.parent = this.rewardGrid.transform;
                 tempObj.transform.localScale = Vector3.one;
                 tempObj.transform.localPosition = Vector3.zero;
@@ -1585,7 +1585,7 @@ public class HKUIGradeWindow : HKUIWindowBase
 
         if (particle == null)
         {
-            GameObject tempObj = UnityEngine.Object.Instantiate(particleList[0].gameObject) as GameObject;
+            GameObject tempObj = UnityEngine.Object.Instantiate(particleList[0].gameObject);
             particle = tempObj.GetComponent<ParticleSystem>();
             particleList.Add(particle);
         }
