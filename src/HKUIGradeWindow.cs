@@ -1467,7 +1467,7 @@ public class HKUIGradeWindow : HKUIWindowBase
         // stars[1] at 0.5. Grade 3 would index past three stars.
         if (gdata.Grade % 2 != 0)
         {
-            stars[(int)starNum].fillAmount = 0.5f;
+            stars[starNum].fillAmount = 0.5f;
             starCount = 1;
         }
 
