@@ -127,7 +127,7 @@ public class HKUIItemInfomationWindow : HKUIWindowBase
         {
             HKItemDataL l = new HKItemDataL();
             l.itemModel = currentItemModel;
-            l.itemModelId = (int)currentItemModel.id;
+            l.itemModelId = currentItemModel.id;
             l.grade = (byte)currentItemModel.grade;
 
             if (currentItemModel.kind == 1)
