@@ -242,7 +242,7 @@ public class HKUIItemInfomationWindow : HKUIWindowBase
             PropertyGrid.Reposition();
             // The grid holds two rows per line, so the height uses ceil(count / 2); with 5 rows
             // and cellHeight 40 that is 3 * 40 + 20 = 140.
-            totalHeight += PropertyGrid.cellHeight * Mathf.CeilToInt(((float)childCount) / 2f) + 20;
+            totalHeight += PropertyGrid.cellHeight * Mathf.CeilToInt(childCount / 2f) + 20;
         }
         else
         {
