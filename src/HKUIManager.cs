@@ -1315,7 +1315,7 @@ public class HKUIManager : HKSingletonMonoBehaviour<HKUIManager>
         {
             // A copy is played, not the source, so the source stays in its window while the copy
             // lives under the effect root.
-            GameObject _newObj = Instantiate(_particleSystem.gameObject) as GameObject;
+            GameObject _newObj = Instantiate(_particleSystem.gameObject);
             ParticleSystem _newParticle = _newObj.GetComponent<ParticleSystem>();
             if (_isForword)
             {
