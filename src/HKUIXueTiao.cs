@@ -158,7 +158,7 @@ public class HKUIXueTiao : MonoBehaviour
             {
                 // Width mode shrinks the trail one pixel per interval; with a 200 wide bar at
                 // value 0.5 it steps down to 100 and then snaps to the target.
-                if ((float) BloodBack.width >
+                if (BloodBack.width >
                     slider.foregroundWidget.width*slider.value)
                 {
                     BloodBack.width = BloodBack.width - 1;
