@@ -429,16 +429,16 @@ public class HKUISelectRoleWindow : HKUIWindowBase
     /**
      * 创建角色
      */
-    public void createHero(bool b=true)
+    public void createHero(bool closeBtnShow=true)
     {
 
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.SelectRole);
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.CreateHeroWindow);
-        GameObject Do = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.CreateHeroWindow);
-        HKCreateRoleWindow_New hkCreateRoleWindow = Do.GetComponent<HKCreateRoleWindow_New>();
+        GameObject createWindowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.CreateHeroWindow);
+        HKCreateRoleWindow_New hkCreateRoleWindow = createWindowObject.GetComponent<HKCreateRoleWindow_New>();
         if (hkCreateRoleWindow != null)
         {
-            hkCreateRoleWindow.OpenWindow(b);
+            hkCreateRoleWindow.OpenWindow(closeBtnShow);
         }
 
         HKDebug.Log("创建角色!", "g", "HKDEBUG");
