@@ -1032,8 +1032,8 @@ public class HKUIManager : HKSingletonMonoBehaviour<HKUIManager>
         _hkWidnows[_type].win.IsOpen = false;
         _hkWidnows[_type].win.gameObject.SetActive(false);
 
-        GameObject ni = _hkWidnows[_type].win.gameObject;
-        Destroy(ni);
+        GameObject windowObject = _hkWidnows[_type].win.gameObject;
+        Destroy(windowObject);
         HKDebug.LogOrange("删除删除删除删除删除了窗口:" + _type, "HKDEBUG");
     }
 
