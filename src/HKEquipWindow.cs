@@ -148,11 +148,11 @@ public class HKEquipWindow : HKItemUpdateOrDelWindow, HKGuideCommpant
 	{
 		this.init();
 		// The collider is resized on every open so the attribute button gets a larger hit area.
-		BoxCollider2D component = this.showAttrBtn.GetComponent<BoxCollider2D>();
-		if (component != null)
+		BoxCollider2D attrBtnCollider = this.showAttrBtn.GetComponent<BoxCollider2D>();
+		if (attrBtnCollider != null)
 		{
-			component.size = new Vector2(120f, 100f);
-			component.center = new Vector2(36f, 0f);
+			attrBtnCollider.size = new Vector2(120f, 100f);
+			attrBtnCollider.center = new Vector2(36f, 0f);
 		}
 	}
 
