@@ -412,17 +412,17 @@ public class HKEquipWindow : HKItemUpdateOrDelWindow, HKGuideCommpant
 	{
 		HKAudio.Play("Sound_UI_Item_Selected", 1f);
 		HKItemDataL itemData = null;
-		HKEquipViewL component = obj.GetComponent<HKEquipViewL>();
+		HKEquipViewL clickedView = obj.GetComponent<HKEquipViewL>();
 		// The selection marker is moved only when another cell is chosen; the item event is sent
 		// on every click.
-		if (this.currequipView != component)
+		if (this.currequipView != clickedView)
 		{
-			this.currequipView = component;
+			this.currequipView = clickedView;
 			this.selectGo.SetActive(true);
 			this.selectGo.transform.parent = this.currequipView.transform.parent;
-			this.selectGo.transform.localPosition = component.transform.localPosition;
+			this.selectGo.transform.localPosition = clickedView.transform.localPosition;
 		}
-		itemData = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getItemByPostion(component.equipPostion);
+		itemData = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getItemByPostion(clickedView.equipPostion);
 		// Clicking an empty cell plays the sound and moves the marker but opens nothing.
 		if (itemData != null)
 		{
