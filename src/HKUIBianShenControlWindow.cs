@@ -411,8 +411,8 @@ public class HKUIBianShenControlWindow : HKUIWindowBase, HKGuideCommpant
 	public void ToState()
 	{
 		// Called from an element button, so UIButton.current must carry an element unit.
-		HKUIBianShenControlWindowElementUnit component = UIButton.current.GetComponent<HKUIBianShenControlWindowElementUnit>();
-		HKSpriteDefine.HKPlayerState playerStatebyElment = HKSpriteDefine.GetPlayerStatebyElment(component.ElementType);
+		HKUIBianShenControlWindowElementUnit elementUnit = UIButton.current.GetComponent<HKUIBianShenControlWindowElementUnit>();
+		HKSpriteDefine.HKPlayerState playerStatebyElment = HKSpriteDefine.GetPlayerStatebyElment(elementUnit.ElementType);
 		// In PvP and multiplayer PvE the server is told about the transformation and nothing
 		// changes locally.
 		if (HKApplicationEvent.IsInPvpScene() || HKApplicationEvent.IsInMultiPVEScene())
