@@ -24,19 +24,19 @@ public class HKUIAttackNum : MonoBehaviour
 	{
 		// Each hit gets its own label; the tween moves it from the target's local position to a
 		// point above it with sideways jitter.
-		GameObject gameObject = HKResLoad.GetInstance().Load(string.Empty, true, AssetBundleType.Prefab, string.Empty, false) as GameObject;
-		gameObject.transform.parent = this.Father;
-		gameObject.GetComponent<UILabel>().text = num.ToString();
-		gameObject.GetComponent<TweenPosition>().from = trans.localPosition;
+		GameObject numObject = HKResLoad.GetInstance().Load(string.Empty, true, AssetBundleType.Prefab, string.Empty, false) as GameObject;
+		numObject.transform.parent = this.Father;
+		numObject.GetComponent<UILabel>().text = num.ToString();
+		numObject.GetComponent<TweenPosition>().from = trans.localPosition;
 		Vector3 localPosition = trans.localPosition;
 		localPosition += this.BloodHight * trans.up;
 		// Integer Random.Range excludes the upper bound, so with BloodWight 30 the offset is -30
 		// to 29 along trans.right.
 		int sideOffset = UnityEngine.Random.Range(-this.BloodWight, this.BloodWight);
 		localPosition += sideOffset * trans.right;
-		gameObject.GetComponent<TweenPosition>().to = localPosition;
+		numObject.GetComponent<TweenPosition>().to = localPosition;
 		// Copying the main camera's rotation keeps the number facing the camera.
-		gameObject.transform.rotation = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCameraGameObject().transform.rotation;
-		gameObject.SetActive(true);
+		numObject.transform.rotation = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCameraGameObject().transform.rotation;
+		numObject.SetActive(true);
 	}
 }
