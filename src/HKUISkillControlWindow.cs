@@ -124,10 +124,10 @@ public class HKUISkillControlWindow : HKUIWindowBase,HKGuideCommpant {
     /// </summary>
     public static HKUISkillAttack getSkillCd(HKSpellDefine.SpellShortKey _type)
     {
-        GameObject gameObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.FightButton);
-        if (gameObject == null)
+        GameObject fightButtonWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.FightButton);
+        if (fightButtonWindow == null)
             return null;
-        HKUISkillControlWindow skillWindow = gameObject.GetComponent<HKUISkillControlWindow>();
+        HKUISkillControlWindow skillWindow = fightButtonWindow.GetComponent<HKUISkillControlWindow>();
         HKUISkillAttack attack;
         if (skillWindow.skillMap.TryGetValue(_type, out attack) && attack != null)
         {
