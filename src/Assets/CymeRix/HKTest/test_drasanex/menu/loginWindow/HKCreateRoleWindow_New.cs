@@ -182,16 +182,16 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 		{
 			return;
 		}
-		GameObject gameObject = HKResLoad.GetInstance().Load("Role3Dview", true, AssetBundleType.Prefab, "HKUI/Prefab/RoleScene", false) as GameObject;
-		if (gameObject == null)
+		GameObject roleSceneObject = HKResLoad.GetInstance().Load("Role3Dview", true, AssetBundleType.Prefab, "HKUI/Prefab/RoleScene", false) as GameObject;
+		if (roleSceneObject == null)
 		{
 			HKDebug.Error("角色场景文件找不到了", "HKDEBUG");
 			return;
 		}
-		gameObject.transform.parent = this.role3DView;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localScale = Vector3.one;
-		this.sceneObj = gameObject.GetComponent<HKRoleScene>();
+		roleSceneObject.transform.parent = this.role3DView;
+		roleSceneObject.transform.localPosition = Vector3.zero;
+		roleSceneObject.transform.localScale = Vector3.one;
+		this.sceneObj = roleSceneObject.GetComponent<HKRoleScene>();
 		this.DiZuo = this.sceneObj.diZuo;
 		this.skyBoxTransform = this.sceneObj.skyBoxTransform;
 		this.liehunModel = this.sceneObj.liehunModel;
