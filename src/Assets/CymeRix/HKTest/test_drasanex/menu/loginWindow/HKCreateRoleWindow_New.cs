@@ -276,8 +276,8 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 		GameObject[] array = this.createHeroButton;
 		for (int i = 0; i < array.Length; i++)
 		{
-			GameObject gameObject = array[i];
-			if (this.currSelectButton == gameObject)
+			GameObject button = array[i];
+			if (this.currSelectButton == button)
 			{
 				this.selectObj.transform.parent = gameObject.transform;
 				this.selectObj.transform.localPosition = Vector3.zero;
