@@ -686,15 +686,15 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 	{
 		if (this.currSelectButton != null)
 		{
-			Transform transform = this.currSelectButton.transform.FindChild("0 Title");
-			if (transform != null)
+			Transform title = this.currSelectButton.transform.FindChild("0 Title");
+			if (title != null)
 			{
-				transform.gameObject.SetActive(true);
+				title.gameObject.SetActive(true);
 			}
-			UISprite component = this.currSelectButton.transform.GetComponent<UISprite>();
-			if (component != null)
+			UISprite buttonSprite = this.currSelectButton.transform.GetComponent<UISprite>();
+			if (buttonSprite != null)
 			{
-				component.enabled = false;
+				buttonSprite.enabled = false;
 			}
 			this.currSelectButton.transform.localScale = Vector3.one;
 		}
@@ -702,15 +702,15 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 
 	private void SelectButtonToNormal()
 	{
-		Transform transform = this.currSelectButton.transform.FindChild("0 Title");
-		if (transform != null)
+		Transform title = this.currSelectButton.transform.FindChild("0 Title");
+		if (title != null)
 		{
-			transform.gameObject.SetActive(false);
+			title.gameObject.SetActive(false);
 		}
-		UISprite component = this.currSelectButton.transform.GetComponent<UISprite>();
-		if (component != null)
+		UISprite buttonSprite = this.currSelectButton.transform.GetComponent<UISprite>();
+		if (buttonSprite != null)
 		{
-			component.enabled = true;
+			buttonSprite.enabled = true;
 		}
 	}
 
