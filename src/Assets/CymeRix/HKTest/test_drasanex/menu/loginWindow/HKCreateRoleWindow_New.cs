@@ -752,8 +752,8 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 		GameObject[] diZuo = this.DiZuo;
 		for (int i = 0; i < diZuo.Length; i++)
 		{
-			GameObject gameObject = diZuo[i];
-			gameObject.SetActive(false);
+			GameObject pedestal = diZuo[i];
+			pedestal.SetActive(false);
 		}
 		switch (_state)
 		{
