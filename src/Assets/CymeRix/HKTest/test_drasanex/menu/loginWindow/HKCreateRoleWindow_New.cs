@@ -279,7 +279,7 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 			GameObject button = array[i];
 			if (this.currSelectButton == button)
 			{
-				this.selectObj.transform.parent = gameObject.transform;
+				this.selectObj.transform.parent = button.transform;
 				this.selectObj.transform.localPosition = Vector3.zero;
 			}
 		}
