@@ -721,25 +721,25 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
         this.labelAttrTitle.text = ((_index != 2) ? "近战" : "远程");
         for (int i = 0; i < this.arrowsSpriteList.Count; i++)
         {
-            UISprite uISprite = this.arrowsSpriteList[i];
-            TweenWidth component = uISprite.GetComponent<TweenWidth>();
+            UISprite arrowSprite = this.arrowsSpriteList[i];
+            TweenWidth widthTween = arrowSprite.GetComponent<TweenWidth>();
             if (firstOpenWin)
             {
-                component.enabled = false;
-                component.from = (component.to = this.arrowSpriteMaxWidth);
+                widthTween.enabled = false;
+                widthTween.from = (widthTween.to = this.arrowSpriteMaxWidth);
                 // Bar width is ratio times arrowSpriteMaxWidth, truncated. For example, 0.58 × 233
                 // = 135.14, which gives 135. On first open the width is set directly and the tween
                 // is disabled, so nothing animates.
-                uISprite.width = (int)(this.attrSilderValueList[_index][i] * this.arrowSpriteMaxWidth);
+                arrowSprite.width = (int)(this.attrSilderValueList[_index][i] * this.arrowSpriteMaxWidth);
             }
             else
             {
                 // On a class switch the tween runs from the current width to the new target, so
                 // the bars slide instead of jumping.
-                component.from = uISprite.width;
-                component.to = (int)(this.attrSilderValueList[_index][i] * this.arrowSpriteMaxWidth);
-                component.enabled = true;
-                component.ResetToBeginning();
+                widthTween.from = arrowSprite.width;
+                widthTween.to = (int)(this.attrSilderValueList[_index][i] * this.arrowSpriteMaxWidth);
+                widthTween.enabled = true;
+                widthTween.ResetToBeginning();
             }
         }
     }
