@@ -329,12 +329,12 @@ public class HKUIItemInfomationWindow : HKUIWindowBase
                 var _type=HKSpritePropertyDefine.GetPropertyType(_prop.propertyKey);
                 Magic_title[i].text = _type.keyname;
                 Magic_value[i].text = _prop.strValue;
-                UILabel uILabel= Magic_title[i];
+                UILabel titleLabel= Magic_title[i];
                 // The colour comes from the bonus value against the item's level, so strValue must
                 // parse as a number or double.Parse throws.
                 var color=HKItemDefine.GetMagicQuality(currentItemModel.grade_limit, _prop.propertyKey, double.Parse(_prop.strValue));
                 Magic_value[i].color = color;
-                uILabel.color = color;
+                titleLabel.color = color;
             }
             else
             {
