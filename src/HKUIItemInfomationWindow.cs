@@ -130,7 +130,7 @@ public class HKUIItemInfomationWindow : HKUIWindowBase
             l.itemModelId = currentItemModel.id;
             l.grade = (byte)currentItemModel.grade;
 
-            if (currentItemModel.kind == 1)
+            if (currentItemModel.kind == HKItemDefine.ItemKind.ItemKind_moneny)
             {
                 if (HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero != null)
                 {
@@ -144,7 +144,7 @@ public class HKUIItemInfomationWindow : HKUIWindowBase
                     l.num = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.GetAllDiamond();
                 }
             }
-            else if (currentItemModel.kind == 23)
+            else if (currentItemModel.kind == HKItemDefine.ItemKind.Mercen)
             {
                 int hunNum = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenHunNumForItemId(l.itemModelId);
                 // The count is cut to short, so values above 32767 wrap around.
@@ -159,7 +159,7 @@ public class HKUIItemInfomationWindow : HKUIWindowBase
             MaterialItem.SetData(l);
 
             // Kind 4 always shows level 1, whatever grade_limit holds.
-            if (currentItemModel.kind == 4)
+            if (currentItemModel.kind == HKItemDefine.ItemKind.Stone)
             {
                 itemLvLabel.text = string.Format("[7eadb8]使用等级:Lv.[c7e8ef]{0}[-][-]", 1);
                 lvLabel.text = "[7eadb8]Lv.[c7e8ef]1[-][-]";
@@ -260,7 +260,7 @@ public class HKUIItemInfomationWindow : HKUIWindowBase
             runeTitleLabel.enabled = false;
             runeDescLabel.enabled = false;
 
-            if (currentItemModel.kind == 10 && currentItemModel.grade >= 5)
+            if (currentItemModel.kind == HKItemDefine.ItemKind.Equip && currentItemModel.grade >= 5)
             {
                 runeTipLabel.enabled = true;
                 totalHeight += 60;
@@ -304,7 +304,7 @@ public class HKUIItemInfomationWindow : HKUIWindowBase
         if (listPro == null || listPro.Count==0)
         {
             magic_items.gameObject.SetActive(false);
-            if (currentItemModel.kind==10 && currentItemModel.grade_limit >= 30 && currentItemModel.grade>=3)
+            if (currentItemModel.kind==HKItemDefine.ItemKind.Equip && currentItemModel.grade_limit >= 30 && currentItemModel.grade>=3)
             {
                 totalHeight += 60;
                 magicTipLabel.enabled = true;
