@@ -82,7 +82,7 @@ public class CommonItemTipsWindow : HKItemTipWindow
         name.color = Color.white;
         // Kind 4 is handled as a gem: stone-coloured name, fixed level text "1", its single stone
         // property shown, and the stone grade frame.
-        if (data.itemModel.kind == 4)
+        if (data.itemModel.kind == HKItemDefine.ItemKind.Stone)
         {
             name.text = "[" + HKItemDefine.getGradeFontColor_Stone_Str(itemdata.grade) + "]" + itemdata.itemModel.name_i18n + "[-]";
             itemLevelLimit.text = "1";
@@ -114,7 +114,7 @@ public class CommonItemTipsWindow : HKItemTipWindow
 
             gemMakeGo.SetActive(false);
             // Merge is offered for a held item with at least one merge recipe, except kind 23.
-            if (itemdata.postion > 0 && data.itemModel.kind != 23 && data.itemModel.itemMergeList.Count>0)
+            if (itemdata.postion > 0 && data.itemModel.kind != HKItemDefine.ItemKind.Mercen && data.itemModel.itemMergeList.Count>0)
             {
                 itemMergeGo.SetActive(true);
                 itemDescGo.transform.localPosition = new Vector3(0, -580, 0);
@@ -204,7 +204,7 @@ public class CommonItemTipsWindow : HKItemTipWindow
         {
             return;
         }
-        if (itemdata.itemModel.kind == 4)
+        if (itemdata.itemModel.kind == HKItemDefine.ItemKind.Stone)
         {
             name.color = Color.white;
             name.text = "[" + HKItemDefine.getGradeFontColor_Stone_Str(itemdata.grade) + "]" 
@@ -291,7 +291,7 @@ public class CommonItemTipsWindow : HKItemTipWindow
                 return;
             }
             string msg = string.Empty;
-            if (itemdata.itemModel.kind == 4)
+            if (itemdata.itemModel.kind == HKItemDefine.ItemKind.Stone)
             {
                 msg = "[" + HKItemDefine.getGradeFontColor_Stone_Str(itemdata.grade) + "]" + itemdata.itemModel.name_i18n + "[-]";
             }
