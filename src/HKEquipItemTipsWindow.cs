@@ -182,7 +182,7 @@ public class HKEquipItemTipsWindow : HKItemTipWindow, HKGuideCommpant
                 return;
             //任务，卖装备
             string itemName = string.Empty;
-            if (data.itemModel.kind == 4)
+            if (data.itemModel.kind == HKItemDefine.ItemKind.Stone)
             {
                 itemName = "[" + HKItemDefine.getGradeFontColor_Stone_Str((byte)data.itemModel.grade) + "]" + data.itemModel.name_i18n + "[-]";
             }
@@ -210,7 +210,7 @@ public class HKEquipItemTipsWindow : HKItemTipWindow, HKGuideCommpant
 
             // Event 1067 carries the target window, a tab number, the item and a last value. Here
             // the last value is 2 for kind 18 items and 1 for all others.
-            HKEventSystem.getInstance().broadcastEvent(1067, new object[] { HKUIDefine.WindowType.HeroDetailedInfoWindow, 2, data,data.itemModel.kind==18?2:1 });
+            HKEventSystem.getInstance().broadcastEvent(1067, new object[] { HKUIDefine.WindowType.HeroDetailedInfoWindow, 2, data,data.itemModel.kind==HKItemDefine.ItemKind.FashionSuit?2:1 });
         }
         else if (btn == growupBtn)
         {
@@ -294,7 +294,7 @@ public class HKEquipItemTipsWindow : HKItemTipWindow, HKGuideCommpant
         {
             HKSingletonMonoBehaviour<HKUIManager>.GetInstance().closeAllWindow();
 
-            HKEventSystem.getInstance().broadcastEvent(1067, new object[] { HKUIDefine.WindowType.HeroDetailedInfoWindow, 5, data, data.itemModel.kind == 18 ? 2 : 1 });
+            HKEventSystem.getInstance().broadcastEvent(1067, new object[] { HKUIDefine.WindowType.HeroDetailedInfoWindow, 5, data, data.itemModel.kind == HKItemDefine.ItemKind.FashionSuit ? 2 : 1 });
 
         }
     }
@@ -387,7 +387,7 @@ public class HKEquipItemTipsWindow : HKItemTipWindow, HKGuideCommpant
 
 
         // Kind 18 items show a validity time instead of a level and an occupation.
-        if (data.itemModel.kind == 18)
+        if (data.itemModel.kind == HKItemDefine.ItemKind.FashionSuit)
         {
             equip_level.text = string.Empty;
             equip_job.text = string.Empty;
@@ -532,7 +532,7 @@ public class HKEquipItemTipsWindow : HKItemTipWindow, HKGuideCommpant
     private void ShowRuneInfo()
     {
         // Kind 18 items and items with runeId 0 have no rune section.
-        if (data.itemModel.kind == 18 || data.runeId == 0)
+        if (data.itemModel.kind == HKItemDefine.ItemKind.FashionSuit || data.runeId == 0)
         {
             runeLine.gameObject.SetActive(false);
             runeInfo.gameObject.SetActive(false);
@@ -796,7 +796,7 @@ public class HKEquipItemTipsWindow : HKItemTipWindow, HKGuideCommpant
         totalHeight += 306;
         stoneAppendTitleLabel.transform.localPosition = new Vector3(stoneAppendTitleLabel.transform.localPosition.x, totalHeight * -1, 0);
         totalHeight += 40;
-        if (data.itemModel.kind == 18)
+        if (data.itemModel.kind == HKItemDefine.ItemKind.FashionSuit)
         {
             // Kind 18 items have no extra stone bonuses, so the 40 reserved for that title is
             // taken back.
@@ -1038,7 +1038,7 @@ public class HKEquipItemTipsWindow : HKItemTipWindow, HKGuideCommpant
     /// </summary>
     private void ShowGrowupInfo()
     {
-        if (data.itemModel.kind == 18)
+        if (data.itemModel.kind == HKItemDefine.ItemKind.FashionSuit)
         {
             growupInfo.SetActive(false);
             growupLine.SetActive(false);
@@ -1073,7 +1073,7 @@ public class HKEquipItemTipsWindow : HKItemTipWindow, HKGuideCommpant
 
 
         // Enhancement set bonuses are only shown for items that are worn.
-        if (!HKItemDefine.IsInBody(data.postion) || data.itemModel.kind == 18)
+        if (!HKItemDefine.IsInBody(data.postion) || data.itemModel.kind == HKItemDefine.ItemKind.FashionSuit)
         {
             growupAppendInfo.SetActive(false);
         }
