@@ -310,7 +310,7 @@ public class HKEquipWindow : HKItemUpdateOrDelWindow, HKGuideCommpant
 	public override void updateItem(HKItemDataL data)
 	{
 		// Only kind 10 updates re-check the tips. Other kinds and null data return early.
-		if (data == null || data.itemModel.kind != 10)
+		if (data == null || data.itemModel.kind != HKItemDefine.ItemKind.Equip)
 		{
 			return;
 		}
