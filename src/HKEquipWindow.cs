@@ -326,17 +326,17 @@ public class HKEquipWindow : HKItemUpdateOrDelWindow, HKGuideCommpant
 		}
 		// A removed fashion slot forces its toggle off and disables the collider, so the player
 		// cannot turn on an empty slot.
-		if (postion == 9)
+		if (postion == (int)HKItemDefine.ItemPostion.FASHION_WEAPON)
 		{
 			this.weaponToggle.value = false;
 			this.weaponToggle.collider2D.enabled = false;
 		}
-		else if (postion == 10)
+		else if (postion == (int)HKItemDefine.ItemPostion.FASHION_COAT)
 		{
 			this.coatToggle.value = false;
 			this.coatToggle.collider2D.enabled = false;
 		}
-		else if (postion == 11)
+		else if (postion == (int)HKItemDefine.ItemPostion.FASHION_WING)
 		{
 			this.wingToggle.value = false;
 			this.wingToggle.collider2D.enabled = false;
@@ -355,19 +355,19 @@ public class HKEquipWindow : HKItemUpdateOrDelWindow, HKGuideCommpant
 			HKAudio.Play("Sound_UI_Item_Wear", 1f);
 		}
 		UIToggle toggle = null;
-		if (data.postion == 9)
+		if (data.postion == (int)HKItemDefine.ItemPostion.FASHION_WEAPON)
 		{
 			toggle = this.weaponToggle;
 			toggle.value = true;
 			toggle.collider2D.enabled = true;
 		}
-		else if (data.postion == 10)
+		else if (data.postion == (int)HKItemDefine.ItemPostion.FASHION_COAT)
 		{
 			toggle = this.coatToggle;
 			toggle.value = true;
 			toggle.collider2D.enabled = true;
 		}
-		else if (data.postion == 11)
+		else if (data.postion == (int)HKItemDefine.ItemPostion.FASHION_WING)
 		{
 			toggle = this.wingToggle;
 			toggle.value = true;
@@ -661,7 +661,7 @@ public class HKEquipWindow : HKItemUpdateOrDelWindow, HKGuideCommpant
 		Dictionary<int, HKItemDataL> betterEquips = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().betterEquipDict;
 		// The fashion button badge is shown when a better item exists for any fashion slot (9, 10
 		// or 11).
-		bool isShowTips = betterEquips.ContainsKey(9) || betterEquips.ContainsKey(11) || betterEquips.ContainsKey(10);
+		bool isShowTips = betterEquips.ContainsKey((int)HKItemDefine.ItemPostion.FASHION_WEAPON) || betterEquips.ContainsKey((int)HKItemDefine.ItemPostion.FASHION_WING) || betterEquips.ContainsKey((int)HKItemDefine.ItemPostion.FASHION_COAT);
 		this.fashionBtn.GetComponent<HKUIButton>().IsShowTips = isShowTips;
 	}
 
