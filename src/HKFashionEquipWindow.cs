@@ -108,15 +108,15 @@ public class HKFashionEquipWindow : HKItemUpdateOrDelWindow
         List<HKItemDataL> equips = null;
         if (currSelectTab == weaponTab)
         {
-            equips = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getInBagEquipByEquipPostions(9);
+            equips = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getInBagEquipByEquipPostions((short)HKItemDefine.ItemPostion.FASHION_WEAPON);
         }
         else if (currSelectTab == coatTab)
         {
-            equips = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getInBagEquipByEquipPostions(10);
+            equips = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getInBagEquipByEquipPostions((short)HKItemDefine.ItemPostion.FASHION_COAT);
         }
         else if (currSelectTab == wingTab)
         {
-            equips = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getInBagEquipByEquipPostions(11);
+            equips = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getInBagEquipByEquipPostions((short)HKItemDefine.ItemPostion.FASHION_WING);
         }
 
         this.SetDataList(equips);
@@ -129,9 +129,9 @@ public class HKFashionEquipWindow : HKItemUpdateOrDelWindow
         // A tab's tip shows when a better item is listed for its equipment position.
         Dictionary<int, HKItemDataL> dict = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().betterEquipDict;
 
-        this.wuqiTip.gameObject.SetActive(dict.ContainsKey(9));
-        this.coatTip.gameObject.SetActive(dict.ContainsKey(10));
-        this.wingTip.gameObject.SetActive(dict.ContainsKey(11));
+        this.wuqiTip.gameObject.SetActive(dict.ContainsKey((int)HKItemDefine.ItemPostion.FASHION_WEAPON));
+        this.coatTip.gameObject.SetActive(dict.ContainsKey((int)HKItemDefine.ItemPostion.FASHION_COAT));
+        this.wingTip.gameObject.SetActive(dict.ContainsKey((int)HKItemDefine.ItemPostion.FASHION_WING));
     }
 
     public void SetDataList(List<HKItemDataL> _dataList)
@@ -280,21 +280,21 @@ public class HKFashionEquipWindow : HKItemUpdateOrDelWindow
         int type = itemdata.itemModel.equipment_position;
         if (currSelectTab == weaponTab)
         {
-            if (itemdata.itemModel.equipment_position != 9)
+            if (itemdata.itemModel.equipment_position != (int)HKItemDefine.ItemPostion.FASHION_WEAPON)
             {
                 return;
             }
         }
         else if (currSelectTab == coatTab)
         {
-            if (type != 10)
+            if (type != (int)HKItemDefine.ItemPostion.FASHION_COAT)
             {
                 return;
             }
         }
         else if (currSelectTab == wingTab)
         {
-            if (type != 11)
+            if (type != (int)HKItemDefine.ItemPostion.FASHION_WING)
             {
                 return;
             }
