@@ -71,7 +71,7 @@ public class HKMaterialItem : MonoBehaviour {
 		string imgName = string.Empty;
 		// Kind 4 items are stones: they use the stone grade frame, show their property bonus, and
 		// use the stone name coloring.
-		if(data.itemModel.kind == 4)
+		if(data.itemModel.kind == HKItemDefine.ItemKind.Stone)
 		{
             imgName= HKItemDefine.getStoneGradeImg((byte)data.itemModel.grade);
 		}
@@ -87,7 +87,7 @@ public class HKMaterialItem : MonoBehaviour {
 		if(NumUiLabel != null)
 		{
 			// Kind 1 counts go through ItemValueFormat; every other kind shows the plain number.
-			if(data.itemModel.kind == 1)
+			if(data.itemModel.kind == HKItemDefine.ItemKind.ItemKind_moneny)
 			{
 				NumUiLabel.text = HKNumberUtil.ItemValueFormat(data.num);
 			}
@@ -106,7 +106,7 @@ public class HKMaterialItem : MonoBehaviour {
 		if(tipLabel != null) {tipLabel.text =string.Empty;}
 		if(attrLabel != null) { attrLabel.gameObject.SetActive(true);}
 
-		if(data.itemModel.kind == 4)
+		if(data.itemModel.kind == HKItemDefine.ItemKind.Stone)
 		{
 
 
