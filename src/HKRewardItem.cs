@@ -83,7 +83,7 @@ public class HKRewardItem : MonoBehaviour
             string qualityImgStr = string.Empty;
 
             // Kind 4 items take their frame from the stone grade table.
-            if (itemData.kind == 4)
+            if (itemData.kind == HKItemDefine.ItemKind.Stone)
             {
                 qualityImgStr = HKItemDefine.getStoneGradeImg((byte)itemData.grade);
             }
@@ -107,7 +107,7 @@ public class HKRewardItem : MonoBehaviour
             // on.
             if (numLabel != null && _showLevel)
             {
-                if (itemData.kind == 10 || itemData.kind == 18)
+                if (itemData.kind == HKItemDefine.ItemKind.Equip || itemData.kind == HKItemDefine.ItemKind.FashionSuit)
                 {
                     numLabel.text = "Lv." + itemData.grade_limit;
                     numLabel.color = HKItemDefine.getGradeFontColor((byte)itemData.grade);
