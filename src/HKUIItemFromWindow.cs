@@ -139,7 +139,7 @@ public class HKUIItemFromWindow : HKUIWindowBase
         int ownedCount = 0;
         // Items of kind 23 are counted from HKMercenNetData. All other kinds are counted from the
         // role's inventory.
-        if (_item.kind == 23)
+        if (_item.kind == HKItemDefine.ItemKind.Mercen)
         {
             ownedCount = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenHunNumForItemId(_item.id);
         }
@@ -169,7 +169,7 @@ public class HKUIItemFromWindow : HKUIWindowBase
 
         // Kind 4 always shows level 1. Equipment also shows its occupation limit, and the job
         // label is hidden for every other kind.
-        if (this.item.itemModel.kind == 4)
+        if (this.item.itemModel.kind == HKItemDefine.ItemKind.Stone)
         {
             lvLabel.text = "[5e7479]Lv.[-][77e8ef]1[-]";
         }
