@@ -84,7 +84,7 @@ public class HKUIRebornWindow : HKUIWindowBase
                     itemDB = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(obj.id);
                     // kind 1 items are not shown as rows. They are counted into the coin total by
                     // ShowTreasure.
-                    if (itemDB.kind == 1)
+                    if (itemDB.kind == HKItemDefine.ItemKind.ItemKind_moneny)
                     {
                         // Dictionary.Add throws if the same id appears twice in PickUpDraops.
                         treasureData.Add(obj.id, obj.num);
