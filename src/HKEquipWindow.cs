@@ -91,17 +91,17 @@ public class HKEquipWindow : HKItemUpdateOrDelWindow, HKGuideCommpant
 	{
 		// These keys are the item positions passed to getItemByPostion, so each must match the
 		// position of its cell.
-		this.equips.Add(1, this.wuqi);
-		this.equips.Add(2, this.xiongjia);
-		this.equips.Add(4, this.hutui);
-		this.equips.Add(3, this.yaodai);
-		this.equips.Add(5, this.hushou);
-		this.equips.Add(6, this.maozi);
-		this.equips.Add(7, this.xianglian);
-		this.equips.Add(8, this.jiezhi);
-		this.equips.Add(9, this.fashionWeapon);
-		this.equips.Add(10, this.fashionCoat);
-		this.equips.Add(11, this.fashionWing);
+		this.equips.Add((short)HKItemDefine.ItemPostion.WEAPON, this.wuqi);
+		this.equips.Add((short)HKItemDefine.ItemPostion.CHEST_ARMOR, this.xiongjia);
+		this.equips.Add((short)HKItemDefine.ItemPostion.LEGS_ARMOR, this.hutui);
+		this.equips.Add((short)HKItemDefine.ItemPostion.WAIST, this.yaodai);
+		this.equips.Add((short)HKItemDefine.ItemPostion.BRACER, this.hushou);
+		this.equips.Add((short)HKItemDefine.ItemPostion.HEAD, this.maozi);
+		this.equips.Add((short)HKItemDefine.ItemPostion.AMULET, this.xianglian);
+		this.equips.Add((short)HKItemDefine.ItemPostion.FINGER, this.jiezhi);
+		this.equips.Add((short)HKItemDefine.ItemPostion.FASHION_WEAPON, this.fashionWeapon);
+		this.equips.Add((short)HKItemDefine.ItemPostion.FASHION_COAT, this.fashionCoat);
+		this.equips.Add((short)HKItemDefine.ItemPostion.FASHION_WING, this.fashionWing);
 		UIEventListener.Get(this.wuqi.gameObject).onClick = new UIEventListener.VoidDelegate(this.clickEquip);
 		UIEventListener.Get(this.xiongjia.gameObject).onClick = new UIEventListener.VoidDelegate(this.clickEquip);
 		UIEventListener.Get(this.hutui.gameObject).onClick = new UIEventListener.VoidDelegate(this.clickEquip);
