@@ -44,7 +44,7 @@ public class EquipWindow3DModelTextureListener : HKUIWindowBase
     /// </summary>
     void onPress(GameObject go, bool isPress)
     {
-        if (isPress == true)
+        if (isPress)
         {
             HKEventSystem.getInstance().broadcastEvent(HKEventCodeDefine.CODE_1006, null);
             HKEventSystem.getInstance().broadcastEvent(HKEventCodeDefine.CODE_1003, null);
