@@ -154,7 +154,7 @@ public class HKMenuButtonTipsManager : HKSingletonMonoBehaviour<HKMenuButtonTips
 		{
 		case HKModuleDefine.moduleType.worldMap:
 			GameObject _cityWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.MainCity, false);
-			if (_cityWindow != null && (_cityWindow.activeSelf == true))
+			if (_cityWindow != null && _cityWindow.activeSelf)
 			{
 				HKCityMainWindowLayer _cityLayer = _cityWindow.GetComponent<HKCityMainWindowLayer>();
 				if (_cityLayer != null)
@@ -163,7 +163,7 @@ public class HKMenuButtonTipsManager : HKSingletonMonoBehaviour<HKMenuButtonTips
 			break;
 		default:
 			HKMenuButtonControl _temMenu = GetMenuButtonObject(_moduleType);
-			if (_temMenu != null && _temMenu.gameObject.activeSelf == true)
+			if (_temMenu != null && _temMenu.gameObject.activeSelf)
 				_showObj = _temMenu.gameObject;
 			break;   
 		}
@@ -217,7 +217,7 @@ public class HKMenuButtonTipsManager : HKSingletonMonoBehaviour<HKMenuButtonTips
 	private HKMenuButtonControl GetMenuButtonObject(HKModuleDefine.moduleType _moduleType)
 	{
 		GameObject _menuWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.MenuWindow, false);
-		if (_menuWindow != null && _menuWindow.activeSelf == true)
+		if (_menuWindow != null && _menuWindow.activeSelf)
 		{
 			HKMenuWindow _btnTemp = _menuWindow.GetComponent<HKMenuWindow>();
 			HKMenuButtonControl _btnObj = null;
@@ -227,7 +227,7 @@ public class HKMenuButtonTipsManager : HKSingletonMonoBehaviour<HKMenuButtonTips
 			}
 		}
 		GameObject _cityWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.MainCity, false);
-		if (_cityWindow != null && (_cityWindow.activeSelf == true))
+		if (_cityWindow != null && _cityWindow.activeSelf)
 		{
 			HKCityMainWindowLayer _cityLayer = _cityWindow.GetComponent<HKCityMainWindowLayer>();
 			if (_cityLayer != null)
@@ -246,7 +246,7 @@ public class HKMenuButtonTipsManager : HKSingletonMonoBehaviour<HKMenuButtonTips
 	private GameObject GetParentObject(HKModuleDefine.moduleType _moduleType)
 	{
 		GameObject _menuWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.MenuWindow, false);
-		if (_menuWindow != null && _menuWindow.activeSelf == true)
+		if (_menuWindow != null && _menuWindow.activeSelf)
 		{
 			HKMenuWindow _btnTemp = _menuWindow.GetComponent<HKMenuWindow>();
 			HKMenuButtonControl _btnObj = null;
@@ -257,7 +257,7 @@ public class HKMenuButtonTipsManager : HKSingletonMonoBehaviour<HKMenuButtonTips
 		}
 
 		GameObject _cityWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.MainCity, false);
-		if (_cityWindow != null && (_cityWindow.activeSelf == true))
+		if (_cityWindow != null && _cityWindow.activeSelf)
 		{
 			return _cityWindow;			
 		}
