@@ -305,7 +305,7 @@ public class HKMercenRecruitWindow : HKUIWindowBase, HKGuideCommpant {
     /// </summary>
     public void CallBackMercenPuTongRecruit(bool isYes, object param)
     {
-        if (isYes == true)
+        if (isYes)
         {
             // Recruit kinds passed to the manager: 0 is the gold single, 1 the diamond single, and
             // 2 the ten-pull.
@@ -318,7 +318,7 @@ public class HKMercenRecruitWindow : HKUIWindowBase, HKGuideCommpant {
     /// </summary>
     public void CallBackMercenShenShengRecruit(bool isYes, object param)
     {
-        if (isYes == true)
+        if (isYes)
         {
             HKSingletonMonoBehaviour<HKMercenRecruitManager>.GetInstance().RequetRecruit(1);
         }
@@ -326,7 +326,7 @@ public class HKMercenRecruitWindow : HKUIWindowBase, HKGuideCommpant {
 
     public void callbackMercenShenShengTenRecruit(bool isYes, object param)
     {
-        if (isYes == true)
+        if (isYes)
         {
             HKSingletonMonoBehaviour<HKMercenRecruitManager>.GetInstance().RequetRecruit(2);
         }
