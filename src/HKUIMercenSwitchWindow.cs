@@ -49,7 +49,7 @@ public class HKUIMercenSwitchWindow : HKUIWindowBase
             return;
         }
         // 开始拖动的猎人和场上相应位置的猎人不是同一个人
-        if (HKGuanQiaPlay.Instance.SwitchMercen(id) == true)
+        if (HKGuanQiaPlay.Instance.SwitchMercen(id))
         {
             //更换丑数ui里的猎人id为当前猎人
             HKUIKeyValueUnit thisMercen = currButton.GetComponent<HKUIKeyValueUnit>();
