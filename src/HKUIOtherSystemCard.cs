@@ -118,7 +118,7 @@ public class HKUIOtherSystemCard : MonoBehaviour {
                 {
                     // The guild-management entry opens the manage window for members, or the
                     // create-or-select window for players without a guild.
-                    HKUIDefine.WindowType type = HKGuildNetData.GetInstance().IsHaveGuild() == true ? HKUIDefine.WindowType.GuildManageWindow : HKUIDefine.WindowType.GuildGetWindow;
+                    HKUIDefine.WindowType type = HKGuildNetData.GetInstance().IsHaveGuild() ? HKUIDefine.WindowType.GuildManageWindow : HKUIDefine.WindowType.GuildGetWindow;
                     HKUIManager.GetInstance().OpenWindow(type);
                 }
                 else
