@@ -98,40 +98,40 @@ public class HKCityMainWindowLayer : HKUIWindowBase, HKGuideCommpant
         HKTaskViewData _branchTaskData = HKTaskManager.GetInstance().GetFirstBranchTaskData();
         HKTaskViewData _dailyTaskData = HKTaskDailyDataManager.GetInstance().GetFirstTaskDailyData(true);
 
-        bool _b1 = true;
-        bool _b2 = true;
-        Vector3 _p1 = new Vector3(511, 83, 0);
-        Vector3 _p2 = new Vector3(514, -31, 0);
+        bool _showBranch = true;
+        bool _showDaily = true;
+        Vector3 _topSlot = new Vector3(511, 83, 0);
+        Vector3 _secondSlot = new Vector3(514, -31, 0);
         // Hidden quick-task buttons are parked at x = 2000 instead of only being deactivated, so
         // they stay out of view even if something shows them again while they sit in the mirrored
         // layout.
-        Vector3 _p3 = new Vector3(2000, 0, 0);   //不展示时，x坐标设为2000，以避免经过y轴折射时看到
-        Vector3 _pb = _p1;
-        Vector3 _pd = _p2;
+        Vector3 _hiddenPos = new Vector3(2000, 0, 0);   //不展示时，x坐标设为2000，以避免经过y轴折射时看到
+        Vector3 _branchPos = _topSlot;
+        Vector3 _dailyPos = _secondSlot;
 
-        // With no branch task, the daily button moves up into the branch slot (_p1), so the column
+        // With no branch task, the daily button moves up into the branch slot (_topSlot), so the column
         // never leaves a gap at the top.
         if (_branchTaskData == null)
         {
-            _pb = _p3;
-            _pd = _p1;
-            _b1 = false;
+            _branchPos = _hiddenPos;
+            _dailyPos = _topSlot;
+            _showBranch = false;
         }
 
-        // Setting _p2 before copying it into _pd means a missing daily task always parks the daily
-        // button off-screen, even if the branch step had moved it to _p1.
+        // Setting _secondSlot before copying it into _dailyPos means a missing daily task always parks the daily
+        // button off-screen, even if the branch step had moved it to _topSlot.
         if (_dailyTaskData == null)
         {
-            _p2 = _p3;
-            _pd = _p2;
-            _b2 = false;
+            _secondSlot = _hiddenPos;
+            _dailyPos = _secondSlot;
+            _showDaily = false;
         }
 
-        m_quickTaskOfBranchObject.transform.localPosition = _pb;
-        m_quickTaskOfDailyObject.transform.localPosition = _pd;
+        m_quickTaskOfBranchObject.transform.localPosition = _branchPos;
+        m_quickTaskOfDailyObject.transform.localPosition = _dailyPos;
 
-        m_quickTaskOfBranchObject.gameObject.SetActive(_b1);
-        m_quickTaskOfDailyObject.gameObject.SetActive(_b2);
+        m_quickTaskOfBranchObject.gameObject.SetActive(_showBranch);
+        m_quickTaskOfDailyObject.gameObject.SetActive(_showDaily);
 
         // The level is read before the branch below, so the hero and its data must already exist
         // whenever the task buttons are refreshed.
