@@ -1766,12 +1766,12 @@ public class HKUIGradeWindow : HKUIWindowBase
     public bool SetCamera()
     {
         HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.ResumeHuman();
-        HKTrapItem t1 = HKGuanQiaPlay.Instance.GetTrap("shengli", 0);
-        HKTrapItem t2 = HKGuanQiaPlay.Instance.GetTrap("shengli", 1);
-        HKTrapItem t3 = HKGuanQiaPlay.Instance.GetTrap("shengli", 2);
+        HKTrapItem heroTrap = HKGuanQiaPlay.Instance.GetTrap("shengli", 0);
+        HKTrapItem lookAtTrap = HKGuanQiaPlay.Instance.GetTrap("shengli", 1);
+        HKTrapItem cameraTrap = HKGuanQiaPlay.Instance.GetTrap("shengli", 2);
         // All three "shengli" markers are required: hero position, the point the hero looks at,
         // and the camera pose.
-        if (t1 == null || t2 == null || t3 == null)
+        if (heroTrap == null || lookAtTrap == null || cameraTrap == null)
         {
             HKDebug.Error("当前关卡没有设置胜利坐标.", "iphone6");
             return false;
@@ -1779,11 +1779,11 @@ public class HKUIGradeWindow : HKUIWindowBase
         // 设置角色的站立位置和动作
         HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.ActionPlayAction.PlayActionByName("STATE_OTHER.Win", 0f);
 
-        HKDebug.LogMagenta("CameraPos1 = " + t3.transform.position, "HKDEBUG");
+        HKDebug.LogMagenta("CameraPos1 = " + cameraTrap.transform.position, "HKDEBUG");
         // 设置角色的站立位置和动作
         HKHeroL heroL = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero;
-        heroL.HKTransform.position = t1.transform.position;
-        heroL.HKTransform.LookAt(t2.transform);
+        heroL.HKTransform.position = heroTrap.transform.position;
+        heroL.HKTransform.LookAt(lookAtTrap.transform);
 
         HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetSmoothFollow().enabled = false;
         Camera _camera = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCamera();
@@ -1793,8 +1793,8 @@ public class HKUIGradeWindow : HKUIWindowBase
         _camera.fieldOfView = 30f;
         _camera.farClipPlane = 2000;
 
-        _camera.transform.position = t3.transform.position;
-        _camera.transform.localRotation = t3.transform.localRotation;
+        _camera.transform.position = cameraTrap.transform.position;
+        _camera.transform.localRotation = cameraTrap.transform.localRotation;
 
         tempDebug = true;
         HKDebug.LogMagenta("CameraPos2 = " + _camera.transform.position, "HKDEBUG");
