@@ -182,15 +182,15 @@ public class HKUISelectRoleWindow : HKUIWindowBase
         if (isRefresh == false)
         {
             loginSence = new List<GameObject>();
-            GameObject ret = GameObject.Find("Login_Scene");
-            if (ret != null)
+            GameObject sceneObject = GameObject.Find("Login_Scene");
+            if (sceneObject != null)
             {
-                loginSence.Add(ret);
+                loginSence.Add(sceneObject);
             }
-            GameObject ret1 = GameObject.Find("Login_FX");
-            if (ret1 != null)
+            GameObject fxObject = GameObject.Find("Login_FX");
+            if (fxObject != null)
             {
-                loginSence.Add(ret1);
+                loginSence.Add(fxObject);
             }
         }
         for (int i = 0; i < loginSence.Count; i++)
