@@ -79,15 +79,15 @@ public class HKUIRebornWindow : HKUIWindowBase
                 int index = 0;
                 GameObject itemObj;
                 HKRewardItem item;
-                foreach (Item obj in HKGuanQiaPlay.Instance.data.PickUpDraops)
+                foreach (Item pickUp in HKGuanQiaPlay.Instance.data.PickUpDraops)
                 {
-                    itemDB = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(obj.id);
+                    itemDB = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(pickUp.id);
                     // kind 1 items are not shown as rows. They are counted into the coin total by
                     // ShowTreasure.
                     if (itemDB.kind == HKItemDefine.ItemKind.ItemKind_moneny)
                     {
                         // Dictionary.Add throws if the same id appears twice in PickUpDraops.
-                        treasureData.Add(obj.id, obj.num);
+                        treasureData.Add(pickUp.id, pickUp.num);
                     }
                     else
                     {
@@ -104,7 +104,7 @@ public class HKUIRebornWindow : HKUIWindowBase
 
                         // The row takes the id and num from the pickup, not from the item
                         // database entry.
-                        item.SetShowInfo(obj.id, obj.num, false, true, true);
+                        item.SetShowInfo(pickUp.id, pickUp.num, false, true, true);
                         item.gameObject.SetActive(true);
 
                         index++;
