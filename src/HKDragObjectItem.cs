@@ -30,7 +30,6 @@ public class HKDragObjectItem : MonoBehaviour
     /// </summary>
     public HKDungeonModelBaseData GetHKDungeonModelBaseData()
     {
-        HKDungeonModelBaseData temp_modelBaseData = HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.GetModelBaseData(m_RoomId, m_cellItemIndex_H, m_cellItemIndex_V);
-        return temp_modelBaseData;
+        return HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonModelData.GetModelBaseData(m_RoomId, m_cellItemIndex_H, m_cellItemIndex_V);
     }
 }
