@@ -117,8 +117,7 @@ public class HKHotFixItem
 
         if (wantFunc != null && scriptObject != null)
         {
-            object res = wantFunc.Invoke(HKSingletonMonoBehaviour<HKHotFixManager>.GetInstance().context,scriptObject, null);
-            return res;
+            return wantFunc.Invoke(HKSingletonMonoBehaviour<HKHotFixManager>.GetInstance().context,scriptObject, null);
         }
         else
         {
@@ -162,8 +161,7 @@ public class HKHotFixItem
             HKDebug.Error("在[" + scriptName + "]中无法获取方法[" + _methodName + "]", HKDebug.LogLevel.HKDEBUG);
             return null;
         }
-        object res = wantFunc.Invoke(HKSingletonMonoBehaviour<HKHotFixManager>.GetInstance().context,scriptObject, _objects);
-        return res;
+        return wantFunc.Invoke(HKSingletonMonoBehaviour<HKHotFixManager>.GetInstance().context,scriptObject, _objects);
     }
 
 
