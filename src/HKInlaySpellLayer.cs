@@ -214,8 +214,7 @@ public class HKInlaySpellLayer : MonoBehaviour
         
         if (_key <= 8)
         {
-            GameObject go = m_keyButtons[_key - 3];
-            return go;
+            return m_keyButtons[_key - 3];
         }
         HKDebug.LogOrange("键位值不能大于8");
         return null;
