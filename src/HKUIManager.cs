@@ -1448,7 +1448,6 @@ public class HKUIManager : HKSingletonMonoBehaviour<HKUIManager>
         // Textures come from the asset bundle only, with no Resources fallback. A failed load or
         // non-texture gives null.
         var texture = HKResLoad.GetInstance().Load(_textureName, true, AssetBundleType.Texture, "HKAtlas/UITexture_4", false);
-        Texture2D t = texture as Texture2D;
-        return t;
+        return texture as Texture2D;
     }
 }
