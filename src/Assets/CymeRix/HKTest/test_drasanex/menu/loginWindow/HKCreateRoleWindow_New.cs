@@ -858,17 +858,17 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 	private void QuickCreateRole()
 	{
 		HKPlayerState createState = HKApplicationEvent.createState;
-		string text = string.Empty;
+		string roleName = string.Empty;
 		switch (createState)
 		{
 		case HKPlayerState.Human:
-			text = HKSingletonMonoBehaviour<RandomHeroNameManager>.GetInstance().getBoyName();
+			roleName = HKSingletonMonoBehaviour<RandomHeroNameManager>.GetInstance().getBoyName();
 			break;
 		case HKPlayerState.Assassin:
-			text = HKSingletonMonoBehaviour<RandomHeroNameManager>.GetInstance().getGrilName();
+			roleName = HKSingletonMonoBehaviour<RandomHeroNameManager>.GetInstance().getGrilName();
 			break;
 		case HKPlayerState.MoWu:
-			text = HKSingletonMonoBehaviour<RandomHeroNameManager>.GetInstance().getBoyName();
+			roleName = HKSingletonMonoBehaviour<RandomHeroNameManager>.GetInstance().getBoyName();
 			break;
 		}
 		// Sex is 0 only for Assassin, which also takes a girl's name above. Human and MoWu send 1
@@ -878,7 +878,7 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 		{
 			sex = 0;
 		}
-		HKRequestManager.getInstance().reqCreateRole(text, (byte)HKApplicationEvent.createState, sex);
+		HKRequestManager.getInstance().reqCreateRole(roleName, (byte)HKApplicationEvent.createState, sex);
 	}
 
 	public override void OnClose()
