@@ -20,7 +20,7 @@ public class HKUILevelLimitsTips : UnityEngine.MonoBehaviour
     {
         base.gameObject.SetActive(true);
         int lv = (int)HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.level;
-        int num = HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().Data.HasEnterTimes;
+        int enterTimes = HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().Data.HasEnterTimes;
         if (lv < currModel.open_level || lv > currModel.max_level)
         {
             this.labelLevelLimitsName.text = string.Format("{0}模式", currModel.shilian_name_i18n);
