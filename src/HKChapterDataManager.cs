@@ -68,8 +68,8 @@ public class HKChapterDataManager : HKSingletonMonoBehaviour<HKChapterDataManage
         }
         else
         {
-            List<HKFuBenItemData> list2 = new List<HKFuBenItemData>();
-            HKFuBenItemData item2 = new HKFuBenItemData
+            List<HKFuBenItemData> chapterList = new List<HKFuBenItemData>();
+            HKFuBenItemData newItem = new HKFuBenItemData
             {
                 isPass = _isPass,
                 star = _starNum,
@@ -77,15 +77,15 @@ public class HKChapterDataManager : HKSingletonMonoBehaviour<HKChapterDataManage
                 m_instanceData = instanceModelById,
                 showState = 0
             };
-            list2.Add(item2);
-            this.FuBenItems.Add(instanceModelById.chapter_id, list2);
+            chapterList.Add(newItem);
+            this.FuBenItems.Add(instanceModelById.chapter_id, chapterList);
         }
         // Only a starred clear re-checks whether a star box reward can be claimed and raises the
         // world map tip.
         if (_starNum > 0)
         {
-            bool flag = HKSingletonMonoBehaviour<HKInstanceStarsBoxNetDataManager>.GetInstance().CanGetReward();
-            if (flag)
+            bool canGetReward = HKSingletonMonoBehaviour<HKInstanceStarsBoxNetDataManager>.GetInstance().CanGetReward();
+            if (canGetReward)
             {
                 HKSingletonMonoBehaviour<HKMenuButtonTipsManager>.GetInstance().AddTipsByType(HKModuleDefine.moduleType.worldMap, "有宝箱");
             }
@@ -129,18 +129,18 @@ public class HKChapterDataManager : HKSingletonMonoBehaviour<HKChapterDataManage
     /// </summary>
     public int NewestUnlockDefaultChapterId()
     {
-        int num = 1;
+        int newestChapterId = 1;
         foreach (List<HKFuBenItemData> list in this.FuBenItems.Values)
         {
             foreach (HKFuBenItemData hkfuBenItemData in list)
             {
-                if (hkfuBenItemData.m_instanceData.instance_type == 1 && hkfuBenItemData.m_instanceData.difficulty == 1 && num < hkfuBenItemData.m_instanceData.chapter_id)
+                if (hkfuBenItemData.m_instanceData.instance_type == 1 && hkfuBenItemData.m_instanceData.difficulty == 1 && newestChapterId < hkfuBenItemData.m_instanceData.chapter_id)
                 {
-                    num = hkfuBenItemData.m_instanceData.chapter_id;
+                    newestChapterId = hkfuBenItemData.m_instanceData.chapter_id;
                 }
             }
         }
-        return num;
+        return newestChapterId;
     }
 
     /// <summary>
@@ -149,18 +149,18 @@ public class HKChapterDataManager : HKSingletonMonoBehaviour<HKChapterDataManage
     /// </summary>
     public int NewestUnlockDifficultChapterId()
     {
-        int num = 0;
+        int newestChapterId = 0;
         foreach (List<HKFuBenItemData> list in this.FuBenItems.Values)
         {
             foreach (HKFuBenItemData hkfuBenItemData in list)
             {
-                if (hkfuBenItemData.m_instanceData.instance_type == 1 && hkfuBenItemData.m_instanceData.difficulty == 2 && num < hkfuBenItemData.m_instanceData.chapter_id)
+                if (hkfuBenItemData.m_instanceData.instance_type == 1 && hkfuBenItemData.m_instanceData.difficulty == 2 && newestChapterId < hkfuBenItemData.m_instanceData.chapter_id)
                 {
-                    num = hkfuBenItemData.m_instanceData.chapter_id;
+                    newestChapterId = hkfuBenItemData.m_instanceData.chapter_id;
                 }
             }
         }
-        return num;
+        return newestChapterId;
     }
 
     /// <summary>
@@ -169,48 +169,48 @@ public class HKChapterDataManager : HKSingletonMonoBehaviour<HKChapterDataManage
     /// </summary>
     public int MinUnlockDifficultChapterId()
     {
-        int num = 0;
+        int minChapterId = 0;
         foreach (List<HKFuBenItemData> list in this.FuBenItems.Values)
         {
             foreach (HKFuBenItemData hkfuBenItemData in list)
             {
                 if (hkfuBenItemData.m_instanceData.instance_type == 1 && hkfuBenItemData.m_instanceData.difficulty == 2)
                 {
-                    if (num == 0)
+                    if (minChapterId == 0)
                     {
-                        num = hkfuBenItemData.m_instanceData.chapter_id;
+                        minChapterId = hkfuBenItemData.m_instanceData.chapter_id;
                     }
-                    else if (num > hkfuBenItemData.m_instanceData.chapter_id)
+                    else if (minChapterId > hkfuBenItemData.m_instanceData.chapter_id)
                     {
-                        num = hkfuBenItemData.m_instanceData.chapter_id;
+                        minChapterId = hkfuBenItemData.m_instanceData.chapter_id;
                     }
                 }
             }
         }
-        return num;
+        return minChapterId;
     }
 
     public int MinUnlockDefaultChapterId()
     {
-        int num = 0;
+        int minChapterId = 0;
         foreach (List<HKFuBenItemData> list in this.FuBenItems.Values)
         {
             foreach (HKFuBenItemData hkfuBenItemData in list)
             {
                 if (hkfuBenItemData.m_instanceData.instance_type == 1 && hkfuBenItemData.m_instanceData.difficulty == 1)
                 {
-                    if (num == 0)
+                    if (minChapterId == 0)
                     {
-                        num = hkfuBenItemData.m_instanceData.chapter_id;
+                        minChapterId = hkfuBenItemData.m_instanceData.chapter_id;
                     }
-                    else if (num > hkfuBenItemData.m_instanceData.chapter_id)
+                    else if (minChapterId > hkfuBenItemData.m_instanceData.chapter_id)
                     {
-                        num = hkfuBenItemData.m_instanceData.chapter_id;
+                        minChapterId = hkfuBenItemData.m_instanceData.chapter_id;
                     }
                 }
             }
         }
-        return num;
+        return minChapterId;
     }
 
     public void UpdateShowState(int _id, int _showState)
@@ -272,12 +272,12 @@ public class HKChapterDataManager : HKSingletonMonoBehaviour<HKChapterDataManage
 
     public bool GetChapterUnlockState(int _chapterId, bool _hard)
     {
-        int num = _hard ? 2 : 1;
+        int difficulty = _hard ? 2 : 1;
         foreach (List<HKFuBenItemData> list in this.FuBenItems.Values)
         {
             foreach (HKFuBenItemData hkfuBenItemData in list)
             {
-                if (hkfuBenItemData.m_instanceData.chapter_id == _chapterId && hkfuBenItemData.m_instanceData.instance_type == 1 && hkfuBenItemData.m_instanceData.difficulty == num)
+                if (hkfuBenItemData.m_instanceData.chapter_id == _chapterId && hkfuBenItemData.m_instanceData.instance_type == 1 && hkfuBenItemData.m_instanceData.difficulty == difficulty)
                 {
                     return true;
                 }
@@ -292,22 +292,22 @@ public class HKChapterDataManager : HKSingletonMonoBehaviour<HKChapterDataManage
     /// </summary>
     public bool HaveUnlockHard()
     {
-        bool flag = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.InstacenHard_Open);
-        if (!flag)
+        bool hardOpen = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.InstacenHard_Open);
+        if (!hardOpen)
         {
             return false;
         }
-        int[] array = this.FuBenItems.Keys.ToArray<int>();
-        bool flag2 = false;
-        for (int i = 0; i < array.Length; i++)
+        int[] chapterIds = this.FuBenItems.Keys.ToArray<int>();
+        bool unlocked = false;
+        for (int i = 0; i < chapterIds.Length; i++)
         {
-            flag2 = this.GetChapterUnlockState(array[i], true);
-            if (flag2)
+            unlocked = this.GetChapterUnlockState(chapterIds[i], true);
+            if (unlocked)
             {
                 break;
             }
         }
-        return flag2;
+        return unlocked;
     }
 
     /// <summary>
@@ -315,7 +315,7 @@ public class HKChapterDataManager : HKSingletonMonoBehaviour<HKChapterDataManage
     /// </summary>
     public int GetStarsByChapterId(int _chapterId)
     {
-        int num = 0;
+        int starCount = 0;
         List<HKFuBenItemData> list;
         if (this.FuBenItems.TryGetValue(_chapterId, out list))
         {
@@ -324,11 +324,11 @@ public class HKChapterDataManager : HKSingletonMonoBehaviour<HKChapterDataManage
                 HKFuBenItemData hkfuBenItemData = list[i];
                 if (hkfuBenItemData.m_instanceData.instance_type == 1)
                 {
-                    num += list[i].star;
+                    starCount += list[i].star;
                 }
             }
         }
-        return num;
+        return starCount;
     }
 
     /// <summary>
@@ -347,11 +347,11 @@ public class HKChapterDataManager : HKSingletonMonoBehaviour<HKChapterDataManage
         }
         else
         {
-            bool flag = HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().IsHaveGuild();
-            int num = HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().guildId;
-            if (flag && num > 0)
+            bool haveGuild = HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().IsHaveGuild();
+            int guildId = HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().guildId;
+            if (haveGuild && guildId > 0)
             {
-                if (_leagueId == num)
+                if (_leagueId == guildId)
                 {
                     if (!this.m_instanceOfLeague.Contains(_instanceId))
                     {
