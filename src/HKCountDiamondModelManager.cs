@@ -80,35 +80,35 @@ public class HKCountDiamondModelManager : HKSingletonMonoBehaviour<HKCountDiamon
     /// </summary>
     public int GetDungeonMaxMatch()
     {
-        int num = 0;
+        int maxMatch = 0;
         foreach (var item in this.countDiamondModes.Values)
         {
             if(item.dungeon_match_diamond==-1)
             {
                 break;
             }
-            num++;
+            maxMatch++;
         }
-        return num;
+        return maxMatch;
     }
     /// <summary>
     /// Counts the leading zero-cost rows, which are the free matches. Example: costs 0,0,5 give 2.
     /// </summary>
     public int GetDungeonFreeMatchMax()
     {
-        int num = 0;
+        int freeMatchCount = 0;
         foreach (var item in this.countDiamondModes.Values)
         {
             if (item.dungeon_match_diamond == 0)
             {
-                num++;
+                freeMatchCount++;
             }
             else
             {
                 break;
             }
         }
-        return num;
+        return freeMatchCount;
     }
     /// <summary>
     /// Unlike the dungeon methods above, this counts every row not marked -1 and does not stop at
@@ -116,7 +116,7 @@ public class HKCountDiamondModelManager : HKSingletonMonoBehaviour<HKCountDiamon
     /// </summary>
     public int GetDataNumByType(HKBuySpConfirmUI.styleTypeDefine _typeId)
     {
-        int num = 0;
+        int dataNum = 0;
         foreach (var item in this.countDiamondModes.Values)
         {
             switch (_typeId)
@@ -128,62 +128,62 @@ public class HKCountDiamondModelManager : HKSingletonMonoBehaviour<HKCountDiamon
                     {
                         break;
                     }
-                    num++;
+                    dataNum++;
                     break;
                 case HKBuySpConfirmUI.styleTypeDefine.ShiLian:
                     if (item.shilian == -1)
                     {
                         break;
                     }
-                    num++;
+                    dataNum++;
                     break;
                 case HKBuySpConfirmUI.styleTypeDefine.Sp:
                     if (item.sp == -1)
                     {
                         break;
                     }
-                    num++;
+                    dataNum++;
                     break;
                 case HKBuySpConfirmUI.styleTypeDefine.GuildBoss:
                     if (item.guild_boss == -1)
                     {
                         break;
                     }
-                    num++;
+                    dataNum++;
                     break;
                 case HKBuySpConfirmUI.styleTypeDefine.PVPVigor:
                     if (item.vigor == -1)
                     {
                         break;
                     }
-                    num++;
+                    dataNum++;
                     break;
                 case HKBuySpConfirmUI.styleTypeDefine.Dungeon_match:
                     if (item.dungeon_match_diamond == -1)
                     {
                         break;
                     }
-                    num++;
+                    dataNum++;
                     break;
                 case HKBuySpConfirmUI.styleTypeDefine.Gold:
                     if (item.diamond_buy_gold == -1)
                     {
                         break;
                     }
-                    num++;
+                    dataNum++;
                     break;
                 case HKBuySpConfirmUI.styleTypeDefine.GuildBossRelive:
                     if (item.guild_boss_relive == -1)
                     {
                         break;
                     }
-                    num++;
+                    dataNum++;
                     break;
                 default:
                     break;
             }
         }
-        return num;
+        return dataNum;
     }
 
     /// <summary>
