@@ -125,14 +125,14 @@ public class HKInstanceModelManager : HKSingletonMonoBehaviour<HKInstanceModelMa
     /// </summary>
     public int MaxChapterId()
     {
-        int num = 0;
+        int maxChapterId = 0;
         foreach (HKInstanceModel hkinstanceModel in this.instanceModels.Values)
         {
-            if (num < hkinstanceModel.chapter_id)
+            if (maxChapterId < hkinstanceModel.chapter_id)
             {
-                num = hkinstanceModel.chapter_id;
+                maxChapterId = hkinstanceModel.chapter_id;
             }
         }
-        return num;
+        return maxChapterId;
     }
 }
