@@ -319,17 +319,17 @@ public class HKItemDataManager : HKSingletonMonoBehaviour<HKItemDataManager>
             return null;
         }
         char c = ',';
-        string[] array = itemIds.Split(c);
+        string[] idStrings = itemIds.Split(c);
         List<HKItemDataBase> itemDataList = new List<HKItemDataBase>();
         HKItemDataBase itemModel;
         int id;
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < idStrings.Length; i++)
         {
             // Empty segments, for example from "1,,2" or a trailing comma, are skipped.
-            if (array[i] == null || array[i].Length == 0)
+            if (idStrings[i] == null || idStrings[i].Length == 0)
                 continue;
             // int.Parse throws on a segment that is not a number. Ids with no row are skipped.
-            id = int.Parse(array[i]);
+            id = int.Parse(idStrings[i]);
             if (itemDatas.TryGetValue(id, out itemModel))
             {
                 itemDataList.Add(itemModel);
@@ -521,51 +521,51 @@ public class HKItemDataManager : HKSingletonMonoBehaviour<HKItemDataManager>
     public List<HKProperty> ParseFashionProperty(HKItemDataBase _data)
     {
         List<HKProperty> resultList = new List<HKProperty>();
-        HKProperty tmp;
+        HKProperty property;
         // Only positive percentages are kept, so zero or negative values produce no entry.
         if (_data.add_attack_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_ATTACK_PERCENT, int_value = _data.add_attack_percent };
-            resultList.Add(tmp);
+            property = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_ATTACK_PERCENT, int_value = _data.add_attack_percent };
+            resultList.Add(property);
         }
         if (_data.add_maxhp_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_MAXHP_PERCENT, int_value = _data.add_maxhp_percent };
-            resultList.Add(tmp);
+            property = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_MAXHP_PERCENT, int_value = _data.add_maxhp_percent };
+            resultList.Add(property);
         }
 
         if (_data.add_defense_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_DEFENSE_PERCENT, int_value = _data.add_defense_percent };
-            resultList.Add(tmp);
+            property = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_DEFENSE_PERCENT, int_value = _data.add_defense_percent };
+            resultList.Add(property);
         }
 
         if (_data.add_crit_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_CRIT_PERCENT, int_value = _data.add_crit_percent };
-            resultList.Add(tmp);
+            property = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_CRIT_PERCENT, int_value = _data.add_crit_percent };
+            resultList.Add(property);
         }
 
         if (_data.add_crit_resistance_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_CRIT_RESISTANCE_PERCENT, int_value = _data.add_crit_resistance_percent };
-            resultList.Add(tmp);
+            property = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_CRIT_RESISTANCE_PERCENT, int_value = _data.add_crit_resistance_percent };
+            resultList.Add(property);
         }
         if (_data.add_crit_mag_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_CRIT_MAG_PERCENT, int_value = _data.add_crit_mag_percent };
-            resultList.Add(tmp);
+            property = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_CRIT_MAG_PERCENT, int_value = _data.add_crit_mag_percent };
+            resultList.Add(property);
         }
         if (_data.add_crit_mag_red_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_CRIT_MAG_RED_PERCENT, int_value = _data.add_crit_mag_red_percent };
-            resultList.Add(tmp);
+            property = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_CRIT_MAG_RED_PERCENT, int_value = _data.add_crit_mag_red_percent };
+            resultList.Add(property);
         }
 
         if (_data.add_turned_time_percent > 0)
         {
-            tmp = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_TURNED_TIME_PERCENT, int_value = _data.add_turned_time_percent };
-            resultList.Add(tmp);
+            property = new HKProperty { propertyKey = HKSpritePropertyDefine.ADD_TURNED_TIME_PERCENT, int_value = _data.add_turned_time_percent };
+            resultList.Add(property);
         }
         return resultList;
     }
