@@ -79,11 +79,11 @@ public class HKSigninManager : HKSingletonMonoBehaviour<HKSigninManager>
 
         if (!string.IsNullOrEmpty(reward_item))
         {
-            string[] array = reward_item.Split('#');
+            string[] rewardPieces = reward_item.Split('#');
             string[] ary;
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < rewardPieces.Length; i++)
             {
-                ary = array[i].Split('|');
+                ary = rewardPieces[i].Split('|');
                 if (ary.Length >= 2)
                 {
                     dic.Add(int.Parse(ary[0]), int.Parse(ary[1]));
