@@ -20,6 +20,6 @@ public class HKTablePeerageModel : HKScriptableObject<PeerageModel>
 
     public override string GetAssistNameByServer()
     {
-        return (string)null;
+        return null;
     }
 }
