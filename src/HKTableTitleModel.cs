@@ -20,6 +20,6 @@ public class HKTableTitleModel : HKScriptableObject<TitleModel>
 
     public override string GetAssistNameByServer()
     {
-        return (string)null;
+        return null;
     }
 }
