@@ -14,7 +14,7 @@ public class HKTitleDataManager : HKSingletonMonoBehaviour<HKTitleDataManager>
         // A constant string, so this branch never runs.
         if (string.IsNullOrEmpty("DataBasetables/title_name_data"))
         {
-            HKDebug.Log((object)"爵位数据为空", "g", "HKDEBUG");
+            HKDebug.Log("爵位数据为空", "g", "HKDEBUG");
         }
         else
         {
@@ -22,7 +22,7 @@ public class HKTitleDataManager : HKSingletonMonoBehaviour<HKTitleDataManager>
             if (null == (Object)hkTableTitleModel)
                 hkTableTitleModel = Resources.Load<HKTableTitleModel>("DataBasetables/title_name_data");
             this.Datas.Clear();
-            HKDebug.Log((object)"称号数据加载", "g", "HKDEBUG");
+            HKDebug.Log("称号数据加载", "g", "HKDEBUG");
             if (null != (Object)hkTableTitleModel && hkTableTitleModel.Datas.Count > 0)
             {
                 for (int index = 0; index < hkTableTitleModel.Datas.Count; ++index)
@@ -94,7 +94,7 @@ public class HKTitleDataManager : HKSingletonMonoBehaviour<HKTitleDataManager>
         TitleModel titleModel;
         if (this.Datas.TryGetValue(_id, out titleModel))
             return titleModel;
-        HKDebug.Error((object)("没有找到称号：" + (object)_id), "HKDEBUG");
+        HKDebug.Error("没有找到称号：" + _id, "HKDEBUG");
         return (TitleModel)null;
     }
 
@@ -104,7 +104,7 @@ public class HKTitleDataManager : HKSingletonMonoBehaviour<HKTitleDataManager>
     /// </summary>
     public void ClearData()
     {
-        HKDebug.Log((object)"称号数据清除", "g", "HKDEBUG");
+        HKDebug.Log("称号数据清除", "g", "HKDEBUG");
         HKSingletonMonoBehaviour<HKTitleManager>.GetInstance().ClearData();
         this.LoadAllData((System.Action)null);
     }
