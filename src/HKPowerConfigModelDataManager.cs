@@ -21,7 +21,7 @@ public class HKPowerConfigModelDataManager : HKSingletonMonoBehaviour<HKPowerCon
             hkTablePowerConfigModel = Resources.Load<HKTablePowerConfigModel>("DataBaseTables/power_config");
         if ((Object)hkTablePowerConfigModel == (Object)null)
         {
-            HKDebug.Log((object)"无法加载技能对象", "g", "HKDEBUG");
+            HKDebug.Log("无法加载技能对象", "g", "HKDEBUG");
         }
         else
         {
