@@ -41,7 +41,7 @@ namespace HKTitleSystemDefine
                 this.GroupList[_model.view_type].name = _model.view_type;
                 if (_model.title_type == 3 || _model.title_type == 4)
                     this.GroupList[_model.view_type].JustShowOne = true;
-                HKDebug.Log((object)("添加了称号组：" + _model.view_type), "g", "HKDEBUG");
+                HKDebug.Log("添加了称号组：" + _model.view_type, "g", "HKDEBUG");
             }
             TitleUnit unit = new TitleUnit();
             unit.id = _model.id;
@@ -123,7 +123,7 @@ namespace HKTitleSystemDefine
                 if (this.EndTime > 0)
                 {
                     TimeSpan timeSpan = new TimeSpan(0, this.EndTime, 0);
-                    return string.Format("[C7E8EF]剩余[2FDCD6]{0}[-]天[2FDCD6]{1}[-]小时", (object)timeSpan.Days, (object)timeSpan.Hours);
+                    return string.Format("[C7E8EF]剩余[2FDCD6]{0}[-]天[2FDCD6]{1}[-]小时", timeSpan.Days, timeSpan.Hours);
                 }
                 else
                 {
@@ -131,14 +131,14 @@ namespace HKTitleSystemDefine
                     {
                         TimeSpan timeSpan = new TimeSpan(0, 0, this.model.valid_time, 0);
                         if (timeSpan.Days > 0 && timeSpan.Hours > 0)
-                            return string.Format("[C7E8EF]存在时限[2FDCD6]{0}[-]天[2FDCD6]{1}[-]小时", (object)timeSpan.Days, (object)timeSpan.Hours);
+                            return string.Format("[C7E8EF]存在时限[2FDCD6]{0}[-]天[2FDCD6]{1}[-]小时", timeSpan.Days, timeSpan.Hours);
                         if (timeSpan.Days > 0)
-                            return string.Format("[C7E8EF]存在时限[2FDCD6]{0}[-]天", (object)timeSpan.Days);
+                            return string.Format("[C7E8EF]存在时限[2FDCD6]{0}[-]天", timeSpan.Days);
                         if (timeSpan.Hours > 0)
-                            return string.Format("[2FDCD6]{0}[-]小时", (object)timeSpan.Hours);
+                            return string.Format("[2FDCD6]{0}[-]小时", timeSpan.Hours);
                         // Only reached when valid_time is under one hour.
                         if (timeSpan.Minutes > 0)
-                            return string.Format("[2FDCD6]{0}[-]分钟", (object)timeSpan.Minutes);
+                            return string.Format("[2FDCD6]{0}[-]分钟", timeSpan.Minutes);
                         return "[AA1236]过期了";
                     }
                     return "[C7E8EF]永久";
