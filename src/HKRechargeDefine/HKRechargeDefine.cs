@@ -26,7 +26,7 @@ namespace HKRechargeDefine
         /// <summary>
         /// Defaults to state 2 until the server says otherwise.
         /// </summary>
-        public byte YhlbState = (byte)2;
+        public byte YhlbState = 2;
         public List<HKItemDataL> YhlbItems = new List<HKItemDataL>();
         public RechargeItemData Commodity;
         public string ShowEquipments = string.Empty;
