@@ -53,7 +53,7 @@ public class HKLadderDataManager : HKSingletonMonoBehaviour<HKLadderDataManager>
         for (int i = 0; i < employeeLayoutList.Count; i++)
         {
             HKEmployeeVo vo = employeeLayoutList[i];
-            if ((int)vo.type == (int)EmployeeType.Mercen && vo.mercenData != null)
+            if (vo.type == EmployeeType.Mercen && vo.mercenData != null)
                 value += vo.mercenData.level;
         }
         return value;
@@ -67,7 +67,7 @@ public class HKLadderDataManager : HKSingletonMonoBehaviour<HKLadderDataManager>
         for (int i = 0; i < employeeLayoutList.Count; i++)
         {
             HKEmployeeVo vo = employeeLayoutList[i];
-            if ((int)vo.type == (int)EmployeeType.Mercen && vo.mercenData.id == _id)
+            if (vo.type == EmployeeType.Mercen && vo.mercenData.id == _id)
                 return true;
         }
         return false;
@@ -83,7 +83,7 @@ public class HKLadderDataManager : HKSingletonMonoBehaviour<HKLadderDataManager>
         for (int i = 0; i < employeeLayoutList.Count; i++)
         {
             HKEmployeeVo vo = employeeLayoutList[i];
-            if ((int)vo.type == (int)EmployeeType.Mercen)
+            if (vo.type == EmployeeType.Mercen)
                 ids.Add(vo.mercenData.id);
         }
         return ids;
