@@ -106,29 +106,29 @@ public class HKActivityDataManager : HKSingletonMonoBehaviour<HKActivityDataMana
             HKActivityData tempData = tempList[i];
             if (tempData.type == (int)HKUIDefine.activityType.WELFARE)
             {
-                if (welfareDict.ContainsKey((int)tempData.welfare_type))
+                if (welfareDict.ContainsKey(tempData.welfare_type))
                 {
-                    welfareDict.Remove((int)tempData.welfare_type);
+                    welfareDict.Remove(tempData.welfare_type);
                 }
-                welfareDict.Add((int)tempData.welfare_type, tempData);
+                welfareDict.Add(tempData.welfare_type, tempData);
             }
             else if (tempData.type == (int)HKUIDefine.activityType.FANLI)
             {
-                if (fanliDict.ContainsKey((int)tempData.welfare_type))
+                if (fanliDict.ContainsKey(tempData.welfare_type))
                 {
-                    fanliDict.Remove((int)tempData.welfare_type);
+                    fanliDict.Remove(tempData.welfare_type);
                 }
-                fanliDict.Add((int)tempData.welfare_type, tempData);
+                fanliDict.Add(tempData.welfare_type, tempData);
             }
             else if (tempData.type == (int)HKUIDefine.activityType.DOWNLOADRESOURCE) {
-                if (downloadResourceDict.ContainsKey((int)tempData.welfare_type))
+                if (downloadResourceDict.ContainsKey(tempData.welfare_type))
                 {
-                    downloadResourceDict.Remove((int)tempData.welfare_type);
+                    downloadResourceDict.Remove(tempData.welfare_type);
                 }
-                downloadResourceDict.Add((int)tempData.welfare_type, tempData);
+                downloadResourceDict.Add(tempData.welfare_type, tempData);
             }
             // A later row with the same welfare_type replaces the earlier one, even across types.
-            allDataDict[(int)tempData.welfare_type] = tempData;
+            allDataDict[tempData.welfare_type] = tempData;
         }
 
         // Only an open, visible window is re-initialised; a closed one picks up the data when it
@@ -325,9 +325,9 @@ public class HKActivityDataManager : HKSingletonMonoBehaviour<HKActivityDataMana
         {
             HKActivityData tempTip = tempList[i];
 
-            if (tempTip != null && allDataDict.ContainsKey((int)tempTip.welfare_type))
+            if (tempTip != null && allDataDict.ContainsKey(tempTip.welfare_type))
             {
-                HKActivityData data = allDataDict[(int)tempTip.welfare_type];
+                HKActivityData data = allDataDict[tempTip.welfare_type];
                 data.showTip = tempTip.showTip;
             }
 
@@ -349,9 +349,9 @@ public class HKActivityDataManager : HKSingletonMonoBehaviour<HKActivityDataMana
         {
             HKActivityData tempTip = tempList[i];
 
-            if (tempTip != null && allDataDict.ContainsKey((int)tempTip.welfare_type))
+            if (tempTip != null && allDataDict.ContainsKey(tempTip.welfare_type))
             {
-                HKActivityData data = allDataDict[(int)tempTip.welfare_type];
+                HKActivityData data = allDataDict[tempTip.welfare_type];
                 data.showTip = tempTip.showTip;
             }
         }
