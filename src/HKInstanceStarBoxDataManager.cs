@@ -28,16 +28,16 @@ public class HKInstanceStarBoxDataManager : HKSingletonMonoBehaviour<HKInstanceS
 
         var obj = HKResLoad.GetInstance().LoadConfig("instance_stars_box");
         // Falls back to the table under Resources when the config loader returns nothing.
-        HKTableInstanceStarsBox ta = (HKTableInstanceStarsBox)obj;
-        if (null == ta)
+        HKTableInstanceStarsBox table = (HKTableInstanceStarsBox)obj;
+        if (null == table)
         {
-            ta = Resources.Load<HKTableInstanceStarsBox>("DataBaseTables/instance_stars_box");
+            table = Resources.Load<HKTableInstanceStarsBox>("DataBaseTables/instance_stars_box");
         }
 
         //解析HKTableInstanceStarsBox
-        if (ta.Datas.Count > 0)
+        if (table.Datas.Count > 0)
         {
-            foreach (var data in ta.Datas)
+            foreach (var data in table.Datas)
             {
                 // Each row is parsed before grouping, so chapter_id is read after AnalysisData
                 // runs.
