@@ -22,15 +22,15 @@ public class HKInstanceStartDataManager : HKSingletonMonoBehaviour<HKInstanceSta
         instancesStartsDic.Clear();   
        
         var obj = HKResLoad.GetInstance().LoadConfig("instance_stars");
-        HKTableInstance_stars ta = (HKTableInstance_stars)obj;
-        if (null == ta)
+        HKTableInstance_stars table = (HKTableInstance_stars)obj;
+        if (null == table)
         {
-            ta = Resources.Load<HKTableInstance_stars>("DataBaseTables/instance_stars");
+            table = Resources.Load<HKTableInstance_stars>("DataBaseTables/instance_stars");
         }
 
-        if (ta.Datas.Count > 0)
+        if (table.Datas.Count > 0)
         {
-            foreach (var data in ta.Datas)
+            foreach (var data in table.Datas)
             {
                 // Only the first row for an ID is kept; later duplicates are dropped silently.
                 if (!instancesStartsDic.ContainsKey(data.id))
