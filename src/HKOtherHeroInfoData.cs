@@ -325,25 +325,25 @@ public class HKOtherHeroInfoData
             return;
         }
 
-        string[] allEquipMagicList = str.Split(',');
+        string[] allEquipRuneList = str.Split(',');
 
-        if (allEquipMagicList.Length != this.equipIds.Count)
+        if (allEquipRuneList.Length != this.equipIds.Count)
         {
             HKDebug.Error("符文属性数据跟装备不匹配:" + str);
             return;
         }
 
-        for (int i = 0; i < allEquipMagicList.Length; i++)
+        for (int i = 0; i < allEquipRuneList.Length; i++)
         {
-            string equipMagic = allEquipMagicList[i];
-            if (string.IsNullOrEmpty(equipMagic))
+            string equipRune = allEquipRuneList[i];
+            if (string.IsNullOrEmpty(equipRune))
             {
                 continue;
             }
 
             HKItemDataL itemDataL = getItemById(this.equipIds[i]);
 
-            string[] tempList = equipMagic.Split('#');
+            string[] tempList = equipRune.Split('#');
 
             // Rune data is "id#level#odds", as in "5#3#20"; any other part count leaves that
             // item's rune fields unset.
@@ -518,7 +518,7 @@ public class HKOtherHeroInfoData
 
             // Kind 10 items worn on the body that match both suitId and suitGroup are keyed by
             // slot.
-            if (itemDataL.itemModel.kind == 10 && HKItemDefine.IsInBody(itemDataL.postion) && itemDataL.SuitId == suitId && itemDataL.itemModel.item_suit_group == suitGroup)
+            if (itemDataL.itemModel.kind == HKItemDefine.ItemKind.Equip && HKItemDefine.IsInBody(itemDataL.postion) && itemDataL.SuitId == suitId && itemDataL.itemModel.item_suit_group == suitGroup)
             {
                 dic.Add(itemDataL.postion, itemDataL);
             }
@@ -552,7 +552,7 @@ public class HKOtherHeroInfoData
         {
             itemData = allItemDataList[i];
 
-            if (itemData.itemModel.kind == 18)
+            if (itemData.itemModel.kind == HKItemDefine.ItemKind.FashionSuit)
             {
                 continue;
             }
