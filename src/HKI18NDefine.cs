@@ -2435,8 +2435,7 @@ public class HKI18NDefine
 		string arg = (!_hard) ? HKI18NDefine.Instance_Default : HKI18NDefine.Instance_Hard;
 		// Example: (3, true) gives "第3章精英关卡尚未解锁". The chapter id is formatted as is, with no range
 		// check, so 0 or a negative id still produces a sentence.
-		string result = string.Format("第{0}章{1}关卡尚未解锁", _chapterId, arg);
-		return result;
+		return string.Format("第{0}章{1}关卡尚未解锁", _chapterId, arg);
 	}
 
 	/// <summary>
