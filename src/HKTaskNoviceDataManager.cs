@@ -84,18 +84,18 @@ public class HKTaskNoviceDataManager : HKSingletonMonoBehaviour<HKTaskNoviceData
 		}
 		// The loaded table comes from the config loader first, with the bundled Resources copy as
 		// the fallback; if both are missing, the method returns without calling _onLoad.
-		var assetBundle = (HKTableTaskNoviceModel)HKResLoad.GetInstance().LoadConfig("task_novice");
-		if (null == assetBundle)
+		var tableModel = (HKTableTaskNoviceModel)HKResLoad.GetInstance().LoadConfig("task_novice");
+		if (null == tableModel)
 		{
 			var configModel = Resources.Load<HKTableTaskNoviceModel>("DataBaseTables/task_novice");
 			if (null == configModel)
 			{
 				return;
 			}
-			assetBundle = configModel;
+			tableModel = configModel;
 		}
 		// If two rows share an id, the first row is kept and later rows are ignored.
-		foreach (var data in assetBundle.Datas)
+		foreach (var data in tableModel.Datas)
 		{
 			if (!taskNovice.ContainsKey(data.id))
 			{
@@ -356,7 +356,7 @@ public class HKTaskNoviceDataManager : HKSingletonMonoBehaviour<HKTaskNoviceData
     /// 如果挂牌子任务是需要领取奖励的，就自动领取
     /// </summary>
     public void DungeonMercenArrangeGetAwardAuto() {
-      Table_TaskNovice dungeonArrangeGuide =  HKSingletonMonoBehaviour<HKTaskNoviceDataManager>.GetInstance().GeTaskNoviceModelById(30);
+      Table_TaskNovice dungeonArrangeGuide =  HKSingletonMonoBehaviour<HKTaskNoviceDataManager>.GetInstance().GeTaskNoviceModelById(m_DungeonMercenArrangeTaskId);
         if (dungeonArrangeGuide == null) {
             return;
         }
