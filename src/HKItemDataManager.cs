@@ -131,7 +131,7 @@ public class HKItemDataManager : HKSingletonMonoBehaviour<HKItemDataManager>
 
         // 123|23|42
         List<int> resultList = new List<int>();
-        int tmpValue = -1; ;
+        int tmpValue = -1;
         string[] tmpArr = _data.come_from_ids.Split('|');
         foreach (string tmpInfo in tmpArr)
         {
@@ -318,8 +318,7 @@ public class HKItemDataManager : HKSingletonMonoBehaviour<HKItemDataManager>
         {
             return null;
         }
-        char c = ',';
-        string[] idStrings = itemIds.Split(c);
+        string[] idStrings = itemIds.Split(',');
         List<HKItemDataBase> itemDataList = new List<HKItemDataBase>();
         HKItemDataBase itemModel;
         int id;
