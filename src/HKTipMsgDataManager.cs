@@ -26,17 +26,17 @@ public class HKTipMsgDataManager : HKSingletonMonoBehaviour<HKTipMsgDataManager>
 		{
 			tipmsgModels.Clear();
 		}
-		var assetBundle = (HKTableTipMsgModel)HKResLoad.GetInstance().LoadConfig("tip_msg");
-		if (null == assetBundle)
+		var tableModel = (HKTableTipMsgModel)HKResLoad.GetInstance().LoadConfig("tip_msg");
+		if (null == tableModel)
         {
 			var configModel = Resources.Load<HKTableTipMsgModel>("DataBaseTables/tip_msg");
 			if (null == configModel)
 			{
 				return;
 			}
-			assetBundle = configModel;
+			tableModel = configModel;
         }
-		foreach (var data in assetBundle.Datas)
+		foreach (var data in tableModel.Datas)
 		{
 			// The first occurrence of a repeated id wins; later rows with the same id are dropped.
 			if (!tipmsgModels.ContainsKey(data.id))
