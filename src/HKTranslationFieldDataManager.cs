@@ -33,18 +33,18 @@ public class HKTranslationFieldDataManager : HKSingletonMonoBehaviour<HKTranslat
         translationFieldDatasCn.Clear();
         translationFieldDatasYn.Clear();
 
-        var _assetBundle = (HKTableTranslationField)HKResLoad.GetInstance().LoadConfig("translation_field");
+        var tableModel = (HKTableTranslationField)HKResLoad.GetInstance().LoadConfig("translation_field");
 
-        if (null == _assetBundle)
+        if (null == tableModel)
         {
-            _assetBundle = UnityEngine.Resources.Load<HKTableTranslationField>("DataBaseTables/translation_field");
+            tableModel = UnityEngine.Resources.Load<HKTableTranslationField>("DataBaseTables/translation_field");
         }
-        if (_assetBundle.Datas.Count <= 0)
+        if (tableModel.Datas.Count <= 0)
         {
             HKDebug.Log ("无法加载技能对象" );
             return;
         }
-        foreach (TranslationField data in _assetBundle.Datas)
+        foreach (TranslationField data in tableModel.Datas)
         {
             if (!translationFieldDatas.ContainsKey(data.id))
             {
