@@ -113,9 +113,9 @@ public class  HKAccessWayModelData : HKDataModelInterface
 
         string[] instanceArr = guanqia.Split('|');
         int instanceId = 0;
-        foreach (string c in instanceArr)
+        foreach (string piece in instanceArr)
         {
-            if (int.TryParse(c, out instanceId))
+            if (int.TryParse(piece, out instanceId))
             {
                 M_instanceIdList.Add(instanceId);
             }
@@ -170,12 +170,12 @@ public class  HKAccessWayModelData : HKDataModelInterface
 		if (_filedName == "guanqia")
 		{
             guanqia = (string)_fieldValue;
-            string[] teamArr = guanqia.Split('|');
+            string[] instanceArr = guanqia.Split('|');
             
-            foreach (string a in teamArr)
+            foreach (string piece in instanceArr)
             {
                 int parsed;
-                if (int.TryParse(a, out parsed))
+                if (int.TryParse(piece, out parsed))
                     M_instanceIdList.Add(parsed);
             }
         }
