@@ -2432,10 +2432,10 @@ public class HKI18NDefine
 	{
 		// A false flag picks the "普通" label and a true flag picks the "精英" label. Both come from
 		// the constants above, so renaming those texts changes this message too.
-		string arg = (!_hard) ? HKI18NDefine.Instance_Default : HKI18NDefine.Instance_Hard;
+		string difficultyLabel = (!_hard) ? HKI18NDefine.Instance_Default : HKI18NDefine.Instance_Hard;
 		// Example: (3, true) gives "第3章精英关卡尚未解锁". The chapter id is formatted as is, with no range
 		// check, so 0 or a negative id still produces a sentence.
-		return string.Format("第{0}章{1}关卡尚未解锁", _chapterId, arg);
+		return string.Format("第{0}章{1}关卡尚未解锁", _chapterId, difficultyLabel);
 	}
 
 	/// <summary>
