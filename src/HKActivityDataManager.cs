@@ -283,11 +283,11 @@ public class HKActivityDataManager : HKSingletonMonoBehaviour<HKActivityDataMana
             HKDebug.Error("福利/活动 进度更新. / 尚未收到初始化");
             return null;
         }
-        var SingleDataDict = SingleTabDataDict.Values.ToList();
-        for (int i = 0; i < SingleDataDict.Count; i++) {
-            if (SingleDataDict[i].welfare_type == subType)
+        var singleDataList = SingleTabDataDict.Values.ToList();
+        for (int i = 0; i < singleDataList.Count; i++) {
+            if (singleDataList[i].welfare_type == subType)
             {
-                temp.Add(SingleDataDict[i]);
+                temp.Add(singleDataList[i]);
             }
         }
         // Each OrderBy re-sorts the whole list, so the last key leads: claimable first, then
