@@ -60,8 +60,8 @@ public  class LiveNessModel :HKDataModelInterface
 			// int.Parse throw.
 			if (str.Length != 2) continue;
 			var itemid = int.Parse(str[0]);
-			var num = int.Parse(str[1]);
-			KeyValuePair<int, int> itemPair = new KeyValuePair<int, int>(itemid, num);
+			var count = int.Parse(str[1]);
+			KeyValuePair<int, int> itemPair = new KeyValuePair<int, int>(itemid, count);
 			rewardItemList.Add(itemPair);
 		}
 	}
