@@ -22,7 +22,7 @@ public class HKRankingDataManager : HKSingletonMonoBehaviour<HKRankingDataManage
     {
         if (this.rankingListDict.ContainsKey(_rankType))
             return this.rankingListDict[_rankType];
-        return (List<HKRankingListData>)null;
+        return null;
     }
 
     /// <summary>
