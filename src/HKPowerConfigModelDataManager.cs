@@ -17,9 +17,9 @@ public class HKPowerConfigModelDataManager : HKSingletonMonoBehaviour<HKPowerCon
         if (string.IsNullOrEmpty("DataBaseTables/power_config"))
             return;
         HKTablePowerConfigModel hkTablePowerConfigModel = (HKTablePowerConfigModel)HKResLoad.GetInstance().LoadConfig("power_config");
-        if (!((Object)hkTablePowerConfigModel != (Object)null))
+        if (hkTablePowerConfigModel == null)
             hkTablePowerConfigModel = Resources.Load<HKTablePowerConfigModel>("DataBaseTables/power_config");
-        if ((Object)hkTablePowerConfigModel == (Object)null)
+        if (hkTablePowerConfigModel == null)
         {
             HKDebug.Log("无法加载技能对象", "g", "HKDEBUG");
         }
@@ -37,13 +37,13 @@ public class HKPowerConfigModelDataManager : HKSingletonMonoBehaviour<HKPowerCon
 
     public Table_PowerConfigModel GeTablePowerConfigModel(int _id)
     {
-        Table_PowerConfigModel powerConfigModel = (Table_PowerConfigModel)null;
+        Table_PowerConfigModel powerConfigModel = null;
         for (int index = 0; index < this.m_PowerConfigModelList.Count; ++index)
         {
             powerConfigModel = this.m_PowerConfigModelList[index];
             if (powerConfigModel.property_id == _id)
                 return powerConfigModel;
         }
-        return (Table_PowerConfigModel)null;
+        return null;
     }
 }
