@@ -90,12 +90,12 @@ public class HKTitleDataManager : HKSingletonMonoBehaviour<HKTitleDataManager>
     public TitleModel GetTitleModelById(int _id)
     {
         if (_id == 0 || _id == -1)
-            return (TitleModel)null;
+            return null;
         TitleModel titleModel;
         if (this.Datas.TryGetValue(_id, out titleModel))
             return titleModel;
         HKDebug.Error("没有找到称号：" + _id, "HKDEBUG");
-        return (TitleModel)null;
+        return null;
     }
 
     /// <summary>
@@ -106,6 +106,6 @@ public class HKTitleDataManager : HKSingletonMonoBehaviour<HKTitleDataManager>
     {
         HKDebug.Log("称号数据清除", "g", "HKDEBUG");
         HKSingletonMonoBehaviour<HKTitleManager>.GetInstance().ClearData();
-        this.LoadAllData((System.Action)null);
+        this.LoadAllData(null);
     }
 }
