@@ -56,7 +56,7 @@ namespace HKTitleSystemDefine
         {
             TitleModel titleModelById = HKSingletonMonoBehaviour<HKTitleDataManager>.GetInstance().GetTitleModelById(_id);
             if (titleModelById == null)
-                return (TitleUnit)null;
+                return null;
             else
                 return this.GroupList[titleModelById.view_type].Children[_id];
         }
@@ -65,7 +65,7 @@ namespace HKTitleSystemDefine
         {
             TitleModel titleModelById = HKSingletonMonoBehaviour<HKTitleDataManager>.GetInstance().GetTitleModelById(_id);
             if (titleModelById == null)
-                return (TitleGroup)null;
+                return null;
             else
                 return this.GroupList[titleModelById.view_type];
         }
