@@ -57,9 +57,9 @@ public class HKTurnedData
     {
         Dictionary<int, int> turnList = new Dictionary<int, int>();
         Dictionary<int, int> spellList = HKSpellDataManager.GetInstance().GetSpellListByOcc(_state);
-        foreach (int mp in spellList.Keys)
+        foreach (int spellId in spellList.Keys)
         {
-            HKSpellDataBase sdb = HKSpellDataManager.GetInstance().GetSpellDataById(mp);
+            HKSpellDataBase sdb = HKSpellDataManager.GetInstance().GetSpellDataById(spellId);
             // A spell id with no data makes sdb null and throws here.
             if (sdb.IsNormalAttack)
             {
