@@ -53,8 +53,8 @@ public class HKWelfareData
 
         if (!string.IsNullOrEmpty(targetString))
         {
-            string[] theme = (targetString.Split('#'));
-            foreach (var item in theme)
+            string[] entries = (targetString.Split('#'));
+            foreach (var item in entries)
             {
                 string[] temp = item.Split('|');
                 // Entries with fewer than three fields or non-numeric parts throw.
