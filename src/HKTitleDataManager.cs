@@ -54,34 +54,34 @@ public class HKTitleDataManager : HKSingletonMonoBehaviour<HKTitleDataManager>
     public void PauseProperty(ref TitleModel _model)
     {
         if (_model.add_attack > 0)
-            _model.PropertiesDict.Add(9, _model.add_attack);
+            _model.PropertiesDict.Add(HKSpritePropertyDefine.ATTACK, _model.add_attack);
         if (_model.add_crit > 0)
-            _model.PropertiesDict.Add(11, _model.add_crit);
+            _model.PropertiesDict.Add(HKSpritePropertyDefine.CRT, _model.add_crit);
         if (_model.add_crit_magnification > 0)
-            _model.PropertiesDict.Add(13, _model.add_crit_magnification);
+            _model.PropertiesDict.Add(HKSpritePropertyDefine.CRT_MAGNIFICATION, _model.add_crit_magnification);
         if (_model.add_crit_magnification_reduction > 0)
-            _model.PropertiesDict.Add(14, _model.add_crit_magnification_reduction);
+            _model.PropertiesDict.Add(HKSpritePropertyDefine.CRT_MAGNIFICATION_REDUCTION, _model.add_crit_magnification_reduction);
         if (_model.add_crit_resistance > 0)
-            _model.PropertiesDict.Add(12, _model.add_crit_resistance);
+            _model.PropertiesDict.Add(HKSpritePropertyDefine.CRT_RESISTANCE, _model.add_crit_resistance);
         if (_model.add_defence > 0)
-            _model.PropertiesDict.Add(10, _model.add_defence);
+            _model.PropertiesDict.Add(HKSpritePropertyDefine.DEFENCE, _model.add_defence);
         if (_model.add_fire > 0)
-            _model.PropertiesDict.Add(21, _model.add_fire);
+            _model.PropertiesDict.Add(HKSpritePropertyDefine.ELMENT_FIRE, _model.add_fire);
         if (_model.add_hp > 0)
-            _model.PropertiesDict.Add(1, _model.add_hp);
+            _model.PropertiesDict.Add(HKSpritePropertyDefine.MAX_HP, _model.add_hp);
         if (_model.add_ice > 0)
-            _model.PropertiesDict.Add(25, _model.add_ice);
+            _model.PropertiesDict.Add(HKSpritePropertyDefine.ELMENT_ICE, _model.add_ice);
         if (_model.add_light > 0)
-            _model.PropertiesDict.Add(24, _model.add_light);
+            _model.PropertiesDict.Add(HKSpritePropertyDefine.ELMENT_LIGHT, _model.add_light);
         if (_model.add_poison > 0)
-            _model.PropertiesDict.Add(23, _model.add_poison);
+            _model.PropertiesDict.Add(HKSpritePropertyDefine.ELMENT_POISON, _model.add_poison);
         if (_model.add_thunder > 0)
-            _model.PropertiesDict.Add(22, _model.add_thunder);
+            _model.PropertiesDict.Add(HKSpritePropertyDefine.ELMENT_THUNDER, _model.add_thunder);
         if (_model.add_turned_time > 0)
-            _model.PropertiesDict.Add(8, _model.add_turned_time);
+            _model.PropertiesDict.Add(HKSpritePropertyDefine.TURNED_LIFE_TIME, _model.add_turned_time);
         if (_model.add_wind <= 0)
             return;
-        _model.PropertiesDict.Add(26, _model.add_wind);
+        _model.PropertiesDict.Add(HKSpritePropertyDefine.ELMENT_WIND, _model.add_wind);
     }
 
     /// <summary>
