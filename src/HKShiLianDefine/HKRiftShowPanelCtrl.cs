@@ -131,7 +131,7 @@ namespace HKShiLianDefine
                         return "【英雄】";
                     default:
                         return string.Empty;
-                };
+                }
             }
         }
     #endregion
