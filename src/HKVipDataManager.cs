@@ -14,17 +14,17 @@ public class HKVipDataManager : HKSingletonMonoBehaviour<HKVipDataManager>
 			HKDebug.Log("vip数据为空");
 			return;
 		}
-		var _assetBundle = (HKTableVipModel)HKResLoad.GetInstance().LoadConfig("vip");
-		if (null == _assetBundle)
+		var tableModel = (HKTableVipModel)HKResLoad.GetInstance().LoadConfig("vip");
+		if (null == tableModel)
 		{
-			_assetBundle = Resources.Load<HKTableVipModel>("DataBaseTables/vip");
+			tableModel = Resources.Load<HKTableVipModel>("DataBaseTables/vip");
 		}
 		Datas.Clear();
-		if (null != _assetBundle && _assetBundle.Datas.Count > 0)
+		if (null != tableModel && tableModel.Datas.Count > 0)
 		{
-			for (int i = 0, length = _assetBundle.Datas.Count; i < length; i++)
+			for (int i = 0, length = tableModel.Datas.Count; i < length; i++)
 			{
-				VipModel _model = _assetBundle.Datas[i];
+				VipModel _model = tableModel.Datas[i];
 				if (null == _model)
 					continue;
 				// Duplicate levels keep the first row, and null rows are skipped.
