@@ -31,14 +31,14 @@ public class HKJingJiChangDataManager : HKSingletonMonoBehaviour<HKJingJiChangDa
         {
             for (int i = 0; i < table.Datas.Count; i++)
             {
-                JingJiChangRewardModel _vipModel = table.Datas[i];
-                if (_vipModel == null)
+                JingJiChangRewardModel _rewardModel = table.Datas[i];
+                if (_rewardModel == null)
                     continue;
 
                 // On a duplicate id the first row is kept and later ones are skipped.
-                if (!Datas.ContainsKey(_vipModel.id))
+                if (!Datas.ContainsKey(_rewardModel.id))
                 {
-                    Datas.Add(_vipModel.id, _vipModel);
+                    Datas.Add(_rewardModel.id, _rewardModel);
                 }
             }
         }
