@@ -56,10 +56,10 @@ public class HKTaskDataManager : HKSingletonMonoBehaviour<HKTaskDataManager>
             {
                 if (taskDataDic.ContainsKey(_node.local_next_ids[i]))
                 {
-                    Table_TaskModel n = taskDataDic[_node.local_next_ids[i]];
-                    if (n != null)
+                    Table_TaskModel nextTask = taskDataDic[_node.local_next_ids[i]];
+                    if (nextTask != null)
                     {
-                        n.premise_task_id = _node.id;
+                        nextTask.premise_task_id = _node.id;
                     }
                 }
             }
