@@ -32,16 +32,14 @@ public class HKGlobleDataManager : HKSingletonMonoBehaviour<HKGlobleDataManager>
     {
         if (!string.IsNullOrEmpty(_dataPath))
         {
-            V tmepObject;
             // Add a new data"model + manager" into GlobleData
             V tempManager = new V
             {
                 Path = _dataPath
             };
 
-            tmepObject = tempManager;
             // T model
-            GlobleDatas.Add(typeof (T), tmepObject);
+            GlobleDatas.Add(typeof (T), tempManager);
             HKDebug.Log("Bind Data = ["
                        + typeof (T) + "] to ["
                        + typeof (V) + "]", "g", "HKDEBUG");
@@ -87,7 +85,7 @@ public class HKGlobleDataManager : HKSingletonMonoBehaviour<HKGlobleDataManager>
         if (modelManager != null)
         {
             HKDataModelInterface model = null;
-            model = (HKDataModelInterface) modelManager.GetData<T>(_id, _level);
+            model = modelManager.GetData<T>(_id, _level);
 
             if (model as T != null)
             {
