@@ -46,8 +46,8 @@ public class welfareData : HKDataModelInterface {
 
 		if (!string.IsNullOrEmpty(targetString))
 		{
-			string[] theme = (targetString.Split('#'));
-			foreach (var item in theme)
+			string[] entries = (targetString.Split('#'));
+			foreach (var item in entries)
 			{
 				string[] temp = item.Split('|');
 				int taskId = int.Parse(temp[2]);
