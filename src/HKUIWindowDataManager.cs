@@ -44,7 +44,7 @@ public class HKUIWindowDataManager : HKSingletonMonoBehaviour<HKUIWindowDataMana
 
                 // When a window type appears more than once, the first entry wins and later ones
                 // are ignored.
-                if (false == Datas.ContainsKey(item.WindowType))
+                if (!Datas.ContainsKey(item.WindowType))
                 {
                     Datas.Add(item.WindowType, item);
                 }
@@ -61,7 +61,7 @@ public class HKUIWindowDataManager : HKSingletonMonoBehaviour<HKUIWindowDataMana
         {
             LoadAllData(null);
         }
-        if (true == Datas.ContainsKey(_type))
+        if (Datas.ContainsKey(_type))
         {
             return Datas[_type];
         }
