@@ -51,7 +51,7 @@ public class HKDungeonModelData
         if (tempModelBaseDic.TryGetValue(tempKey, out tempBase))
         {
             //需要删除模型设置还原为0
-            if (UpdateOrRemove == false)
+            if (!UpdateOrRemove)
             {
                 if (tempBase.m_modelObject != null)
                 {
@@ -401,7 +401,7 @@ public class HKDungeonModelData
                 }
 
                 HKDragObjectItem tempCell = HKSingletonMonoBehaviour<HKDragCellitemManager>.GetInstance().GetCellItem(_roomdId, _cellH + i, _cellV);
-                if (tempCell == null || tempCell.m_canDrag == false)
+                if (tempCell == null || !tempCell.m_canDrag)
                 {
                     return false;
                 }
@@ -484,7 +484,7 @@ public class HKDungeonModelData
                 }
 
                 HKDragObjectItem tempCell = HKSingletonMonoBehaviour<HKDragCellitemManager>.GetInstance().GetCellItem(_roomdId, _newCellH + i, _newCellV);
-                if (tempCell == null || tempCell.m_canDrag == false)
+                if (tempCell == null || !tempCell.m_canDrag)
                 {
                     return false;
                 }
