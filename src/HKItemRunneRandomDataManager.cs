@@ -45,7 +45,7 @@ public class HKItemRunneRandomDataManager : HKSingletonMonoBehaviour<HKItemRunne
                     {
                         // When an id appears twice, the first row wins and later rows with that id
                         // are dropped.
-                        if (Datas.ContainsKey(item.id) == false)
+                        if (!Datas.ContainsKey(item.id))
                         {
                             Datas.Add(item.id, item);
                         }
