@@ -102,29 +102,29 @@ public class Table_TaskDailyModel:HKDataModelInterface
 	/// cleared first, even when the string is empty. An entry with fewer than three parts or
 	/// non-numeric text throws.
 	/// </summary>
-	public void AnalysisData(Dictionary<int, List<KeyValuePair<int, int>>> _dic, string _talkString)
+	public void AnalysisData(Dictionary<int, List<KeyValuePair<int, int>>> _dic, string _goodsString)
     {
 		_dic.Clear();
-        string npcTalkString = _talkString;
-        if (!string.IsNullOrEmpty(npcTalkString))
+        string goodsString = _goodsString;
+        if (!string.IsNullOrEmpty(goodsString))
         {
-            string[] allTalk = npcTalkString.Split('#');
-            foreach (string talkData in allTalk)
+            string[] allGoods = goodsString.Split('#');
+            foreach (string goodsData in allGoods)
             {
-                string[] talkArray = talkData.Split('|');
-                int talkId = int.Parse(talkArray[2]);
+                string[] goodsArray = goodsData.Split('|');
+                int groupId = int.Parse(goodsArray[2]);
 				List<KeyValuePair<int, int>> kpList;
-				if (_dic.TryGetValue(talkId, out kpList))
+				if (_dic.TryGetValue(groupId, out kpList))
 				{
-					System.Collections.Generic.KeyValuePair<int, int> kp = new System.Collections.Generic.KeyValuePair<int, int>(int.Parse(talkArray[0]),int.Parse(talkArray[1]));
+					System.Collections.Generic.KeyValuePair<int, int> kp = new System.Collections.Generic.KeyValuePair<int, int>(int.Parse(goodsArray[0]),int.Parse(goodsArray[1]));
 					kpList.Add(kp);
                 }
                 else
                 {
                     kpList = new List<System.Collections.Generic.KeyValuePair<int, int>>();
-                    System.Collections.Generic.KeyValuePair<int, int> kp = new System.Collections.Generic.KeyValuePair<int, int>(int.Parse(talkArray[0]),int.Parse(talkArray[1]));
+                    System.Collections.Generic.KeyValuePair<int, int> kp = new System.Collections.Generic.KeyValuePair<int, int>(int.Parse(goodsArray[0]),int.Parse(goodsArray[1]));
                     kpList.Add(kp);
-					_dic.Add(talkId, kpList);
+					_dic.Add(groupId, kpList);
                 }
             }
         }
