@@ -78,14 +78,14 @@ public class HKInstanceStarBoxDataManager : HKSingletonMonoBehaviour<HKInstanceS
         InstanceStarsBox tempBox = null;
         // Scans every chapter, so the cost grows with the total number of chests; the first
         // matching ID wins.
-        int[] temp = instanceStarsBoxModels.Keys.ToArray();
-        for (int i = 0; i < temp.Length; i++)
+        int[] chapterIds = instanceStarsBoxModels.Keys.ToArray();
+        for (int i = 0; i < chapterIds.Length; i++)
         {
-            List<InstanceStarsBox> tempBox1 = instanceStarsBoxModels[temp[i]];
+            List<InstanceStarsBox> chapterBoxes = instanceStarsBoxModels[chapterIds[i]];
 
-            for (int j = 0; j < tempBox1.Count; j++)
+            for (int j = 0; j < chapterBoxes.Count; j++)
             { 
-                tempBox = tempBox1[j];
+                tempBox = chapterBoxes[j];
                 if (tempBox.id == _id)
                 {
                     return tempBox;
