@@ -23,18 +23,18 @@ public class HKGuideFunctionDetailsDataManager : HKSingletonMonoBehaviour<HKGuid
         else
             guideFunctionDetailsModels.Clear();
 
-        HKTableGuideFunctionDetailsModel tableItemModel = HKResLoad.GetInstance().LoadConfig("guide_function_details") as HKTableGuideFunctionDetailsModel;
+        HKTableGuideFunctionDetailsModel tableGuideFunctionDetailsModel = HKResLoad.GetInstance().LoadConfig("guide_function_details") as HKTableGuideFunctionDetailsModel;
 
-        if (tableItemModel == null)
+        if (tableGuideFunctionDetailsModel == null)
         {
             HKTableGuideFunctionDetailsModel model = Resources.Load<HKTableGuideFunctionDetailsModel>(_tableName);
 
             if (null == model)
                 return;
-            tableItemModel = model;
+            tableGuideFunctionDetailsModel = model;
         }
 
-        foreach (GuideFunctionDetailsModel detailsModel in tableItemModel.Datas)
+        foreach (GuideFunctionDetailsModel detailsModel in tableGuideFunctionDetailsModel.Datas)
         {
             // Position parsing runs only for the first row with a given id, so duplicates are
             // neither parsed nor stored.
