@@ -17,15 +17,15 @@ public class HKDungeonLabelDataManager : HKSingletonMonoBehaviour<HKDungeonLabel
 
         DungeonLabelDic.Clear();
 
-        HKTableDungeonLabel temp = (HKTableDungeonLabel)HKResLoad.GetInstance().LoadConfig("dungeon_label");
-        if (null == temp)
-         	temp = Resources.Load<HKTableDungeonLabel>(DungeonLabelItem.PATH);
-        if (null == temp)
+        HKTableDungeonLabel table = (HKTableDungeonLabel)HKResLoad.GetInstance().LoadConfig("dungeon_label");
+        if (null == table)
+         	table = Resources.Load<HKTableDungeonLabel>(DungeonLabelItem.PATH);
+        if (null == table)
         {
             HKDebug.Log("无法加载技能对象", "g", HKDebug.HKDEBUG);
             return;
         }
-        foreach (DungeonLabelItem itemDB in temp.Datas)
+        foreach (DungeonLabelItem itemDB in table.Datas)
         {
             DungeonLabelDic.Add(itemDB.label_id, itemDB);
         }
