@@ -17,15 +17,15 @@ public class HKDungeonMercenOutputModelManager : HKSingletonMonoBehaviour<HKDung
 
         DungeonModes.Clear();
 
-        HKDungeonMercenOutputModel temp = (HKDungeonMercenOutputModel)HKResLoad.GetInstance().LoadConfig("dungeon_mercen_output");
-        if (null == temp)
-        	temp = Resources .Load<HKDungeonMercenOutputModel>(Table_DungeonMercenOutput.PATH);
-        if (null == temp)
+        HKDungeonMercenOutputModel table = (HKDungeonMercenOutputModel)HKResLoad.GetInstance().LoadConfig("dungeon_mercen_output");
+        if (null == table)
+        	table = Resources .Load<HKDungeonMercenOutputModel>(Table_DungeonMercenOutput.PATH);
+        if (null == table)
         {
             HKDebug.Log("无法加载技能对象", "g", HKDebug.HKDEBUG);
             return;
         }
-        foreach (Table_DungeonMercenOutput itemDB in temp.Datas)
+        foreach (Table_DungeonMercenOutput itemDB in table.Datas)
         {
             DungeonModes.Add(itemDB.id, itemDB);
         }
