@@ -16,15 +16,15 @@ public class HKDungeonModelManager : HKSingletonMonoBehaviour<HKDungeonModelMana
 
         DungeonModes.Clear();
 
-        HKTableDungeonModel temp = (HKTableDungeonModel)HKResLoad.GetInstance().LoadConfig("dungeon_model");
-        if (null == temp)
-         	temp = Resources.Load<HKTableDungeonModel>(Table_DungeonModel.PATH);
-        if (null == temp)
+        HKTableDungeonModel table = (HKTableDungeonModel)HKResLoad.GetInstance().LoadConfig("dungeon_model");
+        if (null == table)
+         	table = Resources.Load<HKTableDungeonModel>(Table_DungeonModel.PATH);
+        if (null == table)
         {
             HKDebug.Log("无法加载技能对象", "g", HKDebug.HKDEBUG);
             return;
         }
-        foreach (Table_DungeonModel itemDB in temp.Datas)
+        foreach (Table_DungeonModel itemDB in table.Datas)
         {
             DungeonModes.Add(itemDB.level, itemDB);
         }
