@@ -26,9 +26,8 @@ public class HKInstanceStarBoxDataManager : HKSingletonMonoBehaviour<HKInstanceS
             return;
         }
 
-        var obj = HKResLoad.GetInstance().LoadConfig("instance_stars_box");
         // Falls back to the table under Resources when the config loader returns nothing.
-        HKTableInstanceStarsBox table = (HKTableInstanceStarsBox)obj;
+        HKTableInstanceStarsBox table = (HKTableInstanceStarsBox)HKResLoad.GetInstance().LoadConfig("instance_stars_box");
         if (null == table)
         {
             table = Resources.Load<HKTableInstanceStarsBox>("DataBaseTables/instance_stars_box");
