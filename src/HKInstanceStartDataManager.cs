@@ -21,8 +21,7 @@ public class HKInstanceStartDataManager : HKSingletonMonoBehaviour<HKInstanceSta
         // rejecting it.
         instancesStartsDic.Clear();   
        
-        var obj = HKResLoad.GetInstance().LoadConfig("instance_stars");
-        HKTableInstance_stars table = (HKTableInstance_stars)obj;
+        HKTableInstance_stars table = (HKTableInstance_stars)HKResLoad.GetInstance().LoadConfig("instance_stars");
         if (null == table)
         {
             table = Resources.Load<HKTableInstance_stars>("DataBaseTables/instance_stars");
