@@ -9,11 +9,11 @@ public class C100205_RoleMoveForSkillBack
     	string id = HKNetWorkMessageBack.ReadInt() + string.Empty;
     	// All fields, including speed, are read before the lookup so that an unknown or dead
     	// player does not misalign the stream.
-    	byte type = (byte)HKNetWorkMessageBack.ReadByte();
-    	float toPointX = (float)HKNetWorkMessageBack.ReadFloat();
-		float toPointY = (float)HKNetWorkMessageBack.ReadFloat();
-		float toPointZ = (float)HKNetWorkMessageBack.ReadFloat();
- 		float speed =   (float)HKNetWorkMessageBack.ReadFloat();
+    	byte type = HKNetWorkMessageBack.ReadByte();
+    	float toPointX = HKNetWorkMessageBack.ReadFloat();
+		float toPointY = HKNetWorkMessageBack.ReadFloat();
+		float toPointZ = HKNetWorkMessageBack.ReadFloat();
+ 		float speed = HKNetWorkMessageBack.ReadFloat();
         
 		HKPlayerL player = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindPlayrById(id) as HKPlayerL;
         if (player == null || player.IsDead())
