@@ -8,10 +8,10 @@ public class C100206_RobotMoveBack
         string id = HKNetWorkMessageBack.ReadInt() + string.Empty;
         // The target id is read as an int and turned into a string like the mover's id.
         string target = HKNetWorkMessageBack.ReadInt() + string.Empty;
-        byte type = (byte)HKNetWorkMessageBack.ReadByte();
-        float targetx = (float)HKNetWorkMessageBack.ReadFloat();
-        float targety = (float)HKNetWorkMessageBack.ReadFloat();
-        float targetz = (float)HKNetWorkMessageBack.ReadFloat();
+        byte type = HKNetWorkMessageBack.ReadByte();
+        float targetx = HKNetWorkMessageBack.ReadFloat();
+        float targety = HKNetWorkMessageBack.ReadFloat();
+        float targetz = HKNetWorkMessageBack.ReadFloat();
 
 
         HKPlayerL player = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindPlayrById(id) as HKPlayerL;
