@@ -10,11 +10,11 @@ public class C100401_SpriteProperty
     public static void parseData()
     {
 
-        byte type = (byte)HKNetWorkMessageBack.ReadByte();
+        byte type = HKNetWorkMessageBack.ReadByte();
         int id = HKNetWorkMessageBack.ReadInt();
         HKDebug.Log("100401 接口下发" + id);
         // The property count is a short and limits the loop below.
-        short number = (short)HKNetWorkMessageBack.ReadShort();
+        short number = HKNetWorkMessageBack.ReadShort();
 
         HKSpriteL sprite = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(id + string.Empty);
 
@@ -36,7 +36,7 @@ public class C100401_SpriteProperty
         for (int i = 0; i < number; i++)
         {
             //属性枚举值
-            int propertyId = (int)HKNetWorkMessageBack.ReadInt();
+            int propertyId = HKNetWorkMessageBack.ReadInt();
             HKPropertyType property = HKSpritePropertyDefine.GetPropertyType(propertyId);
 
             if (property == null)
@@ -52,18 +52,18 @@ public class C100401_SpriteProperty
                 if (propertyId == (int)HKSpriteDefine.PropertyKeys.Coin || propertyId == (int)HKSpriteDefine.PropertyKeys.PropGold)//硬币,绑定硬币
                 {
                     //特殊情况， 硬币和 绑定硬币超过十亿 服务器是传的long. 下面的方法解析的无效，客户端会变成0，暂时处理方法
-                    long num = (long)HKNetWorkMessageBack.ReadLong();
+                    long num = HKNetWorkMessageBack.ReadLong();
                     HKSpritePropertyDefine.SetValue(propertyId, num, sprite);
                     HKDebug.Log(property.toString() + ":" + num);
                 }
                 else if(propertyId == (int)HKSpriteDefine.PropertyKeys.Criticalchance || propertyId ==(int)HKSpriteDefine.PropertyKeys.MoveSpeed)//暴击，移速。万分比传过来的是float类型
                 {
-                    float num =  (float)HKNetWorkMessageBack.ReadFloat();
+                    float num = HKNetWorkMessageBack.ReadFloat();
                     HKSpritePropertyDefine.SetValue(propertyId, num, sprite);
                 }
                 else
                 {
-                    int num = (int)HKNetWorkMessageBack.ReadInt();
+                    int num = HKNetWorkMessageBack.ReadInt();
                     HKSpritePropertyDefine.SetValue(propertyId, num, sprite);
                     HKDebug.Log(property.toString() + "=:=" + num);
                 }
