@@ -93,7 +93,7 @@ public class C102401_SignInData_Back
         List<int> rewardIdList = new List<int>();
         for (int i = 0; i < signinRewardNum; i++)
         {
-            rewardIdList.Add((int)HKNetCore.HKNetWorkMessageBack.ReadShort());
+            rewardIdList.Add(HKNetCore.HKNetWorkMessageBack.ReadShort());
         }
         HKSingletonMonoBehaviour<HKSignInDataManager>.GetInstance().SigninRewardList=rewardIdList;
 
