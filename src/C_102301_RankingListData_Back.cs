@@ -62,19 +62,19 @@ public class C_102301_RankingListData_Back
                     break;
                 case HKRankingListDefine.Type.ShiLianPuTong:
                     // The trial rankings send their value as a short, widened to int.
-                    data.rankingValue = (int)HKNetCore.HKNetWorkMessageBack.ReadShort();  
+                    data.rankingValue = HKNetCore.HKNetWorkMessageBack.ReadShort();  
                     data.isShiLian = true;
                     break;
                 case HKRankingListDefine.Type.ShiLianJingYing:
-                    data.rankingValue = (int)HKNetCore.HKNetWorkMessageBack.ReadShort();
+                    data.rankingValue = HKNetCore.HKNetWorkMessageBack.ReadShort();
                     data.isShiLian = true;
                     break;
                 case HKRankingListDefine.Type.ShiLianYingXiong:
-                    data.rankingValue = (int)HKNetCore.HKNetWorkMessageBack.ReadShort();
+                    data.rankingValue = HKNetCore.HKNetWorkMessageBack.ReadShort();
                     data.isShiLian = true;
                     break;
                 case HKRankingListDefine.Type.HuntKill:
-                    data.huntKillLevel = (int)HKNetCore.HKNetWorkMessageBack.ReadShort();
+                    data.huntKillLevel = HKNetCore.HKNetWorkMessageBack.ReadShort();
                     data.huntKillNum = HKNetCore.HKNetWorkMessageBack.ReadInt();
                     data.huntIntegral = HKNetCore.HKNetWorkMessageBack.ReadInt();
                     break;
