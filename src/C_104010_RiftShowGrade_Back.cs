@@ -9,7 +9,7 @@ public class C_104010_RiftShowGrade_Back
     public static  void parseData()
     {
         // The grade arrives as one byte.
-        int grade = (int)HKNetCore.HKNetWorkMessageBack.ReadByte();
+        int grade = HKNetCore.HKNetWorkMessageBack.ReadByte();
 
         // The fight timer is stopped before the grade is shown.
         HKSingletonMonoBehaviour<HKRiftNetData>.GetInstance().CloseFightTime();//关闭时间计时器
