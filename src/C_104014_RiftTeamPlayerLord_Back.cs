@@ -7,7 +7,7 @@ public class C_104014_RiftTeamPlayerLord_Back
     public static void parseData()
     {
         // Each record is a player id and a loaded flag; the monster id follows the whole list.
-        int N = (int)HKNetCore.HKNetWorkMessageBack.ReadByte();
+        int N = HKNetCore.HKNetWorkMessageBack.ReadByte();
         Dictionary<int, bool> dic = new Dictionary<int, bool>();
         int playerId = 0;
         bool playerIsLoadingDone = false;
