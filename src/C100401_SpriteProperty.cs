@@ -96,11 +96,11 @@ public class C100401_SpriteProperty
         {
             HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().ChangeHeroHP(sprite);
         }
-        // These are raw property ids; a change to any of them refreshes the battle attributes, but
-        // only for the hero.
-        if (types.Contains(102) || types.Contains(103) || types.Contains(104) ||
-            types.Contains(6) || types.Contains(20) || types.Contains(19) || types.Contains(18)
-            || types.Contains(107) || types.Contains(7) || types.Contains(19))
+        // A change to any of these properties refreshes the battle attributes, but only for the
+        // hero.
+        if (types.Contains(HKSpritePropertyDefine.CURR_GOLD) || types.Contains(HKSpritePropertyDefine.CURR_DIAMOND) || types.Contains(HKSpritePropertyDefine.CURR_BIND_DIAMOND) ||
+            types.Contains(HKSpritePropertyDefine.CURR_SP) || types.Contains(HKSpritePropertyDefine.CURR_PVPVIGOR) || types.Contains(HKSpritePropertyDefine.CURR_TITLEINTEGRAL) || types.Contains(HKSpritePropertyDefine.CURR_HONOR)
+            || types.Contains(HKSpritePropertyDefine.GUILD_DONATION) || types.Contains(HKSpritePropertyDefine.QUEROMIT_DICE_TIMES) || types.Contains(HKSpritePropertyDefine.CURR_TITLEINTEGRAL))
         {
             if (sprite == HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero)
             {
