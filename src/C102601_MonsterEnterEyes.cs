@@ -22,15 +22,15 @@ public class C102601_MonsterEnterEyes
         // the message arrived.
         bool isAdded = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(monsterId + string.Empty) != null;
         // 1.Add monster on map
-        HKSpriteMonsterL monster = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().AddMonsterEnterMap((int)id, bornPoint, Vector3.zero, monsterId, isDead);
+        HKSpriteMonsterL monster = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().AddMonsterEnterMap(id, bornPoint, Vector3.zero, monsterId, isDead);
 
         // 脱离父节点
         monster.transform.parent = null;
 
         // 2.Set monster lifebar value
-        monster.Data.hp_max = (int)maxHp;
-        monster.Data.hp = (int)currHp;
-        monster.Data.level = (int)level;
+        monster.Data.hp_max = maxHp;
+        monster.Data.hp = currHp;
+        monster.Data.level = level;
 
         HKDebug.Log("Curr HP = " + currHp + "    Max HP = " + maxHp + "Lv = " + level +"BornPos = "+bornPoint.ToString());
         // 3.Play animation
