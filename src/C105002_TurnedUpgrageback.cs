@@ -39,7 +39,7 @@ public class C105002_TurnedUpgrageback
                 turnedData.turnedItems[data.turnedType] = data;
                 if (turnedData.turnedInfoFinishUpdate != null)
                 {
-                    turnedData.turnedInfoFinishUpdate(true, (int)count);
+                    turnedData.turnedInfoFinishUpdate(true, count);
                 }
             }
             else
@@ -49,7 +49,7 @@ public class C105002_TurnedUpgrageback
                 turnedData.turnedItems[data.turnedType] = data;
                 if (turnedData.turnedInfoFinishUpdate != null)
                 {
-                    turnedData.turnedInfoFinishUpdate(false, (int)count);
+                    turnedData.turnedInfoFinishUpdate(false, count);
 
                 }
             }
@@ -61,7 +61,7 @@ public class C105002_TurnedUpgrageback
 
             if (turnedData.turnedInfoFinishUpdate != null)
             {
-                turnedData.turnedInfoFinishUpdate(true, (int)count);
+                turnedData.turnedInfoFinishUpdate(true, count);
             }
         }
     }
