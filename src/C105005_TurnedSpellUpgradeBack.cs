@@ -13,10 +13,10 @@ public class C105005_TurnedSpellUpgradeBack
         byte level = HKNetWorkMessageBack.ReadByte();
 
         // An unknown skill id only logs, but the turned-tips check below still runs.
-        if (m_spellData.ContainsKey((int)skillid))
+        if (m_spellData.ContainsKey(skillid))
         {
             HKDebug.Log("技能:" + skillid + "升级到了" + level);
-            m_spellData[(int)skillid].level = level;
+            m_spellData[skillid].level = level;
             //处理界面
             UnityEngine.GameObject gameObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.TrunedWindow);
             if (gameObject != null)
