@@ -14,7 +14,7 @@ public class C_101309_OtherPlayerInfoBack {
         HKHeroL heroSprite = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero;       
         script1V1.setRole1Data(heroSprite);
         // The third argument is fixed at 1, whatever the opponent's occupation.
-        script1V1.setRole2Data(name, (int)level, 1, power);
+        script1V1.setRole2Data(name, level, 1, power);
         HKDebug.Log(name + " :" + level + " " + power, "g");
 	}
 }
