@@ -30,30 +30,30 @@ public class C102704_Ladder_Fight_Init
 		// touches the stream.
 		data.items = ParaseInfo(avatar,strengthen,stone);
 		//属性
-		HKProperty data1;
+		HKProperty property;
 		int propertyCount = HKNetWorkMessageBack.ReadByte();
 		for(int i = 0; i < propertyCount; i++)
 		{
-			data1 = new HKProperty();
-			data1.propertyKey = HKNetWorkMessageBack.ReadByte();
+			property = new HKProperty();
+			property.propertyKey = HKNetWorkMessageBack.ReadByte();
 			
 			// The property type decides how wide the value is: type 1 is an int, type 2 a long,
 			// anything else a float. Choosing the wrong one desynchronises the rest of the
 			// message.
-			HKPropertyType type = HKSpritePropertyDefine.GetPropertyType(data1.propertyKey);
+			HKPropertyType type = HKSpritePropertyDefine.GetPropertyType(property.propertyKey);
 			if(type.ValueType == 1)
 			{
-				data1.int_value = HKNetWorkMessageBack.ReadInt();
-				HKSpritePropertyDefine.SetValue(data1.propertyKey,data1.int_value,data);
+				property.int_value = HKNetWorkMessageBack.ReadInt();
+				HKSpritePropertyDefine.SetValue(property.propertyKey,property.int_value,data);
 			}else if(type.ValueType == 2)
 			{
-				data1.long_value = HKNetWorkMessageBack.ReadLong();
-				HKSpritePropertyDefine.SetValue(data1.propertyKey,data1.long_value,data);
+				property.long_value = HKNetWorkMessageBack.ReadLong();
+				HKSpritePropertyDefine.SetValue(property.propertyKey,property.long_value,data);
 				
 			}else
 			{
-				data1.float_value = HKNetWorkMessageBack.ReadFloat();
-				HKSpritePropertyDefine.SetValue(data1.propertyKey,data1.float_value,data);
+				property.float_value = HKNetWorkMessageBack.ReadFloat();
+				HKSpritePropertyDefine.SetValue(property.propertyKey,property.float_value,data);
 			}
 		}
 		// The element byte comes after the properties and before the skills.
@@ -167,23 +167,23 @@ public class C102704_Ladder_Fight_Init
 			int proCount = HKNetWorkMessageBack.ReadByte();
 			for(int j = 0; j <proCount;j++)
 			{
-				data1 = new HKProperty();
-				data1.propertyKey = HKNetWorkMessageBack.ReadByte();
+				property = new HKProperty();
+				property.propertyKey = HKNetWorkMessageBack.ReadByte();
 				
-				HKPropertyType type = HKSpritePropertyDefine.GetPropertyType(data1.propertyKey);
+				HKPropertyType type = HKSpritePropertyDefine.GetPropertyType(property.propertyKey);
 				if(type.ValueType == 1)
 				{
-					data1.int_value = HKNetWorkMessageBack.ReadInt();
-					HKSpritePropertyDefine.SetValue(data1.propertyKey,data1.int_value,mercenData.model);
+					property.int_value = HKNetWorkMessageBack.ReadInt();
+					HKSpritePropertyDefine.SetValue(property.propertyKey,property.int_value,mercenData.model);
 				}else if(type.ValueType == 2)
 				{
-					data1.long_value = HKNetWorkMessageBack.ReadLong();
-					HKSpritePropertyDefine.SetValue(data1.propertyKey,data1.long_value,mercenData.model);
+					property.long_value = HKNetWorkMessageBack.ReadLong();
+					HKSpritePropertyDefine.SetValue(property.propertyKey,property.long_value,mercenData.model);
 					
 				}else
 				{
-					data1.float_value = HKNetWorkMessageBack.ReadFloat();
-					HKSpritePropertyDefine.SetValue(data1.propertyKey,data1.float_value,mercenData.model);
+					property.float_value = HKNetWorkMessageBack.ReadFloat();
+					HKSpritePropertyDefine.SetValue(property.propertyKey,property.float_value,mercenData.model);
 				}
 			}
 			// The max hp is taken from hp after the properties are set, so each mercenary starts
