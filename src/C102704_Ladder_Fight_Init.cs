@@ -290,19 +290,19 @@ public class C102704_Ladder_Fight_Init
 				}
 				else
 				{
-					HKItemDataL tmp = new HKItemDataL();
+					HKItemDataL equipItem = new HKItemDataL();
 					
-					tmp.itemModelId = equipId;
+					equipItem.itemModelId = equipId;
 					
-					tmp.itemModel = tmpItemData;
+					equipItem.itemModel = tmpItemData;
 					
-					tmp.postion = (short)tmpItemData.equipment_position;
+					equipItem.postion = (short)tmpItemData.equipment_position;
 					
 					int strengtheId;
 					
 					if(int.TryParse(strengheChild,out strengtheId))
 					{
-						tmp.strengthenGrade = strengtheId;
+						equipItem.strengthenGrade = strengtheId;
 					}
 					
 					if(!string.IsNullOrEmpty(stoneChild))
@@ -327,11 +327,11 @@ public class C102704_Ladder_Fight_Init
 								}
 							}
 							
-							tmp.StoneIds = tmpList.ToArray();
+							equipItem.StoneIds = tmpList.ToArray();
 						}
 					}
 					
-					equipData.Add(tmp);
+					equipData.Add(equipItem);
 				}
 			}
 		}
