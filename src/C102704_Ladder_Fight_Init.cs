@@ -313,7 +313,7 @@ public class C102704_Ladder_Fight_Init
 						
 						if(stoneChildArr.Length > 0)
 						{
-							List<int> tmpList = new List<int>();
+							List<int> stoneIdList = new List<int>();
 							
 							for(int j = 0;j<stoneChildArr.Length;j++)
 							{
@@ -323,11 +323,11 @@ public class C102704_Ladder_Fight_Init
 								
 								if(int.TryParse(stoneChildStr,out sId))
 								{
-									tmpList.Add(sId);
+									stoneIdList.Add(sId);
 								}
 							}
 							
-							equipItem.StoneIds = tmpList.ToArray();
+							equipItem.StoneIds = stoneIdList.ToArray();
 						}
 					}
 					
