@@ -91,7 +91,7 @@ public class C102704_Ladder_Fight_Init
 		foreach(KeyValuePair<int,int> kvp in skillList)
 		{
 			// Each entry is built as id|level plus an optional &stone|lv, and entries are joined
-			// by '#'. For example, 101|3&7|2#102|1 becomes 101|3&7|2#102|1 once the trailing '#'
+			// by '#'. For example, 101|3&7|2#102|1# becomes 101|3&7|2#102|1 once the trailing '#'
 			// is cut.
 			skills += kvp.Key+"|"+(kvp.Value) + (stoneList.ContainsKey(kvp.Key)? stoneList[kvp.Key]: string.Empty) + "#";
 		}
