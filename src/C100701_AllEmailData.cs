@@ -22,15 +22,15 @@ public class C100701_AllEmailData
             mailIds.Add(mail.mail_id);
             // One flag sets both read and reward-claimed.
             mail.isGetReward = mail.isRead = HKNetWorkMessageBack.ReadBool();
-            long NewTime = HKNetWorkMessageBack.ReadLong();
+            long serverTime = HKNetWorkMessageBack.ReadLong();
 
-            DateTime Old = new DateTime(1970, 1, 1, 0, 0, 0);
-            long Old1 = Old.Ticks;
+            DateTime beginTime = new DateTime(1970, 1, 1, 0, 0, 0);
+            long beginTicks = beginTime.Ticks;
             // The server time is in milliseconds since 1970. Times 10000 gives ticks, so 1000 ms
             // becomes 10,000,000 ticks, or 1 second.
-            long NewTime1 = Old1 + NewTime * 10000;
+            long newTime = beginTicks + serverTime * 10000;
             // A fixed +8 hours is added to the epoch time, whatever the device's time zone.
-            DateTime beijingTime = new DateTime(NewTime1).AddHours(8);
+            DateTime beijingTime = new DateTime(newTime).AddHours(8);
             mail.Date = beijingTime;
             mail.title = HKNetWorkMessageBack.ReadString();
             mail.content = HKNetWorkMessageBack.ReadString();
