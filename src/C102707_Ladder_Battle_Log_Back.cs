@@ -22,11 +22,11 @@ public class C102707_Ladder_Battle_Log_Back
 			// Converts milliseconds since 1970 to ticks (1 ms is 10000 ticks), then adds 8 hours.
 			// For example, 0 becomes 1970-01-01 08:00.
 			System.DateTime time = new DateTime(1970, 1, 1, 0, 0, 0);
-			long t = time.Ticks;
-			long n = t + timestamp * 10000;
-			DateTime d = new DateTime(n).AddHours(8);
+			long beginTicks = time.Ticks;
+			long newTime = beginTicks + timestamp * 10000;
+			DateTime date = new DateTime(newTime).AddHours(8);
 			data.isTop3 = true;
-			data.Date = d;
+			data.Date = date;
 			lsTop3.Add(data);
 		}
 		HKLadderDataManager.GetInstance().top3Data = lsTop3;
@@ -43,10 +43,10 @@ public class C102707_Ladder_Battle_Log_Back
 			data.rank = HKNetWorkMessageBack.ReadInt();
 			long timestamp = HKNetWorkMessageBack.ReadLong();
 			System.DateTime time = new DateTime(1970, 1, 1, 0, 0, 0);
-			long t = time.Ticks;
-			long n = t + timestamp * 10000;
-			DateTime d = new DateTime(n).AddHours(8);
-			data.Date = d;
+			long beginTicks = time.Ticks;
+			long newTime = beginTicks + timestamp * 10000;
+			DateTime date = new DateTime(newTime).AddHours(8);
+			data.Date = date;
 			lsMyBattle.Add(data);
 		}
 		HKLadderDataManager.GetInstance().myLog = lsMyBattle;
