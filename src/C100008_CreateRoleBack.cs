@@ -37,14 +37,14 @@ public class C100008_CreateRoleBack
         }
         else
         {
-            int t = HKNetWorkMessageBack.ReadInt();
-            HKTipsMsg errorMsg = HKSingletonMonoBehaviour<HKTipMsgDataManager>.GetInstance().getTipMsg(t);
+            int errorCode = HKNetWorkMessageBack.ReadInt();
+            HKTipsMsg errorMsg = HKSingletonMonoBehaviour<HKTipMsgDataManager>.GetInstance().getTipMsg(errorCode);
             if (errorMsg != null)
             {
                 HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(errorMsg.value, false);
             }
 
-            HKDebug.Log("msg errorcode is" + t);
+            HKDebug.Log("msg errorcode is" + errorCode);
         }
     }
 }
