@@ -18,12 +18,12 @@ public class C100009_DeleteRoleBack
         else
         {
             int ecode = HKNetWorkMessageBack.ReadInt();
-            HKTipsMsg t = HKSingletonMonoBehaviour<HKTipMsgDataManager>.GetInstance().getTipMsg(ecode);
+            HKTipsMsg tipMsg = HKSingletonMonoBehaviour<HKTipMsgDataManager>.GetInstance().getTipMsg(ecode);
 
             // An unknown error code has no tip and is silently ignored.
-            if (t != null)
+            if (tipMsg != null)
             {
-                HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(t.value, false);
+                HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(tipMsg.value, false);
             }
         }
     }
