@@ -40,10 +40,10 @@ public class C100821_TaskDailyData_Back
         // The list refreshes even when the window is inactive.
         if (win != null)
         {
-            HKTaskListWindow w = win.GetComponent<HKTaskListWindow>();
-            if (w != null)
+            HKTaskListWindow taskListWindow = win.GetComponent<HKTaskListWindow>();
+            if (taskListWindow != null)
             {
-                w.RefreshList();
+                taskListWindow.RefreshList();
             }
         }
         HKEventSystem.getInstance().broadcastEvent(HKEvent.EVENT_ID.TASK_UPDATE_STAR_OR_EVERYDAY_DATA_FINISH, HKTaskDefine.HKTaskType.Everyday);
