@@ -33,13 +33,13 @@ public class C101363_HuntKillEnterLieShaScene
 			UnityEngine.Debug.Log(string.Format("101363猎杀战场,heroid:{0},roomid:{1}",heroid,roomid));
 
 			// The byte is cast directly to the room enum without a range check.
-			HKHuntKillDefine.HuntKillRoom e = (HKHuntKillDefine.HuntKillRoom)roomid;
+			HKHuntKillDefine.HuntKillRoom huntKillRoom = (HKHuntKillDefine.HuntKillRoom)roomid;
 			for (int j = 0; j < roomList.Count; j++)
 			{
 				changeRoomModel = roomList[j];
 				// A hero id not found in the list is ignored but its bytes are still consumed.
 				if(changeRoomModel.heroId == heroid){
-					changeRoomModel.room = e;
+					changeRoomModel.room = huntKillRoom;
 					changeRoomModel.isRobot = isRobot;
 					// orderID keeps the position in the server's list.
 					changeRoomModel.orderID = i;
