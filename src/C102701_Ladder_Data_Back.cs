@@ -33,11 +33,11 @@ public class C102701_Ladder_Data_Back
 		HKLadderDataManager.GetInstance().ladderRankingList = lsRankingList;
 		// Manager state is set before the window refresh, so a window opened later still sees the
 		// data.
-		GameObject o = HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.LadderWindow);
-		if(o != null)
+		GameObject windowObj = HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.LadderWindow);
+		if(windowObj != null)
 		{
-			HKLadderWindow e = o.GetComponent<HKLadderWindow>();
-			e.RefreshData(lsRankingList);
+			HKLadderWindow ladderWindow = windowObj.GetComponent<HKLadderWindow>();
+			ladderWindow.RefreshData(lsRankingList);
 		}
 	}
 }
