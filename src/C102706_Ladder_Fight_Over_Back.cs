@@ -18,11 +18,11 @@ public class C102706_Ladder_Fight_Over_Back
 		
 		// The battle scene UI is closed before the grade window opens.
 		HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.LadderSceneUIWindow,true);
-		GameObject o = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.GradeWindow);
-		if(o != null)
+		GameObject windowObj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.GradeWindow);
+		if(windowObj != null)
 		{
-			HKUIGradeWindow eo = o.GetComponent<HKUIGradeWindow>();
-			if(eo != null)
+			HKUIGradeWindow gradeWindow = windowObj.GetComponent<HKUIGradeWindow>();
+			if(gradeWindow != null)
 			{
 				GradeInfo info = new GradeInfo();
 				info.showGradeType = HKUIDefine.WindowType.LadderWindow;
@@ -57,7 +57,7 @@ public class C102706_Ladder_Fight_Over_Back
 				info.attrList.Add(HKTreaSureDefine.TreaSureType.Honor,honor);
 				info.attrList.Add(HKTreaSureDefine.TreaSureType.Integral,integral);
 				info.CombatResults = result;
-				eo.ShowGrade(info);
+				gradeWindow.ShowGrade(info);
 			}
 		}
 	}
