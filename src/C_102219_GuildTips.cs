@@ -19,10 +19,10 @@ public class C_102219_GuildTips
         
         // The window's own red dot is refreshed only when it is active; the city tips update
         // either way.
-        var g = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildManageWindow, false);
-        if (null != g && g.activeInHierarchy)
+        var windowObj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildManageWindow, false);
+        if (null != windowObj && windowObj.activeInHierarchy)
         {
-            var win = g.GetComponent<HKGuildManageWindow>();
+            var win = windowObj.GetComponent<HKGuildManageWindow>();
             win.ChangeRedTips();
         }
     }
