@@ -12,14 +12,14 @@ public class C_102225_GuildOtherPlayerRefresh
         // Players are keyed by the role id as a string.
         if (HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().otherPlayers.ContainsKey(roleId.ToString()))
         {
-            var p = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().otherPlayers[roleId.ToString()];
+            var otherPlayer = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().otherPlayers[roleId.ToString()];
             // A present key with a null value is skipped silently.
-            if(null != p)
+            if(null != otherPlayer)
             {
-                p.GuildName = guildName;
-                p.ui.InitGuildTitle();
+                otherPlayer.GuildName = guildName;
+                otherPlayer.ui.InitGuildTitle();
 
-                HKDebug.Log("刷新了玩家:"+p.name+"的公会","g", "HKDEBUG");
+                HKDebug.Log("刷新了玩家:"+otherPlayer.name+"的公会","g", "HKDEBUG");
 
             }
             
