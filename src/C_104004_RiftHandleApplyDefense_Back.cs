@@ -6,7 +6,7 @@ public class C_104004_RiftHandleApplyDefense_Back
     /// </summary>
     public static void parseData()
     {
-        int N = HKNetCore.HKNetWorkMessageBack.ReadInt();
-        HKSingletonMonoBehaviour<HKRiftNetData>.GetInstance().RiftHandleApplyDefenseBack(N);
+        int id = HKNetCore.HKNetWorkMessageBack.ReadInt();
+        HKSingletonMonoBehaviour<HKRiftNetData>.GetInstance().RiftHandleApplyDefenseBack(id);
     }
 }
