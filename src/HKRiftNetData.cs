@@ -778,17 +778,17 @@ public class HKRiftNetData : HKSingletonMonoBehaviour<HKRiftNetData> {
     /// <summary>
     /// Runs the queued order for the sprite; the entry stays in the dictionary after it runs.
     /// </summary>
-    public void SpriteMoveTarget(int sourceSpriteId, bool b = false)
+    public void SpriteMoveTarget(int sourceSpriteId, bool logMove = false)
     {
         if (dicMove.ContainsKey(sourceSpriteId)) {
-            SpriteMoveTarget(dicMove[sourceSpriteId],b);
-            if (b) {
+            SpriteMoveTarget(dicMove[sourceSpriteId],logMove);
+            if (logMove) {
                 Debug.LogError(string.Format(dicMove[sourceSpriteId].sourceSprite.Data.m_name_i18n + "            移动"));
             }
         }
     }
 
-    public void SpriteMoveTarget(SpriteMoveTargetInfo info, bool b = false)
+    public void SpriteMoveTarget(SpriteMoveTargetInfo info, bool logMove = false)
     {
         int sourceType = info.sourceType;
         HKSpriteL sourceSprite = info.sourceSprite;
@@ -824,7 +824,7 @@ public class HKRiftNetData : HKSingletonMonoBehaviour<HKRiftNetData> {
                 sourceMonster.RunForce();
                 sourceMonster.ForceUpdateRunSpeed(sourceSpeed);
                 sourceMonster.moveTargetTransform = targetSprite.transform;
-                if (b) {
+                if (logMove) {
                     Debug.LogError(string.Format("{0},{1}", sourceMonster.Data.m_name_i18n, sourceSpeed));
                 }
             }
