@@ -236,12 +236,12 @@ public class HKShiLianZhiDiNetData : HKSingletonMonoBehaviour<HKShiLianZhiDiNetD
         }
         else
         {
-            // Stages completed; with jieDuanNum 3, round 7 gives r = 2.
-            int r = _round / jieDuanNum;
-            // Base per stage plus an arithmetic bonus 0+1+...+(r-1), e.g. base 100, add 20, r 3
-            // gives 300 + 20*3 = 360. Both terms read the row through the property, so it is loaded
-            // for the current model.
-            return CurrTable_ShilianModel.stage_reward * r + CurrTable_ShilianModel.stage_add_reward * ((r - 1) * r / 2);
+            // Stages completed; with jieDuanNum 3, round 7 gives stageCount = 2.
+            int stageCount = _round / jieDuanNum;
+            // Base per stage plus an arithmetic bonus 0+1+...+(stageCount-1), e.g. base 100, add 20,
+            // stageCount 3 gives 300 + 20*3 = 360. Both terms read the row through the property, so
+            // it is loaded for the current model.
+            return CurrTable_ShilianModel.stage_reward * stageCount + CurrTable_ShilianModel.stage_add_reward * ((stageCount - 1) * stageCount / 2);
         }
     }
 
