@@ -49,9 +49,9 @@ namespace jaldatec.net {
 		}
 
 		public static WWW Load <T> (string p_url, Handler<T> p_callback, float p_timeout=0f) {
-			var l = new WWW(p_url);
-			Load(l, p_url, p_callback, p_timeout);
-			return l;
+			var loader = new WWW(p_url);
+			Load(loader, p_url, p_callback, p_timeout);
+			return loader;
 		}
 
 		public static WWW Load <T> (string p_url, Action<T> p_callback, float p_timeout=0f) {
