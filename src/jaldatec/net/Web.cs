@@ -65,8 +65,8 @@ namespace jaldatec.net {
 
 		private static WWW Load <T>(WWW p_loader, string p_url, Handler<T> p_callback, float p_timeout=0) {
 			WWW loader = p_loader;
-			var c = new Cache(p_url);
-			c.loader = loader;
+			var cacheEntry = new Cache(p_url);
+			cacheEntry.loader = loader;
 
 			if(m_loaders.ContainsKey(p_url)) {
 				// Starting a new load for a URL disposes the earlier loader, so only the newest
@@ -75,7 +75,7 @@ namespace jaldatec.net {
 			}
 
 			m_loaders[p_url] = loader;
-			cache.Add(c);
+			cache.Add(cacheEntry);
 
 			Activity.Run(a=>{
 				if(!m_loaders.ContainsKey(p_url) || m_loaders[p_url] != loader) return false;
@@ -91,15 +91,15 @@ namespace jaldatec.net {
 					// callback is not invoked.
 					if(a.Elapsed >= p_timeout) {
 						Dispose(p_url, "Time Out");
-						c.error = "Time Out";
+						cacheEntry.error = "Time Out";
 						return false;
 					}
 				}
 
 				// ERROR
 				if(!string.IsNullOrEmpty(loader.error)) {
-					c.error = "Error: "+loader.error;
-					c.progress = 0;
+					cacheEntry.error = "Error: "+loader.error;
+					cacheEntry.progress = 0;
 					p_callback(default(T), 0, loader.error);
 					Dispose(p_url, "Error: "+loader.error);
 					return false;
@@ -107,7 +107,7 @@ namespace jaldatec.net {
 				
 				// COMPLETE
 				if(loader.isDone) {
-					c.progress = 1;
+					cacheEntry.progress = 1;
 					T resut = default(T);
 					if(typeof(T) == typeof(string)) resut = (T) (object) loader.text;
 					if(typeof(T) == typeof(Texture2D)) resut = (T) (object) loader.texture;
@@ -118,8 +118,8 @@ namespace jaldatec.net {
 						doc.XmlResolver = null;
 						try { doc.LoadXml(loader.text); }
 						catch(XmlException ex) {
-							c.error = "Error: "+ex.Message;
-							c.progress = 0;
+							cacheEntry.error = "Error: "+ex.Message;
+							cacheEntry.progress = 0;
 							p_callback(default(T), 0, ex.Message);
 							return false;
 						}
@@ -132,14 +132,14 @@ namespace jaldatec.net {
 					if(typeof(T) == typeof(WWW)) resut = (T) (object) loader;
 
 					p_callback(resut, 1, string.Empty);
-					c.data = resut;
+					cacheEntry.data = resut;
 					return false;
 				}
 
 				// PROGRESS
 				if(p < 1) {
 					p_callback(default(T), p, string.Empty);
-					c.progress = p;
+					cacheEntry.progress = p;
 					return true;
 				}
 				return true;
