@@ -20,7 +20,7 @@ public class C100822_TaskDailyUpdate_Back
         {
 			// Notices show only on the change from incomplete to complete, so a repeated complete
 			// update shows nothing.
-			if( isComplete == true && taskDailyDataModel.isComplete == false ) 
+			if( isComplete && taskDailyDataModel.isComplete == false ) 
 			{
 				List<KeyValuePair<int, int>> itemRewardList = new List<KeyValuePair<int, int>>();
 				
