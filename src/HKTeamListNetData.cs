@@ -550,7 +550,7 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
         {
             return;
         }
-        if ((spriteL is HKHeroL) == true)
+        if (spriteL is HKHeroL)
         {
             HKPlayerL playerl = (spriteL as HKPlayerL);
             // While the player is transformed (Fire through Wind), the buff goes to the human
@@ -583,7 +583,7 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
         {
             return;
         }
-        if ((spritel is HKHeroL) == true)
+        if (spritel is HKHeroL)
         {
             HKPlayerL playerl = (spritel as HKPlayerL);
             if (playerl.playerState >= HKSpriteDefine.HKPlayerState.Fire && playerl.playerState <= HKSpriteDefine.HKPlayerState.Wind)
