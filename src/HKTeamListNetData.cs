@@ -522,7 +522,7 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
     public void AddHeroBuffList(HKSpriteDefine.ServerSpriteType spriteType, int spriteId, List<HKBuffData> buffDataList, List<int> durationList)
     {
         // Sprites are looked up by their id as a string; unknown ids are ignored.
-        HKSpriteL spriteL = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(spriteId + (string)(string.Empty));
+        HKSpriteL spriteL = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(spriteId + string.Empty);
         if (spriteL == null)
         {
             return;
@@ -545,7 +545,7 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
     /// </summary>
     public void AddHeroBuff(HKSpriteDefine.ServerSpriteType spriteType, int spriteId, HKBuffData buffData, long duration)
     {
-        HKSpriteL spriteL = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(spriteId + (string)(string.Empty));
+        HKSpriteL spriteL = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(spriteId + string.Empty);
         if (spriteL == null)
         {
             return;
@@ -578,7 +578,7 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
     /// </summary>
     public void RemoveHeroBuff(HKSpriteDefine.ServerSpriteType spriteType, int spriteId, int buffId, int buffLevel)
     {
-        HKSpriteL spritel = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(spriteId + (string)(string.Empty));
+        HKSpriteL spritel = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(spriteId + string.Empty);
         if (spritel == null)
         {
             return;
