@@ -26,8 +26,7 @@ namespace HKNetCore
             switch (messageType)
             {
 				case (int)MessageType.App:
-					HKMessage msg = new CommandMessage(factory);
-                    return msg;
+					return new CommandMessage(factory);
             }
             // Only type 0 (App) is accepted. Any other value in the inbound stream raises an
             // exception.
