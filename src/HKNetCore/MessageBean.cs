@@ -128,7 +128,7 @@ namespace HKNetCore
         {
             // The bean is borrowed from a pool, so it may hold state from earlier use. The command
             // id is overwritten here.
-            HKMessageBean msg = (HKMessageBean)HKObjectFactory.Instance.BorrowMessageBean(cmdID);
+            HKMessageBean msg = HKObjectFactory.Instance.BorrowMessageBean(cmdID);
             msg.commandId = cmdID;
             return msg;
         }
@@ -144,7 +144,7 @@ namespace HKNetCore
 
         public virtual object Clone()
         {
-            HKMessageBean msg = (HKMessageBean)objectFactory.BorrowMessageBean(this.getCommandID());
+            HKMessageBean msg = objectFactory.BorrowMessageBean(this.getCommandID());
             msg.Copy(this);
             return msg;
         }
