@@ -254,19 +254,19 @@ namespace HKNetCore
             // BitConverter uses host order, which is little-endian on the platforms Unity targets.
             // Writing bytes 3 to 0 produces big-endian. For example, 1.0f is written as 3F 80 00
             // 00.
-            byte[] json_a = System.BitConverter.GetBytes(num);
-            this._buffer.Write(json_a[3]);
-            this._buffer.Write(json_a[2]);
-            this._buffer.Write(json_a[1]);
-            this._buffer.Write(json_a[0]);
+            byte[] bytes = System.BitConverter.GetBytes(num);
+            this._buffer.Write(bytes[3]);
+            this._buffer.Write(bytes[2]);
+            this._buffer.Write(bytes[1]);
+            this._buffer.Write(bytes[0]);
         }
 
         public void add(short field)
         {
-            byte[] json_a = System.BitConverter.GetBytes(field);
+            byte[] bytes = System.BitConverter.GetBytes(field);
             // Big-endian int16: 258 is written as 01 02.
-            this._buffer.Write(json_a[1]);
-            this._buffer.Write(json_a[0]);
+            this._buffer.Write(bytes[1]);
+            this._buffer.Write(bytes[0]);
         }
 
         public void add(byte field)
@@ -282,25 +282,25 @@ namespace HKNetCore
         public void add(int field)
         {
             // Big-endian int32: 1 is written as 00 00 00 01.
-            byte[] json_a = System.BitConverter.GetBytes(field);
-            this._buffer.Write(json_a[3]);
-            this._buffer.Write(json_a[2]);
-            this._buffer.Write(json_a[1]);
-            this._buffer.Write(json_a[0]);
+            byte[] bytes = System.BitConverter.GetBytes(field);
+            this._buffer.Write(bytes[3]);
+            this._buffer.Write(bytes[2]);
+            this._buffer.Write(bytes[1]);
+            this._buffer.Write(bytes[0]);
         }
 
         public void add(long field)
         {
             // Big-endian int64, most significant byte first.
-            byte[] json_a = System.BitConverter.GetBytes(field);
-            this._buffer.Write(json_a[7]);
-            this._buffer.Write(json_a[6]);
-            this._buffer.Write(json_a[5]);
-            this._buffer.Write(json_a[4]);
-            this._buffer.Write(json_a[3]);
-            this._buffer.Write(json_a[2]);
-            this._buffer.Write(json_a[1]);
-            this._buffer.Write(json_a[0]);
+            byte[] bytes = System.BitConverter.GetBytes(field);
+            this._buffer.Write(bytes[7]);
+            this._buffer.Write(bytes[6]);
+            this._buffer.Write(bytes[5]);
+            this._buffer.Write(bytes[4]);
+            this._buffer.Write(bytes[3]);
+            this._buffer.Write(bytes[2]);
+            this._buffer.Write(bytes[1]);
+            this._buffer.Write(bytes[0]);
         }
         void CompLen()
         {
