@@ -193,12 +193,12 @@ namespace HKNetCore
             // The whole stream is copied from position 0 up to Length, whatever the write position
             // is. The source stream is left at its end.
             int contentlenth = (int)stream.Length;
-            byte[] array = new byte[contentlenth];
+            byte[] content = new byte[contentlenth];
             stream.Seek(0, SeekOrigin.Begin);
-            stream.Read(array, 0, contentlenth);
+            stream.Read(content, 0, contentlenth);
             // The bytes are appended at this bean's current write position, not written in place
             // of what is there.
-            this._buffer.Write(array);
+            this._buffer.Write(content);
         }
 
         public void Serialize(HKMessageBeanFormat format)
@@ -206,10 +206,10 @@ namespace HKNetCore
             System.IO.Stream stream = getbuff();
             // The stream length is cast to int, so a package must stay under 2 GB.
             int contentlenth = (int)stream.Length;
-            byte[] array = new byte[contentlenth];
+            byte[] content = new byte[contentlenth];
             stream.Seek(0, SeekOrigin.Begin);
-            stream.Read(array, 0, contentlenth);
-            format.WritePackage(array);
+            stream.Read(content, 0, contentlenth);
+            format.WritePackage(content);
         }
 
         public int getPackagesize()
@@ -221,8 +221,8 @@ namespace HKNetCore
             if (streamSize > 0)
             {
                 // A positive size appends exactly streamSize bytes from the wire.
-                byte[] array = format.ReadPackage(streamSize);
-                this._buffer.Write(array);
+                byte[] packageBytes = format.ReadPackage(streamSize);
+                this._buffer.Write(packageBytes);
             }
             else
             {
