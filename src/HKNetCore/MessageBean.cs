@@ -358,8 +358,7 @@ public abstract class HKMessageBeanFactory
 
     public HKMessageBean DeserializeMessageBean(Stream stream, int cmdId, int streamSize)
     {
-        Type type = typeof(HKMessageBean);
-        HKMessageBean msg = DeserializeMessageBean(stream, type, cmdId, streamSize);
+        HKMessageBean msg = DeserializeMessageBean(stream, typeof(HKMessageBean), cmdId, streamSize);
 
         if (msg != null)
         {
