@@ -2034,16 +2034,16 @@ public class HKRequestManager : IHKRequestManager
 			{
 				//每个尸体所释放技能次数
 				
-				HKAttackParams temt = paramsPair.Value[0];
-				if(temt == null)
+				HKAttackParams attackParams = paramsPair.Value[0];
+				if(attackParams == null)
 					continue;
 				//添加伤害类型
 				int type = 1;
-				if (null != (temt.target as HKSpriteMonsterL))
+				if (null != (attackParams.target as HKSpriteMonsterL))
 				{
 					// Inside a rift, monsters whose m_type is 5 are reported as type 5 instead of
 					// 2.
-					if (CommonTools.IsInRift() && (int)temt.target.Data.m_type == 5)
+					if (CommonTools.IsInRift() && (int)attackParams.target.Data.m_type == 5)
 					{
 						type = 5;
 					}
@@ -2052,11 +2052,11 @@ public class HKRequestManager : IHKRequestManager
 						type = 2;
 					}
 				}
-				else if(null != (temt.target as HKPlayerL))
+				else if(null != (attackParams.target as HKPlayerL))
 				{
 					if(CommonTools.IsInHuntKill())
 					{
-						if(HKSingletonMonoBehaviour<HKHuntKillManager>.GetInstance().GetIsRobot(temt.target.Data.id))
+						if(HKSingletonMonoBehaviour<HKHuntKillManager>.GetInstance().GetIsRobot(attackParams.target.Data.id))
 						{
 							type = 4;
 						}
@@ -2071,13 +2071,13 @@ public class HKRequestManager : IHKRequestManager
 					}
 
 				}
-				else if(null != (temt.target as HKMercenL))
+				else if(null != (attackParams.target as HKMercenL))
 				{
 					type = 3;
 				}
 
 				int targetId = -1;
-				int.TryParse(temt.target.LocalId,out targetId);
+				int.TryParse(attackParams.target.LocalId,out targetId);
 				if(-1==targetId)
 				{
 					continue;
@@ -2111,11 +2111,11 @@ public class HKRequestManager : IHKRequestManager
 		int count = 0;
 		foreach (KeyValuePair<int, List<HKAttackParams>> paramsPair in targets)
 		{
-			HKAttackParams temt = paramsPair.Value[0];
-			if (temt == null)
+			HKAttackParams attackParams = paramsPair.Value[0];
+			if (attackParams == null)
 				continue;
 			int targetId = -1;
-			int.TryParse(temt.target.LocalId, out targetId);
+			int.TryParse(attackParams.target.LocalId, out targetId);
 			if (-1 == targetId)
 				continue;
 			count++;
@@ -3613,20 +3613,20 @@ public class HKRequestManager : IHKRequestManager
                 {
                     //每个尸体所释放技能次数
                     
-                    HKAttackParams temt = paramsPair.Value[0];
-                    if(temt == null)
+                    HKAttackParams attackParams = paramsPair.Value[0];
+                    if(attackParams == null)
                         continue;
                     //添加伤害类型
                     int type = 1;
-                    if ( null != (temt.target as HKSpriteMonsterL))
+                    if ( null != (attackParams.target as HKSpriteMonsterL))
                     {
                         type = 2;
                     }
-                    else if (null != (temt.target as HKPlayerL))
+                    else if (null != (attackParams.target as HKPlayerL))
                     {
                         if (CommonTools.IsInHuntKill())
                         {
-                            if (HKSingletonMonoBehaviour<HKHuntKillManager>.GetInstance().GetIsRobot(temt.target.Data.id))
+                            if (HKSingletonMonoBehaviour<HKHuntKillManager>.GetInstance().GetIsRobot(attackParams.target.Data.id))
                             {
                                 type = 4;
                             }
@@ -3641,13 +3641,13 @@ public class HKRequestManager : IHKRequestManager
                         }
                         
                     }
-                    else if(null != (temt.target as HKMercenL))
+                    else if(null != (attackParams.target as HKMercenL))
                     {
                         type = 3;
                     }
                     
                     int targetId = -1;
-                    int.TryParse(temt.target.LocalId,out targetId);
+                    int.TryParse(attackParams.target.LocalId,out targetId);
                     if(-1==targetId)
                     {
                         continue;
