@@ -14,11 +14,11 @@ public class C100301_AllSkill_BACK
 
         for (int i =0; i < count; i++)
         {
-            HKSpellItemData temp = new HKSpellItemData();
-            temp.id = HKNetWorkMessageBack.ReadShort();
-            temp.level = HKNetWorkMessageBack.ReadByte();
-            temp.key = HKNetWorkMessageBack.ReadByte();
-            HKSingletonMonoBehaviour<HKSpellNetData>.GetInstance().UpdateSpellData(temp);
+            HKSpellItemData spellItem = new HKSpellItemData();
+            spellItem.id = HKNetWorkMessageBack.ReadShort();
+            spellItem.level = HKNetWorkMessageBack.ReadByte();
+            spellItem.key = HKNetWorkMessageBack.ReadByte();
+            HKSingletonMonoBehaviour<HKSpellNetData>.GetInstance().UpdateSpellData(spellItem);
         }
         
         // The UI refresh is sent once, after all skills are stored.
