@@ -7,13 +7,13 @@ public class C100302_SkillData_BACK
     /// </summary>
     public static void parseData()
     {
-        HKSpellItemData temp = new HKSpellItemData();
-        temp.id = HKNetWorkMessageBack.ReadShort();
-        temp.level = HKNetWorkMessageBack.ReadByte();
-        temp.key = HKNetWorkMessageBack.ReadByte();
+        HKSpellItemData spellItem = new HKSpellItemData();
+        spellItem.id = HKNetWorkMessageBack.ReadShort();
+        spellItem.level = HKNetWorkMessageBack.ReadByte();
+        spellItem.key = HKNetWorkMessageBack.ReadByte();
 
         //判断该技能是不是职业技能
-        HKSpellDataBase spellData = HKSingletonMonoBehaviour<HKSpellDataManager>.GetInstance().GetSpellDataById(temp.id);
+        HKSpellDataBase spellData = HKSingletonMonoBehaviour<HKSpellDataManager>.GetInstance().GetSpellDataById(spellItem.id);
         if (spellData != null)
         {
             // Occupation ids from 1 to 6 are unlocked through the turned window; any other skill
@@ -21,11 +21,11 @@ public class C100302_SkillData_BACK
             if (spellData.occupation_id > 0 && spellData.occupation_id < 7)
             {
                 HKUITurnedWindow turnedWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKUITurnedWindow>(HKUIDefine.WindowType.TrunedWindow, true);
-                turnedWindow.SkillUnLock(temp);    
+                turnedWindow.SkillUnLock(spellItem);    
             }
             else
             {
-                HKEventSystem.getInstance().broadcastEvent(HKApplicationDefine.EventKey.E_SpellUpgradedIcomeIn, temp);   
+                HKEventSystem.getInstance().broadcastEvent(HKApplicationDefine.EventKey.E_SpellUpgradedIcomeIn, spellItem);   
             }
         }
         
