@@ -11,10 +11,10 @@ public class C101218_MercenLoyalty_Back
      
         // An unknown id still shows tips and refreshes the detail panel; only the stored loyalty
         // is skipped.
-        HKMercenBaseData _temp = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(_id);
-        if (_temp != null)
+        HKMercenBaseData _mercen = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(_id);
+        if (_mercen != null)
         {
-            _temp.loyalty = _num;  //只改变忠诚度
+            _mercen.loyalty = _num;  //只改变忠诚度
         }
 
         // Tips are refreshed before the window check so the city hint updates even when the window
