@@ -16,19 +16,19 @@ public class C101324_FightResult_Back
         {
             return;
         }
-        HKLeiTaiSaiFuBenWindow temp = window.GetComponent<HKLeiTaiSaiFuBenWindow>();
+        HKLeiTaiSaiFuBenWindow fuBenWindow = window.GetComponent<HKLeiTaiSaiFuBenWindow>();
 
         if (result == 0)// 战平
         {
-            temp.Failure(0, myscore, name, result);
+            fuBenWindow.Failure(0, myscore, name, result);
         }
         else if (result == 1)
         {
-            temp.Failure(0, myscore, name, result);
+            fuBenWindow.Failure(0, myscore, name, result);
         }
         else//我赢了
         {
-            temp.Win(0, myscore, name);
+            fuBenWindow.Win(0, myscore, name);
         }
     }
 }
