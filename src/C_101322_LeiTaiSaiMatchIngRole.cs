@@ -24,9 +24,9 @@ public class C_101322_LeiTaiSaiMatchIngRole
 		int id = HKNetCore.HKNetWorkMessageBack.ReadInt();
 		short level = HKNetCore.HKNetWorkMessageBack.ReadShort();
 		GameObject window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.JingJiChang1V1MathWindow, false);
-		JingJiChang1V1MathWindow temp = window.GetComponent<JingJiChang1V1MathWindow>();
+		JingJiChang1V1MathWindow mathWindow = window.GetComponent<JingJiChang1V1MathWindow>();
 		// 弹出等待 0-2秒进入场景面板info01
-		float delayTime = temp.findOtherPlayer(name, id, beziIndex, level);
+		float delayTime = mathWindow.findOtherPlayer(name, id, beziIndex, level);
 
 		vp_Timer.In(delayTime, ()=>{
 			// From the main city the arena scene is loaded; otherwise the hero is already in the
