@@ -9,7 +9,7 @@ public class C_101323_LeiTaiSaiRedayFight_Back
 	public static void parseData()
 	{
 		GameObject window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.LeiTaiSaiFunBenWindow, false);
-		HKLeiTaiSaiFuBenWindow  temp = window.GetComponent<HKLeiTaiSaiFuBenWindow>();
+		HKLeiTaiSaiFuBenWindow  fuBenWindow = window.GetComponent<HKLeiTaiSaiFuBenWindow>();
 		byte robot = HKNetCore.HKNetWorkMessageBack.ReadByte();
         HKScene_LaiTaiSai.isRobot = robot == 1 ? true : false;
         if(robot == 1)
@@ -56,10 +56,10 @@ public class C_101323_LeiTaiSaiRedayFight_Back
 			HKScene_LaiTaiSai.targetSprite = targetSprite;
         }
 		HKHeroL heroInfo = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero;
-		temp.setRole1Data(heroInfo.Data.m_name_i18n, heroInfo.Data.level, heroInfo.Data.hp_max, heroInfo.Data.occupation);
+		fuBenWindow.setRole1Data(heroInfo.Data.m_name_i18n, heroInfo.Data.level, heroInfo.Data.hp_max, heroInfo.Data.occupation);
 		if (HKScene_LaiTaiSai.targetSprite != null)
-			temp.setRole2Data(HKScene_LaiTaiSai.targetSprite.Data.m_name_i18n, HKScene_LaiTaiSai.targetSprite.Data.level, HKScene_LaiTaiSai.targetSprite.Data.hp_max, HKScene_LaiTaiSai.targetSprite.Data.occupation);
-		temp.countDownStartFight();
+			fuBenWindow.setRole2Data(HKScene_LaiTaiSai.targetSprite.Data.m_name_i18n, HKScene_LaiTaiSai.targetSprite.Data.level, HKScene_LaiTaiSai.targetSprite.Data.hp_max, HKScene_LaiTaiSai.targetSprite.Data.occupation);
+		fuBenWindow.countDownStartFight();
 
 	}
 }
