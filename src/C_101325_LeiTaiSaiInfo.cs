@@ -28,7 +28,7 @@ public class C_101325_LeiTaiSaiInfo
 		}
 
 		GameObject window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.LeiTaiSaiTiaoZhanWindow, false);
-		HKLeiTaiSaiTiaoZhanWindow temp = window.GetComponent<HKLeiTaiSaiTiaoZhanWindow>();
+		HKLeiTaiSaiTiaoZhanWindow tiaoZhanWindow = window.GetComponent<HKLeiTaiSaiTiaoZhanWindow>();
 		HKLeiTaiSaiData.isOpen = leiTaiSaiInfo.isOpen == 1;
 		HKLeiTaiSaiData.openTime = leiTaiSaiInfo.surplusTime;
 		HKLeiTaiSaiData.isBaoMing = leiTaiSaiInfo.isJoin == 1;
