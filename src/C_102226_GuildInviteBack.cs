@@ -26,12 +26,12 @@ public class C_102226_GuildInviteBack
         bool playerShowOnline = HKSingletonMonoBehaviour<HKChatDataManager>.GetInstance().AppendChat(vo);
         if (!playerShowOnline)
         {
-            var con = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKChatWindow>(HKUIDefine.WindowType.ChatWindow, false);
-            if (null != con)
+            var chatWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKChatWindow>(HKUIDefine.WindowType.ChatWindow, false);
+            if (null != chatWindow)
             {
                 // Skips the contacts append while its chat area is not built.
-                if (null != con.contactsUI.chatAreaUI)
-                    con.contactsUI.AppendMsg(vo);
+                if (null != chatWindow.contactsUI.chatAreaUI)
+                    chatWindow.contactsUI.AppendMsg(vo);
             }
 
             // The city tip manager gets the invite too, so it shows outside the chat window.
