@@ -27,8 +27,8 @@ public class HKMsgTipsWindow : HKUIWindowBase
     // Use this for initialization
     void Start()
     {
-        UIPanel rl = sys_panel_obj.GetComponent<UIPanel>();
-        panel_size = rl.GetViewSize();
+        UIPanel sysPanel = sys_panel_obj.GetComponent<UIPanel>();
+        panel_size = sysPanel.GetViewSize();
     }
 
     /// <summary>
