@@ -354,10 +354,10 @@ public class HKSpellNetData : HKSingletonMonoBehaviour<HKSpellNetData>
     /// <returns></returns>
     public bool TodoWithSpell()
     {
-        bool bTodo = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.ZhuDongSkillUpgrade);
-        if (!bTodo)//模块是否开启
+        bool isOpen = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.ZhuDongSkillUpgrade);
+        if (!isOpen)//模块是否开启
         {
-            return bTodo;
+            return isOpen;
         }
         Dictionary<int, HKSpellItemData>.KeyCollection spellIds = m_spellData.Keys;
         bool result = false;
@@ -378,10 +378,10 @@ public class HKSpellNetData : HKSingletonMonoBehaviour<HKSpellNetData>
     /// <returns></returns>
     public bool TodoWithSpellItem(int _spellId)
     {
-        bool bTodo = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.ZhuDongSkillUpgrade);
-        if (!bTodo)//模块是否开启
+        bool isOpen = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.ZhuDongSkillUpgrade);
+        if (!isOpen)//模块是否开启
         {
-            return bTodo;
+            return isOpen;
         }
         bool result = false;
         int roleLevel = (int)(HKSpriteManager.GetInstance().Hero.Data.level);
@@ -488,10 +488,10 @@ public class HKSpellNetData : HKSingletonMonoBehaviour<HKSpellNetData>
     /// <returns></returns>
     public bool TodoWithPassive()
     {
-        bool bTodo = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.BeiDongSkillUpgrade);
-        if (!bTodo)//模块是否开启
+        bool isOpen = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.BeiDongSkillUpgrade);
+        if (!isOpen)//模块是否开启
         {
-            return bTodo;
+            return isOpen;
         }
         Dictionary<int, int>.KeyCollection passiveIds = m_passiveData.Keys;
         bool result = false;
@@ -512,10 +512,10 @@ public class HKSpellNetData : HKSingletonMonoBehaviour<HKSpellNetData>
     /// <returns></returns>
     public bool TodoWithPassiveItem(int _passiveId)
     {
-        bool bTodo = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.BeiDongSkillUpgrade);
-        if (!bTodo)//模块是否开启
+        bool isOpen = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.BeiDongSkillUpgrade);
+        if (!isOpen)//模块是否开启
         {
-            return bTodo;
+            return isOpen;
         }
         bool result = false;
         int roleLevel = (int)(HKSpriteManager.GetInstance().Hero.Data.level);
