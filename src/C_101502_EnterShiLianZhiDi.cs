@@ -17,14 +17,14 @@ public class C_101502_EnterShiLianZhiDi
         // A fresh GuanQiaPlayData replaces any earlier run, so drops and pass time from a previous
         // attempt never carry over.
         HKGuanQiaPlay.Instance.data = new GuanQiaPlayData();
-        GuanQiaPlayData gqd = HKGuanQiaPlay.Instance.data;
-        gqd.PickUpDraops.Clear();
-        gqd.PassTime = 0;
-        gqd.guanQiaId = guanQiaId;
-        gqd.MonsterDrops.Clear();
-        gqd.EliteDrops.Clear();
+        GuanQiaPlayData playData = HKGuanQiaPlay.Instance.data;
+        playData.PickUpDraops.Clear();
+        playData.PassTime = 0;
+        playData.guanQiaId = guanQiaId;
+        playData.MonsterDrops.Clear();
+        playData.EliteDrops.Clear();
         //记录当前关卡
-        HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().guanQiaId = gqd.guanQiaId;
+        HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().guanQiaId = playData.guanQiaId;
         // The scene load comes last so the scene starts with the new stage id and empty drop lists
         // already in place.
         HKSingletonMonoBehaviour<HKLoadSceneManager>.GetInstance().LoadSceneByLoadingScene("HKScene_ShiLianZhiDi");
