@@ -30,9 +30,9 @@ public class C_101505_MonsterBirth
             HKDebug.LogBlue("数据返回有误：101505消息返回怪物数量为0");
             return;
         }
-        GuanQiaPlayData gqd = HKGuanQiaPlay.Instance.data;
+        GuanQiaPlayData playData = HKGuanQiaPlay.Instance.data;
         //当前关卡错误
-        if (gqd == null || gqd.guanQiaId != HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().guanQiaId)
+        if (playData == null || playData.guanQiaId != HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().guanQiaId)
         {
             HKDebug.LogBlue("当前关卡id错误");
             return;
@@ -41,7 +41,7 @@ public class C_101505_MonsterBirth
         HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().currRoundReward.Clear();
         //解析怪物掉落物品
         Byte countA = HKNetWorkMessageBack.ReadByte();
-        gqd.MonsterDrops.Clear();
+        playData.MonsterDrops.Clear();
         for (int j = 0; j < countA; j++)
         {
             Byte countB = HKNetWorkMessageBack.ReadByte();
@@ -55,10 +55,10 @@ public class C_101505_MonsterBirth
                 HKDebug.Log("怪物组" + j + "物品:" + _item.id + "数量:" + _item.num, "iphone6");
                 itemList.Add(_item);
             }
-            gqd.MonsterDrops.Add(itemList);
+            playData.MonsterDrops.Add(itemList);
         }
         //解析精英掉落物品
-        gqd.EliteDrops.Clear();
+        playData.EliteDrops.Clear();
         countA = HKNetWorkMessageBack.ReadByte();
         for (int j = 0; j < countA; j++)
         {
@@ -74,7 +74,7 @@ public class C_101505_MonsterBirth
                 itemList.Add(_item);
             }
 
-            gqd.EliteDrops.Add(itemList);
+            playData.EliteDrops.Add(itemList);
         }
 
 
