@@ -237,11 +237,11 @@ public class ProtocolDefine_100101
                 itemL.postion = (short)item.equipment_position;
 
                 //解析强化等级
-                int sth;
+                int strengthen;
                 // An unparsable strength value leaves strengthenGrade at its default.
-                if (int.TryParse(sttregth, out sth))
+                if (int.TryParse(sttregth, out strengthen))
                 {
-                    itemL.strengthenGrade = sth;
+                    itemL.strengthenGrade = strengthen;
                 }
 
                 //解析宝石
