@@ -60,15 +60,15 @@ public class C101201_Enlist_Back
         }
         // Items come in two lists: the first has a byte count and the second an int count, and
         // both use id and quantity pairs.
-        int temp = HKNetCore.HKNetWorkMessageBack.ReadByte();
-        for (int j = 0; j < temp; j++)
+        int itemCount = HKNetCore.HKNetWorkMessageBack.ReadByte();
+        for (int j = 0; j < itemCount; j++)
         {
             int itemId = HKNetCore.HKNetWorkMessageBack.ReadInt();
             int itemNum = HKNetCore.HKNetWorkMessageBack.ReadInt();
             HKMercenRecruitManager.AddList(recruitData, HKMercenAndItemModel.recruityType.item, itemId, itemNum);
         }
-        temp = HKNetCore.HKNetWorkMessageBack.ReadInt();
-        for (int k = 0; k < temp; k++)
+        itemCount = HKNetCore.HKNetWorkMessageBack.ReadInt();
+        for (int k = 0; k < itemCount; k++)
         {
             int otherItemId = HKNetCore.HKNetWorkMessageBack.ReadInt();
             int otherItemNum = HKNetCore.HKNetWorkMessageBack.ReadInt();
