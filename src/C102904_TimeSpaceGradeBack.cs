@@ -22,13 +22,13 @@ public class C102904_TimeSpaceGradeBack
             _grade.Lv = HKNetWorkMessageBack.ReadInt();
             _grade.DamNum = HKNetWorkMessageBack.ReadInt();
             // The float is divided by 100, e.g. 37.5 becomes 0.375.
-            _grade.DamRadio = ((float)(HKNetWorkMessageBack.ReadFloat()))/100;
+            _grade.DamRadio = HKNetWorkMessageBack.ReadFloat()/100;
             _grade.IsEndKiller = HKNetWorkMessageBack.ReadBool();
             _grade.Exp = HKNetWorkMessageBack.ReadInt();
             _grade.Coin = HKNetWorkMessageBack.ReadInt();
             // Each record has its own item list of id and count pairs.
-            int _itemCount2 = HKNetWorkMessageBack.ReadInt();
-            for (int j = 0; j < _itemCount2; j++)
+            int _gradeItemCount = HKNetWorkMessageBack.ReadInt();
+            for (int j = 0; j < _gradeItemCount; j++)
             {
                 int _id = HKNetWorkMessageBack.ReadInt();
                 int _num = HKNetWorkMessageBack.ReadInt();
