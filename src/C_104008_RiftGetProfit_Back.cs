@@ -14,7 +14,7 @@ public class C_104008_RiftGetProfit_Back
 
         List<RiftProfitTipsItemModel> riftProfitTipsItemModelList = new List<RiftProfitTipsItemModel>();
         RiftProfitTipsItemModel riftProfitTipsItemModel;
-        int costG = 0;
+        int costMinutes = 0;
         int profit = 0;
         // The loop uses != with a count from a byte, so it ends exactly at the count.
         for (int i=0; i != tempNum; i++)
@@ -27,11 +27,11 @@ public class C_104008_RiftGetProfit_Back
             int timeLength = HKNetCore.HKNetWorkMessageBack.ReadByte();
             for(int x = 0; x < timeLength; x++)
             {
-                costG =  HKNetCore.HKNetWorkMessageBack.ReadByte();// 花费时间 分钟
+                costMinutes =  HKNetCore.HKNetWorkMessageBack.ReadByte();// 花费时间 分钟
                 profit = HKNetCore.HKNetWorkMessageBack.ReadShort();//利润
                 // Minutes are dictionary keys, so a repeated minute value for one member would
                 // throw on Add.
-                riftProfitTipsItemModel.profitTime.Add(costG, profit);
+                riftProfitTipsItemModel.profitTime.Add(costMinutes, profit);
             }
             riftProfitTipsItemModelList.Add(riftProfitTipsItemModel);
         }
