@@ -27,8 +27,8 @@ public class C100909_MonsterMoveTarget
         // distance of 10 at speed 5 gives 2 seconds; a real distance of 8 then gives speed 4.
         if (MistakeDistance > 1)
         {
-            float dia = Vector3.Distance(new Vector3(posX, sourceSprite.HKTransform.position.y, posZ), targetSprite.HKTransform.position);    //服务器纠错位置和目标的极限距离
-            float time = dia / sourceSprite.Data.move_speed;
+            float serverDistance = Vector3.Distance(new Vector3(posX, sourceSprite.HKTransform.position.y, posZ), targetSprite.HKTransform.position);    //服务器纠错位置和目标的极限距离
+            float time = serverDistance / sourceSprite.Data.move_speed;
             float rDis = Vector3.Distance(sourceSprite.HKTransform.position, targetSprite.HKTransform.position);
             speed = rDis / time;
         }
