@@ -80,8 +80,8 @@ public class C40000_DATAERROR
                     {
                         fontColor = HKItemDefine.getGradeFontColor_Str((byte)itemModel.grade);
                     }
-                    String tipsMsg1 = HKTipsMsg.parseStr(tipMsgModel.value, paramList);
-                    HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg("[" + fontColor + "]" + tipsMsg1 + "[-]", false);
+                    String tipsMsg = HKTipsMsg.parseStr(tipMsgModel.value, paramList);
+                    HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg("[" + fontColor + "]" + tipsMsg + "[-]", false);
                 }
             }
             else
