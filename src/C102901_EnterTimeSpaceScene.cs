@@ -5,13 +5,13 @@ public class C102901_EnterTimeSpaceScene
 {
     public static void parseData()
     {
-        Vector3 _v;
-        _v = new Vector3();
+        Vector3 _enterPoint;
+        _enterPoint = new Vector3();
         // Three floats in x, y, z order give the entry position.
-        _v.x = HKNetWorkMessageBack.ReadFloat();
-        _v.y = HKNetWorkMessageBack.ReadFloat();
-        _v.z = HKNetWorkMessageBack.ReadFloat();
-        HKSingletonMonoBehaviour<HKWorldBossManager>.GetInstance().EnterMapCallBack(_v); 
+        _enterPoint.x = HKNetWorkMessageBack.ReadFloat();
+        _enterPoint.y = HKNetWorkMessageBack.ReadFloat();
+        _enterPoint.z = HKNetWorkMessageBack.ReadFloat();
+        HKSingletonMonoBehaviour<HKWorldBossManager>.GetInstance().EnterMapCallBack(_enterPoint); 
     }
   
 }
