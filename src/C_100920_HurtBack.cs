@@ -16,8 +16,8 @@ public class C_100920_HurtBack : MonoBehaviour
             int id = HKNetCore.HKNetWorkMessageBack.ReadInt();
             byte type = HKNetCore.HKNetWorkMessageBack.ReadByte();
             int hp = HKNetCore.HKNetWorkMessageBack.ReadInt();
-            HKSpriteL sprite_person_1 = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(id.ToString());
-            if (null == sprite_person_1)
+            HKSpriteL hurtSprite = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(id.ToString());
+            if (null == hurtSprite)
             {
                 HKDebug.Log("找不到精灵 = " + id);
                 // Continues to the next entry, so entries after an unknown sprite are still
@@ -29,37 +29,37 @@ public class C_100920_HurtBack : MonoBehaviour
             if (hp < 0)
                 hp = 0;
 
-			sprite_person_1.Data.ModifyHP(hp);
+			hurtSprite.Data.ModifyHP(hp);
 
-            if (CommonTools.IsInMorePVP() && sprite_person_1 != HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero)
+            if (CommonTools.IsInMorePVP() && hurtSprite != HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero)
             {
-                HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().ChangeHeroHP(sprite_person_1);
+                HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().ChangeHeroHP(hurtSprite);
             }
 			// A turned hero counts as dead at hp 1 as well as 0, and only when in its normal
 			// state; other sprites die only at 0 or below.
-			if (sprite_person_1.Data.hp <= 1)
+			if (hurtSprite.Data.hp <= 1)
 			{
-				if (sprite_person_1 is HKHeroTurnedL)
+				if (hurtSprite is HKHeroTurnedL)
 				{
-					HKHeroTurnedL heroTurn = sprite_person_1 as HKHeroTurnedL;
-					if (sprite_person_1.Data.hp <= 1
+					HKHeroTurnedL heroTurn = hurtSprite as HKHeroTurnedL;
+					if (hurtSprite.Data.hp <= 1
 						&& heroTurn.currentState == HKHeroTurnedL.MyState.Lv1)
 					{
 						heroTurn.Dead();
 					}
 				}
-				else if (sprite_person_1.Data.hp <= 0)
+				else if (hurtSprite.Data.hp <= 0)
 				{
-					sprite_person_1.Dead();
+					hurtSprite.Dead();
 					if (HKApplicationEvent.IsInGuildBossScene())
 					{
-						if(sprite_person_1 is HKSpriteL)
+						if(hurtSprite is HKSpriteL)
 						{
-							HKSingletonMonoBehaviour<HKGuildBossManager>.GetInstance().AddHeroCube_Trigger(sprite_person_1);
+							HKSingletonMonoBehaviour<HKGuildBossManager>.GetInstance().AddHeroCube_Trigger(hurtSprite);
 						}
 						// In the guild boss scene a dead sprite also gets a trigger cube and the
 						// revive prompt keyed by its data id.
-						HKSingletonMonoBehaviour<HKGuildBossManager>.GetInstance().OpenReviveMyLife(sprite_person_1.Data.id);
+						HKSingletonMonoBehaviour<HKGuildBossManager>.GetInstance().OpenReviveMyLife(hurtSprite.Data.id);
 					}
 				}
 			}
