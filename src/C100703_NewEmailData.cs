@@ -7,8 +7,8 @@ public class C100703_NewEmailData
     //100703
     public static void parseData()
     {
-        HKContactsData cm = HKSingletonMonoBehaviour<HKChatDataManager>.GetInstance().mailData;
-        cm.onLine = true;
+        HKContactsData contacts = HKSingletonMonoBehaviour<HKChatDataManager>.GetInstance().mailData;
+        contacts.onLine = true;
         HKMailVo vo = new HKMailVo();
         vo.channel = HKSocialDefine.ChatChannel.SysEmail;
         vo.mail_id = HKNetCore.HKNetWorkMessageBack.ReadInt();
