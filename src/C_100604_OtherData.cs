@@ -12,8 +12,8 @@ public class C_100604_OtherData
         HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.Sp_buyNum = HKNetCore.HKNetWorkMessageBack.ReadByte();
         HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.QueromitDice_buyNum = HKNetCore.HKNetWorkMessageBack.ReadByte();
 
-        string Str = HKNetCore.HKNetWorkMessageBack.ReadString();
-        HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().Init(Str);
+        string moduleStr = HKNetCore.HKNetWorkMessageBack.ReadString();
+        HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().Init(moduleStr);
 
         // The box JSON string is read before the liveness int, though applied after it.
         string boxJsonStr = HKNetCore.HKNetWorkMessageBack.ReadString();
