@@ -5,11 +5,11 @@ public class C101206_JoinWar_Back
     {
         int id = HKNetCore.HKNetWorkMessageBack.ReadInt();
         int target = HKNetCore.HKNetWorkMessageBack.ReadByte();
-        HKMercenBaseData byId = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(id);
-        if (byId != null)
+        HKMercenBaseData mercen = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(id);
+        if (mercen != null)
         {
             // The position is set on the object and also in the net data's index tracking.
-            byId.index = (byte) target;
+            mercen.index = (byte) target;
             HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().UpdateMercenIndexs(id, (byte) target);
         }
         HKSingletonMonoBehaviour<HKCityMainManager>.GetInstance().MercenShowTips();
