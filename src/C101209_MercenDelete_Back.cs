@@ -12,10 +12,10 @@ public class C101209_MercenDelete_Back
         {
             int target = HKNetCore.HKNetWorkMessageBack.ReadInt();
             HKDebug.Log("删除佣兵 id = " + target, new object[] { "g", "HKDEBUG" });
-            HKMercenBaseData byId = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(target);
-            if (byId != null)
+            HKMercenBaseData mercen = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(target);
+            if (mercen != null)
             {
-                HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().m_mercenNetData.Remove(byId);
+                HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().m_mercenNetData.Remove(mercen);
                 needDeleteEvent.Add(target);
             }
             else
