@@ -6,13 +6,13 @@ public class C101211_MercenStoneExchange_Back
         int id = HKNetCore.HKNetWorkMessageBack.ReadInt();
         int spellPoint = HKNetCore.HKNetWorkMessageBack.ReadShort();
         HKDebug.Log("tempMercenId = " + id + " tempSpellPoint = " + spellPoint, new object[] { "g", "HKDEBUG" });
-        HKMercenBaseData byId = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(id);
+        HKMercenBaseData mercen = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(id);
         // Listeners get the event even when the mercenary is unknown, with a null payload.
-        if (byId != null)
+        if (mercen != null)
         {
-            byId.spellPoint = spellPoint;
+            mercen.spellPoint = spellPoint;
         }
-        HKEventSystem.getInstance().broadcastEvent(0x413, byId);
+        HKEventSystem.getInstance().broadcastEvent(0x413, mercen);
         HKSingletonMonoBehaviour<HKCityMainManager>.GetInstance().MercenShowTips();
     }
 }
