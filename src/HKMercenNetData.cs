@@ -161,9 +161,9 @@ public class HKMercenNetData : HKSingletonMonoBehaviour<HKMercenNetData>
 		// Rebuilds from scratch. Each configId appears once, in the order it is first met in the
 		// sorted mercenary list.
 		m_hadMercenKind.Clear();
-		int mcount = m_mercenNetData.Count;
+		int mercenCount = m_mercenNetData.Count;
 		HKMercenBaseData mercenBaseData = null;
-		for (int i = 0; i < mcount; i++)
+		for (int i = 0; i < mercenCount; i++)
 		{
 			mercenBaseData = m_mercenNetData[i];
 			if (!m_hadMercenKind.Contains(mercenBaseData.configId))
