@@ -839,27 +839,27 @@ public class HKDungeonNetData : HKSingletonMonoBehaviour<HKDungeonNetData>
     /// </summary>
     public bool CanGatherAllRoom()
     {
-        foreach (var item1 in m_dungeonDataMyself.m_HKDungeonModelData.m_dungeonModeDic.Values)
+        foreach (var roomModelDic in m_dungeonDataMyself.m_HKDungeonModelData.m_dungeonModeDic.Values)
         {
-            foreach (var item2 in item1.Values)
+            foreach (var roomModel in roomModelDic.Values)
             {
-                if (item2.m_modelType == 1 && item2.m_trapType == TrapType.Coin)
+                if (roomModel.m_modelType == 1 && roomModel.m_trapType == TrapType.Coin)
                 {
                     Table_DungeonModel tempDungeonModel = HKSingletonMonoBehaviour<HKDungeonModelManager>.GetInstance().GetDungeOnModelByLevel(m_dungeonDataMyself.m_HKDungeonBaseData.m_dungeonLevel);
                     // The gather-all button is lit as soon as any coin trap or mercenary has
                     // reached its cap.
-                    if (item2.m_gold >= tempDungeonModel.trap1_output_max)
+                    if (roomModel.m_gold >= tempDungeonModel.trap1_output_max)
                     {
                         return true;
                     }
                 }
-                else if(item2.m_modelType == 0)
+                else if(roomModel.m_modelType == 0)
                 {
-                    HKMercenBaseData tempMercenBase = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(item2.m_modelId);
+                    HKMercenBaseData tempMercenBase = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(roomModel.m_modelId);
                     if (tempMercenBase != null)
                     {
                         Table_DungeonMercenOutput tempDungeonMercenOutput = HKSingletonMonoBehaviour<HKDungeonMercenOutputModelManager>.GetInstance().GetOutput(tempMercenBase.PowerValue);
-                        if (tempDungeonMercenOutput != null && item2.m_gold >= tempDungeonMercenOutput.output1_max)
+                        if (tempDungeonMercenOutput != null && roomModel.m_gold >= tempDungeonMercenOutput.output1_max)
                         {
                             return true;
                         }
