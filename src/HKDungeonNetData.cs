@@ -630,7 +630,7 @@ public class HKDungeonNetData : HKSingletonMonoBehaviour<HKDungeonNetData>
         {
             foreach (var tempModelBaseData in tempDic.Values)
             {
-                if (tempModelBaseData.m_modelType == 1)
+                if (tempModelBaseData.m_modelType == (int)HKDungeonModelData.ModelType.Trap)
                 {
                     if (tempModelBaseData.m_trapType == TrapType.Coin)
                     {
@@ -669,7 +669,7 @@ public class HKDungeonNetData : HKSingletonMonoBehaviour<HKDungeonNetData>
         {
             foreach (var tempModelBaseData in tempDic.Values)
             {
-                if (tempModelBaseData.m_modelType == 0)
+                if (tempModelBaseData.m_modelType == (int)HKDungeonModelData.ModelType.Mercen)
                 {
                     HKMercenBaseData tempMercenBase = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(tempModelBaseData.m_modelId);
                     if (tempMercenBase != null)
@@ -708,7 +708,7 @@ public class HKDungeonNetData : HKSingletonMonoBehaviour<HKDungeonNetData>
         {
             foreach (var tempModelBaseData in tempDic.Values)
             {
-                if (tempModelBaseData.m_modelType == 0)
+                if (tempModelBaseData.m_modelType == (int)HKDungeonModelData.ModelType.Mercen)
                 {
                     tempIdList.Add(tempModelBaseData.m_modelId);
                 }
@@ -843,7 +843,7 @@ public class HKDungeonNetData : HKSingletonMonoBehaviour<HKDungeonNetData>
         {
             foreach (var roomModel in roomModelDic.Values)
             {
-                if (roomModel.m_modelType == 1 && roomModel.m_trapType == TrapType.Coin)
+                if (roomModel.m_modelType == (int)HKDungeonModelData.ModelType.Trap && roomModel.m_trapType == TrapType.Coin)
                 {
                     Table_DungeonModel tempDungeonModel = HKSingletonMonoBehaviour<HKDungeonModelManager>.GetInstance().GetDungeOnModelByLevel(m_dungeonDataMyself.m_HKDungeonBaseData.m_dungeonLevel);
                     // The gather-all button is lit as soon as any coin trap or mercenary has
@@ -853,7 +853,7 @@ public class HKDungeonNetData : HKSingletonMonoBehaviour<HKDungeonNetData>
                         return true;
                     }
                 }
-                else if(roomModel.m_modelType == 0)
+                else if(roomModel.m_modelType == (int)HKDungeonModelData.ModelType.Mercen)
                 {
                     HKMercenBaseData tempMercenBase = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(roomModel.m_modelId);
                     if (tempMercenBase != null)
