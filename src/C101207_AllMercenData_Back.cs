@@ -57,8 +57,8 @@ public class C101207_AllMercenData_Back
                 int gold = HKNetCore.HKNetWorkMessageBack.ReadInt();
                 HKDungeonModelBaseData modelData = new HKDungeonModelBaseData();
                 modelData.m_modelId = mercenData.id;
-                // Model type 0 marks this dungeon entry as a mercenary placed by its id.
-                modelData.m_modelType = 0;
+                // The model type marks this dungeon entry as a mercenary placed by its id.
+                modelData.m_modelType = (int)HKDungeonModelData.ModelType.Mercen;
                 modelData.m_roomId = mercenData.m_roomId;
                 modelData.m_indexH = mercenData.m_indexH;
                 modelData.m_indexV = mercenData.m_indexV;
