@@ -9,7 +9,7 @@ public class C100102_LeaveEyeShot
         int id = HKNetCore.HKNetWorkMessageBack.ReadInt();
         HKDebug.Log(string.Format("精灵类型：{0}，精灵id:{1}", type == 1 ? "角色" : type == 2 ? "怪物" : "佣兵", id), "g", "HKDEBUG");
         HKSpriteL sprite = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(id+string.Empty);
-        if (type ==1)
+        if (type == (int)HKSpriteDefine.ServerSpriteType.role)
         {
             // A missing or dead player is retried after 2 seconds, which may give a dead player's
             // death handling time to finish; the delayed call receives whatever sprite was found,
