@@ -818,8 +818,8 @@ public class HKRiftNetData : HKSingletonMonoBehaviour<HKRiftNetData> {
         HKDebug.Log("fault server speed = " + sourceSpeed, "g", "HKDEBUG");
 
         if (null != sourceSprite && null != targetSprite) {
-            // Only source type 2 is moved, and it must be an HKSpriteMonsterL or the cast throws.
-            if (sourceType == 2) {
+            // Only a monster source is moved, and it must be an HKSpriteMonsterL or the cast throws.
+            if (sourceType == (int)HKSpriteDefine.ServerSpriteType.monster) {
                 HKSpriteMonsterL sourceMonster = (HKSpriteMonsterL)sourceSprite;
                 sourceMonster.RunForce();
                 sourceMonster.ForceUpdateRunSpeed(sourceSpeed);
