@@ -77,7 +77,7 @@ public class C100506_UpdateItemPostion
         Dictionary<int, HKItemDataL> items = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getItems();
         // All eight fields are always read, even when neither branch below applies, to keep the
         // stream aligned.
-        int num = HKNetWorkMessageBack.ReadInt();
+        int modelIdA = HKNetWorkMessageBack.ReadInt();
         short postionA = HKNetWorkMessageBack.ReadShort();
         short newPostionA = HKNetWorkMessageBack.ReadShort();
         short ReplaceItemConfigModelIdA = HKNetWorkMessageBack.ReadShort(); //被替换装备的配置ID
@@ -86,9 +86,9 @@ public class C100506_UpdateItemPostion
         short newPostionB = HKNetWorkMessageBack.ReadShort();
         short ReplaceItemConfigModelIdB = HKNetWorkMessageBack.ReadShort(); //被替换装备的配置ID
 
-        // A zero num with a nonzero modelIdB means a one-sided move; both nonzero means two items
-        // swap places.
-        if (num != 0 && modelIdB !=0)
+        // A zero modelIdA with a nonzero modelIdB means a one-sided move; both nonzero means two
+        // items swap places.
+        if (modelIdA != 0 && modelIdB !=0)
         {         
             // 删除真正的装备
             HKItemDataL equipItemA;
@@ -111,7 +111,7 @@ public class C100506_UpdateItemPostion
             // Old positions go with the items so listeners can tell where each came from.
             HKEventSystem.getInstance().broadcastEvent(1047, equipItemA, postionA, equipItemB, postionB);
         }
-        else if (num == 0 && modelIdB != 0)
+        else if (modelIdA == 0 && modelIdB != 0)
         {
             // 删除真正的装备
             HKItemDataL equipItemB;
