@@ -151,13 +151,13 @@ public class C100509_AutoPutOnEquipOver
         int before = HKApplicationDefine.autoPutOnEquip.beforePower;
         // The absolute difference is sent, so a drop in power is reported with the same sign as a
         // rise; before lets listeners tell which.
-        int num = Mathf.Abs(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.power - before);
-        if (num == 0)
+        int powerChange = Mathf.Abs(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.power - before);
+        if (powerChange == 0)
         {
             // No event when power did not change, so no power-change display appears.
             return;
         }
-        HKEventSystem.getInstance().broadcastEvent(1021, new int[] { num, before });
+        HKEventSystem.getInstance().broadcastEvent(1021, new int[] { powerChange, before });
 	}	
 }
 
