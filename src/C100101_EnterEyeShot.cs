@@ -390,7 +390,7 @@ public class ProtocolDefine_100101
         if (_playerl.ui != null)
         {
             // TitleId, GuildName and the element are set first so that Init sees them.
-            _playerl.ui.Init((HKSpriteL)_playerl);
+            _playerl.ui.Init(_playerl);
         }
     }
 
