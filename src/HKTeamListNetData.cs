@@ -232,8 +232,8 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
                 {
                     return;
                 }
-                GameObject obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.WorldBossWindow, false);
-                HKWorldBossWindow _window = obj.GetComponent<HKWorldBossWindow>();
+                GameObject windowObj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.WorldBossWindow, false);
+                HKWorldBossWindow _window = windowObj.GetComponent<HKWorldBossWindow>();
                 _window.EnterInfoWindow();
             }
             else if (teamType == 2)
@@ -243,8 +243,8 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
                     return;
                 }
 
-                GameObject obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildTeamWindow, false);
-                HKGuildTeamWindow _window = obj.GetComponent<HKGuildTeamWindow>();
+                GameObject windowObj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildTeamWindow, false);
+                HKGuildTeamWindow _window = windowObj.GetComponent<HKGuildTeamWindow>();
                 _window.OpenGuildTeamBossWin();
             }
             else if (teamType == 3)
@@ -254,8 +254,8 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
                     return;
                 }
 
-                GameObject obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.RiftWindow, false);
-                HKUIRiftWindow _window = obj.GetComponent<HKUIRiftWindow>();
+                GameObject windowObj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.RiftWindow, false);
+                HKUIRiftWindow _window = windowObj.GetComponent<HKUIRiftWindow>();
                 _window.OpenRiftListWin();
             }
         }
