@@ -106,10 +106,10 @@ public class C_102301_RankingListData_Back
         }
         else
         {
-            GameObject obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.RankingListWindow);
-            if (obj != null)
+            GameObject windowObj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.RankingListWindow);
+            if (windowObj != null)
             {
-                HKRankingListWindow rankingListScript = obj.GetComponent<HKRankingListWindow>();
+                HKRankingListWindow rankingListScript = windowObj.GetComponent<HKRankingListWindow>();
                 if (rankingListScript != null)
                 {
                     rankingListScript.SetData(type);
