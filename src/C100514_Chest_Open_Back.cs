@@ -8,13 +8,13 @@ public class C100514_Chest_Open_Back
 {
 	public static void parseData()
 	{
-        int num = HKNetWorkMessageBack.ReadByte();
+        int itemCount = HKNetWorkMessageBack.ReadByte();
         int itemModelId;
         int itemNum;
-        List<HKItemDataL> GetItemList = new List<HKItemDataL>();
+        List<HKItemDataL> gotItemList = new List<HKItemDataL>();
 
         // The count is one byte, so at most 255 items per chest.
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < itemCount; i++)
         {
             itemModelId = HKNetWorkMessageBack.ReadInt();
             itemNum = HKNetWorkMessageBack.ReadShort();
@@ -22,10 +22,10 @@ public class C100514_Chest_Open_Back
             item.itemModelId = itemModelId;
             item.itemModel = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(itemModelId);
             item.num = itemNum;
-            GetItemList.Add(item);
+            gotItemList.Add(item);
         }
 
-        if (GetItemList.Count > 0)
+        if (gotItemList.Count > 0)
         {
             HKGetItemWindow win = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKGetItemWindow>(HKUIDefine.WindowType.GetItemWindow, true);
             // When the window is already showing, the new batch is queued instead of replacing
@@ -33,11 +33,11 @@ public class C100514_Chest_Open_Back
             if (!win.IsOpen)
             {
                 HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.GetItemWindow, false);
-                win.SetItems(GetItemList);
+                win.SetItems(gotItemList);
             }
             else
             {
-                win.repeatDataList.Add(GetItemList);
+                win.repeatDataList.Add(gotItemList);
             }
         }
 	}	
