@@ -325,11 +325,11 @@ public class HKSpellNetData : HKSingletonMonoBehaviour<HKSpellNetData>
             if (skill.occupation_id == curOccupation)
             {
                 //开发确定的主动技能id过滤以便显示主动技能列表只有四个普攻加绝技
-                if (curOccupation == 100 && (skill.id == 2005 || skill.id == 2019 || skill.id == 2006))
+                if (curOccupation == (int)HKSpriteDefine.HKPlayerState.Assassin && (skill.id == 2005 || skill.id == 2019 || skill.id == 2006))
                 {
                     continue;
                 }
-                if (curOccupation == 0 && skill.id == 1703)
+                if (curOccupation == (int)HKSpriteDefine.HKPlayerState.Human && skill.id == 1703)
                 {
                     continue;
                 }
