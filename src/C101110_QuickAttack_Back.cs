@@ -46,9 +46,9 @@ public class C101110_QuickAttack_Back
                 itemCount = HKNetWorkMessageBack.ReadShort();
 				//判断物品类型为非道具.则不显示.
 				HKItemDataBase itemModel = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(itemId);
-				// Only items known locally and not of kind 1 are listed; others reduce the shown
-				// count.
-				if (itemModel != null && itemModel.kind != 1)
+				// Only items known locally and not of the money kind are listed; others reduce the
+				// shown count.
+				if (itemModel != null && itemModel.kind != HKItemDefine.ItemKind.ItemKind_moneny)
 				{
 					KeyValuePair<int, int> reward = new KeyValuePair<int, int>(itemId, itemCount);
 					info.m_itemIdList.Add(reward);
