@@ -63,7 +63,7 @@ public class C102501_GiftState_Back : MonoBehaviour
                     continue;
                 }
 
-                if (itemModel.kind == 4)
+                if (itemModel.kind == HKItemDefine.ItemKind.Stone)
                 {
                     HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(
                         String.Format("获得 {0} x [77e8ef]{1}[-]",
