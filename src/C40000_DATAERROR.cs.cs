@@ -62,8 +62,8 @@ public class C40000_DATAERROR
                 HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(paramList[0], false);
                 return;
             }
-            // If the template names an item, the whole tip is coloured by that item's grade; kind
-            // 4 uses the stone palette.
+            // If the template names an item, the whole tip is coloured by that item's grade; stone
+            // items use the stone palette.
             int itemId = HKTipsMsg.parseItemModelid(tipMsgModel.value, paramList);
             if (itemId != 0)
             {
@@ -72,7 +72,7 @@ public class C40000_DATAERROR
                 if (itemModel != null)
                 {
                     String fontColor;
-                    if (itemModel.kind == 4)
+                    if (itemModel.kind == HKItemDefine.ItemKind.Stone)
                     {
                         fontColor = HKItemDefine.getGradeFontColor_Stone_Str((byte)itemModel.grade);
                     }
