@@ -266,7 +266,7 @@ public class ProtocolDefine_100101
 
                 // Fashion pieces are also kept in the Show fields so that RefershEquipEffect can
                 // pass them to the player. Fields from an earlier call are not cleared.
-                if (item.kind == (int)HKItemDefine.ItemKind.FashionSuit)
+                if (item.kind == HKItemDefine.ItemKind.FashionSuit)
                 {
                     if (item.equipment_position == (int)HKItemDefine.ItemPostion.FASHION_WEAPON)
                     {
