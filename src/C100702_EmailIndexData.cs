@@ -77,7 +77,7 @@ public class C100702_EmailIndexData
                     var itembase = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(mailgoods[i].itemId);
                     if (itembase != null)
                     {
-                        if (itembase.kind == (int)HKItemDefine.ItemKind.Equip)
+                        if (itembase.kind == HKItemDefine.ItemKind.Equip)
                         {
                             itemL = CreateItemL(itembase.id, mailgoods[i].num);
                         }
