@@ -15,7 +15,7 @@ public class C100702_EmailIndexData
 
         int emailID = HKNetCore.HKNetWorkMessageBack.ReadInt();
 
-        List<HKItemDataL> item = new List<HKItemDataL>();
+        List<HKItemDataL> itemList = new List<HKItemDataL>();
         HKContactsData contact = HKSingletonMonoBehaviour<HKChatDataManager>.GetInstance().mailData;
         HKMailVo vo = contact.GetMailVoById(emailID);
         // An unknown mail id still reorders and refreshes the UI, but no reward window opens
@@ -28,42 +28,42 @@ public class C100702_EmailIndexData
             if (vo.gold != 0)
             {
                  HKItemDataL itemL = CreateItemL((int)HKItemDataManager.ItemID.ITEM_Gold,vo.gold);
-                item.Add(itemL);
+                itemList.Add(itemL);
             }
             if (vo.diamond != 0)
             {
                 HKItemDataL itemL = CreateItemL((int)HKItemDataManager.ItemID.ITEM_Gem, vo.diamond);
-                item.Add(itemL);
+                itemList.Add(itemL);
             }
             if (vo.honor != 0)
             {
                 HKItemDataL itemL = CreateItemL((int)HKItemDataManager.ItemID.ITEM_guanxun, vo.honor);
-                item.Add(itemL);
+                itemList.Add(itemL);
                
             }
             //爵位
             if (vo.peerage != 0)
             {
                 HKItemDataL itemL = CreateItemL((int)HKItemDataManager.ItemID.ITEM_jueweipoint, vo.peerage);
-                item.Add(itemL);
+                itemList.Add(itemL);
             }
             //公会币
             if (vo.guildMoney != 0)
             {
                 HKItemDataL itemL = CreateItemL((int)HKItemDataManager.ItemID.ITEM_guildPoint, vo.guildMoney);
-                item.Add(itemL);
+                itemList.Add(itemL);
             }
             //精力体
             if (vo.sp != 0)
             {
                 HKItemDataL itemL = CreateItemL((int)HKItemDataManager.ItemID.ITEM_Energe, vo.sp);
-                item.Add(itemL);
+                itemList.Add(itemL);
             }
             //经验
             if (vo.exp != 0)
             {
                 HKItemDataL itemL = CreateItemL((int)HKItemDataManager.ItemID.ITEM_Exp, vo.exp);
-                item.Add(itemL);
+                itemList.Add(itemL);
             }
 
             // Goods whose item id is not found in the item table are dropped silently rather than
@@ -85,7 +85,7 @@ public class C100702_EmailIndexData
                         {
                             itemL = CreateItemL(itembase.id,mailgoods[i].num);
                         }
-                        item.Add(itemL);
+                        itemList.Add(itemL);
                     }
                 }
             }
@@ -95,7 +95,7 @@ public class C100702_EmailIndexData
         contact.OrderList();
 
         //领取奖励，物品
-        if (item.Count > 0)
+        if (itemList.Count > 0)
         {
             HKGetItemWindow getItemWindows = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKGetItemWindow>(HKUIDefine.WindowType.GetItemWindow, true);
             // While the window is already showing a reward batch, this batch is queued in
@@ -104,11 +104,11 @@ public class C100702_EmailIndexData
             {
                 // The window is opened before SetItems is called on it.
                 HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.GetItemWindow, false);
-                getItemWindows.SetItems(item);
+                getItemWindows.SetItems(itemList);
             }
             else
             {
-                getItemWindows.repeatDataList.Add(item);
+                getItemWindows.repeatDataList.Add(itemList);
             }
         }
         //刷新界面
