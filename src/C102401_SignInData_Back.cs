@@ -78,11 +78,11 @@ public class C102401_SignInData_Back
         for (int i = 0; i < hasSigninNum; i++)
         {
             int signinId = HKNetCore.HKNetWorkMessageBack.ReadShort();
-            Table_SignInModel state = HKSingletonMonoBehaviour<HKSigninManager>.GetInstance().GetSignInDataById(signinId);
-            hasSigninDayIdList.Add(state.day);
-            if (signInDict.ContainsKey(state.day))
+            Table_SignInModel signedInModel = HKSingletonMonoBehaviour<HKSigninManager>.GetInstance().GetSignInDataById(signinId);
+            hasSigninDayIdList.Add(signedInModel.day);
+            if (signInDict.ContainsKey(signedInModel.day))
             {
-                signInDict[state.day].state = (int)HKDataDefine.HKSignInState.HasSinIn;
+                signInDict[signedInModel.day].state = (int)HKDataDefine.HKSignInState.HasSinIn;
             }
         }
         HKSingletonMonoBehaviour<HKSignInDataManager>.GetInstance().signinDayList=hasSigninDayIdList;
