@@ -10,18 +10,18 @@ public class C_102801_GetTeamList
     public static void parseData()
     {
         // Own team id. It is empty when the hero is not in a team.
-        string captainId = HKNetCore.HKNetWorkMessageBack.ReadString();
+        string myTeamId = HKNetCore.HKNetWorkMessageBack.ReadString();
 
-        int num = HKNetCore.HKNetWorkMessageBack.ReadInt();
+        int teamCount = HKNetCore.HKNetWorkMessageBack.ReadInt();
 
-        HKTeamListNetData.SendLog(string.Format("获取组队列表，是否在队伍中：{0}，列表长度:{1}", captainId, num));
+        HKTeamListNetData.SendLog(string.Format("获取组队列表，是否在队伍中：{0}，列表长度:{1}", myTeamId, teamCount));
 
         List<TeamItem> list = new List<TeamItem>();
 
         // Cleared before reading, and refilled only when the hero's own team is found in the list.
         HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().guildTeamHeroList.Clear();
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < teamCount; i++)
         {
             TeamItem teamItem = new TeamItem();
 
@@ -65,7 +65,7 @@ public class C_102801_GetTeamList
             }
 
             //如果是自己的队伍，则orderid为负数，则会冲到最前面
-            if (captainId.Length > 0 && captainId == teamItem.teamID)
+            if (myTeamId.Length > 0 && myTeamId == teamItem.teamID)
             {
                 // A negative order sorts the hero's own team before all others. The third team,
                 // for example, gets -3.
@@ -77,10 +77,10 @@ public class C_102801_GetTeamList
             list.Add(teamItem);
         }
 
-        // Stores the count so that teams added later continue numbering after num.
-        HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().orderId = num;
+        // Stores the count so that teams added later continue numbering after teamCount.
+        HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().orderId = teamCount;
 
-        HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().myTeamID = captainId;
+        HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().myTeamID = myTeamId;
 
         GameObject go = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.TeamListWindow, false);
 
