@@ -322,7 +322,7 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
         }
 
         GameObject heroWinObj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.TeamListWindow, false);
-        if ((bool)heroWinObj && heroWinObj.activeInHierarchy)
+        if (heroWinObj && heroWinObj.activeInHierarchy)
         {
             HKTeamListWindow win = heroWinObj.GetComponent<HKTeamListWindow>();
 
@@ -365,7 +365,7 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
         }
 
         GameObject heroWinObj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.TeamListWindow, false);
-        if ((bool)heroWinObj && heroWinObj.activeInHierarchy)
+        if (heroWinObj && heroWinObj.activeInHierarchy)
         {
             HKTeamListWindow win = heroWinObj.GetComponent<HKTeamListWindow>();
             win.RemoveTeam(_teamID);
@@ -386,7 +386,7 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
         }
 
         GameObject heroWinObj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.TeamListWindow, false);
-        if ((bool)heroWinObj && heroWinObj.activeInHierarchy)
+        if (heroWinObj && heroWinObj.activeInHierarchy)
         {
             HKTeamListWindow win = heroWinObj.GetComponent<HKTeamListWindow>();
             win.SetButtonState();
