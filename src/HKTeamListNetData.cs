@@ -529,9 +529,9 @@ public class HKTeamListNetData : HKSingletonMonoBehaviour<HKTeamListNetData>
         }
 
         int i = 0;
-        int j = buffDataList.Count;
+        int buffCount = buffDataList.Count;
         // durationList is indexed in step with buffDataList, so it must be at least as long.
-        for (; i < j; i++)
+        for (; i < buffCount; i++)
         {
             spriteL.spriteServerBackBuff.addBuff(buffDataList[i], durationList[i]);
         }
