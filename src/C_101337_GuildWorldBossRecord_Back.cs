@@ -24,24 +24,24 @@ public class C_101337_GuildWorldBossRecord_Back
 		List<GuildTeamRecordItem> listRecordItem = new List<GuildTeamRecordItem>();
 		for (int i = 0; i < listNum; i++)
 		{
-			GuildTeamRecordItem itemTemp = new GuildTeamRecordItem();
+			GuildTeamRecordItem recordItem = new GuildTeamRecordItem();
 
 			// Rank comes from list order, first entry rank 1.
-			itemTemp.ranking = i+1;
-			itemTemp.name = HKNetCore.HKNetWorkMessageBack.ReadString();
-			itemTemp.job = HKNetCore.HKNetWorkMessageBack.ReadByte();
-			itemTemp.level = HKNetCore.HKNetWorkMessageBack.ReadInt();
-			itemTemp.hurt = HKNetCore.HKNetWorkMessageBack.ReadInt();
-			itemTemp.fightNum = HKNetCore.HKNetWorkMessageBack.ReadByte();
+			recordItem.ranking = i+1;
+			recordItem.name = HKNetCore.HKNetWorkMessageBack.ReadString();
+			recordItem.job = HKNetCore.HKNetWorkMessageBack.ReadByte();
+			recordItem.level = HKNetCore.HKNetWorkMessageBack.ReadInt();
+			recordItem.hurt = HKNetCore.HKNetWorkMessageBack.ReadInt();
+			recordItem.fightNum = HKNetCore.HKNetWorkMessageBack.ReadByte();
 
 			// The own row is found by name and its level replaced with the local hero's level.
-			if (isHaveMyData && itemTemp.name == heroName)
+			if (isHaveMyData && recordItem.name == heroName)
 			{
-				myRanking = itemTemp.ranking;
-				itemTemp.level = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.level;
+				myRanking = recordItem.ranking;
+				recordItem.level = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.level;
 			}
 
-			listRecordItem.Add(itemTemp);
+			listRecordItem.Add(recordItem);
 		}
 
 		//数据到之后判断战报界面是打开，
