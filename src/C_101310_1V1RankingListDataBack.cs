@@ -7,7 +7,7 @@ public class C_101310_1V1RankingListDataBack : MonoBehaviour {
     public static void parseData()
     {
         HKSingletonMonoBehaviour<HKJingJiChang1V1Manager>.GetInstance().MyCompetitivePoints =HKNetCore.HKNetWorkMessageBack.ReadInt();
-        Dictionary<int, HKJingJiChang1V1Define.RankingData> oneDict = HKSingletonMonoBehaviour<HKJingJiChang1V1Manager>.GetInstance().RankingDataDict;
+        Dictionary<int, HKJingJiChang1V1Define.RankingData> rankingDict = HKSingletonMonoBehaviour<HKJingJiChang1V1Manager>.GetInstance().RankingDataDict;
         HKJingJiChang1V1Define.RankingData rankData = null;
 
         int rankingListCount =HKNetCore.HKNetWorkMessageBack.ReadByte();
@@ -18,14 +18,14 @@ public class C_101310_1V1RankingListDataBack : MonoBehaviour {
 
             // Existing entries are reused and overwritten; ranks not in this reply keep their old
             // data.
-            if (oneDict.ContainsKey(channeleagueId))
+            if (rankingDict.ContainsKey(channeleagueId))
             {
-                rankData = oneDict[channeleagueId];
+                rankData = rankingDict[channeleagueId];
             }
             else
             {
                 rankData = new HKJingJiChang1V1Define.RankingData();
-                oneDict.Add(channeleagueId, rankData);
+                rankingDict.Add(channeleagueId, rankData);
             }
             rankData.RankingIndex = channeleagueId;
             // The last rank is one byte as well.
