@@ -14,20 +14,20 @@ public class C_101310_1V1RankingListDataBack : MonoBehaviour {
         for (int j = 0; j < rankingListCount; j++)
         {
             // Each entry is keyed by its rank byte, so at most 256 distinct entries.
-            byte channeleagueId = HKNetCore.HKNetWorkMessageBack.ReadByte();
+            byte rankingIndex = HKNetCore.HKNetWorkMessageBack.ReadByte();
 
             // Existing entries are reused and overwritten; ranks not in this reply keep their old
             // data.
-            if (rankingDict.ContainsKey(channeleagueId))
+            if (rankingDict.ContainsKey(rankingIndex))
             {
-                rankData = rankingDict[channeleagueId];
+                rankData = rankingDict[rankingIndex];
             }
             else
             {
                 rankData = new HKJingJiChang1V1Define.RankingData();
-                rankingDict.Add(channeleagueId, rankData);
+                rankingDict.Add(rankingIndex, rankData);
             }
-            rankData.RankingIndex = channeleagueId;
+            rankData.RankingIndex = rankingIndex;
             // The last rank is one byte as well.
             rankData.LastRankingIndex = HKNetCore.HKNetWorkMessageBack.ReadByte();
             rankData.RoleName = HKNetCore.HKNetWorkMessageBack.ReadString();
