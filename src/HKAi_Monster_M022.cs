@@ -39,7 +39,7 @@ public class HKAi_Monster_M022:HKAiNode
             return currentNodeState;
         }
         // While the boss has spawned this monster stands idle and picks no new points.
-        if (HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().bossBirth == true)
+        if (HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().bossBirth)
         {
             this.ownerL.Idle();
             return NodeState.Active;
