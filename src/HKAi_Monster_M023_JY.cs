@@ -22,7 +22,7 @@ public class HKAi_Monster_M023_JY:HKAiGroupNode
         ownerL.Behavior.GetPerceptionNode(HKAiPerceptionNode.PerceptionType.生命值).AddEvent(0.5f, () =>
         {
             // The summon happens at most once, even if the health event fires again.
-            if (hasCallChild == true) return;
+            if (hasCallChild) return;
             // One point is asked for within 30 units of the boss; the summon runs inside the
             // callback.
             HKFindTools.GetPosInRangeBySpriteMove(ownerL.HKTransform.position, 30, 8, 1, (List<Vector3> poese) =>
