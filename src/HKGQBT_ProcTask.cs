@@ -11,7 +11,7 @@ public class HKGQBT_ProcTask : HKGQBranchTaskTriggerBase
         int temp = -1;
         // otherParam must be an integer giving the progress target, for example "5" meaning five
         // AddProc calls.
-        if(int.TryParse(myParam.otherParam, out temp) == true)
+        if(int.TryParse(myParam.otherParam, out temp))
         {
             procMax = temp;
             procIndex = 0;
