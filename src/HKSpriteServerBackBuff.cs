@@ -20,7 +20,7 @@ public class HKSpriteServerBackBuff {
     /// </summary>
     public bool IsDisableAction(HKSpriteDefine.HKDisableAction action) {
         foreach (ServerBackBaseBuff buff in buffList) {
-            if (buff.isDisableAction(action) == true) {
+            if (buff.isDisableAction(action)) {
                 return true;
             }
         }
