@@ -131,8 +131,8 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 	private void UpgradeSpell()
 	{
 		HKAudioCommon.playSelected();
-		bool flag = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.ZhuDongSkillUpgrade, true);
-		if (!flag)
+		bool isOpen = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.ZhuDongSkillUpgrade, true);
+		if (!isOpen)
 		{
 			return;
 		}
@@ -141,25 +141,25 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 			return;
 		}
 		HKDebug.Log("升级UpgradeSpell id = " + m_currentSpellId);
-		HKSpellItem component = m_selectSpellObject.GetComponent<HKSpellItem>();
-		if (component == null)
+		HKSpellItem spellItem = m_selectSpellObject.GetComponent<HKSpellItem>();
+		if (spellItem == null)
 		{
 			return;
 		}
 		// Looks up level + 1; a null result means the skill is already at max level.
-		HKSkillUpgradeBaseData kHkSkillUpgradeInfoById = HKSingletonMonoBehaviour<HKSkillUpgradeDataManager>.GetInstance().GetKHkSkillUpgradeInfoById(component.m_spellId, component.m_level + 1);
-		if (kHkSkillUpgradeInfoById == null)
+		HKSkillUpgradeBaseData upgradeInfo = HKSingletonMonoBehaviour<HKSkillUpgradeDataManager>.GetInstance().GetKHkSkillUpgradeInfoById(spellItem.m_spellId, spellItem.m_level + 1);
+		if (upgradeInfo == null)
 		{
 			return;
 		}
 		int level = (int)HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.level;
-		if (kHkSkillUpgradeInfoById.study_level > level)
+		if (upgradeInfo.study_level > level)
 		{
-			HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(string.Format("无法升级！升级要求角色Lv.{0}", kHkSkillUpgradeInfoById.study_level), false);
+			HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(string.Format("无法升级！升级要求角色Lv.{0}", upgradeInfo.study_level), false);
 			return;
 		}
-		int countByItemModelId = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(kHkSkillUpgradeInfoById.study_item_id);
-		if (countByItemModelId >= kHkSkillUpgradeInfoById.study_item_num)
+		int countByItemModelId = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(upgradeInfo.study_item_id);
+		if (countByItemModelId >= upgradeInfo.study_item_num)
 		{
 			HKRequestManager.getInstance().SkillUpgrade(m_currentSpellId);
 		}
@@ -204,26 +204,26 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 		List<int> zhudongSpellList = HKSingletonMonoBehaviour<HKSpellNetData>.GetInstance().m_zhudongSpellList;
 		for (int i = 0; i < zhudongSpellList.Count; i++)
 		{
-			int num = zhudongSpellList[i];
+			int spellId = zhudongSpellList[i];
 			HKSpellItem value;
-			if (m_spellItemDic.TryGetValue(num, out value))
+			if (m_spellItemDic.TryGetValue(spellId, out value))
 			{
 				if (value == null)
 				{
-					m_spellItemDic.Remove(num);
+					m_spellItemDic.Remove(spellId);
 					// The name is 100 + index, e.g. the 3rd skill becomes "102". Keeping a fixed
 					// digit count keeps the names sorting in list order, assuming UIGrid sorts by
 					// name.
-					CreateSpellItemObject(num, 100 + i);
+					CreateSpellItemObject(spellId, 100 + i);
 				}
 				else
 				{
-					m_spellItemDic[num].GetComponent<HKSpellItem>().InitWithItem(num);
+					m_spellItemDic[spellId].GetComponent<HKSpellItem>().InitWithItem(spellId);
 				}
 			}
 			else
 			{
-				CreateSpellItemObject(num, 100 + i);
+				CreateSpellItemObject(spellId, 100 + i);
 			}
 		}
 		// Reposition runs after all items are added so new entries are laid out.
@@ -238,11 +238,11 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 		gameObject.transform.parent = m_grid.transform;
 		gameObject.transform.localScale = Vector3.one;
 		gameObject.transform.localPosition = Vector3.zero;
-		HKSpellItem component = gameObject.GetComponent<HKSpellItem>();
+		HKSpellItem spellItem = gameObject.GetComponent<HKSpellItem>();
 		UIEventListener.Get(gameObject).onClick += GetSpellId;
-		component.InitWithItem(_spellId);
-		component.name = _index.ToString();
-		m_spellItemDic.Add(_spellId, component);
+		spellItem.InitWithItem(_spellId);
+		spellItem.name = _index.ToString();
+		m_spellItemDic.Add(_spellId, spellItem);
 	}
 
 	/// <summary>
@@ -254,9 +254,9 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 	{
 		HKAudioCommon.playSelected();
 		m_selectSpellObject = _gameObject;
-		HKSpellItem component = m_selectSpellObject.GetComponent<HKSpellItem>();
-		m_currentSpellId = component.m_spellId;
-		HKSkillUpgradeBaseData kHkSkillUpgradeInfoById = HKSingletonMonoBehaviour<HKSkillUpgradeDataManager>.GetInstance().GetKHkSkillUpgradeInfoById(component.m_spellId, component.m_level);
+		HKSpellItem spellItem = m_selectSpellObject.GetComponent<HKSpellItem>();
+		m_currentSpellId = spellItem.m_spellId;
+		HKSkillUpgradeBaseData upgradeInfo = HKSingletonMonoBehaviour<HKSkillUpgradeDataManager>.GetInstance().GetKHkSkillUpgradeInfoById(spellItem.m_spellId, spellItem.m_level);
 		HKSpellDataBase spellDataById = HKSingletonMonoBehaviour<HKSpellDataManager>.GetInstance().GetSpellDataById(m_currentSpellId);
 		m_nameLabel.text = $"[C7E8EF]{spellDataById.skill_name_i18n}[-]";
 		m_nameTips.text = $"[7eadb8]【{spellDataById.tips_i18n}】[-]";
@@ -267,7 +267,7 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 		float x = localPosition.x;
 		Vector2 printedSize = m_nameLabel.printedSize;
 		transform.localPosition = new Vector3(x + printedSize.x, localPosition.y, localPosition.z);
-		m_disLabel.text = "[7eadb8]" + kHkSkillUpgradeInfoById.skill_des_i18n;
+		m_disLabel.text = "[7eadb8]" + upgradeInfo.skill_des_i18n;
 		string text = $"[7eadb8]{HKI18NDefine.Translate_26}[2FDCD6]{spellDataById.cool_time}[-]{"秒"}[-]";
 		m_coolingTime.text = text;
 		m_selectFlagSprite.gameObject.SetActive(value: true);
@@ -276,24 +276,24 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 		UpgradeRedPoint();
 		// Level 0 means the skill is still locked: the unlock-level text is shown and the upgrade
 		// and inlay controls are hidden.
-		if (component.m_level > 0)
+		if (spellItem.m_level > 0)
 		{
 			m_upgradeButtton.gameObject.SetActive(value: true);
 			m_inlaySpellButton.gameObject.SetActive(value: true);
 			m_upgradeObject.SetActive(value: true);
 			m_nextLevel.gameObject.SetActive(value: true);
-			m_currentLevel.text = $"[7eadb8]{"Lv."}[-][C7E8EF]{component.m_level}[-]";
-			m_currentLevelDes.text = "[7eadb8]" + kHkSkillUpgradeInfoById.effect_i18n + "[-]";
-			HKSkillUpgradeBaseData kHkSkillUpgradeInfoById2 = HKSingletonMonoBehaviour<HKSkillUpgradeDataManager>.GetInstance().GetKHkSkillUpgradeInfoById(component.m_spellId, component.m_level + 1);
-			if (kHkSkillUpgradeInfoById2 != null)
+			m_currentLevel.text = $"[7eadb8]{"Lv."}[-][C7E8EF]{spellItem.m_level}[-]";
+			m_currentLevelDes.text = "[7eadb8]" + upgradeInfo.effect_i18n + "[-]";
+			HKSkillUpgradeBaseData nextUpgradeInfo = HKSingletonMonoBehaviour<HKSkillUpgradeDataManager>.GetInstance().GetKHkSkillUpgradeInfoById(spellItem.m_spellId, spellItem.m_level + 1);
+			if (nextUpgradeInfo != null)
 			{
 				m_costLabel.gameObject.SetActive(value: true);
-				string text2 = HKNumberUtil.ItemValueFormat_Gold(kHkSkillUpgradeInfoById2.study_mondy, true);
+				string costText = HKNumberUtil.ItemValueFormat_Gold(nextUpgradeInfo.study_mondy, true);
 				// Cost shows in red when gold is below the next level's price and in the normal
 				// color otherwise; the same rule colors the item count below.
-				text2 = ((HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.gold >= kHkSkillUpgradeInfoById2.study_mondy) ? $"[C7E8EF]{text2}[-]" : $"[AA1236]{text2}[-]");
-				m_costLabel.text = text2;
-				HKItemDataBase itemDataById = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(kHkSkillUpgradeInfoById2.study_item_id);
+				costText = ((HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.Data.gold >= nextUpgradeInfo.study_mondy) ? $"[C7E8EF]{costText}[-]" : $"[AA1236]{costText}[-]");
+				m_costLabel.text = costText;
+				HKItemDataBase itemDataById = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(nextUpgradeInfo.study_item_id);
 				if (itemDataById != null)
 				{
 					m_upgradeItemSprite.gameObject.SetActive(value: true);
@@ -301,20 +301,20 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 					m_checkUpgradeInfoButton.normalSprite = (m_checkUpgradeInfoButton.hoverSprite = itemDataById.icon);
 				}
 				m_upgradeItemNumLabel.gameObject.SetActive(value: true);
-				int countByItemModelId = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(kHkSkillUpgradeInfoById2.study_item_id);
-				string arg = (countByItemModelId >= kHkSkillUpgradeInfoById2.study_item_num) ? $"[C7E8EF]{countByItemModelId}[-]" : $"[AA1236]{countByItemModelId}[-]";
-				string text3 = $"[C7E8EF]{arg}[2FDCD6]{"/"}[-]{kHkSkillUpgradeInfoById2.study_item_num}[-]";
-				m_upgradeItemNumLabel.text = text3;
+				int countByItemModelId = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(nextUpgradeInfo.study_item_id);
+				string arg = (countByItemModelId >= nextUpgradeInfo.study_item_num) ? $"[C7E8EF]{countByItemModelId}[-]" : $"[AA1236]{countByItemModelId}[-]";
+				string itemNumText = $"[C7E8EF]{arg}[2FDCD6]{"/"}[-]{nextUpgradeInfo.study_item_num}[-]";
+				m_upgradeItemNumLabel.text = itemNumText;
 				m_upgradeButtton.enabled = true;
 				UILabel componentInChildren = m_upgradeButtton.GetComponentInChildren<UILabel>();
 				if (componentInChildren != null)
 				{
 					// The stage flag on the next level switches the button caption between a
 					// normal upgrade and the translated stage text.
-					componentInChildren.text = ((!kHkSkillUpgradeInfoById2.stage) ? "升   级" : HKI18NDefine.Translate_30);
+					componentInChildren.text = ((!nextUpgradeInfo.stage) ? "升   级" : HKI18NDefine.Translate_30);
 				}
-				m_nextLevel.text = $"[7eadb8]{"Lv."}[-][C7E8EF]{kHkSkillUpgradeInfoById2.level}[-]";
-				m_nextLevelDes.text = "[7eadb8]" + kHkSkillUpgradeInfoById2.effect_i18n + " \n(" + HKI18NDefine.Translate_27 + "Lv.[C7E8EF]" + kHkSkillUpgradeInfoById2.study_level + "[-])[-]";
+				m_nextLevel.text = $"[7eadb8]{"Lv."}[-][C7E8EF]{nextUpgradeInfo.level}[-]";
+				m_nextLevelDes.text = "[7eadb8]" + nextUpgradeInfo.effect_i18n + " \n(" + HKI18NDefine.Translate_27 + "Lv.[C7E8EF]" + nextUpgradeInfo.study_level + "[-])[-]";
 			}
 			else
 			{
@@ -322,7 +322,7 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 				m_upgradeItemSprite.gameObject.SetActive(value: false);
 				m_upgradeItemNumLabel.gameObject.SetActive(value: false);
 				m_upgradeButtton.enabled = false;
-				m_nextLevel.text = $"[7eadb8]{"Lv."}[-][C7E8EF]{component.m_level}[-]";
+				m_nextLevel.text = $"[7eadb8]{"Lv."}[-][C7E8EF]{spellItem.m_level}[-]";
 				m_nextLevelDes.text = "[5B7276]下一级效果：已达到最大等级[-]";
 			}
 		}
@@ -338,7 +338,7 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 			m_upgradeButtton.gameObject.SetActive(value: false);
 			m_upgradeObject.SetActive(value: false);
 		}
-		if (component.m_level > 0)
+		if (spellItem.m_level > 0)
 		{
 			m_fightButtonLayer.m_currentSpellId = m_currentSpellId;
 			m_fightButtonLayer.RefreshSpellDes();
@@ -374,24 +374,24 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 	/// </summary>
 	private void CheckUpgradeItemInfo()
 	{
-		HKSpellItem component = m_selectSpellObject.GetComponent<HKSpellItem>();
-		if (component == null)
+		HKSpellItem spellItem = m_selectSpellObject.GetComponent<HKSpellItem>();
+		if (spellItem == null)
 		{
 			return;
 		}
-		HKSkillUpgradeBaseData kHkSkillUpgradeInfoById = HKSingletonMonoBehaviour<HKSkillUpgradeDataManager>.GetInstance().GetKHkSkillUpgradeInfoById(component.m_spellId, component.m_level + 1);
-		if (kHkSkillUpgradeInfoById != null)
+		HKSkillUpgradeBaseData upgradeInfo = HKSingletonMonoBehaviour<HKSkillUpgradeDataManager>.GetInstance().GetKHkSkillUpgradeInfoById(spellItem.m_spellId, spellItem.m_level + 1);
+		if (upgradeInfo != null)
 		{
-			int countByItemModelId = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(kHkSkillUpgradeInfoById.study_item_id);
+			int countByItemModelId = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(upgradeInfo.study_item_id);
 			GameObject gameObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.ItemFromWindow, false);
-			HKUIItemFromWindow component2 = gameObject.GetComponent<HKUIItemFromWindow>();
-			HKItemDataBase itemDataById = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(kHkSkillUpgradeInfoById.study_item_id);
+			HKUIItemFromWindow itemFromWindow = gameObject.GetComponent<HKUIItemFromWindow>();
+			HKItemDataBase itemDataById = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(upgradeInfo.study_item_id);
 			HKUIItemFromWindow.FromType type = HKUIItemFromWindow.FromType.Lack;
-			if (countByItemModelId >= kHkSkillUpgradeInfoById.study_item_num)
+			if (countByItemModelId >= upgradeInfo.study_item_num)
 			{
 				type = HKUIItemFromWindow.FromType.Normal;
 			}
-			component2.Init(itemDataById, HKUIDefine.WindowType.SkillWindow, type);
+			itemFromWindow.Init(itemDataById, HKUIDefine.WindowType.SkillWindow, type);
 		}
 	}
 
