@@ -172,33 +172,33 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
         Vector3 vector = new Vector3(_monsterMoveCommond.targetX, 0f, _monsterMoveCommond.targetZ);
         // Turn time grows with the angle: at the default rotationSpeed of 3.5, a 90 degree turn
         // takes 3.5 / 1000 * 90 = 0.315 seconds.
-        float num = Vector3.Angle(this.HKTransform.forward, vector - this.HKTransform.position);
-        float num2 = this.rotationSpeed / 1000f * num;
-        base.RotateToTargetByPoint(vector, num2, null);
+        float turnAngle = Vector3.Angle(this.HKTransform.forward, vector - this.HKTransform.position);
+        float turnTime = this.rotationSpeed / 1000f * turnAngle;
+        base.RotateToTargetByPoint(vector, turnTime, null);
         HKDebug.Log(string.Concat(new object[]
         {
             "!!!转身速度= ",
             this.rotationSpeed,
             "   转身角度 = ",
-            num,
+            turnAngle,
             "   转身时间=",
-            num2
+            turnTime
         }), "g", "HKDEBUG");
         // The distance is measured on the XZ plane at the monster's current height, so height
         // differences do not change the speed. For example, 6 units over a moveDuration of 2 gives
         // a speed of 3. That speed is only logged, and a moveDuration of zero would make it
         // infinite or NaN.
-        float num3 = Vector3.Distance(this.HKTransform.position, new Vector3(_monsterMoveCommond.targetX, this.HKTransform.position.y, _monsterMoveCommond.targetZ));
-        float num4 = num3 / _monsterMoveCommond.moveDuration;
+        float moveDistance = Vector3.Distance(this.HKTransform.position, new Vector3(_monsterMoveCommond.targetX, this.HKTransform.position.y, _monsterMoveCommond.targetZ));
+        float moveSpeed = moveDistance / _monsterMoveCommond.moveDuration;
         this.Run();
         HKDebug.Log(string.Concat(new object[]
         {
             "!!!start pos... = ",
             this.HKTransform.position,
             "distance = ",
-            num3,
+            moveDistance,
             "   moveSpeed = ",
-            num4,
+            moveSpeed,
             "   duration = ",
             _monsterMoveCommond.moveDuration
         }), "g", "HKDEBUG");
@@ -315,8 +315,8 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
             }
             if (null != base.HKTransform)
             {
-                float num = Vector3.Distance(base.HKTransform.position, this.moveTargetTransform.position);
-                if (num < base.modelRadius + 1f)
+                float distance = Vector3.Distance(base.HKTransform.position, this.moveTargetTransform.position);
+                if (distance < base.modelRadius + 1f)
                 {
                     this.Idle();
                     return;
@@ -456,7 +456,7 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
             {
                 base.InstallSpellDataById(_spellId);
             }
-            object obj = this.childFixItem.ExecuteMethodWithParams("InstallSpellDataById", new Type[]
+            object scriptResult = this.childFixItem.ExecuteMethodWithParams("InstallSpellDataById", new Type[]
             {
                 typeof(int)
             }, new object[]
@@ -467,7 +467,7 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
             {
                 base.InstallSpellDataById(_spellId);
             }
-            return obj as HKSpellDataL;
+            return scriptResult as HKSpellDataL;
         }
         return base.InstallSpellDataById(_spellId);
     }
@@ -511,7 +511,7 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
         HKHotFixMethodItem hkhotFixMethodItem = null;
         if (this.childFixItem != null && this.childFixItem.methodList.TryGetValue("PlaySpell", out hkhotFixMethodItem))
         {
-            object obj = this.childFixItem.ExecuteMethodWithParams("PlaySpell", new Type[]
+            object scriptResult = this.childFixItem.ExecuteMethodWithParams("PlaySpell", new Type[]
             {
                 typeof(int),
                 typeof(float)
@@ -520,7 +520,7 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
                 _spellId,
                 _transitionTime
             });
-            return (HKSpellDataL)obj;
+            return (HKSpellDataL)scriptResult;
         }
         return base.PlaySpell(_spellId, _transitionTime);
     }
@@ -530,14 +530,14 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
         HKHotFixMethodItem hkhotFixMethodItem = null;
         if (this.childFixItem != null && this.childFixItem.methodList.TryGetValue("GetSpellDataById", out hkhotFixMethodItem))
         {
-            object obj = this.childFixItem.ExecuteMethodWithParams("GetSpellDataById", new Type[]
+            object scriptResult = this.childFixItem.ExecuteMethodWithParams("GetSpellDataById", new Type[]
             {
                 typeof(int)
             }, new object[]
             {
                 _spellId
             });
-            return obj as HKSpellDataL;
+            return scriptResult as HKSpellDataL;
         }
         return base.GetSpellDataById(_spellId);
     }
@@ -632,8 +632,8 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
         {
             base.InjuredSound(_attackParams);
             // One hit in eight, on average, also plays a shout at volume 0.6.
-            int num = UnityEngine.Random.Range(0, 8);
-            if (num == 0)
+            int shoutRoll = UnityEngine.Random.Range(0, 8);
+            if (shoutRoll == 0)
             {
                 HKAudio.Play("Sound_SpriteShout_2", 0.6f);
             }
@@ -979,8 +979,8 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
         // push within 2.5. All other hits always push it back.
         if (null != source as HKPlayerL && _attackParams.spellL.Data.combo_index < 0 && (source as HKPlayerL).playerState != HKSpriteDefine.HKPlayerState.Light)
         {
-            float num = Vector3.Distance(source.HKTransform.position, target.HKTransform.position);
-            if ((source as HKPlayerL).DefaultAttackDistance / 2f + 0.5f > num)
+            float distance = Vector3.Distance(source.HKTransform.position, target.HKTransform.position);
+            if ((source as HKPlayerL).DefaultAttackDistance / 2f + 0.5f > distance)
             {
                 HKToolsUtil.MoveByTime(base.HKTransform.gameObject, _hitTime, _hitSpeed, _attackParams.hitDirection, true, null);
             }
