@@ -48,8 +48,8 @@ public class HKHeroListManager : HKSingletonMonoBehaviour<HKHeroListManager>
         Vector3 from = new Vector3(-500f, 0f, 0f);
         // Assumes the team list window already exists; a null here would throw on GetComponent.
         GameObject gameObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.TeamListWindow, false);
-        HKTeamListWindow component = gameObject.GetComponent<HKTeamListWindow>();
-        window.transform.parent = component.leftContainer.transform;
+        HKTeamListWindow teamListWindow = gameObject.GetComponent<HKTeamListWindow>();
+        window.transform.parent = teamListWindow.leftContainer.transform;
         window.transform.localScale = Vector3.one;
         window.transform.localPosition = from;
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroListClassifyWindow, false);
@@ -73,10 +73,10 @@ public class HKHeroListManager : HKSingletonMonoBehaviour<HKHeroListManager>
     public void CloseClassifyHeroListWindow()
     {
         GameObject gameObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.HeroListClassifyWindow, false);
-        TweenPosition component = gameObject.GetComponent<TweenPosition>();
-        component.from = Vector3.zero;
-        component.to = new Vector3(-500f, 0f, 0f);
-        component.enabled = true;
+        TweenPosition tween = gameObject.GetComponent<TweenPosition>();
+        tween.from = Vector3.zero;
+        tween.to = new Vector3(-500f, 0f, 0f);
+        tween.enabled = true;
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.HeroListClassifyWindow, true);
     }
     /// <summary>
@@ -89,12 +89,12 @@ public class HKHeroListManager : HKSingletonMonoBehaviour<HKHeroListManager>
         {
             return;
         }
-        HKHeroListClassifyWindow component = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.HeroListClassifyWindow, true).GetComponent<HKHeroListClassifyWindow>();
-        if (!component.gameObject.activeInHierarchy)
+        HKHeroListClassifyWindow classifyWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.HeroListClassifyWindow, true).GetComponent<HKHeroListClassifyWindow>();
+        if (!classifyWindow.gameObject.activeInHierarchy)
         {
             return;
         }
-        component.SetData(_classifyId, list);
+        classifyWindow.SetData(_classifyId, list);
     }
     /// <summary>
     /// Same placement and slide-in as OpenClassifyHeroListWindow, but for the flat list.
@@ -103,32 +103,32 @@ public class HKHeroListManager : HKSingletonMonoBehaviour<HKHeroListManager>
     {
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.HeroListWindow, true);
         HKHeroListWindow window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKHeroListWindow>(HKUIDefine.WindowType.HeroListWindow, true);
-        TweenPosition component = window.GetComponent<TweenPosition>();
-        component.duration = HKUIDefine.tweenDuration_HeroDetailInfo;
-        component.enabled = false;
+        TweenPosition tween = window.GetComponent<TweenPosition>();
+        tween.duration = HKUIDefine.tweenDuration_HeroDetailInfo;
+        tween.enabled = false;
         bool isTween = true;
         Vector3 from = new Vector3(-500f, 0f, 0f);
         GameObject gameObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.TeamListWindow, false);
-        HKTeamListWindow component2 = gameObject.GetComponent<HKTeamListWindow>();
-        window.transform.parent = component2.leftContainer.transform;
+        HKTeamListWindow teamListWindow = gameObject.GetComponent<HKTeamListWindow>();
+        window.transform.parent = teamListWindow.leftContainer.transform;
         window.transform.localScale = Vector3.one;
         window.transform.localPosition = from;
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.HeroListWindow, false);
         window.SetData(_list);
         if (isTween)
         {
-            component.from = from;
-            component.to = Vector3.zero;
-            component.enabled = true;
+            tween.from = from;
+            tween.to = Vector3.zero;
+            tween.enabled = true;
         }
     }
     public void CloseHeroListWindow()
     {
         GameObject gameObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.HeroListWindow, false);
-        TweenPosition component = gameObject.GetComponent<TweenPosition>();
-        component.from = Vector3.zero;
-        component.to = new Vector3(-500f, 0f, 0f);
-        component.enabled = true;
+        TweenPosition tween = gameObject.GetComponent<TweenPosition>();
+        tween.from = Vector3.zero;
+        tween.to = new Vector3(-500f, 0f, 0f);
+        tween.enabled = true;
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.HeroListWindow, true);
     }
     /// <summary>
@@ -215,8 +215,8 @@ public class HKHeroListManager : HKSingletonMonoBehaviour<HKHeroListManager>
             {
                 return;
             }
-            HKGuildTeamWindow component = window.GetComponent<HKGuildTeamWindow>();
-            component.SetOpenTeamListWin(false);
+            HKGuildTeamWindow guildTeamWindow = window.GetComponent<HKGuildTeamWindow>();
+            guildTeamWindow.SetOpenTeamListWin(false);
             HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().OpenGuildTeamWin(false);
         }
     }
