@@ -66,33 +66,33 @@ public class HKHeroListClassifyWindow : HKUIWindowBase
     {
         HKCallssifyItem result = null;
         int i = 0;
-        int num = _typeList.Length;
-        while (i < num)
+        int typeCount = _typeList.Length;
+        while (i < typeCount)
         {
-            HKCallssifyItem hKCallssifyItem;
+            HKCallssifyItem callssifyItem;
             // Items beyond the new list length are hidden after the loop rather than destroyed.
             if (this.itemList.Count > i)
             {
-                hKCallssifyItem = this.itemList[i];
+                callssifyItem = this.itemList[i];
             }
             else
             {
                 GameObject gameObject = UnityEngine.Object.Instantiate(this.callssifyItemPrefab) as GameObject;
-                hKCallssifyItem = gameObject.GetComponent<HKCallssifyItem>();
-                hKCallssifyItem.transform.parent = this.callssifyTable.transform;
-                hKCallssifyItem.transform.localPosition = Vector3.zero;
-                hKCallssifyItem.transform.localScale = Vector3.one;
-                UIEventListener.Get(hKCallssifyItem.gameObject).onClick += new UIEventListener.VoidDelegate(this.OnCallssifyClick);
-                this.itemList.Add(hKCallssifyItem);
+                callssifyItem = gameObject.GetComponent<HKCallssifyItem>();
+                callssifyItem.transform.parent = this.callssifyTable.transform;
+                callssifyItem.transform.localPosition = Vector3.zero;
+                callssifyItem.transform.localScale = Vector3.one;
+                UIEventListener.Get(callssifyItem.gameObject).onClick += new UIEventListener.VoidDelegate(this.OnCallssifyClick);
+                this.itemList.Add(callssifyItem);
             }
-            hKCallssifyItem.gameObject.SetActive(true);
-            hKCallssifyItem.name = i.ToString();
+            callssifyItem.gameObject.SetActive(true);
+            callssifyItem.name = i.ToString();
             // The tab text is looked up from HeroListClassifyList by group id, so every id in
             // _typeList must be a valid key or index there.
-            hKCallssifyItem.SetData(_typeList[i], HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().HeroListClassifyList[_typeList[i]]);
+            callssifyItem.SetData(_typeList[i], HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().HeroListClassifyList[_typeList[i]]);
             if (null == result)
             {
-                result = hKCallssifyItem;
+                result = callssifyItem;
             }
             i++;
         }
@@ -115,17 +115,17 @@ public class HKHeroListClassifyWindow : HKUIWindowBase
     /// </summary>
     private void OnCallssifyClick(GameObject go)
     {
-        HKCallssifyItem component = go.GetComponent<HKCallssifyItem>();
-        if (this.currCallssify == component.typeId)
+        HKCallssifyItem clickedItem = go.GetComponent<HKCallssifyItem>();
+        if (this.currCallssify == clickedItem.typeId)
         {
             return;
         }
-        this.currCallssify = component.typeId;
+        this.currCallssify = clickedItem.typeId;
         for (int i = 0; i < this.itemList.Count; i++)
         {
             this.itemList[i].ChangeSelected(false);
         }
-        component.ChangeSelected(true);
+        clickedItem.ChangeSelected(true);
         this.labelNoHero.gameObject.SetActive(false);
         // The old rows are cleared right away so another group's players are not shown while the
         // new request is pending.
@@ -162,9 +162,9 @@ public class HKHeroListClassifyWindow : HKUIWindowBase
     private void SetLabelNoHero(List<HKHeroItemModel> _dataList)
     {
         // null counts as empty; the guild tab passes null when the player has no guild.
-        bool flag = _dataList == null || _dataList.Count == 0;
-        this.labelNoHero.gameObject.SetActive(flag);
-        if (!flag)
+        bool isEmpty = _dataList == null || _dataList.Count == 0;
+        this.labelNoHero.gameObject.SetActive(isEmpty);
+        if (!isEmpty)
         {
             return;
         }
