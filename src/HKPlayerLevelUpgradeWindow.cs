@@ -136,13 +136,13 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
         // the particle. int.Parse throws on a decimal value such as "+0.5", so only whole-number
         // fields are read with it; the soul and crit multiplier gains are read as floats.
         string[] hpArr = m_add_hp.text.Split(new char[] { '+' });
-        float num = 0;
+        float addValue = 0;
         if (hpArr.Length == 2)
         {
-            num = int.Parse(hpArr[1]);
+            addValue = int.Parse(hpArr[1]);
             // Moves the particle to the horizontal middle of the label and keeps its y and z.
             m_hp_par.transform.localPosition = new Vector3(m_add_hp.width * 0.5f, m_hp_par.transform.localPosition.y, m_hp_par.transform.localPosition.z);
-            if (num > 0)
+            if (addValue > 0)
             {
                 HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(tween.delay, () =>
                 {
@@ -161,8 +161,8 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
         string[] addAttackArr = m_addAttack.text.Split(new char[] { '+' });
         if (addAttackArr.Length == 2)
         {
-            num = int.Parse(addAttackArr[1]);
-            if (num > 0)
+            addValue = int.Parse(addAttackArr[1]);
+            if (addValue > 0)
             {
                 m_Attack_par.transform.localPosition = new Vector3(m_addAttack.width * 0.5f, m_Attack_par.transform.localPosition.y, m_Attack_par.transform.localPosition.z);
                 HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(tween.delay, () =>
@@ -180,8 +180,8 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
         string[] defenseArr = m_addDefense.text.Split(new char[] { '+' });
         if (defenseArr.Length == 2)
         {
-            num = int.Parse(defenseArr[1]);
-            if (num > 0)
+            addValue = int.Parse(defenseArr[1]);
+            if (addValue > 0)
             {
                 m_defense_par.transform.localPosition = new Vector3(m_addDefense.width * 0.5f, m_defense_par.transform.localPosition.y, m_defense_par.transform.localPosition.z);
                 HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(tween.delay, () =>
@@ -200,8 +200,8 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
         if (comboArr.Length == 2)
         {
             // The soul text can hold decimals, such as "+0.25", so it is read as a float.
-            num = float.Parse(comboArr[1]);
-            if (num > 0)
+            addValue = float.Parse(comboArr[1]);
+            if (addValue > 0)
             {
                 m_soul_par.transform.localPosition = new Vector3(m_add_soul.width * 0.5f, m_soul_par.transform.localPosition.y, m_soul_par.transform.localPosition.z);
                 HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(tween.delay, () =>
@@ -219,8 +219,8 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
         totalDelayTime += alphaDuration;
         string[] add_crit_Arr = m_add_crit.text.Split(new char[] { '+' });
         if (add_crit_Arr.Length == 2) {
-            num = int.Parse(add_crit_Arr[1]);
-            if (num > 0) {
+            addValue = int.Parse(add_crit_Arr[1]);
+            if (addValue > 0) {
                 m_crit_par.transform.localPosition = new Vector3(m_add_crit.width * 0.5f, m_crit_par.transform.localPosition.y, m_crit_par.transform.localPosition.z);
                 HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(tween.delay, () => {
                     HKSingletonMonoBehaviour<HKUIManager>.GetInstance().PlayUIEffect(m_crit_par, false);
@@ -235,8 +235,8 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
         totalDelayTime += alphaDuration;
         string[] add_crit_resistance_Arr = m_add_crit_resistance.text.Split(new char[] { '+' });
         if (add_crit_resistance_Arr.Length == 2) {
-            num = int.Parse(add_crit_resistance_Arr[1]);
-            if (num > 0) {
+            addValue = int.Parse(add_crit_resistance_Arr[1]);
+            if (addValue > 0) {
                 m_crit_resistance_par.transform.localPosition = new Vector3(m_add_crit_resistance.width * 0.5f, m_crit_resistance_par.transform.localPosition.y, m_crit_resistance_par.transform.localPosition.z);
                 HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(tween.delay, () => {
                     HKSingletonMonoBehaviour<HKUIManager>.GetInstance().PlayUIEffect(m_crit_resistance_par, false);
@@ -252,8 +252,8 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
         string[] add_crit_magnification_Arr = m_add_crit_magnification.text.Split(new char[] { '+' });
         if (add_crit_magnification_Arr.Length == 2) {
             // The crit multiplier gains are floats, so they are read as floats.
-            num = float.Parse(add_crit_magnification_Arr[1]);
-            if (num > 0) {
+            addValue = float.Parse(add_crit_magnification_Arr[1]);
+            if (addValue > 0) {
                 m_crit_magnification_par.transform.localPosition = new Vector3(m_add_crit_magnification.width * 0.5f, m_crit_magnification_par.transform.localPosition.y, m_crit_magnification_par.transform.localPosition.z);
                 HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(tween.delay, () => {
                     HKSingletonMonoBehaviour<HKUIManager>.GetInstance().PlayUIEffect(m_crit_magnification_par, false);
@@ -268,8 +268,8 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
         totalDelayTime += alphaDuration;
         string[] add_crit_magnification_reduction_Arr = m_add_crit_magnification_reduction.text.Split(new char[] { '+' });
         if (add_crit_magnification_reduction_Arr.Length == 2) {
-            num = float.Parse(add_crit_magnification_reduction_Arr[1]);
-            if (num > 0) {
+            addValue = float.Parse(add_crit_magnification_reduction_Arr[1]);
+            if (addValue > 0) {
                 m_crit_magnification_reduction_par.transform.localPosition = new Vector3(m_add_crit_magnification_reduction.width * 0.5f, m_crit_magnification_reduction_par.transform.localPosition.y, m_crit_magnification_reduction_par.transform.localPosition.z);
                 HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(tween.delay, () => {
                     HKSingletonMonoBehaviour<HKUIManager>.GetInstance().PlayUIEffect(m_crit_magnification_reduction_par, false);
