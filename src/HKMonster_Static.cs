@@ -64,10 +64,10 @@ public class HKMonster_Static : HKSpriteMonsterL
         if (DeadFx.Length > 0)
         {
             // Range with ints excludes the max, so the index always stays inside the array.
-            int num = UnityEngine.Random.Range(0, DeadFx.Length);
+            int fxIndex = UnityEngine.Random.Range(0, DeadFx.Length);
             var effect = new HKEffectDataBase()
             {
-                path = DeadFx[num],
+                path = DeadFx[fxIndex],
                 IsRelativelyCoordinate = true,
                 relativelybindLocalAngle = true,
             };
@@ -76,10 +76,10 @@ public class HKMonster_Static : HKSpriteMonsterL
 
         if (DeadAudio.Length > 0)
         {
-            int num = UnityEngine.Random.Range(0, DeadAudio.Length);
+            int audioIndex = UnityEngine.Random.Range(0, DeadAudio.Length);
             var aud = new HKAudioDataBase()
             {
-                name = DeadAudio[num],
+                name = DeadAudio[audioIndex],
                 vol = .6f
             };
             HKAudio.Play(aud);
