@@ -68,7 +68,7 @@ public class HKAi_Monster_1304 : HKAiGroupNode
 			}
 			// On each cooldown expiry the boss snaps back to BornPos before casting, which undoes
 			// any displacement.
-			if ((float)this.Spell_5144.cdRts <= 0f)
+			if (this.Spell_5144.cdRts <= 0f)
 			{
 				base.ownerL.transform.position = this.BornPos;
 				base.ownerL.Behavior.CastSpell(this.Spell_5144, null);
