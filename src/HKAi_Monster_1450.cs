@@ -30,7 +30,7 @@ public class HKAi_Monster_1450 : HKAiGroupNode
 		{
 			foreach (HKSpellDataL current in base.ownerL.InstalledWithIdSpells.Values)
 			{
-				if (current != null && base.ownerL.Behavior.toTargetDostamce <= (float)current.Data.spell_attack_distance)
+				if (current != null && base.ownerL.Behavior.toTargetDostamce <= current.Data.spell_attack_distance)
 				{
 					base.ownerL.Behavior.RotateToTarget();
 					base.ownerL.Behavior.CastSpell(current, delegate
