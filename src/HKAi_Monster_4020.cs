@@ -121,7 +121,7 @@ public class HKAi_Monster_4020 : HKAiGroupNode
 		}
 		// Melee 5048 is used when the target is within its range; otherwise ranged 5047 is used,
 		// which arms needMove.
-		if (this.ownerL.Behavior.toTargetDostamce < (float)this.Spell_5048.Data.spell_attack_distance)
+		if (this.ownerL.Behavior.toTargetDostamce < this.Spell_5048.Data.spell_attack_distance)
 		{
 			this.ownerL.Behavior.CastSpell(this.Spell_5048, null);
 			return HKAiNode.NodeState.Active;
@@ -145,12 +145,12 @@ public class HKAi_Monster_4020 : HKAiGroupNode
 		{
 			return;
 		}
-		if (this.ownerL.Behavior.toTargetDostamce < (float)this.Spell_5048.Data.spell_attack_distance && (float)this.Spell_5048.cdRts <= 0f)
+		if (this.ownerL.Behavior.toTargetDostamce < this.Spell_5048.Data.spell_attack_distance && this.Spell_5048.cdRts <= 0f)
 		{
 			this.ownerL.Behavior.CastSpell(this.Spell_5048, null);
 			return;
 		}
-		if ((float)this.Spell_5047.cdRts <= 0f)
+		if (this.Spell_5047.cdRts <= 0f)
 		{
 			this.ownerL.Behavior.Rotate(this.ownerL.Behavior.targetSpriteL.HKTransform, 0.1f);
 			this.ownerL.Behavior.CastSpell(this.Spell_5047, null);
