@@ -681,7 +681,7 @@ _sourceId = ((HKPlayerL)_attackParams.source).Data.id;
 // The target's LocalId is parsed as an int, so a non-numeric LocalId throws here.
 int _targetId = int.Parse(_attackParams.target.LocalId);
 int _spellId = _attackParams.spellL.Data.id;
-float time = _attackParams.spellL.Data.cool_time - (float)_attackParams.spellL.cdRts;
+float time = _attackParams.spellL.Data.cool_time - _attackParams.spellL.cdRts;
 Log("技能经历时间 = " + time);
 if ((HKApplicationEvent.IsInMultiPVEScene()))
 {
