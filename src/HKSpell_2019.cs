@@ -206,11 +206,11 @@ public class HKSpell_2019 : HKSpellDataL
     public override void SendCD2UI()
     {
         // Copies this cooldown to spell 2018 so that its UI shows the same remaining time.
-        HKSpellDataL hKSpellDataL = this.owner.GetSpellDataById(2018);
-        if (hKSpellDataL != null)
+        HKSpellDataL spellDataL = this.owner.GetSpellDataById(2018);
+        if (spellDataL != null)
         {
-            hKSpellDataL.cdRts = this.cdRts;
-            hKSpellDataL.SendCD2UI();
+            spellDataL.cdRts = this.cdRts;
+            spellDataL.SendCD2UI();
         }
     }
 
