@@ -152,9 +152,9 @@ public class HKHeroListManager : HKSingletonMonoBehaviour<HKHeroListManager>
         {
             return;
         }
-        HKTeamInviteModel hKTeamInviteModel = this.teamInviteModelList[0];
-        string teamTypeName = HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().GetTeamTypeName(hKTeamInviteModel.teamType);
-        HKSingletonMonoBehaviour<HKDialogTools>.GetInstance().openCommonDialogWindowCountDown(new Action<bool, object>(callback), string.Format("{0}邀请您加入{1}队伍，是否加入", hKTeamInviteModel.sendInviteHeroName, teamTypeName), null, true, 15, false);
+        HKTeamInviteModel inviteModel = this.teamInviteModelList[0];
+        string teamTypeName = HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().GetTeamTypeName(inviteModel.teamType);
+        HKSingletonMonoBehaviour<HKDialogTools>.GetInstance().openCommonDialogWindowCountDown(new Action<bool, object>(callback), string.Format("{0}邀请您加入{1}队伍，是否加入", inviteModel.sendInviteHeroName, teamTypeName), null, true, 15, false);
     }
     /// <summary>
     /// Declining (isYes false) sends 0, drops this invite and shows the next one; accepting sends 1
@@ -166,8 +166,8 @@ public class HKHeroListManager : HKSingletonMonoBehaviour<HKHeroListManager>
         {
             return;
         }
-        HKTeamInviteModel hKTeamInviteModel = this.teamInviteModelList[0];
-        HKRequestManager.getInstance().TeamSendInvite(isYes ? 1 : 0, hKTeamInviteModel.teamId, hKTeamInviteModel.teamType, hKTeamInviteModel.sendInviteHeroId);
+        HKTeamInviteModel inviteModel = this.teamInviteModelList[0];
+        HKRequestManager.getInstance().TeamSendInvite(isYes ? 1 : 0, inviteModel.teamId, inviteModel.teamType, inviteModel.sendInviteHeroId);
         if (!isYes)
         {
             this.teamInviteModelList.RemoveAt(0);
@@ -204,8 +204,8 @@ public class HKHeroListManager : HKSingletonMonoBehaviour<HKHeroListManager>
         int teamType = HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().teamType;
         if (teamType == 1)
         {
-            HKWorldBossWindow hKWorldBossWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow<HKWorldBossWindow>(HKUIDefine.WindowType.WorldBossWindow, false);
-            hKWorldBossWindow.TryEnterTeamWindow();
+            HKWorldBossWindow worldBossWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow<HKWorldBossWindow>(HKUIDefine.WindowType.WorldBossWindow, false);
+            worldBossWindow.TryEnterTeamWindow();
         }
         else if (teamType == 2)
         {
