@@ -150,14 +150,14 @@ public class HKHeroListClassifyWindow : HKUIWindowBase
     }
     private void OnItemClick(BaseListItem _baseItem)
     {
-        HKHeroItem hKHeroItem = _baseItem as HKHeroItem;
-        if (hKHeroItem.model.haveInvited)
+        HKHeroItem heroItem = _baseItem as HKHeroItem;
+        if (heroItem.model.haveInvited)
         {
             return;
         }
         HKAudio.Play("Sound_UI_Item_Selected", 1f);
-        HKRequestManager.getInstance().TeamSendInvite(hKHeroItem.model.heroId);
-        hKHeroItem.ChangeInviteState();
+        HKRequestManager.getInstance().TeamSendInvite(heroItem.model.heroId);
+        heroItem.ChangeInviteState();
     }
     private void SetLabelNoHero(List<HKHeroItemModel> _dataList)
     {
