@@ -77,7 +77,7 @@ public class HKHeroListClassifyWindow : HKUIWindowBase
             }
             else
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate(this.callssifyItemPrefab) as GameObject;
+                GameObject gameObject = UnityEngine.Object.Instantiate(this.callssifyItemPrefab);
                 callssifyItem = gameObject.GetComponent<HKCallssifyItem>();
                 callssifyItem.transform.parent = this.callssifyTable.transform;
                 callssifyItem.transform.localPosition = Vector3.zero;
