@@ -1456,7 +1456,7 @@ public class HKPlayerL : HKSpriteL, HKISpellByNet {
 						{
 							// The copy is tagged as a strengthen effect so the next
 							// EquipStrengthenFXShowOrHide on the UI model despawns it.
-							GameObject tempPaste = Object.Instantiate(obj) as GameObject;
+							GameObject tempPaste = Object.Instantiate(obj);
 							tempPaste.AddTag(HKTags.TAG_FX_STRENGTHEN);
 							tempPaste.transform.parent = tempClone.transform;
 							tempPaste.transform.localPosition = Vector3.zero;
