@@ -106,7 +106,7 @@ public class Trap_Com_HPGPAdd : HKTrapBase
         {
             return;
         }
-        GameObject go = Instantiate(DeadPre) as GameObject;
+        GameObject go = Instantiate(DeadPre);
         if(go==null)
         {
             return;
