@@ -35,7 +35,7 @@ public class Trigger_E_AddPrefab : NewTriggerBase
         if (!string.IsNullOrEmpty(Params[0]))
         {
             GameObject _t = Resources.Load<GameObject>(Params[0]);
-            GameObject _g = GameObject.Instantiate(_t) as GameObject;
+            GameObject _g = GameObject.Instantiate(_t);
             // The "(Clone)" suffix is removed so lookups by prefab name find the instance.
             _g.name = _g.name.Replace("(Clone)", string.Empty);
             _g.transform.position = HKTranslateTools.StringToVector3(Params[1]);
