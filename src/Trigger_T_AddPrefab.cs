@@ -34,7 +34,7 @@ public class Trigger_T_AddPrefab : NewTriggerBase
             }
             else
             {
-                go = (GameObject)GameObject.Instantiate(goto_instantiate);
+                go = GameObject.Instantiate(goto_instantiate);
 
             }
             go.transform.position = HKTranslateTools.StringToVector3(Params[2]);
