@@ -268,8 +268,7 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 		Vector2 printedSize = m_nameLabel.printedSize;
 		transform.localPosition = new Vector3(x + printedSize.x, localPosition.y, localPosition.z);
 		m_disLabel.text = "[7eadb8]" + upgradeInfo.skill_des_i18n;
-		string text = $"[7eadb8]{HKI18NDefine.Translate_26}[2FDCD6]{spellDataById.cool_time}[-]{"秒"}[-]";
-		m_coolingTime.text = text;
+		m_coolingTime.text = $"[7eadb8]{HKI18NDefine.Translate_26}[2FDCD6]{spellDataById.cool_time}[-]{"秒"}[-]";
 		m_selectFlagSprite.gameObject.SetActive(value: true);
 		m_selectFlagSprite.transform.position = m_selectSpellObject.transform.position;
 		m_selectFlagSprite.transform.localScale = Vector3.one;
@@ -303,8 +302,7 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 				m_upgradeItemNumLabel.gameObject.SetActive(value: true);
 				int countByItemModelId = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(nextUpgradeInfo.study_item_id);
 				string arg = (countByItemModelId >= nextUpgradeInfo.study_item_num) ? $"[C7E8EF]{countByItemModelId}[-]" : $"[AA1236]{countByItemModelId}[-]";
-				string itemNumText = $"[C7E8EF]{arg}[2FDCD6]{"/"}[-]{nextUpgradeInfo.study_item_num}[-]";
-				m_upgradeItemNumLabel.text = itemNumText;
+				m_upgradeItemNumLabel.text = $"[C7E8EF]{arg}[2FDCD6]{"/"}[-]{nextUpgradeInfo.study_item_num}[-]";
 				m_upgradeButtton.enabled = true;
 				UILabel componentInChildren = m_upgradeButtton.GetComponentInChildren<UILabel>();
 				if (componentInChildren != null)
