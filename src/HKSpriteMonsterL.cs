@@ -118,8 +118,8 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
         {
             return;
         }
-        HKSpriteL hkspriteL = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(_info.sourceId.ToString());
-        if (null != hkspriteL as HKSpriteMonsterL)
+        HKSpriteL sourceSprite = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(_info.sourceId.ToString());
+        if (null != sourceSprite as HKSpriteMonsterL)
         {
             // In a rift, a spell that arrives while another is playing is dropped. It is not
             // queued.
@@ -127,25 +127,25 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
             {
                 return;
             }
-            HKSpriteL hkspriteL2 = null;
-            // A targetType of -1 means the spell has no target, so hkspriteL2 stays null and no
+            HKSpriteL targetSprite = null;
+            // A targetType of -1 means the spell has no target, so targetSprite stays null and no
             // facing is applied.
             if (_info.targetType != -1)
             {
-                hkspriteL2 = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(_info.targetId.ToString());
-                if (null != hkspriteL2)
+                targetSprite = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByLocalId(_info.targetId.ToString());
+                if (null != targetSprite)
                 {
-                    HKToolsUtil.HKLookAtIgnoreY(hkspriteL.HKTransform, hkspriteL2.HKTransform);
+                    HKToolsUtil.HKLookAtIgnoreY(sourceSprite.HKTransform, targetSprite.HKTransform);
                 }
             }
-            if (null != hkspriteL2)
+            if (null != targetSprite)
             {
                 HKDebug.Log(string.Concat(new object[]
                 {
                     "source pos = ",
-                    hkspriteL.HKTransform.position,
+                    sourceSprite.HKTransform.position,
                     " distance = ",
-                    Vector3.Distance(hkspriteL.HKTransform.position, hkspriteL2.HKTransform.position)
+                    Vector3.Distance(sourceSprite.HKTransform.position, targetSprite.HKTransform.position)
                 }), "g", "HKDEBUG");
             }
             HKDebug.Log("info skill id = " + _info.skillId, "g", "HKDEBUG");
@@ -157,7 +157,7 @@ public class HKSpriteMonsterL : HKSpriteL, HKISpellByNet
                 this.LearnAndInstallByid(_info.skillId, 1);
             }
             this.NextSpellLevelByServer = _info.skillLevel;
-            this.NetMessage_PlaySpell(_info.skillId, hkspriteL2, _info.yAngle);
+            this.NetMessage_PlaySpell(_info.skillId, targetSprite, _info.yAngle);
         }
     }
 
