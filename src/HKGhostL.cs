@@ -43,9 +43,9 @@ public class HKGhostL : HKHeroL {
 			// In every other slot, each spell after the first is marked IsCdZero, so only the
 			// first one keeps its cooldown.
 			for (int i = 0; i < value.Count; i++) {
-				HKSpellDataL hkSpellDataL2 = value[i];
-				if (hkSpellDataL2 != null && i != 0) {
-					hkSpellDataL2.IsCdZero = true;
+				HKSpellDataL spellDataL = value[i];
+				if (spellDataL != null && i != 0) {
+					spellDataL.IsCdZero = true;
 				}
 			}
 		}
