@@ -151,21 +151,21 @@ public class HKSpriteUI : MonoBehaviour
                 }
             );
         }
-        TweenPosition tmc0 = obj.GetComponent<TweenPosition>();
+        TweenPosition tween = obj.GetComponent<TweenPosition>();
         // The number rises BloodHight units, drifts sideways a random amount in [-BloodWight,
         // BloodWight), and gains up to 500 more height; with the defaults, 200 up and up to 400
         // sideways.
-        tmc0.from = gameObject.transform.localPosition + 5 * Vector3.up;
+        tween.from = gameObject.transform.localPosition + 5 * Vector3.up;
         Vector3 to = gameObject.transform.localPosition + BloodHight * gameObject.transform.up;
         int x = UnityEngine.Random.Range(-BloodWight, BloodWight);
         to = to + x * gameObject.transform.right;
         to.y = to.y + UnityEngine.Random.Range(0,500);
-        tmc0.to = to;
+        tween.to = to;
         // Matches this display's distance scale and faces the camera at spawn time.
         obj.transform.localScale = transform.localScale;
         obj.transform.rotation = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCameraGameObject().transform.rotation;
-        tmc0.ResetToBeginning();
-        tmc0.PlayForward();
+        tween.ResetToBeginning();
+        tween.PlayForward();
         
         HKLifeWithTarget hk=  obj.GetComponent<HKLifeWithTarget>();
         if (hk == null)
@@ -276,9 +276,9 @@ public class HKSpriteUI : MonoBehaviour
 
         obj.transform.localPosition = buffImagePostion;
         obj.SetActive(true);
-        UILabel comp2 =(UILabel)obj.GetComponent<UILabel>();
-		comp2.text = buffData.name_i18n;
-		comp2.color = buffData.ColorByName;
+        UILabel buffNameLabel =(UILabel)obj.GetComponent<UILabel>();
+		buffNameLabel.text = buffData.name_i18n;
+		buffNameLabel.color = buffData.ColorByName;
         obj.AddComponent<BuffImageAnimation>();
 	}
 	/// <summary>
@@ -735,10 +735,10 @@ public class HKSpriteUI : MonoBehaviour
 			else if(temp.MyPlayerL != null)
 			{
 				// set play star 
-				ProtocolDefine_100101  temp1 = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.GetPlayerInEyes(temp.MyPlayerL.Data.id);
-				if(temp1 != null && temp1.isHaveMercen)
+				ProtocolDefine_100101  playerInEyes = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.GetPlayerInEyes(temp.MyPlayerL.Data.id);
+				if(playerInEyes != null && playerInEyes.isHaveMercen)
 				{
-					SetStar(temp1.mercen_star);
+					SetStar(playerInEyes.mercen_star);
 				}
 			}
 		}
