@@ -65,16 +65,16 @@ public class ServerBackBaseBuff
         // by PlayBuffBirthInfo are destroyed.
         PlayBuffDeadInfo(_spriteL);
 
-        GameObject results = null;
-        if (effectsGameobjects.TryGetValue(HKBuffStage.Birth, out results))
+        GameObject birthEffect = null;
+        if (effectsGameobjects.TryGetValue(HKBuffStage.Birth, out birthEffect))
         {
-            GameObject.Destroy(results);
+            GameObject.Destroy(birthEffect);
         }
 
-        GameObject results1 = null;
-        if (effectsGameobjects.TryGetValue(HKBuffStage.Duration, out results1))
+        GameObject durationEffect = null;
+        if (effectsGameobjects.TryGetValue(HKBuffStage.Duration, out durationEffect))
         {
-            GameObject.Destroy(results1);
+            GameObject.Destroy(durationEffect);
         }
         foreach (GameObject extra in extraEffects)
         {
