@@ -34,10 +34,10 @@ namespace Assets.CymeRix.HKTest.test_Dalrodex.test_Trigger
                 // keeps the current target.
                 if (!string.IsNullOrEmpty(Params[9]))
                 {
-                    GameObject ttran1 = GameObject.Find(Params[9]);
-                    if (ttran1 != null)
+                    GameObject targetObject = GameObject.Find(Params[9]);
+                    if (targetObject != null)
                     {
-                        CameraParam.target = ttran1.transform;
+                        CameraParam.target = targetObject.transform;
                     }
                 }
                 else
