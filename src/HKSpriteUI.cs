@@ -276,7 +276,7 @@ public class HKSpriteUI : MonoBehaviour
 
         obj.transform.localPosition = buffImagePostion;
         obj.SetActive(true);
-        UILabel buffNameLabel =(UILabel)obj.GetComponent<UILabel>();
+        UILabel buffNameLabel = obj.GetComponent<UILabel>();
 		buffNameLabel.text = buffData.name_i18n;
 		buffNameLabel.color = buffData.ColorByName;
         obj.AddComponent<BuffImageAnimation>();
