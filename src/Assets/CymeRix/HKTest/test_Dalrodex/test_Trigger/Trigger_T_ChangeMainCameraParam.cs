@@ -42,8 +42,7 @@ namespace Assets.CymeRix.HKTest.test_Dalrodex.test_Trigger
                 }
                 else
                 {
-                    Transform ttran = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetCameraFloowTarget(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.gameObject);
-                    CameraParam.target = ttran;
+                    CameraParam.target = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetCameraFloowTarget(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.gameObject);
                 }
                 // Assigning the setting to itself may run setter logic if it is a property.
                 HKCommondSetting.CameraDistanceOffset = HKCommondSetting.CameraDistanceOffset;
