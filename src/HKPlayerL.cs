@@ -708,8 +708,7 @@ public class HKPlayerL : HKSpriteL, HKISpellByNet {
 		}
 		
 		// The new model always gets an HKPlayerTurnedL, added if it does not already have one.
-		HKPlayerL player = BindLogicScript(this, _turnElement.playerState, newSpriteGameObject);
-		return player;
+		return BindLogicScript(this, _turnElement.playerState, newSpriteGameObject);
 	}
 	
 	/// <summary>
