@@ -102,8 +102,7 @@ public class HKSpriteBaseModelManager : HKSingletonMonoBehaviour<HKSpriteBaseMod
 	public HKPlotNpcData GetPlotNpcdata(int _plotNpcId)
 	{
 		// This always returns null.
-		HKPlotNpcData result = null;
-		return result;
+		return null;
 	}
 
 	/// <summary>
