@@ -17,8 +17,7 @@ public class HKAiGroupNode : HKAiNode
 
 	public override HKAiNode.NodeState Process()
 	{
-        HKAiNode.NodeState state = SubProcess();
-        return state;
+        return SubProcess();
 	}
 
     public override void Finish()
