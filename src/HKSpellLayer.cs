@@ -108,8 +108,7 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 	/// </summary>
 	private void OnEnable()
 	{
-		Vector3 v = new Vector3(1418f, -48.35f);
-		m_fightButtonLayer.transform.localPosition = v;
+		m_fightButtonLayer.transform.localPosition = new Vector3(1418f, -48.35f);
 		m_layerRight.SetActive(true);
 		m_selectFlagSprite.gameObject.SetActive(false);
 		CreateSkillItems();
