@@ -56,8 +56,7 @@ public class HKSpell_2019 : HKSpellDataL
             // hero's rotation is stepped to each angle so that its forward vector gives the
             // direction.
             float num = 72 * i;
-            Vector3 value = new Vector3(heroRotationValue.x, heroRotationValue.y + num, heroRotationValue.z);
-            owner.HKTransform.localEulerAngles = value;
+            owner.HKTransform.localEulerAngles = new Vector3(heroRotationValue.x, heroRotationValue.y + num, heroRotationValue.z);
             Vector3 v3 = owner.HKTransform.position + owner.HKTransform.forward * distance;
 
             GameObject tempGameObject = new GameObject();
