@@ -41,8 +41,7 @@ public class HKSpellPassiveItem : MonoBehaviour
             this.m_unlockLevel.text = string.Format("[5E7479]{0}[-][C7E8EF]{1}[-][5E7479]{2}[-]","Lv.",passiveXml.unlock_level,"解锁");
         }
         // A locked passive reads as level 0, which is stored in m_level.
-        int _passiveLevel = HKSpellNetData.GetInstance().GetSpellPassiveLevel(m_spellPassiveId);
-        m_level = _passiveLevel;
+        m_level = HKSpellNetData.GetInstance().GetSpellPassiveLevel(m_spellPassiveId);
         // The upgrade flag uses the same check as the passive tab's badge, so both always agree.
         bool todoPassive = HKSpellNetData.GetInstance().TodoWithPassiveItem(m_spellPassiveId);
         this.m_canUpgradeLevelFlag.gameObject.SetActive(todoPassive);
