@@ -24,20 +24,20 @@ public class Buff_1008 : HKBuffL{
         // already buffed, stat.
         if(null != (owner as HKHeroL))
         {
-            var obj = HKSingletonMonoBehaviour<HKOccupationLevellManager>.GetInstance().GetOccupationLevelByLevel(owner.Data.occupation, owner.Data.level);
-            if (obj!=null)
+            var levelData = HKSingletonMonoBehaviour<HKOccupationLevellManager>.GetInstance().GetOccupationLevelByLevel(owner.Data.occupation, owner.Data.level);
+            if (levelData!=null)
             {
-                att = obj.atk;
+                att = levelData.atk;
             }
         }
 
         int def = (int)owner.Data.defence;
         if(null != (owner as HKHeroL))
         {
-            var obj = HKSingletonMonoBehaviour<HKOccupationLevellManager>.GetInstance().GetOccupationLevelByLevel(owner.Data.occupation, owner.Data.level);
-            if (obj != null)
+            var levelData = HKSingletonMonoBehaviour<HKOccupationLevellManager>.GetInstance().GetOccupationLevelByLevel(owner.Data.occupation, owner.Data.level);
+            if (levelData != null)
             {
-                def = obj.def;
+                def = levelData.def;
             }
         } 
 
