@@ -14,10 +14,10 @@ public class Buff_1009 : HKBuffL {
         // compound.
         if (null != (owner as HKHeroL))
         {
-            var obj = HKSingletonMonoBehaviour<HKOccupationLevellManager>.GetInstance().GetOccupationLevelByLevel(owner.Data.occupation, owner.Data.level);
-            if (obj != null)
+            var levelData = HKSingletonMonoBehaviour<HKOccupationLevellManager>.GetInstance().GetOccupationLevelByLevel(owner.Data.occupation, owner.Data.level);
+            if (levelData != null)
             {
-                critical = obj.crt;
+                critical = levelData.crt;
             }
         }
 
