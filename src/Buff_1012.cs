@@ -27,10 +27,10 @@ public class Buff_1012 : HKBuffL
             float ms = (float)owner.Data.move_speed;
             if (null != (owner as HKHeroL))
             {
-                var obj = HKSingletonMonoBehaviour<HKOccupationLevellManager>.GetInstance().GetOccupationLevelByLevel(owner.Data.occupation, owner.Data.level);
-                if (obj != null)
+                var levelData = HKSingletonMonoBehaviour<HKOccupationLevellManager>.GetInstance().GetOccupationLevelByLevel(owner.Data.occupation, owner.Data.level);
+                if (levelData != null)
                 {
-                    ms = obj.move_speed;
+                    ms = levelData.move_speed;
                 }
             }
             // Assigned from the base rather than multiplied, so reapplying the buff does not stack
