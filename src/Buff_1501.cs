@@ -28,10 +28,10 @@ public class Buff_1501 : HKBuffL
             float ms = (float)owner.Data.move_speed;
             if (null != (owner as HKHeroL))
             {
-                var obj = HKSingletonMonoBehaviour<HKOccupationLevellManager>.GetInstance().GetOccupationLevelByLevel(owner.Data.occupation, owner.Data.level);
-                if (obj != null)
+                var levelData = HKSingletonMonoBehaviour<HKOccupationLevellManager>.GetInstance().GetOccupationLevelByLevel(owner.Data.occupation, owner.Data.level);
+                if (levelData != null)
                 {
-                    ms = obj.move_speed;
+                    ms = levelData.move_speed;
                 }
             }
             _spriteL.Data.move_speed = ms * slowDownValue;
