@@ -521,18 +521,18 @@ public class HKHeroInfoWindow:HKUIWindowBase, HKGuideCommpant {
         if (_showOrHide)
         {
             // Slides the right-hand group in from x=227 to x=-203, or to x=-273 in the main city.
-            Vector3 v1 = new Vector3(227, 200, 0);
-            Vector3 v2 = new Vector3(-203, 200, 0);
+            Vector3 fromPos = new Vector3(227, 200, 0);
+            Vector3 toPos = new Vector3(-203, 200, 0);
 
             var sceneName = HKToolsUtil.GetCurrentSceneNameByRuntime();
             if (CommonTools.IsInMainCity())
             {
-                v1 = new Vector3(227, 200, 0);
-                v2 = new Vector3(-273, 200, 0);
+                fromPos = new Vector3(227, 200, 0);
+                toPos = new Vector3(-273, 200, 0);
             }
            
-            var tween = TweenPosition.Begin(m_rightOffset.gameObject, HKUIDefine.tweenDuration_CityMain, v2);
-            tween.from = v1;
+            var tween = TweenPosition.Begin(m_rightOffset.gameObject, HKUIDefine.tweenDuration_CityMain, toPos);
+            tween.from = fromPos;
         }
     }
 
