@@ -300,15 +300,15 @@ public class HKSpellLayer : MonoBehaviour, HKGuideCommpant
 				}
 				m_upgradeItemNumLabel.gameObject.SetActive(value: true);
 				int countByItemModelId = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(nextUpgradeInfo.study_item_id);
-				string arg = (countByItemModelId >= nextUpgradeInfo.study_item_num) ? $"[C7E8EF]{countByItemModelId}[-]" : $"[AA1236]{countByItemModelId}[-]";
-				m_upgradeItemNumLabel.text = $"[C7E8EF]{arg}[2FDCD6]{"/"}[-]{nextUpgradeInfo.study_item_num}[-]";
+				string countText = (countByItemModelId >= nextUpgradeInfo.study_item_num) ? $"[C7E8EF]{countByItemModelId}[-]" : $"[AA1236]{countByItemModelId}[-]";
+				m_upgradeItemNumLabel.text = $"[C7E8EF]{countText}[2FDCD6]{"/"}[-]{nextUpgradeInfo.study_item_num}[-]";
 				m_upgradeButtton.enabled = true;
-				UILabel componentInChildren = m_upgradeButtton.GetComponentInChildren<UILabel>();
-				if (componentInChildren != null)
+				UILabel buttonLabel = m_upgradeButtton.GetComponentInChildren<UILabel>();
+				if (buttonLabel != null)
 				{
 					// The stage flag on the next level switches the button caption between a
 					// normal upgrade and the translated stage text.
-					componentInChildren.text = ((!nextUpgradeInfo.stage) ? "升   级" : HKI18NDefine.Translate_30);
+					buttonLabel.text = ((!nextUpgradeInfo.stage) ? "升   级" : HKI18NDefine.Translate_30);
 				}
 				m_nextLevel.text = $"[7eadb8]{"Lv."}[-][C7E8EF]{nextUpgradeInfo.level}[-]";
 				m_nextLevelDes.text = "[7eadb8]" + nextUpgradeInfo.effect_i18n + " \n(" + HKI18NDefine.Translate_27 + "Lv.[C7E8EF]" + nextUpgradeInfo.study_level + "[-])[-]";
