@@ -117,16 +117,16 @@ public class HKSpellPassiveLayer:MonoBehaviour
     /// </summary>
     void CreatePassiveItemObject(int _passiveId, int _index)
     {
-        GameObject obj = HKResLoad.GetInstance().Load("PassiveItem", true, AssetBundleType.Prefab, "HKUI/Prefab/Spell", false) as GameObject; 
-        obj.transform.parent = m_gird.transform;
-        obj.transform.localScale = Vector3.one;
-        obj.name =_index.ToString();
-        obj.transform.localPosition = Vector3.zero;
-        UIEventListener.Get(obj).onClick += SelectPassiveId;
-        HKSpellPassiveItem spellItem = obj.GetComponent<HKSpellPassiveItem>();
+        GameObject itemObject = HKResLoad.GetInstance().Load("PassiveItem", true, AssetBundleType.Prefab, "HKUI/Prefab/Spell", false) as GameObject; 
+        itemObject.transform.parent = m_gird.transform;
+        itemObject.transform.localScale = Vector3.one;
+        itemObject.name =_index.ToString();
+        itemObject.transform.localPosition = Vector3.zero;
+        UIEventListener.Get(itemObject).onClick += SelectPassiveId;
+        HKSpellPassiveItem spellItem = itemObject.GetComponent<HKSpellPassiveItem>();
         // Overwrites the zero position set earlier. The earlier assignment only resets the
         // prefab's own offset after reparenting.
-        obj.transform.localPosition = m_itemPositionV3[_index];
+        itemObject.transform.localPosition = m_itemPositionV3[_index];
         spellItem.InitWithItem(_passiveId);
         m_passiveItemDic.Add(_passiveId, spellItem);
     }
