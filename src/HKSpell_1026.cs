@@ -78,12 +78,12 @@ public class HKSpell_1026 : HKSpellDataL
         // Every child with an Animator counts as one whirlwind damage centre. whirlGameObject must
         // exist and carry HKSelfDestroy.
         Animator []animatorGos = whirlGameObject.GetComponentsInChildren<Animator>();
-        foreach(Animator obj in animatorGos)
+        foreach(Animator animator in animatorGos)
         {
-            if (null == obj || null == obj.gameObject)
+            if (null == animator || null == animator.gameObject)
                 continue;
 
-            whirlWinds.Add(obj.gameObject);
+            whirlWinds.Add(animator.gameObject);
         }
 
         HKSelfDestroy destroy = whirlGameObject.GetComponent<HKSelfDestroy>();
@@ -96,11 +96,11 @@ public class HKSpell_1026 : HKSpellDataL
         {
             for (int i = 0; i < whirlWinds.Count; i++)
             {
-                GameObject obj = whirlWinds[i];
-                if (null == obj || null == obj.transform)
+                GameObject whirlWind = whirlWinds[i];
+                if (null == whirlWind || null == whirlWind.transform)
                     continue;
 
-                List<HKSpriteL> findSpriteLs = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().GetSpriteByParams(obj.transform, HKSpellDefine.AttackRangeType.Round, new float[] { hurtRadius }, owner, HKSpriteDefine.HKSpritePower.Enemy);
+                List<HKSpriteL> findSpriteLs = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().GetSpriteByParams(whirlWind.transform, HKSpellDefine.AttackRangeType.Round, new float[] { hurtRadius }, owner, HKSpriteDefine.HKSpritePower.Enemy);
                 if (null == findSpriteLs || findSpriteLs.Count <= 0)
                 {
                     continue;
