@@ -55,12 +55,12 @@ public class HKSpell_2019 : HKSpellDataL
             // Points lie at 0, 72, 144, 216 and 288° from the hero's facing, 5 units out. The
             // hero's rotation is stepped to each angle so that its forward vector gives the
             // direction.
-            float num = 72 * i;
-            owner.HKTransform.localEulerAngles = new Vector3(heroRotationValue.x, heroRotationValue.y + num, heroRotationValue.z);
-            Vector3 v3 = owner.HKTransform.position + owner.HKTransform.forward * distance;
+            float angleOffset = 72 * i;
+            owner.HKTransform.localEulerAngles = new Vector3(heroRotationValue.x, heroRotationValue.y + angleOffset, heroRotationValue.z);
+            Vector3 shadowPosition = owner.HKTransform.position + owner.HKTransform.forward * distance;
 
             GameObject tempGameObject = new GameObject();
-            tempGameObject.transform.position = v3;
+            tempGameObject.transform.position = shadowPosition;
 
             // The mapping 0→3, 1→1, 2→4, 3→2, 4→0 gives keys 0 to 4 the angles 288, 72, 216, 0 and
             // 144°. Each dash therefore advances 144°, and the path traces a five-pointed star.
