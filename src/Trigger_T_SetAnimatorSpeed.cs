@@ -21,13 +21,13 @@ public class Trigger_T_SetAnimatorSpeed : NewTriggerBase
             HKDebug.LogOrange("触发器设置错误。请赋予物体名称以及参数", "HKDEBUG");
             return;
         }
-        GameObject obj = GameObject.Find(Params[0]);
-        if (null == obj)
+        GameObject targetObject = GameObject.Find(Params[0]);
+        if (null == targetObject)
         {
             HKDebug.LogOrange("当前场景没有发现物体：" + Params[0], "HKDEBUG");
             return;
         }
-        Animator animator = obj.GetComponent<Animator>();
+        Animator animator = targetObject.GetComponent<Animator>();
         if (animator == null)
         {
             HKDebug.LogOrange("触发器错误，找不到物体身上的Animator组建", "HKDEBUG");
