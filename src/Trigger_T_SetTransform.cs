@@ -19,14 +19,14 @@ public class Trigger_T_SetTransform : NewTriggerBase
             HKDebug.LogOrange("空间触发器设置错误。请赋予物体名称。", "HKDEBUG");
             return;
         }
-        GameObject obj = GameObject.Find(Params[0]);
-        if (null == obj)
+        GameObject targetObject = GameObject.Find(Params[0]);
+        if (null == targetObject)
         {
             HKDebug.LogOrange("当前场景没有发现物体：" + Params[0], "HKDEBUG");
             return;
         }
 
         // The callback is not invoked on success or on failure here.
-        HKTranslateTools.StringToTransform(Params[1], Params[2], Params[3], obj.transform);
+        HKTranslateTools.StringToTransform(Params[1], Params[2], Params[3], targetObject.transform);
     }
 }
