@@ -137,9 +137,9 @@ public class HKSpriteUI : MonoBehaviour
     /// Prepares a pooled number: the label is hidden for 0.01 s so the previous text and position
     /// are not drawn for one frame before the tween restarts.
     /// </summary>
-    private void PackNum(GameObject obj)
+    private void PackNum(GameObject numberObject)
     {
-        UILabel label = obj.GetComponent<UILabel>();
+        UILabel label = numberObject.GetComponent<UILabel>();
         if (label != null)
         {
             label.enabled = false;
@@ -151,7 +151,7 @@ public class HKSpriteUI : MonoBehaviour
                 }
             );
         }
-        TweenPosition tween = obj.GetComponent<TweenPosition>();
+        TweenPosition tween = numberObject.GetComponent<TweenPosition>();
         // The number rises BloodHight units, drifts sideways a random amount in [-BloodWight,
         // BloodWight), and gains up to 500 more height; with the defaults, 200 up and up to 400
         // sideways.
@@ -162,19 +162,19 @@ public class HKSpriteUI : MonoBehaviour
         to.y = to.y + UnityEngine.Random.Range(0,500);
         tween.to = to;
         // Matches this display's distance scale and faces the camera at spawn time.
-        obj.transform.localScale = transform.localScale;
-        obj.transform.rotation = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCameraGameObject().transform.rotation;
+        numberObject.transform.localScale = transform.localScale;
+        numberObject.transform.rotation = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCameraGameObject().transform.rotation;
         tween.ResetToBeginning();
         tween.PlayForward();
         
-        HKLifeWithTarget hk=  obj.GetComponent<HKLifeWithTarget>();
-        if (hk == null)
+        HKLifeWithTarget lifeWithTarget=  numberObject.GetComponent<HKLifeWithTarget>();
+        if (lifeWithTarget == null)
         {
-            hk = obj.AddComponent<HKLifeWithTarget>();
+            lifeWithTarget = numberObject.AddComponent<HKLifeWithTarget>();
         }
         
         // Requires a bound target; the number is tied to the target's transform.
-        hk.SetTarget(_target.transform,1);
+        lifeWithTarget.SetTarget(_target.transform,1);
     }
 
     /// <summary>
@@ -230,17 +230,17 @@ public class HKSpriteUI : MonoBehaviour
     GameObject showHurt(HKDamage.DamHandle _damHandle,string _color,string preFix = "")
     {
         UILabel item = null;
-        GameObject obj = null;
+        GameObject numberObject = null;
         if(_damHandle.damType ==  HKSpellDefine.SpellDamType.Normal)
 		{
-			obj  = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(hurtNumber.gameObject, NumHUDRoot.transform,  3, 20); 
+			numberObject  = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(hurtNumber.gameObject, NumHUDRoot.transform,  3, 20); 
 		}
 		else
 		{
-			obj  = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(baojiNumber, NumHUDRoot.transform,  3, 20); 
+			numberObject  = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(baojiNumber, NumHUDRoot.transform,  3, 20); 
 		}
  
-        item = obj.GetComponent<UILabel>();
+        item = numberObject.GetComponent<UILabel>();
 
         // The color string is NGUI markup placed before the text, so it must come first.
         item.text = _color + preFix + _damHandle.damNum;
@@ -251,9 +251,9 @@ public class HKSpriteUI : MonoBehaviour
     GameObject showHurt(int num,string _color,string preFix = "")
     {
         UILabel item = null;
-        GameObject obj = null;
-        obj = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(hurtNumber.gameObject, NumHUDRoot.transform,  3, 20);
-        item = obj.GetComponent<UILabel>();
+        GameObject numberObject = null;
+        numberObject = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(hurtNumber.gameObject, NumHUDRoot.transform,  3, 20);
+        item = numberObject.GetComponent<UILabel>();
         item.text = _color + preFix + num;
         return item.gameObject;
     }
@@ -272,14 +272,14 @@ public class HKSpriteUI : MonoBehaviour
 		}
 
         // Each call adds a new child; BuffImageAnimation on the clone drives what becomes of it.
-        GameObject obj = NGUITools.AddChild(gameObject,buffLable.gameObject);
+        GameObject buffLabelObject = NGUITools.AddChild(gameObject,buffLable.gameObject);
 
-        obj.transform.localPosition = buffImagePostion;
-        obj.SetActive(true);
-        UILabel buffNameLabel = obj.GetComponent<UILabel>();
+        buffLabelObject.transform.localPosition = buffImagePostion;
+        buffLabelObject.SetActive(true);
+        UILabel buffNameLabel = buffLabelObject.GetComponent<UILabel>();
 		buffNameLabel.text = buffData.name_i18n;
 		buffNameLabel.color = buffData.ColorByName;
-        obj.AddComponent<BuffImageAnimation>();
+        buffLabelObject.AddComponent<BuffImageAnimation>();
 	}
 	/// <summary>
 	/// Shows the dialog.
@@ -405,8 +405,8 @@ public class HKSpriteUI : MonoBehaviour
     public static void PushObjtoPool()
     {
         GameObject resUi = HKResLoad.GetInstance().Load("SpriteUI",false, AssetBundleType.Prefab, "HKUI/Sprite")  as GameObject;
-	    GameObject obj = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(resUi, SpriteUIRoot.transform,  6, 10);
-	    HKSpriteUI _spriteUI = obj.gameObject.GetComponent<HKSpriteUI>();
+	    GameObject uiObject = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(resUi, SpriteUIRoot.transform,  6, 10);
+	    HKSpriteUI _spriteUI = uiObject.gameObject.GetComponent<HKSpriteUI>();
 	    _spriteUI._isSet = true;
 	    _spriteUI.SafeDestory();
     }
@@ -445,28 +445,28 @@ public class HKSpriteUI : MonoBehaviour
 	        NumHUDRoot = GameObject.Find("HKNumHUDRoot");
 	    } 
  
-	    GameObject obj = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(resUi, SpriteUIRoot.transform,  3, 10);
+	    GameObject uiObject = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(resUi, SpriteUIRoot.transform,  3, 10);
 	    if (_spriteL is HKNpcL)
 		{
 		    Table_NpcModel temp = _spriteL.Data as Table_NpcModel;
             if (!string.IsNullOrEmpty(temp.name_i18n))
             {
-    		    obj.name = temp.name_i18n +"_UI";
+    		    uiObject.name = temp.name_i18n +"_UI";
             }
             else
             {
-                obj.name = temp.name_i18n +"_UI";
+                uiObject.name = temp.name_i18n +"_UI";
             }
 		}
 		else if(!string.IsNullOrEmpty(_spriteL.Data.m_name_i18n))
 		{
-			obj.name = _spriteL.Data.m_name_i18n +"_UI";
+			uiObject.name = _spriteL.Data.m_name_i18n +"_UI";
 		}
 		else
 		{
-			obj.name = _spriteL.Data.m_name_i18n +"_UI";
+			uiObject.name = _spriteL.Data.m_name_i18n +"_UI";
 		}
-	    HKSpriteUI _spriteUI = obj.gameObject.GetComponent<HKSpriteUI>();
+	    HKSpriteUI _spriteUI = uiObject.gameObject.GetComponent<HKSpriteUI>();
 		_spriteUI.Init(_spriteL);
 	    SpriteUIList.Add(_spriteUI); 
 	    return _spriteUI;
@@ -1099,10 +1099,10 @@ public class HKSpriteUI : MonoBehaviour
 		            transform.rotation = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCamera().transform.rotation;
 				}
 	            //设置缩放范围，和工厂中设置缩放范围一致。
-	            GameObject obj = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCameraGameObject();
-	            if (obj != null)
+	            GameObject mainCameraObject = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCameraGameObject();
+	            if (mainCameraObject != null)
 	            {
-	                float len = Vector3.Distance(transform.position, obj.transform.position);
+	                float len = Vector3.Distance(transform.position, mainCameraObject.transform.position);
 	                // Scale grows with the square root of distance: at 13.76 units with Fomat
 	                // 3.44, sqrt(4) * 0.8 = 1.6.
 	                float Newlen = len / Fomat;
