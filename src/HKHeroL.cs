@@ -695,13 +695,13 @@ return base.InjuredDam(_attackParams);
 public override void InjuredSound(HKAttackParams _attackParams)
 {
 base.InjuredSound(_attackParams);
-if ((data.occupation == 100))
+if ((data.occupation == (int)HKSpriteDefine.HKPlayerState.Assassin))
 {
 HKAudio.Play("Sound_SpriteHit_Assassin", 1f);
 }
 else
 {
-if ((data.occupation == 0))
+if ((data.occupation == (int)HKSpriteDefine.HKPlayerState.Human))
 {
 int _rand = UnityEngine.Random.Range(0, 2);
 if ((_rand == 0))
@@ -715,7 +715,7 @@ HKAudio.Play("Sound_Injure_with_man_2", 1f);
 }
 else
 {
-if ((data.occupation == 101))
+if ((data.occupation == (int)HKSpriteDefine.HKPlayerState.MoWu))
 {
 HKAudio.Play("Sound_SpriteHit_at_Hero_3", 1f);
 }
@@ -1354,7 +1354,7 @@ _mercenFollowCop.StartFollowTarget(_playerL);
 }
 public bool IsInHideCircle()
 {
-if ((data.occupation != 100))
+if ((data.occupation != (int)HKSpriteDefine.HKPlayerState.Assassin))
 {
 return false;
 }
