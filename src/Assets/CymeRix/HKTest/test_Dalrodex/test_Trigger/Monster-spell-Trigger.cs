@@ -38,7 +38,7 @@ public class Trigger_E_TongGuan : NewTriggerBase
             {
                 return;
             }
-            // Only exact HKSpriteMonsterL instances with power 0 are killed; subclasses and the
+            // Only exact HKSpriteMonsterL instances with Enemy power are killed; subclasses and the
             // triggering object itself are skipped.
             foreach (HKSpriteMonsterL monster in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().monsters.Values)
             {
@@ -48,7 +48,7 @@ public class Trigger_E_TongGuan : NewTriggerBase
                     {
                         continue;
                     }
-                    if ((monster.gameObject != null) && (monster.power == 0))
+                    if ((monster.gameObject != null) && (monster.power == HKSpriteDefine.HKSpritePower.Enemy))
                     {
                         // Setting hp to 0 before Dead() means a monster that is already dead is
                         // not killed twice.
