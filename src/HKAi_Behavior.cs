@@ -464,7 +464,7 @@ public class HKAi_Behavior : HKAiGroupNode
     /// Casts a spell, then in endAction may chain to the first entry of NextSpellDic with chance
     /// spell_link_odds. Example: odds 0.3 and roll 0.5 means no chain, and _action runs.
     /// </summary>
-    public void CastSpell(HKSpellDataL _spellId, Action _action = null)
+    public void CastSpell(HKSpellDataL _spell, Action _action = null)
     {
         if (ownerL == null || ownerL.HKTransform == null)
         {
@@ -484,27 +484,27 @@ public class HKAi_Behavior : HKAiGroupNode
         {
                 string nextId = "没有";
                 float delay = 0;
-                if (_spellId.Data.NextSpellDic.Count > 0)
+                if (_spell.Data.NextSpellDic.Count > 0)
                 {
-                    nextId = _spellId.Data.NextSpellDic.Keys.First().ToString();
-                    delay = _spellId.Data.NextSpellDic.Values.First();
+                    nextId = _spell.Data.NextSpellDic.Keys.First().ToString();
+                    delay = _spell.Data.NextSpellDic.Values.First();
                 }
                 if (targetSpriteL != null)
                 {
-                    var eee = Vector3.Distance(ownerL.HKTransform.position, targetSpriteL.HKTransform.position);
-                    HKDebug.LogBlue("释放技能: " + _spellId.Data.id + ". 下一个技能：" + nextId + ". 延迟：" + delay + ".距离：" + eee, "AI");
+                    var distance = Vector3.Distance(ownerL.HKTransform.position, targetSpriteL.HKTransform.position);
+                    HKDebug.LogBlue("释放技能: " + _spell.Data.id + ". 下一个技能：" + nextId + ". 延迟：" + delay + ".距离：" + distance, "AI");
                 }
         }
 
         Action<int> endAction = delegate (int i)
         {
-                Log("连招技能:" + _spellId.Data.id + "A3");
+                Log("连招技能:" + _spell.Data.id + "A3");
                 lastAttackTime = Time.time;
-                if (_spellId.Data.NextSpellDic.Count > 0)
+                if (_spell.Data.NextSpellDic.Count > 0)
                 {
-                    var r = UnityEngine.Random.Range(0f, 1f);
-                    Log("连招技能连击计算,几率：" + ownerL.Data.spell_link_odds.ToString("F") + "/" + r.ToString("F"));
-                    if (r > ownerL.Data.spell_link_odds)
+                    var chainRoll = UnityEngine.Random.Range(0f, 1f);
+                    Log("连招技能连击计算,几率：" + ownerL.Data.spell_link_odds.ToString("F") + "/" + chainRoll.ToString("F"));
+                    if (chainRoll > ownerL.Data.spell_link_odds)
                     {
                         Log("结束技能没有连招");
                         if (_action != null)
@@ -517,12 +517,12 @@ public class HKAi_Behavior : HKAiGroupNode
 
                      foreach (HKSpellDataL item in ownerL.InstalledWithActionNameHashSpells.Values)
                     {
-                        if (item.Data.id == _spellId.Data.NextSpellDic.Keys.First())
+                        if (item.Data.id == _spell.Data.NextSpellDic.Keys.First())
                         {
                         		// After a normal attack, a ready skill takes priority over the
                         		// chained attack. With no skill, no target and no range, the chain
                         		// ends without calling _action.
-                        		if (_spellId.Data.IsNormalAttack)
+                        		if (_spell.Data.IsNormalAttack)
                                 {
                                     HKSpellDataL readySpell = getReadySpell();
                                     if (readySpell != null)
@@ -584,7 +584,7 @@ public class HKAi_Behavior : HKAiGroupNode
         Action<int> startAction = null;
         Action<int> performAction = null;
         // Both branches give the same result.
-        if (_spellId.Data.combo_index < 0)
+        if (_spell.Data.combo_index < 0)
         {
             performAction = endAction;
         }
@@ -594,12 +594,12 @@ public class HKAi_Behavior : HKAiGroupNode
         }
 
 
-        ownerL.SpellByIdWithFunction( _spellId.Data.id, new HKSpellActionStage(null, delegate (int i)
+        ownerL.SpellByIdWithFunction( _spell.Data.id, new HKSpellActionStage(null, delegate (int i)
         {
-                Log("技能:" + _spellId.Data.id + "结束");
+                Log("技能:" + _spell.Data.id + "结束");
                 // Only the last spell in a chain calls _action here; chained steps call it through
                 // endAction.
-                if (_spellId.Data.NextSpellDic.Count == 0)
+                if (_spell.Data.NextSpellDic.Count == 0)
                 {
  					if (_action != null)
                         _action();
