@@ -8,12 +8,12 @@ public class HKGQBT_ProcTask : HKGQBranchTaskTriggerBase
     public override void ToParam(string _param)
     {
         base.ToParam(_param);
-        int temp = -1;
+        int parsedMax = -1;
         // otherParam must be an integer giving the progress target, for example "5" meaning five
         // AddProc calls.
-        if(int.TryParse(myParam.otherParam, out temp))
+        if(int.TryParse(myParam.otherParam, out parsedMax))
         {
-            procMax = temp;
+            procMax = parsedMax;
             procIndex = 0;
         }
         else
