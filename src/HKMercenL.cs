@@ -56,10 +56,10 @@ public class HKMercenL : HKSpriteL
 
     public void MoveEffect()
     {
-        HKEffectDataBase temp = new HKEffectDataBase();
-        temp.path = "FX/CH/COM/FX_CH_Com_Birth";
-        temp.IsRelativelyCoordinate = true;
-        HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(temp, gameObject);
+        HKEffectDataBase effectData = new HKEffectDataBase();
+        effectData.path = "FX/CH/COM/FX_CH_Com_Birth";
+        effectData.IsRelativelyCoordinate = true;
+        HKSingletonMonoBehaviour<HKEffectManager>.GetInstance().HKExecuteEffect(effectData, gameObject);
     }
 
     /// <summary>
