@@ -122,14 +122,14 @@ public class HKSpell_2019 : HKSpellDataL
                 if (k < 6)
                 {
                     //冲锋到下一个点
-                    int temp = k + 1;
+                    int nextKey = k + 1;
                     // The last shadow dashes back to key 0, closing the star.
-                    if (temp >= 5)
+                    if (nextKey >= 5)
                     {
-                        temp = 0;
+                        nextKey = 0;
                     }
 
-                    GameObject tempNextGameObject = shadowTranformList[temp];
+                    GameObject tempNextGameObject = shadowTranformList[nextKey];
 
                     if (null != tempNextGameObject)
                     {
