@@ -229,9 +229,9 @@ public class HKSpriteAR : MecanimBehaviour
 		// becomes "Base Layer.atk"; Init running twice would add the names again.
 		for (int i = 0; i < HKAnimationDefine.HKAnimatorNames.ATTACK_NAMES.Length; i++)
 		{
-			var temp = HKAnimationDefine.HKAnimatorNames.ATTACK_NAMES[i];
-			temp = "Base Layer." + temp;
-			attackNames.Add(temp);
+			var stateName = HKAnimationDefine.HKAnimatorNames.ATTACK_NAMES[i];
+			stateName = "Base Layer." + stateName;
+			attackNames.Add(stateName);
 		}
 		states[attackNames.ToArray()].On(
 			"attack_start", a =>
