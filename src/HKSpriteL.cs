@@ -1181,10 +1181,10 @@ public class HKSpriteL : MonoBehaviour
             {
                 // A shield with value left absorbs the whole hit; no hp is lost and no number is
                 // shown.
-                var temp = SpriteBuff.GetBuff(1013);
-                if (temp is Buff_1013 && ((Buff_1013)temp).shieldValue > 0)
+                var shieldBuff = SpriteBuff.GetBuff(1013);
+                if (shieldBuff is Buff_1013 && ((Buff_1013)shieldBuff).shieldValue > 0)
                 {
-                    ((Buff_1013)temp).HurtShild(_dam.damNum);
+                    ((Buff_1013)shieldBuff).HurtShild(_dam.damNum);
                     return true;
                 }
             }
