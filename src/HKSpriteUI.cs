@@ -107,7 +107,7 @@ public class HKSpriteUI : MonoBehaviour
 
 
 //		根据类型展示不同的伤害值。
-		GameObject temp = null;
+		GameObject numberObject = null;
 		string GreatestPrefix = string.Empty;
 		// A critical hit gets the crit prefix, but friendly targets overwrite it with "- ", so a
 		// friendly crit shows only the minus.
@@ -119,18 +119,18 @@ public class HKSpriteUI : MonoBehaviour
 		if (_damHandle.power == HKSpriteDefine.HKSpritePower.Friendly)
 		{
 			GreatestPrefix = "- ";
-			temp = showHurt(_damHandle,HKUIDefine.HeroInjuredFontColor,GreatestPrefix);
+			numberObject = showHurt(_damHandle,HKUIDefine.HeroInjuredFontColor,GreatestPrefix);
 		}
 		else if(_damHandle.elementType != HKSpriteDefine.HKElementDefine.None)
 		{
-			temp = showHurt(_damHandle,HKUIDefine.ElementsFontColor[_damHandle.elementType],GreatestPrefix);
+			numberObject = showHurt(_damHandle,HKUIDefine.ElementsFontColor[_damHandle.elementType],GreatestPrefix);
 		}
 		else
 		{
-			temp = showHurt(_damHandle, HKUIDefine.DefalueFontColor,GreatestPrefix);
+			numberObject = showHurt(_damHandle, HKUIDefine.DefalueFontColor,GreatestPrefix);
 		}
 		
-		PackNum(temp);
+		PackNum(numberObject);
 	}
 	
     /// <summary>
@@ -217,8 +217,7 @@ public class HKSpriteUI : MonoBehaviour
         {
             return;
         }
-		GameObject temp = showHurt(hurtNum,HKUIDefine.AddHpFontColor);
-        PackNum(temp);
+        PackNum(showHurt(hurtNum,HKUIDefine.AddHpFontColor));
 	}
 	
 	 
@@ -448,14 +447,14 @@ public class HKSpriteUI : MonoBehaviour
 	    GameObject uiObject = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(resUi, SpriteUIRoot.transform,  3, 10);
 	    if (_spriteL is HKNpcL)
 		{
-		    Table_NpcModel temp = _spriteL.Data as Table_NpcModel;
-            if (!string.IsNullOrEmpty(temp.name_i18n))
+		    Table_NpcModel npcModel = _spriteL.Data as Table_NpcModel;
+            if (!string.IsNullOrEmpty(npcModel.name_i18n))
             {
-    		    uiObject.name = temp.name_i18n +"_UI";
+    		    uiObject.name = npcModel.name_i18n +"_UI";
             }
             else
             {
-                uiObject.name = temp.name_i18n +"_UI";
+                uiObject.name = npcModel.name_i18n +"_UI";
             }
 		}
 		else if(!string.IsNullOrEmpty(_spriteL.Data.m_name_i18n))
@@ -479,35 +478,35 @@ public class HKSpriteUI : MonoBehaviour
 	public static void AllHide(bool isHide)
 	{
 		HKDebug.LogBlue("所有头顶UI被设置为了：" + (!isHide));
-		foreach (HKSpriteMonsterL temp in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().monsters.Values)
+		foreach (HKSpriteMonsterL monster in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().monsters.Values)
 		{
-			if (temp != null && temp.ui != null)
+			if (monster != null && monster.ui != null)
             {
-				temp.ui.gameObject.SetActive(!isHide);
+				monster.ui.gameObject.SetActive(!isHide);
 			}
 		}
 
-		foreach (HKPlayerL temp in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().otherPlayers.Values)
+		foreach (HKPlayerL player in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().otherPlayers.Values)
 		{
-			if (temp != null && temp.ui != null)
+			if (player != null && player.ui != null)
 			{
-				temp.ui.gameObject.SetActive(!isHide);
+				player.ui.gameObject.SetActive(!isHide);
 			}
 		}
 		
-		foreach (HKMercenL temp in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().OthermerMercenLs.Values)
+		foreach (HKMercenL mercen in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().OthermerMercenLs.Values)
 		{
-			if (temp != null && temp.ui != null)
+			if (mercen != null && mercen.ui != null)
 			{
-				temp.ui.gameObject.SetActive(!isHide);
+				mercen.ui.gameObject.SetActive(!isHide);
 			}
 		}
 
-		foreach (HKMercenL temp in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.mercenLs.Values)
+		foreach (HKMercenL mercen in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.mercenLs.Values)
 		{
-			if (temp != null && temp.ui != null)
+			if (mercen != null && mercen.ui != null)
 			{
-				temp.ui.gameObject.SetActive(!isHide);
+				mercen.ui.gameObject.SetActive(!isHide);
 			}
 		}
 	}    
@@ -596,8 +595,8 @@ public class HKSpriteUI : MonoBehaviour
 			{
 				if (CommonTools.IsInMainCity() && ((HKMercenL)_target).MyPlayerL != null)
 				{
-			        HKMercenL temp = (HKMercenL)_target;
-					nameLabel.text = "[1AFFA1]" + temp.MyPlayerL.Data.m_name_i18n + "的佣兵";
+			        HKMercenL mercen = (HKMercenL)_target;
+					nameLabel.text = "[1AFFA1]" + mercen.MyPlayerL.Data.m_name_i18n + "的佣兵";
 				}
 				else
 				{
@@ -720,22 +719,22 @@ public class HKSpriteUI : MonoBehaviour
 		
 		if(_target is HKMercenL && _target.power == HKSpriteDefine.HKSpritePower.Friendly)
 		{
-			HKMercenL temp = _target as HKMercenL;
+			HKMercenL mercen = _target as HKMercenL;
 			// is  hero
-			if(temp.MyPlayerL is HKHeroL)
+			if(mercen.MyPlayerL is HKHeroL)
 			{
 				// Star counts come from the local mercenary data for the hero's own mercenaries,
 				// and from the in-sight player data for others.
-				HKMercenBaseData _baseData = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(temp.serverID);
+				HKMercenBaseData _baseData = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(mercen.serverID);
 				if(_baseData != null)
 				{
 					SetStar(_baseData.starServer);
 				}
 			}
-			else if(temp.MyPlayerL != null)
+			else if(mercen.MyPlayerL != null)
 			{
 				// set play star 
-				ProtocolDefine_100101  playerInEyes = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.GetPlayerInEyes(temp.MyPlayerL.Data.id);
+				ProtocolDefine_100101  playerInEyes = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.GetPlayerInEyes(mercen.MyPlayerL.Data.id);
 				if(playerInEyes != null && playerInEyes.isHaveMercen)
 				{
 					SetStar(playerInEyes.mercen_star);
@@ -782,22 +781,22 @@ public class HKSpriteUI : MonoBehaviour
 	
 	public void InitElement()
 	{
-		HKSpriteDefine.ElmentUnit temp = _target.Data.GetMaxElment();
+		HKSpriteDefine.ElmentUnit elementUnit = _target.Data.GetMaxElment();
 		
 		if(_target is HKPlayerL && !(_target is HKHeroL))
 		{
 			// Other players and mercenaries take their element from state and model data rather
 			// than the largest element value.
-			temp.type  = HKSpriteDefine.GetElmentByPlayerState((HKSpriteDefine.HKPlayerState)_target.Data.m_element);
+			elementUnit.type  = HKSpriteDefine.GetElmentByPlayerState((HKSpriteDefine.HKPlayerState)_target.Data.m_element);
 		}
 		else if(_target is HKMercenL)
 		{
-			temp = new HKSpriteDefine.ElmentUnit();
-			temp.type  = HKSpriteDefine.GetElmentByPlayerState((HKSpriteDefine.HKPlayerState)(_target.Data as HKMercenModel).element);
-			temp.num = CommonTools.GetMercenElementValue(_target.Data as HKMercenModel);
+			elementUnit = new HKSpriteDefine.ElmentUnit();
+			elementUnit.type  = HKSpriteDefine.GetElmentByPlayerState((HKSpriteDefine.HKPlayerState)(_target.Data as HKMercenModel).element);
+			elementUnit.num = CommonTools.GetMercenElementValue(_target.Data as HKMercenModel);
 		}
 		
-		SetElement(temp.type);
+		SetElement(elementUnit.type);
 	}
 	
 
@@ -823,38 +822,38 @@ public class HKSpriteUI : MonoBehaviour
 			TitleUnit.gameObject.SetActive(false);
 			return;
 		}
-		HKTitleSystemDefine.TitleUnit temp = null;
+		HKTitleSystemDefine.TitleUnit title = null;
 		if(_target is HKHeroL)
 		{
-			temp =HKSingletonMonoBehaviour<HKTitleManager>.GetInstance().data.CurrentShowTitleUnit;
+			title =HKSingletonMonoBehaviour<HKTitleManager>.GetInstance().data.CurrentShowTitleUnit;
 		}
 		else if(_target is HKPlayerL)
 		{
-			temp = HKSingletonMonoBehaviour<HKTitleManager>.GetInstance().data.getUnit((_target as HKPlayerL).TitleId);
+			title = HKSingletonMonoBehaviour<HKTitleManager>.GetInstance().data.getUnit((_target as HKPlayerL).TitleId);
 		}
 		
-		if(temp != null)
+		if(title != null)
 		{
 			
 			//自己类型的称号
-			if(temp.model.title_type == 3)
+			if(title.model.title_type == 3)
 			{
-				string[] sNames = temp.model.title_name_i18n.Split('#');
+				string[] sNames = title.model.title_name_i18n.Split('#');
 				if(sNames.Length != 2)
 				{
-					HKDebug.Error("称号：" + temp.id + "的名称填写错误，格式：骑士#I");
+					HKDebug.Error("称号：" + title.id + "的名称填写错误，格式：骑士#I");
 					
-					TitleUnit.SetData(temp.model.title_name_i18n,temp.model.title_name_i18n,temp.model.title_icon);
+					TitleUnit.SetData(title.model.title_name_i18n,title.model.title_name_i18n,title.model.title_icon);
 				}
 				else
 				{
 					string[] ss = sNames[0].Split(']');
-					TitleUnit.SetData(sNames[0],ss[0] + "]" + sNames[1],temp.model.title_icon);
+					TitleUnit.SetData(sNames[0],ss[0] + "]" + sNames[1],title.model.title_icon);
 				}
 			}
 			else
 			{
-				TitleUnit.SetData(temp.model.title_name_i18n,string.Empty,temp.model.title_icon);
+				TitleUnit.SetData(title.model.title_name_i18n,string.Empty,title.model.title_icon);
 			}
 			
 			TitleUnit.gameObject.SetActive(true);
@@ -884,10 +883,10 @@ public class HKSpriteUI : MonoBehaviour
 			}
         }        
 		List<UISprite> _starList = HKFindTools.GetCompomentsInChildren<UISprite>(Stars.transform);
-		foreach (UISprite temp in _starList)
+		foreach (UISprite star in _starList)
 		{
             // Shows the first _i star children and hides the rest; 3 of 5 shows three.
-            temp.gameObject.SetActive( _i>0 );
+            star.gameObject.SetActive( _i>0 );
             _i--;   
 		}
 
@@ -978,13 +977,13 @@ public class HKSpriteUI : MonoBehaviour
 		
 		if(_spriteL is HKNpcL)
 		{
-			Table_NpcModel temp = _spriteL.Data as Table_NpcModel;
+			Table_NpcModel npcModel = _spriteL.Data as Table_NpcModel;
 			
-			if(!string.IsNullOrEmpty(temp.icon)&&_isShow)
+			if(!string.IsNullOrEmpty(npcModel.icon)&&_isShow)
 			{
 				isOpen = true;
 				spriteNpcFunIcon.gameObject.SetActive(true);
-				HKIconManager.SetImage(spriteNpcFunIcon,HKAtlasDefine.CITY_ICON,temp.icon);
+				HKIconManager.SetImage(spriteNpcFunIcon,HKAtlasDefine.CITY_ICON,npcModel.icon);
 			}
 		}
 		
