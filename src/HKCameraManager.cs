@@ -67,10 +67,10 @@ public class HKCameraManager : HKSingletonMonoBehaviour<HKCameraManager>
         // Once found it stays cached; ResetMainCamera does not clear it.
         if (null == smoothFollow)
         {
-            GameObject g = GetMainCameraGameObject();
-            if (null != g)
+            GameObject cameraObject = GetMainCameraGameObject();
+            if (null != cameraObject)
             {
-                smoothFollow = g.GetComponent<HKSmoothFollow>();
+                smoothFollow = cameraObject.GetComponent<HKSmoothFollow>();
             }
         }
 
