@@ -77,10 +77,10 @@ public class Trap_Com_HPGPAdd : HKTrapBase
         {
             // Rage pickups add 100 in every scene type.
             spriteL.Data.AddSoul(100);
-            GameObject h = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.BianShenControlWindow, false);
-            if (h != null)
+            GameObject window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.BianShenControlWindow, false);
+            if (window != null)
             {
-                HKUIBianShenControlWindow hkUIBianShenControlWindow = h.GetComponent<HKUIBianShenControlWindow>();
+                HKUIBianShenControlWindow hkUIBianShenControlWindow = window.GetComponent<HKUIBianShenControlWindow>();
                 hkUIBianShenControlWindow.UpdateInfo();
             }
         }
