@@ -64,10 +64,10 @@ public class Trap_Com_HPGPAdd_Test : MonoBehaviour
             // Rage pickups here add 25.
             int mp = 25;
             spriteL.Data.AddSoul(mp);
-            GameObject h = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.BianShenControlWindow, false);
-            if (h != null)
+            GameObject window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.BianShenControlWindow, false);
+            if (window != null)
             {
-                HKUIBianShenControlWindow hkUIBianShenControlWindow = h.GetComponent<HKUIBianShenControlWindow>();
+                HKUIBianShenControlWindow hkUIBianShenControlWindow = window.GetComponent<HKUIBianShenControlWindow>();
                 hkUIBianShenControlWindow.UpdateInfo();
             }
         }
