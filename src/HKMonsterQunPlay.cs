@@ -45,7 +45,7 @@ public class HKMonsterQunPlay : MonoBehaviour {
                 MonsterConfig config = Config.MonsterConfigs[index];
 
                 Vector3 vec = HKTranslateTools.StringToVector3(config.BornPotin[0]);
-                HKSpriteL m = null;
+                HKSpriteL sprite = null;
                 // The ray starts one unit above the configured point and is cast down, so a spawn
                 // point slightly below the floor surface still hits ground.
                 vec.y += 1;
@@ -64,11 +64,11 @@ public class HKMonsterQunPlay : MonoBehaviour {
                         // Lifted 0.3 above the hit point so the model is not placed into the
                         // floor.
                         ground.y += 0.3f;
-                        m = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().AddMonsterEnterMap(
+                        sprite = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().AddMonsterEnterMap(
                             config.MonsterID, ground,
                             HKTranslateTools.StringToQuaternion(config.BornRotation).eulerAngles, -1);
 
-                        m.IsNPC = config.IsNpc;
+                        sprite.IsNPC = config.IsNpc;
                     }
                     else
                     {
@@ -84,7 +84,7 @@ public class HKMonsterQunPlay : MonoBehaviour {
 
 
 
-                if (m == null)
+                if (sprite == null)
                 {
                     HKDebug.Error("严重错误:" + config.MonsterID + "生成后为空.在群id:" + this.Config.ID,HKDebug.LogLevel.HKDEBUG);
                     return;
@@ -94,7 +94,7 @@ public class HKMonsterQunPlay : MonoBehaviour {
                 {
                     if (!HKSingletonMonoBehaviour<HKGuanQiaPlay>.GetInstance().plotSpriteLDictionary.ContainsKey(config.PlotID))
                     {
-                        HKSingletonMonoBehaviour<HKGuanQiaPlay>.GetInstance().plotSpriteLDictionary.Add(config.PlotID, m);
+                        HKSingletonMonoBehaviour<HKGuanQiaPlay>.GetInstance().plotSpriteLDictionary.Add(config.PlotID, sprite);
 
                     }
                     else
@@ -103,7 +103,7 @@ public class HKMonsterQunPlay : MonoBehaviour {
                     }
                 }
 
-                HKSpriteMonsterL monster = m as HKSpriteMonsterL;
+                HKSpriteMonsterL monster = sprite as HKSpriteMonsterL;
                 if (monster != null)
                 {
                     //判断当前地图是否使用动态等级表格生效
@@ -121,7 +121,7 @@ public class HKMonsterQunPlay : MonoBehaviour {
                             if (mapData.instance_type == 2)
                             {
                                 //判断副本是否使用动态等级判定属性
-                                var mon_data = m.Data as HKMonsterData;
+                                var mon_data = sprite.Data as HKMonsterData;
                                 if (mon_data != null)
                                 {
                                     HKGuanQiaPlay.Log("怪物动态属性计算,当前血量：" + mon_data.hp_max);
@@ -174,14 +174,14 @@ public class HKMonsterQunPlay : MonoBehaviour {
 
                 //如果是剧情NPC，设置为知己身份
                 //知己也是怪？ 哇恩。。。 先把知己的实例类型设为PlotNpcL
-                HKPlotNpcL plotNpc = m as HKPlotNpcL;
+                HKPlotNpcL plotNpc = sprite as HKPlotNpcL;
                 if (plotNpc != null)
                 {
                     Monsters.Add(plotNpc);
                     plotNpc.power = (HKSpriteDefine.HKSpritePower)config.Power;
                     plotNpc.ui.Init(plotNpc);
                     //塞个名字
-                    ((HKPlotNpcData)m.Data).Note = config.PlotName;
+                    ((HKPlotNpcData)sprite.Data).Note = config.PlotName;
                     // A very large hp keeps the story NPC effectively alive.
                     plotNpc.Data.hp = 9999999;
                     plotNpc.Behavior = new HKAi_Behavior(plotNpc);
@@ -195,20 +195,20 @@ public class HKMonsterQunPlay : MonoBehaviour {
 
 
 
-                if ((int)m.power == (int)HKSpriteDefine.HKSpritePower.Enemy)
+                if ((int)sprite.power == (int)HKSpriteDefine.HKSpritePower.Enemy)
                 {
 
-                    HKDebug.Log("添加了敌人:" + m.Data.m_name_i18n + ":" + m.Data.id, HKDebug.LogLevel.purple);
+                    HKDebug.Log("添加了敌人:" + sprite.Data.m_name_i18n + ":" + sprite.Data.id, HKDebug.LogLevel.purple);
 
                 }
-                else if (m.power == HKSpriteDefine.HKSpritePower.Friendly)
+                else if (sprite.power == HKSpriteDefine.HKSpritePower.Friendly)
                 {
 
-                    HKDebug.Log("添加了友军:" + m.Data.m_name_i18n, HKDebug.LogLevel.blue);
+                    HKDebug.Log("添加了友军:" + sprite.Data.m_name_i18n, HKDebug.LogLevel.blue);
                 }
                 else
                 {
-                    HKDebug.Log("添加了中立对象:" + m.Data.m_name_i18n, HKDebug.LogLevel.yellow);
+                    HKDebug.Log("添加了中立对象:" + sprite.Data.m_name_i18n, HKDebug.LogLevel.yellow);
                 }
 
 
@@ -220,13 +220,13 @@ public class HKMonsterQunPlay : MonoBehaviour {
                     NewTriggerBase con = NewTriggerManage.GetConditionInstance(config.Triggers[j].Condition);
                     con.Params = config.Triggers[j].ConditionParams;
                     int index2 = j;
-                    con.Executed(m.gameObject, (result) =>
+                    con.Executed(sprite.gameObject, (result) =>
                     {
                         if (result)
                         {
                             NewTriggerBase eve = NewTriggerManage.GetEventInstance(config.Triggers[index2].EventType, config.Triggers[index2].EventIndex);
                             eve.Params = config.Triggers[index2].EventParams;
-                            eve.Executed(m.gameObject, (isOk) =>
+                            eve.Executed(sprite.gameObject, (isOk) =>
                            {
 
                            });
