@@ -19,23 +19,23 @@ public class Trigger_C_MonsterHealth : NewTriggerBase
 
     public override void Executed(UnityEngine.GameObject target, Action<bool> callback)
     {
-        HKSpriteMonsterL m = target.GetComponent<HKSpriteMonsterL>();
+        HKSpriteMonsterL monster = target.GetComponent<HKSpriteMonsterL>();
         // Targets without a monster or behavior never call back.
-        if (m != null && m.Behavior != null)
+        if (monster != null && monster.Behavior != null)
         {
             // A positive Params[0] fires when health reaches that value; zero or less fires on
             // death instead.
             if (float.Parse(Params[0]) > 0)
             {
                 //当生命值达到参数值的时候，执行委托
-                m.Behavior.GetPerceptionNode(HKAiPerceptionNode.PerceptionType.生命值).AddEvent(float.Parse(Params[0]), () =>
+                monster.Behavior.GetPerceptionNode(HKAiPerceptionNode.PerceptionType.生命值).AddEvent(float.Parse(Params[0]), () =>
                     {
                         callback(true);
                     });
             }
             else
             {
-                m.Behavior.DeadActions.Add(() =>
+                monster.Behavior.DeadActions.Add(() =>
                     {
                         callback(true);
                     });
