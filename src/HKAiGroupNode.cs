@@ -52,14 +52,14 @@ public class HKAiGroupNode : HKAiNode
 		}
 		if (!subNodes.Empty())
 		{
-			var t = subNodes.frontNode.Process();
-			if (subNodes.frontNode.currentNodeState != t)
+			var state = subNodes.frontNode.Process();
+			if (subNodes.frontNode.currentNodeState != state)
 			{
-				subNodes.frontNode.currentNodeState = t;
+				subNodes.frontNode.currentNodeState = state;
 			}
 			// A completed child with others beneath it reports Active, so the parent keeps going
 			// until the stack empties.
-			if (t == NodeState.Completion && subNodes.Count > 1)
+			if (state == NodeState.Completion && subNodes.Count > 1)
 			{
 				return NodeState.Active;
 			}
