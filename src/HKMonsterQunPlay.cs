@@ -195,7 +195,7 @@ public class HKMonsterQunPlay : MonoBehaviour {
 
 
 
-                if ((int)sprite.power == (int)HKSpriteDefine.HKSpritePower.Enemy)
+                if (sprite.power == HKSpriteDefine.HKSpritePower.Enemy)
                 {
 
                     HKDebug.Log("添加了敌人:" + sprite.Data.m_name_i18n + ":" + sprite.Data.id, HKDebug.LogLevel.purple);
