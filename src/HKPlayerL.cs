@@ -370,7 +370,7 @@ public class HKPlayerL : HKSpriteL, HKISpellByNet {
 			return;
 		}
 
-		int sourceId = (int)_commond.sourceId;
+		int sourceId = _commond.sourceId;
 		// The broadcast reaches every player; only the player whose id matches the source acts on
 		// it.
 		if (sourceId != this.Data.id) {
@@ -397,7 +397,7 @@ public class HKPlayerL : HKSpriteL, HKISpellByNet {
 			// The level must be stored before the spell is played because PlaySpellByServerTarget
 			// copies it onto the spell it starts.
 			this.NextSpellLevelByServer = _commond.skillLevel;
-			NetMessage_PlaySpell((int)_commond.skillId, targetSprite, _commond.yAngle);
+			NetMessage_PlaySpell(_commond.skillId, targetSprite, _commond.yAngle);
 		}
 	}
 
@@ -1320,7 +1320,7 @@ public class HKPlayerL : HKSpriteL, HKISpellByNet {
 		}
 
 		if (null != HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero && localId == HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.localId) {
-			HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().CommitTaskOfEquipLight(HKTaskDefine.HKTargetType.EquipLight_inlay, (int)stoneSumGrade);
+			HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().CommitTaskOfEquipLight(HKTaskDefine.HKTargetType.EquipLight_inlay, stoneSumGrade);
 		}
 	}
 
