@@ -476,7 +476,7 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
             HKSingletonMonoBehaviour<HKUIManager>.GetInstance().PlayUIEffect(expPar, true);
             // Duration is proportional to the share of the bar it crosses. Example: 0.005 s/px ×
             // 300 px × (500−0)/1000 gives 0.75 s.
-            double time = (tweenUnitTime * (toValue - fromValue) * expBar.foregroundWidget.width) / (double)tweenLevel.model.next_level_exp;
+            double time = (tweenUnitTime * (toValue - fromValue) * expBar.foregroundWidget.width) / tweenLevel.model.next_level_exp;
             
             iTween.ValueTo(gameObject, iTween.Hash("from", fromValue, "time", time, "delay", 0, "to", toValue, "onupdate", "updateValue", "oncomplete", "OnTweenComplete"));
         }
@@ -487,7 +487,7 @@ public class HkPlayerLevelUpgradeWindow : HKUIWindowBase
 		SetExpLabel((long)_expNow,tweenLevel.model.next_level_exp);
 		// The bar value is the fraction of next_level_exp for the level being animated. A zero
 		// next_level_exp would divide by zero.
-		expBar.value = _expNow / (float)tweenLevel.model.next_level_exp;
+		expBar.value = _expNow / tweenLevel.model.next_level_exp;
     }
 
     void OnTweenComplete() {
