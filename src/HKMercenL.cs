@@ -106,7 +106,7 @@ public class HKMercenL : HKSpriteL
         if (HKDevSystemConfig.MercenSwitch)
         {
 			HKUIMercenSwitchWindow _view = HKSingletonMonoBehaviour<HKUIManager> 
-				.GetInstance().GetWindow<HKUIMercenSwitchWindow>(HKUIDefine.WindowType.MercenSwitchWindow) as HKUIMercenSwitchWindow;
+				.GetInstance().GetWindow<HKUIMercenSwitchWindow>(HKUIDefine.WindowType.MercenSwitchWindow);
             if (_view != null &&_view.IsOpen)
             {
                 _view.UpdateCurrentHp();
@@ -186,7 +186,7 @@ public class HKMercenL : HKSpriteL
                 List<Vector3> mercenPos = HKFindTools.GetPosInRangeBySpriteMove(HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.HKTransform.position, 5f, 2f);
                 _hkMercenTmp = HKSingletonMonoBehaviour<HKSpriteManager>
                     .GetInstance().AddMercenEnterMap(HKSingletonMonoBehaviour<HKSpriteManager>
-                    .GetInstance().Hero as HKPlayerL, mercenData, mercenPos[0], Vector3.zero/*出生朝向*/, mercenData);
+                    .GetInstance().Hero, mercenData, mercenPos[0], Vector3.zero/*出生朝向*/, mercenData);
 
                 if (_hkMercenTmp == null)
                 {
