@@ -42,42 +42,42 @@ public class HKBuffProperty : HKBuffL {
     private void doProperty() { 
         switch(propertyId)
         {
-            case 1://生命上限
+            case HKSpritePropertyDefine.MAX_HP://生命上限
                 {
                     owner.Data.hp_max += value;
                 }
                 break;
-            case 2://生命
+            case HKSpritePropertyDefine.CURR_HP://生命
                 {
                     owner.Data.hp += value;
                 }
                 break;
-            case 9://攻击力
+            case HKSpritePropertyDefine.ATTACK://攻击力
                 {
                     owner.Data.attack += value;
                 }
                 break;
-            case 10://防御力
+            case HKSpritePropertyDefine.DEFENCE://防御力
                 {
                     owner.Data.defence += value;
                 }
                 break;
-            case 11://暴击
+            case HKSpritePropertyDefine.CRT://暴击
                 {
                     owner.Data.critical += value;
                 }
                 break;
-            case 12://暴击破甲
+            case HKSpritePropertyDefine.CRT_RESISTANCE://暴击破甲
                 {
                     owner.Data.critical_break += value;
                 }
                 break;
-            case 13://暴击伤害系数
+            case HKSpritePropertyDefine.CRT_MAGNIFICATION://暴击伤害系数
                 {
                     owner.Data.critical_multiple += value;
                 }
                 break;
-            case 14://暴击穿透系数
+            case HKSpritePropertyDefine.CRT_MAGNIFICATION_REDUCTION://暴击穿透系数
                 {
                     owner.Data.critical_break_multiple += value;
                 }
