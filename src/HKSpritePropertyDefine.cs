@@ -142,36 +142,36 @@ public class HKSpritePropertyDefine
         string iconName = string.Empty;
         switch (_key)
         {
-            case 1:
-            case 502:
+            case MAX_HP:
+            case ADD_MAXHP_PERCENT:
                 iconName = "Icon_Attribute_ShengMing";
                 break;
-            case 8:
-            case 507:
+            case TURNED_LIFE_TIME:
+            case ADD_TURNED_TIME_PERCENT:
                 iconName = "Icon_Attribute_HunZhi";
                 break;
-            case 9:
-            case 500:
+            case ATTACK:
+            case ADD_ATTACK_PERCENT:
                 iconName = "Icon_Attribute_GongJi";
                 break;
-            case 10:
-            case 501:
+            case DEFENCE:
+            case ADD_DEFENSE_PERCENT:
                 iconName = "Icon_Attribute_FangYu";
                 break;
-            case 11:
-            case 503:
+            case CRT:
+            case ADD_CRIT_PERCENT:
                 iconName = "Icon_Attribute_BaoJi";
                 break;
-            case 12:
-            case 504:
+            case CRT_RESISTANCE:
+            case ADD_CRIT_RESISTANCE_PERCENT:
                 iconName = "Icon_Attribute_BaoJiKangXing";
                 break;
-            case 13:
-            case 505:
+            case CRT_MAGNIFICATION:
+            case ADD_CRIT_MAG_PERCENT:
                 iconName = "Icon_Attribute_BaoShangBeiLv";
                 break;
-            case 14:
-            case 506:
+            case CRT_MAGNIFICATION_REDUCTION:
+            case ADD_CRIT_MAG_RED_PERCENT:
                 iconName = "Icon_Attribute_BaoShangKangXing";
                 break;
         }
