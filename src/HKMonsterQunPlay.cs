@@ -116,9 +116,9 @@ public class HKMonsterQunPlay : MonoBehaviour {
                         var mapData = HKSingletonMonoBehaviour<HKInstanceModelManager>.GetInstance().GetInstanceModelById(dituId);
                         if (mapData != null)
                         {
-                            // Only instances of type 2 rescale monster stats from the hero's
+                            // Only branch instances rescale monster stats from the hero's
                             // level.
-                            if (mapData.instance_type == 2)
+                            if (mapData.instance_type == (int)HKInstanceModelManager.InstanceType.BranchInstance)
                             {
                                 //判断副本是否使用动态等级判定属性
                                 var mon_data = sprite.Data as HKMonsterData;
