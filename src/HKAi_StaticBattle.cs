@@ -11,11 +11,11 @@ using UnityEngine;
 public class HKAi_StaticBattle : HKAiNode
 {
     /// <summary>
-    /// skillId persists across calls and is never reset, so later ticks compare against
-    /// earlier picks; maxId is chosen afresh on every tick.
+    /// shortestRangeSpell persists across calls and is never reset, so later ticks compare against
+    /// earlier picks; longestRangeSpell is chosen afresh on every tick.
     /// </summary>
-    HKSpellDataL skillId;
-    HKSpellDataL maxId;
+    HKSpellDataL shortestRangeSpell;
+    HKSpellDataL longestRangeSpell;
     float LastAttackTime = 0;
     public HKAi_StaticBattle(HKSpriteL _spriteMonsterL) : base(_spriteMonsterL)
     {
@@ -38,7 +38,7 @@ public class HKAi_StaticBattle : HKAiNode
     /// </summary>
     public override NodeState Process()
     {
-        maxId = null;
+        longestRangeSpell = null;
         foreach (var pair in ownerL.InstalledWithActionNameHashSpells.Values)
         {
             var _seelData = pair.Data;
@@ -51,44 +51,44 @@ public class HKAi_StaticBattle : HKAiNode
             // Spells still on cooldown are skipped for both choices.
             if (pair.cdRts > 0) continue;
 
-            if (maxId != null)
+            if (longestRangeSpell != null)
             {
-                // maxId keeps the ready attack with the longest range.
-                if (maxId.Data.spell_attack_distance < _seelData.spell_attack_distance)
+                // longestRangeSpell keeps the ready attack with the longest range.
+                if (longestRangeSpell.Data.spell_attack_distance < _seelData.spell_attack_distance)
                 {
-                    maxId = pair;
+                    longestRangeSpell = pair;
                 }
             }
             else
             {
 
-                maxId = pair;
+                longestRangeSpell = pair;
             }
 
             if (ownerL.Behavior.toTargetDostamce <= _seelData.spell_attack_distance)
             {
-                if (skillId == null)
+                if (shortestRangeSpell == null)
                 {
-                    skillId = pair;
+                    shortestRangeSpell = pair;
                     continue;
                 }
                 //放离玩家最近的技能
-                if (skillId.Data.spell_attack_distance > _seelData.spell_attack_distance)
+                if (shortestRangeSpell.Data.spell_attack_distance > _seelData.spell_attack_distance)
                 {
-                    skillId = pair;
+                    shortestRangeSpell = pair;
                 }
             }
 
         }
 
-        if (ownerL != null && maxId != null)
+        if (ownerL != null && longestRangeSpell != null)
         {
             ownerL.Behavior.Rotate(ownerL.Behavior.targetSpriteL.HKTransform, 0.1f);
             //如果攻击距离，下发是较大的技能。继续
 
-            if (ownerL.Behavior.toTargetDostamce < maxId.Data.spell_attack_distance)
+            if (ownerL.Behavior.toTargetDostamce < longestRangeSpell.Data.spell_attack_distance)
             {
-                ownerL.Behavior.CastSpell(maxId, () =>
+                ownerL.Behavior.CastSpell(longestRangeSpell, () =>
                 {
                     currentNodeState = NodeState.Completion;
                 });
