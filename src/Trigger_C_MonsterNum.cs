@@ -22,21 +22,21 @@ public class Trigger_C_MonsterNum : NewTriggerBase
 
     public override void Executed(UnityEngine.GameObject target, Action<bool> callback)
     {
-        HKMonsterQunPlay _m = target.GetComponent<HKMonsterQunPlay>();
-        if (_m != null)
+        HKMonsterQunPlay monsterGroup = target.GetComponent<HKMonsterQunPlay>();
+        if (monsterGroup != null)
         {
-            int _n = 0;
-            foreach (HKSpriteL item in _m.Monsters)
+            int aliveCount = 0;
+            foreach (HKSpriteL item in monsterGroup.Monsters)
             {
                 if (item != null)
                 {
                     // Counts monsters still alive; null entries and those at 0 HP are skipped.
                     if ((int)item.Data.hp > 0)
-                        _n++;
+                        aliveCount++;
                 }
             }
             // Succeeds when the living count is at most Params[0], so 0 means all monsters dead.
-            if (_n <= int.Parse(Params[0]))
+            if (aliveCount <= int.Parse(Params[0]))
                 callback(true);
             else
                 callback(false);
