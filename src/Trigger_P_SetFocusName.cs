@@ -15,14 +15,14 @@ public class Trigger_P_SetFocusName : NewTriggerBase
 
     public override void Executed(GameObject target, Action<bool> callback)
     {
-        GameObject AAA = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(WindowType.PlotDialogWindow);
+        GameObject dialogWindowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(WindowType.PlotDialogWindow);
         // The window must be open and active, otherwise nothing changes.
-        if (AAA == null || !AAA.gameObject.activeSelf)
+        if (dialogWindowObject == null || !dialogWindowObject.gameObject.activeSelf)
         {
             HKDebug.Error("剧情窗口没有打开，设锤子的特写名字。食屎啦");
             return;
         }
-        HKPlotDialogWindow window = AAA.GetComponent<HKPlotDialogWindow>();
+        HKPlotDialogWindow window = dialogWindowObject.GetComponent<HKPlotDialogWindow>();
         //窗口type,人物名字
         HKUIFocusWindow.TitleType m_Type = (HKUIFocusWindow.TitleType)(Enum.Parse(typeof(HKUIFocusWindow.TitleType), Params[0]));
         // This enum value clears the focus, and every other value shows Params[1] as the name.
