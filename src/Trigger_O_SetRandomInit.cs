@@ -19,10 +19,10 @@ public class Trigger_O_SetRandomInit : ObjectTriggerBase
     {
         foreach (var item in All)
         {
-            float index = UnityEngine.Random.Range(0f, 1.0f);
+            float roll = UnityEngine.Random.Range(0f, 1.0f);
             // A value of 1 or more keeps every object, and 0 or less hides almost all of them.
             // Objects already hidden are never re-shown.
-            if(index > float.Parse(Params[2]) )
+            if(roll > float.Parse(Params[2]) )
             {
                 item.gameObject.SetActive(false);
             }
