@@ -34,14 +34,14 @@ public class Trigger_E_AddPrefab : NewTriggerBase
 
         if (!string.IsNullOrEmpty(Params[0]))
         {
-            GameObject _t = Resources.Load<GameObject>(Params[0]);
-            GameObject _g = GameObject.Instantiate(_t);
+            GameObject prefab = Resources.Load<GameObject>(Params[0]);
+            GameObject instance = GameObject.Instantiate(prefab);
             // The "(Clone)" suffix is removed so lookups by prefab name find the instance.
-            _g.name = _g.name.Replace("(Clone)", string.Empty);
-            _g.transform.position = HKTranslateTools.StringToVector3(Params[1]);
-            _g.transform.rotation = HKTranslateTools.StringToQuaternion(Params[2]);
+            instance.name = instance.name.Replace("(Clone)", string.Empty);
+            instance.transform.position = HKTranslateTools.StringToVector3(Params[1]);
+            instance.transform.rotation = HKTranslateTools.StringToQuaternion(Params[2]);
             // On success no callback is made; only an empty Params list reports false.
-            _g.transform.localScale = HKTranslateTools.StringToVector3(Params[3]);
+            instance.transform.localScale = HKTranslateTools.StringToVector3(Params[3]);
         }
     }
 }
