@@ -37,15 +37,15 @@ public class Trigger_T_ActiveCamera : NewTriggerBase
             }
 
             //赋值成员，然后显示摄像机
-            Transform ttran = HKGuanQiaPlay.Instance.CameraList.transform.FindChild(Params[1]);
+            Transform cameraTransform = HKGuanQiaPlay.Instance.CameraList.transform.FindChild(Params[1]);
             // If the name is missing, the old static camera stays hidden and the main camera stays
             // enabled, so the view may go blank.
-            if (ttran != null)
+            if (cameraTransform != null)
             {
-                ttran.GetComponent<Static_Camera>().target = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.HKTransform;
-                Static_Camera.instance = ttran.GetComponent<Static_Camera>();
+                cameraTransform.GetComponent<Static_Camera>().target = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.HKTransform;
+                Static_Camera.instance = cameraTransform.GetComponent<Static_Camera>();
                 HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCamera().enabled = false;
-                ttran.gameObject.SetActive(true);
+                cameraTransform.gameObject.SetActive(true);
             }
         }
     }
