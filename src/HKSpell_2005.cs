@@ -51,15 +51,15 @@ public class HKSpell_2005 : HKSpellDataL
             {
                 level = (hkspellItemData.level);
             }
-            List<HKSpriteL> l = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().GetSpriteByParams(this.owner.HKTransform, HKSpellDefine.AttackRangeType.Line, new float[]
+            List<HKSpriteL> enemiesInLine = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().GetSpriteByParams(this.owner.HKTransform, HKSpellDefine.AttackRangeType.Line, new float[]
             {
                 2f,
                 8f
             }, this.owner, HKSpriteDefine.HKSpritePower.Enemy);
             HKSpriteL hksL = null;
-            if (null != l && l.Count > 0)
+            if (null != enemiesInLine && enemiesInLine.Count > 0)
             {
-                hksL = l[0];
+                hksL = enemiesInLine[0];
             }
 
             // With an enemy in the 2×8 line ahead, the target is turned toward the owner and the
