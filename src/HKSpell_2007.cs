@@ -119,8 +119,8 @@ public class HKSpell_2007 : HKSpellDataL
                 }
             }
         }
-        Vector3 v = this.owner.HKTransform.forward * distance;
-        targetPosGo.transform.position = v + this.owner.HKTransform.position;
+        Vector3 offset = this.owner.HKTransform.forward * distance;
+        targetPosGo.transform.position = offset + this.owner.HKTransform.position;
         this.targetPosGos.Add(targetPosGo);
         HKSpriteL hksL = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().FindSpriteByTransformWithOne(targetPosGo.transform, 4f, 180f, this.owner, HKSpriteDefine.HKSpritePower.Enemy);
         if (null != hksL)
