@@ -210,8 +210,8 @@ public class HKClothManager : MonoBehaviour
         }
         // Only the last '&' item found is removed after its halves are added. If several items
         // contain '&', the earlier ones stay whole beside their halves.
-        HKItemDataBase hKItemDataBase2 = null;
-        List<HKItemDataBase> list2 = new List<HKItemDataBase>();
+        HKItemDataBase splitItem = null;
+        List<HKItemDataBase> halves = new List<HKItemDataBase>();
         foreach (HKItemDataBase current in HKClothManager.newItemsDataLs)
         {
             // A null avatar throws here, including on a default made for a slot outside 1 to 6.
@@ -221,24 +221,24 @@ public class HKClothManager : MonoBehaviour
             });
             if (array.Length >= 2)
             {
-                HKItemDataBase hKItemDataBase3 = new HKItemDataBase();
-                hKItemDataBase3.avatar = array[0];
-                hKItemDataBase3.id = current.id;
-                list2.Add(hKItemDataBase3);
-                HKItemDataBase hKItemDataBase4 = new HKItemDataBase();
-                hKItemDataBase4.avatar = array[1];
-                hKItemDataBase4.id = current.id;
-                list2.Add(hKItemDataBase4);
-                hKItemDataBase2 = current;
+                HKItemDataBase firstHalf = new HKItemDataBase();
+                firstHalf.avatar = array[0];
+                firstHalf.id = current.id;
+                halves.Add(firstHalf);
+                HKItemDataBase secondHalf = new HKItemDataBase();
+                secondHalf.avatar = array[1];
+                secondHalf.id = current.id;
+                halves.Add(secondHalf);
+                splitItem = current;
             }
         }
-        if (list2.Count != 0)
+        if (halves.Count != 0)
         {
-            HKClothManager.newItemsDataLs.AddRange(list2);
+            HKClothManager.newItemsDataLs.AddRange(halves);
         }
-        if (hKItemDataBase2 != null)
+        if (splitItem != null)
         {
-            HKClothManager.newItemsDataLs.Remove(hKItemDataBase2);
+            HKClothManager.newItemsDataLs.Remove(splitItem);
         }
         _hkItemDataLs = HKClothManager.newItemsDataLs.ToArray();
         SkinnedMeshRenderer skinnedMeshRenderer = _gameObject.GetComponent<SkinnedMeshRenderer>();
@@ -247,25 +247,25 @@ public class HKClothManager : MonoBehaviour
         if (skinnedMeshRenderer == null)
         {
             skinnedMeshRenderer = _gameObject.AddComponent<SkinnedMeshRenderer>();
-            List<SkinnedMeshRenderer> list3 = new List<SkinnedMeshRenderer>();
+            List<SkinnedMeshRenderer> oldSkins = new List<SkinnedMeshRenderer>();
             foreach (Transform transform in _gameObject.transform)
             {
                 SkinnedMeshRenderer component = transform.gameObject.GetComponent<SkinnedMeshRenderer>();
                 if (component != null)
                 {
-                    list3.Add(component);
+                    oldSkins.Add(component);
                 }
             }
-            HKDebug.Log("oldSkins count = " + list3.Count, "g", HKDebug.HKProjectDebugDefine.HKDebug);
-            if (list3.Count < 6)
+            HKDebug.Log("oldSkins count = " + oldSkins.Count, "g", HKDebug.HKProjectDebugDefine.HKDebug);
+            if (oldSkins.Count < 6)
             {
-                HKDebug.LogOrange("换装失败。当前目标子节点不为6个,是:" + list3.Count + "个", HKDebug.HKProjectDebugDefine.HKDebug);
+                HKDebug.LogOrange("换装失败。当前目标子节点不为6个,是:" + oldSkins.Count + "个", HKDebug.HKProjectDebugDefine.HKDebug);
                 return false;
             }
-            for (int l = 0; l < list3.Count; l++)
+            for (int l = 0; l < oldSkins.Count; l++)
             {
-                SkinnedMeshRenderer skinnedMeshRenderer2 = list3[l];
-                UnityEngine.Object.Destroy(skinnedMeshRenderer2.gameObject);
+                SkinnedMeshRenderer oldSkin = oldSkins[l];
+                UnityEngine.Object.Destroy(oldSkin.gameObject);
             }
         }
         // Bones are matched by name against every transform under the target. A name that appears
@@ -291,10 +291,10 @@ public class HKClothManager : MonoBehaviour
                 // added twice.
                 for (int num = 0; num < HKClothManager.allBones.Length; num++)
                 {
-                    Transform transform3 = HKClothManager.allBones[num];
-                    if (transform3.name == src.name)
+                    Transform bone = HKClothManager.allBones[num];
+                    if (bone.name == src.name)
                     {
-                        HKClothManager.bones.Add(transform3);
+                        HKClothManager.bones.Add(bone);
                     }
                 }
             }
@@ -302,17 +302,17 @@ public class HKClothManager : MonoBehaviour
             {
                 // One combine entry per submesh, with submeshes kept separate, so materials line
                 // up one to one in the same order.
-                for (int num2 = 0; num2 < sigleItem.sharedMesh.subMeshCount; num2++)
+                for (int subMesh = 0; subMesh < sigleItem.sharedMesh.subMeshCount; subMesh++)
                 {
                     CombineInstance item = default(CombineInstance);
                     item.mesh = sigleItem.sharedMesh;
-                    item.subMeshIndex = num2;
+                    item.subMeshIndex = subMesh;
                     HKClothManager.combineInstances.Add(item);
                 }
             }
-            for (int num3 = 0; num3 < sigleItem.materials.Length; num3++)
+            for (int materialIndex = 0; materialIndex < sigleItem.materials.Length; materialIndex++)
             {
-                Material material = sigleItem.materials[num3];
+                Material material = sigleItem.materials[materialIndex];
                 Texture mainTexture = material.mainTexture;
                 // The CH_Select shader stores its texture under _Diffuse rather than the main
                 // texture slot.
@@ -352,10 +352,10 @@ public class HKClothManager : MonoBehaviour
         skinnedMeshRenderer.receiveShadows = false;
         // Loaded part instances go back to the pool only after their meshes and bones have been
         // copied.
-        for (int num4 = 0; num4 < HKClothManager.willDelList.Count; num4++)
+        for (int partIndex = 0; partIndex < HKClothManager.willDelList.Count; partIndex++)
         {
-            GameObject might = HKClothManager.willDelList[num4];
-            HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Recover(might, null);
+            GameObject part = HKClothManager.willDelList[partIndex];
+            HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Recover(part, null);
         }
         return true;
     }
@@ -405,25 +405,25 @@ public class HKClothManager : MonoBehaviour
         foreach (var item in sinteles)
         {
 
-            SkinnedMeshRenderer skinnedMeshRenderer2 = GetSigleItem(item);
-            if (skinnedMeshRenderer2 == null)
+            SkinnedMeshRenderer partSkin = GetSigleItem(item);
+            if (partSkin == null)
             {
                 HKDebug.LogOrange("换装失败，换装对象为空", HKDebug.HKProjectDebugDefine.HKDebug);
                 return false;
             }
-            if (skinnedMeshRenderer2.sharedMesh != null)
+            if (partSkin.sharedMesh != null)
             {
-                for (int k = 0; k < skinnedMeshRenderer2.sharedMesh.subMeshCount; k++)
+                for (int k = 0; k < partSkin.sharedMesh.subMeshCount; k++)
                 {
                     CombineInstance combine = default(CombineInstance);
-                    combine.mesh = skinnedMeshRenderer2.sharedMesh;
+                    combine.mesh = partSkin.sharedMesh;
                     combine.subMeshIndex = k;
                     combineInstances.Add(combine);
                 }
             }
             // Unlike ChangeCloth, there is no _Diffuse fallback here. A material with no main
             // texture is copied but not cached.
-            foreach (var mat in skinnedMeshRenderer2.materials)
+            foreach (var mat in partSkin.materials)
             {
                 if (null != mat.mainTexture && HKClothManager.gameMaterials.ContainsKey(mat.mainTexture.name))
                 {
@@ -443,9 +443,9 @@ public class HKClothManager : MonoBehaviour
                     materialses.Add(m);
                 }
             }
-            if (skinnedMeshRenderer2 != null)
+            if (partSkin != null)
             {
-                delList.Add(skinnedMeshRenderer2.gameObject);
+                delList.Add(partSkin.gameObject);
             }
         }
 
@@ -531,15 +531,15 @@ public class HKClothManager : MonoBehaviour
             return null;
         }
         HKDebug.LogBlue("获取部件：" + array[0] + "/" + array[1] + "部件位置：" + _dataL.equipment_position, HKDebug.HKProjectDebugDefine.HKDebug);
-        Transform transform2 = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(transform.gameObject, HKApplicationEvent.commonPoolTransform, 1, 1).transform;
-        if (transform2 == null)
+        Transform part = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(transform.gameObject, HKApplicationEvent.commonPoolTransform, 1, 1).transform;
+        if (part == null)
         {
             HKDebug.LogOrange("空空空", HKDebug.HKProjectDebugDefine.HKDebug);
         }
-        SkinnedMeshRenderer component = transform2.GetComponent<SkinnedMeshRenderer>();
+        SkinnedMeshRenderer component = part.GetComponent<SkinnedMeshRenderer>();
         if (component == null)
         {
-            HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Recover(transform2.gameObject, null);
+            HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Recover(part.gameObject, null);
             HKDebug.LogOrange(string.Concat(new object[]
             {
                     "换装错误，",
