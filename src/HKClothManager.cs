@@ -285,8 +285,7 @@ public class HKClothManager : MonoBehaviour
             }
             for (int n = 0; n < sigleItem.bones.Length; n++)
             {
-                Transform transform2 = sigleItem.bones[n];
-                Transform src = transform2;
+                Transform src = sigleItem.bones[n];
                 // This loop has no break, so a bone whose name occurs twice in the hierarchy is
                 // added twice.
                 for (int num = 0; num < HKClothManager.allBones.Length; num++)
