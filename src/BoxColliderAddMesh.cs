@@ -32,15 +32,15 @@ public class BoxColliderAddMesh : MonoBehaviour
             Transform transform = (Transform)obj;
             if (!this.m_colliderObjects.Contains(transform))
             {
-                BoxCollider component = transform.GetComponent<BoxCollider>();
-                if (component != null)
+                BoxCollider boxCollider = transform.GetComponent<BoxCollider>();
+                if (boxCollider != null)
                 {
-                    this.CreateCube(component.transform, component);
+                    this.CreateCube(boxCollider.transform, boxCollider);
                 }
-                CapsuleCollider component2 = transform.GetComponent<CapsuleCollider>();
-                if (component2 != null)
+                CapsuleCollider capsuleCollider = transform.GetComponent<CapsuleCollider>();
+                if (capsuleCollider != null)
                 {
-                    this.CreateCapsuleCollider(component2.transform, component2);
+                    this.CreateCapsuleCollider(capsuleCollider.transform, capsuleCollider);
                 }
                 // Recursion happens even when the child has no collider, so nested colliders at
                 // any depth are found.
