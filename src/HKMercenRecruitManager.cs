@@ -59,33 +59,33 @@ public class HKMercenRecruitManager : HKSingletonMonoBehaviour<HKMercenRecruitMa
                 // A verify result of 2 means the pull cannot go ahead. The repeat button stays
                 // visible only in that case and no request is sent. Any other result sends the
                 // request, and true is returned.
-                int num = component.VerifyRecruitPutong(true);
-                btnAgain.gameObject.SetActive(num == 2);
-                if (num != 2)
+                int state = component.VerifyRecruitPutong(true);
+                btnAgain.gameObject.SetActive(state == 2);
+                if (state != 2)
                 {
                     this.RequetRecruit(this.recruitType);
                 }
-                return num != 2;
+                return state != 2;
             }
             if (this.recruitType == 1)
             {
-                int num2 = component.VerifyRecruitShenSheng(true);
-                btnAgain.gameObject.SetActive(num2 == 2);
-                if (num2 != 2)
+                int state = component.VerifyRecruitShenSheng(true);
+                btnAgain.gameObject.SetActive(state == 2);
+                if (state != 2)
                 {
                     this.RequetRecruit(this.recruitType);
                 }
-                return num2 != 2;
+                return state != 2;
             }
             if (this.recruitType == 2)
             {
-                int num3 = component.VerifyRecruitShenShengTen(true);
-                btnAgain.gameObject.SetActive(num3 == 2);
-                if (num3 != 2)
+                int state = component.VerifyRecruitShenShengTen(true);
+                btnAgain.gameObject.SetActive(state == 2);
+                if (state != 2)
                 {
                     this.RequetRecruit(this.recruitType);
                 }
-                return num3 != 2;
+                return state != 2;
             }
         }
         // Returns false when the window is missing or the type is unknown, so callers do not lock
