@@ -309,10 +309,10 @@ public class HKSceneTrapBase : MonoBehaviour
 
     public static Vector3 StringToVector3(string str)
     {
-        string[] vector3 = str.Replace(")", string.Empty).Replace("(", string.Empty).Split(new char[] { ',' });
-        if (vector3.Length == 3)
+        string[] parts = str.Replace(")", string.Empty).Replace("(", string.Empty).Split(new char[] { ',' });
+        if (parts.Length == 3)
         {
-            return new Vector3(float.Parse(vector3[0]), float.Parse(vector3[1]), float.Parse(vector3[2]));
+            return new Vector3(float.Parse(parts[0]), float.Parse(parts[1]), float.Parse(parts[2]));
         }
         else
         {
