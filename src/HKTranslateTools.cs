@@ -86,11 +86,11 @@ public class HKTranslateTools
     {
         // Accepts the text written by Vector3.ToString, such as "(1.0, 2.0, 3.0)". The spaces
         // after the commas are tolerated because float.Parse ignores leading white space.
-        string[] vector3 = str.Replace(")", string.Empty).Replace("(", string.Empty).Split(new char[1] { ','});
-        if (vector3.Length == 3)
+        string[] parts = str.Replace(")", string.Empty).Replace("(", string.Empty).Split(new char[1] { ','});
+        if (parts.Length == 3)
         {
             // float.Parse uses the invariant culture, so '.' is the decimal separator on every device.
-            return new Vector3(float.Parse(vector3[0], CultureInfo.InvariantCulture), float.Parse(vector3[1], CultureInfo.InvariantCulture), float.Parse(vector3[2], CultureInfo.InvariantCulture));
+            return new Vector3(float.Parse(parts[0], CultureInfo.InvariantCulture), float.Parse(parts[1], CultureInfo.InvariantCulture), float.Parse(parts[2], CultureInfo.InvariantCulture));
         }
         else
         {
