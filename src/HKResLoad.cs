@@ -547,17 +547,17 @@ public class HKResLoad
             {
                 // load object
                 UnityEngine.Object[] allItems = bu.LoadAll(typeof(GameObject));
-                foreach (UnityEngine.Object item1 in allItems)
+                foreach (UnityEngine.Object asset in allItems)
                 {
-                    if (null == item1) { continue; }
+                    if (null == asset) { continue; }
 
                     // Removing before adding makes the newest bundle win when two bundles share an
                     // asset name; Dictionary.Add would throw on a duplicate key otherwise.
-                    if (objectDic.ContainsKey(item1.name))
+                    if (objectDic.ContainsKey(asset.name))
                     {
-                        objectDic.Remove(item1.name);
+                        objectDic.Remove(asset.name);
                     }
-                    objectDic.Add(item1.name, item1);
+                    objectDic.Add(asset.name, asset);
                 }
             }
 
@@ -566,15 +566,15 @@ public class HKResLoad
             {
                 // load object
                 UnityEngine.Object[] allItems = bu.LoadAll(typeof(GameObject));
-                foreach (UnityEngine.Object item2 in allItems)
+                foreach (UnityEngine.Object asset in allItems)
                 {
-                    if (null == item2) { continue; }
+                    if (null == asset) { continue; }
 
-                    if (objectDic.ContainsKey(item2.name))
+                    if (objectDic.ContainsKey(asset.name))
                     {
-                        objectDic.Remove(item2.name);
+                        objectDic.Remove(asset.name);
                     }
-                    objectDic.Add(item2.name, item2);
+                    objectDic.Add(asset.name, asset);
                 }
 
 
@@ -582,16 +582,16 @@ public class HKResLoad
                 {
                     // load config
                     UnityEngine.Object[] itemList = bu.LoadAll(typeof(ScriptableObject));
-                    foreach (UnityEngine.Object item3 in itemList)
+                    foreach (UnityEngine.Object asset in itemList)
                     {
-                        if (null == item3 || null == item3 as ScriptableObject) { continue; }
+                        if (null == asset || null == asset as ScriptableObject) { continue; }
 
-                        if (configDic.ContainsKey(item3.name))
+                        if (configDic.ContainsKey(asset.name))
                         {
-                            configDic.Remove(item3.name);
+                            configDic.Remove(asset.name);
                         }
-                        configDic.Add(item3.name, item3 as ScriptableObject);
-                        HKDebug.Log("Add assetItem to list = " + item3.name + ",,,," + item3);
+                        configDic.Add(asset.name, asset as ScriptableObject);
+                        HKDebug.Log("Add assetItem to list = " + asset.name + ",,,," + asset);
                     }
                 }
 
@@ -607,16 +607,16 @@ public class HKResLoad
             {
                 // load config
                 UnityEngine.Object[] itemList = bu.LoadAll(typeof(ScriptableObject));
-                foreach (UnityEngine.Object item3 in itemList)
+                foreach (UnityEngine.Object asset in itemList)
                 {
-                    if (null == item3 || null == item3 as ScriptableObject) { continue; }
+                    if (null == asset || null == asset as ScriptableObject) { continue; }
 
-                    if (configDic.ContainsKey(item3.name))
+                    if (configDic.ContainsKey(asset.name))
                     {
-                        configDic.Remove(item3.name);
+                        configDic.Remove(asset.name);
                     }
-                    configDic.Add(item3.name, item3 as ScriptableObject);
-                    HKDebug.Log("Add assetItem to list = " + item3.name + ",,,," + item3);
+                    configDic.Add(asset.name, asset as ScriptableObject);
+                    HKDebug.Log("Add assetItem to list = " + asset.name + ",,,," + asset);
                 }
             }
 
@@ -633,30 +633,30 @@ public class HKResLoad
             {
                 // load texture
                 UnityEngine.Object[] itemList = bu.LoadAll();
-                foreach (UnityEngine.Object item4 in itemList)
+                foreach (UnityEngine.Object asset in itemList)
                 {
-                    if (null == item4) { continue; }
+                    if (null == asset) { continue; }
 
-                    if (objectDic.ContainsKey(item4.name))
+                    if (objectDic.ContainsKey(asset.name))
                     {
-                        objectDic.Remove(item4.name);
+                        objectDic.Remove(asset.name);
                     }
-                    objectDic.Add(item4.name, item4);
+                    objectDic.Add(asset.name, asset);
                 }
             }
             else if (item.assetBundleType == AssetBundleType.Controller && _bundleType == AssetBundleType.Controller)
             {
                 // load controller
                 UnityEngine.Object[] itemList = bu.LoadAll(typeof(RuntimeAnimatorController));
-                foreach (UnityEngine.Object item5 in itemList)
+                foreach (UnityEngine.Object asset in itemList)
                 {
-                    if (null == item5) { continue; }
+                    if (null == asset) { continue; }
 
-                    if (objectControllerDic.ContainsKey(item5.name))
+                    if (objectControllerDic.ContainsKey(asset.name))
                     {
-                        objectControllerDic.Remove(item5.name);
+                        objectControllerDic.Remove(asset.name);
                     }
-                    objectControllerDic.Add(item5.name, item5);
+                    objectControllerDic.Add(asset.name, asset);
                 }
             }
             else if (item.assetBundleType == AssetBundleType.Audio)
@@ -665,15 +665,15 @@ public class HKResLoad
 
                 UnityEngine.Object[] itemList = bu.LoadAll(typeof(AudioClip));
 
-                foreach (UnityEngine.Object item6 in itemList)
+                foreach (UnityEngine.Object asset in itemList)
                 {
-                    if (null == item6) { continue; }
+                    if (null == asset) { continue; }
 
-                    if (objectDic.ContainsKey(item6.name))
+                    if (objectDic.ContainsKey(asset.name))
                     {
-                        objectDic.Remove(item6.name);
+                        objectDic.Remove(asset.name);
                     }
-                    objectDic.Add(item6.name, item6);
+                    objectDic.Add(asset.name, asset);
                 }
             }
             else if (item.assetBundleType == AssetBundleType.json)
@@ -681,14 +681,14 @@ public class HKResLoad
                 // load json
 
                 UnityEngine.Object[] itemList = bu.LoadAll();
-                foreach (UnityEngine.Object item7 in itemList)
+                foreach (UnityEngine.Object asset in itemList)
                 {
-                    if (null == item7) { continue; }
-                    if (jsonItemMap.ContainsKey(item7.name))
+                    if (null == asset) { continue; }
+                    if (jsonItemMap.ContainsKey(asset.name))
                     {
-                        jsonItemMap.Remove(item7.name);
+                        jsonItemMap.Remove(asset.name);
                     }
-                    jsonItemMap.Add(item7.name, item7);
+                    jsonItemMap.Add(asset.name, asset);
                 }
             }
         }
