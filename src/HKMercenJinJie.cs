@@ -218,40 +218,40 @@ public class HKMercenJinJie : MonoBehaviour
         mainMercen.SetData(data);
 
         StringBuilder sb = new StringBuilder();
-        StringBuilder sb2 = new StringBuilder();
+        StringBuilder valueSb = new StringBuilder();
         HKPropertyType pt;
-        // Property ids 1 and 9 to 14 are listed in the same order as the values in sb2, so each
+        // Property ids 1 and 9 to 14 are listed in the same order as the values in valueSb, so each
         // title line matches its value line.
         pt = HKSpritePropertyDefine.GetPropertyType(1);
         sb.AppendFormat("{0}\n", pt.keyname); 
-        sb2.AppendFormat("{0}\n", data.hp); 
+        valueSb.AppendFormat("{0}\n", data.hp); 
         pt = HKSpritePropertyDefine.GetPropertyType(9);
         sb.AppendFormat("{0}\n", pt.keyname);
-        sb2.AppendFormat("{0}\n", data.attack);
+        valueSb.AppendFormat("{0}\n", data.attack);
         pt = HKSpritePropertyDefine.GetPropertyType(10);
         sb.AppendFormat("{0}\n", pt.keyname);
-        sb2.AppendFormat("{0}\n", data.defense);
+        valueSb.AppendFormat("{0}\n", data.defense);
         pt = HKSpritePropertyDefine.GetPropertyType(11);
         sb.AppendFormat("{0}\n", pt.keyname);
-        sb2.AppendFormat("{0}\n", data.critical);
+        valueSb.AppendFormat("{0}\n", data.critical);
         pt = HKSpritePropertyDefine.GetPropertyType(12);
         sb.AppendFormat("{0}\n", pt.keyname);
-        sb2.AppendFormat("{0}\n", data.critical_break);
+        valueSb.AppendFormat("{0}\n", data.critical_break);
         pt = HKSpritePropertyDefine.GetPropertyType(13);
         sb.AppendFormat("{0}\n", pt.keyname);
-        sb2.AppendFormat("{0}\n", data.critical_multiple);
+        valueSb.AppendFormat("{0}\n", data.critical_multiple);
         pt = HKSpritePropertyDefine.GetPropertyType(14);
         sb.AppendFormat("{0}\n", pt.keyname);
-        sb2.AppendFormat("{0}\n", data.critical_break_multiple);
+        valueSb.AppendFormat("{0}\n", data.critical_break_multiple);
         sb.AppendFormat("生命成长\n");
-        sb2.AppendFormat("{0}\n", Mathf.FloorToInt(data.model.add_hp));
+        valueSb.AppendFormat("{0}\n", Mathf.FloorToInt(data.model.add_hp));
         sb.AppendFormat("攻击成长\n");
-        sb2.AppendFormat("{0}\n", Mathf.FloorToInt(data.model.add_attack));
+        valueSb.AppendFormat("{0}\n", Mathf.FloorToInt(data.model.add_attack));
         sb.AppendFormat("防御成长");
-        sb2.AppendFormat("{0}", Mathf.FloorToInt(data.model.add_defence));
+        valueSb.AppendFormat("{0}", Mathf.FloorToInt(data.model.add_defence));
 
         attrTitle_Now_Label.text = sb.ToString();
-        attrValue_Now_Label.text = sb2.ToString();
+        attrValue_Now_Label.text = valueSb.ToString();
         // The preview column repeats the current values. The gains appear only in
         // attrValueAdd_Label.
         attrTitle_Preview_Label.text = attrTitle_Now_Label.text;
@@ -260,21 +260,21 @@ public class HKMercenJinJie : MonoBehaviour
         HKMercenModel mercenSpellModel = HKSingletonMonoBehaviour<HKMercenModelManager>.GetInstance().GetMercenSpellModel(data.configId, data.starServer + 1);
         if(mercenSpellModel != null)
         {
-            StringBuilder sb3 = new StringBuilder();
+            StringBuilder gainSb = new StringBuilder();
             // Growth applies once per level above 1. For example, next-star hp 1000 and add_hp 20
             // at level 6 give 1000 + 20*5 = 1100, minus the current hp.
             int addLv = data.level - 1;
-            sb3.AppendFormat("+ {0}\n", Mathf.FloorToInt((int)mercenSpellModel.hp + mercenSpellModel.add_hp *  addLv - data.hp));
-            sb3.AppendFormat("+ {0}\n", Mathf.FloorToInt((int)mercenSpellModel.attack + mercenSpellModel.add_attack *  addLv - data.attack));
-            sb3.AppendFormat("+ {0}\n", Mathf.FloorToInt((int)mercenSpellModel.defence + mercenSpellModel.add_defence *  addLv - data.defense));
-            sb3.AppendFormat("+ {0}\n", Mathf.FloorToInt((int)mercenSpellModel.critical - data.critical));
-            sb3.AppendFormat("+ {0}\n", Mathf.FloorToInt((int)mercenSpellModel.critical_break - data.critical_break));
-            sb3.AppendFormat("+ {0}\n", Mathf.FloorToInt(mercenSpellModel.critical_multiple - data.critical_multiple));
-            sb3.AppendFormat("+ {0}\n", Mathf.FloorToInt(mercenSpellModel.critical_break_multiple - data.critical_break_multiple));
-            sb3.AppendFormat("+ {0}\n", Mathf.FloorToInt(mercenSpellModel.add_hp - data.model.add_hp));
-            sb3.AppendFormat("+ {0}\n", Mathf.FloorToInt(mercenSpellModel.add_attack - data.model.add_attack));
-            sb3.AppendFormat("+ {0}", Mathf.FloorToInt(mercenSpellModel.add_defence - data.model.add_defence));
-            attrValueAdd_Label.text = sb3.ToString();
+            gainSb.AppendFormat("+ {0}\n", Mathf.FloorToInt((int)mercenSpellModel.hp + mercenSpellModel.add_hp *  addLv - data.hp));
+            gainSb.AppendFormat("+ {0}\n", Mathf.FloorToInt((int)mercenSpellModel.attack + mercenSpellModel.add_attack *  addLv - data.attack));
+            gainSb.AppendFormat("+ {0}\n", Mathf.FloorToInt((int)mercenSpellModel.defence + mercenSpellModel.add_defence *  addLv - data.defense));
+            gainSb.AppendFormat("+ {0}\n", Mathf.FloorToInt((int)mercenSpellModel.critical - data.critical));
+            gainSb.AppendFormat("+ {0}\n", Mathf.FloorToInt((int)mercenSpellModel.critical_break - data.critical_break));
+            gainSb.AppendFormat("+ {0}\n", Mathf.FloorToInt(mercenSpellModel.critical_multiple - data.critical_multiple));
+            gainSb.AppendFormat("+ {0}\n", Mathf.FloorToInt(mercenSpellModel.critical_break_multiple - data.critical_break_multiple));
+            gainSb.AppendFormat("+ {0}\n", Mathf.FloorToInt(mercenSpellModel.add_hp - data.model.add_hp));
+            gainSb.AppendFormat("+ {0}\n", Mathf.FloorToInt(mercenSpellModel.add_attack - data.model.add_attack));
+            gainSb.AppendFormat("+ {0}", Mathf.FloorToInt(mercenSpellModel.add_defence - data.model.add_defence));
+            attrValueAdd_Label.text = gainSb.ToString();
         }
     }
 
