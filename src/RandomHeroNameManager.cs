@@ -17,47 +17,47 @@ public class RandomHeroNameManager : HKSingletonMonoBehaviour<RandomHeroNameMana
     /// </summary>
     public void loadAllRandomHeroName(System.Action _loadFinishEvent = null)
     {
-        TextAsset textAsset1 = HKResLoad.GetInstance().Load("name_gril.json", false, AssetBundleType.json, (string)null, false) as TextAsset;
-        if ((Object)null == (Object)textAsset1)
+        TextAsset girlAsset = HKResLoad.GetInstance().Load("name_gril.json", false, AssetBundleType.json, (string)null, false) as TextAsset;
+        if ((Object)null == (Object)girlAsset)
         {
             HKDebug.Error((object)"不存在女孩名随机文件", "HKDEBUG");
         }
         else
         {
-            TextAsset textAsset2 = HKResLoad.GetInstance().Load("name_boy.json", false, AssetBundleType.json, (string)null, false) as TextAsset;
-            if ((Object)null == (Object)textAsset2)
+            TextAsset boyAsset = HKResLoad.GetInstance().Load("name_boy.json", false, AssetBundleType.json, (string)null, false) as TextAsset;
+            if ((Object)null == (Object)boyAsset)
             {
                 HKDebug.Error((object)"不存在男孩名随机文件", "HKDEBUG");
             }
             else
             {
-                TextAsset textAsset3 = HKResLoad.GetInstance().Load("name_prefix.json", false, AssetBundleType.json, (string)null, false) as TextAsset;
-                if ((Object)null == (Object)textAsset3)
+                TextAsset prefixAsset = HKResLoad.GetInstance().Load("name_prefix.json", false, AssetBundleType.json, (string)null, false) as TextAsset;
+                if ((Object)null == (Object)prefixAsset)
                 {
                     HKDebug.Error((object)"不存在前缀名随机文件", "HKDEBUG");
                 }
                 else
                 {
-                    JsonData jsonData1 = JsonMapper.ToObject(textAsset2.ToString());
-                    JsonData jsonData2 = jsonData1["RECORDS"];
-                    for (int index = 0; index < jsonData2.Count; ++index)
+                    JsonData boyJson = JsonMapper.ToObject(boyAsset.ToString());
+                    JsonData boyRecords = boyJson["RECORDS"];
+                    for (int index = 0; index < boyRecords.Count; ++index)
                     {
-                        JsonData jsonData3 = jsonData2[index];
-                        this.list_boy_name.Add((string)jsonData3["name"]);
+                        JsonData record = boyRecords[index];
+                        this.list_boy_name.Add((string)record["name"]);
                     }
-                    JsonData jsonData4 = JsonMapper.ToObject(textAsset1.ToString());
-                    JsonData jsonData5 = jsonData4["RECORDS"];
-                    for (int index = 0; index < jsonData5.Count; ++index)
+                    JsonData girlJson = JsonMapper.ToObject(girlAsset.ToString());
+                    JsonData girlRecords = girlJson["RECORDS"];
+                    for (int index = 0; index < girlRecords.Count; ++index)
                     {
-                        JsonData jsonData3 = jsonData5[index];
-                        this.list_gril_name.Add((string)jsonData3["name"]);
+                        JsonData record = girlRecords[index];
+                        this.list_gril_name.Add((string)record["name"]);
                     }
-                    JsonData jsonData6 = JsonMapper.ToObject(textAsset3.ToString());
-                    JsonData jsonData7 = jsonData6["RECORDS"];
-                    for (int index = 0; index < jsonData7.Count; ++index)
+                    JsonData prefixJson = JsonMapper.ToObject(prefixAsset.ToString());
+                    JsonData prefixRecords = prefixJson["RECORDS"];
+                    for (int index = 0; index < prefixRecords.Count; ++index)
                     {
-                        JsonData jsonData3 = jsonData7[index];
-                        this.list_prefix_name.Add((string)jsonData3["name"]);
+                        JsonData record = prefixRecords[index];
+                        this.list_prefix_name.Add((string)record["name"]);
                     }
                     if (null == _loadFinishEvent)
                         return;
@@ -76,9 +76,9 @@ public class RandomHeroNameManager : HKSingletonMonoBehaviour<RandomHeroNameMana
         // A new time-seeded Random on each call, so calls made in quick succession can return the
         // same name.
         System.Random random = new System.Random();
-        bool flag = random.Next(0, 2) == 1;
+        bool usePrefix = random.Next(0, 2) == 1;
         string str;
-        if (flag)
+        if (usePrefix)
         {
             int index = random.Next(0, this.list_prefix_name.Count);
             str = this.list_prefix_name[index];
@@ -88,8 +88,8 @@ public class RandomHeroNameManager : HKSingletonMonoBehaviour<RandomHeroNameMana
             int index = random.Next(0, this.list_boy_name.Count);
             str = this.list_boy_name[index];
         }
-        int index1 = random.Next(0, this.list_boy_name.Count);
-        return str + this.list_boy_name[index1];
+        int nameIndex = random.Next(0, this.list_boy_name.Count);
+        return str + this.list_boy_name[nameIndex];
     }
 
     /// <summary>
@@ -98,9 +98,9 @@ public class RandomHeroNameManager : HKSingletonMonoBehaviour<RandomHeroNameMana
     public string getGrilName()
     {
         System.Random random = new System.Random();
-        bool flag = random.Next(0, 2) == 1;
+        bool usePrefix = random.Next(0, 2) == 1;
         string str;
-        if (flag)
+        if (usePrefix)
         {
             int index = random.Next(0, this.list_prefix_name.Count);
             str = this.list_prefix_name[index];
@@ -110,7 +110,7 @@ public class RandomHeroNameManager : HKSingletonMonoBehaviour<RandomHeroNameMana
             int index = random.Next(0, this.list_gril_name.Count);
             str = this.list_gril_name[index];
         }
-        int index1 = random.Next(0, this.list_gril_name.Count);
-        return str + this.list_gril_name[index1];
+        int nameIndex = random.Next(0, this.list_gril_name.Count);
+        return str + this.list_gril_name[nameIndex];
     }
 }
