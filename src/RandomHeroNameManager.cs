@@ -17,24 +17,24 @@ public class RandomHeroNameManager : HKSingletonMonoBehaviour<RandomHeroNameMana
     /// </summary>
     public void loadAllRandomHeroName(System.Action _loadFinishEvent = null)
     {
-        TextAsset girlAsset = HKResLoad.GetInstance().Load("name_gril.json", false, AssetBundleType.json, (string)null, false) as TextAsset;
-        if ((Object)null == (Object)girlAsset)
+        TextAsset girlAsset = HKResLoad.GetInstance().Load("name_gril.json", false, AssetBundleType.json, null, false) as TextAsset;
+        if (null == girlAsset)
         {
-            HKDebug.Error((object)"不存在女孩名随机文件", "HKDEBUG");
+            HKDebug.Error("不存在女孩名随机文件", "HKDEBUG");
         }
         else
         {
-            TextAsset boyAsset = HKResLoad.GetInstance().Load("name_boy.json", false, AssetBundleType.json, (string)null, false) as TextAsset;
-            if ((Object)null == (Object)boyAsset)
+            TextAsset boyAsset = HKResLoad.GetInstance().Load("name_boy.json", false, AssetBundleType.json, null, false) as TextAsset;
+            if (null == boyAsset)
             {
-                HKDebug.Error((object)"不存在男孩名随机文件", "HKDEBUG");
+                HKDebug.Error("不存在男孩名随机文件", "HKDEBUG");
             }
             else
             {
-                TextAsset prefixAsset = HKResLoad.GetInstance().Load("name_prefix.json", false, AssetBundleType.json, (string)null, false) as TextAsset;
-                if ((Object)null == (Object)prefixAsset)
+                TextAsset prefixAsset = HKResLoad.GetInstance().Load("name_prefix.json", false, AssetBundleType.json, null, false) as TextAsset;
+                if (null == prefixAsset)
                 {
-                    HKDebug.Error((object)"不存在前缀名随机文件", "HKDEBUG");
+                    HKDebug.Error("不存在前缀名随机文件", "HKDEBUG");
                 }
                 else
                 {
