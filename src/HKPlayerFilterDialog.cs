@@ -80,7 +80,7 @@ public class HKPlayerFilterDialog : MonoBehaviour
 			}
 			else
 			{
-	            GameObject go = (GameObject)Instantiate(playerItemPrefab);
+	            GameObject go = Instantiate(playerItemPrefab);
 	            go.transform.parent = item_grid.transform;
 	            go.transform.localScale = Vector3.one;
 
