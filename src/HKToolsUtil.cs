@@ -389,7 +389,7 @@ public class HKToolsUtil : HKSingletonMonoBehaviour<HKToolsUtil>
             HKDebug.Warring("无法获取动作名称", "HKDEBUG");
             return null;
         }
-        GameObject _newGameObject = (GameObject)GameObject.Instantiate(_rawGameObject);
+        GameObject _newGameObject = GameObject.Instantiate(_rawGameObject);
         // 去除图层中的影子
         Transform[] children = _newGameObject.GetComponentsInChildren<Transform>();
         foreach (Transform child in children)
