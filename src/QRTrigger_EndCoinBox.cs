@@ -43,7 +43,7 @@ public class QRTrigger_EndCoinBox : QueRomitTriggerBase
             HKDebug.Log("掉落："+list[i].itemModelId);
             items.Add(list[i].itemModel);
         }
-        HKMonster_CoinBox _box = (HKMonster_CoinBox)(object) coinbox;
+        HKMonster_CoinBox _box = (HKMonster_CoinBox)coinbox;
         _box.PlayDrop();
         // Counts pickups down; Quit runs once all items are collected. With an empty reward list
         // it never reaches zero, so Quit is never called.
