@@ -479,8 +479,8 @@ public class CommonTools : MonoBehaviour
         // With an orthographic size of 1 the result is (1920, 1080). If there is no UIRoot above
         // go, this returns (0, 0).
         float pixelSize2 = 1.7777778f / UICamera.mainCamera.orthographicSize;
-        int height = (int)Mathf.CeilToInt(1920 / pixelSize2);
-        pos.x = (int)Mathf.CeilToInt(1920);
+        int height = Mathf.CeilToInt(1920 / pixelSize2);
+        pos.x = Mathf.CeilToInt(1920);
         pos.y = height;
         return pos;
     }
