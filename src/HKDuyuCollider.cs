@@ -30,9 +30,9 @@ public class HKDuyuCollider : MonoBehaviour
             r.transform.position = pos;
             // Each axis scales independently between 2.5 and 4.0, so spawned objects are uneven in
             // shape.
-            float dom = (float)Random.Range(2.5f, 4.0f);
-            float dom1 = (float)Random.Range(2.5f, 4.0f);
-            float dom2 = (float)Random.Range(2.5f, 4.0f);
+            float dom = Random.Range(2.5f, 4.0f);
+            float dom1 = Random.Range(2.5f, 4.0f);
+            float dom2 = Random.Range(2.5f, 4.0f);
             r.transform.localScale = new Vector3(dom, dom1, dom2);
             Destroy(r);
 
