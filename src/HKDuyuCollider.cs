@@ -30,10 +30,10 @@ public class HKDuyuCollider : MonoBehaviour
             r.transform.position = pos;
             // Each axis scales independently between 2.5 and 4.0, so spawned objects are uneven in
             // shape.
-            float dom = Random.Range(2.5f, 4.0f);
-            float dom1 = Random.Range(2.5f, 4.0f);
-            float dom2 = Random.Range(2.5f, 4.0f);
-            r.transform.localScale = new Vector3(dom, dom1, dom2);
+            float scaleX = Random.Range(2.5f, 4.0f);
+            float scaleY = Random.Range(2.5f, 4.0f);
+            float scaleZ = Random.Range(2.5f, 4.0f);
+            r.transform.localScale = new Vector3(scaleX, scaleY, scaleZ);
             Destroy(r);
 
             if (spelldataL != null)
