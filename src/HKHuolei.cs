@@ -28,10 +28,10 @@ public class HKHuolei : MonoBehaviour
             GameObject r = HKResLoad.GetInstance().Load("Mod_Com_Stone", true, AssetBundleType.Prefab, "HKSprite/HKBullet", false) as GameObject;
             r.transform.position = pos;
             // Random scale per axis, 2.5 to 4.0, varies each stone's size and shape.
-            float dom = Random.Range(2.5f, 4.0f);
-            float dom1 = Random.Range(2.5f, 4.0f);
-            float dom2 = Random.Range(2.5f, 4.0f);
-            r.transform.localScale = new Vector3(dom, dom1, dom2);
+            float scaleX = Random.Range(2.5f, 4.0f);
+            float scaleY = Random.Range(2.5f, 4.0f);
+            float scaleZ = Random.Range(2.5f, 4.0f);
+            r.transform.localScale = new Vector3(scaleX, scaleY, scaleZ);
 
             // Only spell 5026 deals damage; for other spells the stone is purely visual.
             if (spelldataL != null && spelldataL is HKSpell_5026)
