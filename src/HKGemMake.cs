@@ -560,7 +560,7 @@ public class HKGemMake : MonoBehaviour {
         List<Vector3> pathList=new List<Vector3>();
         for (int i = 1; i <= FPScount; i++)
         {
-            Vector3 pos = bezier.GetPointAtTime((float)(i / (float)FPScount));
+            Vector3 pos = bezier.GetPointAtTime(i / (float)FPScount);
             pathList.Add(pos);
         }
         return pathList;
