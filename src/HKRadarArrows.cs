@@ -170,7 +170,7 @@ public class HKRadarArrows : MonoBehaviour
 		float dX = x2 - x1;
 		float dY = y2 - y1;
 		float arcTanDeg = Mathf.Atan(dY / dX);
-		float res = (float) (arcTanDeg * 180 / Mathf.PI);
+		float res = arcTanDeg * 180 / Mathf.PI;
 
 		if (dX < 0)
 		{
