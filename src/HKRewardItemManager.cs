@@ -144,19 +144,19 @@ public class HKRewardItemManager : MonoBehaviour
                     case 1:
                         {
                             TweenAlpha curTween3 = TweenAlpha.Begin(m_coinLabel.gameObject, 0.15f, 1f);
-                            curTween3.delay = 0.15f * (float)i;
+                            curTween3.delay = 0.15f * i;
                             break;
                         }
                     case 2:
                         {
                             TweenAlpha curTween2 = TweenAlpha.Begin(m_expLabel.gameObject, 0.15f, 1f);
-                            curTween2.delay = 0.15f * (float)i;
+                            curTween2.delay = 0.15f * i;
                             break;
                         }
                     case 3:
                         {
                             TweenAlpha currTween = TweenAlpha.Begin(m_diamondLabel.gameObject, 0.15f, 1f);
-                            currTween.delay = 0.15f * (float)i;
+                            currTween.delay = 0.15f * i;
                             break;
                         }
                 }
@@ -248,7 +248,7 @@ public class HKRewardItemManager : MonoBehaviour
         {
             HKRewardItem tempItem = m_rewardItemList[i];
             TweenAlpha.Begin(tempItem.gameObject, 0f, 0f);
-            vp_Timer.In(0.45f + 0.15f * (float)(i + 1), delegate
+            vp_Timer.In(0.45f + 0.15f * (i + 1), delegate
             {
                 TweenAlpha.Begin(tempItem.gameObject, 0.15f, 1f);
                 tempItem.ShowIntoPar(0f);
@@ -283,7 +283,7 @@ public class HKRewardItemManager : MonoBehaviour
             m_itemGrid.Reposition();
             if (clippingPanel != null)
             {
-                clippingPanel.SetRect((float)realShowNum * _width * 0.5f, 0f, (float)realShowNum * _width, 200f);
+                clippingPanel.SetRect(realShowNum * _width * 0.5f, 0f, realShowNum * _width, 200f);
             }
         }
         else
