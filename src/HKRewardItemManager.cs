@@ -76,13 +76,13 @@ public class HKRewardItemManager : MonoBehaviour
             }
             else
             {
-                GameObject rewardItem2 = Object.Instantiate(m_wardItem) as GameObject;
-                rewardItem2.SetActive(true);
-                HKRewardItem script = rewardItem2.GetComponent<HKRewardItem>();
+                GameObject itemObject = Object.Instantiate(m_wardItem) as GameObject;
+                itemObject.SetActive(true);
+                HKRewardItem script = itemObject.GetComponent<HKRewardItem>();
                 script.SetShowInfo(data.Key, data.Value, m_showLevel, m_showNum);
-                rewardItem2.transform.parent = m_itemGrid.transform;
-                rewardItem2.transform.localScale = Vector3.one;
-                rewardItem2.gameObject.name = "RewardItem_1" + i;
+                itemObject.transform.parent = m_itemGrid.transform;
+                itemObject.transform.localScale = Vector3.one;
+                itemObject.gameObject.name = "RewardItem_1" + i;
                 m_rewardItemList.Add(script);
             }
         }
@@ -94,16 +94,16 @@ public class HKRewardItemManager : MonoBehaviour
             {
                 if (j >= _itemListData.Count && j < m_rewardItemList.Count)
                 {
-                    HKRewardItem script2 = m_rewardItemList[j];
-                    script2.gameObject.SetActive(false);
-                    script2.transform.parent = base.transform;
+                    HKRewardItem spareItem = m_rewardItemList[j];
+                    spareItem.gameObject.SetActive(false);
+                    spareItem.transform.parent = base.transform;
                 }
             }
             else if (j < _showMaxNum)
             {
-                HKRewardItem script3 = m_rewardItemList[j];
-                script3.gameObject.SetActive(false);
-                script3.transform.parent = base.transform;
+                HKRewardItem spareItem = m_rewardItemList[j];
+                spareItem.gameObject.SetActive(false);
+                spareItem.transform.parent = base.transform;
             }
         }
         // The width has to be set before SetPanelRect and Reposition, because both lay cells out
@@ -143,14 +143,14 @@ public class HKRewardItemManager : MonoBehaviour
                 {
                     case 1:
                         {
-                            TweenAlpha curTween3 = TweenAlpha.Begin(m_coinLabel.gameObject, 0.15f, 1f);
-                            curTween3.delay = 0.15f * i;
+                            TweenAlpha coinTween = TweenAlpha.Begin(m_coinLabel.gameObject, 0.15f, 1f);
+                            coinTween.delay = 0.15f * i;
                             break;
                         }
                     case 2:
                         {
-                            TweenAlpha curTween2 = TweenAlpha.Begin(m_expLabel.gameObject, 0.15f, 1f);
-                            curTween2.delay = 0.15f * i;
+                            TweenAlpha expTween = TweenAlpha.Begin(m_expLabel.gameObject, 0.15f, 1f);
+                            expTween.delay = 0.15f * i;
                             break;
                         }
                     case 3:
