@@ -355,10 +355,10 @@ public partial class HKEventSystem
                 GameObject window = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.WorldMap, true);
                 if (window != null)
                 {
-                    HKChapterWindowManager chapterWindow1 = window.GetComponent<HKWorldWindowManager>().m_chapterWindowManager;
-                    if (null != chapterWindow1)
+                    HKChapterWindowManager chapterManager = window.GetComponent<HKWorldWindowManager>().m_chapterWindowManager;
+                    if (null != chapterManager)
                     {
-                        chapterWindow1.SelectDifficulty(false);
+                        chapterManager.SelectDifficulty(false);
                     }
                 }
                 OnMenuBtnClick(HKModuleDefine.moduleType.worldMap);
@@ -420,10 +420,10 @@ public partial class HKEventSystem
                 GameObject chapterWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.WorldMap, true);
                 if (chapterWindow != null)
                 {
-                    HKChapterWindowManager chapterWindow3 = chapterWindow.GetComponent<HKWorldWindowManager>().m_chapterWindowManager;
-                    if (null != chapterWindow3)
+                    HKChapterWindowManager chapterManager = chapterWindow.GetComponent<HKWorldWindowManager>().m_chapterWindowManager;
+                    if (null != chapterManager)
                     {
-                        chapterWindow3.SelectDifficulty(true);
+                        chapterManager.SelectDifficulty(true);
                     }
                 }
 
@@ -511,9 +511,9 @@ public partial class HKEventSystem
                 {
                     
                     GameObject branchIns = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.BranchInstanceWindow);
-                    var chapterWindow2 = branchIns.GetComponent<HKBranchInstanceWindow>();
+                    var branchWindow = branchIns.GetComponent<HKBranchInstanceWindow>();
 
-                    chapterWindow2.JumpPageByInstanceId(data.taskDailyData.model.done_value);
+                    branchWindow.JumpPageByInstanceId(data.taskDailyData.model.done_value);
                 }
                 break;
             case 21:
