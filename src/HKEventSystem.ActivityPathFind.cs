@@ -617,8 +617,8 @@ public partial class HKEventSystem
         bool addReWindow = true;
         if (openWin == HKUIDefine.WindowType.DungeonWindow)
         {
-            bool flag2 = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.Dungeon);
-            if (!flag2)
+            bool isOpen = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.Dungeon);
+            if (!isOpen)
             {
                 HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(HKI18NDefine.ModelOpenTip("地牢"), false);
                 return;
@@ -662,8 +662,8 @@ public partial class HKEventSystem
         }
         else if (openWin == HKUIDefine.WindowType.WorldMap)
         {
-            bool flag2 = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.InstacenHard_Open);
-            if (!flag2)
+            bool isOpen = HKSingletonMonoBehaviour<HKModuleOpenDataManager>.GetInstance().IsOpen(HKModuleDefine.moduleType.InstacenHard_Open);
+            if (!isOpen)
             {
                 Table_ModuleOpenModel tableData = HKSingletonMonoBehaviour<HKModuleOpenManager>.GetInstance().GetModuleOpenDataByModuleId(HKModuleDefine.moduleType.InstacenHard_Open);
                 if (tableData != null)
