@@ -611,7 +611,7 @@ public partial class HKEventSystem
         }
         // A positive window type means the target window will be opened after the source window is
         // closed.
-        bool reverse = openWindowType > 0 ? true : false;
+        bool reverse = openWindowType > 0;
         // Windows that set this to false are not queued to reopen the source window when they
         // close.
         bool addReWindow = true;
