@@ -928,14 +928,14 @@ public class HKSDKUtils : HKSingletonMonoBehaviour<HKSDKUtils>
 	/// </summary>
 	private string getFiveStartsActivityKeyAddRoleID()
 	{
-		string text = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.LocalId;
-		if (string.IsNullOrEmpty(text))
+		string roleId = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.LocalId;
+		if (string.IsNullOrEmpty(roleId))
 		{
-			text = string.Empty;
+			roleId = string.Empty;
 		}
-		string text2 = HKSDKUtils.FiveStartsActivityKey + text;
-		HKDebug.Log("FiveStartsActivityKeyAddRoleID : " + text2, "g", "HKDEBUG");
-		return text2;
+		string key = HKSDKUtils.FiveStartsActivityKey + roleId;
+		HKDebug.Log("FiveStartsActivityKeyAddRoleID : " + key, "g", "HKDEBUG");
+		return key;
 	}
 
 	/// <summary>
@@ -963,16 +963,16 @@ public class HKSDKUtils : HKSingletonMonoBehaviour<HKSDKUtils>
 		HKDebug.Log("CheckToSendFiveStartsActivityToServer ..", "g", "HKDEBUG");
 		if (PlayerPrefs.HasKey(this.getFiveStartsActivityKeyAddRoleID()))
 		{
-			string value = PlayerPrefs.GetString(this.getFiveStartsActivityKeyAddRoleID());
+			string storedTime = PlayerPrefs.GetString(this.getFiveStartsActivityKeyAddRoleID());
 			// The current time is formatted the same way as the stored value, so both sides of the
 			// subtraction have whole-second precision. For example, stored "2020-01-01 12:00:00"
 			// and now "2020-01-01 12:00:20" give 20 seconds.
-			string value2 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-			DateTime d = Convert.ToDateTime(value);
-			DateTime d2 = Convert.ToDateTime(value2);
-			TimeSpan timeSpan = d2.Subtract(d);
+			string nowTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+			DateTime storedDate = Convert.ToDateTime(storedTime);
+			DateTime nowDate = Convert.ToDateTime(nowTime);
+			TimeSpan timeSpan = nowDate.Subtract(storedDate);
 			double totalSeconds = timeSpan.TotalSeconds;
-			HKDebug.Log("firstTime : " + value + " , secondTime : " + value2, "g", "HKDEBUG");
+			HKDebug.Log("firstTime : " + storedTime + " , secondTime : " + nowTime, "g", "HKDEBUG");
 			HKDebug.Log("dertTime : " + totalSeconds, "g", "HKDEBUG");
 			// The 15-second threshold is inclusive. Exactly 15.0 seconds away counts as a visit
 			// and sends progress 1 for the activity id stored in SDK_FBActivityID.
