@@ -98,7 +98,7 @@ public class HKBossFollow : MonoBehaviour
             }
         }
 
-        Vector2 target2 = new Vector2(Center.HKTransform.position.x, Center.HKTransform.position.z);
+        Vector2 centerXZ = new Vector2(Center.HKTransform.position.x, Center.HKTransform.position.z);
 
         Vector2 dir = (target - center);
         direciton = Center.HKTransform.position - Target.transform.position;
@@ -112,7 +112,7 @@ public class HKBossFollow : MonoBehaviour
 
         // Example: boss at (10,0), hero at (4,0), CenterOffset zero, ToCenterDistance 5. The
         // camera goes to (15,0) in XZ, 5 units past the boss.
-        Vector2 offset = target2 + new Vector2(CenterOffset.x, CenterOffset.z) + dir.normalized * distance;
+        Vector2 offset = centerXZ + new Vector2(CenterOffset.x, CenterOffset.z) + dir.normalized * distance;
 
         NextPos = new Vector3(offset.x, Center.HKTransform.position.y + CenterOffset.y, offset.y);
 
