@@ -206,9 +206,8 @@ public class HKDroper : MonoBehaviour
             // 4 items, spawns happen at 0, 0.05, 0.1 and 0.15 s.
             HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(time, (() =>
             {
-                HKItemDataBase itemDataL2 = tmpItemDataL;
                 HKDroper drop;
-                PackDropeItem(flyPos, itemDataL2, out drop);
+                PackDropeItem(flyPos, tmpItemDataL, out drop);
                 if (drop == null)
                 {
                     return;
