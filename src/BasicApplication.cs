@@ -114,7 +114,7 @@ public class BasicApplication : Entity
             object value = null;
             switch (key)
             {
-                case "BoolValue": value = (UnityEngine.Random.value < 0.5f)? true : false; break;
+                case "BoolValue": value = UnityEngine.Random.value < 0.5f; break;
                 case "IntValue": value = (UnityEngine.Random.value < 0.5f)? 10 : -10; break;
                 case "FloatValue": value = (UnityEngine.Random.value); break;
                 case "Vector3Value": value = (UnityEngine.Random.value < 0.5f)? Vector3.one : Vector3.zero; break;
