@@ -71,7 +71,7 @@ public class HKBathHolyLightEnterEvent : MonoBehaviour
     public static bool ShowBathHolyWindow()
     {
         // True only during the event, in the main city, within 15 units of the light effect.
-        if (HKApplicationEvent.bathHolyLightActivity == true && HKToolsUtil.GetCurrentSceneNameByRuntime() == "HKScene_MainCity" && HKScene_MainCity.bathHolyLightFX != null && HKSpriteManager.GetInstance().Hero != null)
+        if (HKApplicationEvent.bathHolyLightActivity && HKToolsUtil.GetCurrentSceneNameByRuntime() == "HKScene_MainCity" && HKScene_MainCity.bathHolyLightFX != null && HKSpriteManager.GetInstance().Hero != null)
         {
             float startPotion = Vector3.Distance(HKScene_MainCity.bathHolyLightFX.transform.position, HKSpriteManager.GetInstance().Hero.HKTransform.position);
             if (startPotion < 15)
@@ -84,7 +84,7 @@ public class HKBathHolyLightEnterEvent : MonoBehaviour
     //英雄升级进圣光区
     public static void UpgradeEnterBathHoly()
     {
-        if (ShowBathHolyWindow() == true && (int)HKSpriteManager.GetInstance().Hero.Data.level >= HKGameParam.bathHolyLightLevel)
+        if (ShowBathHolyWindow() && (int)HKSpriteManager.GetInstance().Hero.Data.level >= HKGameParam.bathHolyLightLevel)
         {
             EnterShow();
         }
