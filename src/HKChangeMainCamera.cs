@@ -130,7 +130,7 @@ public class HKChangeMainCamera : MonoBehaviour
             StartNode = curentChangeMainCamera.StartNode;
             // The previous zone was still blending in, so this blend starts from the live values
             // kept in TempNode, with proc back at 0.
-            if (curentChangeMainCamera.isEnter == true) //从里往外改~
+            if (curentChangeMainCamera.isEnter) //从里往外改~
             {
                 TempNode = new HKMainCameraInfo();
                 TempNode.fov = camera.fieldOfView;
@@ -198,7 +198,7 @@ public class HKChangeMainCamera : MonoBehaviour
             return;
         }
         //根据当前触发区域是进入还是离开 在下面进行判断
-        if (isEnter == true) //往里进入的相机
+        if (isEnter) //往里进入的相机
         {
             // A non-rect zone releases itself once the blend finishes. A rect zone keeps its final
             // view and stays current until the hero leaves.
