@@ -125,7 +125,7 @@ public partial class HKEventSystem
                 // GetWindow is used here without a null check, so it is relied on to return the
                 // world map object.
                 HKChapterWindowManager chapterWindowManager = mapwindow.GetComponent<HKWorldWindowManager>().m_chapterWindowManager;
-                bool _nextHard = tempInstanceModel.difficulty == 2 ? true : false;//任务在精英副本则下一章为精英
+                bool _nextHard = tempInstanceModel.difficulty == 2;//任务在精英副本则下一章为精英
                 chapterWindowManager.SelectDifficulty(_nextHard);
 
                 // This flag is set before the map opens, marking the map as opened from a quick
@@ -165,7 +165,7 @@ public partial class HKEventSystem
                         string[] targetParam = _taskObj.m_taskJsonData.target_conditions.Split('|');
                         if (targetParam.Length != 3) return;
                         int _hardValue = int.Parse(targetParam[0]);
-                        bool _isHard = _hardValue == 2 ? true : false;
+                        bool _isHard = _hardValue == 2;
                         int _chapterId = _taskObj.m_taskJsonData.local_targetId;
                         // The chapter comes from local_targetId, not from target_conditions. A
                         // locked chapter shows its unlock tip and stops.
@@ -196,7 +196,7 @@ public partial class HKEventSystem
 
                         if (targetParam.Length != 2) return;
                         int _hardValue = int.Parse(targetParam[0]);
-                        bool _isHard = _hardValue == 2 ? true : false;
+                        bool _isHard = _hardValue == 2;
                         int _chapterId = _taskObj.m_taskJsonData.local_targetId;
                         bool chapterUnlock = HKSingletonMonoBehaviour<HKChapterDataManager>.GetInstance().GetChapterUnlockState(_chapterId, _isHard);
                         if (!chapterUnlock)
@@ -246,7 +246,7 @@ public partial class HKEventSystem
         HKApplicationDefine.CurrentChapterId = tempInstanceModel.chapter_id;
         GameObject mapwindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.WorldMap);
         HKChapterWindowManager chapterWindowManager = mapwindow.GetComponent<HKWorldWindowManager>().m_chapterWindowManager;
-        bool _nextHard = tempInstanceModel.difficulty == 2 ? true : false;//任务在精英副本则下一章为精英
+        bool _nextHard = tempInstanceModel.difficulty == 2;//任务在精英副本则下一章为精英
         chapterWindowManager.SelectDifficulty(_nextHard);
 
         getInstance().broadcastEvent((int)HKGlobleEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
