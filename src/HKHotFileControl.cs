@@ -144,7 +144,7 @@ public class HKNetReconnection : HKSingletonMonoBehaviour<HKNetReconnection>
         }
         
         HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.spriteServerBackBuff.buffList.Clear();
-        if (HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.m_navToTarget == true && HKSingletonMonoBehaviour<HKGuideManager>.GetInstance().m_currentSeq != 46)
+        if (HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.m_navToTarget && HKSingletonMonoBehaviour<HKGuideManager>.GetInstance().m_currentSeq != 46)
             HKEventSystem.getInstance().broadcastEvent(1086, null);
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OfflineEvent();
     }
