@@ -128,7 +128,7 @@ public class HKOtherHeroEquip : MonoBehaviour
         {
             label_GuildMoney.text = string.Format("[7eadb8]个人贡献 : [-][77e8ef]{0}[-]", data.guildMoney);
             var showtime = string.Empty;
-            if (data.onLine == true)
+            if (data.onLine)
             {
                 showtime = "在线";
             }
