@@ -896,7 +896,7 @@ public class HKResCheckManager : HKSingletonMonoBehaviour<HKResCheckManager>
                     {
                         if (_downloadFinishEvent != null)
                         {
-                            bool isDownload = downloadList.Count > 0 ? true : false; ;
+                            bool isDownload = downloadList.Count > 0;
                             _downloadFinishEvent(isDownload);
                         }
                         return;
@@ -998,7 +998,7 @@ public class HKResCheckManager : HKSingletonMonoBehaviour<HKResCheckManager>
         {
             if (mDownloadFinishEvent != null)
             {
-                bool isDownload = downloadList.Count > 0 ? true : false;
+                bool isDownload = downloadList.Count > 0;
                 mDownloadFinishEvent(isDownload);
             }
             HKDebug.Log("严重错误，为什么返回");
