@@ -170,7 +170,7 @@ public class HKRewardItemManager : MonoBehaviour
     public void SetTreasureShow(int _coinNum, int _expNum, int _diamondNum)
     {
         m_coinLabel.text = HKNumberUtil.ItemValueFormat(_coinNum);
-        bool enable = ((_diamondNum > 0) ? true : false);
+        bool enable = _diamondNum > 0;
         m_diamondLabel.gameObject.SetActive(enable);
         m_diamondLabel.text = HKNumberUtil.ItemValueFormat(_diamondNum);
         m_expLabel.text = HKNumberUtil.ItemValueFormat(_expNum);
@@ -229,7 +229,7 @@ public class HKRewardItemManager : MonoBehaviour
     {
         HKInstanceConfig cf = _instanceConfig;
         m_coinLabel.text = HKNumberUtil.ItemValueFormat(cf.add_gold);
-        bool enable = ((cf.add_diamond > 0) ? true : false);
+        bool enable = cf.add_diamond > 0;
         m_diamondLabel.gameObject.SetActive(enable);
         m_diamondLabel.text = HKNumberUtil.ItemValueFormat(cf.add_diamond);
         m_expLabel.text = HKNumberUtil.ItemValueFormat(cf.add_exp);
