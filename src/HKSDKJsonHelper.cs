@@ -17,7 +17,7 @@ public class HKSDKJsonHelper
 		{
 			return;
 		}
-		if (_jsonData.ContainsKey(_key) == true)
+		if (_jsonData.ContainsKey(_key))
 		{
 			_jsonData.Remove(_key);
 		}
@@ -32,7 +32,7 @@ public class HKSDKJsonHelper
 	public static void SaveJsonFile(string _filePath, string _jsonName, string _jsonData)
 	{
 		string path = _filePath + "/" + _jsonName;
-		if (File.Exists(path) == true)
+		if (File.Exists(path))
 			File.Delete(path);
 
 		using (FileStream fs = File.Create(path))
