@@ -170,7 +170,7 @@ public class MercenGoFight : MonoBehaviour
         }
         currItem = item;
         
-        if (ChangeItem() == true)
+        if (ChangeItem())
         {
             return;
         }
@@ -197,7 +197,7 @@ public class MercenGoFight : MonoBehaviour
             currItem.SetSelected(false);
         }
         currItem = item;
-        if (ChangeItem() == true)
+        if (ChangeItem())
         {
             return;
         }
