@@ -32,19 +32,19 @@ public partial class HKEventSystem
                 case HKTaskDefine.HKTaskState.CanAccept:
                     {
                         int[] param = { _beginNpcId, 1 };
-                        getInstance().broadcastEvent((int)HKGlobleEventDefine.NPC_CLICKED, param);
+                        getInstance().broadcastEvent(HKGlobleEventDefine.NPC_CLICKED, param);
                     }
                     break;
                 case HKTaskDefine.HKTaskState.UNFINISHED:
                     {
                         int[] param = { _beginNpcId, 1 };
-                        getInstance().broadcastEvent((int)HKGlobleEventDefine.NPC_CLICKED, param);
+                        getInstance().broadcastEvent(HKGlobleEventDefine.NPC_CLICKED, param);
                     }
                     break;
                 case HKTaskDefine.HKTaskState.NoSubmit:
                     {
                         int[] param = { _endNpcId, 1 };
-                        getInstance().broadcastEvent((int)HKGlobleEventDefine.NPC_CLICKED, param);
+                        getInstance().broadcastEvent(HKGlobleEventDefine.NPC_CLICKED, param);
                     }
                     break;
             }
@@ -132,12 +132,12 @@ public partial class HKEventSystem
                 // task.
                 HKSingletonMonoBehaviour<HKTaskManager>.GetInstance().m_openLayerOfQuick = true;
 
-                getInstance().broadcastEvent((int)HKGlobleEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
+                getInstance().broadcastEvent(HKGlobleEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
 
                 //使用协同，先打开方便查看到当前操作
                 vp_Timer.In(0.5f, () =>
                 {
-                    getInstance().broadcastEvent((int)HKGlobleEventDefine.ENTER_SCENE, tempInstanceId);
+                    getInstance().broadcastEvent(HKGlobleEventDefine.ENTER_SCENE, tempInstanceId);
                 });
             }
 
@@ -183,7 +183,7 @@ public partial class HKEventSystem
                         HKChapterWindowManager chapterWindowManager = mapwindow.GetComponent<HKWorldWindowManager>().m_chapterWindowManager;
                         chapterWindowManager.SelectDifficulty(_isHard);
 
-                        getInstance().broadcastEvent((int)HKGlobleEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
+                        getInstance().broadcastEvent(HKGlobleEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
                     }
                     break;
                 //过关
@@ -212,7 +212,7 @@ public partial class HKEventSystem
                         HKChapterWindowManager chapterWindowManager = mapwindow.GetComponent<HKWorldWindowManager>().m_chapterWindowManager;
                         chapterWindowManager.SelectDifficulty(_isHard);
 
-                        getInstance().broadcastEvent((int)HKGlobleEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
+                        getInstance().broadcastEvent(HKGlobleEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
                     }
                     break;
             }
@@ -249,12 +249,12 @@ public partial class HKEventSystem
         bool _nextHard = tempInstanceModel.difficulty == 2;//任务在精英副本则下一章为精英
         chapterWindowManager.SelectDifficulty(_nextHard);
 
-        getInstance().broadcastEvent((int)HKGlobleEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
+        getInstance().broadcastEvent(HKGlobleEventDefine.OPEN_WINDOW, HKModuleDefine.moduleType.worldMap);
 
         //使用协同，先打开方便查看到当前操作
         vp_Timer.In(0.5f, () =>
         {
-            getInstance().broadcastEvent((int)HKGlobleEventDefine.ENTER_SCENE, tempInstanceId);
+            getInstance().broadcastEvent(HKGlobleEventDefine.ENTER_SCENE, tempInstanceId);
         });
     }
 
@@ -845,14 +845,14 @@ public partial class HKEventSystem
             if (HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance().HaveNewDataOfBattleDefense())
             {
                 //显示战况
-                getInstance().broadcastEvent((int)HKGlobleEventDefine.DUNGEON_OPEN_LAYER, "Button_BattleInfo");//战况
+                getInstance().broadcastEvent(HKGlobleEventDefine.DUNGEON_OPEN_LAYER, "Button_BattleInfo");//战况
             }
         }
         else
         {
             // Without the flag, the battle-info layer is always requested. DungeonOpenLayer still
             // refuses it when there is no battle data.
-            getInstance().broadcastEvent((int)HKGlobleEventDefine.DUNGEON_OPEN_LAYER, "Button_BattleInfo");//战况
+            getInstance().broadcastEvent(HKGlobleEventDefine.DUNGEON_OPEN_LAYER, "Button_BattleInfo");//战况
         }
     }
 
