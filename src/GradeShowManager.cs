@@ -227,7 +227,7 @@ public class GradeShowManager  {
         HKSingletonMonoBehaviour<HKRiftNetData>.GetInstance().isDekaroning = false;
         if (_type == 0)
         {
-            HKEventSystem.getInstance().broadcastEvent(1123, null);
+            HKEventSystem.getInstance().broadcastEvent((int)HKEventSystem.HKEventID.AfterGradeWindowClose, null);
             return;
         }
         else
