@@ -86,7 +86,7 @@ public class HKDefaultScene_ResCheck : HKSingletonMonoBehaviour<HKDefaultScene_R
 		HKSingletonMonoBehaviour<HKResCheckManager>.GetInstance().WriteSceneAssetBundleDownloadValidate("/SceneAssetBundleDownloadValidate.szw", "SceneAssetBundleDownloadValidateFinished");
 		HKToolsUtil.GaeaStageEvent("Download-MainCity-End");
 		HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.CityRecheckWindow, true);
-		HKEventSystem.getInstance().broadcastEvent(1089, true);
+		HKEventSystem.getInstance().broadcastEvent((int)HKEventSystem.HKEventID.GUIDEDIALOGTYPE, true);
 	}
 
 	/// <summary>
