@@ -462,7 +462,7 @@ public class HKDragObjectManager : MonoBehaviour
 			RefreshGatherOfModelButtons();
 		});
 		
-		HKEventSystem.getInstance().broadcastEvent(1118,"ModelDeploy");
+		HKEventSystem.getInstance().broadcastEvent(HKGlobleEventDefine.DUNGEON_OPEN_LAYER,"ModelDeploy");
 	}
 	
 	/// <summary>
@@ -1725,7 +1725,7 @@ public class HKDragObjectManager : MonoBehaviour
 
 		HKGuanQiaPlay.LordTrap (33);
 
-		HKEventSystem.getInstance().broadcastEvent(1118,"Menu");
+		HKEventSystem.getInstance().broadcastEvent(HKGlobleEventDefine.DUNGEON_OPEN_LAYER,"Menu");
 	}
 	
 	/// <summary>
