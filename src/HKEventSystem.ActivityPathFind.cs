@@ -628,7 +628,7 @@ public partial class HKEventSystem
             {
                 // The dungeon opens through event 1048 only when the player's dungeon level is
                 // above zero, and the method returns before any generic reopening.
-                getInstance().broadcastEvent(1048, null);
+                getInstance().broadcastEvent((int)panelBaseEventType.DungeonEnterResult, null);
             }
             return;
         }
@@ -794,7 +794,7 @@ public partial class HKEventSystem
             int type1 = reverseType == 1 ? 4 : 5;
             int[] actives = new int[] { flag, type1 };
             //激活新手7日引导
-            getInstance().broadcastEvent(1093, actives);
+            getInstance().broadcastEvent((int)panelBaseEventType.NavToTargetNPC, actives);
         }
     }
 
