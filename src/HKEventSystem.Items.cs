@@ -623,7 +623,7 @@ public partial class HKEventSystem
         // resume path below.
         if (HKApplicationDefine.UpgradeLevelInTask)
         {
-            getInstance().broadcastEvent(1059, null);
+            getInstance().broadcastEvent((int)HKEventID.UPGRADELEVELINBATTLE, null);
             HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.TaskAwardWindow);
         }
         else
