@@ -441,7 +441,7 @@ public partial class HKEventSystem
                 {
                     function_result_for_function = 1;                  
                     var info = new int[2] { npcData.id, 2 };//ui类型，2表示军团界面
-                    getInstance().broadcastEvent(1093, info);
+                    getInstance().broadcastEvent((int)panelBaseEventType.NavToTargetNPC, info);
                 }
                 else
                 {
@@ -458,7 +458,7 @@ public partial class HKEventSystem
                 {
                     function_result_for_function = 1;
                     int[] ui_call_info = new int[2] { npcData.id, 2 }; //ui类型，2表示军团界面
-                    getInstance().broadcastEvent(1093, ui_call_info);
+                    getInstance().broadcastEvent((int)panelBaseEventType.NavToTargetNPC, ui_call_info);
                 }
                 else
                 {
@@ -472,7 +472,7 @@ public partial class HKEventSystem
                     function_result_for_function = 1;
                     //军团-祈愿
                     int[] ui_call_info = new int[2] { npcData.id, 2 }; //ui类型，2表示军团界面
-                    getInstance().broadcastEvent(1093, ui_call_info);
+                    getInstance().broadcastEvent((int)panelBaseEventType.NavToTargetNPC, ui_call_info);
                 }
                 else
                 {
