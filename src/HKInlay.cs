@@ -122,12 +122,12 @@ public class HKInlay : MonoBehaviour
                     // Rebuilds a display item from the model id alone, so grade and power come
                     // from the model, not from a bag instance.
                     HKItemDataBase tItemData = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(_itemModelId);
-                    HKItemDataL tItemData1 = new HKItemDataL();
-                    tItemData1.itemModel = tItemData;
-                    tItemData1.grade = (byte)tItemData.grade;
-                    tItemData1.capacity = tItemData.power;
-                    tItemData1.itemModelId = _itemModelId;
-                    stoneItemList[i].SetData(tItemData1);
+                    HKItemDataL displayItem = new HKItemDataL();
+                    displayItem.itemModel = tItemData;
+                    displayItem.grade = (byte)tItemData.grade;
+                    displayItem.capacity = tItemData.power;
+                    displayItem.itemModelId = _itemModelId;
+                    stoneItemList[i].SetData(displayItem);
                 }
                 stoneItemList[i].isLock = false;
                 stoneItemList[i].OnItemClick = StoneItemClick;
