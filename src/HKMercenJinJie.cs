@@ -222,25 +222,25 @@ public class HKMercenJinJie : MonoBehaviour
         HKPropertyType pt;
         // Property ids 1 and 9 to 14 are listed in the same order as the values in valueSb, so each
         // title line matches its value line.
-        pt = HKSpritePropertyDefine.GetPropertyType(1);
+        pt = HKSpritePropertyDefine.GetPropertyType(HKSpritePropertyDefine.MAX_HP);
         sb.AppendFormat("{0}\n", pt.keyname); 
         valueSb.AppendFormat("{0}\n", data.hp); 
-        pt = HKSpritePropertyDefine.GetPropertyType(9);
+        pt = HKSpritePropertyDefine.GetPropertyType(HKSpritePropertyDefine.ATTACK);
         sb.AppendFormat("{0}\n", pt.keyname);
         valueSb.AppendFormat("{0}\n", data.attack);
-        pt = HKSpritePropertyDefine.GetPropertyType(10);
+        pt = HKSpritePropertyDefine.GetPropertyType(HKSpritePropertyDefine.DEFENCE);
         sb.AppendFormat("{0}\n", pt.keyname);
         valueSb.AppendFormat("{0}\n", data.defense);
-        pt = HKSpritePropertyDefine.GetPropertyType(11);
+        pt = HKSpritePropertyDefine.GetPropertyType(HKSpritePropertyDefine.CRT);
         sb.AppendFormat("{0}\n", pt.keyname);
         valueSb.AppendFormat("{0}\n", data.critical);
-        pt = HKSpritePropertyDefine.GetPropertyType(12);
+        pt = HKSpritePropertyDefine.GetPropertyType(HKSpritePropertyDefine.CRT_RESISTANCE);
         sb.AppendFormat("{0}\n", pt.keyname);
         valueSb.AppendFormat("{0}\n", data.critical_break);
-        pt = HKSpritePropertyDefine.GetPropertyType(13);
+        pt = HKSpritePropertyDefine.GetPropertyType(HKSpritePropertyDefine.CRT_MAGNIFICATION);
         sb.AppendFormat("{0}\n", pt.keyname);
         valueSb.AppendFormat("{0}\n", data.critical_multiple);
-        pt = HKSpritePropertyDefine.GetPropertyType(14);
+        pt = HKSpritePropertyDefine.GetPropertyType(HKSpritePropertyDefine.CRT_MAGNIFICATION_REDUCTION);
         sb.AppendFormat("{0}\n", pt.keyname);
         valueSb.AppendFormat("{0}\n", data.critical_break_multiple);
         sb.AppendFormat("生命成长\n");
