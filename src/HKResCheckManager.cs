@@ -388,8 +388,8 @@ public class HKResCheckManager : HKSingletonMonoBehaviour<HKResCheckManager>
             using (File.Create(mWriteVersionPath)) { }
         }
         string content = statestr;
-        byte[] source1 = Encoding.Default.GetBytes(content);
-        File.WriteAllBytes(mWriteVersionPath, source1);
+        byte[] bytes = Encoding.Default.GetBytes(content);
+        File.WriteAllBytes(mWriteVersionPath, bytes);
     }
 
     /// <summary>
@@ -403,15 +403,15 @@ public class HKResCheckManager : HKSingletonMonoBehaviour<HKResCheckManager>
             if (ReadStartVersionFileByIO(mWriteVersionPath) != AssetServerConfig.AssetServerConfigVersion)
             {
                 string content = AssetServerConfig.AssetServerConfigVersion;
-                byte[] source1 = Encoding.Default.GetBytes(content);
-                File.WriteAllBytes(mWriteVersionPath, source1);
+                byte[] bytes = Encoding.Default.GetBytes(content);
+                File.WriteAllBytes(mWriteVersionPath, bytes);
             }
         }
         else
         {
             string content = AssetServerConfig.AssetServerConfigVersion;
-            byte[] source1 = Encoding.Default.GetBytes(content);
-            File.WriteAllBytes(mWriteVersionPath, source1);
+            byte[] bytes = Encoding.Default.GetBytes(content);
+            File.WriteAllBytes(mWriteVersionPath, bytes);
         }
 
         PushState(ResCheckStage.VersionValidate, 0.1f, "版本验证...");
@@ -1319,9 +1319,9 @@ public class HKResCheckManager : HKSingletonMonoBehaviour<HKResCheckManager>
             content = content + JsonMapper.ToJson(downloadItem);
             content = content + "~";
             FileStream fw = new FileStream(mWriteVersionPath, FileMode.Create);
-            byte[] source1 = Encoding.Default.GetBytes(content);
+            byte[] bytes = Encoding.Default.GetBytes(content);
 
-            fw.Write(source1, 0, source1.Length);
+            fw.Write(bytes, 0, bytes.Length);
             fw.Flush();
             fw.Close();
             HKDebug.Log("ADD DES SUCK!!! ");
@@ -1577,8 +1577,8 @@ public class HKResCheckManager : HKSingletonMonoBehaviour<HKResCheckManager>
                 }
             }
             FileStream fw = new FileStream(webResDirPath, FileMode.Create);
-            byte[] source1 = Encoding.Default.GetBytes(content);
-            fw.Write(source1, 0, source1.Length);
+            byte[] bytes = Encoding.Default.GetBytes(content);
+            fw.Write(bytes, 0, bytes.Length);
             fw.Flush();
             fw.Close();
         }
