@@ -166,14 +166,14 @@ public class HKGemMake : MonoBehaviour {
 
         autoTipLabel.text =string.Format("[7eadb8]背包剩余: {0} *[2fdcd6]{1}[-][-]", HKItemDefine.ColoringWidthGradeFontColor_Stone_str(gemData.itemModel.name_i18n, gemData.grade), gemNum);
 
-        string name2=HKItemDefine.ColoringWidthGradeFontColor_Stone_str(previewGemItem.data.itemModel.name_i18n, (byte)previewGemItem.data.itemModel.grade);
+        string previewName=HKItemDefine.ColoringWidthGradeFontColor_Stone_str(previewGemItem.data.itemModel.name_i18n, (byte)previewGemItem.data.itemModel.grade);
         if (autoExpend == 0)
         {
-            autoTipLabel.text += "         "+string.Format("[7eadb8]当前可批量合成 [2fdcd6]{0} [-]个 {1}[-]",autoMakeCount,name2);
+            autoTipLabel.text += "         "+string.Format("[7eadb8]当前可批量合成 [2fdcd6]{0} [-]个 {1}[-]",autoMakeCount,previewName);
         }  
         else
         {
-            autoTipLabel.text +="         "+ string.Format("[7eadb8]当前可消耗[2fdcd6] {0} [-]个研磨剂批量合成 [2fdcd6]{1} [-]个 {2}[-]", autoExpend, autoMakeCount, name2);
+            autoTipLabel.text +="         "+ string.Format("[7eadb8]当前可消耗[2fdcd6] {0} [-]个研磨剂批量合成 [2fdcd6]{1} [-]个 {2}[-]", autoExpend, autoMakeCount, previewName);
         }
           
     }
@@ -418,7 +418,7 @@ public class HKGemMake : MonoBehaviour {
         }
         lastTipId=_itemData.itemModelId;
 
-      string name1=  HKItemDefine.ColoringWidthGradeFontColor_Stone_str(_itemData.itemModel.name_i18n, _itemData.grade);
+      string coloredName=  HKItemDefine.ColoringWidthGradeFontColor_Stone_str(_itemData.itemModel.name_i18n, _itemData.grade);
 
         startBtn.gameObject.SetActive(false);
         autoBtn.gameObject.SetActive(false);
@@ -438,7 +438,7 @@ public class HKGemMake : MonoBehaviour {
         showPar = true;
         // By default this waits 1 + 0.5 + 0.5 = 2 s, which is 0.5 s after the preview particle
         // fires at delayShowDot + dotDuration.
-        StartCoroutine(DelayMakeSuccess(delayShowDot+dotDuration+0.5f,name1));
+        StartCoroutine(DelayMakeSuccess(delayShowDot+dotDuration+0.5f,coloredName));
     }
 
     IEnumerator DelayMakeSuccess(float delayTime,string tipName)
