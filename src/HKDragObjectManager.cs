@@ -250,7 +250,7 @@ public class HKDragObjectManager : MonoBehaviour
 		m_deployObject.SetActive(false);
 
 		// A free cell is fetched before the model is created; a full room has none and adds nothing.
-		HKDragObjectItem _dragCellItem = m_dragCellItemManager.GetCellItemUnoccupiedObject(m_RoomId,(int)HKDungeonNetData.SelectType.Trap,_trapType);
+		HKDragObjectItem _dragCellItem = m_dragCellItemManager.GetCellItemUnoccupiedObject(m_RoomId,HKDungeonNetData.SelectType.Trap,_trapType);
 		if(_dragCellItem==null)
 		{
 			return;
@@ -575,7 +575,7 @@ public class HKDragObjectManager : MonoBehaviour
 		m_deployObject.SetActive(false);
 		
 		
-		HKDragObjectItem _dragCellItem = m_dragCellItemManager.GetCellItemUnoccupiedObject(m_RoomId,(int)HKDungeonNetData.SelectType.Mercen, HKDungeonNetData.TrapType.None);
+		HKDragObjectItem _dragCellItem = m_dragCellItemManager.GetCellItemUnoccupiedObject(m_RoomId,HKDungeonNetData.SelectType.Mercen, HKDungeonNetData.TrapType.None);
 		if(_dragCellItem==null)
 		{
 			return;
@@ -1087,7 +1087,7 @@ public class HKDragObjectManager : MonoBehaviour
 			
 			// Mercenaries are sent by their record id, while traps are sent by their trap type
 			// value.
-			HKRequestManager.getInstance().DungeonDeploy(m_RoomId,(int)HKDungeonNetData.SelectType.Mercen,m_wantAddEmployeeItem.data.mercenData.id,_indexH,_indexV);
+			HKRequestManager.getInstance().DungeonDeploy(m_RoomId,HKDungeonNetData.SelectType.Mercen,m_wantAddEmployeeItem.data.mercenData.id,_indexH,_indexV);
 		}
 		else
 		{
@@ -1111,7 +1111,7 @@ public class HKDragObjectManager : MonoBehaviour
 				return;
 			}
 			
-			HKRequestManager.getInstance().DungeonDeploy(m_RoomId,(int)HKDungeonNetData.SelectType.Trap,_useTrrapType,_indexH,_indexV);
+			HKRequestManager.getInstance().DungeonDeploy(m_RoomId,HKDungeonNetData.SelectType.Trap,_useTrrapType,_indexH,_indexV);
 		}
 	}
 	
