@@ -29,7 +29,7 @@ public class RotationTools
             return q;
         }
         // Normalises the axis: axis (0, 3, 4) has length 5 and becomes (0, 0.6, 0.8).
-        n = 1/(float) Mathf.Sqrt(n);
+        n = 1/Mathf.Sqrt(n);
         angleX *= n;
         angleY*= n;
         angleZ *= n;
