@@ -39,8 +39,7 @@ public class CommonTools : MonoBehaviour
     public static string GetShorDateByJavaTime(long tempTime)
     {
         DateTime time = GetDateTimeByJavaTime(tempTime);
-        string str = string.Format("{0} - {1} - {2}", time.Year, time.Month, time.Day);
-        return str;
+        return string.Format("{0} - {1} - {2}", time.Year, time.Month, time.Day);
     }
 
     /// <summary>
