@@ -489,8 +489,7 @@ public class HKLoadSceneManager : HKSingletonMonoBehaviour<HKLoadSceneManager>
         // The integer Random.Range excludes the maximum, so the index runs from 0 to tipsLength
         // minus 1.
         int tipIndex = UnityEngine.Random.Range(0, tipsLength);
-        string tip = xmlJson[tipIndex].ToString();
-        return tip;
+        return xmlJson[tipIndex].ToString();
     }
     #endregion
 }
