@@ -68,7 +68,6 @@ public class HKSDKJsonHelper
 			return null;
 		}
 
-		LitJson.JsonData rootData = LitJson.JsonMapper.ToObject(dataAsText);
-		return rootData;
+		return LitJson.JsonMapper.ToObject(dataAsText);
 	}
 }
