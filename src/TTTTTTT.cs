@@ -111,8 +111,7 @@ public class TTTTTTT : MonoBehaviour
         // root and ends with a slash.
         if (_obj.transform.parent != null)
         {
-            string parentPath = GetPath(_obj.transform.parent.gameObject, _obj.transform.parent.name + "/" + _path);
-            return parentPath;
+            return GetPath(_obj.transform.parent.gameObject, _obj.transform.parent.name + "/" + _path);
         }
         else
         {
