@@ -29,20 +29,20 @@ public class HKAnimatorUpdate : MonoBehaviour
         {
             animator = GetComponent<Animator>();
         }
-        HKActionStates hka = new HKActionStates("Base Layer.Attack_01");
-        hka.AddStateEvent(AnimatorEvent.Start, 0);
-        hka.AddStateEvent(AnimatorEvent.On, 0.2f);
-        hka.AddStateEvent(AnimatorEvent.Transition_Out, -1, true);
-        hka.AddStateEvent(AnimatorEvent.Transition_In, -1, true);
-        hka.AddStateEvent(AnimatorEvent.Transition_In_From, -1, true);
-        hka.AddStateEvent(AnimatorEvent.Transition_Out_TO, -1, true);
+        HKActionStates attack01 = new HKActionStates("Base Layer.Attack_01");
+        attack01.AddStateEvent(AnimatorEvent.Start, 0);
+        attack01.AddStateEvent(AnimatorEvent.On, 0.2f);
+        attack01.AddStateEvent(AnimatorEvent.Transition_Out, -1, true);
+        attack01.AddStateEvent(AnimatorEvent.Transition_In, -1, true);
+        attack01.AddStateEvent(AnimatorEvent.Transition_In_From, -1, true);
+        attack01.AddStateEvent(AnimatorEvent.Transition_Out_TO, -1, true);
 
-        animatorActions.Add(Animator.StringToHash("Base Layer.Attack_01"), hka);
+        animatorActions.Add(Animator.StringToHash("Base Layer.Attack_01"), attack01);
 
-        HKActionStates hka2 = new HKActionStates("Base Layer.Attack_02");
-        hka2.AddStateEvent(AnimatorEvent.Start, 0);
-        hka2.AddStateEvent(AnimatorEvent.On, 0.3f);
-        animatorActions.Add(Animator.StringToHash("Base Layer.Attack_02"), hka2);
+        HKActionStates attack02 = new HKActionStates("Base Layer.Attack_02");
+        attack02.AddStateEvent(AnimatorEvent.Start, 0);
+        attack02.AddStateEvent(AnimatorEvent.On, 0.3f);
+        animatorActions.Add(Animator.StringToHash("Base Layer.Attack_02"), attack02);
     }
 
     // Update is called once per frame
