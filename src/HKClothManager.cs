@@ -161,21 +161,21 @@ public class HKClothManager : MonoBehaviour
         // weapon.
         for (int j = 1; j < 7; j++)
         {
-            bool flag = false;
+            bool isFilled = false;
             for (int k = 0; k < HKClothManager.newItemsDataLs.Count; k++)
             {
                 if (j == (int)HKClothManager.newItemsDataLs[k].equipment_position)
                 {
-                    flag = true;
+                    isFilled = true;
                     break;
                 }
                 if (j == 1 && (int)HKClothManager.newItemsDataLs[k].equipment_position == 9)
                 {
-                    flag = true;
+                    isFilled = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!isFilled)
             {
                 list.Add(j);
             }
