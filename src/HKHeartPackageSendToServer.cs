@@ -52,15 +52,15 @@ public class HKHeartPackageSendToServer : HKSingletonMonoBehaviour<HKHeartPackag
         int differenceValue = instance.getDifferenceValue();
         double pingValue = instance.getPingValue();
         // A ping of 0 means nothing has been measured since start, so it never counts as slow.
-        bool flag = pingValue != 0.0 && instance.getPingValue() > 5000.0;
+        bool isSlow = pingValue != 0.0 && instance.getPingValue() > 5000.0;
         // waitingHeart makes each transition fire once: break only from normal, recovery only from
         // waiting.
-        if (this.waitingHeart && !flag)
+        if (this.waitingHeart && !isSlow)
         {
             this.netRecovery();
             return;
         }
-        if (!this.waitingHeart && flag)
+        if (!this.waitingHeart && isSlow)
         {
             this.netBreak();
             return;
