@@ -100,7 +100,7 @@ public class HKNpcL : HKSpriteL
             // read at entry is the one used.
             HKToolsUtil.GetInstance().DelayExecute(0.2f, () =>
             {
-                bool flag = false;
+                bool isVoicePlaying = false;
                 {
                     //喊话
                     if (npcdata.local_npc_voices != null && npcdata.local_npc_voices.Length != 0)
@@ -112,11 +112,11 @@ public class HKNpcL : HKSpriteL
                             // which keeps lines from overlapping.
                             if (HKAudio.IsPlaying(npcdata.local_npc_voices[i]))
                             {
-                                flag = true;
+                                isVoicePlaying = true;
                             }
                         }
 
-                        if (!flag)
+                        if (!isVoicePlaying)
                         {
                             // Random.Range with int arguments excludes the upper bound, so index
                             // stays within the voices array.
