@@ -114,8 +114,8 @@ public class HKMercenSkill : MonoBehaviour {
             //判断当前拥有的所有的技能点总和叫是否小于下一级所需的技能点 如果小则判断技能点加上拥有的技能石能否达到技能升级
             if (currMercenData.spellPoint < currmodel.next_level_skill_point)
             {
-                int num = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(9404);
-                if ((currMercenData.spellPoint + num) < currmodel.next_level_skill_point)
+                int skillStoneCount = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(9404);
+                if ((currMercenData.spellPoint + skillStoneCount) < currmodel.next_level_skill_point)
                 {
                     HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg("技能点不足", false);
                     return;
@@ -187,10 +187,10 @@ public class HKMercenSkill : MonoBehaviour {
         }
         else
         {
-            int num = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(9409);
+            int reelCount = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(9409);
             // Learning always costs one scroll. The owned count turns red below 1, for example
             // "1/0".
-            m_ReelLabel.text = string.Format("[{2}]{0}[-][2fdcd6]/[-][C7E8ED]{1}[-]", 1, num.ToString(), num >= 1 ? "C7E8ED" : "FF0000");
+            m_ReelLabel.text = string.Format("[{2}]{0}[-][2fdcd6]/[-][C7E8ED]{1}[-]", 1, reelCount.ToString(), reelCount >= 1 ? "C7E8ED" : "FF0000");
             ///得到物品信息
             HKUIShowItemFromButton button = spriteReelIcon.GetComponent<HKUIShowItemFromButton>();
             button.ItemId = 9409;
