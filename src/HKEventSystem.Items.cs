@@ -451,8 +451,8 @@ public partial class HKEventSystem
                         break;
                     case HKPackDefine.Style.StoneMake:
                         //先获取该宝石在背包的个数，然后传过去
-                        int num = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(item.itemModelId);
-                        forgeWindowScr.SetGemMakeMaterialGem(item, num);
+                        int gemCount = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(item.itemModelId);
+                        forgeWindowScr.SetGemMakeMaterialGem(item, gemCount);
                         break;
                     case HKPackDefine.Style.Smelting:
                         forgeWindowScr.SetSmeltingEquip();
