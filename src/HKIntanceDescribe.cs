@@ -139,16 +139,16 @@ public class HKIntanceDescribe : HKUIWindowBase,HKGuideCommpant {
         {
             // Elite stages take their cap from the current VIP model, not from the stage's own
             // daily limit.
-            int num = instanceModel.difficulty == 2 ? HKSingletonMonoBehaviour<HKVIPDataController>.GetInstance().CurrentModel.count_ins_elite : instanceModel.GetDailyLimit();
+            int dailyLimit = instanceModel.difficulty == 2 ? HKSingletonMonoBehaviour<HKVIPDataController>.GetInstance().CurrentModel.count_ins_elite : instanceModel.GetDailyLimit();
 
-            int leftNum = num - iEnterNum;
+            int leftNum = dailyLimit - iEnterNum;
             // Clamped so extra entries never show a negative count, e.g. cap 3 with 5 entries
             // shows 0/3.
             if (leftNum < 0)
             {
                 leftNum = 0;
             }
-            labelEnterNum.text = string.Format("{0}/{1}", leftNum, num);
+            labelEnterNum.text = string.Format("{0}/{1}", leftNum, dailyLimit);
         }
 
         //内容
