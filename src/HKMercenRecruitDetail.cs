@@ -39,13 +39,13 @@ public class HKMercenRecruitDetail : MonoBehaviour
         }
         // Skill rows are reused by position. Extra rows are loaded only when the spell list is
         // longer than the pool, and each new row is kept for later calls.
-        int num = 0;
+        int rowIndex = 0;
         foreach (KeyValuePair<int, int> keyValuePair in _data.spellData)
         {
             HKMercenSkillItem hkmercenSkillItem;
-            if (num < this.m_skillList.Count)
+            if (rowIndex < this.m_skillList.Count)
             {
-                hkmercenSkillItem = this.m_skillList[num];
+                hkmercenSkillItem = this.m_skillList[rowIndex];
             }
             else
             {
@@ -59,7 +59,7 @@ public class HKMercenRecruitDetail : MonoBehaviour
             // Naming each row after its skill id makes rows identifiable in the hierarchy.
             hkmercenSkillItem.gameObject.name = keyValuePair.Key.ToString();
             hkmercenSkillItem.SetData(keyValuePair.Key, 1, true, false);
-            num++;
+            rowIndex++;
         }
         // Hiding starts at spellCount, not at the number of entries shown. If spellCount differs
         // from spellData.Count, rows can stay visible or be hidden wrongly.
