@@ -98,12 +98,12 @@ public class HKMercenRecruitTenDetail : MonoBehaviour
         this.btnAgain.gameObject.SetActive(true);
         this.defaultGO.SetActive(true);
         this.ChangeItemBoxCollider(false);
-        int num = 0;
+        int itemIndex = 0;
         int count = this.items.Count;
-        while (num < count)
+        while (itemIndex < count)
         {
-            HKMercenRecruitTenItem hkmercenRecruitTenItem = this.items[num];
-            if (num < 5)
+            HKMercenRecruitTenItem hkmercenRecruitTenItem = this.items[itemIndex];
+            if (itemIndex < 5)
             {
                 hkmercenRecruitTenItem.transform.localPosition = this.itemListPostion[2];
             }
@@ -113,7 +113,7 @@ public class HKMercenRecruitTenDetail : MonoBehaviour
             }
             hkmercenRecruitTenItem.enabled = false;
             hkmercenRecruitTenItem.ShowDefault(true);
-            num++;
+            itemIndex++;
         }
     }
 
