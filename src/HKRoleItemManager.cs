@@ -836,7 +836,7 @@ public class HKRoleItemManager : HKSingletonMonoBehaviour<HKRoleItemManager>
     {
         List<HKItemDataL> ls = getInBudyEquips();
         int level = -1;
-        int num = 0;
+        int equipCount = 0;
         for (int i = 0; i < ls.Count; i++)
         {
             HKItemDataL itemDatal = ls[i];
@@ -846,11 +846,11 @@ public class HKRoleItemManager : HKSingletonMonoBehaviour<HKRoleItemManager>
                 level = itemDatal.strengthenGrade;
             else if (level > itemDatal.strengthenGrade)
                 level = itemDatal.strengthenGrade;
-            num++;
+            equipCount++;
         }
         // Returns 0 unless at least 8 counted body items exist; otherwise it is the lowest
         // strengthenGrade.
-        if (num < 8)
+        if (equipCount < 8)
             return 0;
         return level;
     }
