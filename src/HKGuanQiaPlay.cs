@@ -105,18 +105,18 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
             // paused. Time spent paused is therefore never added to PassTime. For example, pausing
             // at t=10 and resuming at t=20 adds only the delta of the first Procing frame, not 10
             // seconds.
-            float num = Time.time - LastUpdateTime;
-            data.PassTime += num;
+            float elapsed = Time.time - LastUpdateTime;
+            data.PassTime += elapsed;
             // An action must not add or remove entries in updateActionDictionary, or in its own
             // list, while it runs. Doing so changes the collection during enumeration and throws.
             foreach (List<Action> value in updateActionDictionary.Values)
             {
-                using (List<System.Action>.Enumerator enumerator2 = value.GetEnumerator())
+                using (List<System.Action>.Enumerator enumerator = value.GetEnumerator())
                 {
-                    while (enumerator2.MoveNext())
+                    while (enumerator.MoveNext())
                     {
-                        System.Action current2 = enumerator2.Current;
-                        current2();
+                        System.Action action = enumerator.Current;
+                        action();
                     }
                 }
             }
@@ -198,45 +198,45 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
         }
         // Children are copied into a list before being destroyed, so the transform is never
         // enumerated while it changes.
-        List<GameObject> list = new List<GameObject>();
+        List<GameObject> children = new List<GameObject>();
         foreach (Transform item in base.transform)
         {
-            list.Add(item.gameObject);
+            children.Add(item.gameObject);
         }
-        foreach (GameObject item2 in list)
+        foreach (GameObject child in children)
         {
-            UnityEngine.Object.Destroy(item2);
+            UnityEngine.Object.Destroy(child);
         }
         // Ids are collected first because RemoveSpriteById changes the monsters dictionary, which
         // cannot be modified while it is being enumerated. The same pattern is used for plot NPCs
         // and other companions below.
-        List<string> list2 = new List<string>();
+        List<string> monsterIds = new List<string>();
         foreach (KeyValuePair<string, HKSpriteMonsterL> monster in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().monsters)
         {
-            list2.Add(monster.Value.LocalId);
+            monsterIds.Add(monster.Value.LocalId);
         }
-        foreach (string item3 in list2)
+        foreach (string monsterId in monsterIds)
         {
-            HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().RemoveSpriteById(item3);
+            HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().RemoveSpriteById(monsterId);
         }
-        List<string> list3 = new List<string>();
+        List<string> plotNpcIds = new List<string>();
         foreach (KeyValuePair<string, HKPlotNpcL> plotNpcL in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().PlotNpcLs)
         {
-            list3.Add(plotNpcL.Value.LocalId);
+            plotNpcIds.Add(plotNpcL.Value.LocalId);
         }
-        foreach (string item4 in list3)
+        foreach (string plotNpcId in plotNpcIds)
         {
-            HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().RemoveSpriteById(item4);
+            HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().RemoveSpriteById(plotNpcId);
         }
         plotSpriteLDictionary.Clear();
-        List<string> list4 = new List<string>();
+        List<string> mercenIds = new List<string>();
         foreach (KeyValuePair<string, HKMercenL> othermerMercenL in HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().OthermerMercenLs)
         {
-            list4.Add(othermerMercenL.Value.LocalId);
+            mercenIds.Add(othermerMercenL.Value.LocalId);
         }
-        foreach (string item5 in list4)
+        foreach (string mercenId in mercenIds)
         {
-            HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().RemoveSpriteById(item5);
+            HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().RemoveSpriteById(mercenId);
         }
         HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.mercenLs.Clear();
         HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero.RemoveDisableAction(HKSpriteStateDisableActionDefine.SpellStart_WuDi);
@@ -381,7 +381,7 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
             HKDebug.Log("我们说了这里一切都不掉落.除非有新的通知.", "g", "HKDEBUG");
             return;
         }
-        List<HKItemDataBase> list2 = new List<HKItemDataBase>();
+        List<HKItemDataBase> drops = new List<HKItemDataBase>();
         foreach (Item item in list)
         {
             HKItemDataBase itemDataById = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(item.id);
@@ -390,16 +390,16 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
             for (int i = 0; i < item.num; i++)
             {
                 Log(_spriteMonsterL.Data.m_name_i18n + "死亡，掉落：" + item.id);
-                list2.Add(itemDataById);
+                drops.Add(itemDataById);
             }
         }
         // Decremented only when a batch was actually taken. Kills that return early above do not
         // lower the count, so it may drift from the true number of monsters left alive.
         monsterCount--;
-        if (list2.Count != 0)
+        if (drops.Count != 0)
         {
-            HKDebug.Log("当前掉落:" + list2.Count + "件装备", "g", "HKDEBUG");
-            HKDroper.AddDrop(list2.ToArray(), position, _action);
+            HKDebug.Log("当前掉落:" + drops.Count + "件装备", "g", "HKDEBUG");
+            HKDroper.AddDrop(drops.ToArray(), position, _action);
         }
     }
 
@@ -481,10 +481,9 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
         }
         config = _config;
         HKAi_Behavior.MonsterAi = true;
-        HKGearConfig[] array = FindObjectsOfType<HKGearConfig>();
+        HKGearConfig[] gearConfigs = FindObjectsOfType<HKGearConfig>();
         GameObject gameObject = null;
-        HKGearConfig[] array2 = array;
-        foreach (HKGearConfig hKGearConfig in array2)
+        foreach (HKGearConfig hKGearConfig in gearConfigs)
         {
             Transform parent = hKGearConfig.transform.parent;
             if (parent == null)
@@ -523,10 +522,10 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
         {
             // A temporary object is used only to decode the stored transform string into a
             // position and rotation, and is destroyed straight after.
-            GameObject gameObject2 = new GameObject();
-            HKTranslateTools.StringToTransform(sceneItem.hkDalroDexTransform, gameObject2.transform);
-            HKSpriteL hKSpriteL = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().AddSceneItemEnterMap(sceneItem.ConfigID, gameObject2.transform.position, gameObject2.transform.localRotation);
-            UnityEngine.Object.Destroy(gameObject2);
+            GameObject transformHolder = new GameObject();
+            HKTranslateTools.StringToTransform(sceneItem.hkDalroDexTransform, transformHolder.transform);
+            HKSpriteL hKSpriteL = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().AddSceneItemEnterMap(sceneItem.ConfigID, transformHolder.transform.position, transformHolder.transform.localRotation);
+            UnityEngine.Object.Destroy(transformHolder);
             if (hKSpriteL == null)
             {
                 HKDebug.Error("静态物品初始化错误，id：" + sceneItem.ConfigID, "HKDEBUG");
@@ -589,20 +588,20 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
         // found. Only keys below 100 count.
         if (HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().m_indexDic.Count > 0)
         {
-            int num = 100;
-            int num2 = -1;
+            int lowestKey = 100;
+            int mercenId = -1;
             foreach (KeyValuePair<int, int> item in HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().m_indexDic)
             {
                 HKMercenBaseData mercenBaseDataById = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(item.Value);
-                if (mercenBaseDataById != null && item.Key < num)
+                if (mercenBaseDataById != null && item.Key < lowestKey)
                 {
-                    num = item.Key;
-                    num2 = item.Value;
+                    lowestKey = item.Key;
+                    mercenId = item.Value;
                 }
             }
-            if (num2 != -1)
+            if (mercenId != -1)
             {
-                hKMercenBaseData = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(num2);
+                hKMercenBaseData = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenBaseDataById(mercenId);
             }
         }
         else
@@ -760,8 +759,7 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
     public static void DelQun(int id)
     {
         HKMonsterQunPlay[] componentsInChildren = Instance.transform.GetComponentsInChildren<HKMonsterQunPlay>();
-        HKMonsterQunPlay[] array = componentsInChildren;
-        foreach (HKMonsterQunPlay hKMonsterQunPlay in array)
+        foreach (HKMonsterQunPlay hKMonsterQunPlay in componentsInChildren)
         {
             if (hKMonsterQunPlay.Config.ID == id)
             {
@@ -854,14 +852,14 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
         GameObject gameObject = null;
         if (!string.IsNullOrEmpty(trapConfig.TrapPreName))
         {
-            GameObject gameObject2 = Resources.Load<GameObject>(trapConfig.TrapPreName);
-            if (gameObject2 != null)
+            GameObject prefab = Resources.Load<GameObject>(trapConfig.TrapPreName);
+            if (prefab != null)
             {
                 // NGUITools.AddChild parents the object and resets its local transform. The world
                 // transform is set from the config afterwards. The layer is copied from the prefab
                 // explicitly.
-                gameObject = NGUITools.AddChild(Instance.gameObject, gameObject2);
-                gameObject.layer = gameObject2.layer;
+                gameObject = NGUITools.AddChild(Instance.gameObject, prefab);
+                gameObject.layer = prefab.layer;
             }
             else
             {
@@ -921,28 +919,28 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
                 return false;
             }
         }
-        bool flag = false;
-        foreach (HKMercenL value2 in hero.mercenLs.Values)
+        bool revived = false;
+        foreach (HKMercenL mercenL in hero.mercenLs.Values)
         {
             // Null entries are skipped here, as in the first loop.
-            if (value2 != null && value2.serverID != _mercenId && value2.gameObject.activeSelf)
+            if (mercenL != null && mercenL.serverID != _mercenId && mercenL.gameObject.activeSelf)
             {
-                value2.gameObject.SetActive(false);
-                value2.ui.gameObject.SetActive(false);
-                HKRequestManager.getInstance().reqMercenLDeadInInstace(value2.serverID);
+                mercenL.gameObject.SetActive(false);
+                mercenL.ui.gameObject.SetActive(false);
+                HKRequestManager.getInstance().reqMercenLDeadInInstace(mercenL.serverID);
             }
         }
-        foreach (HKMercenL value3 in hero.mercenLs.Values)
+        foreach (HKMercenL mercenL in hero.mercenLs.Values)
         {
-            if (value3 != null && value3.serverID == _mercenId && !value3.gameObject.activeSelf)
+            if (mercenL != null && mercenL.serverID == _mercenId && !mercenL.gameObject.activeSelf)
             {
-                value3.gameObject.SetActive(true);
-                value3.ui.gameObject.SetActive(true);
-                HKRequestManager.getInstance().reqMercenLBornInInstance(value3.serverID);
-                flag = true;
+                mercenL.gameObject.SetActive(true);
+                mercenL.ui.gameObject.SetActive(true);
+                HKRequestManager.getInstance().reqMercenLBornInInstance(mercenL.serverID);
+                revived = true;
             }
         }
-        if (flag)
+        if (revived)
         {
             return true;
         }
