@@ -141,30 +141,30 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 		}
 		if (m_guideDataDic != null)
 		{
-			foreach (Dictionary<int, HKGuideBaseModel> current in m_guideDataDic.Values)
+			foreach (Dictionary<int, HKGuideBaseModel> guideRows in m_guideDataDic.Values)
 			{
-				foreach (KeyValuePair<int, HKGuideBaseModel> current2 in current)
+				foreach (KeyValuePair<int, HKGuideBaseModel> entry in guideRows)
 				{
-					if (current2.Value.script_name == _scriptName)
+					if (entry.Value.script_name == _scriptName)
 					{
-						current2.Value.m_guideObject = _gameObject;
-						current2.Value.m_guideCommpant = _guideCommpant;
+						entry.Value.m_guideObject = _gameObject;
+						entry.Value.m_guideCommpant = _guideCommpant;
 						HKDebug.Log(string.Concat(new object[]
 						{
 							"注册引导对象成功 ",
 							_scriptName,
 							" NextStep = ",
-							current2.Value.id,
+							entry.Value.id,
 							" ",
-							current2.Value.subseq_index
+							entry.Value.subseq_index
 						}), "g", "HKDEBUG");
 					}
 				}
 			}
 			// Registering can resume a waiting step: if this script is the one the current step
 			// needs, the step runs now.
-			bool flag = this.CurrentNeedCommpant(_scriptName);
-			if (flag && !m_paused)
+			bool needsThisScript = this.CurrentNeedCommpant(_scriptName);
+			if (needsThisScript && !m_paused)
 			{
 				NextStep();
 			}
@@ -193,38 +193,38 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 			else
 			{
 				Table_TaskNovice table_TaskNovice = null;
-				int num = -1;
+				int guideId = -1;
 				string currentSceneNameByRuntime = HKToolsUtil.GetCurrentSceneNameByRuntime();
 				if (currentSceneNameByRuntime == "HKScene_Experience")
 				{
-					num = 1;
+					guideId = 1;
 				}
 				else
 				{
 					table_TaskNovice = HKTaskNoviceDataManager.GetInstance().WantGuideTaskNovice(-1);
 					if (table_TaskNovice != null)
 					{
-						num = table_TaskNovice.guide_id;
+						guideId = table_TaskNovice.guide_id;
 					}
 					else if (HKTaskNoviceDataManager.GetInstance().BianShengGuide())
 					{
-						num = HKTaskNoviceDataManager.GetInstance().m_bianshenGuideId;
+						guideId = HKTaskNoviceDataManager.GetInstance().m_bianshenGuideId;
 					}
 					else if (HKTaskNoviceDataManager.GetInstance().ClickSkillGuide())
 					{
-						num = HKTaskNoviceDataManager.GetInstance().m_guideClickSkillId;
+						guideId = HKTaskNoviceDataManager.GetInstance().m_guideClickSkillId;
 					}
 					else if (HKTaskNoviceDataManager.GetInstance().AutoFightGuide())
 					{
-						num = HKTaskNoviceDataManager.GetInstance().m_autofightGuideId;
+						guideId = HKTaskNoviceDataManager.GetInstance().m_autofightGuideId;
 					}
 				}
-				if (num == -1)
+				if (guideId == -1)
 				{
 				}
 				else
 				{
-					SetGuideIndexData(num, _defalutSubseq);
+					SetGuideIndexData(guideId, _defalutSubseq);
 					NextStep();
 				}
 			}
@@ -460,15 +460,15 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 			return;
 		}
 		hKGuideBaseModel.AddHighLight = true;
-		float num = hKGuideBaseModel.waittime_action;
-		bool flag = HKGuideMainCityHelper.GetInstance().ShowOpenModel(hKGuideBaseModel.script_name);
-		if (flag)
+		float delay = hKGuideBaseModel.waittime_action;
+		bool showsOpenModel = HKGuideMainCityHelper.GetInstance().ShowOpenModel(hKGuideBaseModel.script_name);
+		if (showsOpenModel)
 		{
 			// When the helper shows an open model for this script, the action delay is dropped to
 			// zero.
-			num = 0f;
+			delay = 0f;
 		}
-		vp_Timer.In(num, delegate()
+		vp_Timer.In(delay, delegate()
 		{
 			if (hKGuideBaseModel != null)
 			{
@@ -670,10 +670,10 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 				GameObject window = HKUIManager.GetInstance().GetWindow(HKUIDefine.WindowType.FightButton, false);
 				if (window != null && window.activeSelf)
 				{
-					HKUISkillControlWindow component = window.GetComponent<HKUISkillControlWindow>();
-					HKUINormalAttack component2 = component.skillsObject[2].GetComponent<HKUINormalAttack>();
+					HKUISkillControlWindow skillControl = window.GetComponent<HKUISkillControlWindow>();
+					HKUINormalAttack normalAttack = skillControl.skillsObject[2].GetComponent<HKUINormalAttack>();
 					HKDebug.LogMagenta("HKTaskNoviceDataManager.m_startGuideId", "HKDEBUG");
-					component2.longPressHandle.Cancel();
+					normalAttack.longPressHandle.Cancel();
 				}
 			}
 			// Only swipe steps work without a target object, because the swipe handler is global
@@ -687,22 +687,21 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 			{
 			case "OnClick":
 			{
-				UIEventListener component3 = _gameObject.GetComponent<UIEventListener>();
-				if (component3 != null)
+				UIEventListener listener = _gameObject.GetComponent<UIEventListener>();
+				if (listener != null)
 				{
-					if (component3.onClick != null)
+					if (listener.onClick != null)
 					{
-						Delegate[] invocationList = component3.onClick.GetInvocationList();
+						Delegate[] invocationList = listener.onClick.GetInvocationList();
 						if (invocationList != null)
 						{
-							Delegate[] array = invocationList;
 							bool hasFinishClick = false;
-							for (int i = 0; i < array.Length; i++)
+							for (int i = 0; i < invocationList.Length; i++)
 							{
-								Delegate @delegate = array[i];
+								Delegate handler = invocationList[i];
 								// The handler is added only once, and only when no existing
 								// delegate already has its name.
-								if (@delegate.Method.Name == "FinishLightEvent_Click")
+								if (handler.Method.Name == "FinishLightEvent_Click")
 								{
 									hasFinishClick = true;
 								}
@@ -731,19 +730,18 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 				break;
 			case "OnPress":
 			{
-				UIEventListener component4 = _gameObject.GetComponent<UIEventListener>();
-				if (component4 != null)
+				UIEventListener listener = _gameObject.GetComponent<UIEventListener>();
+				if (listener != null)
 				{
-					if (component4.onPress != null)
+					if (listener.onPress != null)
 					{
-						Delegate[] invocationList2 = component4.onPress.GetInvocationList();
-						if (invocationList2 != null)
+						Delegate[] invocationList = listener.onPress.GetInvocationList();
+						if (invocationList != null)
 						{
-							Delegate[] array = invocationList2;
-							for (int i = 0; i < array.Length; i++)
+							for (int i = 0; i < invocationList.Length; i++)
 							{
-								Delegate delegate2 = array[i];
-								if (delegate2.Method.Name != "FinishLightEvent_Press")
+								Delegate handler = invocationList[i];
+								if (handler.Method.Name != "FinishLightEvent_Press")
 								{
 									UIEventListener.Get(_gameObject).onPress += new UIEventListener.BoolDelegate(this.FinishLightEvent_Press);
 								}
@@ -774,17 +772,16 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 			{
 			case "OnClick":
 			{
-				UIEventListener component5 = _gameObject.GetComponent<UIEventListener>();
-				if (component5 != null && component5.onClick != null)
+				UIEventListener listener = _gameObject.GetComponent<UIEventListener>();
+				if (listener != null && listener.onClick != null)
 				{
-					Delegate[] invocationList3 = component5.onClick.GetInvocationList();
-					if (invocationList3 != null)
+					Delegate[] invocationList = listener.onClick.GetInvocationList();
+					if (invocationList != null)
 					{
-						Delegate[] array = invocationList3;
-						for (int i = 0; i < array.Length; i++)
+						for (int i = 0; i < invocationList.Length; i++)
 						{
-							Delegate delegate3 = array[i];
-							if (delegate3.Method.Name == "FinishLightEvent_Click")
+							Delegate handler = invocationList[i];
+							if (handler.Method.Name == "FinishLightEvent_Click")
 							{
 								UIEventListener.Get(_gameObject).onClick -= new UIEventListener.VoidDelegate(this.FinishLightEvent_Click);
 							}
@@ -798,23 +795,22 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 				break;
 			case "OnPress":
 			{
-				UIEventListener component6 = _gameObject.GetComponent<UIEventListener>();
-				if (component6 != null && component6.onPress != null)
+				UIEventListener listener = _gameObject.GetComponent<UIEventListener>();
+				if (listener != null && listener.onPress != null)
 				{
-					Delegate[] invocationList4 = component6.onPress.GetInvocationList();
-					if (invocationList4 != null)
+					Delegate[] invocationList = listener.onPress.GetInvocationList();
+					if (invocationList != null)
 					{
-						Delegate[] array = invocationList4;
-						for (int i = 0; i < array.Length; i++)
+						for (int i = 0; i < invocationList.Length; i++)
 						{
-							Delegate delegate4 = array[i];
-							if (delegate4.Method.Name == "FinishLightEvent_Press")
+							Delegate handler = invocationList[i];
+							if (handler.Method.Name == "FinishLightEvent_Press")
 							{
 								// The listener is disabled around the removal of the press handler
 								// and enabled again afterwards.
-								component6.enabled = false;
+								listener.enabled = false;
 								UIEventListener.Get(_gameObject).onPress -= new UIEventListener.BoolDelegate(this.FinishLightEvent_Press);
-								component6.enabled = true;
+								listener.enabled = true;
 							}
 						}
 					}
@@ -875,8 +871,8 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 		{
 			// SkipStepGuide returns true when the rest of the guide should be dropped; otherwise
 			// it has already set the next sub-step.
-			bool flag = this.SkipStepGuide();
-			if (flag)
+			bool skip = this.SkipStepGuide();
+			if (skip)
 			{
 				FinishGuide();
 			}
@@ -1045,10 +1041,10 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 		{
 			for (int i = 0; i < componentsInChildren.Length; i++)
 			{
-				Transform transform2 = componentsInChildren[i];
-				if (transform2.gameObject.activeInHierarchy && transform2.name == _highlightParentName)
+				Transform child = componentsInChildren[i];
+				if (child.gameObject.activeInHierarchy && child.name == _highlightParentName)
 				{
-					transform = transform2;
+					transform = child;
 					break;
 				}
 			}
@@ -1067,10 +1063,10 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 			Transform[] componentsInChildren2 = transform.GetComponentsInChildren<Transform>();
 			for (int j = 0; j < componentsInChildren2.Length; j++)
 			{
-				Transform transform3 = componentsInChildren2[j];
-				if (transform3.gameObject.activeInHierarchy && transform3.name == _highlightName)
+				Transform child = componentsInChildren2[j];
+				if (child.gameObject.activeInHierarchy && child.name == _highlightName)
 				{
-					return transform3;
+					return child;
 				}
 			}
 		}
@@ -1155,12 +1151,12 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 		string talksomehting_start = _guideBaseData.talksomehting_start;
 		// talksomehting_start holds two integers separated by '|'; fewer parts or non-numbers
 		// throw here.
-		string[] array = talksomehting_start.Split(new char[]
+		string[] parts = talksomehting_start.Split(new char[]
 		{
 			'|'
 		});
 		HKUIManager.IsAutoOpenCloseWindow = _guideBaseData.openwindow_auto_bool;
-		HKPlotDialogManager.GetInstance().PlayPlot(int.Parse(array[0]), int.Parse(array[1]), new Action(this.CloseDialog));
+		HKPlotDialogManager.GetInstance().PlayPlot(int.Parse(parts[0]), int.Parse(parts[1]), new Action(this.CloseDialog));
 		if (m_dialogFinish != null)
 		{
 			m_dialogFinish(_guideBaseData);
@@ -1190,9 +1186,9 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 
 	private void ShowMask(HKGuideBaseModel _guideBaseData)
 	{
-		bool flag = HKCityMainWindowLayer.GuideShowMask();
-		bool flag2 = HKHeroInfoWindow.GuideShowMask();
-		if (_guideBaseData.mask_guidestart_bool || flag || flag2)
+		bool cityMainShowsMask = HKCityMainWindowLayer.GuideShowMask();
+		bool heroInfoShowsMask = HKHeroInfoWindow.GuideShowMask();
+		if (_guideBaseData.mask_guidestart_bool || cityMainShowsMask || heroInfoShowsMask)
 		{
 			this.ShowOrHideMask(true);
 		}
@@ -1209,21 +1205,21 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 		{
 			return HKGuideManager.PanelState.NoLoad;
 		}
-		bool flag = HKUIManager.GetInstance().IsBan(HKUIDefine.WindowType.JoyPanel);
+		bool banned = HKUIManager.GetInstance().IsBan(HKUIDefine.WindowType.JoyPanel);
 		bool activeSelf = gameObject.activeSelf;
-		if (flag && activeSelf)
+		if (banned && activeSelf)
 		{
 			return HKGuideManager.PanelState.BanAndOpen;
 		}
-		if (!flag && activeSelf)
+		if (!banned && activeSelf)
 		{
 			return HKGuideManager.PanelState.RemoveBanAndOpen;
 		}
-		if (flag && !activeSelf)
+		if (banned && !activeSelf)
 		{
 			return HKGuideManager.PanelState.BanAndClose;
 		}
-		if (!flag && !activeSelf)
+		if (!banned && !activeSelf)
 		{
 			return HKGuideManager.PanelState.RemoveBanAnClose;
 		}
