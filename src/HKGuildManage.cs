@@ -33,12 +33,12 @@ public class HKGuildManage
         // The NPC dialogue is closed first so the guild window does not open underneath it.
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(HKUIDefine.WindowType.NpcDialogueWindow);
         //赋值选中项目
-        GameObject obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(windowType, false);
-        if(obj!=null)
+        GameObject windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(windowType, false);
+        if(windowObject!=null)
         {
             if(windowType==HKUIDefine.WindowType.GuildGetWindow)
             {
-                HKGuildGetWindow HK = obj.GetComponent<HKGuildGetWindow>();
+                HKGuildGetWindow HK = windowObject.GetComponent<HKGuildGetWindow>();
                 // The default tab is set before OpenWindow so the window can read it when it
                 // opens.
                 HK.defaultToggles = (int)o;
@@ -68,26 +68,26 @@ public class HKGuildManage
         HKSingletonMonoBehaviour<HKCityMainManager>.GetInstance().GuildShowTips();
 
         //公会祭坛
-        GameObject obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildAltarWindow, false);
-        if (obj != null && obj.activeInHierarchy)
+        GameObject windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildAltarWindow, false);
+        if (windowObject != null && windowObject.activeInHierarchy)
         {
-            HKGuildAltarWindow HK = obj.GetComponent<HKGuildAltarWindow>();
+            HKGuildAltarWindow HK = windowObject.GetComponent<HKGuildAltarWindow>();
             HK.SetData();
         }
 
      
         //公会概况
-        obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildManageWindow, false);
-        if (obj != null && obj.activeInHierarchy)
+        windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildManageWindow, false);
+        if (windowObject != null && windowObject.activeInHierarchy)
         {
-            HKGuildDetailsWindow HK = obj.GetComponent<HKGuildManageWindow>().m_GuildDetailsWin;
+            HKGuildDetailsWindow HK = windowObject.GetComponent<HKGuildManageWindow>().m_GuildDetailsWin;
             HK.ShowMessForOnEnable();
         }
         //公会总览中心
-        obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildHallWindow, false);
-        if (obj != null && obj.activeInHierarchy)
+        windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildHallWindow, false);
+        if (windowObject != null && windowObject.activeInHierarchy)
         {
-            HKGuildHallWindow HK = obj.GetComponent<HKGuildHallWindow>();
+            HKGuildHallWindow HK = windowObject.GetComponent<HKGuildHallWindow>();
             HK.SetData();
 
         }
@@ -102,10 +102,10 @@ public class HKGuildManage
             return isNpcWin;
         }
 
-        GameObject obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.NpcDialogueWindow, false);
-        if (obj != null && obj.activeInHierarchy)
+        GameObject windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.NpcDialogueWindow, false);
+        if (windowObject != null && windowObject.activeInHierarchy)
         {
-            HKNpcDialogueWindow HK = obj.GetComponent<HKNpcDialogueWindow>();
+            HKNpcDialogueWindow HK = windowObject.GetComponent<HKNpcDialogueWindow>();
             if (HK.currNpc.Data.id == 4)
             {
                 return true;
@@ -138,8 +138,8 @@ public class HKGuildManage
         }
 
         //公会祭坛关闭公会
-        GameObject obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildAltarWindow, false);
-        if (obj != null && obj.activeInHierarchy)
+        GameObject windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildAltarWindow, false);
+        if (windowObject != null && windowObject.activeInHierarchy)
         {
             return true;
         }
@@ -173,21 +173,21 @@ public class HKGuildManage
     public static void ChangeGuildIcon()
     {
         //公会管理中心
-        GameObject obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildManageWindow, false);
-        if (obj != null && obj.activeInHierarchy)
+        GameObject windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildManageWindow, false);
+        if (windowObject != null && windowObject.activeInHierarchy)
         {
-            HKGuildDetailsWindow HK = obj.GetComponent<HKGuildManageWindow>().m_GuildDetailsWin;
-            if (obj.activeInHierarchy)
+            HKGuildDetailsWindow HK = windowObject.GetComponent<HKGuildManageWindow>().m_GuildDetailsWin;
+            if (windowObject.activeInHierarchy)
             {
                 HK.ChangeGuildIcon();
             }
         }
         //公会祭坛
-        obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildAltarWindow, false);
-        if (obj != null && obj.activeInHierarchy)
+        windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildAltarWindow, false);
+        if (windowObject != null && windowObject.activeInHierarchy)
         {
-            HKGuildAltarWindow HK = obj.GetComponent<HKGuildAltarWindow>();
-            if (obj.activeInHierarchy)
+            HKGuildAltarWindow HK = windowObject.GetComponent<HKGuildAltarWindow>();
+            if (windowObject.activeInHierarchy)
             {
                 HK.ChangeGuildIcon();
             }
@@ -200,13 +200,13 @@ public class HKGuildManage
     public static void ChangeGuildNotice()
     {
         //公会管理中心
-        GameObject obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildManageWindow, false);
-        if (obj == null || !obj.activeInHierarchy)
+        GameObject windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildManageWindow, false);
+        if (windowObject == null || !windowObject.activeInHierarchy)
         {
             return;
         }
-        HKGuildDetailsWindow HK = obj.GetComponent<HKGuildManageWindow>().m_GuildDetailsWin;
-        if (!obj.activeInHierarchy)
+        HKGuildDetailsWindow HK = windowObject.GetComponent<HKGuildManageWindow>().m_GuildDetailsWin;
+        if (!windowObject.activeInHierarchy)
         {
             return;
         }
