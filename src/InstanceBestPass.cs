@@ -16,11 +16,11 @@ public class InstanceBestPass
     /// </summary>
     public void GetPassTimeStr(int _passTime)
     {
-        int num = _passTime / 60;
-        int num2 = _passTime % 60;
-        string arg = ((num < 10) ? ("0" + num) : num.ToString()).ToString();
-        string arg2 = ((num2 < 10) ? ("0" + num2) : num2.ToString()).ToString();
-        this.m_passTimeStr = arg + ":" + arg2;
+        int minutes = _passTime / 60;
+        int seconds = _passTime % 60;
+        string minutesText = ((minutes < 10) ? ("0" + minutes) : minutes.ToString()).ToString();
+        string secondsText = ((seconds < 10) ? ("0" + seconds) : seconds.ToString()).ToString();
+        this.m_passTimeStr = minutesText + ":" + secondsText;
     }
 
     /// <summary>
