@@ -154,24 +154,24 @@ public class HKGuildHallWindow : HKUIWindowBase
     {
         List<string> nextStrList = new List<string>();
 
-        int num = 0;
+        int placeIncrease = 0;
         foreach (var item in _guildUpNextModel.PlaceMaxNumDic)
         {
             if (item.Key == 0) continue;
             if (item.Key == 5) continue;
-            num = GetChangeNum(_guildUpCurrModel, item.Key, item.Value);
-            if (num > 0)
+            placeIncrease = GetChangeNum(_guildUpCurrModel, item.Key, item.Value);
+            if (placeIncrease > 0)
             {
-                nextStrList.Add("[7eadb8]" + string.Format("{0}{2}[2EDBD5] +{1}[-]", HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().GetPlaceByType(item.Key), num, "职位"));
+                nextStrList.Add("[7eadb8]" + string.Format("{0}{2}[2EDBD5] +{1}[-]", HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().GetPlaceByType(item.Key), placeIncrease, "职位"));
             }
         }
 
         // Only increases are listed. For example, a cap going from 30 to 35 shows +5, and an
         // unchanged cap shows nothing.
-        int num5 = _guildUpNextModel.max_member_number - _guildUpCurrModel.max_member_number;
-        if (num5 > 0)
+        int memberIncrease = _guildUpNextModel.max_member_number - _guildUpCurrModel.max_member_number;
+        if (memberIncrease > 0)
         {
-            nextStrList.Add("[7eadb8]" + string.Format("{1}[2EDBD5] +{0}[-]", num5, "公会人数上限"));
+            nextStrList.Add("[7eadb8]" + string.Format("{1}[2EDBD5] +{0}[-]", memberIncrease, "公会人数上限"));
         }
         return nextStrList;
     }
