@@ -81,24 +81,24 @@ public class HKUIBranchCard : MonoBehaviour
 		this.Infos[3].SetValue(this.Data.InstanceModel.cost_physical.ToString());
 		// Rewards are '#'-separated entries whose first '|' field is an item id; at most four are
 		// shown.
-		string[] array = this.Data.GuanQiaModel.add_goods.Split(new char[]
+		string[] rewardEntries = this.Data.GuanQiaModel.add_goods.Split(new char[]
 		{
 			'#'
 		});
 		for (int i = 0; i < 4; i++)
 		{
-			if (i < array.Length)
+			if (i < rewardEntries.Length)
 			{
-				string[] array2 = array[i].Split(new char[]
+				string[] fields = rewardEntries[i].Split(new char[]
 				{
 					'|'
 				});
-				int num = -1;
+				int itemId = -1;
 				// An entry that does not parse leaves its slot in whatever state it had before.
-				if (int.TryParse(array2[0], out num))
+				if (int.TryParse(fields[0], out itemId))
 				{
 					HKItemDataL item;
-					HKItemDataBase itemDataById = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(num);
+					HKItemDataBase itemDataById = HKSingletonMonoBehaviour<HKItemDataManager>.GetInstance().GetItemDataById(itemId);
 					if (itemDataById == null)
 					{
 						this.Items[i].gameObject.SetActive(false);
@@ -108,7 +108,7 @@ public class HKUIBranchCard : MonoBehaviour
 						this.Items[i].gameObject.SetActive(true);
 						item = new HKItemDataL();
 						item.itemModel = itemDataById;
-						item.itemid = num;
+						item.itemid = itemId;
 						if (itemDataById != null)
 						{
 							this.Items[i].SetData(item);
