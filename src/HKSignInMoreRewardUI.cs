@@ -63,7 +63,7 @@ public class HKSignInMoreRewardUI : MonoBehaviour {
 
         gameObject.SetActive(true);
         maskSp.gameObject.SetActive(true);
-        HKSignInRewardItem item1;
+        HKSignInRewardItem rewardItem;
         var keyList = dict.Keys.ToList();
 
         // A single reward gets padded with id 0, which draws as an empty cell, so the grid always
@@ -78,8 +78,8 @@ public class HKSignInMoreRewardUI : MonoBehaviour {
             var itemId = keyList[i];
             if (i < cacheItemList.Count)
             {
-                item1 = cacheItemList[i];
-                item1.gameObject.SetActive(true);
+                rewardItem = cacheItemList[i];
+                rewardItem.gameObject.SetActive(true);
             }
             else
             {
@@ -88,11 +88,11 @@ public class HKSignInMoreRewardUI : MonoBehaviour {
                 item.transform.localPosition = Vector3.zero;
                 item.transform.localScale = Vector3.one;
                 item.SetActive(true);
-                item1 = item.GetComponent<HKSignInRewardItem>();
-                cacheItemList.Add(item1);
+                rewardItem = item.GetComponent<HKSignInRewardItem>();
+                cacheItemList.Add(rewardItem);
                 
             }
-            item1.SetData(itemId, itemId==0 ? 0 : dict[itemId]);
+            rewardItem.SetData(itemId, itemId==0 ? 0 : dict[itemId]);
         }
 
         // Surplus cached items from a previous, longer list are hidden. The loop starts at
