@@ -18,8 +18,8 @@ public class InstanceBestPass
     {
         int minutes = _passTime / 60;
         int seconds = _passTime % 60;
-        string minutesText = ((minutes < 10) ? ("0" + minutes) : minutes.ToString()).ToString();
-        string secondsText = ((seconds < 10) ? ("0" + seconds) : seconds.ToString()).ToString();
+        string minutesText = ((minutes < 10) ? ("0" + minutes) : minutes.ToString());
+        string secondsText = ((seconds < 10) ? ("0" + seconds) : seconds.ToString());
         this.m_passTimeStr = minutesText + ":" + secondsText;
     }
 
