@@ -173,7 +173,7 @@ public class HKActivityItem : MonoBehaviour
 			}
 			else
 			{
-				GameObject _go = Instantiate(taskRewardItemPrefab) as GameObject;
+				GameObject _go = Instantiate(taskRewardItemPrefab);
 				_go.transform.parent = grid.transform;
 				_go.transform.localPosition = Vector3.zero;
 				_go.transform.localScale = Vector3.one;
