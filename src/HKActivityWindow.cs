@@ -159,7 +159,7 @@ public class HKActivityWindow : HKUIWindowBase {
             if (i < cacheTabList.Count) {
                 tab = cacheTabList[i];
             } else {
-                GameObject obj = Instantiate(tabPrefab) as GameObject;
+                GameObject obj = Instantiate(tabPrefab);
                 obj.transform.parent = tabGrid.transform;
                 obj.transform.localPosition = Vector3.zero;
                 obj.transform.localScale = Vector3.one;
@@ -305,7 +305,7 @@ public class HKActivityWindow : HKUIWindowBase {
                 if (i < cacheItemList.Count) {
                     activityItem = cacheItemList[i];
                 } else {
-                    GameObject obj = Instantiate(itemPrefab) as GameObject;
+                    GameObject obj = Instantiate(itemPrefab);
                     obj.transform.parent = item_grid.transform;
                     obj.transform.localPosition = Vector3.zero;
                     obj.transform.localScale = Vector3.one;
