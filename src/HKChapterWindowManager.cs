@@ -377,7 +377,7 @@ public partial class HKChapterWindowManager : HKUIWindowBase,HKGuideCommpant
 			}
 			else
 			{
-				_item = Instantiate(m_instanceItemObject) as GameObject;
+				_item = Instantiate(m_instanceItemObject);
 				_instanceItem = _item.GetComponent<HKInstanceItem>();
 				m_cacheItemList.Add(_instanceItem);
 			}
