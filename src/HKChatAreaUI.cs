@@ -301,7 +301,7 @@ public class HKChatAreaUI : MonoBehaviour
 			}
 			else
 			{
-				GameObject tmpItem = Instantiate(smileItemPrefab) as GameObject;
+				GameObject tmpItem = Instantiate(smileItemPrefab);
 				tmpItem.transform.parent = smile_grid.transform;
 				tmpItem.transform.localScale = Vector3.one;
 				tmpItem.transform.localPosition = Vector3.zero;
@@ -340,7 +340,7 @@ public class HKChatAreaUI : MonoBehaviour
 			}
 			else
 			{
-				GameObject go = Instantiate(bubbleItemPrefab) as GameObject;
+				GameObject go = Instantiate(bubbleItemPrefab);
 				go.transform.parent = item_table.transform;
 				go.transform.localPosition = Vector3.zero;
 				go.transform.localScale = Vector3.one;
