@@ -97,7 +97,7 @@ public class HKDungeonMessageWindowManager:HKUIWindowBase
     /// <returns></returns>
     private GameObject CreateToggleLabel(DungeonLabelItem _labelItem)
     {
-	    var standLabel = Instantiate(this.m_toggleLabel) as GameObject ;
+	    var standLabel = Instantiate(this.m_toggleLabel);
 	    standLabel.SetActive(true) ;
 	    standLabel.name= _labelItem.label_id.ToString() ;
 	    // Only labels made here get the click handler, so a slot that started in the list non-null
