@@ -63,7 +63,7 @@ public class HKDungeonScoreRewardItem : BaseListItem {
 		int _tempCount = _isAddFlag?_modelRewardItemCount:_rewardItemCount;
 		if(_isAddFlag){
 			for(int i=0; i< _modelRewardItemCount - _rewardItemCount; i++){
-				GameObject _gameObject = Instantiate(m_rewardItem) as GameObject; 
+				GameObject _gameObject = Instantiate(m_rewardItem); 
 				_gameObject.SetActive (true);
 				_gameObject.transform.parent=m_grid.transform;
 				_gameObject.transform.localScale=Vector3.one; 	
