@@ -59,7 +59,7 @@ public class HKGiftItem : MonoBehaviour {
             {
                 // A clone is parented with scale reset to one, because a grid child keeps the
                 // prefab's world scale otherwise.
-                GameObject clone = Instantiate(itemPrefab) as GameObject;
+                GameObject clone = Instantiate(itemPrefab);
                 clone.transform.parent = item_grid.transform;
                 clone.transform.localPosition = Vector3.zero;
                 clone.transform.localScale = Vector3.one;
