@@ -46,7 +46,7 @@ public class HKGiftWindow : HKUIWindowBase {
             }
             else
             {
-                GameObject clone = Instantiate(giftItemPrefab) as GameObject;
+                GameObject clone = Instantiate(giftItemPrefab);
                 clone.transform.parent = giftItem_grid.transform;
                 clone.transform.localScale = Vector3.one;
                 clone.transform.localPosition = Vector3.zero;
