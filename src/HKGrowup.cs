@@ -1098,7 +1098,7 @@ public class HKGrowup : MonoBehaviour
 
 	private ParticleSystem GetPar(GameObject _parPrefab, Transform _parentTransform)
 	{
-		GameObject dotTween = Instantiate(_parPrefab) as GameObject;
+		GameObject dotTween = Instantiate(_parPrefab);
 		dotTween.transform.parent = _parentTransform;
 		dotTween.transform.localScale = Vector3.one;
 
