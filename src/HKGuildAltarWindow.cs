@@ -254,7 +254,7 @@ public class HKGuildAltarWindow : HKUIWindowBase
 				giftItem = guildAltarGiftItemList[index];
 			}else
 			{
-				GameObject icon = Instantiate(guildAltarGiftPre) as GameObject;
+				GameObject icon = Instantiate(guildAltarGiftPre);
 				giftItem = icon.GetComponent<GuildAltarGiftItem>();
 				giftItem.transform.parent = itemtipsGrid.transform;
 				giftItem.transform.localPosition = Vector3.zero;
