@@ -101,7 +101,7 @@ public class HKGuildChangePlaceTips : MonoBehaviour
             else
             {
                 // The row pool grows as needed and is never shrunk; extra rows are hidden below.
-                go = Object.Instantiate(itemObj) as GameObject;
+                go = Object.Instantiate(itemObj);
                 item = go.GetComponent<HKGuildChangePlaceItem>();
                 item.transform.parent = table.transform;
                 item.transform.localPosition = Vector3.zero;
