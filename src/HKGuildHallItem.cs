@@ -85,7 +85,7 @@ public class HKGuildHallItem : MonoBehaviour
         {
             for (int i = 0, ii = currNum - labelList.Count; i < ii; i++)
             {
-                onj = Instantiate(labelList[0].gameObject) as GameObject;
+                onj = Instantiate(labelList[0].gameObject);
                 label = onj.GetComponent<UILabel>();
                 label.transform.parent = currGradeTable.transform;
                 label.transform.localPosition = Vector3.zero;
@@ -124,7 +124,7 @@ public class HKGuildHallItem : MonoBehaviour
         {
             for (int i = 0, ii = currNum + nextNum - labelList.Count; i < ii; i++)
             {
-                onj = Instantiate(labelList[0].gameObject) as GameObject;
+                onj = Instantiate(labelList[0].gameObject);
                 label = onj.GetComponent<UILabel>();
                 label.transform.parent = nextGradeTable.transform;
                 label.transform.localPosition = Vector3.zero;
