@@ -74,7 +74,7 @@ public class HKGuildTeamBoxTips : MonoBehaviour
             }
             else
             {
-                GameObject go = Instantiate(itemGoodPre) as GameObject;
+                GameObject go = Instantiate(itemGoodPre);
                 itemGood = go.GetComponent<GuildAltarGiftItem>();
                 // The click handler is attached only when the item is created, so reused items
                 // never get a second subscription.
@@ -118,7 +118,7 @@ public class HKGuildTeamBoxTips : MonoBehaviour
             }
             else
             {
-                GameObject go = Instantiate(itemGoodPre) as GameObject;
+                GameObject go = Instantiate(itemGoodPre);
                 itemGood = go.GetComponent<GuildAltarGiftItem>();
                 UIEventListener.Get(go).onClick += OnItemClick;
                 itemGoodList.Add(itemGood);
@@ -153,7 +153,7 @@ public class HKGuildTeamBoxTips : MonoBehaviour
             }
             else
             {
-                GameObject go = Instantiate(itemGoodPre) as GameObject;
+                GameObject go = Instantiate(itemGoodPre);
                 itemGood = go.GetComponent<GuildAltarGiftItem>();
                 UIEventListener.Get(go).onClick += OnItemClick;
                 itemGoodList.Add(itemGood);
