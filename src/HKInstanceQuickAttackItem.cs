@@ -28,7 +28,7 @@ public class HKInstanceQuickAttackItem : MonoBehaviour {
                 tempItemObject = m_cacheObjectList[i];
             }
             else {
-                tempItemObject = Instantiate(m_itemOjbect) as GameObject;
+                tempItemObject = Instantiate(m_itemOjbect);
                 m_cacheObjectList.Add(tempItemObject);
             }
             tempItemObject.transform.parent = m_itemGrid.transform;
