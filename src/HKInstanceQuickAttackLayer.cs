@@ -195,7 +195,7 @@ public class HKInstanceQuickAttackLayer : MonoBehaviour {
                     tempItemObj = m_cacheItemList[tempIndedx];
                 }
                 else {
-                    tempItemObj = Instantiate(m_itemObject) as GameObject;
+                    tempItemObj = Instantiate(m_itemObject);
                     m_cacheItemList.Add(tempItemObj);
                 }
                 // String concatenation yields names like "Item_1000", "Item_1001", not a numeric
