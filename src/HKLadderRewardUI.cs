@@ -88,7 +88,7 @@ public class HKLadderRewardUI : MonoBehaviour {
 			if (i < cacheItemList.Count) {
 				temp = cacheItemList[i];
 			} else {
-				GameObject tempObj = GameObject.Instantiate(rewardItemPrefab) as GameObject;
+				GameObject tempObj = GameObject.Instantiate(rewardItemPrefab);
 				tempObj.transform.parent = this.item_Grid.transform;
 				tempObj.transform.localScale = Vector3.one;
 				temp = tempObj.GetComponent<HKLadderRewardItem>();
