@@ -66,7 +66,7 @@ public partial class HKLadderSceneUIWindow : HKUIWindowBase
 		// empty.
 		for (int i = 0; i < 5; i++)
 		{
-			GameObject _cell = (GameObject)GameObject.Instantiate(layoutPrefab) as GameObject;
+			GameObject _cell = GameObject.Instantiate(layoutPrefab);
 			_cell.transform.parent = layout_Grid.transform;
 			_cell.transform.localPosition = Vector3.zero;
 			_cell.transform.localScale = Vector3.one;
