@@ -99,7 +99,7 @@ public class HKLimitTimeShopWindow : HKUIWindowBase
 			}
 			else
 			{
-				GameObject obj = Instantiate(itemPrefab) as GameObject;
+				GameObject obj = Instantiate(itemPrefab);
 				obj.transform.parent = item_grid.transform;
 				obj.transform.localScale = Vector3.one;
 				item = obj.GetComponent<HKShopItem>();
