@@ -44,7 +44,7 @@ public class HKLiveNessRewardLayer : MonoBehaviour
             }
             else
             {
-                GameObject _go = Instantiate(m_rewardModelItem) as GameObject;
+                GameObject _go = Instantiate(m_rewardModelItem);
                 _go.transform.parent = m_table.transform;
                 _go.transform.localScale = Vector3.one;
                 _item = _go.GetComponent<HKLiveNessRewardModelItem>();
