@@ -92,7 +92,7 @@ public class HKLiveNessWindow : HKUIWindowBase
             }
             else
             {
-                GameObject _go = Instantiate(m_liveNessRewardItem) as GameObject;
+                GameObject _go = Instantiate(m_liveNessRewardItem);
                 _go.transform.parent = m_livenNessRewardItemParent.transform;
                 _go.transform.localScale = Vector3.one;
                 // Position is set only on creation; an existing chest keeps its first position if
