@@ -55,7 +55,7 @@ public class HKRiftListWindow : MonoBehaviour
             }
             else
             {
-                item = GameObject.Instantiate(itemPrefab) as GameObject;
+                item = GameObject.Instantiate(itemPrefab);
                 riftItem = item.GetComponent<HKRiftListItem>();
 
                 riftItem.transform.parent = this.table.transform;
