@@ -257,7 +257,7 @@ public class HKShiLianFightLog : MonoBehaviour
             // entries than the pool.
             if (index > rewardItemList.Count)
             {
-                itemObj = Instantiate(rewardItemPrefab) as GameObject;
+                itemObj = Instantiate(rewardItemPrefab);
                 itemObj.transform.parent = tableReward.transform;
                 itemObj.transform.localScale = Vector3.one;
                 itemObj.transform.localPosition = Vector3.zero;
@@ -422,7 +422,7 @@ public class HKShiLianFightLog : MonoBehaviour
         {
             // A clone is made from the first entry, so particleList needs at least one live system
             // at this point.
-            GameObject itemObj = Instantiate(particleList[0].gameObject) as GameObject;
+            GameObject itemObj = Instantiate(particleList[0].gameObject);
             ps = itemObj.GetComponent<ParticleSystem>();
 
             particleList.Add(ps);
