@@ -175,7 +175,7 @@ public class HKShopWindow : HKItemUpdateOrDelWindow , HKGuideCommpant {
                 item = cacheItemList[i];
             }
             else {
-                GameObject newItem = Instantiate(itemPrefab) as GameObject;
+                GameObject newItem = Instantiate(itemPrefab);
                 item = newItem.GetComponent<HKShopItem>();
                 item.onIconClick += OnIconClick;
                 item.OnBuyClick += BuyBtnClick;
