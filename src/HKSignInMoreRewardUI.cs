@@ -83,7 +83,7 @@ public class HKSignInMoreRewardUI : MonoBehaviour {
             }
             else
             {
-                var item = Instantiate(itemPrefab) as GameObject;
+                var item = Instantiate(itemPrefab);
                 item.transform.parent = grid.transform;
                 item.transform.localPosition = Vector3.zero;
                 item.transform.localScale = Vector3.one;
