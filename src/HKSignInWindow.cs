@@ -120,7 +120,7 @@ public class HKSignInWindow : HKUIWindowBase
         {
             int key = keys[i];
             HKSignInData vo = dic[key];
-            GameObject go = UnityEngine.Object.Instantiate(signinItemPrefab) as GameObject;
+            GameObject go = UnityEngine.Object.Instantiate(signinItemPrefab);
             go.name = key.ToString();
             go.transform.parent = item_grid.transform;
             go.transform.localPosition = UnityEngine.Vector3.zero;
