@@ -275,7 +275,7 @@ public class HKSingleEmailItem : MonoBehaviour
         }
         else
         {
-            GameObject go = UnityEngine.Object.Instantiate(rewardItemPrefab) as GameObject;
+            GameObject go = UnityEngine.Object.Instantiate(rewardItemPrefab);
             go.transform.parent = m_itemGrid.transform;
             go.transform.localPosition = UnityEngine.Vector3.zero;
             go.transform.localScale = UnityEngine.Vector3.one;
