@@ -72,7 +72,7 @@ public class HKTaskGuideLayer : MonoBehaviour
                 {
                     go = cached.gameObject;
                 }
-                else { go = (GameObject)Instantiate(m_itemObject); }
+                else { go = Instantiate(m_itemObject); }
                 go.SetActive(true);
                 // Parenting under the grid puts the row in the layout; scale and position are
                 // reset because reparenting keeps world values.
