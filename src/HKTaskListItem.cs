@@ -107,7 +107,7 @@ public class HKTaskListItem : MonoBehaviour
             }
             else
             {
-                GameObject item = (GameObject)Instantiate(rewardItemGo);
+                GameObject item = Instantiate(rewardItemGo);
                 item.transform.parent = m_taskAwardGoods.transform;
                 item.transform.localPosition = Vector3.zero;
                 item.transform.localScale = Vector3.one;
