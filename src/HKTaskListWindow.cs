@@ -270,7 +270,7 @@ public class HKTaskListWindow : HKUIWindowBase, HKGuideCommpant
             }
             else
             {
-                GameObject obj = Instantiate(m_taskListItem) as GameObject;
+                GameObject obj = Instantiate(m_taskListItem);
                 t = obj.GetComponent<HKTaskListItem>();
                 t.onItemClick += TaskLinkItemClick;
                 obj.transform.parent = m_mainTaskList.transform;
@@ -317,7 +317,7 @@ public class HKTaskListWindow : HKUIWindowBase, HKGuideCommpant
             }
             else
             {
-                GameObject obj = Instantiate(taskRewardItemPrefab) as GameObject;
+                GameObject obj = Instantiate(taskRewardItemPrefab);
                 obj.transform.parent = m_reward_grid.transform;
                 obj.transform.localPosition = Vector3.zero;
                 obj.transform.localScale = Vector3.one;
