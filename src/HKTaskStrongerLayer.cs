@@ -45,7 +45,7 @@ public class HKTaskStrongerLayer : MonoBehaviour
         for (int i=0;i<list.Count;i++)
         {
             Table_GuideExplainModel materialJson = list[i];
-            GameObject go = (GameObject)Instantiate(m_menuButtonItem);
+            GameObject go = Instantiate(m_menuButtonItem);
             // The button name holds the table id, which MenuClick parses back; a non-number name
             // throws.
             go.name = materialJson.id.ToString();
