@@ -80,7 +80,7 @@ public class HKUIZoneGuideWindow : HKUIWindowBase {
         }
         else
         {
-            GameObject go = GameObject.Instantiate(arrowUI) as GameObject;
+            GameObject go = GameObject.Instantiate(arrowUI);
             t = go.GetComponent<UISprite>();
             // Clones sit beside the template and keep unit scale under the same parent.
             t.transform.parent = arrowUI.transform.parent;
