@@ -72,7 +72,7 @@ public partial class HKLadderSceneUIWindow : HKUIWindowBase
 			_cell.transform.localScale = Vector3.one;
 			_cell.SetActive(true);
 			
-			var _item = _cell.GetComponent<HKEmployeeItem>() as HKEmployeeItem;
+			var _item = _cell.GetComponent<HKEmployeeItem>();
 			layoutEmployeeList.Add(_item);
 		}
 		// The grid is repositioned on its next update, after all five cells have been added.
