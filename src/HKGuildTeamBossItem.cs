@@ -67,9 +67,9 @@ public class HKGuildTeamBossItem : MonoBehaviour
         elementWindow.Play(btnElement.transform.position, () =>
         {
             if (!HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.GuildTeamWindow)) return;
-            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)1);
+            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 1);
         });
-        HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)2);
+        HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 2);
 
     }
     // 设置
