@@ -55,7 +55,7 @@ public class HKGuildTeamBossWindow : MonoBehaviour
     // 宝箱的监听
     void OnBoxClick(Table_GuildBossConfigModel _model)
     {
-        HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)2);
+        HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 2);
         teamBoxTips.SetData(_model);
     }
 
@@ -84,7 +84,7 @@ public class HKGuildTeamBossWindow : MonoBehaviour
         }
         else if (btn == this.btnRecord)
         {
-            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)2);
+            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 2);
             teamRecordTips.gameObject.SetActive(true);
             teamRecordTips.OpenWin();
         }
@@ -96,7 +96,7 @@ public class HKGuildTeamBossWindow : MonoBehaviour
                 HKMsgTipsTools.GetInstance().sendRoleMsg("通过第一关后解锁");
                 return;
             }
-            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)2);
+            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 2);
             resetLevelTips.gameObject.SetActive(true);
             resetLevelTips.SetData();
         }
