@@ -19,7 +19,7 @@ public class HKGuildTeamBoxTips : MonoBehaviour
         if (go == tipsClose)
         {
             gameObject.SetActive(false);
-            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)1);
+            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 1);
         }
     }
     // 物品实例列表
