@@ -84,10 +84,10 @@ public class HKGuildTeamManager : HKSingletonMonoBehaviour<HKGuildTeamManager>
         // Buying is refused while attempts remain, so that no unused attempts are wasted.
         if (VerityGuildTeamEnterNum())
         {
-            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)2);
+            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 2);
             HKDialogTools.GetInstance().openoOneButtonDialogWindow((object i) =>
             {
-                HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)1);
+                HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 1);
             }, "还有剩余次数，为避免浪费，请先使用完再购买");
             return;
         }
@@ -99,7 +99,7 @@ public class HKGuildTeamManager : HKSingletonMonoBehaviour<HKGuildTeamManager>
         int diamondNum = HKCountDiamondModelManager.GetInstance().GetDiamondById(HKBuySpConfirmUI.styleTypeDefine.GuildBoss, HKTeamListNetData.GetInstance().guildBuyEnterNum + 1);
         if (nFreeCount > 0)
         {
-            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)2);
+            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 2);
             HKDialogTools.GetInstance().openCommonDialogWindow((bool r, object j) =>
             {
                 if (r)
@@ -109,7 +109,7 @@ public class HKGuildTeamManager : HKSingletonMonoBehaviour<HKGuildTeamManager>
                     // instead.
                     if (HKSpriteManager.GetInstance().Hero.Data.GetAllDiamond() >= diamondNum)
                     {
-                        HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)1);
+                        HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 1);
                         HKRequestManager.getInstance().reqDiamondBuy(4);
                     }
                     else
@@ -120,27 +120,27 @@ public class HKGuildTeamManager : HKSingletonMonoBehaviour<HKGuildTeamManager>
                 }
                 else
                 {
-                    HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)1);
+                    HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 1);
                 }
             }, string.Format("是否花费[77e8ef]{0}[-]钻石购买炼狱秘境次数？\n您是[77e8ef]VIP{1}[-]，你还可以购买[77e8ef]{2}[-]次", diamondNum, Vipmodel.vip_level, nFreeCount), null, "取   消", "确   认", NGUIText.Alignment.Center);
         }
         else
         {
-            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)2);
+            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 2);
             // A zero allowance means this VIP level cannot buy at all, which is a different
             // message from having used up today's purchases.
             if (Vipmodel.count_guild_boss_buy == 0)
             {
                 HKDialogTools.GetInstance().openoOneButtonDialogWindow((object i) =>
                 {
-                    HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)1);
+                    HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 1);
                 }, string.Format("您是[2fdcd6]VIP{0}[-]，没有购买资格", HKSpriteManager.GetInstance().Hero.Data.VipLevel));
             }
             else
             {
                 HKDialogTools.GetInstance().openoOneButtonDialogWindow((object i) =>
                 {
-                    HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)1);
+                    HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 1);
                 }, "今日可购买次数已用完");
             }
         }
