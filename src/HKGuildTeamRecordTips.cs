@@ -35,7 +35,7 @@ public class HKGuildTeamRecordTips : MonoBehaviour
 
             // Tells listeners the popup has closed; the event id and its payload of 1 must match
             // what the listeners expect.
-            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, (int)1);
+            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 1);
         }
     }
 
