@@ -51,8 +51,8 @@ public class HKGuildResetLevelTips : MonoBehaviour
         {
             this.gameObject.SetActive(false);
 
-            // Event 1117 with argument 1 is broadcast when the panel hides.
-            HKEventSystem.getInstance().broadcastEvent(1117, 1);
+            // CMD_CLOSE_UI with argument 1 is broadcast when the panel hides.
+            HKEventSystem.getInstance().broadcastEvent(HKEventSystem.CMD_CLOSE_UI, 1);
         }
         else if (left == go)
         {
