@@ -129,7 +129,7 @@ public class HKShiLianProgressWindow : HKUIWindowBase, HKGuideCommpant
     /// </summary>
     public void SetMercenListData()
     {
-        Dictionary<int, int> dict = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().m_shilianIndexDic;;
+        Dictionary<int, int> dict = HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().m_shilianIndexDic;
 
         foreach (KeyValuePair<int, int> pair in dict)
         {
