@@ -175,7 +175,7 @@ public class HKFriendItem : BaseListItem
     /// 解除屏蔽
     void UnForbiddenConfirm(bool _result, object _obj)
     {
-        if (_result == true)
+        if (_result)
         {
             HKRequestManager.getInstance().ReqDeleteForbiddenById(voData.player_id);
 
