@@ -150,7 +150,7 @@ public class HKGuildShopWindow : HKUIWindowBase
     {
         // Setting an already-on toggle to true raises no change, so in that case the shop is
         // opened directly.
-        if (leftMenuList[0].GetComponent<UIToggle>().value == true)
+        if (leftMenuList[0].GetComponent<UIToggle>().value)
         {
             OnOpenShop();
         }
