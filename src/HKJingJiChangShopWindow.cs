@@ -76,7 +76,7 @@ public class HKJingJiChangShopWindow : HKUIWindowBase, HKGuideCommpant
         }
         // Setting an already-on toggle to true raises no change, so in that case the shop is
         // opened directly.
-        if (leftMenuList[i].GetComponent<UIToggle>().value == true)
+        if (leftMenuList[i].GetComponent<UIToggle>().value)
         {
             if (i == 0)
             {
