@@ -398,7 +398,7 @@ public class HKShiLianManager : HKSingletonMonoBehaviour<HKShiLianManager> {
         timingClearRound = round;
         //打开计时窗口
         GameObject win = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.ShiLianFightButton);
-        if (win != null && win.activeInHierarchy == true) {
+        if (win != null && win.activeInHierarchy) {
             HKUIShilianSkillControlWindow skill = win.GetComponent<HKUIShilianSkillControlWindow>();
             if (!skill.CountDownUnit.gameObject.activeInHierarchy) {
                 skill.CountDownUnit.gameObject.SetActive(true);
