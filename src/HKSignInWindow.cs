@@ -306,7 +306,7 @@ public class HKSignInWindow : HKUIWindowBase
 
     void OnChestClick(GameObject go)
     {
-        if (emission == true)
+        if (emission)
             return;
 
         List<Table_SignInModel> signInModels = HKSingletonMonoBehaviour<HKSigninManager>.GetInstance().GetPhaseData(HKSingletonMonoBehaviour<HKSignInDataManager>.GetInstance().month);
