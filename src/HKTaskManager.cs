@@ -805,7 +805,7 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
 	public void QuickTask(bool _mainLineTask, int _taskId = 0)
 	{
 		HKTaskObjective besidesTask = null;
-		if (_mainLineTask == true)
+		if (_mainLineTask)
 		{
 			besidesTask = GetNewesTaskData();
 		}
@@ -1001,7 +1001,7 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
 
 								//如果判定进入下一章节 展示章节界面
 								bool enter = tempObjective.m_taskJsonData.IsEnterInatance();
-								if (enter == true)
+								if (enter)
 								{
 									m_openLayerOfQuick = true;
 									int tempInstanceId = tempObjective.m_taskJsonData.instance_id;
@@ -1143,7 +1143,7 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
 					// In the main city the progress panel only refreshes when CanRefreshProgress
 					// allows it; in other scenes it always refreshes.
 					bool refreshProgress = CanRefreshProgress();
-					if (refreshProgress == true)
+					if (refreshProgress)
 					{
 						hkTaskProgressWindow.UpdateProgress();
 					}
