@@ -879,8 +879,8 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 			else
 			{
 				HKDebug.Log("下一个引导步骤 " + m_currentSubSeq, "g", "HKDEBUG");
-				HKGuideBaseModel hKGuideBaseModel2 = HKGuideModelDataManager.GetInstance().GetBaseModelById(m_nextSeq, m_currentSubSeq);
-				if (hKGuideBaseModel2 == null)
+				HKGuideBaseModel nextModel = HKGuideModelDataManager.GetInstance().GetBaseModelById(m_nextSeq, m_currentSubSeq);
+				if (nextModel == null)
 				{
 					HKDebug.Log(string.Concat(new object[]
 					{
@@ -894,7 +894,7 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 				{
 					// The next row's pause flag decides whether NextStep runs now or waits for
 					// Resume.
-					m_paused = hKGuideBaseModel2.pause_bool;
+					m_paused = nextModel.pause_bool;
 					NextStep();
 				}
 			}
@@ -916,8 +916,8 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 		{
 			m_currentSubSeq++;
 		}
-		HKGuideBaseModel hKGuideBaseModel2 = HKGuideModelDataManager.GetInstance().GetBaseModelById(m_nextSeq, m_currentSubSeq);
-		m_paused = hKGuideBaseModel2.pause_bool;
+		HKGuideBaseModel nextModel = HKGuideModelDataManager.GetInstance().GetBaseModelById(m_nextSeq, m_currentSubSeq);
+		m_paused = nextModel.pause_bool;
 		NextStep();
 	}
 
