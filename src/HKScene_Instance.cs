@@ -154,9 +154,9 @@ public class HKScene_Instance : HKSceneStateBaseModel
         {
             window.uiShowAnimation.show(false);
         }
-        HKUIWindowBase window4 = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKUIWindowBase>(HKUIDefine.WindowType.FightButton);
-        Transform windowTrans = window4.transform.FindChild("anmitions");
-        if (windowTrans != null && window4.IsOpen)
+        HKUIWindowBase fightButtonWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKUIWindowBase>(HKUIDefine.WindowType.FightButton);
+        Transform windowTrans = fightButtonWindow.transform.FindChild("anmitions");
+        if (windowTrans != null && fightButtonWindow.IsOpen)
         {
             HKUIShowAnimation uiShow = windowTrans.gameObject.GetComponent<HKUIShowAnimation>();
             uiShow.show(false);
