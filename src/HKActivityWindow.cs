@@ -159,11 +159,11 @@ public class HKActivityWindow : HKUIWindowBase {
             if (i < cacheTabList.Count) {
                 tab = cacheTabList[i];
             } else {
-                GameObject obj = Instantiate(tabPrefab);
-                obj.transform.parent = tabGrid.transform;
-                obj.transform.localPosition = Vector3.zero;
-                obj.transform.localScale = Vector3.one;
-                tab = obj.GetComponent<HKActivityTab>();
+                GameObject tabObject = Instantiate(tabPrefab);
+                tabObject.transform.parent = tabGrid.transform;
+                tabObject.transform.localPosition = Vector3.zero;
+                tabObject.transform.localScale = Vector3.one;
+                tab = tabObject.GetComponent<HKActivityTab>();
                 cacheTabList.Add(tab);
             }
 
@@ -305,11 +305,11 @@ public class HKActivityWindow : HKUIWindowBase {
                 if (i < cacheItemList.Count) {
                     activityItem = cacheItemList[i];
                 } else {
-                    GameObject obj = Instantiate(itemPrefab);
-                    obj.transform.parent = item_grid.transform;
-                    obj.transform.localPosition = Vector3.zero;
-                    obj.transform.localScale = Vector3.one;
-                    activityItem = obj.GetComponent<HKActivityItem>();
+                    GameObject itemObject = Instantiate(itemPrefab);
+                    itemObject.transform.parent = item_grid.transform;
+                    itemObject.transform.localPosition = Vector3.zero;
+                    itemObject.transform.localScale = Vector3.one;
+                    activityItem = itemObject.GetComponent<HKActivityItem>();
                     cacheItemList.Add(activityItem);
                 }
 
