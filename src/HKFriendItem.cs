@@ -104,13 +104,13 @@ public class HKFriendItem : BaseListItem
     {
         // UIButton.current is the button whose onClick is firing, which lets one handler serve all
         // six buttons registered in Awake.
-        UIButton obj = UIButton.current;
+        UIButton button = UIButton.current;
         List<int> playerIds = new List<int>();
         playerIds.Add(voData.player_id);
 
         // Give and return share one path: both use the daily give count and the per-friend limit,
         // and both send the same give request.
-        if (obj == giveSpBtn || obj == returnSpBtn)
+        if (button == giveSpBtn || button == returnSpBtn)
         {
             /// 如果体力已经达到上限
             if (HKFriendsListDataManager.GetInstance().give_sp_count == 0)
@@ -134,19 +134,19 @@ public class HKFriendItem : BaseListItem
             SetData(voData);
         }
         /// 取消屏蔽
-        else if (obj == unForbiddenBtn)
+        else if (button == unForbiddenBtn)
         {
             HKDialogTools.GetInstance().openCommonDialogWindow(UnForbiddenConfirm, "是否取消屏蔽该玩家", null, "取   消", "确   认");
         }
         ///拒绝申请
-        else if (obj == refuseBtn)
+        else if (button == refuseBtn)
         {
             // The first argument picks the answer to a request, 0 here to refuse and 1 below to
             // accept. Both take a list of player ids, here holding just this row's player.
             HKRequestManager.getInstance().ReqMakingFriendHandler(0, playerIds);
         }
         ///接受好友
-        else if (obj == acceptBtn)
+        else if (button == acceptBtn)
         {
             // The count is checked before sending. At a limit of 50 with 50 entries in
             // friendsDict, no request is sent and only the tip is shown.
@@ -157,7 +157,7 @@ public class HKFriendItem : BaseListItem
             }
             HKRequestManager.getInstance().ReqMakingFriendHandler(1, playerIds);
         }
-        else if (obj == makingFriendBtn)
+        else if (button == makingFriendBtn)
         {
             // The button is hidden and the label shown right after sending, without waiting for a
             // reply, so the same player cannot be asked twice from this row.
