@@ -343,8 +343,8 @@ public class HKLadderManager : HKSingletonMonoBehaviour<HKLadderManager>
     {
         HKPlayerL player = HKSpriteManager.GetInstance().AddLadderRobot(playerData, bornPoint, playerData.items, playerData.skill);
         player.power = power;
-        var obj = HKAniControllerManager.GetInstance().GetActOrMainCityControllerByOcc(false, player.Data.occupation);
-        player.GetComponent<Animator>().runtimeAnimatorController = (RuntimeAnimatorController)obj;
+        var controller = HKAniControllerManager.GetInstance().GetActOrMainCityControllerByOcc(false, player.Data.occupation);
+        player.GetComponent<Animator>().runtimeAnimatorController = (RuntimeAnimatorController)controller;
 
         // Moves the attack collider to the attack layer so its hits are checked against fighters.
         var tempEffect = player.transform.FindChild("AttackCollision");
