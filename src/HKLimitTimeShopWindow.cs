@@ -99,10 +99,10 @@ public class HKLimitTimeShopWindow : HKUIWindowBase
 			}
 			else
 			{
-				GameObject obj = Instantiate(itemPrefab);
-				obj.transform.parent = item_grid.transform;
-				obj.transform.localScale = Vector3.one;
-				item = obj.GetComponent<HKShopItem>();
+				GameObject itemObject = Instantiate(itemPrefab);
+				itemObject.transform.parent = item_grid.transform;
+				itemObject.transform.localScale = Vector3.one;
+				item = itemObject.GetComponent<HKShopItem>();
 				// Handlers are attached only when a view is created, so a reused view never gets a
 				// second subscription.
 				item.onIconClick += OnIconClick;
