@@ -179,8 +179,8 @@ public class HKShiLianManager : HKSingletonMonoBehaviour<HKShiLianManager> {
 
     public void IsSpecialMonster() {
         //应该显示特殊BOSS珍宝龙出生提示，多少秒内不击败珍宝龙将会消失
-        bool b = (round + 1) % 5 == 0;
-        if (b) {
+        bool isSpecialRound = (round + 1) % 5 == 0;
+        if (isSpecialRound) {
             HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg(string.Format("珍宝龙即将出现，{0}秒内没有击杀，珍宝龙将消失！", timingClearTime), false);
         }
     }
@@ -1090,16 +1090,16 @@ public class HKShiLianManager : HKSingletonMonoBehaviour<HKShiLianManager> {
     /// <param name="_mercenBaseData">1时连接相机的佣兵参数</param>
     public void ChangeCameraPostion(int _type, HKMercenBaseData _mercenBaseData) {
         StopAudio();
-        Camera obj = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCamera();
-        if (obj == null) {
+        Camera mainCamera = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetMainCamera();
+        if (mainCamera == null) {
             return;
         }
         var smooth = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetSmoothFollow();
         if (_type == 2) {
             smooth.enabled = false;
-            obj.transform.localPosition = new Vector3(2.3f, 19.6f, -14.0f);
-            obj.transform.localEulerAngles = new Vector3(47.8f, -3.6f, 0.088f);
-            obj.fieldOfView = 47.4f;
+            mainCamera.transform.localPosition = new Vector3(2.3f, 19.6f, -14.0f);
+            mainCamera.transform.localEulerAngles = new Vector3(47.8f, -3.6f, 0.088f);
+            mainCamera.fieldOfView = 47.4f;
         } else if (_type == 1) {
             HKMercenL mercen = null;
             // If no id matches, mercen ends as the last list entry and the camera follows that
@@ -1111,7 +1111,7 @@ public class HKShiLianManager : HKSingletonMonoBehaviour<HKShiLianManager> {
                 }
             }
             if (mercen != null) {
-                obj.fieldOfView = 60f;
+                mainCamera.fieldOfView = 60f;
                 smooth.target = mercen.transform;
                 smooth.enabled = true;
             }
