@@ -66,8 +66,8 @@ public class HKShopItem : MonoBehaviour {
     /// 按钮回调
     /// </summary>
     private void OnBtnClick() {
-        UIButton obj = UIButton.current;
-        if (obj == m_BtnBuy) {
+        UIButton button = UIButton.current;
+        if (button == m_BtnBuy) {
             this.OnBuyClick(currModel);
         }
     }
