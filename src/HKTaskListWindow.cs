@@ -270,12 +270,12 @@ public class HKTaskListWindow : HKUIWindowBase, HKGuideCommpant
             }
             else
             {
-                GameObject obj = Instantiate(m_taskListItem);
-                t = obj.GetComponent<HKTaskListItem>();
+                GameObject itemObject = Instantiate(m_taskListItem);
+                t = itemObject.GetComponent<HKTaskListItem>();
                 t.onItemClick += TaskLinkItemClick;
-                obj.transform.parent = m_mainTaskList.transform;
-                obj.transform.localScale = Vector3.one;
-                obj.transform.localPosition = Vector3.zero;
+                itemObject.transform.parent = m_mainTaskList.transform;
+                itemObject.transform.localScale = Vector3.one;
+                itemObject.transform.localPosition = Vector3.zero;
                 cacheItemDict.Add(t);
             }
             t.gameObject.name = string.Empty + i;
@@ -317,11 +317,11 @@ public class HKTaskListWindow : HKUIWindowBase, HKGuideCommpant
             }
             else
             {
-                GameObject obj = Instantiate(taskRewardItemPrefab);
-                obj.transform.parent = m_reward_grid.transform;
-                obj.transform.localPosition = Vector3.zero;
-                obj.transform.localScale = Vector3.one;
-                t = obj.GetComponent<HKRewardItem>();
+                GameObject itemObject = Instantiate(taskRewardItemPrefab);
+                itemObject.transform.parent = m_reward_grid.transform;
+                itemObject.transform.localPosition = Vector3.zero;
+                itemObject.transform.localScale = Vector3.one;
+                t = itemObject.GetComponent<HKRewardItem>();
                 cacheRewardList.Add(t);
             }
             t.name = string.Empty + k.Key;
