@@ -226,8 +226,8 @@ public class HKTeamListWindow : HKUIWindowBase, HKGuideCommpant
 	private HKTeamItem InstantiateItem(){
 		// Each new row is loaded from the Team prefab and parented under the grid. Its events are
 		// wired once here, so reused rows keep their handlers.
-		GameObject obj = HKResLoad.GetInstance().Load("TeamItem", true, AssetBundleType.Prefab, "HKUI/Prefab/Team", true) as GameObject;
-		HKTeamItem tempItem = obj.GetComponent<HKTeamItem>() ;
+		GameObject itemPrefab = HKResLoad.GetInstance().Load("TeamItem", true, AssetBundleType.Prefab, "HKUI/Prefab/Team", true) as GameObject;
+		HKTeamItem tempItem = itemPrefab.GetComponent<HKTeamItem>() ;
 		tempItem.transform.parent = table.transform;
 		tempItem.transform.localPosition = Vector3.zero;
 		tempItem.transform.localScale = Vector3.one;
