@@ -60,8 +60,8 @@ public class HKUIPeerageCard : MonoBehaviour
             HKSingletonMonoBehaviour<HKPeerageManager>.GetInstance().Data.NextModel != null &&
             _model.level > HKSingletonMonoBehaviour<HKPeerageManager>.GetInstance().Data.NextModel.level)
         {
-            var tmp = HKSingletonMonoBehaviour<HKPeerageDataManager>.GetInstance().GetPeerageModelByLevel(_model.level - 1);
-            DownTips.text = string.Format("{0}未获得{1}爵位无法升级", "[7EADB8]", "[2FDCD6]" + tmp.name_i18n + "[7EADB8]");
+            var previousModel = HKSingletonMonoBehaviour<HKPeerageDataManager>.GetInstance().GetPeerageModelByLevel(_model.level - 1);
+            DownTips.text = string.Format("{0}未获得{1}爵位无法升级", "[7EADB8]", "[2FDCD6]" + previousModel.name_i18n + "[7EADB8]");
         }
         else if (_model == HKSingletonMonoBehaviour<HKPeerageManager>.GetInstance().Data.ViewModel &&
             _model.level < HKSingletonMonoBehaviour<HKPeerageManager>.GetInstance().Data.currentLevel)
