@@ -100,12 +100,12 @@ public class HKUIPeerageWindow : HKUIWindowBase, HKGuideCommpant
         HKFindTools.DestoryAllChildren(PeerageListRoot.transform);
         rightDict.Clear();
         HKUIPeerageUnit unit = null;
-        GameObject obj = null;
+        GameObject unitObject = null;
         foreach (var item in HKSingletonMonoBehaviour<HKPeerageDataManager>.GetInstance().Datas)
         {
-            obj = NGUITools.AddChild(PeerageListRoot.gameObject, PeerageUnitPre.gameObject);
-            obj.SetActive(true);
-            unit = obj.GetComponent<HKUIPeerageUnit>();
+            unitObject = NGUITools.AddChild(PeerageListRoot.gameObject, PeerageUnitPre.gameObject);
+            unitObject.SetActive(true);
+            unit = unitObject.GetComponent<HKUIPeerageUnit>();
             unit.Init(item.Value);
 
             rightDict.Add(item.Key, unit);
@@ -117,9 +117,9 @@ public class HKUIPeerageWindow : HKUIWindowBase, HKGuideCommpant
     {
         if (rightDict.ContainsKey(_id))
         {
-            var obj = rightDict[_id].gameObject;
-            obj.name = "GuideItemObj";
-            return obj;
+            var unitObject = rightDict[_id].gameObject;
+            unitObject.name = "GuideItemObj";
+            return unitObject;
         }
         HKDebug.Error("新手引导尝试获取找不到的爵位列表对象，查找的ID：" + _id);
         return null;
