@@ -20,7 +20,7 @@ public class HKUITitleGroup : MonoBehaviour
     public void Init(HKTitleSystemDefine.TitleGroup _group)
     {
         HKFindTools.DestoryAllChildren(ChildrenRoot.transform);
-        GameObject obj = null;
+        GameObject unitObject = null;
 
         List<HKTitleSystemDefine.TitleUnit> list = new List<HKTitleSystemDefine.TitleUnit>();
         list = _group.Children.Values.OrderBy(e => e.model.title_group_index).ToList();
@@ -28,12 +28,12 @@ public class HKUITitleGroup : MonoBehaviour
         for (int i = 0; i < list.Count; i++)
         {
             HKTitleSystemDefine.TitleUnit item = list[i];
-            obj = NGUITools.AddChild(ChildrenRoot.gameObject, TitleUnitPre.gameObject);
-            item.UiUnit = obj.GetComponent<HKUITitleUnit>();
+            unitObject = NGUITools.AddChild(ChildrenRoot.gameObject, TitleUnitPre.gameObject);
+            item.UiUnit = unitObject.GetComponent<HKUITitleUnit>();
             item.UiUnit.SetData(item);
             if (!_group.JustShowOne)
             {
-                obj.gameObject.SetActive(true);
+                unitObject.gameObject.SetActive(true);
             }
         }
         ChildrenRoot.repositionNow = true;
