@@ -28,23 +28,23 @@ public class HKUITurnedCondistions : MonoBehaviour {
             //双条件解锁
             if (infos.Length == 2)
             {
-                GameObject obj = NGUITools.AddChild(ConditionRoot.gameObject, ConditionPre.gameObject);
-                obj.SetActive(true);
-                HKUITurnedConditionItem item = obj.GetComponent<HKUITurnedConditionItem>();
+                GameObject conditionObject = NGUITools.AddChild(ConditionRoot.gameObject, ConditionPre.gameObject);
+                conditionObject.SetActive(true);
+                HKUITurnedConditionItem item = conditionObject.GetComponent<HKUITurnedConditionItem>();
                 item.SetData(_condition, CurrentIndex, infos[0]);
                 CurrentIndex += 1;
 
-                obj = NGUITools.AddChild(ConditionRoot.gameObject, ConditionPre.gameObject);
-                obj.SetActive(true);
-                item = obj.GetComponent<HKUITurnedConditionItem>();
+                conditionObject = NGUITools.AddChild(ConditionRoot.gameObject, ConditionPre.gameObject);
+                conditionObject.SetActive(true);
+                item = conditionObject.GetComponent<HKUITurnedConditionItem>();
                 item.SetData(_condition, CurrentIndex, infos[1]);
             }
             //单条件解锁
             else
             {
-                GameObject obj = NGUITools.AddChild(ConditionRoot.gameObject, ConditionPre.gameObject);
-                obj.SetActive(true);
-                HKUITurnedConditionItem item = obj.GetComponent<HKUITurnedConditionItem>();
+                GameObject conditionObject = NGUITools.AddChild(ConditionRoot.gameObject, ConditionPre.gameObject);
+                conditionObject.SetActive(true);
+                HKUITurnedConditionItem item = conditionObject.GetComponent<HKUITurnedConditionItem>();
                 item.SetData(_condition, CurrentIndex);
             }
             ConditionRoot.repositionNow = true;
