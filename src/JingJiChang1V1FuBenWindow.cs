@@ -151,8 +151,8 @@ public class JingJiChang1V1FuBenWindow : HKUIWindowBase
 
         countDownLable.color = normalColor;//白色
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.BianShenControlWindow, true);
-        GameObject obj = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.BianShenControlWindow, false);//获取化身按钮
-        obj.GetComponent<HKUIBianShenControlWindow>().UpdateInfo();
+        GameObject bianShenWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.BianShenControlWindow, false);//获取化身按钮
+        bianShenWindow.GetComponent<HKUIBianShenControlWindow>().UpdateInfo();
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.FightButton, true);
         HKSingletonMonoBehaviour<HKUIManager>.GetInstance().OpenWindow(HKUIDefine.WindowType.JoyPanel, true);
 
