@@ -183,10 +183,10 @@ public class QueRomitManager : HKSingletonMonoBehaviour<QueRomitManager>
         HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.TaskProgressWindow);
         HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.BianShenControlWindow);
 
-        GameObject obj = HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.GradeWindow);
-        if (obj != null)
+        GameObject gradeWindow = HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.GradeWindow);
+        if (gradeWindow != null)
         {
-            obj.GetComponent<HKUIGradeWindow>().ShowGrade(data, null, () => 
+            gradeWindow.GetComponent<HKUIGradeWindow>().ShowGrade(data, null, () => 
             {
                 HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.JoyPanel);
                 HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.FightButton);
@@ -211,8 +211,8 @@ public class QueRomitManager : HKSingletonMonoBehaviour<QueRomitManager>
     {
         if (TaskInfoWindow == null)
         {
-            GameObject obj = HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.TaskProgressWindow);
-            TaskInfoWindow = obj != null ? obj.GetComponent<HKTaskProgressWindow>() : null;
+            GameObject taskWindow = HKUIManager.GetInstance().OpenWindow(HKUIDefine.WindowType.TaskProgressWindow);
+            TaskInfoWindow = taskWindow != null ? taskWindow.GetComponent<HKTaskProgressWindow>() : null;
         }
         // Checked again because the window may fail to open or may lack the component.
         if (TaskInfoWindow == null)
@@ -853,7 +853,7 @@ public class QueRomitManager : HKSingletonMonoBehaviour<QueRomitManager>
         HKDebug.Log("显示事件：" + Map.CurrentIndex, "g", "HKDEBUG");
         Table_RoomTaskModel trigger = HKSingletonMonoBehaviour<HKRoomTaskManager>.GetInstance().GetQueromitModelById(Map.Nodes[Map.CurrentIndex - 1].TriggerId);
         HKUIQueRomitGamblingWindow window = HKUIManager.GetInstance().OpenWindow<HKUIQueRomitGamblingWindow>(HKUIDefine.WindowType.QueRomitGamblingWindow);
-        string text;
+        string resultText;
         bool res = false;
         // Large wins on 4 to 6 and Small wins on 1 to 3. None never wins.
         if (Map.GamblingType == QueRomitDefine.QRGamblingType.Large && Map.CurrentNumber>3)
@@ -867,13 +867,13 @@ public class QueRomitManager : HKSingletonMonoBehaviour<QueRomitManager>
         {
             if (trigger.logic_type == 5)
             {
-                text = string.Format("[7EADB8]当前事件为[2FDCD6]{0}[-]，我们阻挡了厄运降临。", trigger.name_i18n);
+                resultText = string.Format("[7EADB8]当前事件为[2FDCD6]{0}[-]，我们阻挡了厄运降临。", trigger.name_i18n);
             }
             else
             {
-                text = string.Format("[7EADB8]当前事件为[2FDCD6]{0}[-]，事件完成后可获得双倍奖励。", trigger.name_i18n);
+                resultText = string.Format("[7EADB8]当前事件为[2FDCD6]{0}[-]，事件完成后可获得双倍奖励。", trigger.name_i18n);
             }
-            window.SetResultData("恭喜您，竞猜成功！", text);
+            window.SetResultData("恭喜您，竞猜成功！", resultText);
         }
         else
         {
