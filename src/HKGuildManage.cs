@@ -38,10 +38,10 @@ public class HKGuildManage
         {
             if(windowType==HKUIDefine.WindowType.GuildGetWindow)
             {
-                HKGuildGetWindow HK = windowObject.GetComponent<HKGuildGetWindow>();
+                HKGuildGetWindow window = windowObject.GetComponent<HKGuildGetWindow>();
                 // The default tab is set before OpenWindow so the window can read it when it
                 // opens.
-                HK.defaultToggles = (int)o;
+                window.defaultToggles = (int)o;
             }
         }
         if (windowType == HKUIDefine.WindowType.GuildTeamWindow)
@@ -71,8 +71,8 @@ public class HKGuildManage
         GameObject windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildAltarWindow, false);
         if (windowObject != null && windowObject.activeInHierarchy)
         {
-            HKGuildAltarWindow HK = windowObject.GetComponent<HKGuildAltarWindow>();
-            HK.SetData();
+            HKGuildAltarWindow window = windowObject.GetComponent<HKGuildAltarWindow>();
+            window.SetData();
         }
 
      
@@ -80,15 +80,15 @@ public class HKGuildManage
         windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildManageWindow, false);
         if (windowObject != null && windowObject.activeInHierarchy)
         {
-            HKGuildDetailsWindow HK = windowObject.GetComponent<HKGuildManageWindow>().m_GuildDetailsWin;
-            HK.ShowMessForOnEnable();
+            HKGuildDetailsWindow window = windowObject.GetComponent<HKGuildManageWindow>().m_GuildDetailsWin;
+            window.ShowMessForOnEnable();
         }
         //公会总览中心
         windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildHallWindow, false);
         if (windowObject != null && windowObject.activeInHierarchy)
         {
-            HKGuildHallWindow HK = windowObject.GetComponent<HKGuildHallWindow>();
-            HK.SetData();
+            HKGuildHallWindow window = windowObject.GetComponent<HKGuildHallWindow>();
+            window.SetData();
 
         }
     }
@@ -105,8 +105,8 @@ public class HKGuildManage
         GameObject windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.NpcDialogueWindow, false);
         if (windowObject != null && windowObject.activeInHierarchy)
         {
-            HKNpcDialogueWindow HK = windowObject.GetComponent<HKNpcDialogueWindow>();
-            if (HK.currNpc.Data.id == 4)
+            HKNpcDialogueWindow window = windowObject.GetComponent<HKNpcDialogueWindow>();
+            if (window.currNpc.Data.id == 4)
             {
                 return true;
             }
@@ -176,20 +176,20 @@ public class HKGuildManage
         GameObject windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildManageWindow, false);
         if (windowObject != null && windowObject.activeInHierarchy)
         {
-            HKGuildDetailsWindow HK = windowObject.GetComponent<HKGuildManageWindow>().m_GuildDetailsWin;
+            HKGuildDetailsWindow window = windowObject.GetComponent<HKGuildManageWindow>().m_GuildDetailsWin;
             if (windowObject.activeInHierarchy)
             {
-                HK.ChangeGuildIcon();
+                window.ChangeGuildIcon();
             }
         }
         //公会祭坛
         windowObject = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.GuildAltarWindow, false);
         if (windowObject != null && windowObject.activeInHierarchy)
         {
-            HKGuildAltarWindow HK = windowObject.GetComponent<HKGuildAltarWindow>();
+            HKGuildAltarWindow window = windowObject.GetComponent<HKGuildAltarWindow>();
             if (windowObject.activeInHierarchy)
             {
-                HK.ChangeGuildIcon();
+                window.ChangeGuildIcon();
             }
         }
     }
@@ -205,12 +205,12 @@ public class HKGuildManage
         {
             return;
         }
-        HKGuildDetailsWindow HK = windowObject.GetComponent<HKGuildManageWindow>().m_GuildDetailsWin;
+        HKGuildDetailsWindow window = windowObject.GetComponent<HKGuildManageWindow>().m_GuildDetailsWin;
         if (!windowObject.activeInHierarchy)
         {
             return;
         }
-        HK.SetGuildNotice();
+        window.SetGuildNotice();
 
     }
 }
