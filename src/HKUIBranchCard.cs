@@ -60,7 +60,7 @@ public class HKUIBranchCard : MonoBehaviour
 		}
 		if (this.m_quickAttackCostDiamondLabel.gameObject.activeSelf)
 		{
-			string text = string.Empty;
+			string costFormat = string.Empty;
 			// The price is looked up for the next quick clear, one more than the count already
 			// done.
 			int diamondById = HKSingletonMonoBehaviour<HKCountDiamondModelManager>.GetInstance().GetDiamondById(HKBuySpConfirmUI.styleTypeDefine.MoRi, this.Data.HasQuickAttackNum + 1);
@@ -68,13 +68,13 @@ public class HKUIBranchCard : MonoBehaviour
 			// The price turns red when the hero holds fewer diamonds than it.
 			if (allDiamond < diamondById)
 			{
-				text = "[AA1236]{0}[-]";
+				costFormat = "[AA1236]{0}[-]";
 			}
 			else
 			{
-				text = "[C7E8EF]{0}[-]";
+				costFormat = "[C7E8EF]{0}[-]";
 			}
-			this.m_quickAttackCostDiamondLabel.text = string.Format(text, diamondById);
+			this.m_quickAttackCostDiamondLabel.text = string.Format(costFormat, diamondById);
 		}
 		this.Infos[1].SetValue(this.Data.GuanQiaModel.add_exp.ToString());
 		this.Infos[2].SetValue(this.Data.GuanQiaModel.add_gold.ToString());
@@ -184,8 +184,8 @@ public class HKUIBranchCard : MonoBehaviour
 			HKSingletonMonoBehaviour<HKMsgTipsTools>.GetInstance().sendRoleMsg("背包空间不足，请先清理背包！", false);
 			return;
 		}
-		string text = string.Format("是否消耗[C7E8EF]{0}[-]钻石快速通关[C7E8EF]{1}[-]关卡", diamondById, this.Data.InstanceModel.instance_name_i18n);
-		HKSingletonMonoBehaviour<HKDialogTools>.GetInstance().openCommonDialogWindow(new Action<bool, object>(this.QuickAttackDialog), text, null, "取    消", "确    认", NGUIText.Alignment.Center);
+		string message = string.Format("是否消耗[C7E8EF]{0}[-]钻石快速通关[C7E8EF]{1}[-]关卡", diamondById, this.Data.InstanceModel.instance_name_i18n);
+		HKSingletonMonoBehaviour<HKDialogTools>.GetInstance().openCommonDialogWindow(new Action<bool, object>(this.QuickAttackDialog), message, null, "取    消", "确    认", NGUIText.Alignment.Center);
 	}
 	
 	private void BuyDiamondDialog(bool _isYes, object param)
