@@ -272,12 +272,12 @@ public class HKWorldBossManager : HKSingletonMonoBehaviour<HKWorldBossManager>
         {
             // Copies the loop variable so each delayed callback sees its own value rather than the
             // value left after the loop ends.
-            var i1 = i;
+            var delaySeconds = i;
             HKToolsUtil.GetInstance().DelayExecute(i, () =>
             {
-                if (i1 != 5)
+                if (delaySeconds != 5)
                 {
-                    HKMsgTipsTools.GetInstance().sendRoleMsg(string.Format("{0}秒后结算", 5 - i1), false);
+                    HKMsgTipsTools.GetInstance().sendRoleMsg(string.Format("{0}秒后结算", 5 - delaySeconds), false);
                 }
                 else
                 {
