@@ -110,8 +110,8 @@ public class HKDungeonBattleInfoItem : BaseListItem
 			int number = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance ().getCountByItemModelId (9407);
 			//判断复仇令数量道具不足						
 			if (number == 0) {
-				string s1 = "您当前复仇令不足，是否需要购买？";
-				HKSingletonMonoBehaviour<HKDialogTools>.GetInstance ().openCommonDialogWindow (ShowFuChouLing, s1, null, "取    消", "确    认", NGUIText.Alignment.Center);
+				string message = "您当前复仇令不足，是否需要购买？";
+				HKSingletonMonoBehaviour<HKDialogTools>.GetInstance ().openCommonDialogWindow (ShowFuChouLing, message, null, "取    消", "确    认", NGUIText.Alignment.Center);
 				return;
 			}
 			// An enemyId of 0 means this row was never given data.
