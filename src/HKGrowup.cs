@@ -1102,8 +1102,7 @@ public class HKGrowup : MonoBehaviour
 		dotTween.transform.parent = _parentTransform;
 		dotTween.transform.localScale = Vector3.one;
 
-		ParticleSystem par = dotTween.GetComponent<ParticleSystem>();
-		return par;
+		return dotTween.GetComponent<ParticleSystem>();
 	}
 
 	public void ClearData()
