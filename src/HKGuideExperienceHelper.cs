@@ -404,8 +404,7 @@ public class HKGuideExperienceHelper : HKSingletonMonoBehaviour<HKGuideExperienc
             }
         }
         if (_target_boss != null) {
-            HKSpellDataL _temp  = _target_boss.PlaySpell(5032, 0);
-            return _temp;
+            return _target_boss.PlaySpell(5032, 0);
         }
         return null;
     }
