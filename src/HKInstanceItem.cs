@@ -231,8 +231,7 @@ public class HKInstanceItem : MonoBehaviour {
 
     private Vector3 GetVec3ByString(String _str) {
         String[] tempNumArray = _str.Split(new char[] { '|' });
-        Vector3 tempVec3 = new Vector3(float.Parse(tempNumArray[0]), float.Parse(tempNumArray[1]), float.Parse(tempNumArray[2]));
-        return tempVec3;
+        return new Vector3(float.Parse(tempNumArray[0]), float.Parse(tempNumArray[1]), float.Parse(tempNumArray[2]));
     }
 
     /// <summary>
