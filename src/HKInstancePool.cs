@@ -308,8 +308,7 @@ public class HKInstancePool : HKSingletonMonoBehaviour<HKInstancePool>
         GameObject preLoadGameObj = objTemp as GameObject;
         if (null != preLoadGameObj)
         {
-            var _go = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(preLoadGameObj, null, 3, 5);
-            return _go;
+            return HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(preLoadGameObj, null, 3, 5);
         }
         return null;
     }
@@ -326,8 +325,7 @@ public class HKInstancePool : HKSingletonMonoBehaviour<HKInstancePool>
         GameObject preLoadGameObj = objTemp as GameObject;
         if (null != preLoadGameObj)
         {
-            var _go = HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(preLoadGameObj, null, 3, 5);
-            return _go;
+            return HKSingletonMonoBehaviour<HKPoolsManager>.GetInstance().Take(preLoadGameObj, null, 3, 5);
         }
         return null;
     }
