@@ -34,7 +34,7 @@ public class HKTreaSureItem : MonoBehaviour
     {
         if (HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().Hero == null)
             return;
-        if ((int)(type) == 0 || type == HKTreaSureDefine.TreaSureType.Setting || valueLabel == null)
+        if (type == HKTreaSureDefine.TreaSureType.None || type == HKTreaSureDefine.TreaSureType.Setting || valueLabel == null)
             return;
         switch (type)
         {
