@@ -160,7 +160,7 @@ public class HKChatBubbleItem : MonoBehaviour
 				box = contentLabel.gameObject.AddComponent<BoxCollider2D>();
 			}
 			box.size = new Vector2(tempWidth, tempHeight);
-			box.center = new Vector2(tempWidth * 0.5f * ((int)alignStyle == 0 ? -1 : 1), tempHeight * -0.5f);
+			box.center = new Vector2(tempWidth * 0.5f * (alignStyle == ChatBubbleStyle.Right ? -1 : 1), tempHeight * -0.5f);
 		}
 	}
 
