@@ -333,7 +333,7 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
             list = data.BreakItem[0];
             data.BreakItem.Remove(list);
         }
-        else if ((int)_spriteMonsterL.Data.m_type == 1)
+        else if ((int)_spriteMonsterL.Data.m_type == (int)HKSpriteDefine.HKMonsterTypes.Normal)
         {
             if (data.MonsterDrops.Count <= 0)
             {
@@ -351,7 +351,7 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
             data.MonsterDrops.Remove(list);
             Log("怪物掉落还剩：" + data.MonsterDrops.Count());
         }
-        else if ((int)_spriteMonsterL.Data.m_type == 2)
+        else if ((int)_spriteMonsterL.Data.m_type == (int)HKSpriteDefine.HKMonsterTypes.Elite)
         {
             if (data.EliteDrops.Count <= 0)
             {
@@ -361,7 +361,7 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
             data.EliteDrops.Remove(list);
             Log("精英掉落还剩：" + data.EliteDrops.Count());
         }
-        else if ((int)_spriteMonsterL.Data.m_type == 3)
+        else if ((int)_spriteMonsterL.Data.m_type == (int)HKSpriteDefine.HKMonsterTypes.Boss)
         {
             if (data.BossDrops.Count <= 0)
             {
@@ -373,7 +373,7 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
         }
         else
         {
-            if ((int)_spriteMonsterL.Data.m_type == 4)
+            if ((int)_spriteMonsterL.Data.m_type == (int)HKSpriteDefine.HKMonsterTypes.WorldBoss)
             {
                 HKDebug.Log("策划说怪物类型为4的不掉落", "g", "HKDEBUG");
                 return;
