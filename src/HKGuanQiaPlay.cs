@@ -1198,10 +1198,10 @@ public class HKGuanQiaPlay : HKSingletonMonoBehaviour<HKGuanQiaPlay>
                 Transform target = smooth.target.transform;
                 // Keeps the camera's current offset from its old target. The tween ends at the
                 // same offset from the new anchor, so following resumes without a jump.
-                Vector3 b = mainCamera.transform.position - target.position;
+                Vector3 offset = mainCamera.transform.position - target.position;
                 gameObject.transform.position = transform.position;
                 gameObject.transform.eulerAngles = mainCamera.transform.eulerAngles;
-                gameObject.transform.position += b;
+                gameObject.transform.position += offset;
                 TweenTransform tween = mainCamera.gameObject.AddComponent<TweenTransform>();
                 tween.style = UITweener.Style.Once;
                 List<Keyframe> list = new List<Keyframe>
