@@ -67,11 +67,11 @@ public class HKLadderFightInfoUI: MonoBehaviour {
 		// Turning off the ladder refresh and queueing LadderWindow for reopening lets the ladder
 		// come back as it was after the hero detail window closes.
 		HKLadderWindow.IsRefresh = false;
-		List<HKUIDefine.WindowType> w = new List<HKUIDefine.WindowType>();
-		w.Add(HKUIDefine.WindowType.LadderWindow);
+		List<HKUIDefine.WindowType> reopenWindows = new List<HKUIDefine.WindowType>();
+		reopenWindows.Add(HKUIDefine.WindowType.LadderWindow);
 		HKSingletonMonoBehaviour<HKUIManager>.GetInstance().AddReopenWindow(
 			HKUIDefine.WindowType.OtherHeroDetailInfo,
-			w, false);
+			reopenWindows, false);
 	}
 	
 	void OnBtnClick() {
