@@ -51,8 +51,8 @@ public class HKGuildLogWindow : MonoBehaviour {
             }
             else
             {
-                GameObject g = HKResLoad.GetInstance().Load("GuildLogItem", true, AssetBundleType.Prefab, "HKUI/Prefab/Guild") as GameObject;
-                newItem = g.GetComponent<HKGuildLogItem>();
+                GameObject itemObject = HKResLoad.GetInstance().Load("GuildLogItem", true, AssetBundleType.Prefab, "HKUI/Prefab/Guild") as GameObject;
+                newItem = itemObject.GetComponent<HKGuildLogItem>();
                 newItem.transform.parent = this.table.transform;
                 newItem.transform.localPosition = Vector3.zero;
                 newItem.transform.localScale = Vector3.one;
