@@ -173,13 +173,13 @@ public class HKGuildAltarWindow : HKUIWindowBase
 	/// <summary>
 	/// false hides every chest's particle; true shows it only on chests that can be claimed.
 	/// </summary>
-	private void ChangeItemProgressParticle(bool b)
+	private void ChangeItemProgressParticle(bool isShow)
 	{
 		for(int i = 0, m = itemProgress.Length; i<m; i ++)
 		{
-			if(!b)
+			if(!isShow)
 			{
-				itemProgress[i].SetParticleState(b);
+				itemProgress[i].SetParticleState(isShow);
 			}else
 			{
 				itemProgress[i].SetParticleState(itemProgress[i].currIsReceive);
