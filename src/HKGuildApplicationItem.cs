@@ -166,7 +166,7 @@ public class HKGuildApplicationItem : BaseListItem
         labelJoinLimit.text = string.Format("{0}[7eadb8]{1}[-]", levelText, HKSingletonMonoBehaviour<HKGuildNetData>.GetInstance().GetGuildJoinLimitType(joinType));
     }
 
-    public void SetBtnJoinType(bool b)
+    public void SetBtnJoinType(bool canJoin)
     {
         if (null == btnJoin)
             return;
@@ -176,6 +176,6 @@ public class HKGuildApplicationItem : BaseListItem
         label_BtnJoinText.spacingX = (currModel.btnText.Length > 2) ? 0 : 29;
         label_BtnJoinText.text = currModel.btnText;
 
-        CommonTools.SetBtnState(btnJoin, b);
+        CommonTools.SetBtnState(btnJoin, canJoin);
     }
 }
