@@ -64,12 +64,12 @@ public class HKGuildGetWindow : HKUIWindowBase, HKGuideCommpant
     /// <summary>
     /// true shows the create panel, false shows the join panel; only one is active at a time.
     /// </summary>
-    void ShowCreateWin(bool b)
+    void ShowCreateWin(bool isCreate)
     {
-        label_Title.text = b ? "创建公会" : "加入公会";
-        m_GuildCreatWin.gameObject.SetActive(b);
-        m_GuildApplicationWin.gameObject.SetActive(!b);
-        if (!b)
+        label_Title.text = isCreate ? "创建公会" : "加入公会";
+        m_GuildCreatWin.gameObject.SetActive(isCreate);
+        m_GuildApplicationWin.gameObject.SetActive(!isCreate);
+        if (!isCreate)
         {
             m_GuildApplicationWin.OpenWin();
         }
