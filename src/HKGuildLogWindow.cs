@@ -19,10 +19,10 @@ public class HKGuildLogWindow : MonoBehaviour {
         HKRequestManager.getInstance().GuildGetLog();
     }
 
-    public void ShowState(bool b)
+    public void ShowState(bool hasLog)
     {
-        table.gameObject.SetActive(b);
-        Label_NoLog.gameObject.SetActive(!b);
+        table.gameObject.SetActive(hasLog);
+        Label_NoLog.gameObject.SetActive(!hasLog);
     }
 
     /// <summary>
