@@ -43,9 +43,9 @@ public class HKGuildOfflineRewardsWindow : HKUIWindowBase
         }
     }
 
-    private void SetBtnReceive(bool b)
+    private void SetBtnReceive(bool canReceive)
     {
-        CommonTools.SetBtnState(btnReceive, b);
+        CommonTools.SetBtnState(btnReceive, canReceive);
     }
 
     public void SetData(int _alreadyNum, int _currNum, int _maxNum, int _isReceive)
