@@ -226,14 +226,14 @@ public class HKGuildTeamBossItem : MonoBehaviour
     /// 3DModel的显示状态
     /// </summary>
     /// <param name="b"></param>
-    public void Change3DModelActive(bool b)
+    public void Change3DModelActive(bool active)
     {
         if (boss3dModelObj != null)
         {
-            boss3dModelObj.SetActive(b);
+            boss3dModelObj.SetActive(active);
         }
 
-        if (!b)
+        if (!active)
         {
             HideParticles();
         }
