@@ -173,11 +173,11 @@ public class HKGuildTeamBossWindow : MonoBehaviour
     /// 显示或隐藏模型
     /// </summary>
     /// <param name="b"></param>
-    public void Change3DModelActive(bool b)
+    public void Change3DModelActive(bool active)
     {
         for (int i = 0; i < items.Length; i++)
         {
-            items[i].Change3DModelActive(b);
+            items[i].Change3DModelActive(active);
         }
     }
     public void HideParticles()
