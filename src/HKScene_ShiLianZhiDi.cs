@@ -750,13 +750,13 @@ public class HKScene_ShiLianZhiDi : HKSceneStateBaseModel
 		ExecuteTongGuan();
 	}
 
-	private static void ChangeShilianProgress(bool b)
+	private static void ChangeShilianProgress(bool active)
 	{
 		HKShiLianProgressWindow shiLianProgressWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow<HKShiLianProgressWindow>(HKUIDefine.WindowType.ShiLianProgressWindow);
 
 		if (shiLianProgressWindow != null && shiLianProgressWindow.IsOpen)
 		{
-			shiLianProgressWindow.label_CurrExp.gameObject.SetActive(b);
+			shiLianProgressWindow.label_CurrExp.gameObject.SetActive(active);
 		}
 	}
 
