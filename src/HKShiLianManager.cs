@@ -969,13 +969,13 @@ public class HKShiLianManager : HKSingletonMonoBehaviour<HKShiLianManager> {
         }
     }
 
-    public void ChangeRankingWinBtn(bool b) {
+    public void ChangeRankingWinBtn(bool active) {
         GameObject go = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.ShiLianProgressWindow);
         if (go == null) {
             return;
         }
         HKShiLianProgressWindow progressWin = go.GetComponent<HKShiLianProgressWindow>();
-        progressWin.ChangeRankingBtnState(b);
+        progressWin.ChangeRankingBtnState(active);
 
     }
 
