@@ -119,9 +119,9 @@ public class HKShiLianProgressWindow : HKUIWindowBase, HKGuideCommpant
         label_CurrExp.text = string.Format("[c7e8ef]经验[2fdcd6]+{0}", HKSingletonMonoBehaviour<HKShiLianManager>.GetInstance().GetExpForCurrRound(round).ToString());
     }
 
-    public void ChangeRankingBtnState(bool b)
+    public void ChangeRankingBtnState(bool active)
     {
-        btn_RankingList.gameObject.SetActive(b);
+        btn_RankingList.gameObject.SetActive(active);
     }
 
     /// <summary>
