@@ -56,10 +56,10 @@ public class HKUIRiftSceneWin : HKUIWindowBase
         StopTime();
         base.OnClose();
     }
-    public void ShowFightTime(bool b)
+    public void ShowFightTime(bool active)
     {
-        this.labelFightTime.gameObject.SetActive(b);
-        if (b)
+        this.labelFightTime.gameObject.SetActive(active);
+        if (active)
         {
             SetFightTime();
         }
