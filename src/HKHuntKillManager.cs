@@ -217,9 +217,9 @@ public class HKHuntKillManager : HKSingletonMonoBehaviour<HKHuntKillManager> {
             }
         }
 
-        public void RandomAddMatch(HKHuntKillRoleModel _model, float f, bool _lastOne = false) {
+        public void RandomAddMatch(HKHuntKillRoleModel _model, float _delay, bool _lastOne = false) {
             int serial = randomAddMatchSerial;
-            vp_Timer.In(f, new vp_Timer.Callback(() => {
+            vp_Timer.In(_delay, new vp_Timer.Callback(() => {
                 if (serial != randomAddMatchSerial)
                     return;
                 HuntKillOtherAddMatch(_model);
