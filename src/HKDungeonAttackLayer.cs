@@ -156,16 +156,16 @@ public class HKDungeonAttackLayer : MonoBehaviour
 			return;	
 		}
 		int costDiamond = HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance ().m_costDiamond;
-		string text = string.Empty;
+		string message = string.Empty;
 		if (costDiamond > 0) {
 			
-			text = string.Format (HKI18NDefine.Translate_3, HKNumberUtil.ItemValueFormat (costDiamond));
+			message = string.Format (HKI18NDefine.Translate_3, HKNumberUtil.ItemValueFormat (costDiamond));
 		} else {
 			int todayMatchNum = HKSingletonMonoBehaviour<HKDungeonNetData>.GetInstance ().m_todayMatchNum;
 			int maxFreeCount = HKSingletonMonoBehaviour<HKCountDiamondModelManager>.GetInstance ().GetDungeonFreeMatchMax ();
-			text = string.Format ("确认匹配玩家吗？\n免费次数[2FDCD6]{0}[-]/[2FDCD6]{1}[-]", maxFreeCount - todayMatchNum, maxFreeCount);
+			message = string.Format ("确认匹配玩家吗？\n免费次数[2FDCD6]{0}[-]/[2FDCD6]{1}[-]", maxFreeCount - todayMatchNum, maxFreeCount);
 		}
-		HKSingletonMonoBehaviour<HKDialogTools>.GetInstance ().openCommonDialogWindow (MatchPlayer, text, null, "取    消", "确    认", NGUIText.Alignment.Center);
+		HKSingletonMonoBehaviour<HKDialogTools>.GetInstance ().openCommonDialogWindow (MatchPlayer, message, null, "取    消", "确    认", NGUIText.Alignment.Center);
 	}
 	//匹配对手点击回调
 	void MatchPlayer (bool _isYes, object param)
