@@ -219,8 +219,8 @@ public class HKGuideMainCityHelper : HKSingletonMonoBehaviour<HKGuideMainCityHel
         GameObject _guideWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.MenuWindow);
         if (_guideWindow != null && _guideWindow.activeSelf && isOpen)
         {
-            int num = HKMenuWindow.m_openModelNum;
-            if (num > 0) 
+            int openModelNum = HKMenuWindow.m_openModelNum;
+            if (openModelNum > 0) 
             {
                 return true;
             }
