@@ -166,8 +166,8 @@ public class HKTeamListWindow : HKUIWindowBase, HKGuideCommpant
             {
                 // Picks the reward multiplier by team size 1, 2 or 3; any other size falls back to
                 // the one-member value.
-                float num = myTeamHeroNum == 1 ? HKGameParam.world_boss_add_radion_one : (myTeamHeroNum == 2 ? HKGameParam.world_boss_add_radion_two : (myTeamHeroNum == 3 ? HKGameParam.world_boss_add_radion_three : HKGameParam.world_boss_add_radion_one));
-                strBuilder.AppendFormat("当前奖励倍数： [2fdcd6]{0}[-] 倍，", num);
+                float rewardMultiplier = myTeamHeroNum == 1 ? HKGameParam.world_boss_add_radion_one : (myTeamHeroNum == 2 ? HKGameParam.world_boss_add_radion_two : (myTeamHeroNum == 3 ? HKGameParam.world_boss_add_radion_three : HKGameParam.world_boss_add_radion_one));
+                strBuilder.AppendFormat("当前奖励倍数： [2fdcd6]{0}[-] 倍，", rewardMultiplier);
             }
             strBuilder.AppendFormat("2人组队 [2fdcd6]{0}[-] 倍奖励，3人组队 [2fdcd6]{1}[-] 倍奖励", HKGameParam.world_boss_add_radion_two, HKGameParam.world_boss_add_radion_three);
             label_TeamAddBuff.text = strBuilder.ToString(); 
