@@ -98,8 +98,8 @@ public class HKDungeonBattleInfoItem : BaseListItem
 		// Asks for shop item 9407 ahead of time, so its model is on hand if the player needs to
 		// buy more.
 		HKRequestManager.getInstance ().ReqShopSingleItem (9407);
-		string text = "确认花费1个复仇令攻打玩家吗?";
-		HKSingletonMonoBehaviour<HKDialogTools>.GetInstance ().openCommonDialogWindow (MatchPlayer, text, null, "取    消", "确    认", NGUIText.Alignment.Center);
+		string message = "确认花费1个复仇令攻打玩家吗?";
+		HKSingletonMonoBehaviour<HKDialogTools>.GetInstance ().openCommonDialogWindow (MatchPlayer, message, null, "取    消", "确    认", NGUIText.Alignment.Center);
 	}
 	//报复玩家对话框回调
 	void MatchPlayer (bool _isYes, object param)
