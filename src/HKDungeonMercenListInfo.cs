@@ -57,7 +57,7 @@ private void  CloseLayer()
 public void  InitWithList(int _roomd)
 {
   var roomId = _roomd ;
- var num = 0 ;
+ var shownCount = 0 ;
 var mercenListCount=this.m_mercenItemList.Count ;
 Dictionary<KeyValuePair<int, int>, HKDungeonModelBaseData> modelDic = null ;
 
@@ -67,21 +67,21 @@ Dictionary<KeyValuePair<int, int>, HKDungeonModelBaseData> modelDic = null ;
    this.m_roomIdLabel.text = this.m_numDic[_roomd] ;
    foreach (var item in modelDic.Values)
    {
-     if (item.m_modelType==0&&mercenListCount>num)
+     if (item.m_modelType==0&&mercenListCount>shownCount)
      {
-       var mercenListInfo = this.m_mercenItemList[num] ;
+       var mercenListInfo = this.m_mercenItemList[shownCount] ;
        mercenListInfo.gameObject.SetActive(true) ;
        mercenListInfo.SetMercenInfo(item.m_modelId) ;
        mercenListInfo.transform.parent = this.m_grid.transform ;
        mercenListInfo.transform.localScale = Vector3.one ;
-       num++ ;
+       shownCount++ ;
      }
    }
  }
 
  // Unused cards are moved out from under the grid as well as hidden, so Reposition lays out only
  // the filled cards.
- for (var i = num; i < mercenListCount; i++)
+ for (var i = shownCount; i < mercenListCount; i++)
  {
    var item = this.m_mercenItemList[i] ;
    item.gameObject.SetActive(false) ;
@@ -89,7 +89,7 @@ Dictionary<KeyValuePair<int, int>, HKDungeonModelBaseData> modelDic = null ;
  }
  // Up to four cards use the small centred layout; five or more switch to the larger top-left
  // layout. An empty or unknown room also gets the small layout, with the title left unchanged.
- if (num<=4)
+ if (shownCount<=4)
  {
    this.m_mercenNum4BackGround.SetActive(true) ;
    this.m_mercenNum8BacKGround.SetActive(false) ;
