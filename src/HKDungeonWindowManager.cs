@@ -237,8 +237,8 @@ public class HKDungeonWindowManager : HKItemUpdateOrDelWindow,HKGuideCommpant {
 	{
 		if (itemdata.itemModelId == 9406)
 		{
-			int num = HKRoleItemManager.GetInstance().getCountByItemModelId(9406);
-			m_dingweiLingNumLabel.text = num.ToString();
+			int dingweiLingCount = HKRoleItemManager.GetInstance().getCountByItemModelId(9406);
+			m_dingweiLingNumLabel.text = dingweiLingCount.ToString();
 		}
 	}
 
@@ -246,8 +246,8 @@ public class HKDungeonWindowManager : HKItemUpdateOrDelWindow,HKGuideCommpant {
 	{
 		if (itemdata.itemModelId == 9406)
 		{
-			int num = HKRoleItemManager.GetInstance().getCountByItemModelId(9406);
-			m_dingweiLingNumLabel.text = num.ToString();
+			int dingweiLingCount = HKRoleItemManager.GetInstance().getCountByItemModelId(9406);
+			m_dingweiLingNumLabel.text = dingweiLingCount.ToString();
 		}
 	}
 
@@ -256,8 +256,8 @@ public class HKDungeonWindowManager : HKItemUpdateOrDelWindow,HKGuideCommpant {
 	/// </summary>
 	public override void removeItem(short delPostion)
 	{
-		int num = HKRoleItemManager.GetInstance().getCountByItemModelId(9406);
-		m_dingweiLingNumLabel.text = num.ToString();
+		int dingweiLingCount = HKRoleItemManager.GetInstance().getCountByItemModelId(9406);
+		m_dingweiLingNumLabel.text = dingweiLingCount.ToString();
 	}
 	private void ShowBuyItemTips()
 	{
@@ -293,9 +293,9 @@ public class HKDungeonWindowManager : HKItemUpdateOrDelWindow,HKGuideCommpant {
 				break;
 		case "Button_Confirm":
 				{
-					int num = HKRoleItemManager.GetInstance().getCountByItemModelId(9406);
+					int dingweiLingCount = HKRoleItemManager.GetInstance().getCountByItemModelId(9406);
 					// With none of item 9406, the buy prompt opens instead of the search request.
-					if (num == 0)
+					if (dingweiLingCount == 0)
 					{
 						ShowBuyItemTips();
 						return;
@@ -311,8 +311,8 @@ public class HKDungeonWindowManager : HKItemUpdateOrDelWindow,HKGuideCommpant {
 			break;
 		case "Button_FindPlayerByName":
 				{
-					int num = HKRoleItemManager.GetInstance().getCountByItemModelId(9406);
-					m_dingweiLingNumLabel.text = num.ToString();
+					int dingweiLingCount = HKRoleItemManager.GetInstance().getCountByItemModelId(9406);
+					m_dingweiLingNumLabel.text = dingweiLingCount.ToString();
 					HKRequestManager.getInstance().ReqShopSingleItem(9406);
 					m_findPlayerByNameLayer.SetActive(true);
 				}
