@@ -328,8 +328,8 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 		}
 		HKGuideMainCityHelper.GetInstance().OpenButtomMenuList(_guideBaseData);
 		HKGuideMainCityHelper.GetInstance().ByProgressValueShowUI_gameObject(_guideBaseData);
-		string text = ChangeHightLightName(_guideBaseData);
-		if (!string.IsNullOrEmpty(text))
+		string highlightName = ChangeHightLightName(_guideBaseData);
+		if (!string.IsNullOrEmpty(highlightName))
 		{
 			HKDebug.LogOrange(string.Concat(new object[]
 			{
@@ -340,7 +340,7 @@ public class HKGuideManager : HKSingletonMonoBehaviour<HKGuideManager>
 			}), "HKDEBUG");
 			// The configured highlight name is overwritten in the shared model, so later lookups
 			// of this step use the dynamic name.
-			_guideBaseData.highlight_name = text;
+			_guideBaseData.highlight_name = highlightName;
 			GuidePlayer();
 		}
 		else if (_guideBaseData.highlight_name == string.Empty)
