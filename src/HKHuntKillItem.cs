@@ -33,9 +33,9 @@ public class HKHuntKillItem : BaseListItem
     {
         this.rankLabel.text = item.ranking.ToString();
         string assetName = string.Empty;
-        bool flag = CommonTools.GetRankingIco(item.ranking, out assetName);
-        this.rankIco.gameObject.SetActive(flag);
-        if (flag)
+        bool hasRankIcon = CommonTools.GetRankingIco(item.ranking, out assetName);
+        this.rankIco.gameObject.SetActive(hasRankIcon);
+        if (hasRankIcon)
         {
             HKIconManager.SetImage(this.rankIco, HKAtlasDefine.CITY_ICON, assetName, false);
         }
