@@ -50,11 +50,11 @@ public class HKRiftStartFightTips : MonoBehaviour
     }
     public void SetPlayers(List<PlayerItemModel> _defensePlayers, List<PlayerItemModel> _dekaronPlayers)
     {
-        int num = 0;
-        // num stays 0 when there are no defenders, and then every attacker slot is hidden as well.
+        int defenseCount = 0;
+        // defenseCount stays 0 when there are no defenders, and then every attacker slot is hidden as well.
         if(_defensePlayers!=null&&_defensePlayers.Count>0)
         {
-            num = _defensePlayers.Count;
+            defenseCount = _defensePlayers.Count;
         }
 		// Slots beyond the list length are hidden; extra list entries beyond the slot count are
 		// ignored.
@@ -72,7 +72,7 @@ public class HKRiftStartFightTips : MonoBehaviour
 		}
         for (int i = 0; i < dekaronPlayers.Length; i++)
         {
-            if (num>0 && _dekaronPlayers != null && _dekaronPlayers.Count > i)
+            if (defenseCount>0 && _dekaronPlayers != null && _dekaronPlayers.Count > i)
             { 
                 dekaronPlayers[i].SetData(_dekaronPlayers[i]); 
                 dekaronPlayers[i].gameObject.SetActive(true);
