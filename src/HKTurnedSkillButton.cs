@@ -148,8 +148,8 @@ public class HKTurnedSkillButton : HKUIWindowBase
                     // Turned types above 3 spend material 9414, the others 9415.
                     if ((int)window.ViewItem.turnedType > 3)
                     {
-                        int num = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(9414);
-                        if (num < skillData.study_turned_item_num)
+                        int itemCount = HKSingletonMonoBehaviour<HKRoleItemManager>.GetInstance().getCountByItemModelId(9414);
+                        if (itemCount < skillData.study_turned_item_num)
                         {
                             isSeccept = false;
                         }
