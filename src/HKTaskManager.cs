@@ -176,18 +176,18 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
 			return;
 		}
 		HKDebug.LogBlue("发送任务 id = " + m_currentTaskId+" 目标id = "+_taskTargetId);
-		HKTaskObjective hot = null;
-		if (m_taskDic.TryGetValue(m_currentTaskId, out hot))
+		HKTaskObjective objective = null;
+		if (m_taskDic.TryGetValue(m_currentTaskId, out objective))
 		{
-			switch (hot.m_taskJsonData.local_target_type)
+			switch (objective.m_taskJsonData.local_target_type)
 			{
 				case HKTaskDefine.HKTargetType.KillMonster:
 					{
-						foreach(int key in hot.m_taskJsonData.local_target_Dic.Keys)
+						foreach(int key in objective.m_taskJsonData.local_target_Dic.Keys)
 						{
 							if (key == _taskTargetId)
 							{
-								if (hot.m_taskState == HKTaskDefine.HKTaskState.UNFINISHED)
+								if (objective.m_taskState == HKTaskDefine.HKTaskState.UNFINISHED)
 								{
 									// Submits once for the first matching kill target and only
 									// while unfinished; the server decides the new count.
@@ -203,7 +203,7 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
 					{
 						// Area arrival submits on every matching report without checking the task
 						// state.
-						if (_taskTargetId == hot.m_taskJsonData.local_targetId)
+						if (_taskTargetId == objective.m_taskJsonData.local_targetId)
 						{
 							HKDebug.Log("到达区域id = " + m_currentTaskId,"g","HKDEBUG");
 							HKRequestManager.getInstance().TaskProgressSubmit(m_currentTaskId);
@@ -233,10 +233,10 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
         {
             return;
         }
-		HKTaskObjective hot = null;
-		if (m_taskDic.TryGetValue(m_currentTaskId, out hot))
+		HKTaskObjective objective = null;
+		if (m_taskDic.TryGetValue(m_currentTaskId, out objective))
 		{
-			if (hot.m_taskJsonData.local_target_type == HKTaskDefine.HKTargetType.PlayerDead)
+			if (objective.m_taskJsonData.local_target_type == HKTaskDefine.HKTargetType.PlayerDead)
             {
 				HKRequestManager.getInstance().TaskProgressSubmit(m_currentTaskId);
             }
@@ -249,10 +249,10 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
         {
             return;
         }
-		HKTaskObjective hot = null;
-		if (m_taskDic.TryGetValue(m_currentTaskId, out hot))
+		HKTaskObjective objective = null;
+		if (m_taskDic.TryGetValue(m_currentTaskId, out objective))
 		{
-			if (!hot.m_taskJsonData.local_target_Dic.ContainsKey(_mumId))
+			if (!objective.m_taskJsonData.local_target_Dic.ContainsKey(_mumId))
 			{
 				return;
 			}
@@ -260,12 +260,12 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
 			// Stops counting once the locally cached count (key 201) reaches the amount the table
 			// asks for this item; a target missing from the table returns earlier, so the indexer
 			// lookup here only runs for known targets.
-			if (hot.m_taskJsonData.local_target_Dic[_mumId] <= hot.m_cacheNumDic[201])
+			if (objective.m_taskJsonData.local_target_Dic[_mumId] <= objective.m_cacheNumDic[201])
 			{
 				return;
 			}
 
-			HKTaskDefine.HKTargetType type = hot.m_taskJsonData.local_target_type;
+			HKTaskDefine.HKTargetType type = objective.m_taskJsonData.local_target_type;
 			switch (type)
 			{
 				case HKTaskDefine.HKTargetType.CollectThing:
@@ -273,7 +273,7 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
 					// Only the client-side cache is raised here; nothing is sent to the server, so
 					// the displayed count can run ahead of the confirmed one until ResetCache or
 					// the next server update.
-					hot.m_cacheNumDic[201] = hot.m_cacheNumDic[201] + 1;
+					objective.m_cacheNumDic[201] = objective.m_cacheNumDic[201] + 1;
 					break;
 				}
 				
@@ -294,17 +294,17 @@ public class HKTaskManager : HKSingletonMonoBehaviour<HKTaskManager>
         {
             return;
         }
-		HKTaskObjective hot = null;
-		if (m_taskDic.TryGetValue(m_currentTaskId, out hot))
+		HKTaskObjective objective = null;
+		if (m_taskDic.TryGetValue(m_currentTaskId, out objective))
 		{
-			HKTaskDefine.HKTargetType type = hot.m_taskJsonData.local_target_type;
+			HKTaskDefine.HKTargetType type = objective.m_taskJsonData.local_target_type;
 			switch (type)
 			{
 				case HKTaskDefine.HKTargetType.CollectThing:
 				{
 					// Rolls the local collect count (key 201) back to the last progress value held
 					// under key 101, discarding client-side increments not yet confirmed.
-					hot.m_cacheNumDic[201] = hot.m_taskProNumDic[101] ;
+					objective.m_cacheNumDic[201] = objective.m_taskProNumDic[101] ;
 					break;
 				}
 				
