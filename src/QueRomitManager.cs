@@ -624,28 +624,28 @@ public class QueRomitManager : HKSingletonMonoBehaviour<QueRomitManager>
     {
         // Any old TweenPosition is removed so its onFinished chain from an earlier move cannot
         // fire again.
-        TweenPosition tp = currentPiece.GetComponent<TweenPosition>();
-        if (tp != null)
+        TweenPosition moveTween = currentPiece.GetComponent<TweenPosition>();
+        if (moveTween != null)
         {
-            GameObject.Destroy(tp);
+            GameObject.Destroy(moveTween);
         }
-        tp = currentPiece.AddComponent<TweenPosition>();
-        tp.duration = 1;
+        moveTween = currentPiece.AddComponent<TweenPosition>();
+        moveTween.duration = 1;
         // A straight-line curve from (0,0) to (1,1) gives a constant speed over the 1 s step.
-        tp.animationCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
-        tp.from = currentPiece.transform.position;
+        moveTween.animationCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+        moveTween.from = currentPiece.transform.position;
         HKDebug.LogBlue("size:" + _poses.Count, "HKDEBUG");
         HKDebug.LogBlue("移动到：" + _poses[_poses.Count - 1],"HKDEBUG");
-        tp.to = _poses[_poses.Count - 1];
+        moveTween.to = _poses[_poses.Count - 1];
         _poses.RemoveAt(_poses.Count - 1);
-        tp.onFinished.Clear();
+        moveTween.onFinished.Clear();
         HKDebug.LogMagenta("size:" + _poses.Count, "HKDEBUG");
         // After the last step, PiceIndex is brought in line with CurrentIndex only once the move
         // has finished. Until then, a second SetPiece call would rebuild the path from the old
         // tile.
         if (_poses.Count == 0)
         {
-            EventDelegate.Add(tp.onFinished, () =>
+            EventDelegate.Add(moveTween.onFinished, () =>
             {
                 HKSingletonMonoBehaviour<HKToolsUtil>.GetInstance().DelayExecute(1, () =>
                 {
@@ -657,7 +657,7 @@ public class QueRomitManager : HKSingletonMonoBehaviour<QueRomitManager>
         }
         else
         {
-            EventDelegate.Add(tp.onFinished, () =>
+            EventDelegate.Add(moveTween.onFinished, () =>
             {
                 // Before each following step the piece turns toward the tile it is about to move
                 // to.
@@ -669,7 +669,7 @@ public class QueRomitManager : HKSingletonMonoBehaviour<QueRomitManager>
         {
             currentPiece.transform.LookAt(_poses[_poses.Count - 1]);
         }
-        tp.PlayForward();
+        moveTween.PlayForward();
         HKAudio.Play(PieceMoveAudio);
     }
 
