@@ -129,17 +129,17 @@ public class HKScene_Rift : HKSceneStateBaseModel
     {
         // Each crystal is keyed by its server id; Dictionary.Add throws if the same id is added
         // twice while the entry still exists.
-        HKSpriteMonsterL l = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().AddMonsterEnterMap(_model.monsterId, new Vector3(_model.x, _model.y, _model.z), Vector3.zero, _model.id, true);
-        l.IsHitAfter = false;
-        l.Data.hp = (ObscuredInt)_model.currHP;
+        HKSpriteMonsterL crystal = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().AddMonsterEnterMap(_model.monsterId, new Vector3(_model.x, _model.y, _model.z), Vector3.zero, _model.id, true);
+        crystal.IsHitAfter = false;
+        crystal.Data.hp = (ObscuredInt)_model.currHP;
         // Crystals are friendly monsters with an empty behaviour tree, so they stand still and do
         // nothing on death.
-        l.power = HKSpriteDefine.HKSpritePower.Friendly;
-        l.Behavior = new HKAi_Behavior(l);
-        l.Behavior.RemoveAllSubNodes();
-        l.Behavior.DeadActions.Add(delegate {
+        crystal.power = HKSpriteDefine.HKSpritePower.Friendly;
+        crystal.Behavior = new HKAi_Behavior(crystal);
+        crystal.Behavior.RemoveAllSubNodes();
+        crystal.Behavior.DeadActions.Add(delegate {
         });
-        crystalDic.Add(_model.id, l);
+        crystalDic.Add(_model.id, crystal);
     }
 
     private void GuanqiaTrap()
