@@ -20,11 +20,11 @@ public class HKUIInnerAdWndow : HKUIWindowBase {
     public Camera modelCamera;
 
     void Awake() {
-        Camera cm = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetCameraByLayer(HKConstDefine.LayerDefine.UI);
-        if(cm != null) {
+        Camera uiCamera = HKSingletonMonoBehaviour<HKCameraManager>.GetInstance().GetCameraByLayer(HKConstDefine.LayerDefine.UI);
+        if(uiCamera != null) {
             // The model camera is scaled by the UI camera's deviation from an orthographic size of
             // 1, e.g. UI size 1.2 makes a 5 become 6.
-            float diff = cm.orthographicSize - 1;
+            float diff = uiCamera.orthographicSize - 1;
             modelCamera.orthographicSize = modelCamera.orthographicSize + modelCamera.orthographicSize * diff;
         }
     }
