@@ -621,10 +621,10 @@ public class HKShiLianManager : HKSingletonMonoBehaviour<HKShiLianManager> {
             return;
         }
         var openWin = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.ShiLianFightButton);
-        HKUIShilianSkillControlWindow ss = openWin.GetComponent<HKUIShilianSkillControlWindow>();
-        if (ss == null)
+        HKUIShilianSkillControlWindow controlWindow = openWin.GetComponent<HKUIShilianSkillControlWindow>();
+        if (controlWindow == null)
             return;
-        var skipBtn = ss.skipBtn;
+        var skipBtn = controlWindow.skipBtn;
         skipBtn.iTweenFormValue = 1;
         skipBtn.press(true);
     }
