@@ -51,8 +51,7 @@ public class HKRiftListItem : MonoBehaviour
     //获得当前记录数据
     public RiftListItemModel GetCurrModel() {//time每次请求加2秒,做缓存处理
         if(lastTime > 0) {
-            // Adds two seconds to the remaining time when handing out the model, per the original
-            // note on each request.
+            // Adds two seconds to the remaining time each time the model is handed out.
             currModel.lastTime = lastTime + 2;
         }
         return currModel;
