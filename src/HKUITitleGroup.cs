@@ -22,8 +22,7 @@ public class HKUITitleGroup : MonoBehaviour
         HKFindTools.DestoryAllChildren(ChildrenRoot.transform);
         GameObject unitObject = null;
 
-        List<HKTitleSystemDefine.TitleUnit> list = new List<HKTitleSystemDefine.TitleUnit>();
-        list = _group.Children.Values.OrderBy(e => e.model.title_group_index).ToList();
+        List<HKTitleSystemDefine.TitleUnit> list = _group.Children.Values.OrderBy(e => e.model.title_group_index).ToList();
 
         for (int i = 0; i < list.Count; i++)
         {
