@@ -127,12 +127,12 @@ public class HKGuildMercenDonationItem : BaseListItem {
 
         // itemMergeList[0] is expected to exist: its Key is used as the mercenary id and its Value
         // as the amount, so "My amount: 2/10" means owned against that Value.
-        HKMercenModel tmpMercenDeatil = HKSingletonMonoBehaviour<HKMercenModelManager>.GetInstance().GetMercenSpellModel((int)mercenData.itemMergeList[0].Key, 0);
+        HKMercenModel tmpMercenDeatil = HKSingletonMonoBehaviour<HKMercenModelManager>.GetInstance().GetMercenSpellModel(mercenData.itemMergeList[0].Key, 0);
         spriteMercenGrade.spriteName=HKItemDefine.GetMercenGradeIcon((byte)tmpMercenDeatil.grade);
 
         labelDonationName.text = string.Format("[7eadb8]捐赠者：[c7c8ef]{0}", currData.donationName);
         labelLastTime.text = string.Format("[7eadb8]剩余时间：[c7c8ef]{0}[-]小时以内", CommonTools.GetHourRoundUp(currData.lastTime));
-        labelHaveNum.text = string.Format("[7eadb8]我拥有：[c7c8ef]{0}/{1}", (int)HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenHunNumForItemId(currData.mercenHunId), (int)mercenData.itemMergeList[0].Value);
+        labelHaveNum.text = string.Format("[7eadb8]我拥有：[c7c8ef]{0}/{1}", HKSingletonMonoBehaviour<HKMercenNetData>.GetInstance().GetMercenHunNumForItemId(currData.mercenHunId), mercenData.itemMergeList[0].Value);
 
         ChangeBtnState();
     }
