@@ -421,7 +421,7 @@ public class HKHuntKillManager : HKSingletonMonoBehaviour<HKHuntKillManager> {
         var model = HKSingletonMonoBehaviour<HKInstanceConfigManager>.GetInstance().GetDataById(GetCurrGuanQiaId());
         if (model == null)
             return 0;
-        return (int) model.maintain_minute;
+        return model.maintain_minute;
     }
 
     public int GetXueXingMainTainMinute() {
@@ -432,7 +432,7 @@ public class HKHuntKillManager : HKSingletonMonoBehaviour<HKHuntKillManager> {
         var model = HKSingletonMonoBehaviour<HKInstanceConfigManager>.GetInstance().GetDataById(xueXingGuanQiaId);
         if (model == null)
             return 0;
-        return (int)model.maintain_minute;
+        return model.maintain_minute;
     }
 
     public void SetXueXingMainTainMinute() {
