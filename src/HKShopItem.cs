@@ -169,7 +169,7 @@ public class HKShopItem : MonoBehaviour {
                 m_LabelGoldNumYuan.text = this.currModel.price.ToString();
                 // The strike line is sized to the original-price label plus 6 pixels so it covers
                 // the whole number.
-                m_SpriteYuanLine.width = (int)m_LabelGoldNumYuan.width + 6;
+                m_SpriteYuanLine.width = m_LabelGoldNumYuan.width + 6;
                 // Discounted items move the currency icon further left to make room for the
                 // struck-out original price.
                 m_GoldIcon.transform.localPosition = new Vector3(-146, m_GoldIcon.transform.localPosition.y, 0);
