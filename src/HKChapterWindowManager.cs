@@ -399,7 +399,7 @@ public partial class HKChapterWindowManager : HKUIWindowBase,HKGuideCommpant
 			}
 			else
 			{
-				_instanceItem.m_isHard = m_difficulty == HardDifficulty ? true : false;
+				_instanceItem.m_isHard = m_difficulty == HardDifficulty;
 				_instanceItem.UpdateStar();
 				_instanceItem.UpdateInstanceShow();
 			}
@@ -413,7 +413,7 @@ public partial class HKChapterWindowManager : HKUIWindowBase,HKGuideCommpant
 		SetNewestUnlockEffect();
 
 		//精英普通切换，需要特效显示
-		bool _hard = m_difficulty == HardDifficulty ? true : false;
+		bool _hard = m_difficulty == HardDifficulty;
 		ShowOrHidedifficultyEffect(_hard);
 
 		if (m_showAll)
