@@ -118,7 +118,7 @@ public class HKDungeonAttackLayer : MonoBehaviour
 			HKIconManager.SetImage (m_playerIconSprite, HKAtlasDefine.COMMON_ICON, headIconName, false);
 			// Only attackType 0 (a normal match) shows the rematch button; a revenge attack (type
 			// 2, set by the battle item) hides it.
-			bool isMatch = m_dungeonMatchData.attackType == 0 ? true : false;
+			bool isMatch = m_dungeonMatchData.attackType == 0;
 			DungeonLabelItem dungeonLabelItem = HKSingletonMonoBehaviour<HKDungeonLabelDataManager>.GetInstance ().GetDunongeLabelItemById (m_dungeonMatchData.messageId);
 			if (dungeonLabelItem != null) {
 				// Label type 1 is drawn in orange with Tabs02; any other type is green with
