@@ -46,10 +46,10 @@ public class HKDungeonScoreRewardItem : BaseListItem {
 				m_rankLabel.text = string.Format("[C7E8EF]第 [2FDCD6]{0}-{1}[-] 名可获得奖励：[-]",_rewardModel.rank_min,_rewardModel.rank_max);
 			}
 		}
-		bool _coinflag = (_rewardModel.reward_gold > 0)?true:false;
+		bool _coinflag = _rewardModel.reward_gold > 0;
 		m_coinLabel.gameObject.SetActive (_coinflag);
 		m_coinLabel.text = HKNumberUtil.ItemValueFormat (_rewardModel.reward_gold);
-		bool _diamondflag = (_rewardModel.reward_diamond > 0)?true:false;
+		bool _diamondflag = _rewardModel.reward_diamond > 0;
 		m_diamondLabel.gameObject.SetActive (_diamondflag);
 		m_diamondLabel.text = HKNumberUtil.ItemValueFormat (_rewardModel.reward_diamond);
 
@@ -59,7 +59,7 @@ public class HKDungeonScoreRewardItem : BaseListItem {
 		int _modelRewardItemCount = _rewardModel.rewardItemDic.Count;
 		// Icons are pooled: only the shortfall is instantiated, e.g. 2 pooled and 5 rewards
 		// creates 3 more. Extra pooled icons are hidden, not destroyed.
-		bool _isAddFlag = (_modelRewardItemCount>_rewardItemCount)?true:false;
+		bool _isAddFlag = _modelRewardItemCount>_rewardItemCount;
 		int _tempCount = _isAddFlag?_modelRewardItemCount:_rewardItemCount;
 		if(_isAddFlag){
 			for(int i=0; i< _modelRewardItemCount - _rewardItemCount; i++){
