@@ -223,7 +223,7 @@ public class HKDungeonUpgradeItem : MonoBehaviour {
 		int tUserLevel =  HKDungeonNetData.GetInstance().m_dungeonDataMyself.m_HKDungeonBaseData.m_dungeonLevel;
 		// The upgrade button appears only on the row exactly one level above the player's, e.g.
 		// player level 3 shows it on row 4 only.
-		bool isShow = (this.m_dungeonLevel - tUserLevel == 1) ? true : false;
+		bool isShow = this.m_dungeonLevel - tUserLevel == 1;
 		m_upgradeButton.SetActive(isShow);
 
 		// Once this row is the player's current level, the condition lines give way to a single
