@@ -215,7 +215,7 @@ public class HKGuideMainCityHelper : HKSingletonMonoBehaviour<HKGuideMainCityHel
     public bool ShowOpenModel(string _commpantName)
     {
         // Only the menu window name can ever return true.
-        bool isOpen = _commpantName == "HKMenuWindow"? true:false;
+        bool isOpen = _commpantName == "HKMenuWindow";
         GameObject _guideWindow = HKSingletonMonoBehaviour<HKUIManager>.GetInstance().GetWindow(HKUIDefine.WindowType.MenuWindow);
         if (_guideWindow != null && _guideWindow.activeSelf && isOpen)
         {
