@@ -40,7 +40,7 @@ public class HKGuildAltarProgressItem : MonoBehaviour
     {
         // The chest can be claimed only when it is not yet received and currNum has reached
         // itemNum.
-        currIsReceive = (!_isReceive && !(currNum < itemNum)) ? true : false;
+        currIsReceive = !_isReceive && !(currNum < itemNum);
         currModel = _model;
         if (labelNum != null)
             labelNum.text = string.Format("{0}{1}", (currNum < itemNum) ? "[7eadb8]" : "[c7e8ef]", itemNum);
