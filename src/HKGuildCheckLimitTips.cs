@@ -126,8 +126,8 @@ public class HKGuildCheckLimitTips : MonoBehaviour
     {
         currTypeIndex = index;
         labelType.text = guildLimitTypeList[index];
-        btnTypeAdd.gameObject.SetActive(currTypeIndex < guildLimitTypeList.Count - 1 ? true : false);
-        btnTypeJian.gameObject.SetActive(currTypeIndex > 0 ? true : false);
+        btnTypeAdd.gameObject.SetActive(currTypeIndex < guildLimitTypeList.Count - 1);
+        btnTypeJian.gameObject.SetActive(currTypeIndex > 0);
     }
     /// <summary>
     /// Works the same way as ChangeType, but on the grade list and labelGrade.
@@ -156,7 +156,7 @@ public class HKGuildCheckLimitTips : MonoBehaviour
     {
         currGradeIndex = index;
         labelGrade.text = guildLimitGradeList[index];
-        btnGradeAdd.gameObject.SetActive(currGradeIndex < guildLimitGradeList.Count - 1 ? true : false);
-        btnGradeJian.gameObject.SetActive(currGradeIndex > 0 ? true : false);
+        btnGradeAdd.gameObject.SetActive(currGradeIndex < guildLimitGradeList.Count - 1);
+        btnGradeJian.gameObject.SetActive(currGradeIndex > 0);
     }
 }
