@@ -66,7 +66,7 @@ public class HKGuildCheckWindow : MonoBehaviour
 
     public void SetData(List<GuildManageItemModel> _list)
     {
-        ShowState(_list.Count > 0 ? true : false);
+        ShowState(_list.Count > 0);
         // The row callbacks are attached after setData, because only then do the rows exist. Every
         // row in the list is cast to HKGuildCheckItem.
         m_wrap.setData(_list.ConvertAll(l => (object)l));
