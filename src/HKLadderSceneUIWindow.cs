@@ -117,7 +117,7 @@ public partial class HKLadderSceneUIWindow : HKUIWindowBase
 		}
 		// A limit of zero leaves LiveTime at 0 and hides the label's parent. Otherwise
 		// the label's parent stays visible.
-		sceneTimeLabel.transform.parent.gameObject.SetActive(LiveTime==0?false:true);
+		sceneTimeLabel.transform.parent.gameObject.SetActive(LiveTime!=0);
 		bottomOffset.localPosition = Vector3.zero;
         rightOffset.localPosition = Vector3.zero;
 
