@@ -81,7 +81,7 @@ public class HKLiveNessRewardItem : MonoBehaviour
         if (_anim != null)
         {
             // The animation plays only while the box can be claimed.
-            _anim.enabled = result > 0 ? true : false;
+            _anim.enabled = result > 0;
         }
     }
     /// <summary>
