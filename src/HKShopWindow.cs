@@ -75,11 +75,11 @@ public class HKShopWindow : HKItemUpdateOrDelWindow , HKGuideCommpant {
             GameObject item = leftMenuList[i];
             // Menu entries are 1-based against currTypeId, so entry i is selected when i + 1
             // equals the current type.
-            item.GetComponent<UIToggle>().value = (i + 1) == currTypeId ? true : false;
+            item.GetComponent<UIToggle>().value = (i + 1) == currTypeId;
 
             Transform trans = item.transform.FindChild("Icon");
             if (trans.GetComponent<UISprite>() != null) {
-                trans.GetComponent<UISprite>().enabled = (i + 1) == currTypeId ? false : true;
+                trans.GetComponent<UISprite>().enabled = (i + 1) != currTypeId;
             }
             trans = item.transform.FindChild("selected_bg");
             if (trans.GetComponent<UISprite>() != null) {
