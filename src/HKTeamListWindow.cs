@@ -153,7 +153,7 @@ public class HKTeamListWindow : HKUIWindowBase, HKGuideCommpant
             }
             // The guild bonus counts as active only at exactly 3 members. The colour tag switches
             // between bright and grey text.
-            bool isActivation = HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().guildTeamHeroList.Count == 3 ? true : false;
+            bool isActivation = HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().guildTeamHeroList.Count == 3;
             label_TeamAddBuff.text = string.Format("[{0}]{1}（{2}）", isActivation ? "C6E7F1" : "5D6E76", teamAddBuffStr, isActivation ? "已激活" : "未激活");
         }
         else if (HKSingletonMonoBehaviour<HKTeamListNetData>.GetInstance().teamType == 1)
