@@ -154,6 +154,8 @@ public class ShopTests : TestGame
         HKShopBuyItemTips tips = null;
         foreach (int price in new[] { 5, 10 })
         {
+            // Tapped once its row shows this price: after a buy, once the buy's reply (which comes after the diamonds) is in.
+            RunUntil(() => item.m_LabelGoldNum.text.EndsWith("]" + price));
             UICamera.Tap(item.m_BtnBuy.gameObject);
             RunUntil(() => (tips = HKUIManager.GetInstance().GetWindow<HKShopBuyItemTips>(HKUIDefine.WindowType.ShopBuyItemTips)) != null && tips.IsOpen
                 && tips.m_LabelGoldPrice.text.EndsWith(price.ToString()));
@@ -162,6 +164,7 @@ public class ShopTests : TestGame
             UICamera.Tap(tips.m_BtnBuy.gameObject);
             RunUntil(() => hero.GetAllDiamond() == diamonds - price);
         }
+        RunUntil(() => !item.m_BtnBuy.gameObject.activeSelf);
         Assert.False(item.m_BtnBuy.gameObject.activeSelf);
         lock (server.World)
         {

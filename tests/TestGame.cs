@@ -114,6 +114,8 @@ public abstract class TestGame : IDisposable
         HKSpriteManager.GetInstance().HeroEnterMap(Vector3.zero);
         HKApplicationDefine.HasEnteredMainCity = false;
         HKRequestManager.getInstance().reqJoinGame(me.Id);
+        // The city's entry is waited for past RunUntil's 5 s: a loaded machine can take longer to join.
+        PumpUntil(() => HKApplicationDefine.HasEnteredMainCity, 20000, true);
         RunUntil(() => joined() && HKApplicationDefine.HasEnteredMainCity);
     }
 
