@@ -8,20 +8,29 @@ using Xunit;
 /// </summary>
 public class PeerageTests : TestGame
 {
-    [Fact]
-    public void TheGiftIsTakenOnceAndTheIntegralPaysOneRiseButNotTheNext()
+    // The role joined as a 勋士 with 150 integral, and the peerage window opened over the common root.
+    private HKUIPeerageWindow OpenThePeerage(Role me)
     {
         if (HKPeerageDataManager.GetInstance().Datas.Count == 0)
         {
+            // From a fresh copy of the table, which the last load's rows would otherwise be filled again from.
+            UnityEngine.Resources.UnloadUnusedAssets();
             HKPeerageDataManager.GetInstance().LoadAllData();
         }
-        Role me = NewRole();
         HKSpriteManager.heroId = me.Id;
         HKPeerageManager peerage = HKPeerageManager.GetInstance();
         peerage.ClearData();
         JoinGame(me, () => peerage.Data.currentLevel == 1 && peerage.HeroInteral == 150);
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
-        HKUIPeerageWindow window = HKUIManager.GetInstance().OpenWindow<HKUIPeerageWindow>(HKUIDefine.WindowType.PeerageWindow);
+        return HKUIManager.GetInstance().OpenWindow<HKUIPeerageWindow>(HKUIDefine.WindowType.PeerageWindow);
+    }
+
+    [Fact]
+    public void TheGiftIsTakenOnceAndTheIntegralPaysOneRiseButNotTheNext()
+    {
+        Role me = NewRole();
+        HKUIPeerageWindow window = OpenThePeerage(me);
+        HKPeerageManager peerage = HKPeerageManager.GetInstance();
 
         UICamera.Tap(window.currentCard.button.gameObject);
         RunUntil(() => peerage.Data.hasReceive);
@@ -43,19 +52,7 @@ public class PeerageTests : TestGame
     [Fact]
     public void TheRanksListIsBuiltAgainAfterTheDataIsCleared()
     {
-        if (HKPeerageDataManager.GetInstance().Datas.Count == 0)
-        {
-            // From a fresh copy of the table, which the last load's rows would otherwise be filled again from.
-            UnityEngine.Resources.UnloadUnusedAssets();
-            HKPeerageDataManager.GetInstance().LoadAllData();
-        }
-        Role me = NewRole();
-        HKSpriteManager.heroId = me.Id;
-        HKPeerageManager peerage = HKPeerageManager.GetInstance();
-        peerage.ClearData();
-        JoinGame(me, () => peerage.Data.currentLevel == 1 && peerage.HeroInteral == 150);
-        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
-        HKUIPeerageWindow window = HKUIManager.GetInstance().OpenWindow<HKUIPeerageWindow>(HKUIDefine.WindowType.PeerageWindow);
+        HKUIPeerageWindow window = OpenThePeerage(NewRole());
         HKUIManager.GetInstance().CloseWindow(HKUIDefine.WindowType.PeerageWindow);
         window.ClearData();
 

@@ -80,18 +80,25 @@ public class TaskTests : TestGame
         return npc;
     }
 
-    // At the task's NPC the dialogue loads the task's plot level: its lines play, the second one's trap accepts the task;
-    // the next dialogue's line reports its progress.
-    [Fact]
-    public void TheNpcDialogueAcceptsATaskAndReportsItsProgress()
+    // Joined at the quartermaster with task 1001 current, his dialogue begun and its first line shown.
+    private Func<HKPlotDialogWindow> StartTheTasksDialogue()
     {
-        HKNpcL npc = JoinAtTheQuartermaster();
+        JoinAtTheQuartermaster();
         HKTaskManager.GetInstance().m_currentTaskId = 1001;
         HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
 
         HKTaskManager.GetInstance().NpcDialogue(1);
         Func<HKPlotDialogWindow> plot = () => HKUIManager.GetInstance().GetWindow<HKPlotDialogWindow>(HKUIDefine.WindowType.PlotDialogWindow);
         RunUntil(() => plot() != null && plot().TextUiLabel.text == "勇士，欢迎来到新迦德城。");
+        return plot;
+    }
+
+    // At the task's NPC the dialogue loads the task's plot level: its lines play, the second one's trap accepts the task;
+    // the next dialogue's line reports its progress.
+    [Fact]
+    public void TheNpcDialogueAcceptsATaskAndReportsItsProgress()
+    {
+        Func<HKPlotDialogWindow> plot = StartTheTasksDialogue();
         plot().NextLine();
         RunUntil(() => State(1001) == HKTaskDefine.HKTaskState.UNFINISHED);
         Assert.Equal(HKTaskDefine.HKTaskState.UNFINISHED, State(1001));
@@ -107,13 +114,7 @@ public class TaskTests : TestGame
     [Fact]
     public void TheNpcDialogueAcceptsItsOwnTaskWhenTheCurrentOneChanges()
     {
-        HKNpcL npc = JoinAtTheQuartermaster();
-        HKTaskManager.GetInstance().m_currentTaskId = 1001;
-        HKUIManager.GetInstance().OpenRoot(HKUIDefine.RootType.CommonUI);
-
-        HKTaskManager.GetInstance().NpcDialogue(1);
-        Func<HKPlotDialogWindow> plot = () => HKUIManager.GetInstance().GetWindow<HKPlotDialogWindow>(HKUIDefine.WindowType.PlotDialogWindow);
-        RunUntil(() => plot() != null && plot().TextUiLabel.text == "勇士，欢迎来到新迦德城。");
+        Func<HKPlotDialogWindow> plot = StartTheTasksDialogue();
         HKTaskManager.GetInstance().m_currentTaskId = 0;
         plot().NextLine();
         RunUntil(() => State(1001) == HKTaskDefine.HKTaskState.UNFINISHED);
