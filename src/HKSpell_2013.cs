@@ -40,7 +40,7 @@ public class HKSpell_2013 : HKSpellDataL
 
     public override void AttackStartEvent()
     {
-        // Fires at once, then every 0.2 s until AttackEndEvent cancels the handle.
+        // Fires at once, then every 0.2 s until AttackEndEvent or SpellEnd cancels the handle.
         vp_Timer.In(0f, a =>
         {
             intervalAttack();
@@ -56,6 +56,12 @@ public class HKSpell_2013 : HKSpellDataL
 
         // Key frames that arrive before this flag is set are ignored by AttackKeyFrame.
         isAttackEnd = true;
+    }
+
+    public override void SpellEnd()
+    {
+        base.SpellEnd();
+        timerHandle.Cancel();
     }
 
     public override void AttackKeyFrame()

@@ -112,4 +112,20 @@ public class SpellTests
         Assert.Null(owner.CurrentSpellDataL);
         Assert.False(hits.Active);
     }
+
+    // 2013's hits, every 0.2 s from its attack start, stop too when the cast is cut off before its attack end.
+    [Fact]
+    public void The2013HitsStopWhenItsCasterIsForcedToIdle()
+    {
+        HKSpellDataManager spells = LoadTable();
+        HKSpriteL owner = new GameObject("hero").AddComponent<HKSpriteL>();
+        HKSpell_2013 spell = new HKSpell_2013(spells.GetSpellDataById(1004), owner);
+        var hits = (vp_Timer.Handle)typeof(HKSpell_2013).GetField("timerHandle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(spell);
+        owner.CurrentSpellDataL = spell;
+
+        spell.AttackStartEvent();
+        Assert.True(hits.Active);
+        owner.IdleForce();
+        Assert.False(hits.Active);
+    }
 }
