@@ -29,14 +29,14 @@ public class Buff_SlowDown : HKBuffL
 
     public override void BuffUpdate(float now) {
         base.BuffUpdate(now);
-        // The factor is applied again on each update, so speed compounds (0.5, 0.25, and so on)
-        // until Delete.
+        // Each update sets the speed to the factor times the speed saved at Execute, so it stays
+        // halved until Delete.
         if(null != target && isExecute)
         {
-            target.Data.move_speed *= slowK;
+            target.Data.move_speed = oldMoveSpeed * slowK;
             if(null != target.HKAnimator)
             {
-                target.HKAnimator.speed *= slowK;
+                target.HKAnimator.speed = oldAnimatorSpeed * slowK;
             }
         }
     }

@@ -128,4 +128,33 @@ public class SpellTests
         owner.IdleForce();
         Assert.False(hits.Active);
     }
+
+    private static HKSpriteL Sprite()
+    {
+        // The property table the game's start fills, which HKBuffProperty checks its id in.
+        if (HKSpritePropertyDefine.PropertyType.Count == 0)
+        {
+            HKSpritePropertyDefine.InitProperty(null);
+        }
+        HKSpriteL sprite = new GameObject("monster").AddComponent<HKSpriteL>();
+        sprite.Data = new HKSpriteData();
+        sprite.Data.move_speed = 6f;
+        sprite.Data.attack = 100;
+        return sprite;
+    }
+
+    // A timed buff (time type 3) ticking on its interval holds its change and gives it back at its end.
+    [Fact]
+    public void TheSlowDownKeepsTheSpeedHalvedOverTicks()
+    {
+        HKSpriteL sprite = Sprite();
+        var slow = new Buff_SlowDown(new HKBuffData { time_type = 3, continued_time = 10f, interval_time = 1f });
+
+        slow.Execute(sprite, null);
+        slow.BuffUpdate(1f);
+        slow.BuffUpdate(2f);
+        Assert.Equal(3f, (float)sprite.Data.move_speed);
+        slow.Delete(sprite);
+        Assert.Equal(6f, (float)sprite.Data.move_speed);
+    }
 }
