@@ -1,9 +1,8 @@
 /// <summary>
-/// Raises move speed by a percentage of base speed; the gain is truncated to an int before it is
-/// applied.
+/// Raises move speed by a percentage of base speed; the gain is kept for Delete.
 /// </summary>
 public class Buff_1010 : HKBuffL{
-    int value;
+    float value;
     public Buff_1010(HKBuffData _buffData) : base(_buffData)
     { 
     
@@ -20,8 +19,8 @@ public class Buff_1010 : HKBuffL{
             }
         }
 
-        // Example: base 6.5 with params "20" gives 1.3, stored as 1.
-        value = (int)(ms * (float.Parse(data.parmams, System.Globalization.CultureInfo.InvariantCulture)/100.0f));
+        // Example: base 6.5 with params "20" gives 1.3.
+        value = (ms * (float.Parse(data.parmams, System.Globalization.CultureInfo.InvariantCulture)/100.0f));
         owner.Data.move_speed += value;
     }
 

@@ -157,4 +157,16 @@ public class SpellTests
         slow.Delete(sprite);
         Assert.Equal(6f, (float)sprite.Data.move_speed);
     }
+
+    [Fact]
+    public void TheMoveSpeedBuffAddsItsShareOfASpeedOf6()
+    {
+        HKSpriteL sprite = Sprite();
+        var fast = new Buff_1010(new HKBuffData { time_type = 3, continued_time = 10f, parmams = "10" });
+
+        fast.Execute(sprite, null);
+        Assert.Equal(6.6f, (float)sprite.Data.move_speed, 3);
+        fast.Delete(sprite);
+        Assert.Equal(6f, (float)sprite.Data.move_speed, 3);
+    }
 }
