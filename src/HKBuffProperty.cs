@@ -7,6 +7,7 @@ public class HKBuffProperty : HKBuffL {
     public int valueOrPercent;
     public int addOrReduction;
     public int value;
+    float amount;
     public HKBuffProperty(HKBuffData _buffData) : base(_buffData) {
         string[] value = _buffData.parmams.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
 
@@ -25,19 +26,20 @@ public class HKBuffProperty : HKBuffL {
         }
         valueOrPercent = System.Convert.ToInt32(value[1]);
         addOrReduction = System.Convert.ToInt32(value[2]);
-        // The amount is fixed when the buff is built, from attack at that time.
-        this.value = changeValue(float.Parse(value[3], System.Globalization.CultureInfo.InvariantCulture));
+        // The amount is turned into the change when the buff starts, from attack at that time.
+        amount = float.Parse(value[3], System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public override void Execute(HKSpriteL _spriteL, HKSpriteL _caster) {
         base.Execute(_spriteL, _caster);
+        value = changeValue(amount);
         doProperty();
 
     }
 
     /// <summary>
-    /// Applied on Execute and on every update, so stats accumulate each tick. Unlisted ids do
-    /// nothing, and there is no Delete, so nothing is undone.
+    /// Applied on Execute; current hp again on every update. Unlisted ids do nothing, and Delete
+    /// takes back all but current hp.
     /// </summary>
     private void doProperty() { 
         switch(propertyId)
@@ -105,6 +107,16 @@ public class HKBuffProperty : HKBuffL {
 
     public override void BuffUpdate(float updateTime) {
         base.BuffUpdate(updateTime);
-        doProperty();
+        if (propertyId == HKSpritePropertyDefine.CURR_HP) {
+            doProperty();
+        }
+    }
+
+    public override void Delete(HKSpriteL _spriteL) {
+        if (propertyId != HKSpritePropertyDefine.CURR_HP) {
+            value = -value;
+            doProperty();
+        }
+        base.Delete(_spriteL);
     }
 }

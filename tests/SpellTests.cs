@@ -169,4 +169,29 @@ public class SpellTests
         fast.Delete(sprite);
         Assert.Equal(6f, (float)sprite.Data.move_speed, 3);
     }
+
+    [Fact]
+    public void TheAttackBuffHoldsOverTicksAndIsTakenBackAtItsEnd()
+    {
+        HKSpriteL sprite = Sprite();
+        var attack = new HKBuffProperty(new HKBuffData { time_type = 3, continued_time = 10f, interval_time = 1f, parmams = "9|1|1|15" });
+
+        attack.Execute(sprite, null);
+        attack.BuffUpdate(1f);
+        attack.BuffUpdate(2f);
+        Assert.Equal(115, (int)sprite.Data.attack);
+        attack.Delete(sprite);
+        Assert.Equal(100, (int)sprite.Data.attack);
+    }
+
+    // Mode 2 takes a share of the attack of the sprite it is put on.
+    [Fact]
+    public void TheAttackBuffOfAShareOfAttackAddsItAtItsStart()
+    {
+        HKSpriteL sprite = Sprite();
+        var attack = new HKBuffProperty(new HKBuffData { time_type = 3, continued_time = 10f, parmams = "9|2|1|0.1" });
+
+        attack.Execute(sprite, null);
+        Assert.Equal(110, (int)sprite.Data.attack);
+    }
 }
