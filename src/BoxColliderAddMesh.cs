@@ -95,8 +95,9 @@ public class BoxColliderAddMesh : MonoBehaviour
     }
 
     /// <summary>
-    /// Copies position, rotation and scale from the source transform and only radius and height
-    /// from the collider. The collider's centre offset and direction are not copied.
+    /// Copies position and rotation from the source transform, and scales the default capsule
+    /// (radius 0.5, height 2) by the transform's scale times the collider's radius and height.
+    /// The collider's centre offset and direction are not copied.
     /// </summary>
     public void CreateCapsuleCollider(Transform _transform, CapsuleCollider _capsuleCollider)
     {
@@ -104,11 +105,12 @@ public class BoxColliderAddMesh : MonoBehaviour
         gameObject.transform.parent = this.m_collider.transform;
         gameObject.transform.position = _transform.position;
         gameObject.transform.localEulerAngles = _transform.localEulerAngles;
-        gameObject.transform.localScale = _transform.localScale;
+        Vector3 localScale = _transform.localScale;
+        gameObject.transform.localScale = new Vector3(localScale.x * _capsuleCollider.radius * 2f, localScale.y * _capsuleCollider.height / 2f, localScale.z * _capsuleCollider.radius * 2f);
         CapsuleCollider component = gameObject.GetComponent<CapsuleCollider>();
         component.center = Vector3.zero;
-        component.radius = _capsuleCollider.radius;
-        component.height = _capsuleCollider.height;
+        component.radius = 0.5f;
+        component.height = 2f;
         this.m_colliderObjects.Add(gameObject.transform);
     }
 }
