@@ -125,8 +125,8 @@ public class HKChangeMainCamera : MonoBehaviour
         else //此时上一个节点还没有退出
         {
             // Another zone is still active. This zone shares that zone's StartNode object, so
-            // leaving goes back to the view from before the first zone. The else branch below
-            // writes the live values into that same shared object.
+            // leaving goes back to the view from before the first zone, and neither branch below
+            // writes into it.
             StartNode = curentChangeMainCamera.StartNode;
             // The previous zone was still blending in, so this blend starts from the live values
             // kept in TempNode, with proc back at 0.
@@ -146,18 +146,21 @@ public class HKChangeMainCamera : MonoBehaviour
             }
             else
             {
-                StartNode.fov = camera.fieldOfView;
-                StartNode.Distance = smoothFollow.distance;
-                StartNode.Height = smoothFollow.height;
-                StartNode.HeightDamping = smoothFollow.heightDamping;
-                StartNode.RotationDamping = smoothFollow.rotationDamping;
-                StartNode.MyRotation = smoothFollow.myRotation;
-                StartNode.CenterOffsetX = smoothFollow.centerOffsetX;
-                StartNode.CenterOffsetY = smoothFollow.centerOffsetY;
+                // The previous zone was blending back: its mid-blend values are where this blend
+                // starts, kept in TempNode as above.
+                TempNode = new HKMainCameraInfo();
+                TempNode.fov = camera.fieldOfView;
+                TempNode.Distance = smoothFollow.distance;
+                TempNode.Height = smoothFollow.height;
+                TempNode.HeightDamping = smoothFollow.heightDamping;
+                TempNode.RotationDamping = smoothFollow.rotationDamping;
+                TempNode.MyRotation = smoothFollow.myRotation;
+                TempNode.CenterOffsetX = smoothFollow.centerOffsetX;
+                TempNode.CenterOffsetY = smoothFollow.centerOffsetY;
 
                 if (null != CameraAnchorGameObject)
                 {
-                    StartNode.CameraAnchorLocalY = CameraAnchorGameObject.transform.localPosition.y;
+                    TempNode.CameraAnchorLocalY = CameraAnchorGameObject.transform.localPosition.y;
                 }
             }
         }
@@ -247,7 +250,7 @@ public class HKChangeMainCamera : MonoBehaviour
     private void Process()
     {
         // Value = base + rate * proc. The base is TempNode when this zone took over another zone's
-        // blend-in, and StartNode otherwise.
+        // blend, and StartNode otherwise.
         if (TempNode == null)
         {
             camera.fieldOfView = StartNode.fov + InfoNode.fov * proc;
