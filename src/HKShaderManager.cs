@@ -62,12 +62,15 @@ public class HKShaderManager : HKSingletonMonoBehaviour<HKShaderManager>
         Material newMaterial = LoadMaterialByShaderType(_type);
         if (null != newMaterial)
         {
-            // Frozen has no component here, so it gets no material swap; _action then receives
-            // null.
+            // Frozen takes the base component: its material already carries its own textures.
             HKChangeShaderBase hkChangeSpriteShader = null;
             if (_type == HKShaderDefine.HKShaderType.Rim)
             {
                 hkChangeSpriteShader = _go.AddComponent<HKShaderRim>();
+            }
+            else if (_type == HKShaderDefine.HKShaderType.Forzen)
+            {
+                hkChangeSpriteShader = _go.AddComponent<HKChangeShaderBase>();
             }
             else if (_type == HKShaderDefine.HKShaderType.Hit)
             {
