@@ -230,13 +230,13 @@ public class HKFashionEquipPreview : MonoBehaviour
         {
             if (toggle.value)
             {
-                fashionWeapon = item;
                 // Only one toggle per fashion slot stays on. Switching to another turns the
                 // previous one off.
                 if (weaponToggle != null && weaponToggle != toggle)
                 {
                     weaponToggle.value = false;
                 }
+                fashionWeapon = item;
 
                 weaponToggle = toggle;
             }
@@ -251,11 +251,11 @@ public class HKFashionEquipPreview : MonoBehaviour
         {
             if (toggle.value)
             {
-                fashionCoat = item;
                 if (coatToggle != null && coatToggle != toggle)
                 {
                     coatToggle.value = false;
                 }
+                fashionCoat = item;
 
                 coatToggle = toggle;
             }
@@ -269,11 +269,11 @@ public class HKFashionEquipPreview : MonoBehaviour
         {
             if (toggle.value)
             {
-                fashionWing = item;
                 if (wingToggle != null && wingToggle != toggle)
                 {
                     wingToggle.value = false;
                 }
+                fashionWing = item;
 
                 wingToggle = toggle;
             }
