@@ -279,6 +279,7 @@ public class HKPutOnOrTakeOffWindow : HKUIWindowBase {
         if(component1 != null) {
             Destroy(component1, 0.0f);
         }
+        HKSingletonMonoBehaviour<HKUIManager>.GetInstance().CloseWindow(gameObject.GetComponent<HKUIWindow>().windowType, true);
     }
 
     private void setEquipModel(GameObject obj, short equipment_position) {
