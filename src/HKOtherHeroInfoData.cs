@@ -161,9 +161,13 @@ public class HKOtherHeroInfoData
             int exampleId = int.Parse(tempList[i]);
             equipIds.Add(exampleId);
 
-            // An id that is unknown to HKItemDataManager is not checked here, and reading its
-            // grade would fail.
+            // An id that is unknown to HKItemDataManager keeps its place in equipIds but gets no
+            // item, so the other equipment strings skip its entry.
             HKItemDataBase itemModel = HKItemDataManager.GetInstance().GetItemDataById(exampleId);
+            if (itemModel == null)
+            {
+                continue;
+            }
 
             HKItemDataL itemDataL = new HKItemDataL();
             itemDataL.itemModelId = exampleId;
@@ -196,7 +200,7 @@ public class HKOtherHeroInfoData
         for (int i = 0; i < allStoneList.Length; i++)
         {
             string stone = allStoneList[i];
-            if (string.IsNullOrEmpty(stone))
+            if (string.IsNullOrEmpty(stone) || getItemById(this.equipIds[i]) == null)
             {
                 continue;
             }
@@ -238,7 +242,7 @@ public class HKOtherHeroInfoData
         for (int i = 0; i < allStrengthLvList.Length; i++)
         {
             string strengthLv = allStrengthLvList[i];
-            if (string.IsNullOrEmpty(strengthLv))
+            if (string.IsNullOrEmpty(strengthLv) || getItemById(this.equipIds[i]) == null)
             {
                 continue;
             }
@@ -268,7 +272,7 @@ public class HKOtherHeroInfoData
         for (int i = 0; i < allEquipMagicList.Length; i++)
         {
             string equipMagic = allEquipMagicList[i];
-            if (string.IsNullOrEmpty(equipMagic))
+            if (string.IsNullOrEmpty(equipMagic) || getItemById(this.equipIds[i]) == null)
             {
                 continue;
             }
@@ -336,7 +340,7 @@ public class HKOtherHeroInfoData
         for (int i = 0; i < allEquipRuneList.Length; i++)
         {
             string equipRune = allEquipRuneList[i];
-            if (string.IsNullOrEmpty(equipRune))
+            if (string.IsNullOrEmpty(equipRune) || getItemById(this.equipIds[i]) == null)
             {
                 continue;
             }
@@ -376,7 +380,7 @@ public class HKOtherHeroInfoData
         for (int i = 0; i < allEquipBaseList.Length; i++)
         {
             string equipBase = allEquipBaseList[i];
-            if (string.IsNullOrEmpty(equipBase))
+            if (string.IsNullOrEmpty(equipBase) || getItemById(this.equipIds[i]) == null)
             {
                 continue;
             }
