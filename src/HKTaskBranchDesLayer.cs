@@ -80,13 +80,13 @@ public class HKTaskBranchDesLayer : MonoBehaviour
                 case HKTaskDefine.HKTaskState.CanAccept:
                     {
                         spritename = "Icon_Title_Mission02";
-                        stateLabel = string.Format("[2FDCD6]{0}[-]", "已完成");
+                        stateLabel = string.Format("[C7E8EF]{0}[-]", HKI18NDefine.Translate_38);
                         break;
                     }
                 case HKTaskDefine.HKTaskState.NoSubmit:
                     {
                         spritename = "Icon_Title_Mission03";
-                        stateLabel = string.Format("[C7E8EF]{0}[-]", HKI18NDefine.Translate_38);
+                        stateLabel = string.Format("[2FDCD6]{0}[-]", "已完成");
                         break;
                     }
                 // Any other state shows the default icon with an empty status label.
