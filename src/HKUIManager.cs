@@ -326,7 +326,7 @@ public class HKUIManager : HKSingletonMonoBehaviour<HKUIManager>
         List<HKUIDefine.WindowType> window = new List<HKUIDefine.WindowType>();
         foreach (var item in _hkWidnows)
         {
-            if (item.Value != null && item.Value.win != null && item.Value.root == _type && item.Value.win && !window.Contains(item.Key))
+            if (item.Value != null && item.Value.win != null && item.Value.root == _type && item.Value.win.IsOpen && !window.Contains(item.Key))
             {
                 window.Add(item.Key);
             }
