@@ -29,7 +29,7 @@ public class HKUIMercenInfoUnit : MonoBehaviour
             return;
         }
 
-        Icon.spriteName = mercenBaseData.model.m_name_i18n;
+        Icon.spriteName = mercenBaseData.model.icon;
         Name.text = mercenBaseData.model.m_name_i18n;
         LV.text = mercenBaseData.level.ToString();
         Gs.text = mercenBaseData.PowerValue.ToString();
