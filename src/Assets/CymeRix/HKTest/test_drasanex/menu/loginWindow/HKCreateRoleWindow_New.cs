@@ -19,6 +19,7 @@ namespace Assets.CymeRix.HKTest.test_drasanex.menu.loginWindow
 			if (@object != null)
 			{
 				this.window = NGUITools.AddChild(GameObject.Find("UIRoot"), @object as GameObject);
+				this.isDestroy = false;
 			}
 		}
 
@@ -307,18 +308,17 @@ public class HKCreateRoleWindow_New : HKUIWindowBase
 			UnityEngine.Object.Destroy (this.currentShowSpriteL.gameObject);
 		}
 		this.currentShowSpriteL = HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().AddPlayerEnterMap(hKSpriteData, this.currSelectModel.transform.position, false, false);
-		RuntimeAnimatorController runtimeAnimatorController = (RuntimeAnimatorController)HKSingletonMonoBehaviour<HKAniControllerManager>.GetInstance().GetLoginControllerByOcc((int)_occ);
-		this.currentShowSpriteL.GetComponent<Animator>().runtimeAnimatorController = runtimeAnimatorController;
-		HKSpriteManager.bindShowEffect(currentShowSpriteL.playerState, currentShowSpriteL.gameObject);
-		HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().BindCompoentWithMonster(hKSpriteData, currentShowSpriteL.gameObject, hKSpriteData.avatarid);
-		this.currentShowSpriteL.transform.parent = this.ModelGameObject.transform;
-
 		if (this.currentShowSpriteL == null)
 		{
 			HKDebug.Error("添加角色失败，显示假角色.", "HKDEBUG");
 			this.currSelectModel.gameObject.SetActive(true);
 			return;
 		}
+		RuntimeAnimatorController runtimeAnimatorController = (RuntimeAnimatorController)HKSingletonMonoBehaviour<HKAniControllerManager>.GetInstance().GetLoginControllerByOcc((int)_occ);
+		this.currentShowSpriteL.GetComponent<Animator>().runtimeAnimatorController = runtimeAnimatorController;
+		HKSpriteManager.bindShowEffect(currentShowSpriteL.playerState, currentShowSpriteL.gameObject);
+		HKSingletonMonoBehaviour<HKSpriteManager>.GetInstance().BindCompoentWithMonster(hKSpriteData, currentShowSpriteL.gameObject, hKSpriteData.avatarid);
+		this.currentShowSpriteL.transform.parent = this.ModelGameObject.transform;
 		this.liehunModel.gameObject.SetActive(false);
 		this.anyingModel.gameObject.SetActive(false);
 		this.mowuModel.gameObject.SetActive(false);
