@@ -1287,10 +1287,11 @@ public class HKResCheckManager : HKSingletonMonoBehaviour<HKResCheckManager>
             downloadList.RemoveAt(0);
         }
         List<byte[]> allData = resp.GetStreamedFragments();
-        using (var fs = new FileStream(assetBundleCompressDataDicStr + ".szw", FileMode.Create))
+        using (var fs = new FileStream(assetBundleCompressDataDicStr + ".szw", FileMode.Append))
         {
-            foreach (byte[] data in allData)
-                fs.Write(data, 0, data.Length);
+            if (allData != null)
+                foreach (byte[] data in allData)
+                    fs.Write(data, 0, data.Length);
         }
         
         Debug.Log("Download finished!");
@@ -1413,7 +1414,10 @@ public class HKResCheckManager : HKSingletonMonoBehaviour<HKResCheckManager>
 
 
         string downloadUrl = downLoadRootPath + "/" + downloadItem.kind + "/" + downloadItem.bundleName + "." + downloadSuffix;
-
+        //分片追加写入，先删掉上次未下完的文件
+        string savePath = HKFileHelper.GetLocalPath() + "/" + downloadItem.kind.ToString() + "/" + downloadItem.bundleName + "." + outputLocalPathSuffix + ".szw";
+        if (File.Exists(savePath))
+            File.Delete(savePath);
 
 
         var request = new HTTPRequest(new Uri(downloadUrl),
@@ -1429,6 +1433,7 @@ public class HKResCheckManager : HKSingletonMonoBehaviour<HKResCheckManager>
                       else
                       {
                           HKDebug.Error("下载失败！需详细查看！ERRORCode is" + req.State);
+                          ShowBadNetTips("0");
                       }
                   }
                   else if (resp.IsStreamingFinished)
@@ -1452,7 +1457,12 @@ public class HKResCheckManager : HKSingletonMonoBehaviour<HKResCheckManager>
                   }
                   else
                   {
-                      HKDebug.Error("下载失败！网络请求的接收状态:" + resp.Message + " 下载内容:" + downloadUrl);
+                      //下载中途收到的分片
+                      using (var fs = new FileStream(savePath, FileMode.Append))
+                      {
+                          foreach (byte[] data in resp.GetStreamedFragments())
+                              fs.Write(data, 0, data.Length);
+                      }
                   }
 
               })

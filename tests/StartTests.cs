@@ -1,3 +1,6 @@
+using System.Net;
+using System.Net.Http;
+using GameServer;
 using UnityEngine;
 using Xunit;
 using static TestGame;
@@ -26,6 +29,27 @@ public class StartTests
             Assert.True(window.IsOpen);
             Assert.True(window.lable.gameObject.activeInHierarchy);
             Assert.NotEqual("", window.lable.text);
+        });
+    }
+
+    // A bundle that the version lists but the web server doesn't have (404): the download asks to go on or quit.
+    [Fact]
+    public void ABundleTheServerLacksAsksToGoOn()
+    {
+        WebServer web = new WebServer(0, new World(), 9000);
+        web.Start();
+        Offline(() =>
+        {
+            HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + web.Port);
+            MakeRoots();
+            HKResCheckManager check = HKSingletonMonoBehaviour<HKResCheckManager>.GetInstance();
+            check.downloadList.Clear();
+            check.downloadList.Add(new HKAssetContentItem { bundleName = "Gone", kind = ResKind.Scene, MD5 = "0" });
+            check.DownloadAndDecompress(null);
+            HKCommonDialogWindow dialog = null;
+            PumpUntil(() => (dialog = (HKCommonDialogWindow)UnityEngine.Object.FindObjectOfType(typeof(HKCommonDialogWindow))) != null, 5000, true);
+            Assert.NotNull(dialog);
+            Assert.Contains("您要继续下载么", dialog.txt.text);
         });
     }
 }
