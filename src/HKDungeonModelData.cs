@@ -370,10 +370,10 @@ public class HKDungeonModelData
         //模型列表
         Dictionary<KeyValuePair<int, int>, HKDungeonModelBaseData> tempModelBaseData = GetRoomModelBaseDataDic(_roomdId);
 
-        // A room never written to is treated as not deployable, rather than as empty.
+        // A room never written to holds no models yet, so it is treated as empty.
         if (tempModelBaseData == null)
         {
-            return false;
+            tempModelBaseData = new Dictionary<KeyValuePair<int, int>, HKDungeonModelBaseData>();
         }
         List<KeyValuePair<int, int>> selectList = new List<KeyValuePair<int, int>>();
         List<KeyValuePair<int, int>> unSelectList = new List<KeyValuePair<int, int>>();
@@ -441,7 +441,7 @@ public class HKDungeonModelData
 
         if (tempModelBaseData == null)
         {
-            return false;
+            tempModelBaseData = new Dictionary<KeyValuePair<int, int>, HKDungeonModelBaseData>();
         }
 
         List<KeyValuePair<int, int>> selectList = new List<KeyValuePair<int, int>>();

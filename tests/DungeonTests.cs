@@ -123,6 +123,16 @@ public class DungeonTests : TestGame
         Assert.NotNull(models.GetModelBaseData(1, 3).m_modelObject);
     }
 
+    /// <summary>A room with no model stored yet (no gold box brought for it) takes its first mercenary on a cell, and the
+    /// one waiting to be placed there may be dragged to another.</summary>
+    [Fact]
+    public void ARoomWithNoModelYetTakesItsFirst()
+    {
+        HKDungeonModelData models = new HKDungeonModelData();
+        Assert.True(models.CanDeployModelObjectInCell(1, 4, 5, HKDungeonNetData.TrapType.None));
+        Assert.True(models.CanDragModelObjectInCell(1, 4, 5, 3, 4));
+    }
+
     [Fact]
     public void ATrapPlacedBeforeTheLoginIsInItsRoomAfterIt()
     {
