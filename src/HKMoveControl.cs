@@ -261,7 +261,7 @@ public class HKMoveControl
         lastMovePostion = spriteL.HKTransform.position;
 
         //skill4504 is dash, server is show dash and then idle on the server,and then moving ...  so need more move to 5
-        lastMovePostion = spriteL.HKTransform.forward * distanceInterval + lastMovePostion;
+        Vector3 sendPostion = spriteL.HKTransform.forward * distanceInterval + lastMovePostion;
 
         angle_y = spriteL.HKTransform.eulerAngles.y;
 
@@ -269,7 +269,7 @@ public class HKMoveControl
         {
             HKRequestManager.getInstance().reqPointInfo(
             (byte)flag,
-            lastMovePostion,
+            sendPostion,
             angle_y,
             false,
             Vector3.zero);
@@ -278,7 +278,7 @@ public class HKMoveControl
         {
             HKRequestManager.getInstance().reqPointInfoForSkill(
                 (byte)flag,
-                lastMovePostion,
+                sendPostion,
                 angle_y,
                 false,
                 Vector3.zero);

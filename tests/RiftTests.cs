@@ -273,6 +273,34 @@ public class RiftTests : TestGame
         }
     }
 
+    // The hero strafing in its rift's scene (as the auto fight's lingering makes it) sends its point (100201) when it
+    // starts and then once a second, not every frame.
+    [Fact]
+    public void AHeroStrafingInTheRiftSendsItsPointOnceASecond()
+    {
+        Role me = NewRole(occupation: 0);
+        int points = 0;
+        try
+        {
+            Defend(me, 1);
+            PumpUntil(() => HKUIManager.GetInstance().IsOpen(HKUIDefine.WindowType.RiftSceneWin), 20000, true);
+            lock (server.World)
+            {
+                server.Handlers[100201] = (s, m) => points++;
+            }
+            HKSpriteManager.GetInstance().Hero.RunLeft(1f, true);
+            PumpUntil(() => false, 1000, true);
+            lock (server.World)
+            {
+                Assert.InRange(points, 1, 5);
+            }
+        }
+        finally
+        {
+            LeaveScene();
+        }
+    }
+
     // The role joined as far as the city (with what is to be done there first), the rift window opened and the rift's
     // defence button tapped.
     private void Defend(Role me, int rift, System.Action inCity = null)
