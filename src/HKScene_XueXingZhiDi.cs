@@ -66,6 +66,7 @@ public class HKScene_XueXingZhiDi : HKSceneStateBaseModel
     public override void ExitScene()
     {
         base.ExitScene();
+        HKSingletonMonoBehaviour<HKAttackMessageSendManager>.GetInstance().StopSendAttackMessage();
     }
 
     void GuanqiaTrap()
